@@ -1,0 +1,24 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Markers
+{
+	[AttributeUsage(
+		AttributeTargets.Class |
+		AttributeTargets.Struct |
+		AttributeTargets.Enum |
+		AttributeTargets.Constructor |
+		AttributeTargets.Method |
+		AttributeTargets.Property |
+		AttributeTargets.Field |
+		AttributeTargets.Event |
+		AttributeTargets.Interface |
+		AttributeTargets.Delegate)]
+	[ExcludeFromCodeCoverage]
+	sealed class BuildFlagAttribute : Attribute
+	{
+		public bool Enabled;
+
+		public bool Enforced;
+	}
+}

@@ -1,0 +1,11 @@
+namespace Obfuscation
+{
+    public class Mark
+    {
+        internal int Count;
+        public void SomeMethod()
+        {
+            Count++;
+        }
+    }
+}

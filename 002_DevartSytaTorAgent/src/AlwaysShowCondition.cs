@@ -1,0 +1,22 @@
+using Devart.SytaTor.Agent.Conditions;
+using Devart.SytaTor.Ad.Model;
+using Devart.SytaTor.Agent.Display;
+
+namespace Devart.SytaTor.Agent
+{
+    /// <summary>
+    /// Ignores the campaign and its display history; CanShow always returns true.
+    /// </summary>
+    internal class AlwaysShowCondition : ShowCondition
+    {
+        public AlwaysShowCondition(Devart.SytaTor.Ad.Model.Campaign c, Devart.SytaTor.Ad.Model.ShowInfo s) : base(c,s)
+        { 
+
+        }
+
+        public override bool CanShow()
+        {
+            return true;
+        }
+    }
+}

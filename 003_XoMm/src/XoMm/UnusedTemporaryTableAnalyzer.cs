@@ -1,0 +1,162 @@
+using System.Linq;
+using Antlr4.Runtime.Misc;
+using Antlr4.Runtime.Tree;
+
+namespace XoMm
+{
+	using Devart.SytaTor;
+	using Devart.SytaTor.CodeAnalysis.SqlServer;
+	using Devart.SytaTor.Parser.SqlServer;
+
+	/// <summary>
+	/// Temporary tables and table variables are recorded with bohu and references with Lohw. When a
+	/// scope closes, the items returned by hohy are reported through Eodk.
+	/// </summary>
+	internal class UnusedTemporaryTableAnalyzer : SqlModuleCodeAnalyzerBase<BohI>
+	{
+		public UnusedTemporaryTableAnalyzer(global::Devart.Shell.IIocContainer c) : base(c)
+		{
+		}
+		
+		public override void EnterCreateTableStatement([NotNull] SqlServerParser.CreateTableStatementContext context)
+		{
+			base.EnterCreateTableStatement(context);
+			MultiPartName multiPartName = new MultiPartName(TodG(), context.nameWithDatabase());
+			// Only a leading "#" is checked here, so global "##" names are tracked too. SELECT
+			// INTO relies on IsTemporaryObjectName instead.
+			if (multiPartName.ObjectName.StartsWith("#"))
+			{
+				// The false third argument marks a temporary table. Table variables pass true.
+				this.CurrentScope.bohu(multiPartName.ObjectName, context, false);
+			}
+		}
+		public override void EnterQueryAtomWithInto([NotNull] SqlServerParser.QueryAtomWithIntoContext context)
+		{
+			base.EnterQueryAtomWithInto(context);
+			SqlServerParser.IntoClauseContext intoClauseContext = context.intoClause();
+			if (intoClauseContext != null)
+			{
+				SqlServerParser.ObjectNameContext objectNameContext = intoClauseContext.objectName();
+				if (objectNameContext != null)
+				{
+					MultiPartName multiPartName = new MultiPartName(TodG(), objectNameContext);
+					if (multiPartName.IsTemporaryObjectName)
+					{
+						this.CurrentScope.bohu(multiPartName.ObjectName, context, false);
+					}
+				}
+			}
+		}
+		public override void EnterDmlTarget([NotNull] SqlServerParser.DmlTargetContext context)
+		{
+			base.EnterDmlTarget(context);
+			SqlServerParser.ObjectNameContext objectNameContext = context.objectName();
+			// Text stays null when the target is neither an object name nor a user variable, and
+			// then nothing is marked as referenced.
+			string text = null;
+			if (objectNameContext != null)
+			{
+				text = new MultiPartName(TodG(), objectNameContext).ObjectName;
+			}
+			else
+			{
+				ITerminalNode userVariableTerminalNode = context.UserVariable();
+				if (userVariableTerminalNode != null)
+				{
+					text = userVariableTerminalNode.Symbol?.Text;
+				}
+			}
+			if (text != null)
+			{
+				this.CurrentScope.Lohw(text);
+			}
+		}
+		public override void EnterSimpleTableSource([NotNull] SqlServerParser.SimpleTableSourceContext context)
+		{
+			base.EnterSimpleTableSource(context);
+			// Every table source name goes to Lohw, permanent tables included, not only temporary
+			// ones.
+			string objectName = new MultiPartName(TodG(), context.objectName()).ObjectName;
+			this.CurrentScope.Lohw(objectName);
+		}
+		public override void EnterVariableTableSource([NotNull] SqlServerParser.VariableTableSourceContext context)
+		{
+			base.EnterVariableTableSource(context);
+			var tableVariableName = context.UserVariable().Symbol.Text;
+			this.CurrentScope.Lohw(tableVariableName);
+		}
+		public override void EnterVariableDeclaration([NotNull] SqlServerParser.VariableDeclarationContext context)
+		{
+			base.EnterVariableDeclaration(context);
+			if (context.tableVariableDefinition() != null)
+			{
+				string tableVariableName = context.UserVariable().Symbol.Text;
+				this.CurrentScope.bohu(tableVariableName, context, true);
+			}
+		}
+		public override void EnterMergeStatementInto([NotNull] SqlServerParser.MergeStatementIntoContext context)
+		{
+			base.EnterMergeStatementInto(context);
+			// A variable target takes precedence, and the object name is only read when no
+			// variable is present.
+			ITerminalNode ctx2 = context.UserVariable();
+			if (ctx2 != null)
+			{
+				this.CurrentScope.Lohw(ctx2.Symbol.Text);
+				return;
+			}
+			var objectNameContext = context.objectName();
+			if (objectNameContext != null)
+			{
+				MultiPartName multiPartName = new MultiPartName(TodG(), objectNameContext);
+				this.CurrentScope.Lohw(multiPartName.ObjectName);
+			}
+		}
+		public override void EnterDropTableStatement([NotNull] SqlServerParser.DropTableStatementContext context)
+		{
+			base.EnterDropTableStatement(context);
+			SqlServerParser.NameWithDatabaseListContext nameWithDatabaseContext = context.nameWithDatabaseList();
+			if (nameWithDatabaseContext == null)
+			{
+				return;
+			}
+			SqlServerParser.NameWithDatabaseContext[] array = nameWithDatabaseContext.nameWithDatabase();
+			if (array == null)
+			{
+				return;
+			}
+			// Each dropped name is looked up in the current scope only, so a table declared in an
+			// enclosing scope is not found here.
+			array.Select(GetObjectName).ForEach(ReportIfUnused);
+		}
+		protected override BohI CreateScope(SqlModuleScopeType c)
+		{
+			// The second argument is true only for the first scope, created while no scope is
+			// current yet.
+			return new BohI(c, this.CurrentScope == null);
+		}
+		protected override void OnScopeClosed(BohI c, bool p)
+		{
+			// The closing flag is negated before it reaches hohy.
+			c.hohy(!p).ForEach(ReportScopeItem);
+		}
+		private string GetObjectName(SqlServerParser.NameWithDatabaseContext c)
+		{
+			return new MultiPartName(TodG(), c).ObjectName;
+		}
+		private void ReportIfUnused(string c)
+		{
+			SqlModuleScopeItem sqlModuleScopeItem = this.CurrentScope.OohU(c);
+			if (sqlModuleScopeItem != null)
+			{
+				// The item is reported first, then Lohw is called with the same name.
+				this.Eodk(sqlModuleScopeItem.Context);
+				this.CurrentScope.Lohw(c);
+			}
+		}
+		private void ReportScopeItem(SqlModuleScopeItem c)
+		{
+			this.Eodk(c.Context);
+		}
+	}
+}

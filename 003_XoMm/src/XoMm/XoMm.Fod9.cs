@@ -1,0 +1,22 @@
+using Antlr4.Runtime.Misc;
+using Devart.SytaTor.Parser.SqlServer;
+using Devart.Shell;
+
+namespace XoMm
+{
+  internal class Fod9 : Qod3
+  {    
+    public Fod9(IIocContainer c) : base(c)
+    {
+    }
+
+    /// <summary>
+    /// Every old-style TOP clause is reported over its full token span.
+    /// </summary>
+    public override void EnterOldStyleTopClause(SqlServerParser.OldStyleTopClauseContext c)
+    {
+      base.EnterOldStyleTopClause(c);
+      oodV(c.start, c.stop);
+    }    
+  }
+}

@@ -1,0 +1,22 @@
+using Antlr4.Runtime.Misc;
+using Devart.SytaTor.Parser.SqlServer;
+using Devart.Shell;
+
+namespace XoMm
+{
+  internal class OodM : Qod3
+  {
+    public OodM(IIocContainer c) : base(c)
+    {
+    }
+
+    /// <summary>
+    /// Every GOTO statement is reported, whatever its target.
+    /// </summary>
+    public override void EnterGotoStatement(SqlServerParser.GotoStatementContext c)
+    {
+      base.EnterGotoStatement(c);
+      Eodk(c);
+    }
+  }
+}

@@ -1,0 +1,22 @@
+using Antlr4.Runtime.Misc;
+using Devart.SytaTor.Parser.SqlServer;
+using Devart.Shell;
+
+namespace XoMm
+{
+  internal class uodY : Qod3
+  {
+    public uodY(IIocContainer c) : base(c)
+    {
+    }
+
+    /// <summary>
+    /// Every join hint is reported at its first token.
+    /// </summary>
+    public override void EnterJoinHint(SqlServerParser.JoinHintContext c)
+    {
+      base.EnterJoinHint(c);
+      YodB(c.Start);
+    }
+  }
+}

@@ -1,0 +1,18 @@
+using Devart.SytaTor;
+using Devart.SytaTor.Sql.Shell;
+using Devart.SytaTor.UI.Shared;
+using Devart.Shell;
+
+namespace Commands
+{
+	internal class FileOpenStrategy : ISynchronizationFileOpenStrategy
+	{
+		public IDocument Open(string filepath, string folder, IDataConnectionSupport connectionSupport, string fileName)
+		{
+			var documentActivator = ServiceManager.GetContainer(connectionSupport.Provider).Resolve<IOpenDocumentProvider>();
+			// Opens the file at "folder" directly and leaves it on disk; Result blocks until the
+			// document opens.
+			return documentActivator.OpenDocumentFromFileAsync(folder, connectionSupport.DataConnectionModel, fileName).Result;
+		}
+	}
+}

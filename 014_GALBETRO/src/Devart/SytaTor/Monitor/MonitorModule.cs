@@ -1,0 +1,98 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Text;
+using Devart.SytaTor;
+using Devart.Shell;
+using Devart.Shell.Common;
+using Devart.Shell.Common.Document;
+using Devart.Shell.Core.Interfaces.Services.Command;
+using Devart.Shell.Integration.Interfaces;
+using GALBETRO;
+
+namespace Devart.SytaTor.Monitor
+{
+	[Guid("93C3511D-2CF5-42E2-A81D-E3A90B4B3145")]
+	[Module("93C3511D-2CF5-42E2-A81D-E3A90B4B3145", false, Feature = "Monitor")]
+	public class MonitorModule : ModuleBase
+	{
+		public override void Attach(IShellIntegration shellIntegration)
+		{
+			base.Attach(shellIntegration);
+			base.CommandTarget.RegisterCommandHandlers("ShowMonitor", "Monitor", new CommandHandler(ShowMonitor_Invoke), new CommandHandler(ShowMonitor_Update));
+		}
+
+		public override void RegisterCommands(ICommandsIntegration commands)
+		{
+			base.RegisterCommands(commands);
+			commands.AddGroup("Monitor");
+			commands.Add("MonitorMenu", "Monitor", "Database", MonitorSR.MonitorMenuCmdText, MonitorSR.MonitorMenuCmdText, 10609, (CommandBehaviour)0);
+			commands.Add("ShowMonitor", "Monitor", "Database", MonitorSR.ShowMonitorMenuCmdText, MonitorSR.ShowMonitorMenuCmdText, 10002, (CommandBehaviour)0);
+		}
+
+		private void ShowMonitor_Invoke(ICommand command, ref CommandStatus status, object instance)
+		{
+			try
+			{
+				// Any missing link in the explorer, connection or support chain ends up as null
+				// here.
+				IDataConnectionSupport connectionSupport = ServiceManager.Container.Resolve<IExplorerService>(Array.Empty<object>()).CurrentConnection?.ConnectionSupport;
+				if (connectionSupport == null)
+				{
+					throw new MessageException("Unable to detect current connection!");
+				}
+				string text = DocumentFactory.GetMoniker(connectionSupport.ConnectionString);
+				// An open document with the same moniker is reused instead of opening a second one
+				// for the same data source.
+				IDocument val = ServiceManager.Documents.FindDocument(text);
+				if (val == null)
+				{
+					val = CreateDocument(text, connectionSupport);
+				}
+				((IWindow)val.Window).Show();
+				if (ServiceManager.Analytics != null)
+				{
+					ServiceManager.Analytics.TrackFeature("Monitor");
+				}
+			}
+			catch (Exception ex)
+			{
+				ServiceManager.HandleException((object)this, ex);
+			}
+		}
+
+		private void ShowMonitor_Update(ICommand command, ref CommandStatus status, object instance)
+		{
+			// The command stays enabled even without a connection; ShowMonitor_Invoke reports that
+			// case instead.
+			command.Visible = command.Enabled = true;
+		}
+
+		private SVS1 CreateDocument(string moniker, IDataConnectionSupport connectionSupport)
+		{
+			DocumentData val = new DocumentData
+			{
+				View = "Design",
+				Encoding = Encoding.Default
+			};
+			// The factory GUID routes creation to DocumentFactory, which always builds an SVS1, so
+			// the cast holds.
+			SVS1 val2 = (SVS1)ServiceManager.Documents.CreateDocument(moniker, (IDocumentData)val, typeof(DocumentFactory).GUID);
+			val2.Name = moniker;
+			try
+			{
+				// If the window or frontend setup fails, the half-built document is closed and
+				// disposed before rethrowing, so no orphan stays registered.
+				ServiceManager.Windows.CreateDocumentWindow((IDocument)val2);
+				vVSD frontend = new vVSD(ServiceManager.GetContainer(Constants.SqlProviderId), connectionSupport);
+				val2.tVS5(frontend);
+				return val2;
+			}
+			catch
+			{
+				ServiceManager.Documents.CloseDocument((IDocument)val2, (SaveOptions)1);
+				((object)val2).TryDispose();
+				throw;
+			}
+		}
+	}
+}

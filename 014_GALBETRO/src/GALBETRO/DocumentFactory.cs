@@ -1,0 +1,82 @@
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using Devart.SytaTor;
+using Devart.Shell;
+
+namespace GALBETRO
+{
+	/// <summary>
+	/// The same GUID is the factory's COM identity and its document factory id; CreateDocument in
+	/// MonitorModule passes typeof(DocumentFactory).GUID, so the two must stay equal.
+	/// </summary>
+	[Guid("F086373A-8126-42ED-B676-AB09CAC0EA66")]
+	[DocumentFactory("F086373A-8126-42ED-B676-AB09CAC0EA66")]
+	internal class DocumentFactory : IDocumentFactory
+	{
+		private Guid GetProviderId()
+		{
+			return Constants.SqlProviderId;
+		}
+
+		private static readonly string TitlePrefix;
+
+		public Type GetDocumentType(string moniker)
+		{
+			return typeof(SVS1);
+		}
+
+		public static string GetMoniker(string connectionString)
+		{
+			try
+			{
+				Devart.Common.DbConnectionStringBuilder builder = new Devart.Common.DbConnectionStringBuilder();
+				builder.ConnectionString = connectionString;
+				// A connection string without "Data Source" yields "(local)", so the title becomes
+				// "<prefix> - (local)".
+				string valueOrDefault = DictionaryExtensions.GetValueOrDefault<string>((IDictionary)builder, (object)"Data Source", "(local)");
+				// The moniker doubles as the lookup key for an existing document, so one
+				// connection's data source maps to one reusable window.
+				return TitlePrefix + " - " + valueOrDefault;
+			}
+			catch (Exception ex)
+			{
+				// Parse failures are rethrown as MessageException so the caller's handler shows a
+				// readable message.
+				throw new MessageException("Unable to detect data source:\r\n" + ex.Message, ex);
+			}
+		}
+
+		public IDocument CreateDocument(string moniker, IDocumentData documentData)
+		{
+			IDocument val = null;
+			try
+			{
+				val = new SVS1(moniker);
+			}
+			catch
+			{
+				IDisposable val2 = val as IDisposable;
+				if (val2 != null)
+				{
+					val2.Dispose();
+				}
+				throw;
+			}
+			return val;
+		}
+
+		static DocumentFactory()
+		{
+			// Only IDE types 1 and 2 get the longer title prefix; it is fixed once per process.
+			if (ServiceManager.Shell.IdeType == (IdeType)2 || ServiceManager.Shell.IdeType == (IdeType)1)
+			{
+				TitlePrefix = "sytaTor Monitor";
+			}
+			else
+			{
+				TitlePrefix = "Monitor";
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.Monitor.Client
+{
+  /// <summary>
+  /// Kind of layout constraint; None is the default value.
+  /// </summary>
+  public enum LayoutConstraintType
+  {
+    None,
+    Fixed,
+    Percental
+  }
+}

@@ -1,0 +1,19 @@
+namespace Devart.SytaTor.Monitor.Server;
+
+using Devart.Shell;
+using global::GVbt;
+
+[IocRegistration]
+internal class IocModuleRegistration : IIocModuleRegistration
+{
+    public void Register(IIocContainerBuilder builder)
+    {
+        // Adapters and storages are registered under names, and those names are the type attribute
+        // values stored in metric XML.
+        builder.Register<xVOq, IPerformanceDataCollectingService>();
+        builder.Register<uVOt, IMetricDataAdapter>("NewOnly");
+        builder.Register<TransposeMetricDataAdapter, IMetricDataAdapter>("Transpose");
+        builder.Register<CircularMetricDataStorage, IMetricDataStorage>("Circular");
+        builder.Register<FVOj, IMetricDataStorage>("Snapshot");
+    }
+}

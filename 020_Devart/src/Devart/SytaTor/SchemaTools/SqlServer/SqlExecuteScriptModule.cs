@@ -1,0 +1,23 @@
+using Devart.Common;
+using Devart.SytaTor.Shell.Contracts;
+using Devart.SytaTor.Shell.Utils.Parameters;
+using Devart.Shell;
+using System.Runtime.InteropServices;
+
+namespace Devart.SytaTor.SchemaTools.SqlServer
+{
+	/// <summary>
+	/// The Guid attribute and the Module id must stay identical; passing the SQL provider id binds
+	/// script execution to SQL Server.
+	/// </summary>
+	[Guid("064D33F1-70B8-47A7-AD0E-824A45D068ED")]
+	[Module("064D33F1-70B8-47A7-AD0E-824A45D068ED", false, Feature = "ExecuteScript")]
+	class SqlExecuteScriptModule : ExecuteScriptModule
+	{
+		public SqlExecuteScriptModule()
+			: base(Devart.SytaTor.Constants.SqlProviderId)
+		{
+
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using Devart.SytaTor;
+using Devart.SytaTor.Repository;
+
+namespace Ks
+{
+	/// <summary>
+	/// Base for readers whose objects live in a schema; it looks up the schema collection before
+	/// fetching.
+	/// </summary>
+	internal abstract class SchemaObjectReader : ServerObjectReader
+	{
+		private IDescribeModelCollection schemas;
+
+		private int schemaIndex;
+
+		public SchemaObjectReader(string describeObjectKind)
+			: base(describeObjectKind)
+		{
+		}
+
+		public override void BeforeFetch()
+		{
+			base.BeforeFetch();
+			schemas = base.Context.GetCollection(this, DbObjectType.Schema);
+		}
+
+		protected void InitRootInfo(IDbObjectModel model, string schemaName, DbObjectType ownerType = null)
+		{
+			IDbObjectModel orCreateModel = IDescribeModelCollectionExtensions.GetOrCreateModel(schemas, schemaName, ref schemaIndex);
+			// If no schema model is found, the object gets no parent, root or owner.
+			if (orCreateModel != null)
+			{
+				model.RootUID = (model.ParentUID = orCreateModel.UID);
+				model.Parent = CreateReference(orCreateModel.Name, DbObjectType.Schema);
+				SetRootOwner(model, ownerType);
+			}
+		}
+	}
+}

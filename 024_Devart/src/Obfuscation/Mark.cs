@@ -1,0 +1,14 @@
+namespace Obfuscation 
+{
+ /// <summary>
+ /// Holds a counter that SomeMethod raises by one on each call.
+ /// </summary>
+ public class Mark 
+ {
+ internal int counter;
+ public void SomeMethod() 
+ {
+ counter++;
+ }
+ }
+}

@@ -1,0 +1,210 @@
+using System;
+using Devart.ComponentModel;
+using Devart.SytaTor.SqlServer.Trace.Template;
+
+namespace GDzv
+{
+	/// <summary>
+	/// Represents the action used within the session.
+	/// </summary>
+	internal class ActionData
+	{
+		private object source;
+		private string description;
+		private string name;
+		private zs0i columnType;
+		private string eventName;
+		private string column;
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="ActionData"/> class.
+		/// It is called from GetWizardPages if current selected template is profiler.
+		/// </summary>
+		/// <param name="event">The <see cref="DsQG"/> that is mapped to this instance.</param>
+		/// <param name="column">The <see cref="gsQl"/> that is mapped to this instance.</param>
+		/// <param name="formatter">The formatter of the displayed names.</param>
+		public ActionData(DsQG @event, gsQl column, Yso9 formatter)
+		{
+			Argument.VerifyNotNull(@event, "e");
+			Argument.VerifyNotNull(column, "column");
+			Argument.VerifyNotNull(formatter, "formatter");
+
+			// Stores the source object so the event-specific members can tell the two kinds apart
+			// by type.
+			source = @event;
+			// The column type comes from the column and not from the event; one event can produce
+			// several entries, one for each column.
+			columnType = column.hsQh();
+			name = column.Name;
+
+			Event = formatter.jsoY(@event.Name);
+			Column = formatter.jsoY(column.Name);
+			description = column.Description;
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="ActionData"/> class.
+		/// It is called from GetWizardPages if current selected template is trace.
+		/// </summary>
+		/// <param name="action">The <see cref="UsCi"/> that is mapped to this instance.</param>
+		/// <param name="formatter">The formatter of the displayed names.</param>
+		public ActionData(UsCi action, Yso9 formatter)
+		{
+			Argument.VerifyNotNull(action, "act");
+			Argument.VerifyNotNull(formatter, "formatter");
+
+			source = action;
+			columnType = action.hsCc();
+			name = action.Name;
+
+			// Every entry built from an action shares this fixed event label, which groups them
+			// together.
+			Event = "Global Fields";
+			Column = formatter.jsoY(action.Name);
+			description = action.Description;
+		}
+
+		/// <summary>
+		/// Returns corresponding <see cref="QsMi"/> for this data.
+		/// </summary>
+		public static explicit operator QsMi(ActionData data)
+		{
+			Argument.VerifyNotNull(data, "model");
+			// Builds the model from the unformatted name and the formatted column text; changes
+			// made to Column through its setter carry over to the model.
+			return new QsMi(data.name, data.Column, data.columnType);
+		}
+
+		/// <summary>
+		/// Gets name of the event.
+		/// </summary>
+		public string Event
+		{
+			get { return eventName; }
+			private set { eventName = value; }
+		}
+
+		/// <summary>
+		/// Gets name of the <see cref="ActionData"/>.
+		/// </summary>
+		public string Column
+		{
+			get { return column; }
+			set { column = value; }
+		}
+
+		/// <summary>
+		/// Verifies if current data is connected with a <see cref="UsCi"/> action.
+		/// </summary>
+		/// <returns>
+		/// <see langword="true"/> if this instance was created from a <see cref="UsCi"/>; otherwise, <see langword="false"/>.
+		/// </returns>
+		public bool IsGlobalField()
+		{
+			// True only for entries made by the action constructor.
+			return source is UsCi;
+		}
+
+		/// <summary>
+		/// Gets name of the column.
+		/// </summary>
+		public string GetName()
+		{
+			return name;
+		}
+
+		/// <summary>
+		/// Gets description of this <see cref="ActionData"/>.
+		/// </summary>
+		public string GetDescription()
+		{
+			return description;
+		}
+
+		/// <summary>
+		/// Gets type of the column contained in <see cref="ActionData"/>.
+		/// </summary>
+		public zs0i GetColumnType()
+		{
+			return columnType;
+		}
+
+		/// <summary>
+		/// Gets description of the event represented by <see cref="ActionData"/>.
+		/// </summary>
+		public string GetEventDescription()
+		{
+			DsQG dsQG = source as DsQG;
+			// Entries built from actions have no event, so they return an empty string instead of
+			// null.
+			return dsQG == null ? string.Empty : dsQG.Description;
+		}
+
+		/// <summary>
+		/// Verifies if this <see cref="ActionData"/> corresponds to the specified one.
+		/// </summary>
+		/// <param name="data">An <see cref="ActionData"/> to verify.</param>
+		/// <returns>
+		/// <see langword="true"/> if this <see cref="ActionData"/> corresponds to the passed one (i.e. represent the same <see cref="DsQG"/>); 
+		/// otherwise, <see langword="false"/>.
+		/// </returns>
+		public bool MatchesData(ActionData data)
+		{
+			if (data == null)
+				return false;
+
+			// Entries made from actions pass null here and so never match, even when comparing two
+			// such entries with each other.
+			return MatchesEvent(data.source as DsQG);
+		}
+
+		/// <summary>
+		/// Verifies if this <see cref="ActionData"/> corresponds to the specified <see cref="DsQG"/>.
+		/// </summary>
+		/// <param name="event">A <see cref="DsQG"/> to verify.</param>
+		/// <returns>
+		/// <see langword="true"/> if this <see cref="ActionData"/> corresponds to the passed <see cref="DsQG"/> (i.e. represent the same action); 
+		/// otherwise, <see langword="false"/>.
+		/// </returns>
+		public bool MatchesEvent(DsQG @event)
+		{
+			if (@event == null)
+				return false;
+
+			// A reference check comes before the type test and Equals.
+			if (source == @event)
+				return true;
+
+			DsQG dsQG = source as DsQG;
+			if (dsQG == null)
+				return false;
+
+			return dsQG.Equals(@event);
+		}
+
+		/// <summary>
+		/// Verifies if this <see cref="ActionData"/> corresponds to the specified <see cref="UsCi"/>.
+		/// </summary>
+		/// <param name="action">A <see cref="UsCi"/> to verify.</param>
+		/// <returns>
+		/// <see langword="true"/> if this <see cref="ActionData"/> corresponds to the passed <see cref="UsCi"/> (i.e. represent the same action); 
+		/// otherwise, <see langword="false"/>.
+		/// </returns>
+		public bool MatchesAction(UsCi action)
+		{
+			if (action == null)
+				return false;
+
+			// When the source is a DsQG the cast below gives null and the result is false, so
+			// entries built from events never match an action.
+			if (source == action)
+				return true;
+
+			UsCi dsQG = source as UsCi;
+			if (dsQG == null)
+				return false;
+
+			return dsQG.Equals(action);
+		}
+	}
+}

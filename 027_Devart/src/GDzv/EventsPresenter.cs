@@ -1,0 +1,288 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Text;
+
+using Devart.ComponentModel;
+using Devart.SytaTor;
+using Devart.SytaTor.SqlServer.Trace.Template;
+using Devart.Shell.ServiceManager;
+using Devart.Shell.Wizards;
+
+namespace GDzv
+{
+    sealed class EventsPresenter : INotifyPropertyChanged
+    {
+        readonly WizardPresenter presenter;
+        IDataConnectionSupport connectionSupport;
+        readonly BackgroundWorker worker;
+        bool showOnlyCheckedEvents;
+        EventGroup eventGroup;
+        bool dataObtained;
+        PropertyChangedEventHandler propertyChanged;
+        EventsBrowser loadingPage;
+        IList<EventsListItem> events;
+        #region INotifyPropertyChanged Members
+
+        public event PropertyChangedEventHandler PropertyChanged
+        {
+            add { this.propertyChanged += value; }
+            remove { this.propertyChanged -= value; }
+        }
+        #endregion
+
+        #region Public Members
+        public EventsPresenter(WizardPresenter presenter)
+        {
+            Argument.VerifyNotNull(presenter, "presenter");
+            this.presenter = presenter;
+            this.Events = new List<EventsListItem>();
+            this.worker = new BackgroundWorker() { WorkerSupportsCancellation = true };
+            this.worker.DoWork += new DoWorkEventHandler(this.worker_DoWork);
+            this.worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.worker_RunWorkerCompleted);
+            this.dataObtained = false;
+        }
+
+        public EventsBrowser GetBrowser()
+        {
+            return this.loadingPage;
+        }
+
+        public void SetBrowser(EventsBrowser browserElement)
+        {
+            this.loadingPage = browserElement;
+        }
+
+        public IList<EventsListItem> Events
+        {
+            get { return this.events; }
+            private set { this.events = value; }
+        }
+
+        public bool AreChecked()
+        {
+            return this.Events.Any(e => e.Checked);
+        }
+        public bool IsCatalogPageEnabled()
+        {
+            // The catalog page is usable only after a successful load that produced at least one
+            // event, and only while the wizard still uses the connection that load was made with.
+            return this.dataObtained && this.Events.Count > 0 && (this.presenter.GetConnectionSupport() == this.connectionSupport);
+        }
+        public bool ShowOnlyCheckedEvents
+        {
+            get
+            {
+                return this.showOnlyCheckedEvents;
+            }
+            set
+            {
+                // PropertyChanged is raised only on an actual change of value.
+                if (this.showOnlyCheckedEvents != value)
+                {
+                    this.showOnlyCheckedEvents = value;
+                    this.OnPropertyChanged("ShowOnlyCheckedEvents");
+                }
+                else
+                {
+                    this.showOnlyCheckedEvents = value;
+                }
+            }
+        }
+
+        public bool ShouldObtainData()
+        {
+            // A changed connection means the loaded list belongs to another server, so the event
+            // group is refreshed and a reload is forced even if the current list looks complete.
+            if (this.presenter.GetConnectionSupport() != this.connectionSupport)
+            {
+                this.eventGroup = this.presenter.GetProfilerGroup().GetItem();
+                return true;
+            }
+            return !this.IsCatalogPageEnabled();
+        }
+
+        public bool IsRefreshAvailable()
+        {
+            // Refresh is offered only once the Events page is completed, and then while a load
+            // runs or some event is ticked.
+            return this.presenter.GetWizard().IsPageCompleted("Events") && (this.worker.IsBusy || this.AreChecked());
+        }
+
+        public void RefreshEvents()
+        {
+            if (this.ShouldObtainData())
+            {
+                if (!this.worker.IsBusy)
+                {
+                    // The wait indicator and the disabled catalog page are undone in
+                    // worker_RunWorkerCompleted; a request made while a load is running is
+                    // dropped.
+                    this.GetBrowser().BeginWait();
+                    this.presenter.SetCatalogPageEnabled(false);
+                    this.worker.RunWorkerAsync();
+                }
+            }
+            else
+            {
+                this.EventsLoaded();
+            }
+        }
+
+        public void ResetPersistableStateEvents()
+        {
+            // Ticks are restored only for sessions opened from a file; events in the file that are
+            // not on the server are skipped silently.
+            if (this.presenter.IsTraceFromFile())
+            {
+                this.ClearCheckedEvents();
+                foreach (XmlEvent xmlEvent in ((ProfilerTemplate)this.presenter.GetProfilerGroup().GetItem()).Session.Events)
+                {
+                    EventsListItem item = this.FindEvent(xmlEvent);
+                    if (item != null)
+                    {
+                        item.Checked = true;
+                    }
+                }
+                // The filter to ticked events is turned on only if at least one saved event
+                // matched.
+                if (this.AreChecked())
+                {
+                    this.ShowOnlyCheckedEvents = true;
+                }
+                this.DetectChanges();
+            }
+        }
+
+        public void ClearCheckedEvents()
+        {
+            IList<EventsListItem> eventss = this.Events;
+            for (int i = 0; i < eventss.Count; i++)
+            {
+                if (eventss[i].Checked)
+                {
+                    eventss[i].Checked = false;
+                }
+            }
+        }
+
+        public void DetectChanges()
+        {
+            if (this.AreChecked())
+            {
+                this.presenter.SetCatalogPageEnabled(true);
+            }
+            else
+            {
+                this.presenter.SetCatalogPageEnabled(false);
+            }
+        }
+
+        public void CancelWorker()
+        {
+            if (this.worker.IsBusy)
+                this.worker.CancelAsync();
+        }
+
+        public bool IsWorkerBusy()
+        {
+            return this.worker.IsBusy;
+        }
+
+        public EventsListItem FindEvent(XmlEvent evt)
+        {
+            return this.Events.FirstOrDefault(v => v.CheckEvent(evt));
+        }
+        #endregion
+
+        #region Utils
+        void EventsLoaded()
+        {
+            this.GetBrowser().OnReady();
+            // The filter is switched off when nothing is ticked, so the user is not left with an
+            // empty filtered list.
+            if (!this.AreChecked())
+                this.ShowOnlyCheckedEvents = false;
+            this.DetectChanges();
+        }
+        void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // A cancelled run or a closing wizard skips all UI updates, leaving the wait state and
+            // data flag untouched.
+            if (e.Cancelled || this.presenter.IsDisposing())
+            {
+                return;
+            }
+            this.GetBrowser().EndWait();
+            if (e.Error == null)
+            {
+                this.dataObtained = true;
+                this.presenter.SetCatalogPageEnabled(true);
+            }
+            else
+            {
+                this.dataObtained = false;
+                // On failure the list may already be cleared or partly filled, and dataObtained
+                // stays false so the next refresh reloads.
+                this.presenter.HandleException(this.GetBrowser(), e.Error);
+            }
+            this.EventsLoaded();
+        }
+
+        void GetEvents(IDataConnectionSupport connectionSupport)
+        {
+            Argument.VerifyNotNull(connectionSupport, "connectionSupport");
+            // The connection is stored here so later calls can tell whether the wizard has
+            // switched connections since this load.
+            this.connectionSupport = connectionSupport;
+            EventDumper gatherer = new EventDumper(this.connectionSupport);
+            if (!this.connectionSupport.IsOpen)
+                this.connectionSupport.Open();
+            // Ticked items are captured before the list is cleared, because the reload replaces
+            // every item and their ticks would otherwise be lost.
+            var checkedItems = (this.Events.Where(e => e.Checked)).ToArray();
+            var list = this.Events;
+            list.Clear();
+            foreach (DmvEvent e in gatherer.Dump())
+            {
+                list.Add(new EventsListItem(e, this.presenter.GetEventFormatter()));
+            }
+            // No builder is made when there is no event group or it holds exactly one item, so
+            // missing-event warnings are collected only when the group has zero or several items.
+            StringBuilder builder = this.eventGroup == null || this.eventGroup.GetCount() == 1 ? null : new StringBuilder();
+            foreach (EventsListItem item in checkedItems)
+            {
+                var evt = (DmvEvent)item;
+                // Matching is by package, name and, for custom events, module id, not by
+                // reference, since the reloaded items are new objects.
+                var foundItem = list.FirstOrDefault(e => e.IsSameEvent(evt));
+                if (foundItem is null)
+                {
+                    builder?.AppendLine("The " + evt.GetSystemName() + " event not found.");
+                    continue;
+                }
+                foundItem.Checked = true;
+            }
+            // When the builder is null the null-conditional comparison is false, so no warning is
+            // shown.
+            if (builder?.Length > 0)
+            {
+                Messages.ShowWarning(((Wizard)this.presenter.GetWizard()).Window, builder.ToString());
+            }
+        }
+        void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string name = null)
+        {
+            propertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+
+        void worker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            this.GetEvents(this.presenter.GetConnectionSupport());
+            // Cancellation is reported only after the whole load has run; the load itself never
+            // checks the pending flag.
+            e.Cancel = ((BackgroundWorker)sender).CancellationPending;
+        }
+        #endregion
+    }
+}

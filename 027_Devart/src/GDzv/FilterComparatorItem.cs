@@ -1,0 +1,35 @@
+using Devart.ComponentModel;
+
+namespace GDzv
+{
+  /// <summary>
+  /// Pairs a comparator with its formatted display name.
+  /// </summary>
+  internal class FilterComparatorItem
+  {
+    private SsVM comparator;
+
+    public string Name { get; private set; }
+
+    public FilterComparatorItem(SsVM comparator, Yso9 formatter)
+    {
+      Argument.VerifyNotNull(comparator, nameof (comparator));
+      this.comparator = comparator;
+      this.Name = formatter.jsoY(this.comparator.Name);
+    }
+
+    public override string ToString() => this.Name;
+
+    /// <summary>
+    /// A null item throws NullReferenceException here, unlike the source casts, which return null.
+    /// </summary>
+    public static explicit operator SsVM(FilterComparatorItem item) => item.comparator;
+
+    /// <summary>
+    /// When this returns false the comparator has no value type of its own.
+    /// </summary>
+    public bool HasValueType() => this.comparator.QsVk() != (zs0i) null;
+
+    public zs0i GetValueType() => this.comparator.QsVk();
+  }
+}

@@ -1,0 +1,106 @@
+using Devart.ComponentModel;
+using Devart.SytaTor.SqlServer.Trace.Template;
+
+namespace GDzv
+{
+	/// <summary>
+	/// Represents the xml action used within the session.
+	/// </summary>
+	internal class MyAction
+	{
+		private UsCi action;
+		private bool isChecked;
+		private string name;
+		private string description;
+
+		/// <summary>
+		/// Returns corresponding <see cref="UsCi"/> for this action.
+		/// </summary>
+		public static explicit operator UsCi(MyAction myAction)
+		{
+			// Hands out the wrapped instance itself, so MatchesAction compares it with Equals
+			// against other wrappers.
+			return myAction.action;
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="MyAction"/> class.
+		/// </summary>
+		/// <param name="action">The <see cref="UsCi"/> that is mapped to this instance.</param>
+		/// <param name="formatter">The formatter of the displayed name.</param>
+		public MyAction(UsCi action, Yso9 formatter)
+		{
+			// The formatter is not checked here; a null formatter fails on the next line.
+			Argument.VerifyNotNull(action, "action");
+
+			this.action = action;
+			// Only the displayed name is formatted; matching always uses the wrapped action, so
+			// renaming Name does not affect lookups.
+			Name = formatter.jsoY(this.action.Name);			
+			Description=this.action.Description;
+		}
+
+		/// <summary>
+		/// Gets ot sets if this instance is selected.
+		/// </summary>
+		public bool Checked
+		{
+			get { return isChecked; }
+			set { isChecked = value; }
+		}
+
+		/// <summary>
+		/// Gets the name of this <see cref="UsCi"/>.
+		/// </summary>
+		public string Name
+		{
+			get { return name; }
+			set { name = value; }
+		}
+
+		/// <summary>
+		/// Gets the description of this <see cref="UsCi"/>.
+		/// </summary>
+		public string Description
+		{
+			get { return description; }
+			private set { description = value; }
+		}
+
+		/// <summary>
+		/// Returns string that represents <see cref="MyAction"/> instance.
+		/// </summary>
+		public override string ToString()
+		{
+			return Name;
+		}
+
+		/// <summary>
+		/// Verifies that <see cref="MyAction"/> corresponds to the specified <see cref="XmlAction"/>.
+		/// </summary>
+		/// <param name="xmlAction">A <see cref="XmlAction"/> to verify.</param>
+		/// <returns>
+		/// <see langword="true"/> if <see cref="MyAction"/> corresponds to the passed <see cref="XmlAction"/> (i.e. represent the same event); 
+		/// otherwise, <see langword="false"/>.
+		/// </returns>
+		public bool MatchesXmlAction(XmlAction xmlAction)
+		{
+			return action.fsCq(xmlAction);
+		}
+
+		/// <summary>
+		/// Verifies that <see cref="MyAction"/> corresponds to the specified <see cref="UsCi"/>.
+		/// </summary>
+		/// <param name="other">A <see cref="UsCi"/> to verify.</param>
+		/// <returns>
+		/// <see langword="true"/> if <see cref="MyAction"/> corresponds to the passed <see cref="UsCi"/> (i.e. represent the same event); 
+		/// otherwise, <see langword="false"/>.
+		/// </returns>
+		public bool MatchesAction(UsCi other)
+		{
+			// Depends on the Equals defined by UsCi, which lets actions from a new read match
+			// earlier ones.
+			return action.Equals(other);
+		}
+	}
+}

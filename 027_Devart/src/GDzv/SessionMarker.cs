@@ -1,0 +1,12 @@
+namespace GDzv {
+
+/// <summary>
+/// Carries no state.
+/// </summary>
+internal class SessionMarker
+{
+	public SessionMarker()
+	{
+	}
+}
+}

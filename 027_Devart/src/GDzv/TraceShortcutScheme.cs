@@ -1,0 +1,17 @@
+namespace GDzv
+{
+    using Devart.Shell;
+    using Devart.Shell.Core;
+
+    /// <summary>
+    /// Adds the Trace shortcut scheme to the Default scheme.
+    /// </summary>
+    [ShortcutSchemeAddon("Default")]
+    internal class TraceShortcutScheme : ShortcutSchemeComponent
+    {
+        public TraceShortcutScheme()
+            : base(typeof(TraceShortcutScheme), "Trace")
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Search.Placeholders
+{
+ /// <summary>
+ /// Holds no state or behavior.
+ /// </summary>
+ internal class PlaceholderModel
+ {
+  public PlaceholderModel() { }
+ }
+}
