@@ -1,6 +1,5 @@
 using Devart.SytaTor.Agent.Conditions;
 using Devart.SytaTor.Ad.Model;
-using Devart.SytaTor.Agent.Display;
 
 namespace Devart.SytaTor.Agent
 {

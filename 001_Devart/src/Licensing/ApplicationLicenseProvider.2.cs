@@ -77,10 +77,20 @@ namespace Licensing
 
             LicenseSettings settings = new LicenseSettings();
             new PendingLicense(this, "");
-            BinaryReader resourceReader = new BinaryReader(ResolveType(33554592).Assembly.GetManifestResourceStream(CryptoHelper.arc(578)));
-            resourceReader.BaseStream.Position = 0L;
+            BinaryReader resourceReader = null;
             byte[] decrypted = new byte[0];
-            byte[] raw = resourceReader.ReadBytes((int)resourceReader.BaseStream.Length);
+            byte[] raw = new byte[0];
+            // A missing settings resource leaves raw empty: it does not decrypt, and the
+            // signature check below refuses it.
+            try
+            {
+                resourceReader = new BinaryReader(ResolveType(33554592).Assembly.GetManifestResourceStream(CryptoHelper.arc(578)));
+                resourceReader.BaseStream.Position = 0L;
+                raw = resourceReader.ReadBytes((int)resourceReader.BaseStream.Length);
+            }
+            catch (Exception)
+            {
+            }
 
             // Placeholder key material.
             KeyBytes = new byte[32];

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using Devart.SytaTor.Trial;
 using Devart.Shell;
 using Devart.Shell.Common;
+using Devart.ComponentModel.MVVM;
 
 namespace App.Trial
 {

@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.Ad.Model
+{
+    /// <summary>
+    /// An advertising campaign the agent may show.
+    /// </summary>
+    internal class Campaign
+    {
+    }
+}

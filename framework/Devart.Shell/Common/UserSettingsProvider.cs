@@ -1,0 +1,9 @@
+namespace Devart.Shell.Common
+{
+	/// <summary>
+	/// Base of the user-settings providers; each describes itself by its [UserSettingsOption].
+	/// </summary>
+	public abstract class UserSettingsProvider
+	{
+	}
+}

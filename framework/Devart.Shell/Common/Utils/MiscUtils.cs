@@ -1,0 +1,36 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+
+namespace Devart.Shell.Common.Utils
+{
+	public static class MiscUtils
+	{
+		/// <summary>
+		/// Loads the bitmap an assembly embeds under a manifest resource name that ends with the given
+		/// name (ignoring case); null when there is none.
+		/// </summary>
+		public static Bitmap GetBitmap(Assembly assembly, string name)
+		{
+			foreach (string resourceName in assembly.GetManifestResourceNames())
+			{
+				if (resourceName.EndsWith(name, StringComparison.InvariantCultureIgnoreCase))
+				{
+					using (Stream stream = assembly.GetManifestResourceStream(resourceName))
+					{
+						if (stream != null)
+						{
+							// The bitmap is copied so that it does not depend on the closed stream.
+							using (Bitmap bitmap = new Bitmap(stream))
+							{
+								return new Bitmap(bitmap);
+							}
+						}
+					}
+				}
+			}
+			return null;
+		}
+	}
+}

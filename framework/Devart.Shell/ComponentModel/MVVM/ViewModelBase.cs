@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace Devart.ComponentModel.MVVM
+{
+	/// <summary>
+	/// Base of the view models that dialogs and option pages bind to: a property change is told
+	/// through INotifyPropertyChanged.
+	/// </summary>
+	public abstract class ViewModelBase : INotifyPropertyChanged
+	{
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		/// <summary>
+		/// Stores the value and raises the change, then calls changedCallback; a value equal to the
+		/// stored one changes nothing. Returns whether the value changed.
+		/// </summary>
+		protected bool SetPropertyValue<T>(ref T field, T value, Action changedCallback, string propertyName)
+		{
+			if (EqualityComparer<T>.Default.Equals(field, value))
+			{
+				return false;
+			}
+			field = value;
+			OnPropertyChanged(propertyName);
+			if (changedCallback != null)
+			{
+				changedCallback();
+			}
+			return true;
+		}
+
+		protected virtual void OnPropertyChanged(string propertyName)
+		{
+			PropertyChangedEventHandler handler = PropertyChanged;
+			if (handler != null)
+			{
+				handler(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+
+		/// <summary>
+		/// The same as OnPropertyChanged, for a property whose fields were set directly.
+		/// </summary>
+		protected void RaisePropertyChanged(string propertyName)
+		{
+			OnPropertyChanged(propertyName);
+		}
+	}
+}

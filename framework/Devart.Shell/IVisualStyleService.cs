@@ -1,0 +1,12 @@
+using System.Drawing;
+
+namespace Devart.Shell
+{
+	/// <summary>
+	/// The visual style of the GUI host (ServiceManager.VisualStyle); the command-line host has none.
+	/// </summary>
+	public interface IVisualStyleService
+	{
+		Color GetColor(SkinColors color);
+	}
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
+using System.Reflection;
+
+namespace Devart.Shell
+{
+	/// <summary>
+	/// Base of the option groups: every public instance field or property that a derived class
+	/// declares is an option, named by its member name. A new group holds the [DefaultValue] of
+	/// each option; ChangeDefaultValue replaces a default, and SetDefaults applies the defaults.
+	/// </summary>
+	public abstract class OptionGroup : IOptionGroup
+	{
+		private readonly Dictionary<string, MemberInfo> options = new Dictionary<string, MemberInfo>(StringComparer.Ordinal);
+		private readonly Dictionary<string, object> defaults = new Dictionary<string, object>(StringComparer.Ordinal);
+
+		protected OptionGroup()
+		{
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public;
+			for (Type type = GetType(); type != null && type != typeof(OptionGroup); type = type.BaseType)
+			{
+				foreach (MemberInfo member in type.GetMembers(flags | BindingFlags.DeclaredOnly))
+				{
+					PropertyInfo property = member as PropertyInfo;
+					bool isOption = member is FieldInfo && !((FieldInfo)member).IsInitOnly
+						|| property != null && property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0;
+					if (!isOption || options.ContainsKey(member.Name))
+					{
+						continue;
+					}
+					options.Add(member.Name, member);
+					DefaultValueAttribute defaultValue = (DefaultValueAttribute)Attribute.GetCustomAttribute(member, typeof(DefaultValueAttribute));
+					if (defaultValue != null)
+					{
+						defaults[member.Name] = defaultValue.Value;
+						SetValue(member.Name, defaultValue.Value);
+					}
+				}
+			}
+		}
+
+		public bool IsOptionSupported(string name)
+		{
+			return name != null && options.ContainsKey(name);
+		}
+
+		public T GetValue<T>(string name)
+		{
+			return (T)ConvertTo(GetMemberValue(GetOption(name)), typeof(T));
+		}
+
+		public void SetValue(string name, object value)
+		{
+			MemberInfo member = GetOption(name);
+			object converted = ConvertTo(value, MemberType(member));
+			FieldInfo field = member as FieldInfo;
+			if (field != null)
+			{
+				field.SetValue(this, converted);
+			}
+			else
+			{
+				((PropertyInfo)member).SetValue(this, converted, null);
+			}
+		}
+
+		/// <summary>
+		/// Gives the option a new default value (applied by SetDefaults).
+		/// </summary>
+		protected void ChangeDefaultValue(string name, object value)
+		{
+			GetOption(name);
+			defaults[name] = value;
+		}
+
+		/// <summary>
+		/// Sets every option that has a default value to it.
+		/// </summary>
+		public virtual void SetDefaults()
+		{
+			foreach (KeyValuePair<string, object> pair in defaults)
+			{
+				SetValue(pair.Key, pair.Value);
+			}
+		}
+
+		private MemberInfo GetOption(string name)
+		{
+			MemberInfo member;
+			if (name == null || !options.TryGetValue(name, out member))
+			{
+				throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "The option group {0} has no option \"{1}\".", GetType().Name, name), "name");
+			}
+			return member;
+		}
+
+		private object GetMemberValue(MemberInfo member)
+		{
+			FieldInfo field = member as FieldInfo;
+			return field != null ? field.GetValue(this) : ((PropertyInfo)member).GetValue(this, null);
+		}
+
+		private static Type MemberType(MemberInfo member)
+		{
+			FieldInfo field = member as FieldInfo;
+			return field != null ? field.FieldType : ((PropertyInfo)member).PropertyType;
+		}
+
+		private static object ConvertTo(object value, Type type)
+		{
+			if (value == null)
+			{
+				return type.IsValueType ? Activator.CreateInstance(type) : null;
+			}
+			if (type.IsInstanceOfType(value))
+			{
+				return value;
+			}
+			Type target = Nullable.GetUnderlyingType(type) ?? type;
+			if (target.IsEnum)
+			{
+				return value is string ? Enum.Parse(target, (string)value, true) : Enum.ToObject(target, value);
+			}
+			if (value is Enum && target != typeof(string))
+			{
+				value = Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType()), CultureInfo.InvariantCulture);
+			}
+			return Convert.ChangeType(value, target, CultureInfo.InvariantCulture);
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Devart.Shell
+{
+	public enum ProductImage
+	{
+		ProductLogo,
+		ProductLogoFull,
+		LargeIcon,
+		SplashLogo,
+		SplashScreenLogo,
+		GettingStartedLogo
+	}
+}

@@ -1,0 +1,50 @@
+namespace Devart.Shell
+{
+	/// <summary>
+	/// The shell's texts (plain resources of the command-line host and the providers' help).
+	/// </summary>
+	public static class ShellSR
+	{
+		public static string ErrorCodesSuccess { get { return "Success"; } }
+
+		public static string ErrorCodesFailed { get { return "The operation failed"; } }
+
+		public static string ErrorCodesUnhandledException { get { return "Unhandled error"; } }
+
+		public static string ErrorCodesCtrlBreak { get { return "Stopped by the user (Ctrl+C)"; } }
+
+		public static string ErrorCodesUsageError { get { return "Command-line usage error"; } }
+
+		public static string ErrorCodesIllegalArgumentDuplication { get { return "An option is given more than once"; } }
+
+		public static string ErrorCodesTrialExpired { get { return "The trial period has expired"; } }
+
+		public static string CmdLineUnknownSwitch { get { return "Unknown option '{0}'."; } }
+
+		public static string CmdLineMissingSwitch { get { return "The option '{0}' is required."; } }
+
+		public static string CmdLineInvalidArgument { get { return "Invalid argument '{0}': options start with '/'."; } }
+
+		public static string CmdLineArgumentDuplication { get { return "The option '{0}' is given more than once."; } }
+
+		public static string CmdLineUnknownCommand { get { return "Unknown command '{0}'. Run '{1} /?' for the list of commands."; } }
+
+		public static string CmdLineUsage { get { return "Usage: {0} /<command> [/<option>[:<value>] ...]"; } }
+
+		public static string CmdLineCommandUsage { get { return "Usage: {0} /{1} [/<option>[:<value>] ...]"; } }
+
+		public static string CmdLineUsageHelp { get { return "       {0} /<command> /?   shows the options of a command"; } }
+
+		public static string CmdLineCommands { get { return "Commands:"; } }
+
+		public static string CmdLineNoCommands { get { return "No commands are available."; } }
+
+		public static string CmdLineArguments { get { return "Arguments:"; } }
+
+		public static string CmdLineOptions { get { return "Options:"; } }
+
+		public static string CmdLineExitCodes { get { return "Exit codes:"; } }
+
+		public static string CmdLineSamples { get { return "Samples:"; } }
+	}
+}

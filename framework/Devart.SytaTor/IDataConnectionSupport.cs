@@ -1,0 +1,80 @@
+using System;
+using Devart.SytaTor.Data;
+
+namespace Devart.SytaTor
+{
+	/// <summary>
+	/// Opens a connection and lends its provider connections: LockConnection gives a connection set
+	/// up by a LockConnectionContext, UnlockConnection takes it back. QueryHelper runs queries
+	/// through it.
+	/// </summary>
+	public interface IDataConnectionSupport
+	{
+		Guid Provider { get; }
+
+		/// <summary>
+		/// The connection this support belongs to.
+		/// </summary>
+		IDataConnection DataConnection { get; }
+
+		IDataConnectionModel DataConnectionModel { get; }
+
+		string ConnectionString { get; }
+
+		/// <summary>
+		/// The current database: the connection's once open, before that the one the connection
+		/// string names.
+		/// </summary>
+		string Database { get; }
+
+		/// <summary>
+		/// The server the connection goes to (its Data Source).
+		/// </summary>
+		string ServerIdentity { get; }
+
+		/// <summary>
+		/// Version, edition and capabilities of the server, read once the connection is open.
+		/// </summary>
+		IServerInformation ServerInformation { get; }
+
+		bool IsOpen { get; }
+
+		event EventHandler StateChanged;
+
+		/// <summary>
+		/// Raised before the connection closes.
+		/// </summary>
+		event EventHandler Closing;
+
+		void Open();
+
+		void Close();
+
+		/// <summary>
+		/// Checks that the open connection still answers; a connection that does not is closed.
+		/// </summary>
+		void Ping();
+
+		bool ConnectionIsReady();
+
+		/// <summary>
+		/// True when the exception means the connection is lost; the connection is then closed.
+		/// </summary>
+		bool IsFatalError(Exception exception);
+
+		/// <summary>
+		/// The name shown for the connection.
+		/// </summary>
+		string GetDefaultName();
+
+		IDbConnectionExtension LockConnection(LockConnectionContext context);
+
+		void UnlockConnection(IDbConnectionExtension connection);
+
+		/// <summary>
+		/// A command with the given text and no connection; callers set its Connection to a locked
+		/// connection.
+		/// </summary>
+		IDbCommandExtension CreateCommand(string commandText);
+	}
+}
