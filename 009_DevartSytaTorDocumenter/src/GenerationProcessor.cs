@@ -4,14 +4,12 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using Devart.SytaTor.Documenter;
-using Devart.SytaTor.Documenter.ClassModel;
 using Devart.SytaTor.Documenter.Generators;
 using Devart.SytaTor.Documenter.Model;
 using Devart.SytaTor.Repository;
 using Devart.Shell;
 using static Devart.SytaTor.Documenter.Utils.Utils;
 using Devart.SytaTor.Documenter.Utils;
-using Devart.Shell.Assets;
 
 using MessageException = Devart.Shell.MessageException;
 

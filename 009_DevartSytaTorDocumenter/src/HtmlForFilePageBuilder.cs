@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web.UI;
-using Devart.Common;
 using Devart.SytaTor;
 using Devart.SytaTor.Documenter;
 using Devart.Shell;

@@ -6,8 +6,8 @@ using System.Collections;
 using Devart.SytaTor;
 using Devart.SytaTor.Documenter;
 using Devart.Shell;
-using DevExpress.Utils.Extensions;
 using System.Web.UI;
+using Devart.SytaTor.Documenter.Builders.Html;
 
 namespace Devart.SytaTor.Documenter
 {
@@ -44,6 +44,11 @@ namespace Devart.SytaTor.Documenter
 			get { return m_im; }
 			set { m_im = value; }
 		}
+
+		/// <summary>
+		/// Gets and sets the owner of the tables and lists, which writes the links between pages.
+		/// </summary>
+		public HtmlBuilderBase LinkOwner { get; set; }
 
 		public IScriptElementBuilder ScriptTextBoxHtmlBuilder
 		{
@@ -134,20 +139,20 @@ namespace Devart.SytaTor.Documenter
 			// table.
 			if (propertyTable.CheckTableHasVisibleProperty() == false)
 				return null;
-			var htmlForSection = new HtmlForSectionBuilder();
-			htmlForSection.Caption = DocumenterSR.Properties;
-			htmlForSection.ShowElements = RenderMenu;
+			var htmlForSection = new PanelBuilder();
+			htmlForSection.HeaderText = DocumenterSR.Properties;
+			htmlForSection.ShowIcons = RenderMenu;
 			var included = list as IIncludable;
 			if (included != null && m_model.ApplicationMode == DocumenterApplicationMode.UI)
 			{
-				htmlForSection.ToggleId = MetadataUtils.GetMemberName(included);
-				htmlForSection.Included = included.Included;
-				// IsSavedChecked is set to the inverse of Included and only in this section;
+				htmlForSection.CheckBoxId = MetadataUtils.GetMemberName(included);
+				htmlForSection.CheckBoxChecked = included.Included;
+				// IsCollapsed is set to the inverse of Included and only in this section;
 				// property sections below do not set it.
-				htmlForSection.IsSavedChecked = !included.Included;
+				htmlForSection.IsCollapsed = !included.Included;
 			}
-			htmlForSection.Data = String.Empty;
-			htmlForSection.ElementBuilder = propertyTable;
+			htmlForSection.FooterText = String.Empty;
+			htmlForSection.BodyBuilder = propertyTable;
 			return htmlForSection;
 		}
 
@@ -162,7 +167,7 @@ namespace Devart.SytaTor.Documenter
 			string data = string.Empty;
 			if (property.PresentationType == PresentationType.ListOfIncluded || property.PresentationType == PresentationType.List)
 			{
-				HtmlForList htmlList = new HtmlForList(m_model);
+				HtmlForList htmlList = new HtmlForList(m_model) { Owner = LinkOwner };
 				htmlList.SetIncluded(property.PresentationType == PresentationType.ListOfIncluded);
 				htmlList.List = (IEnumerable<object>)property.Value;
 				// The count ignores excluded items only when the list checks inclusion. A result
@@ -174,7 +179,7 @@ namespace Devart.SytaTor.Documenter
 			}
 			else if (property.PresentationType == PresentationType.PropertyTable)
 			{
-				HtmlForPropertyTable htmlPropertyTable = new HtmlForPropertyTable(m_model) { List = (IEnumerable<object>)property.Value };
+				HtmlForPropertyTable htmlPropertyTable = new HtmlForPropertyTable(m_model) { List = (IEnumerable<object>)property.Value, Owner = LinkOwner };
 				htmlPropertyTable.NameColumnHeader = DocumenterSR.NameColumn;
 				htmlPropertyTable.ValueColumnHeader = DocumenterSR.ValueColumn;
 				htmlPropertyTable.IncludeColumnHeader = DocumenterSR.IncludeColumn;
@@ -187,22 +192,19 @@ namespace Devart.SytaTor.Documenter
 				// The shared script builder is changed before each use, so its Text always holds
 				// the latest script property.
 				ScriptTextBoxHtmlBuilder.Text = property.Value.ToString();
-				HtmlForScript htmlScriptTextBox = new HtmlForScript(ScriptTextBoxHtmlBuilder);
-				htmlScriptTextBox.SetScrolling(RenderScrollbarsPlugin);
-				htmlScriptTextBox.SetProperty(property);
-				builder = htmlScriptTextBox;
+				builder = ScriptTextBoxHtmlBuilder;
 			}
 			else if (property.PresentationType == PresentationType.Table)
 			{
-				HtmlForTable htmlTable = new HtmlForTable(m_model) { List = (IEnumerable<object>)property.Value };
+				TableBuilder htmlTable = new TableBuilder(LinkOwner ?? new HtmlBuilderBase(m_model, null, null)) { List = (IEnumerable<object>)property.Value };
 				data = GetCount(htmlTable.List, true);
 				builder = htmlTable;
-				if (htmlTable.CheckCountIsGreaterThan0() == false)
+				if (htmlTable.HaveVisibleFields() == false)
 					return null;
 			}
 			else if (property.PresentationType == PresentationType.TableNameDescription)
 			{
-				HtmlForTableNameDescription htmlTableNameDescription = new HtmlForTableNameDescription(m_model) { List = (IEnumerable<object>)property.Value };
+				HtmlForTableNameDescription htmlTableNameDescription = new HtmlForTableNameDescription(m_model) { List = (IEnumerable<object>)property.Value, Owner = LinkOwner };
 				data = GetCount(htmlTableNameDescription.List, true);
 				builder = htmlTableNameDescription;
 				if (htmlTableNameDescription.CheckCountIsGreaterThan0() == false)
@@ -226,20 +228,20 @@ namespace Devart.SytaTor.Documenter
 			}
 			else if (property.PresentationType == PresentationType.Code)
 			{
-				builder = new HtmlForCode() { Text = property.Value.ToString() };
+				builder = new CodeElementBuilder() { Text = property.Value.ToString() };
 			}
-			var htmlSection = new HtmlForSectionBuilder();
-			htmlSection.Caption = property.DisplayName;
+			var htmlSection = new PanelBuilder();
+			htmlSection.HeaderText = property.DisplayName;
 			htmlSection.Id = property.Name;
-			htmlSection.ShowElements = RenderMenu;
+			htmlSection.ShowIcons = RenderMenu;
 			var included = property as IIncludable;
 			if (included != null && m_model.ApplicationMode == DocumenterApplicationMode.UI)
 			{
-				htmlSection.ToggleId = MetadataUtils.GetMemberName(included);
-				htmlSection.Included = included.Included;
+				htmlSection.CheckBoxId = MetadataUtils.GetMemberName(included);
+				htmlSection.CheckBoxChecked = included.Included;
 			}
-			htmlSection.Data = data;
-			htmlSection.ElementBuilder = builder;
+			htmlSection.FooterText = data;
+			htmlSection.BodyBuilder = builder;
 			return htmlSection;
 		}
 		/// <summary>

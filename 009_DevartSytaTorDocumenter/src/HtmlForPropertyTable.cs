@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web.UI;
+using Devart.SytaTor.Documenter.Builders.Html;
 
 namespace Devart.SytaTor.Documenter
 {
@@ -46,6 +47,15 @@ namespace Devart.SytaTor.Documenter
 			get;
 			set;
 		}
+
+		/// <summary>
+		/// The owner of the value cells, which writes the links between pages.
+		/// </summary>
+		public HtmlBuilderBase Owner
+		{
+			get;
+			set;
+		}
         #endregion
 
         #region Methods
@@ -67,22 +77,22 @@ namespace Devart.SytaTor.Documenter
 		private void WriteTable(HtmlTextWriter writer)
 		{
 			bool writeHeader = true;
-			HtmlForTable htmlElementBuilderHelper = new HtmlForTable(m_model);
+			TableBuilder htmlElementBuilderHelper = new TableBuilder(Owner ?? new HtmlBuilderBase(m_model, null, null));
 			foreach (IProperty property in List)
 			{
 				if (IsGenerateOnlyIncludedInDocProperties(property))
 					continue;
 				if (writeHeader == true)
 				{
-					HtmlForTable.WriteBeginTagTable(writer, "table-bordered");
+					TableBuilder.BeginTable(writer, "table-bordered");
 					writer.WriteFullBeginTag("tr");
 					writer.WriteLine();
 					writer.Indent++;
-					HtmlForTable.WriteTh(writer, NameColumnHeader, null);
-					HtmlForTable.WriteTh(writer, ValueColumnHeader, null);
+					TableBuilder.PrintHeaderCell(writer, NameColumnHeader, null);
+					TableBuilder.PrintHeaderCell(writer, ValueColumnHeader, null);
 					if (m_model.ApplicationMode == DocumenterApplicationMode.UI)
 					{
-						HtmlForTable.WriteTh(writer, IncludeColumnHeader, null);
+						TableBuilder.PrintHeaderCell(writer, IncludeColumnHeader, null);
 					}
 					writer.Indent--;
 					writer.WriteEndTag("tr");
@@ -93,8 +103,8 @@ namespace Devart.SytaTor.Documenter
 				writer.WriteLine();
 				writer.Indent++;
 				{
-					htmlElementBuilderHelper.WriteTd(writer, property.DisplayName);
-					htmlElementBuilderHelper.WriteTd(writer, property.Value);
+					htmlElementBuilderHelper.BuildTableValue(writer, property.DisplayName);
+					htmlElementBuilderHelper.BuildTableValue(writer, property.Value);
 					if (m_model.ApplicationMode == DocumenterApplicationMode.UI)
 					{
 						// In UI mode each property shown here must be IIncludable, or the cast
@@ -120,7 +130,7 @@ namespace Devart.SytaTor.Documenter
 			}
 			// The end tag is always written, even when no row was shown and the start tag was
 			// never written.
-			HtmlForTable.WriteEndTagTable(writer);
+			TableBuilder.EndTable(writer);
 		}
 		/// <summary>
 		/// Returns true when a row should be skipped. Invisible properties are always skipped.

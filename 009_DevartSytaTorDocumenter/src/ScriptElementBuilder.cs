@@ -9,6 +9,7 @@ using Devart.SytaTor.LanguageService;
 using Devart.Shell;
 using Devart.Shell.Common;
 using static Devart.SytaTor.LanguageService.TokenInfo;
+using mK;
 
 namespace Devart.SytaTor.Documenter {
   /// <summary>
@@ -65,12 +66,12 @@ namespace Devart.SytaTor.Documenter {
           htmlWriter.AddAttribute("color", _colorer.GetColor(provider.TokenType));
           htmlWriter.RenderBeginTag("font");
           if (provider.IsSchema) {
-            HtmlTextBuilder.GetSchema(provider.Value, htmlWriter, provider.Spaces, cMaxLen);
+            HtmlTextFormatter.WritePreformatted(provider.Value, htmlWriter, provider.Spaces, cMaxLen);
           }
           else {
             // The current column is passed so the helper can wrap relative to where this token
             // starts.
-            HtmlTextBuilder.BuildWithNewLine(HtmlUtility.EncodeString(provider.Value), htmlWriter, provider.Spaces, _count, cMaxLen);
+            HtmlTextFormatter.WriteWrapped(HtmlUtility.EncodeString(provider.Value), htmlWriter, provider.Spaces, _count, cMaxLen);
           }
           htmlWriter.RenderEndTag();
         }

@@ -21,5 +21,17 @@ namespace Devart.SytaTor.Monitor.Client
     /// Division operation type.
     /// </summary>
     Division = 3,
+    /// <summary>
+    /// Addition operation type.
+    /// </summary>
+    Plus = Addition,
+    /// <summary>
+    /// Subtraction operation type.
+    /// </summary>
+    Minus = Subtraction,
+    /// <summary>
+    /// Division operation type.
+    /// </summary>
+    Div = Division,
   }
 }

@@ -20,7 +20,7 @@ namespace Devart.SytaTor.Monitor.Client
 		/// <value>The right hand operand.</value>
 		public IMetricDataBinder RightHandOperand { get; set; }
 
-		private SingleDataRecord.CompositeTransformer transformer;
+		private MetricDataBinderChain transformer;
 
 		/// <summary>
 		/// Begins the update.
@@ -30,8 +30,8 @@ namespace Devart.SytaTor.Monitor.Client
 		{
 			// Both operands are fed from the same records through one transformer. Neither may be
 			// null.
-			transformer = new SingleDataRecord.CompositeTransformer(new IMetricDataBinder[] { LeftHandOperand, RightHandOperand });
-			transformer.SubscribeTransforms(data);
+			transformer = new MetricDataBinderChain(new IMetricDataBinder[] { LeftHandOperand, RightHandOperand });
+			transformer.BeginUpdate(data);
 			base.BeginUpdate(data);
 		}
 
@@ -51,7 +51,7 @@ namespace Devart.SytaTor.Monitor.Client
 		/// <param name="record">The data record.</param>
 		public override bool Update(IDataRecord record)
 		{
-			var result = transformer.Invoke(record);
+			var result = transformer.Update(record);
 
 			// The result is computed only once both operands have their data. Before that, Data
 			// keeps its previous value.

@@ -13,5 +13,13 @@ namespace Devart.SytaTor.Monitor.Client
     /// Bar chart.
     /// </summary>
     Bar = 1,
+    /// <summary>
+    /// Line chart, drawn as an area chart.
+    /// </summary>
+    Line = Area,
+    /// <summary>
+    /// Area chart of one series.
+    /// </summary>
+    OneArea = Area,
   }
 }

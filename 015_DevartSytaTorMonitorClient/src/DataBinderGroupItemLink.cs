@@ -3,7 +3,7 @@ using System.Data;
 
 namespace Devart.SytaTor.Monitor.Client
 {
-   public class DataBinderGroupItemLink : IDataBinderGroupItemLink
+   public class DataBinderGroupItemLink : IDataBinderGroupItemLink, IErrorDataBinder, ICloneable
    {
       private IMetricDataBinderGroup m_group;
       private readonly object m_defaultValue;

@@ -7,6 +7,10 @@ namespace Devart.SytaTor.Monitor.Client
   {
     None,
     Fixed,
-    Percental
+    Percental,
+    Pixel = Fixed,
+    Absolute = Fixed,
+    Percentage = Percental,
+    Relative = Percental
   }
 }

@@ -42,8 +42,12 @@ namespace Devart.SytaTor.Monitor.Client
 
 		protected override IEnumerable<IDataBinderGroupItemLink> GetSpecificPropertyLinks()
 		{
-			foreach (IDataBinderGroupItemLink propLink in base.GetSpecificPropertyLinks())
-				yield return propLink;
+			IEnumerable<IDataBinderGroupItemLink> baseLinks = base.GetSpecificPropertyLinks();
+			if (baseLinks != null)
+			{
+				foreach (IDataBinderGroupItemLink propLink in baseLinks)
+					yield return propLink;
+			}
 
 			// Exposes MaxY as a link only when it is bound, so it updates with the other bound
 			// properties.

@@ -8,11 +8,11 @@ namespace Devart.SytaTor.Monitor.Client
 	/// <summary>
 	/// MetricDataBinderGroup class
 	/// </summary>
-	public class MetricDataBinderGroup : MetricDataBinder, IMetricDataBinderGroup
+	public class MetricDataBinderGroup : MetricDataBinder, IMetricDataBinderGroup, IEnumerable<IMetricDataBinder>
 	{
 		private readonly List<IMetricDataBinder> items;
 
-		private SingleDataRecord.CompositeTransformer transformer;
+		private MetricDataBinderChain transformer;
 
 		/// <summary>
 		/// Initializes a new instance of the MetricDataBinderGroup class.
@@ -44,14 +44,28 @@ namespace Devart.SytaTor.Monitor.Client
 		}
 
 		/// <summary>
+		/// Enumerates the items in the order they were added (so a group can be written with a
+		/// collection initializer).
+		/// </summary>
+		public IEnumerator<IMetricDataBinder> GetEnumerator()
+		{
+			return items.GetEnumerator();
+		}
+
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+
+		/// <summary>
 		/// Begins the update.
 		/// </summary>
 		/// <param name="data">The data.</param>
 		public override void BeginUpdate(IMetricData data)
 		{
 			// A new transformer is built for each update so that it reflects the current items.
-			transformer = new SingleDataRecord.CompositeTransformer(items);
-			transformer.SubscribeTransforms(data);
+			transformer = new MetricDataBinderChain(items);
+			transformer.BeginUpdate(data);
 		}
 
 		/// <summary>
@@ -60,7 +74,7 @@ namespace Devart.SytaTor.Monitor.Client
 		/// <param name="data">The data.</param>
 		public override void EndUpdate(IMetricData data)
 		{
-			transformer.FinalizeTransforms(data);
+			transformer.EndUpdate(data);
 			transformer = null;
 			base.EndUpdate(data);
 		}
@@ -72,7 +86,7 @@ namespace Devart.SytaTor.Monitor.Client
 		public override bool Update(IDataRecord record)
 		{
 			// The group is complete only when the transformer reports that all its items are done.
-			return transformer.Invoke(record);
+			return transformer.Update(record);
 		}
 	}
 }

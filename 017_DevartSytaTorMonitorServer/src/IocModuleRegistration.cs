@@ -1,7 +1,6 @@
 namespace Devart.SytaTor.Monitor.Server;
 
 using Devart.Shell;
-using global::GVbt;
 
 [IocRegistration]
 internal class IocModuleRegistration : IIocModuleRegistration
@@ -10,10 +9,10 @@ internal class IocModuleRegistration : IIocModuleRegistration
     {
         // Adapters and storages are registered under names, and those names are the type attribute
         // values stored in metric XML.
-        builder.Register<xVOq, IPerformanceDataCollectingService>();
-        builder.Register<uVOt, IMetricDataAdapter>("NewOnly");
+        builder.Register<PerformanceDataCollectingService, IPerformanceDataCollectingService>();
+        builder.Register<KeyedMetricDataAdapter, IMetricDataAdapter>("NewOnly");
         builder.Register<TransposeMetricDataAdapter, IMetricDataAdapter>("Transpose");
         builder.Register<CircularMetricDataStorage, IMetricDataStorage>("Circular");
-        builder.Register<FVOj, IMetricDataStorage>("Snapshot");
+        builder.Register<ListMetricDataStorage, IMetricDataStorage>("Snapshot");
     }
 }

@@ -34,7 +34,7 @@ namespace Devart.SytaTor.Monitor.Server
 
 		private CancellationTokenSource cancellationSource;
 
-		public PerformanceDataCollectingService(IIocContainer container, IDataConnectionSupport connectionSupport)
+		public PerformanceDataCollectingService(IDataConnectionSupport connectionSupport, IIocContainer container)
 		{
 			this.container = container;
 			this.connectionSupport = connectionSupport;
@@ -74,13 +74,13 @@ namespace Devart.SytaTor.Monitor.Server
 			List<MetricDescriptor> result = new List<MetricDescriptor>();
 			foreach (KeyValuePair<string, MetricDescriptor> item in metrics)
 			{
-				MetricSchedule schedule = item.Value.GetSchedule();
-				if (schedule != null && !schedule.IsSuspended())
+				MetricUpdateInterval schedule = item.Value.Interval;
+				if (schedule != null && !schedule.IsLimitReached)
 				{
 					// Elapsed is counted from loop passes, not wall time, so time spent running
 					// queries is not counted.
-					schedule.SetElapsed(schedule.GetElapsed() + 100);
-					if (schedule.IsDue())
+					schedule.ElapsedTicks = schedule.ElapsedTicks + 100;
+					if (schedule.IsElapsed)
 					{
 						result.Add(item.Value);
 					}
@@ -102,27 +102,27 @@ namespace Devart.SytaTor.Monitor.Server
 			IDbCommand dbCommand = ((IDbConnection)connection).CreateCommand();
 			// A script object is created only if a pre or post script exists; both script steps
 			// depend on this.
-			IDbScript dbScript = ((metric.GetPreScript() != null || metric.GetPostScript() != null) ? container.Resolve<IDbScript>(Array.Empty<object>()) : null);
+			IDbScript dbScript = ((metric.PreScript != null || metric.PostScript != null) ? container.Resolve<IDbScript>(Array.Empty<object>()) : null);
 			if (dbScript != null)
 			{
 				dbScript.Connection = connection;
 			}
-			if (metric.GetPreScript() != null)
+			if (metric.PreScript != null)
 			{
-				dbScript.ScriptText = metric.GetPreScript();
+				dbScript.ScriptText = metric.PreScript;
 				dbScript.Execute();
 			}
-			dbCommand.CommandText = metric.GetQuery();
+			dbCommand.CommandText = metric.Query;
 			using (IDataReader reader = dbCommand.ExecuteReader())
 			{
-				metric.GetStorage().Load(reader, metric.GetAdapter());
+				metric.DataStorage.Load(reader, metric.DataAdapter);
 			}
 			// The schedule resets only after a successful load; a failing query leaves it due, so
 			// it is retried on the next pass.
-			metric.GetSchedule()?.Reset();
-			if (metric.GetPostScript() != null)
+			metric.Interval?.Reset();
+			if (metric.PostScript != null)
 			{
-				dbScript.ScriptText = metric.GetPostScript();
+				dbScript.ScriptText = metric.PostScript;
 				dbScript.Execute();
 			}
 		}
@@ -130,15 +130,15 @@ namespace Devart.SytaTor.Monitor.Server
 		public void LoadMetric(Stream stream)
 		{
 			XmlSerializer xmlSerializer = new XmlSerializer(typeof(MetricDataDescriptorSerializable));
-			MetricDescriptor metric = ((MetricDataDescriptorSerializable)xmlSerializer.Deserialize(stream)).CreateDescriptor(container);
+			MetricDescriptor metric = ((MetricDataDescriptorSerializable)xmlSerializer.Deserialize(stream)).ToDescriptor(container);
 			// Names are keys: a second file with the same metric name throws and stops LoadMetrics
 			// at that file.
-			metrics.Add(metric.GetName(), metric);
-			if (metric.GetSchedule() != null)
+			metrics.Add(metric.MetricId, metric);
+			if (metric.Interval != null)
 			{
 				// Starting at interval minus 100 makes the first tick reach the interval, so a new
 				// metric is collected on the first pass, not a full interval later.
-				metric.GetSchedule().SetElapsed(metric.GetSchedule().GetInterval() - 100);
+				metric.Interval.ElapsedTicks = metric.Interval.UpdateInterval - 100;
 			}
 		}
 
@@ -196,14 +196,14 @@ namespace Devart.SytaTor.Monitor.Server
 
 		public IMetricData GetMetricData(string name)
 		{
-			IEnumerable<IDataRecord> data = (metrics.TryGetValue(name, out var value) ? value.GetStorage().GetData() : null);
+			IEnumerable<IDataRecord> data = (metrics.TryGetValue(name, out var value) ? value.DataStorage.GetData() : null);
 			if (data == null)
 			{
 				return null;
 			}
-			return new MetricData(name, data)
+			return new MetricDataCollection(name, data)
 			{
-				DataSchema = value.GetStorage().DataSchema
+				DataSchema = value.DataStorage.DataSchema
 			};
 		}
 
@@ -246,7 +246,7 @@ namespace Devart.SytaTor.Monitor.Server
 			foreach (KeyValuePair<string, MetricDescriptor> item in metrics)
 			{
 				// FileMode.Create overwrites an existing file of the same name.
-				using (FileStream stream = File.Open(Path.Combine(folder, item.Value.GetName() + ".xml"), FileMode.Create, FileAccess.Write))
+				using (FileStream stream = File.Open(Path.Combine(folder, item.Value.MetricId + ".xml"), FileMode.Create, FileAccess.Write))
 				{
 					SaveMetric(stream, item.Value);
 				}

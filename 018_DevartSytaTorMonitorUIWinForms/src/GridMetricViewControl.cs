@@ -161,7 +161,7 @@ namespace Devart.SytaTor.Monitor.UI.WinForms
         {
             if (e.KeyCode == Keys.F5)
             {
-                var updateAction = this.View.GetAction(IMetricViewActionType.UpdateData);
+                var updateAction = this.View.GetAction(GridMetricView.UpdateByPressingF5EventId);
                 if (updateAction != null)
                 {
                     updateAction.Handler(this.View, null);

@@ -119,7 +119,7 @@ namespace Devart.SytaTor.Monitor.UI.WinForms {
       barSeriesView.BarWidth = 0.5;
       barSeriesView.Border.Visibility = DefaultBoolean.False;
       ((SeriesViewBase) barSeriesView).Color = this.chartControl.PaletteRepository[this.chartControl.PaletteName][singleView.ColorIndex].Color;
-      ((FillStyle2D) barSeriesView.FillStyle).FillMode = FillMode.Solid;
+      ((FillStyle2D) barSeriesView.FillStyle).FillMode = DevExpress.XtraCharts.FillMode.Solid;
       this.chartControl.Series.Add(this.metricSeries);
       XYDiagram diagram = (XYDiagram) this.chartControl.Diagram;
       diagram.Margins.All = 0;

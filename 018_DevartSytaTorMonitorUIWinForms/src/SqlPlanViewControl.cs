@@ -31,7 +31,7 @@ namespace Devart.SytaTor.Monitor.UI.WinForms {
       SqlPlanView sqlPlanView = (SqlPlanView) view;
       // The profiler is resolved once, on the first update with data, and reused for later plans.
       if (this.queryProfiler == null)
-         this.queryProfiler = ServiceManager.GetContainer(sqlPlanView.ProviderId).Resolve<IQueryProfiler>(null);
+         this.queryProfiler = ServiceManager.GetContainer(sqlPlanView.ProviderId).Resolve<IQueryProfiler>();
       StringReader reader = new StringReader(view.Data.ToString());
       IQueryProfilerElement profilerElement = this.queryProfiler.ReadPlan(reader);
       // If the text cannot be read as a plan, the current display is kept.

@@ -262,7 +262,19 @@ namespace Devart.Data.SqlServer
 
 		public override long GetInt64(int ordinal) => Inner().GetInt64(ordinal);
 
-		public override string GetString(int ordinal) => Inner().GetString(ordinal);
+		/// <summary>
+		/// The value as text, as the provider gives it whatever the column's type: null for a null
+		/// value, the invariant text of a value of another type (a number, a date).
+		/// </summary>
+		public override string GetString(int ordinal)
+		{
+			object value = Inner().GetValue(ordinal);
+			if (value == null || value is DBNull)
+			{
+				return null;
+			}
+			return value as string ?? Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+		}
 
 		public override object GetValue(int ordinal) => Inner().GetValue(ordinal);
 

@@ -20,7 +20,7 @@ namespace Devart.Shell
 		/// The features of the product whatever its edition: the ones that module code checks but
 		/// that no edition list names.
 		/// </summary>
-		private static readonly string[] CommonFeatures =
+		internal static readonly string[] CommonFeatures =
 		{
 			"CodeAnalysis",
 			"ComparerBackup",
@@ -57,6 +57,23 @@ namespace Devart.Shell
 		}
 
 		/// <summary>
+		/// The command-line host runs in no IDE.
+		/// </summary>
+		public IdeType IdeType
+		{
+			get { return IdeType.None; }
+		}
+
+		/// <summary>
+		/// The command-line host has no window to close: the event is never raised.
+		/// </summary>
+		public event ShellClosingEventHandler Closing
+		{
+			add { }
+			remove { }
+		}
+
+		/// <summary>
 		/// Called before the modules load; a product adds its edition's features after the base.
 		/// </summary>
 		protected virtual void InitializeFeatures(IFeaturesContainer featuresContainer)
@@ -89,6 +106,8 @@ namespace Devart.Shell
 			OptionsService options = new OptionsService();
 			ServiceManager.RegisterService(typeof(IShellService), this);
 			ServiceManager.RegisterService(typeof(IOptionsService), options);
+			ServiceManager.RegisterService(typeof(IAsyncOperationsService), new AsyncOperationsService(null));
+			ServiceManager.RegisterService(typeof(IErrorReportService), new ErrorReportService());
 			InitializeFeatures(ServiceManager.Features);
 			loader = new ModuleLoader(AppDomain.CurrentDomain.BaseDirectory, options);
 			loader.Load();

@@ -16,5 +16,20 @@ namespace Devart.Shell
 		void SetValue(string name, object value);
 
 		bool IsOptionSupported(string name);
+
+		/// <summary>
+		/// Sets every option that has a default value to it.
+		/// </summary>
+		void SetDefaults();
+
+		/// <summary>
+		/// Copies the value of every option into the same-named option of target.
+		/// </summary>
+		void CopyTo(IOptionGroup target);
+
+		/// <summary>
+		/// A new group of the same type holding the same values.
+		/// </summary>
+		IOptionGroup Clone();
 	}
 }

@@ -13,5 +13,15 @@ namespace Devart.Shell
 		/// The culture the shell formats its texts with.
 		/// </summary>
 		CultureInfo LocaleInfo { get; }
+
+		/// <summary>
+		/// The environment the shell runs in (None for the command-line host).
+		/// </summary>
+		IdeType IdeType { get; }
+
+		/// <summary>
+		/// Raised when the main window is about to close, before the modules are detached.
+		/// </summary>
+		event ShellClosingEventHandler Closing;
 	}
 }

@@ -14,7 +14,8 @@ namespace Devart.Shell
 	/// container, [OptionGroup] classes into the options, [Module] classes are started
 	/// (RegisterServices of all, then RegisterCommands of all, then Attach; required modules
 	/// first) and detached again by Dispose, and [CommandLineProvider] classes are collected by
-	/// their command.
+	/// their command. [OptionPage] and [UserSettingsProvider] classes are collected from the loaded
+	/// assemblies for the options dialog of the GUI host.
 	/// </summary>
 	internal sealed class ModuleLoader : IDisposable
 	{
@@ -22,6 +23,10 @@ namespace Devart.Shell
 		private readonly OptionsService options;
 		private readonly List<object> modules = new List<object>();
 		private readonly Dictionary<string, Type> commandLineProviders = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
+		private readonly List<Type> exports = new List<Type>();
+		private readonly List<Type> optionPages = new List<Type>();
+		private readonly List<Type> userSettingsProviders = new List<Type>();
+		private readonly ShellIntegration shellIntegration = new ShellIntegration();
 
 		public ModuleLoader(string directory, OptionsService options)
 		{
@@ -40,9 +45,41 @@ namespace Devart.Shell
 			get { return commandLineProviders; }
 		}
 
+		/// <summary>
+		/// The exported types whose features are available (e.g. the [ToolWindow] classes).
+		/// </summary>
+		public IList<Type> Exports
+		{
+			get { return exports; }
+		}
+
+		/// <summary>
+		/// What the modules were attached with: the command handlers of the attached modules.
+		/// </summary>
+		public ShellIntegration ShellIntegration
+		{
+			get { return shellIntegration; }
+		}
+
+		/// <summary>
+		/// The [OptionPage] classes of the loaded assemblies (exported or not), in the order found.
+		/// </summary>
+		public IList<Type> OptionPages
+		{
+			get { return optionPages; }
+		}
+
+		/// <summary>
+		/// The [UserSettingsProvider] classes of the loaded assemblies (exported or not).
+		/// </summary>
+		public IList<Type> UserSettingsProviders
+		{
+			get { return userSettingsProviders; }
+		}
+
 		public void Load()
 		{
-			List<Type> exports = GetExports().Where(IsAvailable).ToList();
+			exports.AddRange(GetExports().Where(IsAvailable));
 
 			foreach (Type type in exports.Where(t => t.IsDefined(typeof(IocRegistrationAttribute), false)))
 			{
@@ -82,7 +119,6 @@ namespace Devart.Shell
 			{
 				Try(module, () => module.RegisterCommands(Commands));
 			}
-			ShellIntegration shellIntegration = new ShellIntegration();
 			foreach (IModuleBase module in modules.OfType<IModuleBase>().ToList())
 			{
 				Try(module, () => module.Attach(shellIntegration));
@@ -163,6 +199,7 @@ namespace Devart.Shell
 			{
 				foreach (Type type in GetTypes(assembly))
 				{
+					CollectOptionType(type);
 					IEnumerable<Type> types;
 					try
 					{
@@ -184,6 +221,34 @@ namespace Devart.Shell
 				}
 			}
 			return exports;
+		}
+
+		/// <summary>
+		/// Option pages and user-settings providers are found in the loaded assemblies themselves,
+		/// whether an IExportModule lists them or not (022's Tabs and Windows page has none); a
+		/// class whose Feature is not available is skipped.
+		/// </summary>
+		private void CollectOptionType(Type type)
+		{
+			try
+			{
+				if (!type.IsClass || type.IsAbstract || !IsAvailable(type))
+				{
+					return;
+				}
+				if (type.IsDefined(typeof(OptionPageAttribute), false) && !optionPages.Contains(type))
+				{
+					optionPages.Add(type);
+				}
+				if (type.IsDefined(typeof(UserSettingsProviderAttribute), false) && !userSettingsProviders.Contains(type))
+				{
+					userSettingsProviders.Add(type);
+				}
+			}
+			catch (TypeLoadException ex)
+			{
+				ServiceManager.TraceException(null, ex);
+			}
 		}
 
 		/// <summary>
@@ -212,7 +277,7 @@ namespace Devart.Shell
 						ServiceManager.TraceException(null, ex);
 					}
 				}
-				if (assembly != null && References(assembly, typeof(IExportModule).Assembly))
+				if (assembly != null && (References(assembly, typeof(IExportModule).Assembly) || References(assembly, typeof(ModuleLoader).Assembly)))
 				{
 					yield return assembly;
 				}

@@ -11,7 +11,7 @@ namespace Devart.Shell
 	/// declares is an option, named by its member name. A new group holds the [DefaultValue] of
 	/// each option; ChangeDefaultValue replaces a default, and SetDefaults applies the defaults.
 	/// </summary>
-	public abstract class OptionGroup : IOptionGroup
+	public abstract class OptionGroup : IOptionGroup, ICloneable
 	{
 		private readonly Dictionary<string, MemberInfo> options = new Dictionary<string, MemberInfo>(StringComparer.Ordinal);
 		private readonly Dictionary<string, object> defaults = new Dictionary<string, object>(StringComparer.Ordinal);
@@ -39,6 +39,14 @@ namespace Devart.Shell
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// The names of the options, as the settings file stores them.
+		/// </summary>
+		internal IEnumerable<string> OptionNames
+		{
+			get { return options.Keys; }
 		}
 
 		public bool IsOptionSupported(string name)
@@ -84,6 +92,44 @@ namespace Devart.Shell
 			{
 				SetValue(pair.Key, pair.Value);
 			}
+		}
+
+		/// <summary>
+		/// Copies the value of every option into the same-named option of target; options that
+		/// target does not have are skipped.
+		/// </summary>
+		public void CopyTo(IOptionGroup target)
+		{
+			if (target == null)
+			{
+				throw new ArgumentNullException("target");
+			}
+			foreach (KeyValuePair<string, MemberInfo> pair in options)
+			{
+				if (target.IsOptionSupported(pair.Key))
+				{
+					target.SetValue(pair.Key, GetMemberValue(pair.Value));
+				}
+			}
+		}
+
+		/// <summary>
+		/// A new group of the same type holding the same values.
+		/// </summary>
+		public virtual IOptionGroup Clone()
+		{
+			OptionGroup clone = (OptionGroup)Activator.CreateInstance(GetType(), true);
+			foreach (KeyValuePair<string, object> pair in defaults)
+			{
+				clone.defaults[pair.Key] = pair.Value;
+			}
+			CopyTo(clone);
+			return clone;
+		}
+
+		object ICloneable.Clone()
+		{
+			return Clone();
 		}
 
 		private MemberInfo GetOption(string name)

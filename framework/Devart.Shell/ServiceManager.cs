@@ -70,6 +70,107 @@ namespace Devart.Shell
 		}
 
 		/// <summary>
+		/// The output window; null when the host registers none.
+		/// </summary>
+		public static IOutputService Output
+		{
+			get { return GetService<IOutputService>(); }
+		}
+
+		/// <summary>
+		/// Where asynchronous operations raise their events.
+		/// </summary>
+		public static IAsyncOperationsService AsyncOperations
+		{
+			get { return GetService<IAsyncOperationsService>(); }
+		}
+
+		/// <summary>
+		/// The windows; null in the command-line host, which shows none.
+		/// </summary>
+		public static IWindowsService Windows
+		{
+			get { return GetService<IWindowsService>(); }
+		}
+
+		/// <summary>
+		/// The menus and toolbars; null in the command-line host.
+		/// </summary>
+		public static ICommandBarsService CommandBars
+		{
+			get { return GetService<ICommandBarsService>(); }
+		}
+
+		/// <summary>
+		/// The error list; null in the command-line host.
+		/// </summary>
+		public static IErrorListService ErrorList
+		{
+			get { return GetService<IErrorListService>(); }
+		}
+
+		/// <summary>
+		/// Message boxes; null in the command-line host.
+		/// </summary>
+		public static IMessagesService Messages
+		{
+			get { return GetService<IMessagesService>(); }
+		}
+
+		/// <summary>
+		/// The main window (the owner of dialogs); null in the command-line host.
+		/// </summary>
+		public static System.Windows.Forms.IWin32Window MainWindow
+		{
+			get
+			{
+				IMainWindowService service = GetService<IMainWindowService>();
+				return service != null ? service.Window : null;
+			}
+		}
+
+		/// <summary>
+		/// The status bar; null in the command-line host.
+		/// </summary>
+		public static IStatusBarService StatusBar
+		{
+			get { return GetService<IStatusBarService>(); }
+		}
+
+		/// <summary>
+		/// Feature use counting; null when the host counts nothing.
+		/// </summary>
+		public static IAnalyticsService Analytics
+		{
+			get { return GetService<IAnalyticsService>(); }
+		}
+
+		/// <summary>
+		/// Makes text editors; null when the host has none.
+		/// </summary>
+		public static ITextEditorsService TextEditors
+		{
+			get { return GetService<ITextEditorsService>(); }
+		}
+
+		/// <summary>
+		/// The shell's images; null in the command-line host.
+		/// </summary>
+		public static IImageRepository Images
+		{
+			get { return GetService<IImageRepository>(); }
+		}
+
+		/// <summary>
+		/// The user interface thread's main window, to run code on that thread; null in the
+		/// command-line host.
+		/// </summary>
+		public static System.Windows.Forms.Control SyncInvoke
+		{
+			get { return MainWindow as System.Windows.Forms.Control; }
+		}
+
+		/// <summary>
 		/// Null in the command-line host, which shows no windows.
 		/// </summary>
 		public static IVisualStyleService VisualStyle
@@ -90,8 +191,8 @@ namespace Devart.Shell
 		}
 
 		/// <summary>
-		/// Reports the exception to the user (the command-line host writes its message to the
-		/// error output) and traces it. A cancellation is no error and is ignored.
+		/// Reports the exception to the user (the GUI host shows it in a message box, the
+		/// command-line host writes its message to the error output) and traces it. A cancellation is no error and is ignored.
 		/// </summary>
 		public static void HandleException(object sender, Exception exception)
 		{
@@ -100,7 +201,15 @@ namespace Devart.Shell
 				return;
 			}
 			TraceException(sender, exception);
-			Console.Error.WriteLine(exception.Message);
+			IMessagesService messages = Messages;
+			if (messages != null)
+			{
+				messages.ShowError(MainWindow, exception);
+			}
+			else
+			{
+				Console.Error.WriteLine(exception.Message);
+			}
 		}
 
 		internal static void RegisterService(Type service, Type implementation)

@@ -1,27 +1,157 @@
 using System;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using Devart.Shell.IDE;
 
 namespace Devart.Shell
 {
 	/// <summary>
-	/// The GUI host that the GUI launcher starts after its licence check. Only its outline is here
-	/// so the launcher builds; the host itself (main window, modules' commands, services) is the
-	/// work of the GUI host issue.
+	/// The GUI host that the GUI launcher starts after its licence check. Start sets up
+	/// ServiceManager (the GUI services, InitializeFeatures, then the module assemblies beside the
+	/// program through the same ModuleLoader as the command-line host), shows the main window
+	/// titled with the product's name, with the modules' commands in its menus, and runs until the
+	/// window closes. Closing raises Closing (a handler may keep the window open), then the
+	/// modules are detached.
 	/// </summary>
-	public class ShellHost : IDisposable
+	public class ShellHost : IShellService, IDisposable
 	{
 		private readonly ShellInitParameters parameters;
+		private ModuleLoader loader;
+		private OptionsService options;
+		private MainForm mainForm;
 
 		public ShellHost(ShellInitParameters parameters)
 		{
 			this.parameters = parameters;
 		}
 
+		public IProductInfo ProductInfo
+		{
+			get { return parameters.ProductInfo; }
+		}
+
+		public CultureInfo LocaleInfo
+		{
+			get { return CultureInfo.CurrentCulture; }
+		}
+
+		/// <summary>
+		/// The product's own window.
+		/// </summary>
+		public IdeType IdeType
+		{
+			get { return IdeType.Standalone; }
+		}
+
+		public event ShellClosingEventHandler Closing;
+
+		/// <summary>
+		/// Called before the modules load: the features every edition has (those module code checks
+		/// but no edition list names); a product adds its edition's features after the base.
+		/// </summary>
+		protected virtual void InitializeFeatures(IFeaturesContainer featuresContainer)
+		{
+			foreach (string feature in CommandLineShell.CommonFeatures)
+			{
+				featuresContainer.AddFeature(feature);
+			}
+		}
+
+		/// <summary>
+		/// Called after the modules are started and the menus built, before the window shows.
+		/// </summary>
+		protected virtual void OnStarted()
+		{
+		}
+
+		/// <summary>
+		/// Runs the host until its main window closes.
+		/// </summary>
 		public void Start()
 		{
+			Application.EnableVisualStyles();
+			ServiceManager.Reset();
+			mainForm = new MainForm();
+			options = new OptionsService(ProductInfo != null ? ProductInfo.GetString(ProductInfoString.SettingsFileName) : null);
+			options.OptionsEditor = ShowOptions;
+			ServiceManager.RegisterService(typeof(IShellService), this);
+			ServiceManager.RegisterService(typeof(IOptionsService), options);
+			ServiceManager.RegisterService(typeof(IErrorReportService), new ErrorReportService());
+			ServiceManager.RegisterService(typeof(IMainWindowService), mainForm);
+			ServiceManager.RegisterService(typeof(IStatusBarService), mainForm);
+			ServiceManager.RegisterService(typeof(IOutputService), mainForm);
+			ServiceManager.RegisterService(typeof(IMessagesService), new MessagesService(() => mainForm, () => ProductName));
+			ServiceManager.RegisterService(typeof(IWindowsService), new WindowsService(mainForm, () => loader != null ? loader.Exports : Enumerable.Empty<Type>()));
+			ServiceManager.RegisterService(typeof(IImageRepository), new ImageService());
+			ServiceManager.RegisterService(typeof(IVisualStyleService), new VisualStyleService());
+			ServiceManager.RegisterService(typeof(IAsyncOperationsService), new AsyncOperationsService(mainForm));
+			InitializeFeatures(ServiceManager.Features);
+
+			loader = new ModuleLoader(AppDomain.CurrentDomain.BaseDirectory, options);
+			loader.Load();
+
+			mainForm.Text = ProductName;
+			if (ProductInfo != null && ProductInfo.Icon != null)
+			{
+				mainForm.Icon = ProductInfo.Icon;
+			}
+			mainForm.BuildMenus(new CommandRouter(loader.Commands.Commands, loader.ShellIntegration.CommandTargets));
+			mainForm.OptionsRequested += delegate { ShowOptions(null); };
+			mainForm.FormClosing += OnMainFormClosing;
+			mainForm.FormClosed += delegate { DetachModules(); };
+			OnStarted();
+			Application.Run(mainForm);
+		}
+
+		/// <summary>
+		/// The product's name (the main window's title and the message boxes' caption).
+		/// </summary>
+		private string ProductName
+		{
+			get { return ProductInfo != null ? ProductInfo.GetString(ProductInfoString.ProductName) : string.Empty; }
+		}
+
+		/// <summary>
+		/// Tools > Options, or IOptionsService.EditOptions with the page to open at.
+		/// </summary>
+		private void ShowOptions(string pagePath)
+		{
+			using (OptionsDialog dialog = new OptionsDialog(loader != null ? loader.OptionPages : Enumerable.Empty<Type>()))
+			{
+				dialog.SelectPage(pagePath);
+				dialog.ShowDialog(mainForm);
+			}
+		}
+
+		private void OnMainFormClosing(object sender, FormClosingEventArgs e)
+		{
+			bool cancel = false;
+			ShellClosingEventHandler handler = Closing;
+			if (handler != null)
+			{
+				handler(ref cancel);
+			}
+			e.Cancel = cancel;
+		}
+
+		private void DetachModules()
+		{
+			if (loader != null)
+			{
+				loader.Dispose();
+			}
 		}
 
 		public void Dispose()
 		{
+			DetachModules();
+			loader = null;
+			if (mainForm != null)
+			{
+				mainForm.Dispose();
+				mainForm = null;
+			}
 		}
 	}
 }

@@ -7,5 +7,19 @@ namespace Devart.Shell
 	/// </summary>
 	internal sealed class ShellIntegration : IShellIntegration
 	{
+		private readonly System.Collections.Generic.List<CommandTarget> commandTargets = new System.Collections.Generic.List<CommandTarget>();
+
+		/// <summary>
+		/// The command handlers of the attached modules, in the order they attached.
+		/// </summary>
+		public System.Collections.Generic.IList<CommandTarget> CommandTargets
+		{
+			get { return commandTargets; }
+		}
+
+		public void AddCommandTarget(CommandTarget target)
+		{
+			commandTargets.Add(target);
+		}
 	}
 }

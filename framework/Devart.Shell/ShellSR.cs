@@ -46,5 +46,31 @@ namespace Devart.Shell
 		public static string CmdLineExitCodes { get { return "Exit codes:"; } }
 
 		public static string CmdLineSamples { get { return "Samples:"; } }
+
+		public static string FileMenu { get { return "&File"; } }
+
+		public static string ExitMenu { get { return "E&xit"; } }
+
+		public static string ToolsMenu { get { return "&Tools"; } }
+
+		public static string OptionsMenu { get { return "&Options..."; } }
+
+		public static string OptionsDialogCaption { get { return "Options"; } }
+
+		public static string OutputWindowCaption { get { return "Output"; } }
+
+		public static string OutputGeneralPane { get { return "General"; } }
+
+		public static string ErrorListCaption { get { return "Error List"; } }
+
+		public static string OkButton { get { return "OK"; } }
+
+		public static string CancelButton { get { return "Cancel"; } }
+
+		public static string ResetButton { get { return "Reset Page Defaults"; } }
+
+		public static string YesButton { get { return "&Yes"; } }
+
+		public static string NoButton { get { return "&No"; } }
 	}
 }

@@ -8,6 +8,23 @@ namespace Devart.Shell
 		instance_17,
 		instance_20,
 		instance_22,
-		instance_24
+		instance_24,
+		Common,
+		Control,
+		Text,
+		TextDisabled,
+		BorderShadow,
+		WindowBackground,
+		WindowText,
+		WindowWhite,
+		WebText,
+		Gray,
+		Red,
+		Blue,
+
+		/// <summary>
+		/// Every skin colour: an image drawn in all of them.
+		/// </summary>
+		All
 	}
 }

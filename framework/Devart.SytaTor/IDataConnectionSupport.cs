@@ -37,7 +37,17 @@ namespace Devart.SytaTor
 		/// </summary>
 		IServerInformation ServerInformation { get; }
 
+		/// <summary>
+		/// The connection's objects, to change them on the server.
+		/// </summary>
+		IDbObjectHierarchy Hierarchy { get; }
+
 		bool IsOpen { get; }
+
+		/// <summary>
+		/// How the connection's objects are shown (all schemas unless the connection says otherwise).
+		/// </summary>
+		SchemaType SchemaType { get; }
 
 		event EventHandler StateChanged;
 
@@ -76,5 +86,17 @@ namespace Devart.SytaTor
 		/// connection.
 		/// </summary>
 		IDbCommandExtension CreateCommand(string commandText);
+
+		/// <summary>
+		/// A new connection of its own (not lent, not open) to the same server and database; the
+		/// caller opens and disposes it.
+		/// </summary>
+		System.Data.IDbConnection CreateConnection();
+
+		/// <summary>
+		/// A script with the given text and no connection; callers set its Connection to a locked
+		/// connection.
+		/// </summary>
+		IDbScript CreateScript(string scriptText);
 	}
 }

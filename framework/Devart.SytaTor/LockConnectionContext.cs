@@ -64,6 +64,16 @@ namespace Devart.SytaTor
 		/// Uses the named database; when it is empty, the current database of the connection
 		/// support (if given).
 		/// </summary>
+		/// <summary>
+		/// The locked connection is switched to the given database.
+		/// </summary>
+		public LockConnectionContext SetDatabase(string database)
+		{
+			this.database = database;
+			databaseSource = null;
+			return this;
+		}
+
 		public LockConnectionContext SetDatabase(string database, IDataConnectionSupport connectionSupport)
 		{
 			this.database = database;

@@ -1,6 +1,5 @@
 using System.Data;
 using Devart.SytaTor;
-using Devart.SytaTor.Sql.Model;
 using Devart.SytaTor.SqlServer;
 using Devart.Shell;
 using Devart.SytaTor.Compare;

@@ -1,6 +1,4 @@
 using Devart.SytaTor;
-using Devart.SytaTor.Sql.Shell;
-using Devart.SytaTor.UI.Shared;
 using Devart.Shell;
 
 namespace Commands

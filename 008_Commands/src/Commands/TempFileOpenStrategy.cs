@@ -1,10 +1,7 @@
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
-using Devart.SytaTor.Sql.Shell;
-using Devart.SytaTor.UI.Shared;
 using Devart.SytaTor.Utils;
 using Devart.Shell;
-using Devart.Shell.Interfaces;
 using System.IO;
 
 namespace Commands
@@ -14,12 +11,11 @@ namespace Commands
         public IDocument Open(string filepath, string folder, IDataConnectionSupport connectionSupport, string fileName)
         {
             var documentActivator = ServiceManager.GetContainer(connectionSupport.Provider).Resolve<IOpenDocumentProvider>();
-            // Here "folder" is the file that is read, and its text opens as an unsaved SQL
-            // document. Result blocks until the document opens.
-            var document = documentActivator.OpenSqlDocumentAsync(File.ReadAllText(folder), connectionSupport.DataConnectionModel, fileName).Result;
-            // Deletes the whole parent directory of that file, not only the file, once its text is
-            // loaded.
-            Directory.Delete(Path.GetDirectoryName(folder), true);
+            // The text of "filepath" opens as an unsaved SQL document. Result blocks until the
+            // document opens.
+            var document = documentActivator.OpenSqlDocumentAsync(File.ReadAllText(filepath), connectionSupport.DataConnectionModel, fileName).Result;
+            // Deletes the temporary "folder" with everything in it once the text is loaded.
+            Directory.Delete(folder, true);
             return document;
         }
     }

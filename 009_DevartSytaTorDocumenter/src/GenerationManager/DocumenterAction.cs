@@ -79,7 +79,7 @@ namespace Devart.SytaTor.Documenter.GenerationManager
                     if (!Directory.Exists(this.documentationPath))
                         Directory.CreateDirectory(this.documentationPath);
 
-                    string templatePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Html");
+                    string templatePath = AssetFolder.GetPath();
 
                     // The template files are copied first, so the logo and watermark written after
                     // them can overwrite template files of the same name.
@@ -301,7 +301,7 @@ namespace Devart.SytaTor.Documenter.GenerationManager
             {
                 path = Path.Combine(path, parts[i]);
                 if (!Directory.Exists(path))
-                    Directory.CreateDirectory(path.ToLower());
+                    Directory.CreateDirectory(path);
             }
 
             return File.CreateText(Path.Combine(path, parts[parts.Length - 1]));

@@ -18,7 +18,7 @@ namespace Devart.SytaTor.Documenter.Serialization {
         /// Each connection becomes a ConnectionModel element whose Name attribute is the server
         /// identity; fullSerialization is passed through to the model serializer unchanged.
         /// </summary>
-        internal static void SerializeConnections(XmlTextWriter writer, sQ document, bool fullSerialization)
+        internal static void SerializeConnections(XmlTextWriter writer, DocumentControl document, bool fullSerialization)
         {
             writer.WriteStartElement("Servers");
             foreach(IDataConnection connection in document.Properties.Connections) {
@@ -28,7 +28,7 @@ namespace Devart.SytaTor.Documenter.Serialization {
                 // ConnectionModel element and must be written before it is closed.
                 using (var storage = new XmlStorageGeneral(null, writer))
                 {
-                    document.Wr().Resolve<IDataConnectionModelSerializer>().Serialize(storage, connection.ConnectionSupport.DataConnectionModel, fullSerialization);
+                    document.Container.Resolve<IDataConnectionModelSerializer>().Serialize(storage, connection.ConnectionSupport.DataConnectionModel, fullSerialization);
                 }
 
                 writer.WriteEndElement();

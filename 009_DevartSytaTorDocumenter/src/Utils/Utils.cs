@@ -9,7 +9,7 @@ using System.IO;
 using Devart.SytaTor.Documenter;
 using Devart.SytaTor.Documenter.Model;
 using Devart.SytaTor.Repository;
-using Devart.Shell.Assets;
+using Devart.Shell;
 
 using static Devart.SytaTor.Documenter.Utils.Utils;
 

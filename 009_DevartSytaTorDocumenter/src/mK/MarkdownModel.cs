@@ -176,16 +176,16 @@ namespace mK {
             set { style = value; }
         }
 
-        private zKb documentBuilder;
+        private Devart.SytaTor.Documenter.Html.HtmlFileGenerationManager documentBuilder;
         private IImageProvider imageProvider;
         private ISvgCache svgCache;
 
-        public zKb GetDocumentBuilder()
+        public Devart.SytaTor.Documenter.Html.HtmlFileGenerationManager GetDocumentBuilder()
         {
             return documentBuilder;
         }
 
-        public void SetDocumentBuilder(zKb value)
+        public void SetDocumentBuilder(Devart.SytaTor.Documenter.Html.HtmlFileGenerationManager value)
         {
             documentBuilder = value;
         }
@@ -430,8 +430,8 @@ namespace mK {
     }
 
     /// <summary>
-    /// Prefixes each line of Text with "&gt; ". A '\r' before each '\n' stays inside the line, and
-    /// no line breaks are written between the pieces.
+    /// Prefixes each line of Text with "&gt; " and ends it with a line break; a '\r' before
+    /// each '\n' is trimmed.
     /// </summary>
     internal class MarkdownQuoteBuilder : IElementBuilder
     {
@@ -448,7 +448,7 @@ namespace mK {
             foreach (var line in Text.Split('\n'))
             {
                 writer.Write("> ");
-                writer.Write(line);
+                writer.WriteLine(line.TrimEnd('\r'));
             }
         }
     }
@@ -571,7 +571,7 @@ namespace mK {
 
     internal class HtmlScriptBuilder : IScriptElementBuilder
     {
-        private readonly LKy colorer;
+        private readonly DocElementSqlColorer colorer;
         readonly IDocModel model;
 
         public HtmlScriptBuilder(IIocContainer container, IDocModel v, bool qualified)
@@ -581,7 +581,7 @@ namespace mK {
             var coloring = container.Resolve<ISqlLexerStyleColorer>();
             var schema = container.Resolve<ISyntaxSchema>();
             var options = (Devart.Shell.IEditorStylesOptionGroup)Devart.SytaTor.Documenter.Integration.Options.GetOptionGroup("Text");
-            colorer = new LKy(options, coloring, schema, qualified);
+            colorer = new DocElementSqlColorer(options, coloring, schema, qualified);
         }
 
         private IIocContainer container;
@@ -600,15 +600,15 @@ namespace mK {
         public void Build(TextWriter writer)
         {
             var htmlWriter = (System.Web.UI.HtmlTextWriter)writer;
-            var tokenReader = new HKh(container, model, Text);
-            while (tokenReader.BCi())
+            var tokenReader = new ScriptTokenProvider(container, model, Text);
+            while (tokenReader.NextToken())
             {
-                if (tokenReader.MtO())
+                if (tokenReader.IsBreakLine)
                     htmlWriter.WriteBreak();
 
                 // Whitespace tokens become one &nbsp; per character, so spacing is not collapsed
                 // by the browser.
-                if (tokenReader.Qtd())
+                if (tokenReader.IsTab)
                 {
                     for (int i = 0; i < tokenReader.Value.Length; ++i)
                     {
@@ -617,12 +617,12 @@ namespace mK {
                     continue;
                 }
 
-                htmlWriter.AddAttribute("color", colorer.ntR(tokenReader.AtF()));
+                htmlWriter.AddAttribute("color", colorer.GetColor(tokenReader.TokenType));
                 htmlWriter.RenderBeginTag("font");
 
-                if (tokenReader.OCN())
+                if (tokenReader.IsColoredToken)
                 {
-                    if (tokenReader.HtK())
+                    if (tokenReader.IsSchema)
                     {
                         // This token is written raw inside xmp, so it is shown literally without
                         // encoding.
@@ -634,7 +634,7 @@ namespace mK {
                     {
                         // Wrapping is effectively off with int.MaxValue; only the indent from the
                         // token applies to continuation lines.
-                        HtmlTextFormatter.WriteWrapped(HtmlUtility.EncodeString(tokenReader.Value), htmlWriter, tokenReader.otQ(), 0, int.MaxValue);
+                        HtmlTextFormatter.WriteWrapped(HtmlUtility.EncodeString(tokenReader.Value), htmlWriter, tokenReader.Spaces, 0, int.MaxValue);
                     }
                 }
                 else

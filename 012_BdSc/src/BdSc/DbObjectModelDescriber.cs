@@ -10,6 +10,7 @@ namespace BdSc
     using Devart.SytaTor.FindInvalidObjects;
     using Devart.SytaTor.FindInvalidObjects.SqlServer.Interfaces;
     using Devart.SytaTor.Repository;
+    using Devart.SytaTor.Repository.Describe;
     using Devart.Shell;
 
     #endregion

@@ -80,8 +80,8 @@ namespace BdSc
 		protected void RefreshErrorPosition(InvalidObjectModel model)
 		{
 			// Only the first error gets a position, and only once. An error that already has a
-			// position is not recomputed.
-			if((model.Errors.Count == 0) || (model.Errors[0].Position != null))
+			// position (a span that is not empty) is not recomputed.
+			if((model.Errors.Count == 0) || !model.Errors[0].Position.IsEmpty)
 			{
 				return;
 			}
@@ -89,7 +89,7 @@ namespace BdSc
 			var brokenObjectName = model.Errors[0].BrokenObjectName;
 			// Reads the "database" and "schema" keys, so SplitBrokenObjectName must already have
 			// filled BrokenObjectNameParts.
-			model.Errors[0].Position = QdSz.xdbl(GetContainer(), model.Errors[0].BrokenObjectNameParts["database"],
+			model.Errors[0].Position = ScriptReferenceLocator.FindReferenceSpan(GetContainer(), model.Errors[0].BrokenObjectNameParts["database"],
 													model.Errors[0].BrokenObjectNameParts["schema"],
 													script, brokenObjectName);
 		}

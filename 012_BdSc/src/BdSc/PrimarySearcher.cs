@@ -46,7 +46,7 @@ namespace BdSc
 			// Builds a quoted, comma-separated list such as 'V','P' that is spliced into the final
 			// WHERE obj_type IN (...). An empty type selection would leave IN () and make the
 			// script fail.
-			var supportedObjectTypeString = string.Join(",", qdbW.Xdbq(findInvalidParameters.ObjectTypes).Select(x => $"'{x}'"));
+			var supportedObjectTypeString = string.Join(",", ObjectTypeLiterals.GetShortTypeNames(findInvalidParameters.ObjectTypes).Select(x => $"'{x}'"));
 			// Synapse gets its own script. That script reads sm.definition where the other uses
 			// OBJECT_DEFINITION, has no primary key on #objects, caps source at NVARCHAR(4000) and
 			// does not check XML schema references.
@@ -242,7 +242,7 @@ WHERE obj_type in ({supportedObjectTypeString})
 					var fullObjectName = reader.GetString(reader.GetOrdinal("full_obj_name"));
 					// obj_type is CHAR(2), so single-letter types such as V come back padded as "V
 					// " and need the trim before conversion.
-					var objectType = qdbW.BdbS(reader.GetString(reader.GetOrdinal("obj_type")).Trim());
+					var objectType = ObjectTypeLiterals.GetFullTypeName(reader.GetString(reader.GetOrdinal("obj_type")).Trim());
 					// Rows from step two have NULL broken_obj_name, err_message and source_text
 					// (for encrypted or unreadable definitions). GetString throws on DBNull, so
 					// this read assumes the column holds a value.

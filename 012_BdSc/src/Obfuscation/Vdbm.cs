@@ -94,7 +94,7 @@ namespace Devart.SytaTor.FindInvalidObjects.Srategies.FastStrategy
 			// The counter is reset per database, because one searcher instance handles every
 			// database in turn.
 			completedSearches = 0;
-			List<BdSc.rdbT> aModelSearches = CreateSearches(objectsTextCache);
+			List<BdSc.InvalidObjectSearcherBase> aModelSearches = CreateSearches(objectsTextCache);
 			IDbObjectModelCreator invalidDbObjectModelCreator = container.Resolve<IDbObjectModelCreator>(parameters.ConnectionSupport);
 			BdSc.InvalidObjectProgressReporter reporter = new BdSc.InvalidObjectProgressReporter();
 			reporter.ProgressChanged += delegate(object o, InvalidObjectProgressEventArgs e)
@@ -120,10 +120,10 @@ namespace Devart.SytaTor.FindInvalidObjects.Srategies.FastStrategy
 				}
 			};
 			IList<InvalidObjectModel> list = new List<InvalidObjectModel>();
-			foreach (BdSc.rdbT item in aModelSearches)
+			foreach (BdSc.InvalidObjectSearcherBase item in aModelSearches)
 			{
 				((IProgress)progress).CancellationToken.ThrowIfCancellationRequested();
-				((IProgress)progress).SetMessage(string.Format(item.ddbs()));
+				((IProgress)progress).SetMessage(string.Format(item.GetName()));
 				try
 				{
 					item.Search(((IProgress)progress).CancellationToken, databaseName, parameters, list, reporter);
@@ -151,14 +151,14 @@ namespace Devart.SytaTor.FindInvalidObjects.Srategies.FastStrategy
 			}
 		}
 
-		private List<BdSc.rdbT> CreateSearches(TextCache textCache)
+		private List<BdSc.InvalidObjectSearcherBase> CreateSearches(TextCache textCache)
 		{
-			return new List<BdSc.rdbT>
+			return new List<BdSc.InvalidObjectSearcherBase>
 			{
-				new BdSc.Cdbd(container, textCache),
-				new BdSc.Bdbh(container, textCache),
-				new BdSc.edbr(container, textCache),
-				new BdSc.cdbY(container, textCache)
+				new BdSc.PrimarySearcher(container, textCache),
+				new Devart.SytaTor.FindInvalidObjects.SqlServer.Srategies.IndexSearcher(container, textCache),
+				new Devart.SytaTor.FindInvalidObjects.SqlServer.Srategies.EmptySearcher(container, textCache),
+				new Devart.SytaTor.FindInvalidObjects.SqlServer.Srategies.SynonymSearcher(container, textCache)
 			};
 		}
 	}
@@ -267,7 +267,7 @@ namespace Devart.SytaTor.FindInvalidObjects.SqlServer
 				typeof(IocModuleRegistration),
 				typeof(Module),
 				typeof(BdSc.SqlFindInvalidObjectsToolWindow),
-				typeof(BdSc.tdJC)
+				typeof(BdSc.SqlFindInvalidObjectsCommandLineProvider)
 			};
 		}
 	}
@@ -390,12 +390,12 @@ namespace Devart.SytaTor.FindInvalidObjects.SqlServer
 	{
 		public void Register(IIocContainerBuilder builder)
 		{
-			builder.Register<BdSc.SdbP, IServerReaderProvider>("FindInvalidObjectsReaderProvider");
-			builder.Register<BdSc.WdbX, Devart.SytaTor.FindInvalidObjects.SqlServer.Interfaces.IDbObjectModelDescriber>();
+			builder.Register<BdSc.FindInvalidObjectsReaderProvider, IServerReaderProvider>("FindInvalidObjectsReaderProvider");
+			builder.Register<BdSc.DbObjectModelDescriber, Devart.SytaTor.FindInvalidObjects.SqlServer.Interfaces.IDbObjectModelDescriber>();
 			builder.Register<BdSc.SqlDbObjectModelCreator, IDbObjectModelCreator>();
 			builder.Register<SqlFindInvalidObjectFastStrategy, IFindInvalidObjectStrategy>();
 			builder.Register<SqlInvalidObjectsSearcher, IInvalidObjectsSearcher>();
-			builder.Register<SqlFindInvalidObjectConnectionProvider, IFindInvalidObjectConnectionProvider>();
+			builder.Register<SqlFindInvalidObjectTypesProvider, IFindInvalidObjectConnectionProvider>();
 			builder.Register<SqlFixScriptGenerator, IFixScriptGenerator>();
 			builder.Register<SqlServerInvalidObjectResultViewModel, IInvalidObjectResultViewModel>();
 		}
@@ -470,7 +470,7 @@ namespace Devart.SytaTor.FindInvalidObjects.SqlServer.ViewModel
 			// underlying values.
 			gridView.Columns["Database"].FilterMode = ColumnFilterMode.DisplayText;
 			RepositoryItemImageComboBox repositoryItemImageComboBox2 = (RepositoryItemImageComboBox)gridView.Columns["Type"].ColumnEdit;
-			IEnumerable<string> objectTypes = BdSc.qdbW.xdbi();
+			IEnumerable<string> objectTypes = BdSc.ObjectTypeLiterals.GetFullTypeNames();
 			List<DevExpress.XtraEditors.Controls.ImageComboBoxItem> list2 = new List<DevExpress.XtraEditors.Controls.ImageComboBoxItem>(objectTypes.Count());
 			foreach (string item2 in objectTypes)
 			{
@@ -510,7 +510,7 @@ namespace Devart.SytaTor.FindInvalidObjects
 
 		public override IEnumerable<string> GetObjectTypes()
 		{
-			return BdSc.qdbW.xdbi();
+			return BdSc.ObjectTypeLiterals.GetFullTypeNames();
 		}
 	}
 }

@@ -98,11 +98,11 @@ namespace IndexManagement
                     item.SetIsEnabled(!@boolean && (int)engineNumber == 3 && (!boolean2 || serverInformation.ServerVersionNumber >= 11001440));
                     // Both limits must hold. With the defaults, 500 pages at 25% is a Reorganize,
                     // at 40% a Rebuild; 50 pages at 90% is skipped.
-                    if (item.IndexSizePages() >= GetContext().GetModel().GetOptions().MinimumIndexSize && item.IndexFragmentation() >= (double)GetContext().GetModel().GetOptions().ReorganizeThreshold)
+                    if (item.IndexSizePages >= GetContext().GetModel().GetOptions().MinimumIndexSize && item.IndexFragmentation >= (double)GetContext().GetModel().GetOptions().ReorganizeThreshold)
                     {
                         // A value equal to the rebuild threshold counts as Rebuild, so 30.0% is
                         // rebuilt with the defaults.
-                        item.ActionType = ((!(item.IndexFragmentation() >= (double)GetContext().GetModel().GetOptions().RebuildThreshold)) ? IndexOperation.Reorganize : IndexOperation.Rebuild);
+                        item.ActionType = ((!(item.IndexFragmentation >= (double)GetContext().GetModel().GetOptions().RebuildThreshold)) ? IndexOperation.Reorganize : IndexOperation.Rebuild);
                         GetContext().GetModel().GetFragmentedIndexes().Add(item);
                     }
                     else
@@ -114,10 +114,10 @@ namespace IndexManagement
             });
             // Sorted lists replace the collected ones, ordered by schema, parent and index name.
             GetContext().GetModel().SetFragmentedIndexes(GetContext().GetModel().GetFragmentedIndexes().OrderBy((IndexItem index) => index.GetDatabaseName())
-            .ThenBy((IndexItem index) => index.ParentName).ThenBy((IndexItem index) => index.IndexName())
+            .ThenBy((IndexItem index) => index.ParentName).ThenBy((IndexItem index) => index.IndexName)
             .ToList());
             GetContext().GetModel().SetSkippedIndexes(GetContext().GetModel().GetSkippedIndexes().OrderBy((IndexItem index) => index.GetDatabaseName())
-            .ThenBy((IndexItem index) => index.ParentName).ThenBy((IndexItem index) => index.IndexName())
+            .ThenBy((IndexItem index) => index.ParentName).ThenBy((IndexItem index) => index.IndexName)
             .ToList());
             cancellationToken.ThrowIfCancellationRequested();
         }

@@ -365,7 +365,7 @@ namespace IndexManagement
 
         private static string GetFullIndexName(IndexItem index)
         {
-            return index.GetDatabaseName() + "." + index.ParentName + "." + index.IndexName();
+            return index.GetDatabaseName() + "." + index.ParentName + "." + index.IndexName;
         }
 
         public void OnTaskProgress(IndexTaskProgress ProgressInfo)
@@ -424,7 +424,7 @@ namespace IndexManagement
             // Errors are surfaced immediately through the shell exception handler; navigation is
             // not supported in console mode.
             ServiceManager.HandleException(this, new MessageException(title));
-            return new Error(this, categoty, title, description, default(TextSpan));
+            return new Error(this, categoty, title, description, default(Devart.Shell.TextSpan));
         }
 
         void IErrorProvider.NavigateToError(IError error)

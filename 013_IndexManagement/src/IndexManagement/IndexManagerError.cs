@@ -13,7 +13,7 @@ namespace IndexManagement
         IndexItem index;
 
         public IndexManagerError(IErrorProvider provider, ErrorCategory category, string iconId, string text, IndexItem index)
-            : base(provider, category, iconId, text, TextSpan.Empty)
+            : base(provider, category, iconId, text, Devart.Shell.TextSpan.Empty)
         {
             this.SetIndex(index);
         }

@@ -146,7 +146,9 @@ namespace IndexManagement
             {
                 // Uses a clone of the registered option group, so restoring defaults in the dialog
                 // does not change the stored group before OK.
-                optionsControl.LoadOptions((IndexManagerOptions)((ICloneable)ServiceManager.Options.GetOptionGroup("SqlIndexManagerOptions")).Clone(), true);
+                IndexManagerOptions defaults = (IndexManagerOptions)((ICloneable)ServiceManager.Options.GetOptionGroup("SqlIndexManagerOptions")).Clone();
+                defaults.SetDefaults();
+                optionsControl.LoadOptions(defaults, true);
             };
 
             btOk.Click += (sender, args) =>

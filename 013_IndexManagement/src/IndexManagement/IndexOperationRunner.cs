@@ -125,8 +125,9 @@ namespace IndexManagement
             {
                 exportDataToCsv.Run(token);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ReportFailed(taskInfo, ex);
                 throw;
             }
 
@@ -176,7 +177,7 @@ namespace IndexManagement
                 case IndexOperation.None:
                     // An index with no action was either big enough but below the reorganize
                     // threshold, or too small to consider at all.
-                    if (index.IndexSizePages() >= options.MinimumIndexSize)
+                    if (index.IndexSizePages >= options.MinimumIndexSize)
                     {
                         return string.Format(arg1: options.ReorganizeThreshold.ToString(), provider: CultureInfo.CurrentCulture, format: SqlIndexManagerSR.ReasonFragmantation, arg0: "<");
                     }

@@ -84,16 +84,16 @@ namespace IndexManagement
                 var dataRow = dataTable.NewRow();
                 // Any action other than Rebuild is shown as Reorganize, including None.
                 dataRow["ActionType"] = index.ActionType == IndexOperation.Rebuild ? SqlIndexManagerSR.ActionRebuild : SqlIndexManagerSR.ActionReorganize;
-                dataRow["IndexName"] = index.IndexName();
+                dataRow["IndexName"] = index.IndexName;
                 dataRow["ParentName"] = schemaObjectNameConverter.Build(index.GetDatabaseName(), index.ParentName);
-                dataRow["IndexType"] = index.IndexType();
-                dataRow["IndexSizePages"] = index.IndexSizePages();
+                dataRow["IndexType"] = index.IndexType;
+                dataRow["IndexSizePages"] = index.IndexSizePages;
                 // Values are truncated rather than rounded, so 12.3459 MB shows as 12.345 and
                 // never rounds up.
-                dataRow["IndexSizeMb"] = TruncateValue(index.IndexSizeMb(), "IndexSizeMb");
-                dataRow["IndexFragmentation"] = TruncateValue(index.IndexFragmentation(), "IndexFragmentation");
+                dataRow["IndexSizeMb"] = TruncateValue(index.IndexSizeMb, "IndexSizeMb");
+                dataRow["IndexFragmentation"] = TruncateValue(index.IndexFragmentation, "IndexFragmentation");
                 dataRow["PartitionNumber"] = index.PartitionNumber;
-                dataRow["PartitionRowCount"] = index.PartitionRowCount();
+                dataRow["PartitionRowCount"] = index.PartitionRowCount;
                 dataRow["Reason"] = IndexOperationRunner.GetReason(index, options);
                 dataTable.Rows.Add(dataRow);
             }

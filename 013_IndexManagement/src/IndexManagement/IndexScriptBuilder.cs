@@ -16,7 +16,7 @@ namespace IndexManagement
         public static string BuildAlterIndexScript(IndexItem index, IServerInformation serverInfo, ISchemaObjectNameConverter nameConverter, IndexManagerOptions options, bool appendGo, bool lobCompaction = true)
         {
             StringBuilder stringBuilder = new StringBuilder();
-            string text = nameConverter.Validate(index.IndexName(), ValidateOptions.Quoted, null);
+            string text = nameConverter.Validate(index.IndexName, ValidateOptions.Quoted, null);
             string text2 = nameConverter.Validate(index.ParentName, ValidateOptions.Quoted, null);
             string text3 = nameConverter.Validate(index.GetDatabaseName(), ValidateOptions.Quoted, null);
             // The object is qualified as database.parent name, with every part quoted by the
@@ -27,7 +27,7 @@ namespace IndexManagement
                 case IndexOperation.Reorganize:
                     {
                         stringBuilder.Append("REORGANIZE");
-                        if (index.IsChecked())
+                        if (index.IsChecked)
                         {
                             stringBuilder.AppendFormat(" PARTITION = {0}", index.PartitionNumber.ToString());
                         }
@@ -41,7 +41,7 @@ namespace IndexManagement
                 case IndexOperation.Rebuild:
                     {
                         stringBuilder.Append("REBUILD");
-                        if (index.IsChecked())
+                        if (index.IsChecked)
                         {
                             stringBuilder.AppendFormat(" PARTITION = {0}", index.PartitionNumber.ToString());
                         }
@@ -55,16 +55,16 @@ namespace IndexManagement
                         stringBuilder2.AppendFormat("SORT_IN_TEMPDB = {0}", options.SortInTempdb ? "ON" : "OFF");
                         // For a single partition, the ONLINE option is added only when the server
                         // version number is at least 12000000.
-                        if (!index.IsChecked() || serverInfo.ServerVersionNumber >= 12000000)
+                        if (!index.IsChecked || serverInfo.ServerVersionNumber >= 12000000)
                         {
                             stringBuilder2.Append(", ");
                             // ONLINE is ON only when the option is set and the index is enabled.
-                            stringBuilder2.AppendFormat("ONLINE = {0}", (options.Online && index.IsEnabled()) ? "ON" : "OFF");
+                            stringBuilder2.AppendFormat("ONLINE = {0}", (options.Online && index.IsEnabled) ? "ON" : "OFF");
                         }
 
                         // The PAD_INDEX, statistics and lock options are added only for a
                         // whole-index rebuild, never for a single partition.
-                        if (!index.IsChecked())
+                        if (!index.IsChecked)
                         {
                             stringBuilder2.Append(", ");
                             stringBuilder2.Append("PAD_INDEX = OFF");

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 using Devart.SytaTor;
+using Devart.SytaTor.Monitor.UI.Server;
 using Devart.Shell;
 
 namespace GALBETRO
@@ -23,7 +24,7 @@ namespace GALBETRO
 
 		public Type GetDocumentType(string moniker)
 		{
-			return typeof(SVS1);
+			return typeof(SqlMonitorDocument);
 		}
 
 		public static string GetMoniker(string connectionString)
@@ -52,7 +53,7 @@ namespace GALBETRO
 			IDocument val = null;
 			try
 			{
-				val = new SVS1(moniker);
+				val = new SqlMonitorDocument(moniker);
 			}
 			catch
 			{

@@ -1,12 +1,9 @@
-using Devart.SytaTor.IDE.Docking;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.Security;
 using Devart.SytaTor.Security.SqlServer;
 using Devart.SytaTor.SqlServer;
-using Devart.SytaTor.UI.Docking;
 using Devart.SytaTor.UI.Forms;
 using Devart.Shell;
-using Devart.Shell.IDE.Docking;
 using Devart.Shell.Integration;
 using Devart.Shell.UI.Forms;
 using System.Collections.Generic;
@@ -33,7 +30,7 @@ namespace tNkA
 			item = new EditorPageInfo("OwnedSchemas", SqlSecurityManagerRes.SqlRoleSecurityEditorControl_tpOwnedSchemas_Text, 1040, typeof(SqlEditorOwnedSchemasPage));
 			item.HelpKeyword = VNkc.EN8r;
 			EditorPages.Add("OwnedSchemas", item);
-			item = new EditorPageInfo("ObjectPrivileges", SqlSecurityManagerRes.SqlRoleSecurityEditorControl_tpObject_Text, 1406, typeof(pNsP));
+			item = new EditorPageInfo("ObjectPrivileges", SqlSecurityManagerRes.SqlRoleSecurityEditorControl_tpObject_Text, 1406, typeof(SqlObjectPrivilegeEditorPage));
 			item.HelpKeyword = VNkc.cN8M;
 			EditorPages.Add("ObjectPrivileges", item);
 		}

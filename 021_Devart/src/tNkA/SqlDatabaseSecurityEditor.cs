@@ -6,7 +6,6 @@ using Devart.SytaTor.Security.SqlServer;
 using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.UI.Forms;
 using Devart.Shell;
-using Devart.Shell.Data.Forms;
 using Devart.Shell.UI.Forms;
 using System.Windows.Forms;
 using Devart.Shell.IDE.UI.Forms;
@@ -23,7 +22,7 @@ namespace tNkA
 			EditorPageInfo page;
 
             page = EditorPages["General"];
-            page.EditorPageType = typeof(ANGa);
+            page.EditorPageType = typeof(Devart.SytaTor.SecurityManager.SqlServer.SqlDatabaseSecurityEditorGeneralPage);
             page.ImageId = 1400;
             page.HelpKeyword = VNkc.hNkP;
 		}

@@ -21,7 +21,6 @@ using Devart.SytaTor.Snapshot;
 using Devart.SytaTor.UI.Tree;
 using Devart.Shell;
 using Devart.Shell.Common.Document;
-using Devart.Shell.Core.Extensions;
 using Devart.Windows.Forms.XtraBars;
 
 namespace tNkA
@@ -147,7 +146,7 @@ namespace tNkA
 				case "ApplicationRole":
 					return new SqlAppRoleSecurityEditorControl(container, manager);
 				case "Schema":
-					return new SqlSchemaSecurityEditorControl(container, manager);
+					return new SqlSecurityEditorControl(container, manager);
 				default:
 					throw new InvalidOperationException();
 			}

@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Devart.Data.SqlServer;
 using Devart.SytaTor;
+using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.Utils;
@@ -574,11 +575,11 @@ namespace oDF0
 			}
 			if (list.Contains("Column"))
 			{
-				AppendQueryPart(query, "UNION ALL", SqlMetadataSql.GetFindAllColumns(ConnectionSupport.ServerInformation, SchemaType.ObjectTypeTree));
+				AppendQueryPart(query, "UNION ALL", SqlMetadataSql.GetFindAllColumns(ConnectionSupport.ServerInformation, Devart.SytaTor.SchemaType.ObjectTypeTree));
 			}
 			if (list.Contains("Index"))
 			{
-				AppendQueryPart(query, "UNION ALL", SqlMetadataSql.GetFindAllIndexes(ConnectionSupport.ServerInformation, SchemaType.ObjectTypeTree));
+				AppendQueryPart(query, "UNION ALL", SqlMetadataSql.GetFindAllIndexes(ConnectionSupport.ServerInformation, Devart.SytaTor.SchemaType.ObjectTypeTree));
 			}
 			if (list.Contains("AsymmetricKey"))
 			{

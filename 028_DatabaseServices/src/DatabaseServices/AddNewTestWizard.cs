@@ -125,7 +125,7 @@ namespace DatabaseServices
         {
             try
             {
-                this.createTestResult = await this.GetTestService().CreateTestAsync(this.ConnectionSupport, this.Database, this.ClassName, this.GetTestName(), progressTarget);
+                this.createTestResult = await this.GetTestService().AddTestAsync(this.ConnectionSupport, this.Database, this.ClassName, this.GetTestName(), progressTarget);
                 this.HandleCreateResult((RepositoryResult)this.createTestResult);
                 // HandleCreateResult has already reported the error case, so only success is
                 // finished here.
@@ -168,7 +168,7 @@ namespace DatabaseServices
                 // one skips both questions.
                 if (needsInstall = repositoryFramework == null)
                     shouldInstall = this.AskQuestion(TestSupportSR.AskInstallFramework);
-                else if (needsInstall = !ScriptLoader.SupportsVersion(repositoryFramework.GetVersion()))
+                else if (needsInstall = !ScriptLoader.SupportsVersion(repositoryFramework.TsqltVersion))
                     shouldInstall = this.AskQuestion(TestSupportSR.AskUpdateFramework);
                 // Weights 0.6, 0.1 and 0.3 sum to 1, so install, class creation and test creation
                 // fill the bar in that share.
@@ -176,7 +176,7 @@ namespace DatabaseServices
                 IProgress installProgress = contextProgress.CreateChild(0.6, TestSupportSR.InstallTestFramework);
                 IProgress addTestClassProgress = contextProgress.CreateChild(0.1, TestSupportSR.CreatingTestClassMessage);
                 IProgress addTestProgress = contextProgress.CreateChild(0.3, TestSupportSR.CreatingTestMessage);
-                contextProgress.AddProgressChanged(new EventHandler<ProgressEventArgs>(this.OnProgressChanged));
+                contextProgress.ProgressChanged += new EventHandler<ProgressEventArgs>(this.OnProgressChanged);
                 // Declining an install or update ends the wizard with the finish page closed,
                 // creating nothing.
                 if (needsInstall && !shouldInstall)

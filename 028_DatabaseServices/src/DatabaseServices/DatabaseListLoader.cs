@@ -64,7 +64,7 @@ SELECT * FROM @result;";
     }
 
     public override void Read(IDataReader reader) {
-      var model = new FrameworkInfo(new ObjectModelName(GetNameConverter(), (IServerInformation)null), CreateVersion()) {
+      var model = new FrameworkInfo(new ObjectModelName(GetNameConverter(), (IServerInformation)null), Location) {
         Name = reader.GetString(reader.GetOrdinal("name")),
         Parent = new DbObjectReference() { Name = string.Empty, ObjectType = DbObjectType.Server }
       };

@@ -318,9 +318,9 @@ namespace DatabaseServices
             IDbObjectModel parent = model;
             // The procedure model is created in memory with the same parent links and root UID as
             // its schema; it is not read back from the server.
-            SqlProcedureModel procedure = new SqlProcedureModel(new ObjectModelName(_nameConverter, null), parent.Location)
+            SqlProcedureModel procedure = new SqlProcedureModel(new ObjectModelName(_nameConverter, (IServerInformation)null), parent.Location)
             {
-                Name = ObjectExplorerRefresher.ss2z(testName),
+                Name = ObjectExplorerRefresher.CorrectTestName(testName),
                 Parent = new DbObjectReference
                 {
                     Name = testClass,
@@ -340,9 +340,9 @@ namespace DatabaseServices
             IDbObjectModel model = GetTests(connection, database).FirstOrDefault((IDbObjectModel m) => _nameConverter.Compare(m.Name, testClass) == 0);
             model = (model ?? CreateSchemaModel(connection, database, testClass));
             IDbObjectModel parent = model;
-            SqlProcedureModel procedure = new SqlProcedureModel(new ObjectModelName(_nameConverter, null), parent.Location)
+            SqlProcedureModel procedure = new SqlProcedureModel(new ObjectModelName(_nameConverter, (IServerInformation)null), parent.Location)
             {
-                Name = ObjectExplorerRefresher.ss2z(testName),
+                Name = ObjectExplorerRefresher.CorrectTestName(testName),
                 Parent = new DbObjectReference
                 {
                     Name = testClass,
@@ -662,14 +662,14 @@ namespace DatabaseServices
         {
             // The test model is built whether or not the script failed, and the script result
             // travels with it so callers can check for an error.
-            RepositoryResult result = await RunScriptTextAsync(ObjectExplorerRefresher.zsZo(true, database, testClass, testName), support, database, progressTarget);
+            RepositoryResult result = await RunScriptTextAsync(ObjectExplorerRefresher.GetNewTestScript(true, database, testClass, testName), support, database, progressTarget);
             IDbObjectModel model = await GetOrCreateProcedureModelAsync(support, database, testClass, testName);
             return new RepositoryResult<IDbObjectModel>(model, result);
         }
 
         public RepositoryResult<IDbObjectModel> AddTest(IDataConnectionSupport support, string database, string testClass, string testName, IProgress progressTarget)
         {
-            RepositoryResult result = RunScriptText(ObjectExplorerRefresher.zsZo(true, database, testClass, testName), support, database, progressTarget);
+            RepositoryResult result = RunScriptText(ObjectExplorerRefresher.GetNewTestScript(true, database, testClass, testName), support, database, progressTarget);
             return new RepositoryResult<IDbObjectModel>(GetOrCreateProcedureModel(support, database, testClass, testName), result);
         }
 

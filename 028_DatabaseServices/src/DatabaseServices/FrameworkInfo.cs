@@ -15,30 +15,24 @@ namespace DatabaseServices
 		{
 		}
 
-		[System.Runtime.CompilerServices.SpecialName]
-		public Version GetPrimaryVersion()
+		/// <summary>
+		/// The version of tSQLt installed in the database (tSQLt.Info().Version).
+		/// </summary>
+		public Version TsqltVersion
 		{
 			// Primary and secondary must keep different keys, or setting one would overwrite the
 			// other.
-			return base.Properties.GetProperty<Version>(254, null);
+			get { return base.Properties.GetProperty<Version>(254, null); }
+			set { base.Properties.SetProperty<Version>(254, value); }
 		}
 
-		[System.Runtime.CompilerServices.SpecialName]
-		public void SetPrimaryVersion(Version value)
+		/// <summary>
+		/// The version of tSQLt's CLR assembly (tSQLt.Info().ClrVersion).
+		/// </summary>
+		public Version ClrVersion
 		{
-			base.Properties.SetProperty<Version>(254, value);
-		}
-
-		[System.Runtime.CompilerServices.SpecialName]
-		public Version GetSecondaryVersion()
-		{
-			return base.Properties.GetProperty<Version>(255, null);
-		}
-
-		[System.Runtime.CompilerServices.SpecialName]
-		public void SetSecondaryVersion(Version value)
-		{
-			base.Properties.SetProperty<Version>(255, value);
+			get { return base.Properties.GetProperty<Version>(255, null); }
+			set { base.Properties.SetProperty<Version>(255, value); }
 		}
 	}
 }

@@ -5,6 +5,7 @@ using Devart.SytaTor.TestSupport.SqlServer;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
+using Devart.Shell;
 
 namespace DatabaseServices
 {

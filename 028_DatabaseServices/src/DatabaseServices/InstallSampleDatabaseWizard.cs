@@ -55,7 +55,7 @@ namespace DatabaseServices
             // Cancel is disabled for the whole install and is never re-enabled in this method.
             this.SetButtonsState(WizardButtons.Cancel, false);
             SimpleProgress progress = new SimpleProgress();
-            progress.AddProgressChanged(new EventHandler<ProgressEventArgs>(this.OnProgressChanged));
+            progress.ProgressChanged += new EventHandler<ProgressEventArgs>(this.OnProgressChanged);
             RepositoryResult repositoryResult = await Devart.Shell.ServiceManager.GetService<ITestSupportService>().InstallSampleDatabaseAsync(this.ConnectionSupport, this.Database, progress);
             if (repositoryResult.IsError)
             {

@@ -58,7 +58,7 @@ namespace DatabaseServices
         public static async void AlterTest(IDbObjectModel test)
         {
             // Nothing opens unless the framework is installed in the test's database.
-            if (!await ServiceManager.GetService<ITestSupportService>().IsFrameworkInstalled(test))
+            if (!await ServiceManager.GetService<ITestSupportService>().CanRunTestAsync(test))
                 return;
 
             var support = test.Location.FindConnectionSupport();
@@ -175,6 +175,26 @@ END;",
                 ServiceManager.Messages.ShowError(ServiceManager.MainWindow, TestSupportSR.NoTestsToRun);
         }
 
+        /// <summary>
+        /// Reads the objects of the test's connection again, so that a test just made shows in the
+        /// lists that are read after this.
+        /// </summary>
+        public static async void Refresh(IDbObjectModel test)
+        {
+            var support = test.Location.FindConnectionSupport();
+            if (support == null)
+                return;
+
+            try
+            {
+                await ServiceManager.GetService<ITestSupportService>().GetObjectsAsync(support, true);
+            }
+            catch (Exception ex)
+            {
+                ServiceManager.TraceException(null, ex);
+            }
+        }
+
         public static async Task<bool> UninstallTestingFramework(IDataConnectionSupport support, string database)
         {
            var version = await ServiceManager.GetService<ITestSupportService>().GetFrameworkAsync(support, database);
@@ -187,8 +207,8 @@ END;",
 
             // Asks the user to confirm and shows the installed version. The result is true only
             // when the wizard reaches Finished.
-            if (ServiceManager.Messages.AskQuestion(null, string.Format(TestSupportSR.ConfirmUninstall, version.VersionAsString)))
-                return new UninstallTestFrameworkWizard(support, database).Execute().State == WizardResultState.Finished;
+            if (ServiceManager.Messages.AskQuestion(null, string.Format(TestSupportSR.ConfirmUninstall, version.TsqltVersion)))
+                return new UninstallTestFrameworkWizard(support, database).Execute().State == WizardResultState.Successful;
             else
                 return false;
         }

@@ -34,7 +34,7 @@ namespace DatabaseServices
         {
             // Each tSQLt test class is modelled as a schema whose parent reference is the current
             // database, so the tree can nest classes under it.
-            SqlSchemaModel result = new SqlSchemaModel(Ispo())
+            SqlSchemaModel result = new SqlSchemaModel(Location)
             {
                 Name = reader.GetString(reader.GetOrdinal("name")),
                 Parent = new DbObjectReference

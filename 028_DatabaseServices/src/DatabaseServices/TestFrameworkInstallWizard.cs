@@ -119,7 +119,7 @@ namespace DatabaseServices
 		{
 			SimpleProgress operation = new SimpleProgress();
 
-			operation.AddProgressChanged(new EventHandler<ProgressEventArgs>(operation_ShowProgress));
+			operation.ProgressChanged += new EventHandler<ProgressEventArgs>(operation_ShowProgress);
 
 			bool isError = false;
 			string errorMsg = TestSupportSR.InstallTestFrameworkFailedDescription;
@@ -164,7 +164,7 @@ namespace DatabaseServices
 			}
 			else
 			{
-				wizardResult.State = WizardResultState.Success;
+				wizardResult.State = WizardResultState.Successful;
 				wizardResult.Summary = TestSupportSR.InstallTestFrameworkSucceded;
 				// The reported version is the framework script version, not one read back from the
 				// database.

@@ -7,11 +7,9 @@ using Devart.Shell.Common;
 using Devart.Shell.Controls;
 
 using Devart.Windows.Forms;
-using Devart.Windows.Forms.Drawing;
 
 using Devart.SytaTor;
 using Devart.SytaTor.Controls;
-using Devart.SytaTor.Controls.Platform.Extensions;
 using Devart.SytaTor.UI.Presenters;
 using Devart.SytaTor.UI.Interfaces;
 using Devart.SytaTor.TestSupport.SqlServer.UI;

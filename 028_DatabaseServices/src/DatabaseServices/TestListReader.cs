@@ -33,7 +33,7 @@ namespace DatabaseServices
 		{
             // Each test becomes a procedure model whose parent chain is its test class as a schema
             // inside the database.
-            var proc = new SqlProcedureModel(new ObjectModelName(GetNameConverter(), null), Location)
+            var proc = new SqlProcedureModel(new ObjectModelName(GetNameConverter(), (IServerInformation)null), Location)
             {
                 Name = reader.GetString(reader.GetOrdinal("name")),
                 Parent = new DbObjectReference

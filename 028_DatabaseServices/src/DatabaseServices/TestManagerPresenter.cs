@@ -672,7 +672,7 @@ namespace DatabaseServices
             try
             {
                 // The node is removed only when the close reports success.
-                if (await ObjectExplorerRefresher.CloseDatabase(e.Value.Support, e.Value.Name))
+                if (await ObjectExplorerRefresher.UninstallTestingFramework(e.Value.Support, e.Value.Name))
                     GetDataSource().Databases.Remove(e.Value);
             }
             catch (Exception ex)

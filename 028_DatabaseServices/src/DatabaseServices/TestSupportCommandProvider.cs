@@ -245,14 +245,14 @@ namespace DatabaseServices
 
 			var repositoryManager = ServiceManager.GetService<ITestSupportService>();
 			SimpleProgress progress = new SimpleProgress();
-			EventHandler<Devart.SytaTor.ProgressEventArgs> percentageHandler = Progressing;
-			progress.AddProgressChanged(percentageHandler);
+			EventHandler<Devart.Shell.ProgressEventArgs> percentageHandler = Progressing;
+			progress.ProgressChanged += percentageHandler;
 			RepositoryResult repoResult = repositoryManager.InstallFramework(ConnectionSupport, ConnectionSupport.Database, progress);
 			// The progress handler is detached on the error path here because the throws below
 			// skip the removal at the end of the method.
 			if (repoResult.IsError)
 			{
-				progress.RemoveProgressChanged(percentageHandler);
+				progress.ProgressChanged -= percentageHandler;
 				string description = sr.InstallTestFrameworkFailedDescription;
 
 				// For database errors the message prefers ErrorText, then the exception message,
@@ -276,7 +276,7 @@ namespace DatabaseServices
 				WriteMessage(sr.InstalltSQLtFrameworkSuccessMessage);
 			}
 
-			progress.RemoveProgressChanged(percentageHandler);
+			progress.ProgressChanged -= percentageHandler;
 
 			WriteMessage(string.Format(CultureInfo.CurrentCulture, sr.EndOperationUnitTests,
 				sr.InstallFrameworkUnitTestsOperation));
@@ -657,7 +657,7 @@ namespace DatabaseServices
 
 		#endregion
 
-		private void Progressing(object _, Devart.SytaTor.ProgressEventArgs e)
+		private void Progressing(object _, Devart.Shell.ProgressEventArgs e)
 		{
 			WriteProgressMessage(sr.InstallingTestFramework + " " + e.Progress + "%", "TestSupportProgess");
 		}

@@ -111,7 +111,7 @@ namespace DatabaseServices
 			Devart.Shell.ILicenseInfo f = Devart.Shell.ServiceManager.Shell.ProductInfo as Devart.Shell.ILicenseInfo;
 			if (f != null)
 				f.ValidateLicense(true);
-			ObjectExplorerRefresher.NsZl(e.Value.Model);
+			ObjectExplorerRefresher.AlterTest(e.Value.Model);
 		}
 	}
 

@@ -49,7 +49,7 @@ namespace DatabaseServices
         protected override async void DoExecuteInternal()
         {
             SimpleProgress progress = new SimpleProgress();
-            progress.AddProgressChanged(new EventHandler<ProgressEventArgs>(this.OnProgressChanged));
+            progress.ProgressChanged += new EventHandler<ProgressEventArgs>(this.OnProgressChanged);
             RepositoryResult result = await Devart.Shell.ServiceManager.GetService<ITestSupportService>().UninstallFrameworkAsync(this.connection, this.database, progress);
             if (result.IsError)
             {

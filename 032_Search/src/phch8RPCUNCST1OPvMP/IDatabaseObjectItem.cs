@@ -1,4 +1,5 @@
 using Devart.SytaTor;
+using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.UI;
 using System.Data;
 

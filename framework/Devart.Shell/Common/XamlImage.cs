@@ -55,6 +55,32 @@ namespace Devart.Shell.Common
 			return bitmap;
 		}
 
+		/// <summary>
+		/// Makes the image readable on the given background: every colour of the XAML whose
+		/// brightness is on the background's side (both dark or both light) gets its brightness
+		/// inverted; with keepAlpha the colours keep their transparency.
+		/// </summary>
+		public static string AdjustColors(string xaml, Color background, bool keepAlpha)
+		{
+			if (string.IsNullOrEmpty(xaml))
+			{
+				return xaml;
+			}
+			bool darkBackground = background.GetBrightness() < 0.5f;
+			return System.Text.RegularExpressions.Regex.Replace(xaml, "#([0-9A-Fa-f]{8}|[0-9A-Fa-f]{6})\\b", match =>
+			{
+				string hex = match.Groups[1].Value;
+				int argb = int.Parse(hex.Length == 6 ? "FF" + hex : hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+				Color color = Color.FromArgb(argb);
+				if ((color.GetBrightness() < 0.5f) != darkBackground)
+				{
+					return match.Value;
+				}
+				Color inverted = Color.FromArgb(keepAlpha ? color.A : 255, 255 - color.R, 255 - color.G, 255 - color.B);
+				return "#" + inverted.ToArgb().ToString("X8", CultureInfo.InvariantCulture);
+			});
+		}
+
 		private static XElement Parse(string xaml)
 		{
 			if (string.IsNullOrEmpty(xaml))

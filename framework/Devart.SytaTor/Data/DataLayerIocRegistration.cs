@@ -13,6 +13,18 @@ namespace Devart.SytaTor.Data
 		public void Register(IIocContainerBuilder builder)
 		{
 			builder.Register<LockConnectionContext, LockConnectionContext>();
+			builder.Register<SqlServer.SqlSchemaObjectNameConverter, ISchemaObjectNameConverter>();
+			builder.Register<DbObjectUIDGenerator, IDbObjectUIDGenerator>();
+			builder.RegisterSingletone<Common.SqlServer.SqlDbObjectCache, IDbObjectCache>();
+			builder.Register<Repository.ScriptSourceConnection, Repository.IScriptSourceConnection>();
+			builder.Register<Repository.ObjectRepository, Repository.IObjectRepository>();
+			builder.Register<Repository.ServerObjectSourceConnection, Repository.IDbObjectSourceConnection>("Server");
+			builder.RegisterSingletone<DataConnectionService, IDataConnectionService>();
+			builder.Register<UI.Presenters.DatabaseDestinationPresenter, UI.Interfaces.IDatabaseDestinationPresenter>();
+			builder.Register<Repository.ScriptObjectMapper, Repository.IObjectMapper>("Script");
+			builder.Register<Repository.ServerObjectMapper, Repository.IServerObjectMapper>();
+			builder.Register<DataConnectionModelSerializer, IDataConnectionModelSerializer>();
+			builder.Register<UI.ConnectionModelBuilder, UI.IConnectionModelBuilder>();
 		}
 	}
 }

@@ -16,6 +16,7 @@ namespace Devart.SytaTor.SqlServer
 	/// </summary>
 	public class SqlDataConnectionSupport : IDataConnectionSupport
 	{
+		private IDbObjectHierarchy hierarchy;
 		private readonly object sync = new object();
 		private readonly List<SqlDbConnectionExtension> idle = new List<SqlDbConnectionExtension>();
 		private readonly List<SqlDbConnectionExtension> locked = new List<SqlDbConnectionExtension>();
@@ -59,6 +60,11 @@ namespace Devart.SytaTor.SqlServer
 
 		public string ServerIdentity { get; }
 
+		public IDbObjectHierarchy Hierarchy
+		{
+			get { return hierarchy ?? (hierarchy = new SqlDbObjectHierarchy(this)); }
+		}
+
 		/// <summary>
 		/// Read from the server on first use after Open (SqlServerInformation.Query); while the
 		/// connection is closed, an information of version 0.
@@ -89,6 +95,8 @@ namespace Devart.SytaTor.SqlServer
 				}
 			}
 		}
+
+		public SchemaType SchemaType => SchemaType.AllSchemas;
 
 		public bool IsOpen
 		{
@@ -295,6 +303,16 @@ namespace Devart.SytaTor.SqlServer
 		public IDbCommandExtension CreateCommand(string commandText)
 		{
 			return new SqlDbCommandExtension(commandText);
+		}
+
+		public IDbConnection CreateConnection()
+		{
+			return new SqlDbConnectionExtension(this, ConnectionString);
+		}
+
+		public IDbScript CreateScript(string scriptText)
+		{
+			return new SqlDbScript { ScriptText = scriptText };
 		}
 
 		/// <summary>

@@ -125,6 +125,8 @@ namespace Devart.SytaTor.SqlServer
 					return GetString("CurrentLogin");
 				case "DefaultBackupPath":
 					return GetString("InstanceDefaultBackupPath");
+				case "IsSystemDatabase":
+					return args.Length > 0 && IsSystemDatabase(Convert.ToString(args[0], CultureInfo.InvariantCulture));
 				default:
 					return null;
 			}
@@ -140,6 +142,22 @@ namespace Devart.SytaTor.SqlServer
 				case "Trigger":
 				case "SourceText":
 				case "ScriptSeparator":
+				case "Table":
+				case "View":
+				case "Column":
+				case "Index":
+				case "Constraint":
+				case "Procedure":
+				case "ScalarFunction":
+				case "TableValuedFunction":
+				case "User":
+				case "DatabaseRole":
+				case "ApplicationRole":
+				case "Schema":
+				case "Rule":
+				case "Default":
+				case "UserDataType":
+				case "FullTextCatalog":
 					return true;
 				case "SupportsSystemView":
 				case "SupportsQueryMonitoring":
@@ -149,9 +167,29 @@ namespace Devart.SytaTor.SqlServer
 				case "PlanGuide":
 				case "XmlSchemaCollection":
 				case "DdlTrigger":
+				case "Synonym":
 				case "Certificate":
 				case "AsymmetricKey":
+				case "SymmetricKey":
+				case "PartitionScheme":
+				case "PartitionFunction":
+				case "AggregateFunction":
+				case "ClrType":
 					return version >= Sql2005;
+				case "MessageType":
+				case "Contract":
+				case "Queue":
+				case "Service":
+				case "Route":
+				case "RemoteServiceBinding":
+					return version >= Sql2005 && !azure;
+				case "UserTableType":
+				case "FullTextStoplist":
+					return version >= Sql2008;
+				case "BrokerPriority":
+					return version >= Sql2008 && !azure;
+				case "Sequence":
+					return version >= Sql2012 || azure;
 				case "SupportsServerPrivileges":
 				case "Assembly":
 				case "SupportsClrOption":
@@ -176,6 +214,24 @@ namespace Devart.SytaTor.SqlServer
 				case "SecurityPolicy":
 				case "ExternalTable":
 					return version >= Sql2016 || azure;
+				default:
+					return false;
+			}
+		}
+
+		/// <summary>
+		/// master, model, msdb, tempdb, and distribution of a distributor.
+		/// </summary>
+		private static bool IsSystemDatabase(string name)
+		{
+			switch ((name ?? string.Empty).ToLowerInvariant())
+			{
+				case "master":
+				case "model":
+				case "msdb":
+				case "tempdb":
+				case "distribution":
+					return true;
 				default:
 					return false;
 			}

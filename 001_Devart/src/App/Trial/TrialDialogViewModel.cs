@@ -9,6 +9,9 @@ using Devart.ComponentModel.MVVM;
 
 namespace App.Trial
 {
+	// Devart.Shell has an ICommand of its own (the shell's menu commands); this file means WPF's.
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// Backs the trial dialog; every value is computed once in the constructor and the setters are
 	/// private, so the view sees a fixed snapshot.

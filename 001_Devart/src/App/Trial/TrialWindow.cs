@@ -5,6 +5,9 @@ using System.Windows.Input;
 
 namespace App.Trial
 {
+	// Devart.Shell has an ICommand of its own (the shell's menu commands); this file means WPF's.
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// The trial dialog: shows the snapshot of a TrialDialogViewModel (days left in their colour,
 	/// the days used of the total, or the expired text) and runs its commands from the Learn
@@ -26,6 +29,7 @@ namespace App.Trial
 			ClientSize = new Size(420, 230);
 
 			PictureBox image = new PictureBox();
+			image.Name = "productImage";
 			image.Location = new Point(12, 12);
 			image.Size = new Size(64, 64);
 			image.SizeMode = PictureBoxSizeMode.Zoom;
@@ -33,6 +37,7 @@ namespace App.Trial
 			Controls.Add(image);
 
 			Label daysLeft = new Label();
+			daysLeft.Name = "daysLeft";
 			daysLeft.Location = new Point(90, 12);
 			daysLeft.AutoSize = true;
 			daysLeft.Font = new Font(Font.FontFamily, 20f, FontStyle.Bold);
@@ -42,6 +47,7 @@ namespace App.Trial
 			Controls.Add(daysLeft);
 
 			ProgressBar days = new ProgressBar();
+			days.Name = "days";
 			days.Location = new Point(90, 60);
 			days.Size = new Size(318, 16);
 			days.Maximum = Math.Max(1, viewModel.DaysTotal);
@@ -50,6 +56,7 @@ namespace App.Trial
 			Controls.Add(days);
 
 			Label expired = new Label();
+			expired.Name = "trialExpired";
 			expired.Location = new Point(90, 12);
 			expired.Size = new Size(318, 64);
 			expired.Text = viewModel.TrialExpiredText;
@@ -57,12 +64,14 @@ namespace App.Trial
 			Controls.Add(expired);
 
 			Label note = new Label();
+			note.Name = "expirationNote";
 			note.Location = new Point(12, 92);
 			note.Size = new Size(396, 40);
 			note.Text = viewModel.GetExpirationNote();
 			Controls.Add(note);
 
 			LinkLabel learnMore = new LinkLabel();
+			learnMore.Name = "learnMore";
 			learnMore.Location = new Point(12, 140);
 			learnMore.AutoSize = true;
 			SetLinkCaption(learnMore, viewModel.GetLearnMoreCommand());
@@ -70,6 +79,7 @@ namespace App.Trial
 			Controls.Add(learnMore);
 
 			Button continueButton = new Button();
+			continueButton.Name = "continueButton";
 			continueButton.Location = new Point(216, 190);
 			continueButton.Size = new Size(110, 28);
 			continueButton.Text = viewModel.ContinueButtonText;
@@ -77,6 +87,7 @@ namespace App.Trial
 			Controls.Add(continueButton);
 
 			Button closeButton = new Button();
+			closeButton.Name = "closeButton";
 			closeButton.Location = new Point(332, 190);
 			closeButton.Size = new Size(76, 28);
 			closeButton.Text = "Close";

@@ -1,4 +1,5 @@
 using Devart.SytaTor;
+using Devart.SytaTor.DbObjects;
 using System.Collections.Generic;
 
 namespace App.ObjectExplorerCommands

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Devart.SytaTor;
+using Devart.SytaTor.DbObjects;
 
 namespace Search.Contracts
 {

@@ -100,10 +100,10 @@ namespace Search.ViewModels
   {
    if (SelectedItem != null)
    {
-    Devart.SytaTor.IDbObject dbObject = SelectedItem.c4qFcTcxbB();
+    Devart.SytaTor.DbObjects.IDbObject dbObject = SelectedItem.GetDbObject();
     if (dbObject != null)
     {
-     List<Devart.SytaTor.IDbObject> popupData = new List<Devart.SytaTor.IDbObject> { dbObject };
+     List<Devart.SytaTor.DbObjects.IDbObject> popupData = new List<Devart.SytaTor.DbObjects.IDbObject> { dbObject };
      Devart.Shell.ServiceManager.CommandBars.ShowPopup(position, popupData, commandTarget);
     }
    }
@@ -164,14 +164,14 @@ namespace Search.ViewModels
    }
   }
 
-  public bool CanDeleteObjects(IEnumerable<Devart.SytaTor.IDbObject> dbObjects)
+  public bool CanDeleteObjects(IEnumerable<Devart.SytaTor.DbObjects.IDbObject> dbObjects)
   {
    // Deleting is offered only outside Objects mode, and only when no object has an owner object;
    // one owned object disables it for all.
    bool result = dbObjects != null && IsCommandEnable && SearchMode != Devart.SytaTor.ObjectSearchMode.Objects;
    if (result)
    {
-    foreach (Devart.SytaTor.IDbObject dbObject in dbObjects)
+    foreach (Devart.SytaTor.DbObjects.IDbObject dbObject in dbObjects)
     {
      if (dbObject.OwnerObject != null)
      {
@@ -183,7 +183,7 @@ namespace Search.ViewModels
    return result;
   }
 
-  public void DeleteObjects(IEnumerable<Devart.SytaTor.IDbObject> dbObjects)
+  public void DeleteObjects(IEnumerable<Devart.SytaTor.DbObjects.IDbObject> dbObjects)
   {
    if (dbObjects == null)
    {
@@ -194,7 +194,7 @@ namespace Search.ViewModels
     // Nothing is deleted unless the user confirms.
     if (Devart.Shell.ServiceManager.Messages.AskQuestion(null, Devart.SytaTor.DbStringsRes.ConfirmDeleteObjects))
     {
-     foreach (Devart.SytaTor.IDbObject dbObject in dbObjects)
+     foreach (Devart.SytaTor.DbObjects.IDbObject dbObject in dbObjects)
      {
       dataConnection.Hierarchy.DeleteObject(dbObject, false);
      }
@@ -221,7 +221,7 @@ namespace Search.ViewModels
   /// <summary>
   /// The passed objects are ignored; navigation always follows the current selection.
   /// </summary>
-  public void NavigateToExplorer(IEnumerable<Devart.SytaTor.IDbObject> dbObjects)
+  public void NavigateToExplorer(IEnumerable<Devart.SytaTor.DbObjects.IDbObject> dbObjects)
   {
    if (SelectedItem != null)
    {
@@ -280,7 +280,7 @@ namespace Search.ViewModels
 
   private bool MatchesSelectedItem(ObjectResultItem resultItem)
   {
-   return resultItem.mG2F4wElGJ(selectedItem);
+   return resultItem.IsSameObject(selectedItem);
   }
  }
 }

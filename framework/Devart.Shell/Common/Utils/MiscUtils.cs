@@ -32,5 +32,24 @@ namespace Devart.Shell.Common.Utils
 			}
 			return null;
 		}
+
+		/// <summary>
+		/// Opens the link in a new window of the default browser; target names the window.
+		/// </summary>
+		public static void OpenLinkNewWindow(string url, string target)
+		{
+			if (string.IsNullOrEmpty(url))
+			{
+				return;
+			}
+			try
+			{
+				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true });
+			}
+			catch (System.Exception ex)
+			{
+				ServiceManager.TraceException(typeof(MiscUtils), ex);
+			}
+		}
 	}
 }

@@ -212,5 +212,45 @@ namespace Devart.Shell.Core.CommandLine
 		{
 			Console.WriteLine(message);
 		}
+
+		/// <summary>
+		/// Writes the message as a line of its category: errors and unit test errors with
+		/// "Error: ", warnings with "Warning: ", other messages as they are.
+		/// </summary>
+		protected void WriteCategoryLine(ErrorCategory category, string message)
+		{
+			switch (category)
+			{
+				case ErrorCategory.Error:
+				case ErrorCategory.UtestError:
+					Console.WriteLine("Error: " + message);
+					break;
+				case ErrorCategory.Warning:
+					Console.WriteLine("Warning: " + message);
+					break;
+				default:
+					Console.WriteLine(message);
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Writes a progress message; a message of the same progress (id) as the one written just
+		/// before is written once only.
+		/// </summary>
+		protected void WriteProgressMessage(string message, string id)
+		{
+			if (message == lastProgressMessage && id == lastProgressId)
+			{
+				return;
+			}
+			lastProgressMessage = message;
+			lastProgressId = id;
+			Console.WriteLine(message);
+		}
+
+		private string lastProgressMessage;
+
+		private string lastProgressId;
 	}
 }

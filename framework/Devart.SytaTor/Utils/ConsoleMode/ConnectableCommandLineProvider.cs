@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Globalization;
 using Devart.Shell;
 using Devart.Shell.Core.CommandLine;
+using Devart.SytaTor.Trial;
 
 namespace Devart.SytaTor.Utils.ConsoleMode
 {
@@ -73,9 +74,18 @@ namespace Devart.SytaTor.Utils.ConsoleMode
 			return base.CheckForRequiredOptions(argName);
 		}
 
+		/// <summary>
+		/// Stops with exit code 20 when the product is not licensed and its evaluation has run out;
+		/// otherwise makes the connection (PrepareConnections).
+		/// </summary>
+		/// <exception cref="CommandLineException">The evaluation has expired (exit code 20).</exception>
 		protected override void BeforeDoWork(ICommandLine cmdLine)
 		{
 			base.BeforeDoWork(cmdLine);
+			if (!ProductLicense.Licensed && ProductLicense.EvaluationExpired)
+			{
+				throw new CommandLineException(ExitCodeTrialExpired, ShellSR.ErrorCodesTrialExpired);
+			}
 			PrepareConnections();
 		}
 

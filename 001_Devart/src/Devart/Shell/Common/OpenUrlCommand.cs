@@ -4,6 +4,9 @@ using System.Windows.Input;
 
 namespace Devart.Shell.Common
 {
+	// Devart.Shell has an ICommand of its own (the shell's menu commands); this file means WPF's.
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// A link command: opens the address in the user's browser. The caption is the link's text.
 	/// It can execute only with an address.

@@ -3,6 +3,9 @@ using System.Windows.Input;
 
 namespace Devart.Shell.Common
 {
+	// Devart.Shell has an ICommand of its own (the shell's menu commands); this file means WPF's.
+	using ICommand = System.Windows.Input.ICommand;
+
 	/// <summary>
 	/// A command that runs the given action; it can always execute.
 	/// </summary>

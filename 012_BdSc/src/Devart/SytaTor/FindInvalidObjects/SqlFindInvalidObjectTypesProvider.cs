@@ -62,7 +62,7 @@ namespace Devart.SytaTor.FindInvalidObjects
 		/// </summary>
 		public IEnumerable<string> GetObjectTypes()
 		{
-			return SqlFindInvalidObjectsManager.ObjectTypes;
+			return BdSc.ObjectTypeLiterals.GetFullTypeNames();
 		}
 	}
 }

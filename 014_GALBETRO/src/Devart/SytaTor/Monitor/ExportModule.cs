@@ -11,6 +11,6 @@ namespace Devart.SytaTor.Monitor
 		/// <summary>
 		/// Publishes the presenter and module types to the shell for registration.
 		/// </summary>
-		public IEnumerable<Type> GetExports() => new[] { typeof(Presenter), typeof(MonitorModule) };
+		public IEnumerable<Type> GetExports() => new[] { typeof(DocumentFactory), typeof(MonitorModule) };
 	}
 }

@@ -2,10 +2,10 @@ using System;
 using System.Runtime.InteropServices;
 using System.Text;
 using Devart.SytaTor;
+using Devart.SytaTor.Monitor.UI.Server;
 using Devart.Shell;
 using Devart.Shell.Common;
 using Devart.Shell.Common.Document;
-using Devart.Shell.Core.Interfaces.Services.Command;
 using Devart.Shell.Integration.Interfaces;
 using GALBETRO;
 
@@ -67,24 +67,24 @@ namespace Devart.SytaTor.Monitor
 			command.Visible = command.Enabled = true;
 		}
 
-		private SVS1 CreateDocument(string moniker, IDataConnectionSupport connectionSupport)
+		private SqlMonitorDocument CreateDocument(string moniker, IDataConnectionSupport connectionSupport)
 		{
 			DocumentData val = new DocumentData
 			{
 				View = "Design",
 				Encoding = Encoding.Default
 			};
-			// The factory GUID routes creation to DocumentFactory, which always builds an SVS1, so
+			// The factory GUID routes creation to DocumentFactory, which always builds an SqlMonitorDocument, so
 			// the cast holds.
-			SVS1 val2 = (SVS1)ServiceManager.Documents.CreateDocument(moniker, (IDocumentData)val, typeof(DocumentFactory).GUID);
+			SqlMonitorDocument val2 = (SqlMonitorDocument)ServiceManager.Documents.CreateDocument(moniker, (IDocumentData)val, typeof(DocumentFactory).GUID);
 			val2.Name = moniker;
 			try
 			{
 				// If the window or frontend setup fails, the half-built document is closed and
 				// disposed before rethrowing, so no orphan stays registered.
 				ServiceManager.Windows.CreateDocumentWindow((IDocument)val2);
-				vVSD frontend = new vVSD(ServiceManager.GetContainer(Constants.SqlProviderId), connectionSupport);
-				val2.tVS5(frontend);
+				PerformanceMonitorController frontend = new PerformanceMonitorController(ServiceManager.GetContainer(Constants.SqlProviderId), connectionSupport);
+				val2.Initialize(frontend);
 				return val2;
 			}
 			catch

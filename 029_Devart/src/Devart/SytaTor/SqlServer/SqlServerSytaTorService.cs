@@ -14,7 +14,7 @@ namespace Devart.SytaTor.SqlServer
   {
     protected override string ServiceUrl
     {
-      get { return Url; }
+      get { return "net.pipe://localhost/SytaTorSqlServerService"; }
     }
 
     /// <summary>

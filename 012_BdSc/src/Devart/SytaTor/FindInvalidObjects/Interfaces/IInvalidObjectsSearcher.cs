@@ -11,6 +11,7 @@ namespace Devart.SytaTor.FindInvalidObjects.Interfaces
 		/// <param name="databaseName">Invalid objects will be searched in the specified database.</param>
 		/// <param name="parameters">Information about object types to be checked for invalidity.</param>
 		/// <param name="progress">Interface for receiving refreshed information about the current operation.</param>
-		void Search(string databaseName, FindInvalidObjectParameters parameters, IFindInvalidObjectProgress progress);
+		/// <param name="objectsTextCache">Source texts of the objects found.</param>
+		void Search(string databaseName, FindInvalidObjectParameters parameters, IFindInvalidObjectProgress progress, TextCache objectsTextCache);
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Devart.SytaTor.IndexManager;
-using Devart.SytaTor.IndexManager.CommandLineSettingsEditor;
 using Devart.SytaTor.IndexManager.ConsoleMode;
 using Devart.Shell.Integration.Interfaces;
 using IndexManagement;
@@ -23,8 +22,8 @@ namespace Devart.SytaTor.IndexManager.SqlServer
 			// is not exported, even if it is defined in this assembly.
 			return new List<Type>()
 			{
+				// SqlIndexManagerModule joins this list with the GUI part (013_IndexManagement.csproj).
 				typeof(IndexAnalyzeCommand),
-				typeof(SqlIndexManagerModule),
 				typeof(IndexManagerOptions),
 				typeof(IndexManagerOptionPage),
 				typeof(IndexManagerShortcutContext),

@@ -6,6 +6,7 @@ namespace Devart.SytaTor.IndexManager.SqlServer
 	using Devart.SytaTor;
 	using Devart.SytaTor.IndexManager;
 	using Devart.Shell;
+	using IndexManagement;
 
 	/// <summary>
 	/// Builds one T-SQL script covering the given indexes; read the result through GetScript after
@@ -67,7 +68,7 @@ namespace Devart.SytaTor.IndexManager.SqlServer
 				stringBuilder.AppendLine();
 				stringBuilder.AppendLine();
 				// Each index script is separated from the one before by a blank line.
-				stringBuilder.Append(IndexScriptBuilder.BuildScript(index, this.GetService().GetTaskContext().GetConnectionInfo().GetConnection().ServerInformation, converter, this.GetService().GetTaskContext().GetOptions(), true, true));
+				stringBuilder.Append(IndexScriptBuilder.BuildAlterIndexScript(index.ToIndexItem(), this.GetService().GetTaskContext().GetConnectionInfo().GetConnection().ServerInformation, converter, this.GetService().GetTaskContext().GetOptions(), true, true));
 			}
 			token.ThrowIfCancellationRequested();
 			this.SetScript(stringBuilder.ToString());

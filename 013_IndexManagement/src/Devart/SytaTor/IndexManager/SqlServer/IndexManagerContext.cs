@@ -2,7 +2,6 @@ namespace Devart.SytaTor.IndexManager.SqlServer
 {
 	using System.Collections.Generic;
 	using Devart.SytaTor.IndexManager;
-	using Devart.Shell.Resources;
 	using Devart.Shell;
 
 	/// <summary>

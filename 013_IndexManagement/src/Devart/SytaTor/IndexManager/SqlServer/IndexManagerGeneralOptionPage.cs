@@ -4,6 +4,7 @@ namespace Devart.SytaTor.IndexManager.SqlServer
   using Devart.SytaTor.Common.SqlServer;
   using Devart.SytaTor.IndexManager;
   using Devart.Shell;
+  using IndexManagement;
   using Devart.Shell.UI.Forms.Options;
 
   /// <summary>
@@ -81,7 +82,7 @@ namespace Devart.SytaTor.IndexManager.SqlServer
       base.ApplyChanges();
       // The control writes into the edited group before the group is committed, otherwise the
       // committed values would miss the user's edits.
-      this.optionsControl.SaveOptions();
+      this.optionsControl.ApplyControlsToOptions();
       ServiceManager.Options.FinishEditGroup("SqlIndexManagerOptions", true);
       return;
     }

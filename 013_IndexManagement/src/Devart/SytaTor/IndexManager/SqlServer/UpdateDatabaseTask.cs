@@ -6,6 +6,7 @@ namespace Devart.SytaTor.IndexManager.SqlServer
 	using Devart.SytaTor.IndexManager;
 	using Devart.SytaTor.Utils;
 	using Devart.Shell;
+	using IndexManagement;
 
 	/// <summary>
 	/// Runs the maintenance script for each index on one locked connection and reports progress for
@@ -56,7 +57,7 @@ namespace Devart.SytaTor.IndexManager.SqlServer
 					e.SetIndex(index);
 					e.SetState(TaskState.Started);
 					ReportProgress(e);
-					var script = IndexScriptBuilder.BuildScript(index, GetService().GetTaskContext().GetConnectionInfo().GetConnection().ServerInformation, ((IIocContainer)GetService().GetServiceContainer()).Resolve<ISchemaObjectNameConverter>(), GetService().GetTaskContext().GetOptions(), false, true);
+					var script = IndexScriptBuilder.BuildAlterIndexScript(index.ToIndexItem(), GetService().GetTaskContext().GetConnectionInfo().GetConnection().ServerInformation, ((IIocContainer)GetService().GetServiceContainer()).Resolve<ISchemaObjectNameConverter>(), GetService().GetTaskContext().GetOptions(), false, true);
 					try
 					{
 						// A failure that the error service treats as a message exception is

@@ -4,6 +4,7 @@ using Devart.Shell;
 using Devart.Shell.Common;
 using System;
 using System.ComponentModel;
+using tNkA;
 
 namespace Devart.SytaTor.Security.SqlServer
 {
@@ -65,7 +66,7 @@ namespace Devart.SytaTor.Security.SqlServer
       commandHelper = new CommandTargetHelper();
     }
 
-    public override void ShowPrivileges(IDbObject dbObject)
+    public override void ShowPrivileges(DbObjects.IDbObject dbObject)
     {
       ((DevExpress.XtraTab.XtraTabControl)tabControl).SelectedTabPage = tpObject;
       base.ShowPrivileges(dbObject);

@@ -5,6 +5,8 @@ using Devart.Shell;
 using Devart.Shell.Common;
 using System;
 using System.ComponentModel;
+using tNkA;
+using System.Windows.Forms;
 
 namespace Devart.SytaTor.Security.SqlServer
 {

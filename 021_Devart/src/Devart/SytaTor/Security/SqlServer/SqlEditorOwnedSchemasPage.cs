@@ -17,7 +17,6 @@ using Devart.SytaTor.Security.Sql;
 using Devart.Shell;
 using Devart.Shell.Common.Utils;
 using Devart.Shell.Controls;
-using Devart.Windows.Forms.XtraGrid.Views.Grid;
 using DevExpress.Utils.Behaviors;
 using DevExpress.Utils.Behaviors.Common;
 

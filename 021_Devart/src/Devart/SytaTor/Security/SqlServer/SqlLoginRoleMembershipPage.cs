@@ -7,7 +7,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjects.SqlServer;
-using IDbObject = Devart.SytaTor.IDbObject;
+using IDbObject = Devart.SytaTor.DbObjects.IDbObject;
 using Devart.SytaTor.Security.Sql;
 using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.Utils;
@@ -66,10 +66,10 @@ namespace Devart.SytaTor.Security.SqlServer
             var roleMemberships = base.LocalObject.IsNotCreated
                                     ? new Dictionary<string, IList<string>>()
                                     : GetRoleMemberships(base.LocalObject);
-            List<Devart.SytaTor.IDbObject> tmp = new List<Devart.SytaTor.IDbObject>(
+            List<Devart.SytaTor.DbObjects.IDbObject> tmp = new List<Devart.SytaTor.DbObjects.IDbObject>(
                 CollectRoleRoleObjects(base.LocalObject,
                                        roleMemberships));
-            List<Devart.SytaTor.IDbObject> tmp2 = new List<Devart.SytaTor.IDbObject>(CollectRoleRoleObjects(base.LocalObject, _roleMemberships));
+            List<Devart.SytaTor.DbObjects.IDbObject> tmp2 = new List<Devart.SytaTor.DbObjects.IDbObject>(CollectRoleRoleObjects(base.LocalObject, _roleMemberships));
             AppendAndAlign(tmp, tmp2);
             originalObjects.AddRange(tmp);
             changedObjects.AddRange(tmp2);

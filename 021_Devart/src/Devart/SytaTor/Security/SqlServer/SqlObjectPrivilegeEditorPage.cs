@@ -17,7 +17,6 @@ using Devart.SytaTor.Security;
 using Devart.SytaTor.Security.Sql;
 using Devart.SytaTor.Security.Privileges;
 using Devart.SytaTor.DbObjects;
-using Devart.SytaTor.IDE;
 using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Devart.SytaTor.Security.Sql;
 using Devart.SytaTor.Security.Privileges;
 using Devart.SytaTor.DbObjects;
-using Devart.SytaTor.IDE;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -11,7 +10,6 @@ using Devart.SytaTor;
 using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.Shell;
-using Devart.SytaTor.Security.ObjectModel;
 
 
 namespace Devart.SytaTor.Security.SqlServer

@@ -21,7 +21,6 @@ using Devart.SytaTor.Security;
 using Devart.Shell;
 using Devart.Shell.Common.Utils;
 using Devart.Shell.Controls;
-using Devart.Shell.Helpers;
 
 namespace Devart.SytaTor.Security.SqlServer
 {

@@ -9,7 +9,6 @@ using Devart.SytaTor.Security;
 using Devart.SytaTor.Security.Sql;
 using Devart.SytaTor.SqlServer;
 using Devart.Shell;
-using Devart.Shell.Helpers;
 
 namespace Devart.SytaTor.Security.SqlServer
 {

@@ -6,6 +6,7 @@ using Devart.SytaTor.DbObjects;
 using System.ComponentModel;
 using System.Drawing;
 using Devart.SytaTor.Security.Sql;
+using Devart.SytaTor.DbObjects.SqlServer;
 
 namespace Devart.SytaTor.Security.SqlServer
 {

@@ -14,7 +14,6 @@ using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.Security.Sql;
 using Devart.SytaTor.SqlServer;
 using Devart.Shell;
-using Devart.Shell.Core.Extensions;
 using Devart.Windows.Forms.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 
@@ -623,7 +622,7 @@ namespace Devart.SytaTor.Security.SqlServer
       cbAsymmetricKey.Dock = DockStyle.Fill;
       cbAsymmetricKey.Margin = new Padding(4, 4, 4, 4);
       cbAsymmetricKey.Name = "cbAsymmetricKey";
-      ((TextEdit) cbAsymmetricKey).Properties.AutoHeight = true;
+      cbAsymmetricKey.Properties.AutoHeight = true;
       cbAsymmetricKey.Properties.Buttons.AddRange(new[] {new EditorButton(ButtonPredefines.Combo)});
       cbAsymmetricKey.Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
       cbAsymmetricKey.Size = new System.Drawing.Size(350, 20);

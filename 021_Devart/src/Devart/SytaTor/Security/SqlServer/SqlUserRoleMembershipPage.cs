@@ -9,7 +9,6 @@ using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.Security.Sql;
 using Devart.Shell.Common.Utils;
 using Devart.Shell.Controls;
-using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

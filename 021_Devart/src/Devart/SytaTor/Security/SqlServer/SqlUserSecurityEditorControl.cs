@@ -7,8 +7,6 @@ using Devart.SytaTor.Security;
 using Devart.SytaTor.UI.Forms;
 using Devart.SytaTor.SqlServer;
 using Devart.Shell.Data;
-using Devart.Shell.Data.Forms;
-using Devart.Shell.Imaging;
 using Devart.Shell.UI.Forms;
 using Devart.SytaTor.Security.SqlServer;
 using Devart.Shell.Common;

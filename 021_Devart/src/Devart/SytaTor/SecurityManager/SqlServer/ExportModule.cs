@@ -19,7 +19,7 @@ namespace Devart.SytaTor.SecurityManager.SqlServer
       {
         typeof (IocModuleRegistration),
         typeof (SqlSecurityManagerModule),
-        typeof (SqlSecurityEditorManager)
+        typeof (tNkA.SqlDbSecurityManager)
       };
     }
   }

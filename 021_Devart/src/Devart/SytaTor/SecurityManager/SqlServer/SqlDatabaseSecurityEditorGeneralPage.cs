@@ -10,6 +10,8 @@ using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.Security;
 using Devart.Shell;
+using tNkA;
+using Devart.SytaTor.Security.Sql;
 
 namespace Devart.SytaTor.SecurityManager.SqlServer 
 {
@@ -61,7 +63,7 @@ namespace Devart.SytaTor.SecurityManager.SqlServer
 	                    DataRow newRow = table.NewRow();
 	                    // The order must match the columns added above: image, then display name,
 	                    // then count.
-	                    newRow.ItemArray = new object[] { ServiceManager.Images.GetImage(SytaTorUtils.GetImageByType(collection.ItemType), SkinColors._24), SytaTorUtils.GetStringResourceByType(collection.ItemType, true), collection.Count };
+	                    newRow.ItemArray = new object[] { ServiceManager.Images.GetImage(SytaTorUtils.GetImageByType(collection.ItemType), SkinColors.instance_24), SytaTorUtils.GetStringResourceByType(collection.ItemType, true), collection.Count };
 	                    table.Rows.Add(newRow);
 	                });
 
@@ -124,7 +126,7 @@ namespace Devart.SytaTor.SecurityManager.SqlServer
 			SqlDatabaseSecurityEditor editor = (SqlDatabaseSecurityEditor)base.Editor;
 			// Column 1 holds the display name of the object kind, and that name is passed as the
 			// page key to select.
-			editor.SelectPage((string)item[1]);
+			editor.SelectCollection((string)item[1]);
         }
 
         private void RegisterEvents() 

@@ -1,8 +1,3 @@
-using oDF0;
-using Devart.SytaTor.Common.SqlServer.CommandExecutor;
-using Devart.SytaTor.SqlSearch.SearchUI;
-using Devart.SytaTor.SqlSearch.SqlServer.Properties;
-using Devart.SytaTor.SqlTools;
 using Devart.Shell.Integration.Interfaces;
 using System.Collections.Generic;
 
@@ -11,14 +6,15 @@ namespace Devart.SytaTor.SqlSearch.SqlServer
 	public class ExportModule : IExportModule
 	{
 		/// <summary>
-		/// Lists the types the shell takes from this module: the container registration and the
-		/// module creator.
+		/// Lists the types the shell takes from this module: the container registration, the
+		/// module creator and the SQL Search window.
 		/// </summary>
 		public IEnumerable<System.Type> GetExports()
 		{
 			return new System.Type[] {
 				typeof(IocModuleRegistration),
-				typeof(ModuleCreator)
+				typeof(ModuleCreator),
+				typeof(SqlServerSqlSearchToolWindow)
 			};
 		}
 	}

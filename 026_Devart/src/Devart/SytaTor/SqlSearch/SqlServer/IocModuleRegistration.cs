@@ -1,6 +1,4 @@
 using oDF0;
-using Devart.SytaTor.Common.SqlServer.CommandExecutor;
-using Devart.SytaTor.SqlSearch.SqlServer.Properties;
 using Devart.Shell;
 
 namespace Devart.SytaTor.SqlSearch.SqlServer
@@ -14,7 +12,7 @@ namespace Devart.SytaTor.SqlSearch.SqlServer
 		/// </summary>
 		public void Register(IIocContainerBuilder builder)
 		{
-			builder.RegisterSingletone<DbObjectFindProvider, IDbObjectFindProvider>();
+			builder.RegisterSingletone<SqlObjectFindProvider, IDbObjectFindProvider>();
 			builder.RegisterSingletone<SqlDbObjectProvider, IDbObjectProvider>();
 		}
 	}

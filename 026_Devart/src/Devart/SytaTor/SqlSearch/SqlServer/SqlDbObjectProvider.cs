@@ -1,7 +1,5 @@
 using Devart.SytaTor;
-using Devart.SytaTor.Common;
 using Devart.SytaTor.SqlSearch.Provider;
-using Devart.SytaTor.SqlTools.SqlServer;
 
 namespace Devart.SytaTor.SqlSearch.SqlServer
 {

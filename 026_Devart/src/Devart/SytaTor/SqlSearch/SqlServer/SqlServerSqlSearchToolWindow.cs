@@ -8,7 +8,7 @@ namespace Devart.SytaTor.SqlSearch.SqlServer
 {
 	[ToolWindow(Id = "B40D5583-8019-491C-B9F3-C558019EA512",
 		ImageId = 1303, Name = "SqlSearchCaption", Resource = typeof(SytaTor.CommonServicesSR), Feature="Search")]
-	internal class SqlServerSqlSearchToolWindow : SqlSearchToolWindow
+	internal class SqlServerSqlSearchToolWindow : Devart.SytaTor.SqlSearch.SqlSearchToolWindow
 	{
 		public SqlServerSqlSearchToolWindow() : base(SytaTor.Constants.SqlProviderId)
 		{

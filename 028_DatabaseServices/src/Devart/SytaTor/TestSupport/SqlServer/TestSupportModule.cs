@@ -1,6 +1,7 @@
 using System.Runtime.InteropServices;
 using DatabaseServices;
 using Devart.SytaTor.DbObjectModels;
+using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjectModels.SqlServer;
 using Devart.SytaTor.SqlServer;
 using Devart.Shell;

@@ -26,7 +26,7 @@ namespace Devart.SytaTor.Wcf.SqlServer
         /// </summary>
         public IEnumerable<Type> GetExports()
         {
-            return new[] { typeof(WcfServiceModule) };
+            return new[] { typeof(SqlServerWcfServiceModule) };
         }
 
         #endregion

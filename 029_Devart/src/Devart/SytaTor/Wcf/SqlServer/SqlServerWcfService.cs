@@ -3,14 +3,33 @@ using Devart.Data.SqlServer;
 using Devart.SytaTor;
 using Devart.SytaTor.Common.SqlServer;
 using Devart.SytaTor.Wcf;
+using Devart.SytaTor.DbObjects;
 using System.Data;
 
 using Constants = Devart.SytaTor.Constants;
 
 namespace Devart.SytaTor.Wcf.SqlServer
 {
-    internal class SqlServerWcfService : SytaTorWcfService
+    public class SqlServerWcfService : SytaTorWcfService
     {
+        private static SqlServerWcfService _instance;
+
+        public static SqlServerWcfService Instance
+        {
+            get 
+            {
+                // Lazy creation is unsynchronized, so concurrent first calls may build separate instances.
+                if (_instance == null)
+                    _instance = new SqlServerWcfService();
+                return _instance;
+            }
+        }
+
+        public SqlServerWcfService()
+            : base()
+        {
+        }
+
         protected override Guid DebuggerId
         {
             get { return Constants.SqlServerDebugger; }

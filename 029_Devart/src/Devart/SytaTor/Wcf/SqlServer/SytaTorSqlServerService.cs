@@ -20,7 +20,7 @@ namespace Devart.SytaTor.Wcf.SqlServer
     /// </summary>
     [Guid("30E566DC-94A3-46B1-A91F-615AEE9AD8E0")]
     [ComVisible(true)]
-    internal class SytaTorSqlServerService : SytaTorService
+    public class SytaTorSqlServerService : SytaTorService
     {
         public SytaTorSqlServerService()
         {

@@ -114,7 +114,7 @@ namespace Devart.SytaTor.FindInvalidObjects.SqlServer.Srategies
                 }
                 // References are resolved against the given database with "dbo" as the default
                 // schema for unqualified names.
-                var objectReferences = base.GetSqlParser().ParseSqlObjectReferences(
+                var objectReferences = BdSc.ScriptReferenceLocator.GetReferences(GetContainer(),
                     databaseName, "dbo", sourceText);
                 foreach (IDbObjectReference objectReference in objectReferences)
                 {

@@ -62,7 +62,7 @@ namespace Devart.SytaTor.FindInvalidObjects.SqlServer.Srategies
                 {
                     continue;
                 }
-                var objectReferences = base.GetSqlParser().ParseSqlObjectReferences(
+                var objectReferences = BdSc.ScriptReferenceLocator.GetReferences(GetContainer(),
                     databaseName, "dbo", sourceText);
                 foreach (IDbObjectReference objectReference in objectReferences)
                 {

@@ -8,6 +8,7 @@ using Devart.Shell;
 using Devart.Shell.Common;
 using Devart.Shell.Common.Document;
 using Devart.Shell.Common.Utils;
+using GALBETRO;
 
 namespace Devart.SytaTor.Monitor.UI.Server
 {
@@ -17,7 +18,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 	/// </summary>
 	internal class SqlMonitorDocument : Document, IIntegratedDocument, IDocumentViewProvider, IDocument, IErrorProvider
 	{
-		private MonitorSession session;
+		private PerformanceMonitorController session;
 
 		private readonly MonitorControl monitorControl;
 
@@ -50,11 +51,11 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		/// CreateDashboards, because every dashboard builder reads the event aggregator and
 		/// connection from it.
 		/// </summary>
-		public void Initialize(MonitorSession monitorSession)
+		public void Initialize(PerformanceMonitorController monitorSession)
 		{
 			// A cloud-hosted server still gets a document. The error is only reported, and
 			// CreateDashboards leaves out the boards that do not apply to it.
-			if ((bool)monitorSession.GetConnection().ServerInformation.GetProperty("IsSqlAzure"))
+			if ((bool)monitorSession.DataConnection.ServerInformation.GetProperty("IsSqlAzure"))
 			{
 				AddError(ErrorCategory.Error, MsSqlSR.MonitorNotSupportAzure, null, null);
 			}
@@ -62,7 +63,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			CreateDashboards();
 			// Subscribe before Start so that metric requests raised by views once the session is
 			// running reach the session.
-			monitorSession.GetEventAggregator().GetEvent<MetricDataRequestEvent>().Subscribe(OnMetricDataRequest);
+			monitorSession.Events.GetEvent<MetricDataRequestEvent>().Subscribe(OnMetricDataRequest);
 			monitorSession.Start();
 		}
 
@@ -87,12 +88,12 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		}
 
 		/// <summary>
-		/// Builds a one-grid board for a single metric. GridRowAction(1) is shared with the
+		/// Builds a one-grid board for a single metric. MetricViewAction(1) is shared with the
 		/// top-queries grid.
 		/// </summary>
 		private void AddGridDashboard(string name, string metricId, string title, string tooltip = null)
 		{
-			GridMetricView gridMetricView = new GridMetricView(session.GetEventAggregator())
+			GridMetricView gridMetricView = new GridMetricView(session.Events)
 			{
 				ColumnWidthMode = ColumnWidthMode.FitToWidth,
 				Data = new TableDataBinder(),
@@ -102,7 +103,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = name,
 				Title = title
 			};
-			gridMetricView.SetAction(new GridRowAction(1));
+			gridMetricView.SetAction(new MetricViewAction(1));
 			monitorControl.AddDashboard(title, tooltip, gridMetricView);
 		}
 
@@ -125,7 +126,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			{
 				Column = 9
 			});
-			GridMetricView gridMetricView = new GridMetricView(session.GetEventAggregator())
+			GridMetricView gridMetricView = new GridMetricView(session.Events)
 			{
 				ColumnWidthMode = ColumnWidthMode.FitToWidth,
 				Data = tableDataBinder,
@@ -137,14 +138,14 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			// Column 9 is only needed as data for the plan view, so the grid hides it while the
 			// selector still reads it.
 			gridMetricView.HideColumn(9);
-			gridMetricView.SetAction(new GridRowAction(1));
-			SplittedMetricView splittedMetricView = new SplittedMetricView(session.GetEventAggregator())
+			gridMetricView.SetAction(new MetricViewAction(1));
+			SplittedMetricView splittedMetricView = new SplittedMetricView(session.Events)
 			{
 				IsVertical = true,
 				Name = "topQueriesSplitter"
 			};
 			splittedMetricView.AddView(gridMetricView);
-			GridRowSelectorView gridRowSelectorView = new GridRowSelectorView(session.GetEventAggregator())
+			GridRowSelectorView gridRowSelectorView = new GridRowSelectorView(session.Events)
 			{
 				Data = tableDataBinder,
 				Name = "topQueriesGridSelector",
@@ -156,7 +157,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			// Otherwise the SQL text gets half.
 			if (ServiceManager.Features.IsAvailable("QueryProfilerModule"))
 			{
-				SqlPlanView sqlPlanView = new SqlPlanView(session.GetEventAggregator())
+				SqlPlanView sqlPlanView = new SqlPlanView(session.Events)
 				{
 					Data = new DataBinderGroupItemLink(1, null),
 					Document = base.Moniker,
@@ -169,7 +170,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			}
 			else
 			{
-				SqlTextView sqlTextView = new SqlTextView(session.GetEventAggregator())
+				SqlTextView sqlTextView = new SqlTextView(session.Events)
 				{
 					BorderVisible = false,
 					Data = new DataBinderGroupItemLink(0, null),
@@ -185,7 +186,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			// it receives the selected row.
 			splittedMetricView.AddView(metricView);
 			gridRowSelectorView.AddView(metricView);
-			LayoutMetricView layoutMetricView = new LayoutMetricView(session.GetEventAggregator())
+			LayoutMetricView layoutMetricView = new LayoutMetricView(session.Events)
 			{
 				Name = "topQueriesBoard"
 			};
@@ -199,7 +200,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		/// </summary>
 		private void CreateDashboards()
 		{
-			bool isNotAzure = !(bool)session.GetConnection().ServerInformation.GetProperty("IsSqlAzure");
+			bool isNotAzure = !(bool)session.DataConnection.ServerInformation.GetProperty("IsSqlAzure");
 			AddOverviewDashboard();
 			if (isNotAzure)
 			{
@@ -221,7 +222,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 
 		private void OnMetricDataRequest(EventArgs<string> e)
 		{
-			session.RequestMetric(e.Value);
+			session.UpdateMetric(e.Value);
 		}
 
 		/// <summary>
@@ -260,7 +261,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				}
 				metricId = "PMID_BACKUP_HISTORY";
 			}
-			session.RequestMetric(metricId);
+			session.UpdateMetric(metricId);
 		}
 
 		/// <summary>
@@ -294,7 +295,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		/// </summary>
 		private void AddOverviewDashboard()
 		{
-			LayoutMetricView layoutMetricView = new LayoutMetricView(session.GetEventAggregator())
+			LayoutMetricView layoutMetricView = new LayoutMetricView(session.Events)
 			{
 				Name = "overviewBoard"
 			};
@@ -326,7 +327,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 					return metricDataBinderGroup2;
 				}
 			};
-			LineChartMetricView lineChartMetricView = new LineChartMetricView(session.GetEventAggregator())
+			LineChartMetricView lineChartMetricView = new LineChartMetricView(session.Events)
 			{
 				ChartType = ChartType.Line,
 				Data = new DataBinderGroupItemLink(1, null)
@@ -338,14 +339,14 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "cpuUtilPoolChart",
 				Title = new DataBinderGroupItemLink(0, SqlMonitorSR.Overview_MetricTitle_DefaultPool)
 			};
-			ChartMetricGroupView chartMetricGroupView = new ChartMetricGroupView(session.GetEventAggregator())
+			ChartMetricGroupView chartMetricGroupView = new ChartMetricGroupView(session.Events)
 			{
 				Data = metricDataBinder,
 				MetricId = "PMID_CPU_UTIL_SERVER",
 				Name = "cpuUtilServerChart"
 			};
 			chartMetricGroupView.AddView(lineChartMetricView);
-			ChartMetricGroupView chartMetricGroupView2 = new ChartMetricGroupView(session.GetEventAggregator())
+			ChartMetricGroupView chartMetricGroupView2 = new ChartMetricGroupView(session.Events)
 			{
 				MaxY = 100,
 				Name = "cpuUtilChartGroup",
@@ -361,13 +362,13 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		/// </summary>
 		private void AddDiskChart(LayoutMetricView layout, MetricView driveSelector)
 		{
-			ChartMetricGroupView chartMetricGroupView = new ChartMetricGroupView(session.GetEventAggregator())
+			ChartMetricGroupView chartMetricGroupView = new ChartMetricGroupView(session.Events)
 			{
 				Name = "hddChartGroup",
 				Title = SqlMonitorSR.Overview_MetricTitle_DiskActivity
 			};
 			chartMetricGroupView.AddView(driveSelector);
-			IMetricView metricView = new LineChartMetricView(session.GetEventAggregator())
+			IMetricView metricView = new LineChartMetricView(session.Events)
 			{
 				ChartType = ChartType.Line,
 				Data = new DataBinderGroupItemLink(1, null),
@@ -377,7 +378,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			chartMetricGroupView.AddView(metricView);
 			driveSelector.AddView(metricView);
-			metricView = new LineChartMetricView(session.GetEventAggregator())
+			metricView = new LineChartMetricView(session.Events)
 			{
 				ChartType = ChartType.Line,
 				Data = new DataBinderGroupItemLink(2, null),
@@ -472,7 +473,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				}
 			};
 			LayoutMetricView layoutMetricView = layout;
-			SingleValueMetricView singleValueMetricView = new SingleValueMetricView(session.GetEventAggregator())
+			SingleValueMetricView singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
 				Data = new ColumnDataBinder(),
@@ -482,7 +483,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView.AddView(singleValueMetricView, 1, 0);
 			LayoutMetricView layoutMetricView2 = layout;
-			singleValueMetricView = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
 				Data = item.Items[0],
@@ -492,7 +493,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView2.AddView(singleValueMetricView, 2, 0);
 			LayoutMetricView layoutMetricView3 = layout;
-			singleValueMetricView = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
 				Data = item.Items[1],
@@ -503,7 +504,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView3.AddView(singleValueMetricView, 3, 0);
 			LayoutMetricView layoutMetricView4 = layout;
-			SingleValueMetricView singleValueMetricView2 = new SingleValueMetricView(session.GetEventAggregator())
+			SingleValueMetricView singleValueMetricView2 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
 				Data = new ColumnDataBinder(),
@@ -513,7 +514,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView4.AddView(singleValueMetricView2, 1, 1);
 			LayoutMetricView layoutMetricView5 = layout;
-			singleValueMetricView2 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView2 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
 				Data = item2,
@@ -524,7 +525,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView5.AddView(singleValueMetricView2, 2, 1);
 			LayoutMetricView layoutMetricView6 = layout;
-			singleValueMetricView2 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView2 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
 				Data = new ColumnDataBinder(),
@@ -534,7 +535,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView6.AddView(singleValueMetricView2, 3, 1);
 			LayoutMetricView layoutMetricView7 = layout;
-			SingleValueMetricView singleValueMetricView3 = new SingleValueMetricView(session.GetEventAggregator())
+			SingleValueMetricView singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
 				Data = new TransposableCalculatedDataBinder
@@ -547,7 +548,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView7.AddView(singleValueMetricView3, 1, 2);
 			LayoutMetricView layoutMetricView8 = layout;
-			singleValueMetricView3 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
 				Data = metricDataBinderGroup.Items[0],
@@ -557,7 +558,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView8.AddView(singleValueMetricView3, 2, 2);
 			LayoutMetricView layoutMetricView9 = layout;
-			singleValueMetricView3 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
 				Data = metricDataBinderGroup.Items[6],
@@ -567,7 +568,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView9.AddView(singleValueMetricView3, 3, 2);
 			LayoutMetricView layoutMetricView10 = layout;
-			singleValueMetricView3 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
 				Data = metricDataBinderGroup.Items[3],
@@ -577,7 +578,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView10.AddView(singleValueMetricView3, 1, 3);
 			LayoutMetricView layoutMetricView11 = layout;
-			singleValueMetricView3 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
 				Data = metricDataBinderGroup.Items[5],
@@ -587,7 +588,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView11.AddView(singleValueMetricView3, 2, 3);
 			LayoutMetricView layoutMetricView12 = layout;
-			singleValueMetricView3 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
 				Data = ramBinder.Items[2],
@@ -597,7 +598,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView12.AddView(singleValueMetricView3, 3, 3);
 			LayoutMetricView layoutMetricView13 = layout;
-			singleValueMetricView3 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
 				Data = metricDataBinderGroup.Items[2],
@@ -607,7 +608,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView13.AddView(singleValueMetricView3, 1, 4);
 			LayoutMetricView layoutMetricView14 = layout;
-			singleValueMetricView3 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
 				Data = metricDataBinderGroup.Items[4],
@@ -617,7 +618,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layoutMetricView14.AddView(singleValueMetricView3, 2, 4);
 			LayoutMetricView layoutMetricView15 = layout;
-			singleValueMetricView3 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
 				Data = metricDataBinderGroup.Items[1],
@@ -628,7 +629,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			layoutMetricView15.AddView(singleValueMetricView3, 3, 4);
 			// The three latency tiles read items 3, 4 and 5 of the drive binder, so they follow
 			// the drive chosen in the selector.
-			SingleValueMetricView singleValueMetricView4 = new SingleValueMetricView(session.GetEventAggregator())
+			SingleValueMetricView singleValueMetricView4 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
 				Data = new DataBinderGroupItemLink(3, null),
@@ -638,7 +639,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layout.AddView(singleValueMetricView4, 1, 5);
 			driveSelector.AddView(singleValueMetricView4);
-			singleValueMetricView4 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView4 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
 				Data = new DataBinderGroupItemLink(4, null),
@@ -648,7 +649,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			layout.AddView(singleValueMetricView4, 2, 5);
 			driveSelector.AddView(singleValueMetricView4);
-			singleValueMetricView4 = new SingleValueMetricView(session.GetEventAggregator())
+			singleValueMetricView4 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
 				Data = new DataBinderGroupItemLink(5, null),
@@ -666,13 +667,13 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		/// </summary>
 		private void AddMemoryChart(LayoutMetricView layout, MetricDataBinderGroup ramBinder)
 		{
-			ChartMetricGroupView chartMetricGroupView = new ChartMetricGroupView(session.GetEventAggregator())
+			ChartMetricGroupView chartMetricGroupView = new ChartMetricGroupView(session.Events)
 			{
 				Name = "ramUtilGroup",
 				Title = SqlMonitorSR.Overview_MetricTitle_MemoryUtilization
 			};
 			ChartMetricGroupView chartMetricGroupView2 = chartMetricGroupView;
-			chartMetricGroupView2.AddView(new LineChartMetricView(session.GetEventAggregator())
+			chartMetricGroupView2.AddView(new LineChartMetricView(session.Events)
 			{
 				ChartType = ChartType.Line,
 				Data = ramBinder.Items[0],
@@ -683,7 +684,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			});
 			ChartMetricGroupView metricView = chartMetricGroupView2;
 			ChartMetricGroupView chartMetricGroupView3 = chartMetricGroupView2;
-			chartMetricGroupView3.AddView(new LineChartMetricView(session.GetEventAggregator())
+			chartMetricGroupView3.AddView(new LineChartMetricView(session.Events)
 			{
 				ChartType = ChartType.Line,
 				Data = ramBinder.Items[1],
@@ -699,7 +700,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		/// </summary>
 		private void AddServerProperties(LayoutMetricView layout)
 		{
-			GridMetricView gridMetricView = new GridMetricView(session.GetEventAggregator())
+			GridMetricView gridMetricView = new GridMetricView(session.Events)
 			{
 				Data = new TableDataBinder(),
 				GroupHeaderFormat = SqlMonitorSR.Overview_MetricTitle_ServerProperties,
@@ -826,9 +827,9 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			MetricDataBinderGroup metricDataBinderGroup2 = metricDataBinderGroup;
 			// One drive selector is shared by the disk chart and the latency tiles, and option
 			// labels come from item 0 of each drive.
-			OptionsListSelectorView optionsListSelectorView = new OptionsListSelectorView(session.GetEventAggregator())
+			OptionsListSelectorView optionsListSelectorView = new OptionsListSelectorView(session.Events)
 			{
-				Data = new DriveDataBinderGroup
+				Data = new AllDisksDataBinder
 				{
 					CreateItemMethod = CreateDriveDataBinder
 				},

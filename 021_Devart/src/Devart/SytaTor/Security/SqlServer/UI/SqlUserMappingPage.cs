@@ -383,7 +383,7 @@ namespace Devart.SytaTor.Security.SqlServer.UI
 				mainUserRoleMap = new Dictionary<string, IList<string>>();
 				mainUserRoleMap[userName] = new List<string>();
 			}
-			this.roleMemebership.LoadRolesList(dataBaseSecurity, mainUserRoleMap);
+			this.roleMemebership.LoadFromSource(dataBaseSecurity, mainUserRoleMap);
 			this.roleMemebership.Enabled = this.initialLoginData.ContainsKey(dbName);
 		}
 
@@ -632,7 +632,7 @@ namespace Devart.SytaTor.Security.SqlServer.UI
 			//
 			this.roleMemebership.Name = "roleMemebership";
 			this.roleMemebership.Dock = DockStyle.Fill;
-			this.roleMemebership.GridView.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
+			this.roleMemebership.RolesGridView.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
 			this.tlpContents.Controls.Add(this.roleMemebership.StickTop(), 0, 3);
 			// 
 			// SqlLoginEditorUserMappingPage

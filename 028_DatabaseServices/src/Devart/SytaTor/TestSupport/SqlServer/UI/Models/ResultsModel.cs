@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Devart.SytaTor;
-using Devart.SytaTor.Data.Test;
 
 namespace Devart.SytaTor.TestSupport.SqlServer.UI.Models {
   public class TestResultsModel : GridModel<TestResultModel> {

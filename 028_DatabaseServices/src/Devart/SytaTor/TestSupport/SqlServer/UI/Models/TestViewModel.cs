@@ -13,7 +13,7 @@ namespace Devart.SytaTor.TestSupport.SqlServer.UI.Models {
 
     public TestViewModel(IDbObjectModel model) {
       _model = model;
-      _name = ObjectExplorerRefresher.GetName(model);
+      _name = ObjectExplorerRefresher.GetTestNameWithoutPrefix(model);
     }
 
     public string Name {

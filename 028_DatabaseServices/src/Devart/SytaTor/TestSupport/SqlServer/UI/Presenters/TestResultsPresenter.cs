@@ -4,17 +4,16 @@ using System.Linq;
 using System.Windows.Forms;
 using DatabaseServices;
 using Devart.SytaTor;
-using Devart.SytaTor.Data.Test;
 using Devart.SytaTor.TestSupport.SqlServer.UI.Models;
 using Devart.SytaTor.TestSupport.SqlServer.UI.Views;
 
 namespace Devart.SytaTor.TestSupport.SqlServer.UI.Presenters {
   internal class TestResultsPresenter : TestViewPresenter<TestResultsView, TestResultsModel> {
     public TestResultsPresenter() {
-      TestRunner.TestExecuting += testExecutorService_TestExecuting;
-      TestRunner.TestExecuted += testExecutorService_TestExecuted;
-      TestRunner.Starting += testExecutorService_Starting;
-      TestRunner.Finished += testExecutorService_Finished;
+      TestRunner.AddTestCaseHandler(testExecutorService_TestExecuting);
+      TestRunner.AddTestCompletedHandler(testExecutorService_TestExecuted);
+      TestRunner.AddTestRunHandler(testExecutorService_Starting);
+      TestRunner.AddRunStateHandler(testExecutorService_Finished);
     }
 
     protected override IEnumerable<TestViewModel> Tests {
@@ -105,7 +104,7 @@ namespace Devart.SytaTor.TestSupport.SqlServer.UI.Presenters {
     }
 
     void View_Stop(object sender, EventArgs e) {
-      TestRunner.Cancel();
+      TestRunner.CancelRun();
     }
 
     #endregion

@@ -6,7 +6,6 @@ using Devart.SytaTor.Controls;
 using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.UI.Interfaces;
 using Devart.SytaTor.UI.Presenters;
-using Devart.SytaTor.Controls.Platform.Extensions;
 using Devart.Shell;
 using Devart.Shell.Wizards;
 

@@ -1,0 +1,18 @@
+using Devart.SytaTor.Documenter;
+
+namespace mK
+{
+	/// <summary>
+	/// Link helpers of the Markdown builders.
+	/// </summary>
+	internal static class dX
+	{
+		/// <summary>
+		/// The link to the model's page; "#" when the model has no page.
+		/// </summary>
+		public static string yGR(Ll resolver, IDocModel model)
+		{
+			return (resolver == null ? null : resolver.YK8(model, false)) ?? "#";
+		}
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using DatabaseServices;
+using Devart.Shell.Integration.Interfaces;
+
+namespace Devart.SytaTor.TestSupport.SqlServer
+{
+	/// <summary>
+	/// Lists the unit test support's module, registration, command-line verb and tool windows for
+	/// the hosts.
+	/// </summary>
+	public class ExportModule : IExportModule
+	{
+		public IEnumerable<Type> GetExports()
+		{
+			return new[]
+			{
+				typeof(TestSupportModule),
+				typeof(IocModuleRegistration),
+				typeof(TestSupportCommandProvider)
+			};
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Devart.Shell.Common
+{
+	/// <summary>
+	/// Routes the shell's commands to a control that handles them.
+	/// </summary>
+	public class CommandTargetHelper
+	{
+	}
+}

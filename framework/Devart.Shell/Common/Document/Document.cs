@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Devart.Shell.Common.Document
+{
+	/// <summary>
+	/// The base of the shell's documents: a moniker (its key among the open documents), a name,
+	/// an image and the views registered by the document; the host shows the control of the view
+	/// named by InitialView (or by the document data's View).
+	/// </summary>
+	public abstract class Document : IDocument, IDocumentViewProvider, IDisposable
+	{
+		private readonly List<IDocumentView> views = new List<IDocumentView>();
+		private bool disposed;
+
+		protected Document(IDocumentData documentData)
+		{
+			DocumentData = documentData;
+			InitialView = documentData != null ? documentData.View : null;
+			IsNew = true;
+		}
+
+		public IDocumentData DocumentData { get; }
+
+		public string Moniker { get; set; }
+
+		public string Name { get; set; }
+
+		public int ImageId { get; set; }
+
+		public bool IsNew { get; set; }
+
+		/// <summary>
+		/// The name of the view shown when the document opens.
+		/// </summary>
+		public string InitialView { get; set; }
+
+		public virtual bool Modified
+		{
+			get { return false; }
+		}
+
+		public IReadOnlyList<IDocumentView> Views
+		{
+			get { return views; }
+		}
+
+		/// <summary>
+		/// The view named InitialView, else the first visible one.
+		/// </summary>
+		public IDocumentView GetInitialView()
+		{
+			return views.FirstOrDefault(v => v.Name == InitialView) ?? views.FirstOrDefault(v => v.Visible) ?? views.FirstOrDefault();
+		}
+
+		protected void RegisterView(IDocumentView view)
+		{
+			views.Add(view);
+		}
+
+		public abstract IDocumentViewControl CreateViewControl(IDocumentView view);
+
+		/// <summary>
+		/// Called before the document closes.
+		/// </summary>
+		public virtual void OnClosing()
+		{
+		}
+
+		public void Dispose()
+		{
+			if (disposed)
+			{
+				return;
+			}
+			disposed = true;
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		/// <summary>
+		/// Disposes the controls of the views.
+		/// </summary>
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				foreach (IDocumentView view in views)
+				{
+					if (view.Control != null)
+					{
+						view.Control.Dispose();
+					}
+				}
+			}
+		}
+	}
+}

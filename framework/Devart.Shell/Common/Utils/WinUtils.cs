@@ -1,0 +1,48 @@
+using System;
+using System.Drawing;
+
+namespace Devart.Shell.Common.Utils
+{
+	/// <summary>
+	/// Screen helpers: sizes designed for 96 DPI are scaled to the screen's DPI.
+	/// </summary>
+	public static class WinUtils
+	{
+		private static double? scaleFactor;
+
+		/// <summary>
+		/// The screen's DPI divided by 96 (1 where no screen can be asked).
+		/// </summary>
+		public static double ScaleFactor
+		{
+			get
+			{
+				if (!scaleFactor.HasValue)
+				{
+					double factor = 1d;
+					try
+					{
+						using (Bitmap bitmap = new Bitmap(1, 1))
+						using (Graphics graphics = Graphics.FromImage(bitmap))
+						{
+							factor = graphics.DpiX / 96d;
+						}
+					}
+					catch (Exception)
+					{
+					}
+					scaleFactor = factor > 0 ? factor : 1d;
+				}
+				return scaleFactor.Value;
+			}
+		}
+
+		/// <summary>
+		/// The size in pixels scaled by ScaleFactor.
+		/// </summary>
+		public static int Scale(int value)
+		{
+			return (int)Math.Round(value * ScaleFactor);
+		}
+	}
+}

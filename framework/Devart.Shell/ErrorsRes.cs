@@ -1,0 +1,12 @@
+namespace Devart.Shell
+{
+	/// <summary>
+	/// The texts of common errors.
+	/// </summary>
+	public static class ErrorsRes
+	{
+		public static string CmdLineUnknownSwitch { get { return "The value of the option '{0}' is not valid."; } }
+
+		public static string CmdLineInvalidSwitch { get { return "The value of the option '{0}' is missing or not valid."; } }
+	}
+}

@@ -1,0 +1,16 @@
+namespace Devart.Shell
+{
+	/// <summary>
+	/// Common words of the user interface (captions of option pages and categories).
+	/// </summary>
+	public static class GlossaryRes
+	{
+		public static string General { get { return "General"; } }
+
+		public static string Name { get { return "Name"; } }
+
+		public static string Database { get { return "Database"; } }
+
+		public static string User { get { return "User"; } }
+	}
+}

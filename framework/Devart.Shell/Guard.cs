@@ -1,0 +1,30 @@
+using System;
+
+namespace Devart.Shell
+{
+	/// <summary>
+	/// Argument checks.
+	/// </summary>
+	public static class Guard
+	{
+		/// <exception cref="ArgumentNullException">The value is null.</exception>
+		public static void ArgumentNotNull(object value, string name)
+		{
+			if (value == null)
+			{
+				throw new ArgumentNullException(name);
+			}
+		}
+
+		/// <exception cref="ArgumentNullException">The value is null.</exception>
+		/// <exception cref="ArgumentException">The value is empty.</exception>
+		public static void ArgumentNotNullOrEmpty(string value, string name)
+		{
+			ArgumentNotNull(value, name);
+			if (value.Length == 0)
+			{
+				throw new ArgumentException("The value must not be empty.", name);
+			}
+		}
+	}
+}

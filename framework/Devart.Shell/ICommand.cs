@@ -1,0 +1,17 @@
+namespace Devart.Shell
+{
+	/// <summary>
+	/// A command of the host as its handlers see it: the update handler sets whether it is
+	/// enabled and shown.
+	/// </summary>
+	public interface ICommand
+	{
+		string Name { get; }
+
+		string Group { get; }
+
+		bool Enabled { get; set; }
+
+		bool Visible { get; set; }
+	}
+}

@@ -1,0 +1,16 @@
+using System.Drawing;
+
+namespace Devart.Shell
+{
+	/// <summary>
+	/// The host's menus and toolbars (ServiceManager.CommandBars).
+	/// </summary>
+	public interface ICommandBarsService
+	{
+		/// <summary>
+		/// Shows the context menu of the data (e.g. the selected objects) at the screen position;
+		/// its commands go to the command target first.
+		/// </summary>
+		void ShowPopup(Point position, object data, CommandTarget commandTarget);
+	}
+}

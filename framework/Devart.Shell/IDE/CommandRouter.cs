@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Devart.Shell.IDE
+{
+	/// <summary>
+	/// The commands the modules registered and the handlers of the attached modules: a command is
+	/// updated and invoked through the first target that handles it. A command that no target can
+	/// invoke is shown disabled.
+	/// </summary>
+	internal sealed class CommandRouter
+	{
+		private readonly List<ShellCommand> commands;
+		private readonly IList<CommandTarget> targets;
+
+		public CommandRouter(IEnumerable<CommandDefinition> definitions, IList<CommandTarget> targets)
+		{
+			commands = definitions.Select(d => new ShellCommand(d)).ToList();
+			this.targets = targets;
+		}
+
+		public IList<ShellCommand> Commands
+		{
+			get { return commands; }
+		}
+
+		public ShellCommand Find(string name, string group)
+		{
+			return commands.FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase)
+				&& string.Equals(c.Group, group, StringComparison.OrdinalIgnoreCase));
+		}
+
+		/// <summary>
+		/// Sets the command's state: its behaviour's defaults, then the update handler of the
+		/// target that has the command.
+		/// </summary>
+		public void Update(ShellCommand command, object instance)
+		{
+			command.Reset();
+			CommandTarget target = FindTarget(command);
+			if (target == null)
+			{
+				command.Enabled = false;
+				return;
+			}
+			try
+			{
+				target.UpdateCommand(command, instance);
+			}
+			catch (Exception ex)
+			{
+				ServiceManager.TraceException(target, ex);
+			}
+		}
+
+		/// <summary>
+		/// Runs the command's invoke handler when the update leaves it enabled; a checkable command
+		/// changes its check first. An exception of the handler is reported to the user.
+		/// </summary>
+		public CommandStatus Invoke(ShellCommand command, object instance)
+		{
+			Update(command, instance);
+			if (!command.Enabled || !command.Visible)
+			{
+				return CommandStatus.NotHandled;
+			}
+			if ((command.Definition.Behaviour & CommandBehaviour.Checkable) != 0)
+			{
+				command.Checked = !command.Checked;
+			}
+			foreach (CommandTarget target in targets.ToList())
+			{
+				try
+				{
+					CommandStatus status = target.InvokeCommand(command, instance);
+					if (status != CommandStatus.NotHandled)
+					{
+						return status;
+					}
+				}
+				catch (Exception ex)
+				{
+					ServiceManager.HandleException(target, ex);
+					return CommandStatus.Failed;
+				}
+			}
+			return CommandStatus.NotHandled;
+		}
+
+		private CommandTarget FindTarget(ShellCommand command)
+		{
+			return targets.FirstOrDefault(t => t.Contains(command.Name, command.Group));
+		}
+	}
+}

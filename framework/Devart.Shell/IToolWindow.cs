@@ -1,0 +1,17 @@
+namespace Devart.Shell
+{
+	/// <summary>
+	/// A tool window of the host.
+	/// </summary>
+	public interface IToolWindow
+	{
+		void Show();
+
+		/// <summary>
+		/// Shows the window without moving the focus to it.
+		/// </summary>
+		void ShowNoActivate();
+
+		void Close();
+	}
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace Devart.Shell
+{
+	/// <summary>
+	/// The windows of the GUI host (null in the command-line host).
+	/// </summary>
+	public interface IWindowsService
+	{
+		/// <summary>
+		/// The tool window of the id (a [ToolWindow] class), created on first use; null when no
+		/// loaded module has it.
+		/// </summary>
+		IToolWindow FindToolWindow(Guid id);
+
+		/// <summary>
+		/// The owner of the dialogs modules show: the main window.
+		/// </summary>
+		System.Windows.Forms.IWin32Window DialogOwner { get; }
+	}
+}

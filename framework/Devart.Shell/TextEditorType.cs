@@ -1,0 +1,13 @@
+namespace Devart.Shell
+{
+	/// <summary>
+	/// The kind of text editor ServiceManager.TextEditors makes.
+	/// </summary>
+	public enum TextEditorType
+	{
+		/// <summary>
+		/// A SQL editor.
+		/// </summary>
+		Sql
+	}
+}

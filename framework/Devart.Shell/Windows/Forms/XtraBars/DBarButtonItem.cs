@@ -1,0 +1,11 @@
+using DevExpress.XtraBars;
+
+namespace Devart.Windows.Forms.XtraBars
+{
+	/// <summary>
+	/// The product's push button bar item.
+	/// </summary>
+	public class DBarButtonItem : BarButtonItem
+	{
+	}
+}

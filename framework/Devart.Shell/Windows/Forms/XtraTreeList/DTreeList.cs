@@ -1,0 +1,11 @@
+using DevExpress.XtraTreeList;
+
+namespace Devart.Windows.Forms.XtraTreeList
+{
+	/// <summary>
+	/// The product's tree list.
+	/// </summary>
+	public class DTreeList : TreeList
+	{
+	}
+}

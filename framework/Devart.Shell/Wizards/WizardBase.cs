@@ -1,0 +1,290 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Devart.Shell.Wizards
+{
+	/// <summary>
+	/// A wizard: pages registered by RegisterPages, shown in a WizardForm by Execute. Going on from
+	/// the last page before a ProgressPage (or Finish on an input page) executes the wizard
+	/// (DoExecuteInternal), which reports OnProgress and ends with OnExecutionDone; the form then
+	/// shows the FinishPage with the wizard's result. Execute returns that result.
+	/// </summary>
+	public abstract class WizardBase : IWizard
+	{
+		protected string actionText;
+		protected bool allowBackOut = true;
+		protected bool needsNavigationButtons = true;
+		protected WizardResult wizardResult = new WizardResult();
+
+		private readonly List<WizardPageInfo> pages = new List<WizardPageInfo>();
+		private WizardForm form;
+		private bool executeOnShow;
+		private bool finishedOnce;
+
+		public string Name { get; set; }
+
+		public string Caption { get; set; }
+
+		public Image HeaderImage { get; set; }
+
+		/// <summary>
+		/// Added to the minimal size of the wizard's form (for pages that need more room).
+		/// </summary>
+		public Point MinimalSizeCorrection { get; set; }
+
+		/// <summary>
+		/// Whether the user may resize the wizard's form.
+		/// </summary>
+		public virtual bool Sizable
+		{
+			get { return true; }
+		}
+
+		/// <summary>
+		/// The wizard's form while it is shown; null before and after.
+		/// </summary>
+		public IWin32Window Window
+		{
+			get { return form; }
+		}
+
+		/// <summary>
+		/// True while the wizard executes.
+		/// </summary>
+		public bool IsExecuting { get; private set; }
+
+		/// <summary>
+		/// Shows the wizard and returns its result once its form is closed.
+		/// </summary>
+		public WizardResult Execute()
+		{
+			pages.Clear();
+			RegisterPages();
+			using (WizardForm wizardForm = CreateWizardForm())
+			{
+				form = wizardForm;
+				if (HeaderImage != null)
+				{
+					wizardForm.HeaderImage = HeaderImage;
+				}
+				wizardForm.Initialize(this, pages, actionText, allowBackOut, needsNavigationButtons);
+				wizardForm.ShowDialog(ServiceManager.MainWindow);
+			}
+			form = null;
+			return wizardResult;
+		}
+
+		void IWizard.Execute()
+		{
+			Execute();
+		}
+
+		/// <summary>
+		/// Called by the form once it is loaded and shows its first page.
+		/// </summary>
+		internal void OnFormReady()
+		{
+			if (executeOnShow)
+			{
+				executeOnShow = false;
+				StartExecution();
+			}
+		}
+
+		protected virtual WizardForm CreateWizardForm()
+		{
+			return new WizardForm();
+		}
+
+		protected abstract void RegisterPages();
+
+		/// <param name="pageType">A WizardPage with a constructor that takes the wizard.</param>
+		protected void RegisterPage(Type pageType, string key, string caption, string description, string helpKeyword)
+		{
+			pages.Add(new WizardPageInfo(pageType, key, caption, description, helpKeyword));
+		}
+
+		/// <summary>
+		/// True when DoExecuteInternal returns before its work is done (it ends with
+		/// OnExecutionDone).
+		/// </summary>
+		protected virtual bool IsAsynchronous
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Does the wizard's work; ends with OnExecutionDone.
+		/// </summary>
+		protected abstract void DoExecuteInternal();
+
+		/// <summary>
+		/// Executes the wizard as soon as its form is shown (at once when it is shown already),
+		/// without its input pages.
+		/// </summary>
+		protected void DoExecute()
+		{
+			if (form != null && form.Visible)
+			{
+				StartExecution();
+			}
+			else
+			{
+				executeOnShow = true;
+			}
+		}
+
+		protected virtual bool CanShowPage(bool wasFinishedAtLeastOnce, string pageKey, string nextPageKey)
+		{
+			return true;
+		}
+
+		protected virtual bool IsPageValid(string pageKey)
+		{
+			return true;
+		}
+
+		protected virtual bool IsWizardValid()
+		{
+			return true;
+		}
+
+		protected virtual bool CanExecuteNow()
+		{
+			return IsWizardValid();
+		}
+
+		/// <summary>
+		/// The page's place in the wizard's sequence (for usage statistics).
+		/// </summary>
+		protected virtual UISequenceSteps GetUISequenceStep(string pageKey)
+		{
+			return UISequenceSteps.None;
+		}
+
+		public virtual bool IsPropertySupported(string key)
+		{
+			return false;
+		}
+
+		public virtual object GetProperty(string key)
+		{
+			return null;
+		}
+
+		public virtual void SetProperty(string key, object val)
+		{
+		}
+
+		protected void SetButtonsState(WizardButtons buttons, bool enabled)
+		{
+			if (form != null)
+			{
+				form.SetButtonsState(buttons, enabled);
+			}
+		}
+
+		protected void OnExecutionBegun(EventArgs e)
+		{
+			if (form != null)
+			{
+				form.SetButtonsState(WizardButtons.Previous | WizardButtons.Next, false);
+			}
+		}
+
+		protected void OnProgress(WizardProgressEventArgs e)
+		{
+			if (form != null)
+			{
+				form.ShowProgress(e.Progress, e.Text);
+			}
+		}
+
+		/// <summary>
+		/// Ends the execution: the form shows the finish page with the result, or closes when the
+		/// execution succeeded and asks to close it.
+		/// </summary>
+		protected void OnExecutionDone(WizardExecutionDoneEventArgs e)
+		{
+			IsExecuting = false;
+			finishedOnce = true;
+			if (e.Exception != null && wizardResult.State == WizardResultState.None)
+			{
+				wizardResult.State = WizardResultState.Error;
+				wizardResult.Description = e.Exception.Message;
+			}
+			if (form != null)
+			{
+				form.ShowResult(wizardResult, e.CloseFinishPage && wizardResult.State == WizardResultState.Successful);
+			}
+		}
+
+		/// <summary>
+		/// Returns to the input pages after a failed execution so that the user can try again.
+		/// </summary>
+		protected void ExecuteAgain()
+		{
+			IsExecuting = false;
+			if (form != null)
+			{
+				form.ShowInputAgain();
+			}
+		}
+
+		/// <summary>
+		/// A Yes/No question over the wizard's form; true for Yes.
+		/// </summary>
+		protected bool AskQuestion(string question)
+		{
+			IMessagesService messages = ServiceManager.Messages;
+			if (messages != null)
+			{
+				return messages.AskQuestion(form, question);
+			}
+			return MessageBox.Show(form, question, Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+		}
+
+		internal bool CanShowPageNow(string pageKey, string nextPageKey)
+		{
+			return CanShowPage(finishedOnce, pageKey, nextPageKey);
+		}
+
+		internal bool IsPageValidNow(string pageKey)
+		{
+			return IsPageValid(pageKey);
+		}
+
+		internal bool CanExecute
+		{
+			get { return CanExecuteNow(); }
+		}
+
+		/// <summary>
+		/// Shows the progress page and runs DoExecuteInternal (when CanExecuteNow holds).
+		/// </summary>
+		internal void StartExecution()
+		{
+			if (IsExecuting || !CanExecuteNow())
+			{
+				return;
+			}
+			IsExecuting = true;
+			wizardResult = new WizardResult();
+			if (form != null)
+			{
+				form.ShowProgressPage();
+			}
+			try
+			{
+				DoExecuteInternal();
+			}
+			catch (Exception ex)
+			{
+				ServiceManager.TraceException(this, ex);
+				OnExecutionDone(new WizardExecutionDoneEventArgs(ex, false));
+			}
+		}
+	}
+}

@@ -1,0 +1,18 @@
+namespace Devart.SytaTor
+{
+	/// <summary>
+	/// Texts of the common services' windows (SQL Search).
+	/// </summary>
+	public static class CommonServicesSR
+	{
+		public static string SqlSearchCaption { get { return "SQL Search"; } }
+
+		public static string SqlSearchTextBeforeSearch { get { return "Type the text to search for and press Enter."; } }
+
+		public static string SqlSearchNoMatchesFound { get { return "No matches found."; } }
+
+		public static string SqlSearchSearching { get { return "Searching..."; } }
+
+		public static string SqlSearchFound { get { return "{0} object(s) found."; } }
+	}
+}

@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.Compare
+{
+	/// <summary>
+	/// What a synchronization result was made for: a database (the script file is opened where it
+	/// is) or a schema (the script comes through a temporary file).
+	/// </summary>
+	public enum SynchronizeType
+	{
+		Database,
+		Schema
+	}
+}

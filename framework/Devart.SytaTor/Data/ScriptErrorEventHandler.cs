@@ -1,0 +1,4 @@
+namespace Devart.SytaTor.Data
+{
+	public delegate void ScriptErrorEventHandler(object sender, ScriptErrorEventArgs e);
+}

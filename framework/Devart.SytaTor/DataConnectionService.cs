@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Devart.SytaTor
+{
+	/// <summary>
+	/// The connection list: connections are added and removed; the default connection of a
+	/// provider is the last one added of it.
+	/// </summary>
+	public class DataConnectionService : IDataConnectionService
+	{
+		private readonly List<IDataConnection> connections = new List<IDataConnection>();
+
+		public event EventHandler<ConnectionEventArgs> ConnectionRemoved;
+
+		/// <summary>
+		/// The connections in the order they were added.
+		/// </summary>
+		public IList<IDataConnection> Connections
+		{
+			get
+			{
+				lock (connections)
+				{
+					return connections.ToList();
+				}
+			}
+		}
+
+		public void AddConnection(IDataConnection connection)
+		{
+			lock (connections)
+			{
+				connections.Add(connection);
+			}
+		}
+
+		public void RemoveConnection(IDataConnection connection)
+		{
+			bool removed;
+			lock (connections)
+			{
+				removed = connections.Remove(connection);
+			}
+			if (removed)
+			{
+				ConnectionRemoved?.Invoke(this, new ConnectionEventArgs(connection));
+			}
+		}
+
+		public IDataConnection GetDefaultConnection(Guid provider)
+		{
+			lock (connections)
+			{
+				return connections.LastOrDefault(c => c.Provider == provider);
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.DbObjectModels
+{
+	/// <summary>
+	/// The kind of a function.
+	/// </summary>
+	public enum FunctionType
+	{
+		ScalarFunction,
+		TableValuedFunction,
+		Aggregate
+	}
+}

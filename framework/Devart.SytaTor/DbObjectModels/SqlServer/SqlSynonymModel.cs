@@ -1,0 +1,13 @@
+namespace Devart.SytaTor.DbObjectModels.SqlServer
+{
+	/// <summary>
+	/// The model of a synonym of SQL Server.
+	/// </summary>
+	public class SqlSynonymModel : DbObjectModel
+	{
+		public SqlSynonymModel(ObjectModelName name, ILocation location)
+			: base(name, DbObjectType.Synonym, location)
+		{
+		}
+	}
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Collections;
+using System.Data;
+using Devart.Shell;
+using Devart.SytaTor.Utils;
+
+namespace Devart.SytaTor.DbObjects.SqlServer
+{
+	/// <summary>
+	/// A database of the server. Containment (a contained database, SQL Server 2012 and later) is
+	/// read from sys.databases when first asked.
+	/// </summary>
+	public class SqlDatabase : DbObject
+	{
+		public const string ContainmentQuery = "SELECT d.containment FROM sys.databases d WHERE d.name = @name";
+
+		private bool? containment;
+
+		public SqlDatabase(IIocContainer container, string name, IDataConnectionSupport connectionSupport, IServerInformation serverInformation)
+			: base(container, name, null, connectionSupport, serverInformation)
+		{
+			IsNotCreated = false;
+		}
+
+		public override string ObjectType => "Database";
+
+		public bool Containment
+		{
+			get
+			{
+				if (containment == null)
+				{
+					bool contained = false;
+					if (ConnectionSupport != null && ServerInformation != null && ServerInformation.ServerVersionNumber >= 11000000 && !ServerInformation.GetProperty<bool>("IsSqlAzure"))
+					{
+						QueryHelper.ExecuteReader(ConnectionSupport, ContainmentQuery, new Hashtable { { "@name", Name } }, delegate(IDataReader reader)
+						{
+							if (reader.Read() && !reader.IsDBNull(0))
+							{
+								contained = Convert.ToInt32(reader.GetValue(0)) != 0;
+							}
+						}, null);
+					}
+					containment = contained;
+				}
+				return containment.Value;
+			}
+			set
+			{
+				containment = value;
+			}
+		}
+	}
+}

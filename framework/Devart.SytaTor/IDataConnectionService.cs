@@ -1,0 +1,20 @@
+using System;
+
+namespace Devart.SytaTor
+{
+	/// <summary>
+	/// The connections the user has made (the connection list of the program).
+	/// </summary>
+	public interface IDataConnectionService
+	{
+		/// <summary>
+		/// Raised after a connection is taken out of the list.
+		/// </summary>
+		event EventHandler<ConnectionEventArgs> ConnectionRemoved;
+
+		/// <summary>
+		/// The connection new work of the provider goes to; null when there is none.
+		/// </summary>
+		IDataConnection GetDefaultConnection(Guid provider);
+	}
+}

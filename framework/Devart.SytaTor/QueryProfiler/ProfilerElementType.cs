@@ -1,0 +1,13 @@
+namespace Devart.SytaTor.QueryProfiler
+{
+	/// <summary>
+	/// The kind of a profiling result item.
+	/// </summary>
+	public enum ProfilerElementType
+	{
+		/// <summary>
+		/// An execution plan.
+		/// </summary>
+		Plan
+	}
+}

@@ -1,0 +1,18 @@
+namespace Devart.SytaTor
+{
+	/// <summary>
+	/// Texts of the product's common screens.
+	/// </summary>
+	public static class SR
+	{
+		public static string FinishPage_Caption { get { return "Finish"; } }
+
+		public static string Password { get { return "Password"; } }
+
+		public static string CreateNewUser { get { return "New User"; } }
+
+		public static string CreateNewRole { get { return "New Role"; } }
+
+		public static string FindObjectForm_SearchStated { get { return "Searching..."; } }
+	}
+}

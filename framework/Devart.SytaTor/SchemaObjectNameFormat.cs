@@ -1,0 +1,18 @@
+namespace Devart.SytaTor
+{
+	/// <summary>
+	/// The parts ISchemaObjectNameConverter.Build joins.
+	/// </summary>
+	public enum SchemaObjectNameFormat
+	{
+		/// <summary>
+		/// The last part only.
+		/// </summary>
+		Name,
+
+		/// <summary>
+		/// Every part given, joined with dots (schema.name, database.schema.name).
+		/// </summary>
+		Qualified
+	}
+}

@@ -1,0 +1,15 @@
+namespace Devart.SytaTor.UI
+{
+	/// <summary>
+	/// Makes a connection model from a connection string and parameters (e.g. its Name), starting
+	/// empty or from a given model.
+	/// </summary>
+	public interface IConnectionModelBuilder
+	{
+		void SetConnectionString(string connectionString);
+
+		void SetParameter(string name, string value);
+
+		IDataConnectionModel Build();
+	}
+}

@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using System.Data;
+using Devart.Shell;
+using Devart.SytaTor.UI.Interfaces;
+using Devart.SytaTor.Utils;
+
+namespace Devart.SytaTor.UI.Presenters
+{
+	/// <summary>
+	/// Offers the connections of the connection list (IDataConnectionService) with the chosen
+	/// one, and reads the online databases of a SQL Server connection.
+	/// </summary>
+	public class DatabaseDestinationPresenter : IDatabaseDestinationPresenter
+	{
+		private IDataConnectionSupport connectionSupport;
+
+		public event System.EventHandler ConnectionSupportChanged;
+
+		public IDataConnectionSupport ConnectionSupport
+		{
+			get { return connectionSupport; }
+			set
+			{
+				if (ReferenceEquals(connectionSupport, value))
+				{
+					return;
+				}
+				connectionSupport = value;
+				ConnectionSupportChanged?.Invoke(this, System.EventArgs.Empty);
+			}
+		}
+
+		public IList<IDataConnectionSupport> GetConnections()
+		{
+			List<IDataConnectionSupport> connections = new List<IDataConnectionSupport>();
+			DataConnectionService service = ServiceManager.GetService<IDataConnectionService>() as DataConnectionService;
+			if (service != null)
+			{
+				foreach (IDataConnection connection in service.Connections)
+				{
+					connections.Add(connection.ConnectionSupport);
+				}
+			}
+			if (ConnectionSupport != null && !connections.Contains(ConnectionSupport))
+			{
+				connections.Insert(0, ConnectionSupport);
+			}
+			return connections;
+		}
+
+		public IList<string> GetDatabases(IDataConnectionSupport connectionSupport)
+		{
+			List<string> databases = new List<string>();
+			if (connectionSupport == null)
+			{
+				return databases;
+			}
+			QueryHelper.ExecuteUncommitedReader(connectionSupport, "SELECT name FROM sys.databases WHERE state = 0 ORDER BY name", delegate (IDataReader reader)
+			{
+				while (reader.Read())
+				{
+					databases.Add(reader.GetString(0));
+				}
+			});
+			return databases;
+		}
+	}
+}

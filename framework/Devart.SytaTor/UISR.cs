@@ -1,0 +1,12 @@
+namespace Devart.SytaTor
+{
+	/// <summary>
+	/// Texts of the product's screens: the names of its tools.
+	/// </summary>
+	public static class UISR
+	{
+		public static string IndexManager { get { return "Index Manager"; } }
+
+		public static string SelectDatabases { get { return "Select databases"; } }
+	}
+}

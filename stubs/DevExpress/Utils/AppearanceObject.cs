@@ -1,0 +1,58 @@
+// Replaces DevExpress.Utils.AppearanceObject (DevExpress, which cannot be had here): the look a
+// control takes: a font size change in points, a fore colour, text options. The control that owns
+// it applies each change (Changed).
+using System;
+using System.Drawing;
+
+namespace DevExpress.Utils
+{
+	public class AppearanceObject
+	{
+		private readonly TextOptions textOptions = new TextOptions();
+		private int fontSizeDelta;
+		private Color foreColor;
+
+		public AppearanceObject()
+		{
+			textOptions.Changed += delegate { OnChanged(); };
+		}
+
+		public event EventHandler Changed;
+
+		/// <summary>
+		/// Points added to the control's font size (0 keeps it).
+		/// </summary>
+		public int FontSizeDelta
+		{
+			get { return fontSizeDelta; }
+			set
+			{
+				fontSizeDelta = value;
+				OnChanged();
+			}
+		}
+
+		/// <summary>
+		/// Empty keeps the control's own fore colour.
+		/// </summary>
+		public Color ForeColor
+		{
+			get { return foreColor; }
+			set
+			{
+				foreColor = value;
+				OnChanged();
+			}
+		}
+
+		public TextOptions TextOptions
+		{
+			get { return textOptions; }
+		}
+
+		private void OnChanged()
+		{
+			Changed?.Invoke(this, EventArgs.Empty);
+		}
+	}
+}

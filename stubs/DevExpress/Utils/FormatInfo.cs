@@ -1,0 +1,23 @@
+// Replaces DevExpress.Utils.FormatInfo (DevExpress, which cannot be had here): the format string a
+// column shows its values with; a change is applied by the column's grid at once.
+using System;
+
+namespace DevExpress.Utils
+{
+	public class FormatInfo
+	{
+		private string formatString = string.Empty;
+
+		internal event EventHandler Changed;
+
+		public string FormatString
+		{
+			get { return formatString; }
+			set
+			{
+				formatString = value ?? string.Empty;
+				Changed?.Invoke(this, EventArgs.Empty);
+			}
+		}
+	}
+}

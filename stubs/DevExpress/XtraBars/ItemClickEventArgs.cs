@@ -1,0 +1,18 @@
+// Replaces DevExpress.XtraBars.ItemClickEventArgs (DevExpress, which cannot be had here): the bar item clicked.
+using System;
+
+namespace DevExpress.XtraBars
+{
+	public class ItemClickEventArgs : EventArgs
+	{
+		public ItemClickEventArgs(BarItem item, BarItemLink link)
+		{
+			Item = item;
+			Link = link;
+		}
+
+		public BarItem Item { get; private set; }
+
+		public BarItemLink Link { get; private set; }
+	}
+}

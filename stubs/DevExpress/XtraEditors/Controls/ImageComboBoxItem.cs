@@ -1,0 +1,25 @@
+// Replaces DevExpress.XtraEditors.Controls.ImageComboBoxItem (DevExpress, which cannot be had here):
+// an item of an image combo box: the value a cell holds, the text shown for it and its image.
+namespace DevExpress.XtraEditors.Controls
+{
+	public class ImageComboBoxItem
+	{
+		public ImageComboBoxItem(string description, object value, int imageIndex)
+		{
+			Description = description;
+			Value = value;
+			ImageIndex = imageIndex;
+		}
+
+		public string Description { get; set; }
+
+		public object Value { get; set; }
+
+		public int ImageIndex { get; set; }
+
+		public override string ToString()
+		{
+			return Description;
+		}
+	}
+}

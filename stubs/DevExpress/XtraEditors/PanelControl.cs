@@ -1,0 +1,37 @@
+// Replaces DevExpress.XtraEditors.PanelControl (DevExpress, which cannot be had here): a Panel
+// with a DevExpress border style.
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors
+{
+	public class PanelControl : Panel, ISupportInitialize
+	{
+		private BorderStyles borderStyle = BorderStyles.Default;
+
+		public PanelControl()
+		{
+			base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+		}
+
+		public new BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set
+			{
+				borderStyle = value;
+				base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+			}
+		}
+
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+	}
+}

@@ -1,0 +1,51 @@
+// Replaces DevExpress.XtraEditors.Repository.RepositoryItem (DevExpress, which cannot be had here):
+// the settings of an editor (its Properties); the editor that owns them applies each change.
+using System;
+using System.ComponentModel;
+
+using DevExpress.Utils;
+
+namespace DevExpress.XtraEditors.Repository
+{
+	public class RepositoryItem : Component, ISupportInitialize
+	{
+		private bool readOnly;
+		private DefaultBoolean allowNullInput = DefaultBoolean.Default;
+		private int initCount;
+
+		internal event EventHandler Changed;
+
+		public bool ReadOnly
+		{
+			get { return readOnly; }
+			set { readOnly = value; OnChanged(); }
+		}
+
+		public DefaultBoolean AllowNullInput
+		{
+			get { return allowNullInput; }
+			set { allowNullInput = value; OnChanged(); }
+		}
+
+		public void BeginInit()
+		{
+			initCount++;
+		}
+
+		public void EndInit()
+		{
+			if (initCount > 0)
+				initCount--;
+			OnChanged();
+		}
+
+		protected void OnChanged()
+		{
+			if (initCount > 0)
+				return;
+			EventHandler handler = Changed;
+			if (handler != null)
+				handler(this, EventArgs.Empty);
+		}
+	}
+}

@@ -1,0 +1,25 @@
+// Replaces DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox (DevExpress, which cannot be
+// had here): a cell editor that shows a value as its item's description (and image).
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors.Repository
+{
+	public class RepositoryItemImageComboBox : RepositoryItem
+	{
+		private readonly ImageComboBoxItemCollection items = new ImageComboBoxItemCollection();
+
+		public ImageComboBoxItemCollection Items
+		{
+			get { return items; }
+		}
+
+		/// <summary>
+		/// The text shown for a value: its item's description, else the value's own text.
+		/// </summary>
+		public string GetDisplayText(object value)
+		{
+			ImageComboBoxItem item = items.GetItem(value);
+			return item != null ? item.Description : (value != null ? value.ToString() : string.Empty);
+		}
+	}
+}

@@ -1,0 +1,251 @@
+// Replaces DevExpress.XtraGrid.GridControl (DevExpress, which cannot be had here): a DataGridView
+// showing its DataSource through its MainView (a GridView), which decides the columns.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid
+{
+	public class GridControl : DataGridView
+	{
+		/// <summary>
+		/// The handle of no row.
+		/// </summary>
+		public const int InvalidRowHandle = int.MinValue;
+
+		private readonly ViewRepositoryCollection viewCollection = new ViewRepositoryCollection();
+		private BaseView mainView;
+		private int updateCount;
+		private bool changingCheckCell;
+
+		public GridControl()
+		{
+			AllowUserToAddRows = false;
+			AllowUserToResizeRows = false;
+			BackgroundColor = System.Drawing.SystemColors.Window;
+		}
+
+		public BaseView MainView
+		{
+			get
+			{
+				if (mainView == null)
+					MainView = new GridView();
+				return mainView;
+			}
+			set
+			{
+				if (mainView == value)
+					return;
+				if (mainView != null)
+					mainView.Attach(null);
+				mainView = value;
+				if (value != null)
+				{
+					if (!viewCollection.Contains(value))
+						viewCollection.Add(value);
+					value.Attach(this);
+				}
+			}
+		}
+
+		public ViewRepositoryCollection ViewCollection
+		{
+			get { return viewCollection; }
+		}
+
+		/// <summary>
+		/// DevExpress shows a record navigator under the grid when set; the stand-in has none.
+		/// </summary>
+		public bool UseEmbeddedNavigator { get; set; }
+
+		/// <summary>
+		/// Layout waits until EndInit.
+		/// </summary>
+		public void BeginInit()
+		{
+			((ISupportInitialize)this).BeginInit();
+		}
+
+		public void EndInit()
+		{
+			((ISupportInitialize)this).EndInit();
+		}
+
+		public void BeginUpdate()
+		{
+			if (updateCount++ == 0)
+				SuspendLayout();
+		}
+
+		public void EndUpdate()
+		{
+			if (updateCount == 0)
+				return;
+			if (--updateCount == 0)
+			{
+				ResumeLayout();
+				Invalidate();
+			}
+		}
+
+		/// <summary>
+		/// Shows the data source's rows again after they were changed.
+		/// </summary>
+		public void RefreshDataSource()
+		{
+			CurrencyManager manager = DataSource == null ? null : BindingContext[DataSource, DataMember] as CurrencyManager;
+			if (manager != null)
+				manager.Refresh();
+			Invalidate();
+		}
+
+		protected override void OnDataSourceChanged(EventArgs e)
+		{
+			base.OnDataSourceChanged(e);
+			MainView.OnDataSourceChanged();
+		}
+
+		protected override void OnCurrentCellChanged(EventArgs e)
+		{
+			base.OnCurrentCellChanged(e);
+			GridView view = mainView as GridView;
+			if (view != null)
+				view.OnGridCurrentCellChanged();
+		}
+
+		protected override void OnSelectionChanged(EventArgs e)
+		{
+			base.OnSelectionChanged(e);
+			GridView view = mainView as GridView;
+			if (view != null)
+				view.OnGridSelectionChanged(e);
+		}
+
+		/// <summary>
+		/// The view's ShowingEditor handlers (and, for a combo box column, its QueryPopUp) may keep
+		/// a cell from being edited.
+		/// </summary>
+		protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+		{
+			GridView view = mainView as GridView;
+			if (view != null && !view.RaiseShowingEditor())
+			{
+				e.Cancel = true;
+				return;
+			}
+			DevExpress.XtraGrid.Columns.GridColumn column = e.ColumnIndex >= 0 ? Columns[e.ColumnIndex].Tag as DevExpress.XtraGrid.Columns.GridColumn : null;
+			DevExpress.XtraEditors.Repository.RepositoryItemComboBox combo = column == null ? null : column.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemComboBox;
+			if (combo != null && !combo.RaiseQueryPopUp(this))
+			{
+				e.Cancel = true;
+				return;
+			}
+			base.OnCellBeginEdit(e);
+		}
+
+		/// <summary>
+		/// A check box cell takes its new value at once, as a DevExpress check editor does.
+		/// </summary>
+		protected override void OnCurrentCellDirtyStateChanged(EventArgs e)
+		{
+			base.OnCurrentCellDirtyStateChanged(e);
+			if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell)
+				CommitEdit(DataGridViewDataErrorContexts.Commit);
+		}
+
+		/// <summary>
+		/// A changed cell of a column edited by a check repository item raises the item's
+		/// EditValueChanged, with a check editor holding the new state as sender; without
+		/// AllowGrayed the grayed state is skipped.
+		/// </summary>
+		protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+		{
+			base.OnCellValueChanged(e);
+			if (changingCheckCell || e.RowIndex < 0 || e.ColumnIndex < 0)
+				return;
+			DevExpress.XtraGrid.Columns.GridColumn column = Columns[e.ColumnIndex].Tag as DevExpress.XtraGrid.Columns.GridColumn;
+			DevExpress.XtraEditors.Repository.RepositoryItemTextEdit textItem = column == null ? null : column.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemTextEdit;
+			if (textItem != null)
+			{
+				textItem.RaiseEditValueChanged(this);
+				return;
+			}
+			DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit item = column == null ? null : column.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit;
+			if (item == null)
+				return;
+			DataGridViewCell cell = Rows[e.RowIndex].Cells[e.ColumnIndex];
+			CheckState state = item.GetCheckState(cell.Value);
+			if (state == CheckState.Indeterminate && !item.AllowGrayed)
+			{
+				state = CheckState.Unchecked;
+				DataGridViewCheckBoxColumn checkColumn = Columns[e.ColumnIndex] as DataGridViewCheckBoxColumn;
+				changingCheckCell = true;
+				try
+				{
+					if (IsOtherCheckValue(e.ColumnIndex))
+						cell.Value = item.GetEditValue(cell.Value, CheckState.Unchecked);
+					else
+						cell.Value = checkColumn != null && checkColumn.FalseValue != null ? checkColumn.FalseValue : (object)false;
+				}
+				finally
+				{
+					changingCheckCell = false;
+				}
+			}
+			item.RaiseEditValueChanged(new DevExpress.XtraEditors.CheckEdit(item, state));
+		}
+
+		/// <summary>
+		/// A check column bound to values other than bool or CheckState shows the check state its
+		/// repository item reads from the value.
+		/// </summary>
+		protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+		{
+			if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && IsOtherCheckValue(e.ColumnIndex))
+			{
+				DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit item = (DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)((DevExpress.XtraGrid.Columns.GridColumn)Columns[e.ColumnIndex].Tag).ColumnEdit;
+				e.Value = item.GetCheckState(e.Value);
+				e.FormattingApplied = true;
+			}
+			base.OnCellFormatting(e);
+		}
+
+		/// <summary>
+		/// The check state the user set goes into the value through the repository item.
+		/// </summary>
+		protected override void OnCellParsing(DataGridViewCellParsingEventArgs e)
+		{
+			if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && IsOtherCheckValue(e.ColumnIndex) && e.Value is CheckState)
+			{
+				DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit item = (DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)((DevExpress.XtraGrid.Columns.GridColumn)Columns[e.ColumnIndex].Tag).ColumnEdit;
+				e.Value = item.GetEditValue(Rows[e.RowIndex].Cells[e.ColumnIndex].Value, (CheckState)e.Value);
+				e.ParsingApplied = true;
+			}
+			base.OnCellParsing(e);
+		}
+
+		private bool IsOtherCheckValue(int columnIndex)
+		{
+			DevExpress.XtraGrid.Columns.GridColumn column = Columns[columnIndex].Tag as DevExpress.XtraGrid.Columns.GridColumn;
+			if (column == null || !(column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit) || !(Columns[columnIndex] is DataGridViewCheckBoxColumn))
+				return false;
+			System.Data.DataTable table = DataSource as System.Data.DataTable;
+			if (table == null || !table.Columns.Contains(column.FieldName))
+				return false;
+			Type type = table.Columns[column.FieldName].DataType;
+			return type != typeof(bool) && type != typeof(CheckState);
+		}
+
+		protected override void OnDoubleClick(EventArgs e)
+		{
+			base.OnDoubleClick(e);
+			GridView view = mainView as GridView;
+			if (view != null)
+				view.OnGridDoubleClick(e);
+		}
+	}
+}

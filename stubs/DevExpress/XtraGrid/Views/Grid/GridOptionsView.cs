@@ -1,0 +1,64 @@
+// Replaces DevExpress.XtraGrid.Views.Grid.GridOptionsView (DevExpress, which cannot be had here):
+// the look of a grid view; the view applies each change to its grid.
+using System;
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+	public class GridOptionsView
+	{
+		private bool showColumnHeaders = true;
+		private bool showIndicator = true;
+		private bool columnAutoWidth = true;
+		private bool rowAutoHeight;
+		private bool enableAppearanceEvenRow;
+
+		internal event EventHandler Changed;
+
+		public bool ShowGroupPanel { get; set; }
+
+		/// <summary>
+		/// Even rows take a slightly different back colour.
+		/// </summary>
+		public bool EnableAppearanceEvenRow
+		{
+			get { return enableAppearanceEvenRow; }
+			set { enableAppearanceEvenRow = value; OnChanged(); }
+		}
+
+		/// <summary>
+		/// DevExpress draws buttons on group rows; the stand-in shows no group rows.
+		/// </summary>
+		public bool ShowGroupExpandCollapseButtons { get; set; }
+
+		public bool ShowColumnHeaders
+		{
+			get { return showColumnHeaders; }
+			set { showColumnHeaders = value; OnChanged(); }
+		}
+
+		public bool ShowIndicator
+		{
+			get { return showIndicator; }
+			set { showIndicator = value; OnChanged(); }
+		}
+
+		public bool ColumnAutoWidth
+		{
+			get { return columnAutoWidth; }
+			set { columnAutoWidth = value; OnChanged(); }
+		}
+
+		public bool RowAutoHeight
+		{
+			get { return rowAutoHeight; }
+			set { rowAutoHeight = value; OnChanged(); }
+		}
+
+		private void OnChanged()
+		{
+			EventHandler handler = Changed;
+			if (handler != null)
+				handler(this, EventArgs.Empty);
+		}
+	}
+}

@@ -1,0 +1,506 @@
+// Replaces DevExpress.XtraGrid.Views.Grid.GridView (DevExpress, which cannot be had here): the
+// table view of a grid control. Its Columns become the DataGridView columns of the grid (bound to
+// their FieldName); a row handle is the grid row index; the focused row is the grid's current row.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Windows.Forms;
+
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+	public class GridView : BaseView
+	{
+		private readonly GridColumnCollection columns;
+		private readonly GridOptionsView optionsView = new GridOptionsView();
+		private readonly GridOptionsBehavior optionsBehavior = new GridOptionsBehavior();
+		private readonly GridOptionsSelection optionsSelection = new GridOptionsSelection();
+		private int lastFocusedRowHandle = GridControl.InvalidRowHandle;
+		private bool syncing;
+		private DevExpress.XtraEditors.Controls.BorderStyles borderStyle;
+
+		public GridView()
+		{
+			columns = new GridColumnCollection(this);
+			columns.Changed += delegate { Refresh(); };
+			optionsView.Changed += delegate { Refresh(); };
+			optionsBehavior.Changed += delegate { Refresh(); };
+			optionsSelection.Changed += delegate { Refresh(); };
+		}
+
+		public GridView(GridControl grid)
+			: this()
+		{
+			grid.MainView = this;
+		}
+
+		public event FocusedRowChangedEventHandler FocusedRowChanged;
+
+		public event EventHandler DoubleClick;
+
+		public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
+
+		/// <summary>
+		/// NoBorder draws the grid without a border.
+		/// </summary>
+		public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set { borderStyle = value; Refresh(); }
+		}
+
+		/// <summary>
+		/// The text of group rows in DevExpress ("{0}: {1}"); the stand-in shows no group rows and
+		/// keeps the format only.
+		/// </summary>
+		public string GroupFormat { get; set; }
+
+		public GridColumnCollection Columns
+		{
+			get { return columns; }
+		}
+
+		public GridOptionsView OptionsView
+		{
+			get { return optionsView; }
+		}
+
+		public GridOptionsBehavior OptionsBehavior
+		{
+			get { return optionsBehavior; }
+		}
+
+		private readonly GridOptionsCustomization optionsCustomization = new GridOptionsCustomization();
+		private readonly GridOptionsMenu optionsMenu = new GridOptionsMenu();
+		private readonly GridOptionsNavigation optionsNavigation = new GridOptionsNavigation();
+
+		/// <summary>
+		/// Raised before a cell's editor opens; Cancel keeps the cell from being edited.
+		/// </summary>
+		public event CancelEventHandler ShowingEditor;
+
+		public GridOptionsCustomization OptionsCustomization
+		{
+			get { return optionsCustomization; }
+		}
+
+		public GridOptionsMenu OptionsMenu
+		{
+			get { return optionsMenu; }
+		}
+
+		public GridOptionsNavigation OptionsNavigation
+		{
+			get { return optionsNavigation; }
+		}
+
+		/// <summary>
+		/// Whether the horizontal scroll bar shows (Never: columns fit the width).
+		/// </summary>
+		public DevExpress.XtraGrid.Views.Base.ScrollVisibility HorzScrollVisibility { get; set; } = DevExpress.XtraGrid.Views.Base.ScrollVisibility.Auto;
+
+		public DrawFocusRectStyle FocusRectStyle { get; set; }
+
+		public void BeginUpdate()
+		{
+			if (GridControl != null)
+				GridControl.BeginUpdate();
+		}
+
+		public void EndUpdate()
+		{
+			if (GridControl != null)
+				GridControl.EndUpdate();
+		}
+
+		/// <summary>
+		/// The row and column under the point (in the grid's coordinates).
+		/// </summary>
+		public DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo CalcHitInfo(System.Drawing.Point point)
+		{
+			if (GridControl == null)
+				return new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo(GridControl.InvalidRowHandle, null);
+			DataGridView.HitTestInfo hit = GridControl.HitTest(point.X, point.Y);
+			int rowHandle = IsValidRowHandle(hit.RowIndex) ? hit.RowIndex : GridControl.InvalidRowHandle;
+			GridColumn column = hit.ColumnIndex >= 0 ? GridControl.Columns[hit.ColumnIndex].Tag as GridColumn : null;
+			return new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo(rowHandle, column);
+		}
+
+		/// <summary>
+		/// False when a ShowingEditor handler cancels the editing of the focused cell.
+		/// </summary>
+		internal bool RaiseShowingEditor()
+		{
+			CancelEventHandler handler = ShowingEditor;
+			if (handler == null)
+				return true;
+			CancelEventArgs e = new CancelEventArgs();
+			handler(this, e);
+			return !e.Cancel;
+		}
+
+		public GridOptionsSelection OptionsSelection
+		{
+			get { return optionsSelection; }
+		}
+
+		/// <summary>
+		/// The number of data rows shown.
+		/// </summary>
+		public int RowCount
+		{
+			get { return GridControl == null ? 0 : GridControl.Rows.Count - (GridControl.AllowUserToAddRows ? 1 : 0); }
+		}
+
+		public int FocusedRowHandle
+		{
+			get
+			{
+				if (GridControl == null || GridControl.CurrentCell == null)
+					return GridControl.InvalidRowHandle;
+				int row = GridControl.CurrentCell.RowIndex;
+				return IsValidRowHandle(row) ? row : GridControl.InvalidRowHandle;
+			}
+			set
+			{
+				if (GridControl == null || !IsValidRowHandle(value))
+					return;
+				DataGridViewRow row = GridControl.Rows[value];
+				foreach (DataGridViewCell cell in row.Cells)
+				{
+					if (cell.Visible)
+					{
+						GridControl.CurrentCell = cell;
+						break;
+					}
+				}
+				if (!optionsSelection.MultiSelect)
+				{
+					GridControl.ClearSelection();
+					row.Selected = true;
+				}
+				RaiseFocusedRowChanged();
+			}
+		}
+
+		public GridColumn FocusedColumn
+		{
+			get
+			{
+				if (GridControl == null || GridControl.CurrentCell == null)
+					return null;
+				return GridControl.Columns[GridControl.CurrentCell.ColumnIndex].Tag as GridColumn;
+			}
+		}
+
+		public bool IsValidRowHandle(int rowHandle)
+		{
+			return rowHandle >= 0 && rowHandle < RowCount;
+		}
+
+		public bool IsDataRow(int rowHandle)
+		{
+			return IsValidRowHandle(rowHandle);
+		}
+
+		/// <summary>
+		/// The data source object shown in the row, or null.
+		/// </summary>
+		public object GetRow(int rowHandle)
+		{
+			if (!IsValidRowHandle(rowHandle))
+				return null;
+			return GridControl.Rows[rowHandle].DataBoundItem;
+		}
+
+		public object GetFocusedRow()
+		{
+			return GetRow(FocusedRowHandle);
+		}
+
+		/// <summary>
+		/// The DataRow shown in the row when the data source is a table, or null.
+		/// </summary>
+		public DataRow GetDataRow(int rowHandle)
+		{
+			DataRowView rowView = GetRow(rowHandle) as DataRowView;
+			return rowView != null ? rowView.Row : GetRow(rowHandle) as DataRow;
+		}
+
+		public object GetRowCellValue(int rowHandle, GridColumn column)
+		{
+			return GetRowCellValue(rowHandle, column == null ? null : column.FieldName);
+		}
+
+		public object GetRowCellValue(int rowHandle, string fieldName)
+		{
+			object row = GetRow(rowHandle);
+			if (row == null || string.IsNullOrEmpty(fieldName))
+				return null;
+			PropertyDescriptor property = TypeDescriptor.GetProperties(row).Find(fieldName, false);
+			return property != null ? property.GetValue(row) : null;
+		}
+
+		public void SetRowCellValue(int rowHandle, GridColumn column, object value)
+		{
+			object row = GetRow(rowHandle);
+			if (row == null || column == null)
+				return;
+			PropertyDescriptor property = TypeDescriptor.GetProperties(row).Find(column.FieldName, false);
+			if (property != null)
+			{
+				property.SetValue(row, value);
+				GridControl.InvalidateRow(rowHandle);
+			}
+		}
+
+		/// <summary>
+		/// The index in the data source of the object shown in the row.
+		/// </summary>
+		public int GetDataSourceRowIndex(int rowHandle)
+		{
+			object row = GetRow(rowHandle);
+			if (row == null)
+				return -1;
+			IList list = ListBindingHelper.GetList(GridControl.DataSource, GridControl.DataMember) as IList;
+			DataRowView rowView = row as DataRowView;
+			if (rowView != null && rowView.Row.Table != null)
+				return rowView.Row.Table.Rows.IndexOf(rowView.Row);
+			return list != null ? list.IndexOf(row) : rowHandle;
+		}
+
+		/// <summary>
+		/// The row showing the data source object at the given index.
+		/// </summary>
+		public int GetRowHandle(int dataSourceIndex)
+		{
+			for (int i = 0; i < RowCount; i++)
+			{
+				if (GetDataSourceRowIndex(i) == dataSourceIndex)
+					return i;
+			}
+			return GridControl.InvalidRowHandle;
+		}
+
+		public void SelectRow(int rowHandle)
+		{
+			if (IsValidRowHandle(rowHandle))
+				GridControl.Rows[rowHandle].Selected = true;
+		}
+
+		public int[] GetSelectedRows()
+		{
+			List<int> rows = new List<int>();
+			if (GridControl != null)
+			{
+				foreach (DataGridViewRow row in GridControl.SelectedRows)
+				{
+					if (IsValidRowHandle(row.Index))
+						rows.Add(row.Index);
+				}
+				if (rows.Count == 0 && IsValidRowHandle(FocusedRowHandle))
+					rows.Add(FocusedRowHandle);
+				rows.Sort();
+			}
+			return rows.ToArray();
+		}
+
+		/// <summary>
+		/// Makes one visible column for each public member of the data source rows.
+		/// </summary>
+		public void PopulateColumns()
+		{
+			if (GridControl == null)
+				return;
+			// Mono implements the overload with a data member only for a bare list, so a list without a
+			// data member takes the one-argument overload.
+			PropertyDescriptorCollection properties = string.IsNullOrEmpty(GridControl.DataMember) ? ListBindingHelper.GetListItemProperties(GridControl.DataSource) : ListBindingHelper.GetListItemProperties(GridControl.DataSource, GridControl.DataMember, null);
+			PopulateColumns(properties);
+		}
+
+		/// <summary>
+		/// Makes one visible column for each public member of the rows of the data source given.
+		/// </summary>
+		public void PopulateColumns(object dataSource)
+		{
+			PopulateColumns(ListBindingHelper.GetListItemProperties(dataSource));
+		}
+
+		private void PopulateColumns(PropertyDescriptorCollection properties)
+		{
+			List<GridColumn> added = new List<GridColumn>();
+			int index = 0;
+			foreach (PropertyDescriptor property in properties)
+			{
+				if (!property.IsBrowsable)
+					continue;
+				GridColumn column = new GridColumn();
+				column.FieldName = property.Name;
+				column.Caption = property.DisplayName;
+				column.VisibleIndex = index++;
+				added.Add(column);
+			}
+			columns.Clear();
+			columns.AddRange(added.ToArray());
+		}
+
+		public void BestFitColumns()
+		{
+			if (GridControl != null)
+				GridControl.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+		}
+
+		public void CloseEditor()
+		{
+			if (GridControl != null && GridControl.IsCurrentCellInEditMode)
+				GridControl.EndEdit();
+		}
+
+		/// <summary>
+		/// The value of the cell being edited (the focused cell).
+		/// </summary>
+		public object EditingValue
+		{
+			get { return GridControl == null || GridControl.CurrentCell == null ? null : GridControl.CurrentCell.Value; }
+		}
+
+		public bool IsEditing
+		{
+			get { return GridControl != null && GridControl.IsCurrentCellInEditMode; }
+		}
+
+		internal override void OnDataSourceChanged()
+		{
+			if (columns.Count == 0)
+				PopulateColumns();
+			else
+				Refresh();
+			RaiseFocusedRowChanged();
+		}
+
+		internal void OnGridCurrentCellChanged()
+		{
+			if (!syncing)
+				RaiseFocusedRowChanged();
+		}
+
+		internal void OnGridDoubleClick(EventArgs e)
+		{
+			EventHandler handler = DoubleClick;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		internal void OnGridSelectionChanged(EventArgs e)
+		{
+			DevExpress.Data.SelectionChangedEventHandler handler = SelectionChanged;
+			if (handler != null)
+				handler(this, new DevExpress.Data.SelectionChangedEventArgs());
+		}
+
+		protected override void OnRefresh()
+		{
+			GridControl grid = GridControl;
+			syncing = true;
+			try
+			{
+				grid.AutoGenerateColumns = false;
+				grid.ColumnHeadersVisible = optionsView.ShowColumnHeaders;
+				grid.RowHeadersVisible = optionsView.ShowIndicator;
+				grid.AutoSizeColumnsMode = optionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+				grid.AutoSizeRowsMode = optionsView.RowAutoHeight ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
+				grid.ReadOnly = !optionsBehavior.Editable || optionsBehavior.ReadOnly;
+				grid.AllowUserToAddRows = optionsBehavior.AllowAddRows == DefaultBoolean.True && !grid.ReadOnly;
+				grid.AllowUserToDeleteRows = optionsBehavior.AllowDeleteRows != DefaultBoolean.False && !grid.ReadOnly;
+				grid.MultiSelect = optionsSelection.MultiSelect;
+				grid.ScrollBars = HorzScrollVisibility == DevExpress.XtraGrid.Views.Base.ScrollVisibility.Never ? ScrollBars.Vertical : ScrollBars.Both;
+				grid.StandardTab = !optionsNavigation.UseTabKey;
+				grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+				grid.BorderStyle = borderStyle == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+				grid.AlternatingRowsDefaultCellStyle.BackColor = optionsView.EnableAppearanceEvenRow ? System.Drawing.Color.FromArgb(245, 245, 245) : System.Drawing.Color.Empty;
+
+				List<GridColumn> visible = new List<GridColumn>();
+				foreach (GridColumn column in columns)
+				{
+					if (column.Visible)
+						visible.Add(column);
+				}
+				visible.Sort((a, b) => a.VisibleIndex.CompareTo(b.VisibleIndex));
+
+				grid.Columns.Clear();
+				foreach (GridColumn column in visible)
+				{
+					DataGridViewColumn gridColumn = column.ColumnEdit is RepositoryItemCheckEdit
+						? (DataGridViewColumn)CreateCheckColumn(column)
+						: new DataGridViewTextBoxColumn();
+					gridColumn.Tag = column;
+					gridColumn.Name = string.IsNullOrEmpty(column.Name) ? column.FieldName : column.Name;
+					gridColumn.DataPropertyName = column.FieldName;
+					gridColumn.HeaderText = column.OptionsColumn.ShowCaption ? column.Caption : string.Empty;
+					gridColumn.ToolTipText = column.ToolTip;
+					gridColumn.ReadOnly = !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly;
+					gridColumn.Resizable = column.OptionsColumn.AllowSize && !column.OptionsColumn.FixedWidth ? DataGridViewTriState.True : DataGridViewTriState.False;
+					gridColumn.SortMode = column.OptionsColumn.AllowSort == DefaultBoolean.False ? DataGridViewColumnSortMode.NotSortable : DataGridViewColumnSortMode.Automatic;
+					if (column.MinWidth > 0)
+						gridColumn.MinimumWidth = column.MinWidth;
+					gridColumn.Width = column.Width;
+					gridColumn.DefaultCellStyle.Format = column.DisplayFormat.FormatString;
+					if (column.OptionsColumn.FixedWidth)
+						gridColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+					grid.Columns.Add(gridColumn);
+				}
+			}
+			finally
+			{
+				syncing = false;
+			}
+		}
+
+		/// <summary>
+		/// A check box column; a column of CheckState values has three states.
+		/// </summary>
+		private DataGridViewCheckBoxColumn CreateCheckColumn(GridColumn column)
+		{
+			DataGridViewCheckBoxColumn checkColumn = new DataGridViewCheckBoxColumn();
+			DataTable table = GridControl.DataSource as DataTable;
+			if (table != null && table.Columns.Contains(column.FieldName) && table.Columns[column.FieldName].DataType == typeof(CheckState))
+			{
+				checkColumn.ThreeState = true;
+				checkColumn.TrueValue = CheckState.Checked;
+				checkColumn.FalseValue = CheckState.Unchecked;
+				checkColumn.IndeterminateValue = CheckState.Indeterminate;
+			}
+			else if (table != null && table.Columns.Contains(column.FieldName) && table.Columns[column.FieldName].DataType != typeof(bool))
+			{
+				// Other values are shown by the repository item's check state (CellFormatting).
+				checkColumn.ThreeState = true;
+				checkColumn.TrueValue = CheckState.Checked;
+				checkColumn.FalseValue = CheckState.Unchecked;
+				checkColumn.IndeterminateValue = CheckState.Indeterminate;
+			}
+			else if (((RepositoryItemCheckEdit)column.ColumnEdit).AllowGrayed)
+			{
+				checkColumn.ThreeState = true;
+			}
+			return checkColumn;
+		}
+
+		private void RaiseFocusedRowChanged()
+		{
+			int focused = FocusedRowHandle;
+			if (focused == lastFocusedRowHandle)
+				return;
+			int previous = lastFocusedRowHandle;
+			lastFocusedRowHandle = focused;
+			FocusedRowChangedEventHandler handler = FocusedRowChanged;
+			if (handler != null)
+				handler(this, new FocusedRowChangedEventArgs(previous, focused));
+		}
+	}
+}

@@ -1,0 +1,119 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Devart.Shell;
+
+namespace SytaTor.Tests.FindInvalidObjects
+{
+	/// <summary>
+	/// Runs steps in the GUI host (under xvfb-run) as the GUI launcher starts it after a valid
+	/// licence, with the edition's features added after the common ones, as the command-line host
+	/// adds them.
+	/// </summary>
+	internal static class EditionGuiHost
+	{
+		/// <summary>
+		/// The GUI host with the edition's features added after the common ones (Find Invalid
+		/// Objects is an edition feature), as the command-line host adds them.
+		/// </summary>
+		private class EditionShellHost : ShellHost
+		{
+			public EditionShellHost(ShellInitParameters parameters)
+				: base(parameters)
+			{
+			}
+
+			protected override void InitializeFeatures(IFeaturesContainer featuresContainer)
+			{
+				base.InitializeFeatures(featuresContainer);
+				global::Features.FeatureRegistry.Configure(ProductInfo, featuresContainer);
+			}
+		}
+
+		/// <summary>
+		/// Starts the GUI host on an STA thread, runs the steps once its main window is idle, then
+		/// closes it; a run is stopped after a minute.
+		/// </summary>
+		public static void Run(Action<Form> steps)
+		{
+			Exception failure = null;
+			var thread = new Thread(() =>
+			{
+				EventHandler idle = null;
+				idle = delegate
+				{
+					Form mainWindow = ServiceManager.MainWindow as Form;
+					if (mainWindow == null || !mainWindow.Visible)
+					{
+						return;
+					}
+					Application.Idle -= idle;
+					try
+					{
+						steps(mainWindow);
+					}
+					catch (Exception ex)
+					{
+						failure = ex;
+					}
+					finally
+					{
+						mainWindow.Close();
+					}
+				};
+				var watchdog = new System.Windows.Forms.Timer { Interval = 60000 };
+				watchdog.Tick += delegate
+				{
+					watchdog.Stop();
+					failure = failure ?? new TimeoutException("The GUI host did not stop.");
+					foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+					{
+						form.Close();
+					}
+				};
+				try
+				{
+					Application.Idle += idle;
+					watchdog.Start();
+					using (var host = new EditionShellHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
+					{
+						host.Start();
+					}
+				}
+				catch (Exception ex)
+				{
+					failure = failure ?? ex;
+				}
+				finally
+				{
+					Application.Idle -= idle;
+					watchdog.Dispose();
+				}
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			thread.Join();
+			if (failure != null)
+			{
+				throw new InvalidOperationException("Failed in the GUI host: " + failure.Message, failure);
+			}
+		}
+
+
+		/// <summary>
+		/// The control and every control inside it.
+		/// </summary>
+		public static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+		{
+			foreach (Control child in control.Controls)
+			{
+				yield return child;
+				foreach (Control descendant in Descendants(child))
+				{
+					yield return descendant;
+				}
+			}
+		}
+	}
+}

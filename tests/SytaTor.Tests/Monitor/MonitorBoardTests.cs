@@ -1,0 +1,117 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.SytaTor;
+using Devart.SytaTor.Monitor;
+using Devart.SytaTor.Monitor.UI.Server;
+using Devart.SytaTor.Monitor.UI.WinForms;
+using Devart.SytaTor.QueryProfiler;
+using DevExpress.XtraCharts;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using GALBETRO;
+using Xunit;
+
+namespace SytaTor.Tests.Monitor
+{
+	/// <summary>
+	/// Jobs 5 and 3 in the GUI host: the monitor document over the SQL Server stand-in shows its
+	/// boards (tiles, charts, grids) with the collected values; activating a board or pressing F5
+	/// in its grid reads its metric.
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class MonitorBoardTests
+	{
+		public static readonly string Screenshot = Path.Combine(Path.GetTempPath(), "sytator-monitor-overview.png");
+
+		[Fact]
+		public void DocumentShowsTheBoardsWithTheCollectedValues()
+		{
+			string dataFile = MonitorFiles.CopyStandIn("monitor.standin");
+			MonitorGuiHost.Run(main =>
+			{
+				IIocContainerBuilder sqlContainer = (IIocContainerBuilder)ServiceManager.GetContainer(Constants.SqlProviderId);
+				sqlContainer.Register<ProfilerStandIn, IQueryProfiler>();
+				sqlContainer.Register<ProfilerControlStandIn, IQueryProfilerControl>();
+
+				IDataConnectionSupport connection = MonitorFiles.Connect(dataFile);
+				connection.Open();
+				var document = new SqlMonitorDocument("Monitor - standin");
+				var controller = new PerformanceMonitorController(ServiceManager.GetContainer(Constants.SqlProviderId), connection);
+				document.Initialize(controller);
+				var monitorControl = (MonitorControl)document.CreateViewControl(document.Views[0]);
+				using (Form form = new Form { Size = new Size(1600, 1000), Text = document.Moniker })
+				{
+					monitorControl.Dock = DockStyle.Fill;
+					form.Controls.Add(monitorControl);
+					form.Show(main);
+					try
+					{
+						Assert.Equal(new[] { "Overview", "Data I/O", "Databases", "Wait Stats", "Top Queries", "Sessions", "Backup History" },
+							MonitorGuiHost.FindAll<TabMarkerControl>(monitorControl).Select(m => m.Text).ToArray());
+
+						// The Waiting Tasks tile shows the file's value; the CPU chart has a series per pool.
+						Label waitingTasks = MonitorGuiHost.Find<Label>(monitorControl, "lbValue_overviewWaitingTasks");
+						Assert.True(MonitorGuiHost.WaitFor(() => waitingTasks.Text == "7"), waitingTasks.Text + "; queries logged: " + MonitorFiles.CountInLog(dataFile, "/* PMID_WAIT_TASKS */"));
+						ChartControl cpuChart = MonitorGuiHost.Find<ChartControl>(monitorControl, "chartControl_cpuUtilChartGroup");
+						Assert.True(MonitorGuiHost.WaitFor(() => cpuChart.Series.Count == 2));
+						Assert.Equal(new[] { "default", "internal" }, cpuChart.Series.Select(s => s.Name).ToArray());
+						Label transactions = MonitorGuiHost.Find<Label>(monitorControl, "lbValue_overviewTransactions");
+						Assert.True(MonitorGuiHost.WaitFor(() => transactions.Text == "30"), transactions.Text);
+						Label connections = MonitorGuiHost.Find<Label>(monitorControl, "lbValue_overviewConnections");
+						Assert.True(MonitorGuiHost.WaitFor(() => connections.Text == "12/40"), connections.Text);
+
+						// The drive selector lists all disks and each drive; choosing C: shows its read latency.
+						ComboBox drives = MonitorGuiHost.Find<ComboBox>(monitorControl, "cbSelector_hddChartGroup");
+						Assert.True(MonitorGuiHost.WaitFor(() => drives.Items.Count == 3));
+						Assert.Equal(new object[] { "All disks", "D:", "C:" }, drives.Items.Cast<object>().ToArray());
+						drives.SelectedIndex = 2;
+						Label readLatency = MonitorGuiHost.Find<Label>(monitorControl, "lbValue_overviewReadLatency");
+						Assert.True(MonitorGuiHost.WaitFor(() => readLatency.Text == 2.5.ToString()), readLatency.Text);
+						drives.SelectedIndex = 0;
+						MonitorGuiHost.WaitFor(() => false, 1500);
+						Rectangle bounds = form.RectangleToScreen(form.ClientRectangle);
+						using (Bitmap bitmap = new Bitmap(bounds.Width, bounds.Height))
+						{
+							using (Graphics graphics = Graphics.FromImage(bitmap))
+							{
+								graphics.CopyFromScreen(bounds.Location, Point.Empty, bounds.Size);
+							}
+							bitmap.Save(Screenshot, System.Drawing.Imaging.ImageFormat.Png);
+						}
+
+						// Activating Databases reads its metric and fills its grid.
+						monitorControl.ActiveDashboardIndex = 2;
+						GridControl databases = MonitorGuiHost.Find<GridControl>(monitorControl, "gcMain_databasesBoard");
+						Assert.True(MonitorGuiHost.WaitFor(() => databases.Rows.Count == 2));
+						Assert.Equal(1, MonitorFiles.CountInLog(dataFile, "/* PMID_DATABASES */"));
+
+						// F5 in the Wait Stats grid reads its metric again.
+						monitorControl.ActiveDashboardIndex = 3;
+						GridControl waitStats = MonitorGuiHost.Find<GridControl>(monitorControl, "gcMain_waitStatsBoard");
+						Assert.True(MonitorGuiHost.WaitFor(() => waitStats.Rows.Count == 2));
+						// A request still in flight would be dropped: let the first one end.
+						MonitorGuiHost.WaitFor(() => false, 300);
+						Assert.Equal(1, MonitorFiles.CountInLog(dataFile, "/* PMID_WAIT_STATS */"));
+						MonitorGuiHost.PressKey(waitStats, Keys.F5);
+						Assert.True(MonitorGuiHost.WaitFor(() => MonitorFiles.CountInLog(dataFile, "/* PMID_WAIT_STATS */") == 2));
+
+						// Focusing a Top Queries row shows that query's plan.
+						monitorControl.ActiveDashboardIndex = 4;
+						GridControl topQueries = MonitorGuiHost.Find<GridControl>(monitorControl, "gcMain_topQueriesGrid");
+						Assert.True(MonitorGuiHost.WaitFor(() => topQueries.Rows.Count == 2));
+						((GridView)topQueries.MainView).FocusedRowHandle = 1;
+						Assert.True(MonitorGuiHost.WaitFor(() => ProfilerStandIn.LastPlan != null && ProfilerStandIn.LastPlan.Contains("UPDATE dbo.Customers")));
+					}
+					finally
+					{
+						controller.Stop();
+					}
+				}
+			});
+			Assert.True(File.Exists(Screenshot));
+		}
+	}
+}

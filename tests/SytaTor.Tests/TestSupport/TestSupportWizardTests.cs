@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DatabaseServices;
+using Devart.Shell.Wizards;
+using Devart.SytaTor;
+using SytaTor.Tests.Gui;
+using Xunit;
+
+namespace SytaTor.Tests.TestSupport
+{
+	/// <summary>
+	/// The unit test support's wizards inside the GUI host (under Xvfb), on the SQL Server
+	/// stand-in, driven through their pages as a user would: the input page's action button,
+	/// then Finish on the finish page. Each wizard's launcher checks the licence first, which
+	/// refuses in this build, so the tests make the wizard as the launcher does after that check.
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class TestSupportWizardTests
+	{
+		private static IDataConnectionSupport Connect(string dataFile)
+		{
+			IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, TestSupportFiles.ConnectionString(dataFile))).ConnectionSupport;
+			connection.Open();
+			return connection;
+		}
+
+		/// <summary>
+		/// Executes the wizard while a timer presses its buttons: the action (Next) button of an
+		/// input page once it is enabled, Finish on the finish page (after a screenshot of the
+		/// form to shot, when given). On first sight of an input page, enter types the user's input
+		/// into it. The pages passed are recorded.
+		/// </summary>
+		private static WizardResult Drive(WizardBase wizard, List<string> pages, string shot = null, Action<WizardPage> enter = null)
+		{
+			DateTime started = DateTime.Now;
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				WizardForm form = Application.OpenForms.OfType<WizardForm>().FirstOrDefault();
+				if (form == null)
+				{
+					return;
+				}
+				if ((DateTime.Now - started).TotalSeconds > 40)
+				{
+					form.Close();
+					return;
+				}
+				WizardPage page = form.CurrentPage;
+				System.IO.File.AppendAllText("/tmp/w/drive.log", wizard.GetType().Name + " " + (page == null ? "null" : page.GetType().Name) + " exec=" + wizard.IsExecuting + "\n");
+				if (page == null)
+				{
+					return;
+				}
+				if (pages.Count == 0 || pages[pages.Count - 1] != page.GetType().Name)
+				{
+					pages.Add(page.GetType().Name);
+					if (enter != null && !(page is ProgressPage) && !(page is FinishPage))
+					{
+						enter(page);
+						return;
+					}
+				}
+				Button next = (Button)form.Controls.Find("btNext", true)[0];
+				Button finish = (Button)form.Controls.Find("btFinish", true)[0];
+				if (page is FinishPage)
+				{
+					if (finish.Enabled)
+					{
+						if (shot != null)
+						{
+							using (var bitmap = new System.Drawing.Bitmap(form.Width, form.Height))
+							{
+								form.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, form.Width, form.Height));
+								bitmap.Save(shot, ImageFormat.Png);
+							}
+						}
+						finish.PerformClick();
+					}
+				}
+				else if (!(page is ProgressPage) && next.Visible && next.Enabled)
+				{
+					next.PerformClick();
+				}
+				else if (!(page is ProgressPage) && !next.Visible && finish.Enabled)
+				{
+					finish.PerformClick();
+				}
+			};
+			timer.Start();
+			try
+			{
+				return wizard.Execute();
+			}
+			finally
+			{
+				timer.Stop();
+				timer.Dispose();
+			}
+		}
+
+		private static T Create<T>(params object[] args)
+		{
+			return (T)Activator.CreateInstance(typeof(T), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, args, null);
+		}
+
+		[Fact]
+		public void InstallWizardInstallsTheFrameworkThroughItsPages()
+		{
+			string dataFile = TestSupportFiles.Copy("testsupport.standin");
+			WizardResult result = null;
+			var pages = new List<string>();
+
+			GuiHostRunner.Run(mainWindow =>
+			{
+				var wizard = Create<TestFrameworkInstallWizard>();
+				wizard.ConnectionSupport = Connect(dataFile);
+				wizard.Database = "SampleDb";
+				result = Drive(wizard, pages, Path.Combine(Path.GetDirectoryName(dataFile), "install-wizard.png"));
+			});
+
+			Assert.Equal(WizardResultState.Successful, result.State);
+			Assert.Contains(ScriptLoader.FrameworkVersion.ToString(), result.Description);
+			Assert.Equal(new[] { "TestFrameworkTargetPage", "FinishPage" }, new[] { pages.First(), pages.Last() });
+			List<string> log = TestSupportFiles.ReadLog(dataFile);
+			Assert.Contains(log, c => c.StartsWith("CREATE PROCEDURE tSQLt.RunWithXmlResults", StringComparison.Ordinal));
+		}
+
+		[Fact]
+		public void UninstallWizardRunsTheUninstallScriptAtOnce()
+		{
+			string dataFile = TestSupportFiles.Copy("testsupport.standin");
+			WizardResult result = null;
+			var pages = new List<string>();
+
+			GuiHostRunner.Run(mainWindow =>
+			{
+				result = Drive(new UninstallTestFrameworkWizard(Connect(dataFile), "SampleDb"), pages);
+			});
+
+			Assert.Equal(WizardResultState.Successful, result.State);
+			Assert.Equal(new[] { "ProgressPage", "FinishPage" }, new[] { pages.First(), pages.Last() });
+			Assert.Contains(TestSupportFiles.ReadLog(dataFile), c => c.Contains("DROP SCHEMA tSQLt;"));
+		}
+
+		[Fact]
+		public void SampleDatabaseWizardCreatesTheDatabaseThenItsTests()
+		{
+			string dataFile = TestSupportFiles.Copy("testsupport.standin");
+			WizardResult result = null;
+			var pages = new List<string>();
+
+			GuiHostRunner.Run(mainWindow =>
+			{
+				result = Drive(new InstallSampleDatabaseWizard { ConnectionSupport = Connect(dataFile) }, pages);
+			});
+
+			Assert.Equal(WizardResultState.Successful, result.State);
+			Assert.Equal(new[] { "InstallSampleDatabaseTargetPage", "FinishPage" }, new[] { pages.First(), pages.Last() });
+			List<string> log = TestSupportFiles.ReadLog(dataFile);
+			int header = log.FindIndex(c => c.Contains("CREATE DATABASE tSQLt_Example;"));
+			Assert.True(header >= 0);
+			Assert.True(log.FindIndex(c => c.Contains("CREATE PROCEDURE SampleTests.[test AddNumbers subtracts]")) > header);
+		}
+
+		[Fact]
+		public void AddTestWizardCreatesTheClassAndTheTest()
+		{
+			string dataFile = TestSupportFiles.Copy("testsupport.standin");
+			WizardResult result = null;
+			var pages = new List<string>();
+
+			GuiHostRunner.Run(mainWindow =>
+			{
+				var wizard = Create<AddNewTestWizard>(Connect(dataFile), "SampleDb", "NewTests");
+				result = Drive(wizard, pages, null, page => page.Controls.Find("teTestName", true)[0].Text = "it works");
+			});
+
+			Assert.Equal(WizardResultState.Successful, result.State);
+			Assert.Equal(new[] { "AddTestPage", "FinishPage" }, new[] { pages.First(), pages.Last() });
+			List<string> log = TestSupportFiles.ReadLog(dataFile);
+			Assert.Contains("IF SCHEMA_ID(N'NewTests') IS NULL EXEC tSQLt.NewTestClass @ClassName=N'NewTests';", log);
+			Assert.Contains(log, c => c.Contains("CREATE PROCEDURE [NewTests].[test it works]"));
+		}
+	}
+}
