@@ -5,9 +5,9 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
-using DevExpress.Utils.Controls;
 
 using Devart.SytaTor.Utils;
+using Devart.SytaTor.SqlServer;
 using Devart.Shell;
 using Devart.Shell.Controls;
 using Devart.Shell.Wizards;

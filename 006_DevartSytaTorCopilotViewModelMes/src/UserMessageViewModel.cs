@@ -22,9 +22,8 @@ namespace Devart.SytaTor.Copilot.ViewModel.Message
 		{
 			get
 			{
-				// An empty formatter result counts as uncached, so Format runs again on every
-				// read.
-				if (string.IsNullOrEmpty(formattedContent))
+				// The formatter's output is kept until Reset, an empty one as well.
+				if (formattedContent == null)
 				{
 					if (String.IsNullOrEmpty(Text) || !ContainsCode())
 					{
@@ -41,12 +40,13 @@ namespace Devart.SytaTor.Copilot.ViewModel.Message
 		public override void Reset()
 		{
 			formattedContent = null;
+			containsCode = null;
 			base.Reset();
 		}
 
 		private bool ContainsCode()
 		{
-			// The backtick check is computed once and kept; Reset does not clear it.
+			// The backtick check is computed once and kept until Reset.
 			return (this.containsCode ?? (this.containsCode = new bool?(Text.Contains("`")))).Value;
 		}
 	}

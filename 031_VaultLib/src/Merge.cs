@@ -180,8 +180,7 @@ namespace VaultLib
 
 		public void output_conflict(int original_start, int original_length, int modified_start, int modified_length, int latest_start, int latest_length, svn_diff_t resolved_diff)
 		{
-			// When enabled, the resolved form is written first, followed by the full conflict
-			// block.
+			// When enabled, only the resolved form is written.
 			if (resolved_diff != null && _baton.display_resolved_conflicts)
 			{
 				try
@@ -192,11 +191,12 @@ namespace VaultLib
 				{
 					throw;
 				}
+				return;
 			}
 
 			try
 			{
-				_baton.output_file.WriteLine(_baton.conflict_modified);
+				file_output_marker(_baton.conflict_modified);
 			}
 			catch (Exception ex)
 			{
@@ -209,7 +209,7 @@ namespace VaultLib
             {
                 try
                 {
-                    _baton.output_file.WriteLine(_baton.conflict_original);
+                    file_output_marker(_baton.conflict_original);
                 }
                 catch (Exception ex)
                 {
@@ -221,7 +221,7 @@ namespace VaultLib
 			
             try
 			{
-				_baton.output_file.WriteLine(_baton.conflict_separator);
+				file_output_marker(_baton.conflict_separator);
 			}
 			catch (Exception ex)
 			{
@@ -232,11 +232,28 @@ namespace VaultLib
 
 			try
 			{
-				_baton.output_file.WriteLine(_baton.conflict_latest);
+				file_output_marker(_baton.conflict_latest);
 			}
 			catch (Exception ex)
 			{
 				throw new Exception("error writing file", ex);
+			}
+		}
+
+		/// <summary>
+		/// Writes a conflict marker line the way file_output_line writes lines: the newline goes
+		/// before it.
+		/// </summary>
+		void file_output_marker(string marker)
+		{
+			if (_wrote_to_output_file)
+			{
+				_baton.output_file.Write("{0}{1}", _baton.EOL, marker);
+			}
+			else
+			{
+				_baton.output_file.Write("{0}", marker);
+				_wrote_to_output_file = true;
 			}
 		}
 

@@ -95,8 +95,7 @@ namespace VaultLib
 			if(isset)
 				bw.Write(_strUserLogin);
 
-			// Raw ticks are written with no UTC conversion, yet Read applies ToLocalTime to them.
-			bw.Write(_dtModDate.Ticks);
+			bw.Write(_dtModDate.ToUniversalDateTime().Ticks);
 
 			isset = (_strLabel != null);
 			bw.Write(isset);

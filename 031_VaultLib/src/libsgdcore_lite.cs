@@ -1267,7 +1267,10 @@ namespace VaultLib
 			length1 = hunk.m_length[(int)svn_diff_datasource_e.svn_diff_datasource_modified];
 			length2 = hunk.m_length[(int)svn_diff_datasource_e.svn_diff_datasource_latest];
 
-			lcs_list = lcs_end;
+			if (lcs_list == null)
+				lcs_list = lcs_end;
+			else
+				lcs_list.next = lcs_end;
 			while (true)
 			{
 				// Any gap before the next common run becomes a conflict piece; offset1 and offset2
@@ -1304,7 +1307,7 @@ namespace VaultLib
 				offset2 = (int)lcs_list.position[(int)svn_diff_val_e.svn_diff_val_modified].offset;
 
 				svn_diff_t resolved = new svn_diff_t();
-				resolved.type = type_e.type_common;
+				resolved.type = type_e.type_diff_common;
 				resolved.m_start[(int)svn_diff_datasource_e.svn_diff_datasource_original] = hunk.m_start[(int)svn_diff_datasource_e.svn_diff_datasource_original];
 				resolved.m_length[(int)svn_diff_datasource_e.svn_diff_datasource_original] = hunk.m_length[(int)svn_diff_datasource_e.svn_diff_datasource_original];
 				resolved.m_start[(int)svn_diff_datasource_e.svn_diff_datasource_modified] = offset1 - 1;

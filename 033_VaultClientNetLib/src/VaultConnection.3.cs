@@ -15,7 +15,6 @@ using Microsoft.Win32;
 
 using System.Web.Services.Protocols;
 
-using DragnetLib;
 using VaultLib;
 using VaultClientNetLib.ClientService;
 using Resources = VaultClientNetLib.Resources;
@@ -26,6 +25,11 @@ namespace VaultClientNetLib
 {
 	public partial class VaultConnection
 	{
+        /// <summary>
+        /// Told the percentage done of a download.
+        /// </summary>
+        public delegate void ProgressUpdateFunc(int percent);
+
         /// <summary>
         /// Read Download File From Stream
         /// VaultFile has been downloaded from the server and saved to disk in multiple packets.

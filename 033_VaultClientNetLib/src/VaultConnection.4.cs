@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Web;
-using Resources;
+using VaultClientNetLib.Resources;
 using System.Reflection;
 namespace VaultClientNetLib
 {

@@ -5,13 +5,6 @@ namespace VaultClientNetLib
 {
     public partial class VaultConnection
     {
-        /// <summary>
-        /// Both proxies start null; every method calls CheckLoggedIn before using them, and the
-        /// admin methods use _adminService while deleted items, favorites, watchers and user e-mail
-        /// use _clientService.
-        /// </summary>
-        protected ClientService.VaultService	_clientService	= null;
-        protected AdminService.VaultAdminService    _adminService   = null;
 
         /// <summary>
         /// Adds the rights in the right field

@@ -3,11 +3,9 @@ using System.Reflection;
 using System.Net;
 using VaultLib;
 
-using VaultClientNetLib.Properties;
 using Resources = VaultClientNetLib.Resources;
 using System.Xml.Serialization;
 using VaultClientNetLib.ClientService;
-using VaultClientNetLib.Utility;
 
 namespace VaultClientNetLib
 {

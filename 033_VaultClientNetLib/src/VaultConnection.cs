@@ -64,7 +64,7 @@ namespace VaultClientNetLib
         protected string _strUserLogin;
         protected string _strPassword;
         protected string _strURLBase;
-		private BugTrackingApp _bugApp = null;
+		private BugTrackingApp _bugApp;
 		private static string _machineIDString = null;	// Used to identify this machine when requesting compute server resources.
 
 		/// <summary>
@@ -1053,13 +1053,13 @@ namespace VaultClientNetLib
                         // service's proxy, so ResetProxy and AssignProxyCredentials must run
                         // before this point to take effect.
                         _adminService.Proxy = _clientService.Proxy;
-                        _adminService.GetPublicKey(out baExponent, out baModulus);
+                        _adminService.GetPublicKey(ref baModulus, ref baExponent);
                         break;
                     case AccessLevelType.Client:
-                        _clientService.GetPublicKey(out baExponent, out baModulus);
+                        _clientService.GetPublicKey(ref baModulus, ref baExponent);
                         break;
                     case AccessLevelType.PluginWebService:
-                        _clientService.GetPublicKey(out baExponent, out baModulus);
+                        _clientService.GetPublicKey(ref baModulus, ref baExponent);
                         break;
                 }
             }
@@ -1090,7 +1090,7 @@ namespace VaultClientNetLib
                     case AccessLevelType.Admin:
                         // The admin login result is discarded, so Login returns 0 for Admin access
                         // and the server's result only for Client and PluginWebService.
-                        this._adminService.Login(strMachineID, false, strUserLogin, strEncryptedPassword, strPositionVector, out strAuthToken);
+                        this._adminService.Login(strMachineID, false, strUserLogin, strEncryptedPassword, strPositionVector, ref strAuthToken);
                         break;
                     case AccessLevelType.Client:
                         newLoginResult = this._clientService.Login(strMachineID, false, strUserLogin, strEncryptedPassword, strPositionVector, out strAuthToken);

@@ -14,6 +14,10 @@ namespace Devart.Shell
 		/// <summary>
 		/// The target does not handle the command; the next target is asked.
 		/// </summary>
-		NotSupported
+		NotSupported,
+		/// <summary>
+		/// The handler handled the command (a status handler: it set the command's state).
+		/// </summary>
+		Handled
 	}
 }

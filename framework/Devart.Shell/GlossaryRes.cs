@@ -12,5 +12,13 @@ namespace Devart.Shell
 		public static string Database { get { return "Database"; } }
 
 		public static string User { get { return "User"; } }
+
+		public static string YesButton { get { return "Yes"; } }
+
+		public static string NoButton { get { return "No"; } }
+
+		public static string IgnoreButton { get { return "Ignore"; } }
+
+		public static string Design { get { return "Design"; } }
 	}
 }

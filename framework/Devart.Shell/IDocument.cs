@@ -10,5 +10,11 @@ namespace Devart.Shell
 		/// for the document name it.
 		/// </summary>
 		string Moniker { get; }
+
+		/// <summary>
+		/// The document's window once the host made one (IWindowsService.CreateDocumentWindow);
+		/// null before.
+		/// </summary>
+		IWindow Window { get; }
 	}
 }

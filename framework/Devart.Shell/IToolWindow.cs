@@ -3,7 +3,7 @@ namespace Devart.Shell
 	/// <summary>
 	/// A tool window of the host.
 	/// </summary>
-	public interface IToolWindow
+	public interface IToolWindow : IWindow
 	{
 		void Show();
 

@@ -17,5 +17,10 @@ namespace Devart.Shell
 		/// The owner of the dialogs modules show: the main window.
 		/// </summary>
 		System.Windows.Forms.IWin32Window DialogOwner { get; }
+
+		/// <summary>
+		/// Shows the document in a tab of the main window's document area and returns its window.
+		/// </summary>
+		IToolWindow CreateDocumentWindow(IDocument document);
 	}
 }

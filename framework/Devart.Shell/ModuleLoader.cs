@@ -77,6 +77,18 @@ namespace Devart.Shell
 			get { return userSettingsProviders; }
 		}
 
+		/// <summary>
+		/// Whether a [Module] of the id was started (and is not detached).
+		/// </summary>
+		public bool IsModuleRegistered(Guid moduleId)
+		{
+			return modules.Any(m =>
+			{
+				ModuleAttribute attribute = (ModuleAttribute)Attribute.GetCustomAttribute(m.GetType(), typeof(ModuleAttribute), false);
+				return attribute != null && attribute.Id == moduleId;
+			});
+		}
+
 		public void Load()
 		{
 			exports.AddRange(GetExports().Where(IsAvailable));

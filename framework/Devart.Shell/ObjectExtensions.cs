@@ -18,5 +18,15 @@ namespace Devart.Shell
 				disposable.Dispose();
 			}
 		}
+
+		/// <summary>
+		/// The function's result for the object when it is a T; defaultValue otherwise.
+		/// </summary>
+		public static TResult ReturnIfImplements<T, TResult>(this object value, Func<T, TResult> function, TResult defaultValue)
+			where T : class
+		{
+			T implementation = value as T;
+			return implementation != null ? function(implementation) : defaultValue;
+		}
 	}
 }

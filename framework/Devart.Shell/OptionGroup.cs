@@ -84,6 +84,16 @@ namespace Devart.Shell
 		}
 
 		/// <summary>
+		/// The default value of the option; null when it has none.
+		/// </summary>
+		public object GetDefaultValue(string name)
+		{
+			GetOption(name);
+			object value;
+			return defaults.TryGetValue(name, out value) ? value : null;
+		}
+
+		/// <summary>
 		/// Sets every option that has a default value to it.
 		/// </summary>
 		public virtual void SetDefaults()

@@ -154,6 +154,38 @@ namespace Devart.Shell
 		}
 
 		/// <summary>
+		/// The wait cursor; null in the command-line host.
+		/// </summary>
+		public static IWaitService Wait
+		{
+			get { return GetService<IWaitService>(); }
+		}
+
+		/// <summary>
+		/// The started modules; null in the command-line host.
+		/// </summary>
+		public static IModulesService Modules
+		{
+			get { return GetService<IModulesService>(); }
+		}
+
+		/// <summary>
+		/// The modules' commands; null in the command-line host.
+		/// </summary>
+		public static ICommandsService Commands
+		{
+			get { return GetService<ICommandsService>(); }
+		}
+
+		/// <summary>
+		/// The open documents; null in the command-line host.
+		/// </summary>
+		public static IDocumentsService Documents
+		{
+			get { return GetService<IDocumentsService>(); }
+		}
+
+		/// <summary>
 		/// The shell's images; null in the command-line host.
 		/// </summary>
 		public static IImageRepository Images

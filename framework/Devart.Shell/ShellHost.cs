@@ -14,12 +14,13 @@ namespace Devart.Shell
 	/// window closes. Closing raises Closing (a handler may keep the window open), then the
 	/// modules are detached.
 	/// </summary>
-	public class ShellHost : IShellService, IDisposable
+	public class ShellHost : IShellService, IModulesService, IDisposable
 	{
 		private readonly ShellInitParameters parameters;
 		private ModuleLoader loader;
 		private OptionsService options;
 		private MainForm mainForm;
+		private CommandRouter router;
 
 		public ShellHost(ShellInitParameters parameters)
 		{
@@ -82,10 +83,18 @@ namespace Devart.Shell
 			ServiceManager.RegisterService(typeof(IStatusBarService), mainForm);
 			ServiceManager.RegisterService(typeof(IOutputService), mainForm);
 			ServiceManager.RegisterService(typeof(IMessagesService), new MessagesService(() => mainForm, () => ProductName));
-			ServiceManager.RegisterService(typeof(IWindowsService), new WindowsService(mainForm, () => loader != null ? loader.Exports : Enumerable.Empty<Type>()));
+			WindowsService windows = new WindowsService(mainForm, () => loader != null ? loader.Exports : Enumerable.Empty<Type>());
+			ServiceManager.RegisterService(typeof(IWindowsService), windows);
+			ServiceManager.RegisterService(typeof(IDocumentsService), new DocumentsService(() => loader != null ? loader.Exports : Enumerable.Empty<Type>(), windows));
 			ServiceManager.RegisterService(typeof(IImageRepository), new ImageService());
 			ServiceManager.RegisterService(typeof(IVisualStyleService), new VisualStyleService());
 			ServiceManager.RegisterService(typeof(IAsyncOperationsService), new AsyncOperationsService(mainForm));
+			ServiceManager.RegisterService(typeof(IErrorListService), new ErrorListService(mainForm));
+			ServiceManager.RegisterService(typeof(ITextEditorsService), new TextEditorsService());
+			ServiceManager.RegisterService(typeof(ICommandBarsService), new CommandBarsService(() => router));
+			ServiceManager.RegisterService(typeof(ICommandsService), new CommandsService(() => router));
+			ServiceManager.RegisterService(typeof(IWaitService), new WaitService());
+			ServiceManager.RegisterService(typeof(IModulesService), this);
 			InitializeFeatures(ServiceManager.Features);
 
 			loader = new ModuleLoader(AppDomain.CurrentDomain.BaseDirectory, options);
@@ -96,7 +105,8 @@ namespace Devart.Shell
 			{
 				mainForm.Icon = ProductInfo.Icon;
 			}
-			mainForm.BuildMenus(new CommandRouter(loader.Commands.Commands, loader.ShellIntegration.CommandTargets));
+			router = new CommandRouter(loader.Commands.Commands, loader.ShellIntegration.CommandTargets);
+			mainForm.BuildMenus(router);
 			mainForm.OptionsRequested += delegate { ShowOptions(null); };
 			mainForm.FormClosing += OnMainFormClosing;
 			mainForm.FormClosed += delegate { DetachModules(); };
@@ -122,6 +132,11 @@ namespace Devart.Shell
 				dialog.SelectPage(pagePath);
 				dialog.ShowDialog(mainForm);
 			}
+		}
+
+		public bool IsModuleRegistered(Guid moduleId)
+		{
+			return loader != null && loader.IsModuleRegistered(moduleId);
 		}
 
 		private void OnMainFormClosing(object sender, FormClosingEventArgs e)

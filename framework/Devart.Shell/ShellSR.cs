@@ -71,6 +71,10 @@ namespace Devart.Shell
 
 		public static string YesButton { get { return "&Yes"; } }
 
+		public static string OpenFileDialogCaption { get { return "Open"; } }
+
 		public static string NoButton { get { return "&No"; } }
+
+		public static string NoDocumentFactory { get { return "No document factory makes the document '{0}'."; } }
 	}
 }

@@ -8,6 +8,11 @@ namespace Devart.Shell
 		/// <summary>
 		/// A SQL editor.
 		/// </summary>
-		Sql
+		Sql,
+
+		/// <summary>
+		/// A code editor for script text (before/after scripts of a synchronization).
+		/// </summary>
+		Scintilla
 	}
 }

@@ -5,6 +5,14 @@ namespace Devart.SytaTor
 	/// </summary>
 	public static class CompareSR
 	{
+		public static string DataSynchronizationOptions_BackupPath { get { return "Back up the target database to {0}"; } }
+
+		public static string DataSynchronizationOption_BackupExtension { get { return "Append {0} to the backup file name"; } }
+
+		public static string DataSynchronizationOption_BackupExtensionName { get { return "Backup file name suffix"; } }
+
+		public static string IncludeUseDatabase { get { return "Include USE <database>"; } }
+
 		public static string FileFilterCSV { get { return "CSV files (*.csv)|*.csv|All files (*.*)|*.*"; } }
 	}
 }

@@ -13,6 +13,8 @@ namespace Devart.SytaTor
 
 		public static string CommandLineProvider_TestSupportOperationDescription { get { return "Runs tSQLt unit tests of a database and writes their results to a report."; } }
 
+		public static string CommandLineProvider_DocumenterOperationDescription { get { return "Writes the documentation of databases (HTML, Markdown or PDF) from a connection or a documenter project."; } }
+
 		public static string ErrorCodesNoUnitTests { get { return "The tSQLt framework is not installed or there are no tests to run"; } }
 
 		public static string ErrorCodesExecutionError { get { return "Installing, uninstalling or running the tests failed"; } }

@@ -14,6 +14,8 @@ namespace Devart.SytaTor
 
 		public event EventHandler<ConnectionEventArgs> ConnectionRemoved;
 
+		public event EventHandler<ConnectionsRemovingEventArgs> ConnectionRemoving;
+
 		/// <summary>
 		/// The connections in the order they were added.
 		/// </summary>
@@ -38,6 +40,12 @@ namespace Devart.SytaTor
 
 		public void RemoveConnection(IDataConnection connection)
 		{
+			ConnectionsRemovingEventArgs removing = new ConnectionsRemovingEventArgs(new[] { connection });
+			ConnectionRemoving?.Invoke(this, removing);
+			if (removing.Cancel)
+			{
+				return;
+			}
 			bool removed;
 			lock (connections)
 			{

@@ -24,6 +24,11 @@ namespace Devart.SytaTor
 		public static readonly DbObjectType Synonym = new DbObjectType("Synonym");
 		public static readonly DbObjectType Index = new DbObjectType("Index");
 		public static readonly DbObjectType Column = new DbObjectType("Column");
+		public static readonly DbObjectType Sequence = new DbObjectType("Sequence");
+		/// <summary>
+		/// A type name that names no known type (what the Copilot's converter answers for it).
+		/// </summary>
+		public static readonly DbObjectType Unknown = new DbObjectType("Unknown");
 
 		private readonly long mask;
 		private readonly string name;

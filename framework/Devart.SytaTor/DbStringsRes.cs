@@ -5,6 +5,10 @@ namespace Devart.SytaTor
 	/// </summary>
 	public static class DbStringsRes
 	{
+		public static string DataOption_InsertCommitAfter { get { return "Commit after (rows)"; } }
+
+		public static string DataOption_InsertCommit { get { return "Commit after every {0} rows"; } }
+
 		public static string FinishPage_Description { get { return "The result of the operation."; } }
 
 		public static string SqlFileFilter { get { return "SQL files (*.sql)|*.sql|All files (*.*)|*.*"; } }

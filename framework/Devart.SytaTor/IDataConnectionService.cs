@@ -13,6 +13,11 @@ namespace Devart.SytaTor
 		event EventHandler<ConnectionEventArgs> ConnectionRemoved;
 
 		/// <summary>
+		/// Raised before connections are taken out of the list; a handler may cancel the removal.
+		/// </summary>
+		event EventHandler<ConnectionsRemovingEventArgs> ConnectionRemoving;
+
+		/// <summary>
 		/// The connection new work of the provider goes to; null when there is none.
 		/// </summary>
 		IDataConnection GetDefaultConnection(Guid provider);

@@ -19,6 +19,11 @@ namespace Devart.SytaTor
 
 		IDataConnectionModel DataConnectionModel { get; }
 
+		/// <summary>
+		/// Gives the saved credentials that the connection string leaves out.
+		/// </summary>
+		IAuthenticationProvider AuthenticationProvider { get; }
+
 		string ConnectionString { get; }
 
 		/// <summary>

@@ -5,6 +5,8 @@ namespace Devart.SytaTor
 	/// </summary>
 	public static class SR
 	{
+		public static string GenerateScriptOptionPage { get { return "Generate Scripts"; } }
+
 		public static string FinishPage_Caption { get { return "Finish"; } }
 
 		public static string Password { get { return "Password"; } }

@@ -8,5 +8,9 @@ namespace Devart.SytaTor
 		public static string IndexManager { get { return "Index Manager"; } }
 
 		public static string SelectDatabases { get { return "Select databases"; } }
+
+		public static string ConnectionIsUsedInDocument { get { return "The connection is used in the document '{0}'."; } }
+
+		public static string ContinueRemovingConnection { get { return "The document will be closed. Continue removing the connection?"; } }
 	}
 }

@@ -29,16 +29,7 @@ namespace Devart.SytaTor.Copilot.SqlServer
 				       {
 					       typeof(IocModuleRegistration),
 					       typeof(SqlServerCopilotModule),
-					       typeof(View.SqlServerCopilotToolWindow),
-					       typeof(global::Devart.SytaTor.DatabaseDiagram.AiAssistantContext),
-					       typeof(global::Devart.SytaTor.DatabaseDiagram.DefaultShortcuts),
-					       typeof(global::Devart.SytaTor.DatabaseDiagram.MSSMSShortcuts),
-					       typeof(global::Devart.SytaTor.DatabaseDiagram.BdsShortcuts),
-					       typeof(global::Devart.SytaTor.DatabaseDiagram.OracleSqlDeveloperShortcuts),
-					       typeof(global::Devart.SytaTor.DatabaseDiagram.Vc6Shortcuts),
-					       typeof(global::Devart.SytaTor.DatabaseDiagram.SqlNavigatorShortcuts),
-					       typeof(global::Devart.SytaTor.DatabaseDiagram.ToadShortcuts),
-					       typeof(global::Devart.SytaTor.DatabaseDiagram.EclipseShortcuts)
+					       typeof(View.SqlServerCopilotToolWindow)
 				       };
 		}
 	}
@@ -62,7 +53,7 @@ namespace Devart.SytaTor.Copilot.SqlServer
 			builder.RegisterSingletone<global::Devart.SytaTor.Copilot.Data.AiAssistantClientFactory, global::Devart.SytaTor.Copilot.Data.AiAssistantClientFactory>();
 			builder.RegisterSingletone<MetadataProvider, global::Devart.SytaTor.Copilot.Metadata.ICopilotMetadataProvider>();
 			builder.RegisterSingletone<CopilotToolsProvider, global::Devart.SytaTor.Copilot.Data.ICopilotToolsProvider>();
-			builder.RegisterSingletone<global::Devart.SytaTor.Copilot.Metadata.DeclarationFormatter, global::Devart.SytaTor.Copilot.Metadata.IDeclarationFormatter>();
+			builder.RegisterSingletone<DeclarationFormatter, global::Devart.SytaTor.Copilot.Metadata.IDeclarationFormatter>();
 			builder.RegisterSingletone<DbObjectTypeConverter, global::Devart.SytaTor.Copilot.Metadata.IDbObjectTypeConverter>();
 			builder.RegisterSingletone<global::Devart.SytaTor.Copilot.Data.Prompts.PromptStorage, global::Devart.SytaTor.Copilot.Data.Prompts.PromptStorage>();
 			builder.RegisterSingletone<DefaultNameMapFactory, global::Devart.SytaTor.Copilot.Metadata.IDefaultNameMapFactory>();

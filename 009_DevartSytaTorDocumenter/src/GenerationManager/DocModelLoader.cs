@@ -117,6 +117,8 @@ namespace Devart.SytaTor.Documenter.GenerationManager
 				session.Built.Add(model);
 				BuildMembers(session, source.Model, (DocModel)model, true);
 				BuildDependencies(session);
+				if (session.Container.IsRegistered<DependeciesBuilder>())
+					session.Container.Resolve<DependeciesBuilder>(session.Container).Build(model);
 				ApplyCheckedNodes((DocModel)model, checkedNodes);
 			}
 			catch (Exception ex)

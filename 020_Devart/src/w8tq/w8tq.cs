@@ -7,6 +7,7 @@ using Devart.SytaTor;
 using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.UI.Presenters;
 using Devart.Shell;
+using Devart.Shell.Common.OptionGroup;
 using Devart.Shell.Integration.Interfaces;
 
 namespace w8tq
@@ -85,7 +86,10 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 	{
 		public IEnumerable<Type> GetExports()
 		{
-			return new Type[] {typeof(w8tq.y8tX), typeof(w8tq.w8tg), typeof(IocModuleRegistration), typeof(SqlExecuteScriptModule), typeof(SqlSchemaToolsModule), typeof(SqlGenerateScriptsAsOptionsGroup), typeof(w8tq.SqlGenerateScriptsWizardOptionsGroup), typeof(w8tq.d8xG), typeof(w8tq.l8xm), typeof(w8tq.o8xn)};
+			// SqlExecuteScriptModule and SqlSchemaToolsModule are not in the list: the first is left out
+			// of the build (its ExecuteScriptModule base is not written yet) and the second exists
+			// nowhere yet. d8xG, l8xm and o8xn match nothing.
+			return new Type[] {typeof(SqlGenerateScriptOptionsAsOptionProvider), typeof(SqlGenerateScriptOptionsProvider), typeof(IocModuleRegistration), typeof(SqlGenerateScriptsAsOptionsGroup), typeof(w8tq.SqlGenerateScriptsWizardOptionsGroup)};
 		}
 	}
 
@@ -94,24 +98,32 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 	{
 		public void Register(IIocContainerBuilder builder)
 		{
-			builder.Register<SqlRestore, Devart.SytaTor.Interfaces.SchemaTools.IRestore>();
-			builder.Register<w8tq.N8xL, Devart.SytaTor.Interfaces.SchemaTools.ISchemaExport>();
-			builder.Register<SchemaExportTemplate, Devart.SytaTor.Interfaces.SchemaTools.ISchemaExportTemplate>();
-			builder.Register<Devart.SytaTor.SchemaTools.SqlServer.Wizards.SqlExecuteScriptWizard, ExecuteScriptWizard>();
-			builder.Register<ExecuteCmdEditorBuilder, ExecuteCmdEditorBuilder>();
-			builder.Register<w8tq.C8xs, Devart.SytaTor.SchemaTools.Wizards.ViewModels.ExecuteScriptConnectionViewModelBase>();
+			// Not registered while their types are not written: SqlRestore (IRestore),
+			// SqlServerSchemaExport (ISchemaExport, left out of the build with its SchemaExport base),
+			// SchemaExportTemplate, SqlExecuteScriptWizard (ExecuteScriptWizard),
+			// ExecuteCmdEditorBuilder, ExecuteScriptConnectionViewModel (left out of the build),
+			// ExecuteCommandLineGenerator, ExecuteCommandLineParameters, RunScriptOnMultipleTargetView,
+			// RunScriptViewPresenter, RunScriptViewModel, SchemaImportCommandLineGenerator,
+			// SchemaImportCmdEditorBuilder, SchemaImportCmdEditorModel and
+			// SchemaExportCommandLineGenerator.
+			//builder.Register<SqlRestore, Devart.SytaTor.Interfaces.SchemaTools.IRestore>();
+			//builder.Register<SqlServerSchemaExport, Devart.SytaTor.Interfaces.SchemaTools.ISchemaExport>();
+			//builder.Register<SchemaExportTemplate, Devart.SytaTor.Interfaces.SchemaTools.ISchemaExportTemplate>();
+			//builder.Register<Devart.SytaTor.SchemaTools.SqlServer.Wizards.SqlExecuteScriptWizard, ExecuteScriptWizard>();
+			//builder.Register<ExecuteCmdEditorBuilder, ExecuteCmdEditorBuilder>();
+			//builder.Register<Devart.SytaTor.SchemaTools.SqlServer.Wizards.ViewModels.ExecuteScriptConnectionViewModel, Devart.SytaTor.SchemaTools.Wizards.ViewModels.ExecuteScriptConnectionViewModelBase>();
 			// Named registrations let the execute generator and parameters be resolved by these
 			// exact keys, apart from other implementations of the same base types.
-			builder.Register<ExecuteCommandLineGenerator, BaseCommandLineGenerator>("ExecuteCommandLineGenerator");
-			builder.Register<ExecuteCommandLineParameters, BaseCommandLineParameters>("ExecuteCommandLineParameters");
-			builder.Register<Devart.SytaTor.SchemaTools.Views.RunScriptOnMultipleTargetView, IRunScriptView>();
-			builder.Register<RunScriptViewPresenter, IRunScriptViewPresenter>();
-			builder.Register<RunScriptViewModel, IRunScriptViewModel>();
+			//builder.Register<ExecuteCommandLineGenerator, BaseCommandLineGenerator>("ExecuteCommandLineGenerator");
+			//builder.Register<ExecuteCommandLineParameters, BaseCommandLineParameters>("ExecuteCommandLineParameters");
+			//builder.Register<Devart.SytaTor.SchemaTools.Views.RunScriptOnMultipleTargetView, IRunScriptView>();
+			//builder.Register<RunScriptViewPresenter, IRunScriptViewPresenter>();
+			//builder.Register<RunScriptViewModel, IRunScriptViewModel>();
 			builder.Register<SqlSchemaExportCmdEditorBuilder, SchemaExportCmdEditorBuilder>();
-			builder.Register<SchemaImportCommandLineGenerator, SchemaImportCommandLineGenerator>();
-			builder.Register<SchemaImportCmdEditorBuilder, SchemaImportCmdEditorBuilder>();
-			builder.Register<SchemaImportCmdEditorModel, SchemaImportCmdEditorModel>();
-			builder.Register<w8tq.v8tK, SchemaExportCommandLineGenerator>();
+			//builder.Register<SchemaImportCommandLineGenerator, SchemaImportCommandLineGenerator>();
+			//builder.Register<SchemaImportCmdEditorBuilder, SchemaImportCmdEditorBuilder>();
+			//builder.Register<SchemaImportCmdEditorModel, SchemaImportCmdEditorModel>();
+			//builder.Register<SchemaExportCommandLineGenerator, SchemaExportCommandLineGenerator>();
 		}
 	}
 
@@ -121,6 +133,7 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 	{
 		public SqlGenerateScriptsAsOptionsGroup()
 		{
+			optionGroup = "SqlServerGenerateScriptAs";
 		}
 
 		[PersistentAttribute]

@@ -1,5 +1,6 @@
 using System;
 using Devart.SytaTor;
+using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.SourceControl;
 
 namespace Ks

@@ -4,6 +4,7 @@ using Devart.SytaTor.SqlServer.Trace.Template;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
 	/// <summary>
 	/// Represents the action used within the session.
 	/// </summary>
@@ -23,7 +24,7 @@ namespace GDzv
 		/// <param name="event">The <see cref="DsQG"/> that is mapped to this instance.</param>
 		/// <param name="column">The <see cref="gsQl"/> that is mapped to this instance.</param>
 		/// <param name="formatter">The formatter of the displayed names.</param>
-		public ActionData(DsQG @event, gsQl column, Yso9 formatter)
+		public ActionData(SessionEvent @event, EventColumn column, Yso9 formatter)
 		{
 			Argument.VerifyNotNull(@event, "e");
 			Argument.VerifyNotNull(column, "column");
@@ -34,7 +35,7 @@ namespace GDzv
 			source = @event;
 			// The column type comes from the column and not from the event; one event can produce
 			// several entries, one for each column.
-			columnType = column.hsQh();
+			columnType = column.Type;
 			name = column.Name;
 
 			Event = formatter.jsoY(@event.Name);
@@ -48,13 +49,13 @@ namespace GDzv
 		/// </summary>
 		/// <param name="action">The <see cref="UsCi"/> that is mapped to this instance.</param>
 		/// <param name="formatter">The formatter of the displayed names.</param>
-		public ActionData(UsCi action, Yso9 formatter)
+		public ActionData(EventAction action, Yso9 formatter)
 		{
 			Argument.VerifyNotNull(action, "act");
 			Argument.VerifyNotNull(formatter, "formatter");
 
 			source = action;
-			columnType = action.hsCc();
+			columnType = action.Type;
 			name = action.Name;
 
 			// Every entry built from an action shares this fixed event label, which groups them
@@ -102,7 +103,7 @@ namespace GDzv
 		public bool IsGlobalField()
 		{
 			// True only for entries made by the action constructor.
-			return source is UsCi;
+			return source is EventAction;
 		}
 
 		/// <summary>
@@ -134,7 +135,7 @@ namespace GDzv
 		/// </summary>
 		public string GetEventDescription()
 		{
-			DsQG dsQG = source as DsQG;
+			SessionEvent dsQG = source as SessionEvent;
 			// Entries built from actions have no event, so they return an empty string instead of
 			// null.
 			return dsQG == null ? string.Empty : dsQG.Description;
@@ -155,7 +156,7 @@ namespace GDzv
 
 			// Entries made from actions pass null here and so never match, even when comparing two
 			// such entries with each other.
-			return MatchesEvent(data.source as DsQG);
+			return MatchesEvent(data.source as SessionEvent);
 		}
 
 		/// <summary>
@@ -166,7 +167,7 @@ namespace GDzv
 		/// <see langword="true"/> if this <see cref="ActionData"/> corresponds to the passed <see cref="DsQG"/> (i.e. represent the same action); 
 		/// otherwise, <see langword="false"/>.
 		/// </returns>
-		public bool MatchesEvent(DsQG @event)
+		public bool MatchesEvent(SessionEvent @event)
 		{
 			if (@event == null)
 				return false;
@@ -175,7 +176,7 @@ namespace GDzv
 			if (source == @event)
 				return true;
 
-			DsQG dsQG = source as DsQG;
+			SessionEvent dsQG = source as SessionEvent;
 			if (dsQG == null)
 				return false;
 
@@ -190,17 +191,17 @@ namespace GDzv
 		/// <see langword="true"/> if this <see cref="ActionData"/> corresponds to the passed <see cref="UsCi"/> (i.e. represent the same action); 
 		/// otherwise, <see langword="false"/>.
 		/// </returns>
-		public bool MatchesAction(UsCi action)
+		public bool MatchesAction(EventAction action)
 		{
 			if (action == null)
 				return false;
 
-			// When the source is a DsQG the cast below gives null and the result is false, so
+			// When the source is a SessionEvent the cast below gives null and the result is false, so
 			// entries built from events never match an action.
 			if (source == action)
 				return true;
 
-			UsCi dsQG = source as UsCi;
+			EventAction dsQG = source as EventAction;
 			if (dsQG == null)
 				return false;
 

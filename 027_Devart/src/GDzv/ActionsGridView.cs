@@ -5,6 +5,7 @@ using DevExpress.XtraGrid.Views.Base;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
 	/// <summary>
 	/// Represents the customized <see cref="CustomGridView"/> with added scroller to scroll the another control during selecting rows within 
 	/// source grid.

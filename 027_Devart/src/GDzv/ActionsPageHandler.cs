@@ -14,19 +14,20 @@ using Devart.Shell.Wizards;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
 	/// <summary>
 	/// Handles page logic for the action list with reading from the secondary connection.
 	/// </summary>
 	internal class ActionsPageHandler
 	{
-		private asd2 presenter;
+		private TraceModel presenter;
 		private IDataConnectionSupport connectionSupport;
 
 		private BackgroundWorker worker;
-		private asow actionsView;
+		private IWizardActionPage actionsView;
 		private IList<MyAction> actions;
 
-		public ActionsPageHandler(asd2 presenter)
+		public ActionsPageHandler(TraceModel presenter)
 		{
 			Argument.VerifyNotNull(presenter, "presenter");
 
@@ -43,7 +44,7 @@ namespace GDzv
 		/// <summary>
 		/// Gets or sets the listview binded with actions.
 		/// </summary>
-		public asow ActionsView
+		public IWizardActionPage ActionsView
 		{
 			get { return actionsView; }
 			set { actionsView = value; }
@@ -65,7 +66,7 @@ namespace GDzv
 		{
 			// Loaded means non-empty and read through the connection the presenter currently
 			// returns; a changed connection counts as not loaded.
-			return Actions.Count > 0 && presenter.osBC() == connectionSupport;
+			return Actions.Count > 0 && presenter.Connection == connectionSupport;
 		}
 
 		/// <summary>
@@ -83,12 +84,12 @@ namespace GDzv
 				ActionsView.BeginWait();
 				// Paging is held off with false until the worker completes, and the completion
 				// handler passes true only on success.
-				presenter.Tsdb(false);
+				presenter.SetNextEnabled(false);
 				worker.RunWorkerAsync();
 				return;
 			}
 
-			presenter.Tsdb(true);
+			presenter.SetNextEnabled(true);
 			ActionsView.OnReady();
 		}
 
@@ -99,7 +100,7 @@ namespace GDzv
 		{
 			// The opposite of AreActionsLoaded: reload when the connection changed or nothing has
 			// been read yet.
-			return presenter.osBC() != connectionSupport || Actions.Count == 0;
+			return presenter.Connection != connectionSupport || Actions.Count == 0;
 		}
 
 		/// <summary>
@@ -107,7 +108,7 @@ namespace GDzv
 		/// </summary>
 		public bool CanMoveNext()
 		{
-			if (!presenter.wsde().CsLU("Actions"))
+			if (!presenter.Engine.HasPageView("Actions"))
 				return false;
 
 			if (worker.IsBusy)
@@ -167,12 +168,12 @@ namespace GDzv
 			// Both branches clear the checks before applying a template, so choices made earlier
 			// are replaced, not merged. Template actions with no matching server action are
 			// skipped.
-			if (presenter.tsB0())
+			if (presenter.UseTemplate)
 			{
 				// Profile events - do uncheck all and check the events corresponding to the new template.
 
 				UncheckAll();
-				foreach (var action in ((ProfilerTemplate)presenter.WsBH().tsYw()).Session.Actions)
+				foreach (var action in ((ProfilerTemplate)presenter.Properties.tsYw()).Session.Actions)
 				{
 					var myEvent = FindAction(action);
 					if (myEvent != null)
@@ -183,7 +184,7 @@ namespace GDzv
 			{
 				// Trace events - uncheck all and check the events of the current template, if there is one.
 
-				var template = presenter.WsBH().JsYZ();
+				var template = presenter.Properties.JsYZ();
 				// With no current template the existing checks are kept unchanged.
 				if (template != null)
 				{
@@ -209,13 +210,13 @@ namespace GDzv
 
 			if (e.Error == null)
 			{
-				presenter.Tsdb(true);
+				presenter.SetNextEnabled(true);
 				ActionsView.OnReady();
 			}
 			else
 			{
 				// On failure Tsdb stays false, so the page cannot move on until a reload succeeds.
-				presenter.osdi(ActionsView, e.Error);
+				presenter.ShowError(ActionsView, e.Error);
 			}
 		}
 
@@ -235,29 +236,29 @@ namespace GDzv
 
 			Actions.Clear();
 
-			var readActions = new Isog(connectionSupport);
+			var readActions = new ExtendedEventsHelper(connectionSupport);
 
 			if (!connectionSupport.IsOpen)
 				connectionSupport.Open();
 
-			foreach (var action in readActions.Jsof().OrderBy(v => v.Name))
+			foreach (var action in readActions.GetActions().OrderBy(v => v.Name))
 			{
-				Actions.Add(new MyAction(action, presenter.rsBl()));
+				Actions.Add(new MyAction(action, presenter.Environment));
 			}
 
 
 			// No report is built when there is no template or when Fs3j returns 1; the null
 			// builder then skips every warning through the ?. calls.
-			StringBuilder sb = presenter.WsBH().tsYw() == null || presenter.WsBH().tsYw().Fs3j() == 1 ? null : new StringBuilder();
+			StringBuilder sb = presenter.Properties.tsYw() == null || presenter.Properties.tsYw().Fs3j() == 1 ? null : new StringBuilder();
 			// Restores checked state.
 			foreach (MyAction action in checkedActions)
 			{
-				// Old and new objects differ, so matching goes through UsCi equality rather than
+				// Old and new objects differ, so matching goes through EventAction equality rather than
 				// reference identity.
-				var checkedAction = Actions.FirstOrDefault(v => v.MatchesAction((UsCi)action));
+				var checkedAction = Actions.FirstOrDefault(v => v.MatchesAction((EventAction)action));
 				if (checkedAction == null)
 				{
-					sb?.AppendLine("The " + ((UsCi)action).jsCS() + " action not found.");
+					sb?.AppendLine("The " + ((EventAction)action).jsCS() + " action not found.");
 					continue;
 				}
 
@@ -267,12 +268,12 @@ namespace GDzv
 			// The warning appears only when at least one earlier choice was not found among the
 			// newly read actions.
 			if (sb?.Length > 0)
-				ServiceManager.Messages.ShowWarning(presenter.wsde().Window, sb.ToString());
+				ServiceManager.Messages.ShowWarning(presenter.Engine.Window, sb.ToString());
 		}
 
 		private void OnWorkerDoWork(object sender, DoWorkEventArgs e)
 		{
-			LoadActions(presenter.osBC());
+			LoadActions(presenter.Connection);
 			// Cancellation is only checked after the load has run completely, so CancelAsync does
 			// not stop reading early; it only makes the completion handler skip its work.
 			e.Cancel = ((BackgroundWorker)sender).CancellationPending;

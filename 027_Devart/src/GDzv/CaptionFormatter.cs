@@ -1,5 +1,6 @@
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
     using System;
     using System.Linq;
     using System.Text;
@@ -79,7 +80,7 @@ namespace GDzv
             {"ar", "availability replica"},
             {"dyn", "dynamically"},
             {"logrec", "log record"},
-            {"perf", "perfomance"},
+            {"perf", "performance"},
             {"oiblob", "online index build lob"},
             {"vlfheader", "vlf header"},
             {"ondisk", "on disk"},
@@ -167,14 +168,12 @@ namespace GDzv
             }
             int oldLen = word.Length;
             int wordStart = sIndex;
-            for (int i = 0, n = sIndex; i < sLen; i++, n++)
+            for (int n = sIndex; n < sIndex + sLen; n++)
             {
                 if (Char.IsUpper(word[n]))
                 {
                     int next = n + 1;
-                    // next is an absolute position but sLen is a length, so this comparison acts
-                    // as an absolute bound only when sIndex is 0.
-                    if (next < sLen && Char.IsUpper(word[next]))
+                    if (next < sIndex + sLen && Char.IsUpper(word[next]))
                     {
                         if (n > 0 && Char.IsLower(word[n - 1]) && Char.IsLetter(word[n - 1]))
                         {
@@ -184,16 +183,16 @@ namespace GDzv
                             wordStart = n + 1;
                         }
                         next++;
-                        while (next < sLen && Char.IsUpper(word[next]))
+                        while (next < sIndex + sLen && Char.IsUpper(word[next]))
                         {
                             n = next;
                             next++;
                         }
                         // A run of capitals followed by a letter keeps its last capital for the
                         // next word, so "XMLData" becomes "XML Data".
-                        if (next < sLen && Char.IsLetter(word[next]))
+                        if (next < sIndex + sLen && Char.IsLetter(word[next]))
                         {
-                            word.Insert(next, ' ');
+                            word.Insert(n, ' ');
                             sLen++;
                             ReplaceWord(word, wordStart, n - wordStart);
                             wordStart = n + 1;

@@ -1,7 +1,9 @@
 using System.Xml;
 using Devart.SytaTor;
 using Devart.SytaTor.Utils;
+using Devart.SytaTor.UI;
 using Devart.Shell;
+using Devart.SytaTor.SqlServer.Trace;
 namespace GDzv;
 internal class ConnectionXmlHelper
 {

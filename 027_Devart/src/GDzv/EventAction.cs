@@ -1,4 +1,5 @@
 namespace GDzv {
+using Devart.SytaTor.SqlServer.Trace;
 using System;
 using System.Diagnostics;
 using System.Text;
@@ -25,7 +26,7 @@ internal class EventAction : IEquatable<EventAction>
 	internal EventAction(XmlAction data)
 	{
 		Argument.VerifyNotNull(data, "data");
-		Devart.Guard.ArgumentNotNullOrEmpty(data.PackageName, "data.PackageName");
+		Devart.Shell.Guard.ArgumentNotNullOrEmpty(data.PackageName, "data.PackageName");
 
 		this.ModuleId = data.ModuleId;
 		this.PackageName = data.PackageName;

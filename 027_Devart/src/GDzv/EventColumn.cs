@@ -1,4 +1,5 @@
 namespace GDzv {
+using Devart.SytaTor.SqlServer.Trace;
 using System;
 using System.Data;
 using System.Diagnostics;
@@ -27,7 +28,7 @@ internal class EventColumn : IPredicateDeclaration
 	internal EventColumn(XmlEventColumn data)
 	{
 		Argument.VerifyNotNull(data, "data");
-		Devart.Guard.ArgumentNotNullOrEmpty(data.Name, "data.Name");
+		Devart.Shell.Guard.ArgumentNotNullOrEmpty(data.Name, "data.Name");
 
 		this.Name = data.Name;
 

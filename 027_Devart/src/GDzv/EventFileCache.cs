@@ -9,6 +9,7 @@ using Devart.Shell.Common.Utils;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
   /// <summary>
   /// Stores event records in a package with a data part and a parallel offsets part of 8-byte
   /// positions, so a record can be read by index without scanning. The data part starts with a
@@ -48,7 +49,23 @@ namespace GDzv
       set { _writeMode = value; }
     }
 
-    public void Add(csl2 data)
+    /// <summary>
+    /// Gets whether the cached trace has the actions column.
+    /// </summary>
+    public bool GetActionsSupported()
+    {
+      return _actionsSupported;
+    }
+
+    /// <summary>
+    /// Sets whether the cached trace has the actions column.
+    /// </summary>
+    public void SetActionsSupported(bool value)
+    {
+      _actionsSupported = value;
+    }
+
+    public void Add(TraceRecord data)
     {
       Argument.VerifyNotNull(data, "data");
       try
@@ -61,10 +78,10 @@ namespace GDzv
           long offset = _dataStream.Length;
           // Write the event node.
           // The first byte is an Event.IsValid property.
-          byte[] buffer = BitConverter.GetBytes(data.DslZ());
+          byte[] buffer = BitConverter.GetBytes(data.IsTraceMark());
           _dataStream.Write(buffer, 0, buffer.Length);
           // Then there is a Xml length.
-          byte[] xml = Encoding.UTF8.GetBytes(data.wslU());
+          byte[] xml = Encoding.UTF8.GetBytes(data.GetXmlData());
           // The length prefix is 4 bytes, so a record is 1 + 4 + XML bytes; a 100-byte XML takes
           // 105 bytes.
           byte[] size = BitConverter.GetBytes(xml.Length);
@@ -83,7 +100,7 @@ namespace GDzv
       }
     }
 
-    public csl2 Read(int index)
+    public TraceRecord Read(int index)
     {
       try
       {
@@ -106,7 +123,7 @@ namespace GDzv
 
           var xml = new byte[length];
           _dataStream.Read(xml, 0, length);
-          return new csl2(Encoding.UTF8.GetString(xml), isValid);
+          return new TraceRecord(Encoding.UTF8.GetString(xml), isValid);
         }
       }
       catch (Exception e)
@@ -329,5 +346,6 @@ namespace GDzv
     private int _skip;
     private Guid _id;
     private bool _writeMode;
+    private bool _actionsSupported;
   }
 }

@@ -1,5 +1,6 @@
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
     using System;
     using System.Data;
     using System.Diagnostics;
@@ -24,7 +25,7 @@ namespace GDzv
 
         private string query;
 
-        public EventFileTargetReader(SqlConnection connection, Is08 target, string sessionAddress)
+        public EventFileTargetReader(SqlConnection connection, HeaderTarget target, string sessionAddress)
         {
             if (string.IsNullOrEmpty(sessionAddress))
             {
@@ -51,7 +52,7 @@ namespace GDzv
             // Cleared first so that a failed or empty read leaves the reader in the "not read"
             // state.
             this.targetData = null;
-            Ssop.Gsou(this.connection, this.query, delegate (IDataReader reader)
+            SqlQueryHelper.ExecuteReader(this.connection, this.query, delegate (IDataReader reader)
             {
                 if (reader.Read())
                 {

@@ -1,4 +1,5 @@
 namespace GDzv {
+using Devart.SytaTor.SqlServer.Trace;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -20,7 +21,7 @@ internal partial class EventSession
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private IEnumerable<EventAction> actions;
 	private string name;
-	private Is08 target;
+	private HeaderTarget target;
 	private string address;
 
 	public EventSession(IEnumerable<SessionEvent> events, IEnumerable<EventAction> actions)
@@ -53,7 +54,7 @@ internal partial class EventSession
 		get { return this.actions; }
 	}
 
-	internal Is08 Target
+	internal HeaderTarget Target
 	{
 		get { return this.target; }
 		private set { this.target = value; }

@@ -5,10 +5,11 @@ using Devart.SytaTor.SqlServer.Trace.Template;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
     sealed class EventsListItem : IComparable
     {
         bool check;
-        readonly DmvEvent e;
+        readonly SessionEvent e;
         readonly string name;
         readonly string systemName;
         readonly string keyword;
@@ -18,18 +19,18 @@ namespace GDzv
         /// event test for it first.
         /// </summary>
         public static EventsListItem All = new EventsListItem();
-        public EventsListItem(DmvEvent e, EventFormatter formatter)
+        public EventsListItem(SessionEvent e, Yso9 formatter)
         {
             Argument.VerifyNotNull(e, "e");
             Argument.VerifyNotNull(formatter, "formatter");
             this.e = e;
-            this.name = formatter.FormatName(this.e.Name);
+            this.name = formatter.jsoY(this.e.Name);
             this.systemName = this.e.Name;
             // Events without a keyword are grouped under "General".
             if (String.IsNullOrEmpty(this.e.Keyword))
                 this.keyword = "General";
             else
-                this.keyword = formatter.FormatName(this.e.Keyword);
+                this.keyword = formatter.jsoY(this.e.Keyword);
             this.channel = this.e.Channel;
 	}
         /// <summary>
@@ -66,7 +67,7 @@ namespace GDzv
         /// <summary>
         /// Gives the wrapped event, or null for a null item; the sentinel also yields null.
         /// </summary>
-        public static explicit operator DmvEvent(EventsListItem item)
+        public static explicit operator SessionEvent(EventsListItem item)
         {
             return item == null ? null : item.e;
         }
@@ -85,18 +86,18 @@ namespace GDzv
         {
             // A custom event must also come from the same module; built-in events are matched on
             // package and system name only.
-            if (e.IsCustomEvent && !String.Equals(evt.Package.ModuleId,GetModuleId(),StringComparison.Ordinal))
+            if (e.HasModuleId && !String.Equals(evt.Package.ModuleId,GetModuleId(),StringComparison.Ordinal))
                 return false;
             if (!String.Equals(evt.Package.Name, GetPackageName(), StringComparison.Ordinal))
                 return false;
             return String.Equals(evt.Name, this.systemName, StringComparison.Ordinal);
         }
 
-        public bool IsSameEvent(DmvEvent evt)
+        public bool IsSameEvent(SessionEvent evt)
         {
-            if (e.IsCustomEvent && !String.Equals(evt.GetPackage().GetModuleId(), GetModuleId(), StringComparison.Ordinal))
+            if (e.HasModuleId && !String.Equals(evt.Package.ModuleId, GetModuleId(), StringComparison.Ordinal))
                 return false;
-            if (!String.Equals(evt.GetPackage().Name, GetPackageName(), StringComparison.Ordinal))
+            if (!String.Equals(evt.Package.Name, GetPackageName(), StringComparison.Ordinal))
                 return false;
             return String.Equals(evt.Name, this.systemName, StringComparison.Ordinal);
         }
@@ -106,7 +107,7 @@ namespace GDzv
         /// </summary>
         public bool IsSameEvent(EventsListItem evt)
         {
-            return IsSameEvent((DmvEvent)evt);
+            return IsSameEvent((SessionEvent)evt);
         }
 
         public override string ToString()
@@ -122,14 +123,14 @@ namespace GDzv
         private string GetPackageName()
         {
             if (this == All) return String.Empty;
-            return e.GetPackage().Name;
+            return e.Package.Name;
         }
         private string GetModuleId()
         {
             // The sentinel returns null here but an empty string from GetPackageName, and ordinal
             // equality treats the two differently.
             if (this == All) return null;
-            return e.GetPackage().GetModuleId();
+            return e.Package.ModuleId;
         }
     }
 }

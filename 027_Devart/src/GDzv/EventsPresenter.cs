@@ -7,21 +7,22 @@ using System.Text;
 using Devart.ComponentModel;
 using Devart.SytaTor;
 using Devart.SytaTor.SqlServer.Trace.Template;
-using Devart.Shell.ServiceManager;
+using Devart.Shell;
 using Devart.Shell.Wizards;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
     sealed class EventsPresenter : INotifyPropertyChanged
     {
-        readonly WizardPresenter presenter;
+        readonly TraceModel presenter;
         IDataConnectionSupport connectionSupport;
         readonly BackgroundWorker worker;
         bool showOnlyCheckedEvents;
         EventGroup eventGroup;
         bool dataObtained;
         PropertyChangedEventHandler propertyChanged;
-        EventsBrowser loadingPage;
+        IWizardActionPage loadingPage;
         IList<EventsListItem> events;
         #region INotifyPropertyChanged Members
 
@@ -33,7 +34,7 @@ namespace GDzv
         #endregion
 
         #region Public Members
-        public EventsPresenter(WizardPresenter presenter)
+        public EventsPresenter(TraceModel presenter)
         {
             Argument.VerifyNotNull(presenter, "presenter");
             this.presenter = presenter;
@@ -44,12 +45,12 @@ namespace GDzv
             this.dataObtained = false;
         }
 
-        public EventsBrowser GetBrowser()
+        public IWizardActionPage GetBrowser()
         {
             return this.loadingPage;
         }
 
-        public void SetBrowser(EventsBrowser browserElement)
+        public void SetBrowser(IWizardActionPage browserElement)
         {
             this.loadingPage = browserElement;
         }
@@ -236,7 +237,7 @@ namespace GDzv
             // The connection is stored here so later calls can tell whether the wizard has
             // switched connections since this load.
             this.connectionSupport = connectionSupport;
-            EventDumper gatherer = new EventDumper(this.connectionSupport);
+            ExtendedEventsHelper gatherer = new ExtendedEventsHelper(this.connectionSupport);
             if (!this.connectionSupport.IsOpen)
                 this.connectionSupport.Open();
             // Ticked items are captured before the list is cleared, because the reload replaces
@@ -244,7 +245,7 @@ namespace GDzv
             var checkedItems = (this.Events.Where(e => e.Checked)).ToArray();
             var list = this.Events;
             list.Clear();
-            foreach (DmvEvent e in gatherer.Dump())
+            foreach (SessionEvent e in gatherer.Dump())
             {
                 list.Add(new EventsListItem(e, this.presenter.GetEventFormatter()));
             }
@@ -253,7 +254,7 @@ namespace GDzv
             StringBuilder builder = this.eventGroup == null || this.eventGroup.GetCount() == 1 ? null : new StringBuilder();
             foreach (EventsListItem item in checkedItems)
             {
-                var evt = (DmvEvent)item;
+                var evt = (SessionEvent)item;
                 // Matching is by package, name and, for custom events, module id, not by
                 // reference, since the reloaded items are new objects.
                 var foundItem = list.FirstOrDefault(e => e.IsSameEvent(evt));

@@ -2,16 +2,17 @@ using Devart.ComponentModel;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
   /// <summary>
   /// Pairs a comparator with its formatted display name.
   /// </summary>
   internal class FilterComparatorItem
   {
-    private SsVM comparator;
+    private PredicateComparator comparator;
 
     public string Name { get; private set; }
 
-    public FilterComparatorItem(SsVM comparator, Yso9 formatter)
+    public FilterComparatorItem(PredicateComparator comparator, Yso9 formatter)
     {
       Argument.VerifyNotNull(comparator, nameof (comparator));
       this.comparator = comparator;
@@ -23,13 +24,13 @@ namespace GDzv
     /// <summary>
     /// A null item throws NullReferenceException here, unlike the source casts, which return null.
     /// </summary>
-    public static explicit operator SsVM(FilterComparatorItem item) => item.comparator;
+    public static explicit operator PredicateComparator(FilterComparatorItem item) => item.comparator;
 
     /// <summary>
     /// When this returns false the comparator has no value type of its own.
     /// </summary>
-    public bool HasValueType() => this.comparator.QsVk() != (zs0i) null;
+    public bool HasValueType() => this.comparator.Type != (zs0i) null;
 
-    public zs0i GetValueType() => this.comparator.QsVk();
+    public zs0i GetValueType() => this.comparator.Type;
   }
 }

@@ -2,6 +2,7 @@ using Devart.SytaTor.SqlServer.Trace.Filter;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
   internal class FilterItem
   {
     /// <summary>
@@ -12,7 +13,7 @@ namespace GDzv
 
     public FilterOperatorItem Operator { get; set; }
 
-    public csHP Event { get; set; }
+    public EventsListItem Event { get; set; }
 
     public FilterSourceItem Source { get; set; }
 

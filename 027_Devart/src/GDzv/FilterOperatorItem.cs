@@ -5,6 +5,7 @@ using System;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
   /// <summary>
   /// Empty is a shared instance with no operator, recognised by reference. Its stored operatorName
   /// is the enum's default value, so casting Empty yields that value.
@@ -53,7 +54,7 @@ namespace GDzv
     /// </summary>
     public static PredicateOperatorName Parse(string name)
     {
-      Guard.ArgumentNotNullOrEmpty(name, nameof (name));
+      Devart.Shell.Guard.ArgumentNotNullOrEmpty(name, nameof (name));
       if (string.Equals(name, "NOT", StringComparison.Ordinal))
         return PredicateOperatorName.Not;
       if (string.Equals(name, "AND", StringComparison.Ordinal))

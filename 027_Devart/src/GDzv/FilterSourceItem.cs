@@ -2,6 +2,7 @@ using Devart.ComponentModel;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
   /// <summary>
   /// Wraps either an event column or a predicate source. The explicit casts return null for the
   /// other kind or for a null item.
@@ -12,11 +13,11 @@ namespace GDzv
 
     public string Name { get; private set; }
 
-    public static explicit operator gsQl(FilterSourceItem sourceItem) => sourceItem == null ? (gsQl) null : sourceItem.item as gsQl;
+    public static explicit operator EventColumn(FilterSourceItem sourceItem) => sourceItem == null ? (EventColumn) null : sourceItem.item as EventColumn;
 
-    public static explicit operator IsVE(FilterSourceItem sourceItem) => sourceItem == null ? (IsVE) null : sourceItem.item as IsVE;
+    public static explicit operator PredicateSource(FilterSourceItem sourceItem) => sourceItem == null ? (PredicateSource) null : sourceItem.item as PredicateSource;
 
-    public FilterSourceItem(IsVE source, Yso9 formatter)
+    public FilterSourceItem(PredicateSource source, Yso9 formatter)
     {
       Argument.VerifyNotNull(source, nameof (source));
       Argument.VerifyNotNull(formatter, nameof (formatter));
@@ -26,7 +27,7 @@ namespace GDzv
       this.Name = formatter.jsoY(source.Name);
     }
 
-    public FilterSourceItem(gsQl column, Yso9 formatter)
+    public FilterSourceItem(EventColumn column, Yso9 formatter)
     {
       Argument.VerifyNotNull(column, nameof (column));
       Argument.VerifyNotNull(formatter, nameof (formatter));
@@ -41,8 +42,8 @@ namespace GDzv
     /// </summary>
     public zs0i GetValueType()
     {
-      gsQl column = this.item as gsQl;
-      return column != null ? column.hsQh() : this.item is IsVE source ? source.OsVX() : (zs0i) null;
+      EventColumn column = this.item as EventColumn;
+      return column != null ? column.Type : this.item is PredicateSource source ? source.Type : (zs0i) null;
     }
   }
 }

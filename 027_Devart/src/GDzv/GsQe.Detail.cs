@@ -6,8 +6,8 @@ using System.Diagnostics;
 using Devart.SytaTor.SqlServer.Trace;
 using Devart.Data.SqlServer;
 using Devart.SytaTor.Utils;
-using Snapshot = GDzv.nsoP;
-using Reader = GDzv.zs4d;
+using Snapshot = GDzv.TraceExtension;
+using Reader = GDzv.EventFileTargetReader;
 
 
 
@@ -22,7 +22,7 @@ internal class EventCollector
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private SqlConnection connection;
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
-	private List<wsTP> events;
+	private List<XEventInstance> events;
 	private Snapshot snapshot;
 	private Reader fileReader;
 
@@ -56,16 +56,16 @@ internal class EventCollector
 	public bool Read()
 	{
 		string name;
-		if (this.fileReader.Hs4B())
+		if (this.fileReader.Read())
 		{
-			this.snapshot.Hs4Q(this.fileReader.Es4V());
+			this.snapshot.SetDuration(this.fileReader.GetLoggedCount());
 
-			if (this.fileReader.ws4T(out name))
+			if (this.fileReader.TryGetFileName(out name))
 			{
-				this.snapshot.Ps4r(true);
+				this.snapshot.SetDurationInitialized(true);
 				if (!string.Equals(this.snapshot.Name, name, StringComparison.Ordinal))
 				{
-					this.snapshot.xsov();
+					this.snapshot.Reset();
 					this.snapshot.Name = name;
 				}
 			}
@@ -104,7 +104,7 @@ internal class EventCollector
 			return this.Read();
 		}
 
-		if (!this.snapshot.Us4m())
+		if (!this.snapshot.GetDurationModified())
 		{
 			return false;
 		}
@@ -114,7 +114,7 @@ internal class EventCollector
 			return true;
 		}
 
-		if (this.snapshot.Us4R())
+		if (this.snapshot.GetDurationInitialized())
 		{
 			return false;
 		}
@@ -126,17 +126,17 @@ internal class EventCollector
 		{
 			return false;
 		}
-		this.snapshot.xsov();
+		this.snapshot.Reset();
 		this.snapshot.Name = name;
-		if (this.fileReader.Hs4B())
+		if (this.fileReader.Read())
 		{
-			this.snapshot.Hs4Q(this.fileReader.Es4V());
+			this.snapshot.SetDuration(this.fileReader.GetLoggedCount());
 		}
 
 		return this.ReadEvents();
 	}
 
-	public IEnumerable<wsTP> GetEvents()
+	public IEnumerable<XEventInstance> GetEvents()
 	{
 		return this.events.AsReadOnly();
 	}
@@ -144,7 +144,7 @@ internal class EventCollector
 	private EventCollector(EventSession session)
 	{
 		this.session = session;
-		this.events = new List<wsTP>();
+		this.events = new List<XEventInstance>();
 		this.connection = session.Connection;
 	}
 
@@ -175,7 +175,7 @@ internal class EventCollector
 				"NULL",
 				"NULL");
 		}
-		else if (!this.snapshot.ds4l().HasValue)
+		else if (!this.snapshot.GetSize().HasValue)
 		{
 			query = string.Format(
 "SELECT\r\n  event_data,\r\n  file_name,\r\n  file_offset\r\nFROM sys.fn_xe_file_target_read_file(\r\n'{0}',\r\n'{1}*.xem',\r\n{2},\r\n{3})",
@@ -191,10 +191,10 @@ internal class EventCollector
 				EscapeLiteral(this.snapshot.Name),
 				EscapeLiteral(this.session.Target.FileName),
 				string.Format("'{0}'", EscapeLiteral(this.snapshot.Name)),
-				this.snapshot.ds4l());
+				this.snapshot.GetSize());
 		}
 
-		Ssop.Gsou(
+		SqlQueryHelper.ExecuteReader(
 			this.connection,
 			query,
 			delegate(IDataReader reader)
@@ -207,9 +207,9 @@ internal class EventCollector
 					do
 					{
 						this.events.Add(
-							wsTP.HsTv(reader["event_data"] as string, false));
+							XEventInstance.Parse(reader["event_data"] as string, false));
 						this.snapshot.Name = reader["file_name"] as string;
-						this.snapshot.ds4o(reader["file_offset"] as long?);
+						this.snapshot.SetSize(reader["file_offset"] as long?);
 					}
 					while (reader.Read());
 					hasRows = true;
@@ -235,7 +235,7 @@ internal class EventCollector
 			EscapeLiteral(this.session.Target.FileName),
 			EscapeLiteral(this.session.Target.FileName));
 
-		Ssop.Gsou(
+		SqlQueryHelper.ExecuteReader(
 			this.connection,
 			query,
 			delegate(IDataReader reader)

@@ -1,5 +1,6 @@
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
     using System.Collections;
     using Devart.Shell;
     using Devart.Shell.Common;

@@ -8,6 +8,7 @@ using Devart.SytaTor.SqlServer.Trace.UI;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
   /// <summary>
   /// Represents the page for common actions that can be performed with the current profiling session data.
   /// </summary>
@@ -16,7 +17,7 @@ namespace GDzv
     /// <summary>
     /// Specifies the wizard instance.
     /// </summary>
-    asd2 WizardPresenter { set; }
+    TraceModel TraceModel { set; }
 
     /// <summary>
     /// Occurs when this page was activated.

@@ -3,12 +3,13 @@ using Devart.SytaTor.SqlServer.Trace.Template;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
 	/// <summary>
 	/// Represents the xml action used within the session.
 	/// </summary>
 	internal class MyAction
 	{
-		private UsCi action;
+		private EventAction action;
 		private bool isChecked;
 		private string name;
 		private string description;
@@ -16,7 +17,7 @@ namespace GDzv
 		/// <summary>
 		/// Returns corresponding <see cref="UsCi"/> for this action.
 		/// </summary>
-		public static explicit operator UsCi(MyAction myAction)
+		public static explicit operator EventAction(MyAction myAction)
 		{
 			// Hands out the wrapped instance itself, so MatchesAction compares it with Equals
 			// against other wrappers.
@@ -28,7 +29,7 @@ namespace GDzv
 		/// </summary>
 		/// <param name="action">The <see cref="UsCi"/> that is mapped to this instance.</param>
 		/// <param name="formatter">The formatter of the displayed name.</param>
-		public MyAction(UsCi action, Yso9 formatter)
+		public MyAction(EventAction action, Yso9 formatter)
 		{
 			// The formatter is not checked here; a null formatter fails on the next line.
 			Argument.VerifyNotNull(action, "action");
@@ -85,7 +86,7 @@ namespace GDzv
 		/// </returns>
 		public bool MatchesXmlAction(XmlAction xmlAction)
 		{
-			return action.fsCq(xmlAction);
+			return action.Matches(xmlAction);
 		}
 
 		/// <summary>
@@ -96,9 +97,9 @@ namespace GDzv
 		/// <see langword="true"/> if <see cref="MyAction"/> corresponds to the passed <see cref="UsCi"/> (i.e. represent the same event); 
 		/// otherwise, <see langword="false"/>.
 		/// </returns>
-		public bool MatchesAction(UsCi other)
+		public bool MatchesAction(EventAction other)
 		{
-			// Depends on the Equals defined by UsCi, which lets actions from a new read match
+			// Depends on the Equals defined by EventAction, which lets actions from a new read match
 			// earlier ones.
 			return action.Equals(other);
 		}

@@ -4,7 +4,8 @@ using Devart.ComponentModel;
 using Devart.Data.SqlServer;
 using Devart.SytaTor.SqlServer.Trace.Filter;
 using Devart.SytaTor.SqlServer.Trace.Template;
-using static Devart.Guard;
+using static Devart.Shell.Guard;
+using Devart.SytaTor.SqlServer.Trace;
 namespace GDzv;
 /// <summary>
 /// Comparator used in a filter, either an infix operator or a package function.

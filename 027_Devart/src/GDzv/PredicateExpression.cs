@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using Devart.ComponentModel;
 using Devart.SytaTor.SqlServer.Trace.Filter;
+using Devart.SytaTor.SqlServer.Trace;
 namespace GDzv;
 /// <summary>
 /// Ordered list of predicates and operators that renders as one parenthesized filter clause; a
@@ -24,24 +25,24 @@ internal class PredicateExpression : IPredicateDeclaration, IEnumerable<IPredica
 	{
 		// A nested expression, like a column or source predicate, is only accepted at the start or
 		// directly after an operator.
-		if (items.Count > 0 && items.Last().GetType() != typeof(wsBq))
+		if (items.Count > 0 && items.Last().GetType() != typeof(PredicateBooleanOperator))
 		{
 			throw new ArgumentException("The predicate expression must follow the operator.");
 		}
 		items.Add(expression);
 		return this;
 	}
-	public PredicateExpression AddColumnPredicate(gsQl column, PredicateComparator comparator, object value)
+	public PredicateExpression AddColumnPredicate(EventColumn column, PredicateComparator comparator, object value)
 	{
-		return AppendColumnPredicate(column, comparator, new PredicateValue(value, column.hsQh()));
+		return AppendColumnPredicate(column, comparator, new PredicateValue(value, column.Type));
 	}
-	public PredicateExpression AddColumnPredicate(gsQl column, PredicateComparator comparator, string value)
+	public PredicateExpression AddColumnPredicate(EventColumn column, PredicateComparator comparator, string value)
 	{
-		return AppendColumnPredicate(column, comparator, new PredicateValue(value, column.hsQh()));
+		return AppendColumnPredicate(column, comparator, new PredicateValue(value, column.Type));
 	}
-	public PredicateExpression AddColumnPredicate(gsQl column, PredicateComparator comparator, int value)
+	public PredicateExpression AddColumnPredicate(EventColumn column, PredicateComparator comparator, int value)
 	{
-		return AppendColumnPredicate(column, comparator, new PredicateValue(value, column.hsQh()));
+		return AppendColumnPredicate(column, comparator, new PredicateValue(value, column.Type));
 	}
 	public PredicateExpression AddSourcePredicate(PredicateSource source, PredicateComparator comparator, object value)
 	{
@@ -60,7 +61,7 @@ internal class PredicateExpression : IPredicateDeclaration, IEnumerable<IPredica
 		// Two operators in a row are rejected, and only Not may open an empty expression.
 		if (items.Count > 0)
 		{
-			if (items.Last().GetType() == typeof(wsBq))
+			if (items.Last().GetType() == typeof(PredicateBooleanOperator))
 			{
 				throw new ArgumentException($"The '{operatorName}' operator can't follow the '{items.Last()}' operator. The '{operatorName}' operator must follow the predicate of expression.");
 			}
@@ -69,7 +70,7 @@ internal class PredicateExpression : IPredicateDeclaration, IEnumerable<IPredica
 		{
 			throw new ArgumentException($"The '{operatorName}' operator can not be first.");
 		}
-		items.Add(new wsBq(operatorName));
+		items.Add(new PredicateBooleanOperator(operatorName));
 		return this;
 	}
 	public IEnumerator<IPredicateDeclaration> GetEnumerator()
@@ -109,11 +110,18 @@ internal class PredicateExpression : IPredicateDeclaration, IEnumerable<IPredica
 		return stringBuilder.ToString();
 	}
 	/// <summary>
+	/// Removes every predicate and operator.
+	/// </summary>
+	internal void Clear()
+	{
+		items.Clear();
+	}
+	/// <summary>
 	/// Drops a dangling And/Or/Not so the rendered text does not end on an operator.
 	/// </summary>
 	internal void RemoveTrailingOperator()
 	{
-		if (items.Count > 0 && items.Last().GetType() == typeof(wsBq))
+		if (items.Count > 0 && items.Last().GetType() == typeof(PredicateBooleanOperator))
 		{
 			items.RemoveAt(items.Count - 1);
 		}
@@ -125,13 +133,13 @@ internal class PredicateExpression : IPredicateDeclaration, IEnumerable<IPredica
 	internal void AddDeclaration(IPredicateDeclaration predicate)
 	{
 		Argument.VerifyNotNull(predicate, "predicate");
-		if (!(predicate is wsBq operatorItem))
+		if (!(predicate is PredicateBooleanOperator operatorItem))
 		{
-			if (!(predicate is HsBb predicateItem))
+			if (!(predicate is ComparisonPredicateDeclaration predicateItem))
 			{
 				throw new InvalidCastException("The argument can only be operator or predicate.");
 			}
-			if (!(predicateItem.Source is gsQl dataSourceColumn))
+			if (!(predicateItem.Source is EventColumn dataSourceColumn))
 			{
 				if (!(predicateItem.Source is PredicateSource eventColumn))
 				{
@@ -149,29 +157,29 @@ internal class PredicateExpression : IPredicateDeclaration, IEnumerable<IPredica
 			AddOperator((PredicateOperatorName)operatorItem);
 		}
 	}
-	private PredicateExpression AppendColumnPredicate(gsQl column, PredicateComparator comparator, PredicateValue value)
+	private PredicateExpression AppendColumnPredicate(EventColumn column, PredicateComparator comparator, PredicateValue value)
 	{
-		if (items.Count > 0 && items.Last().GetType() != typeof(wsBq))
+		if (items.Count > 0 && items.Last().GetType() != typeof(PredicateBooleanOperator))
 		{
 			throw new ArgumentException("The predicate must follow the operator.");
 		}
 		// A comparator without a type accepts any column; a typed one needs a matching or
 		// convertible column type.
-		if (comparator.Type != null && !zs0i.gs0q(column.hsQh(), comparator.Type))
+		if (comparator.Type != null && !zs0i.gs0q(column.Type, comparator.Type))
 		{
 			throw new ArgumentException("The comparator and source column must have the same data type, and the data type of the source cannot be converted.");
 		}
 		// Only columns whose usage method is "data" can be filtered on.
-		if (column.QsQr() != "data")
+		if (column.ColumnType != "data")
 		{
 			throw new ArgumentException("The usage method of event column can be only 'data'.");
 		}
-		items.Add(new HsBb(column, comparator, value));
+		items.Add(new ComparisonPredicateDeclaration(column, comparator, value));
 		return this;
 	}
 	private PredicateExpression AppendSourcePredicate(PredicateSource source, PredicateComparator comparator, PredicateValue value)
 	{
-		if (items.Count > 0 && items.Last().GetType() != typeof(wsBq))
+		if (items.Count > 0 && items.Last().GetType() != typeof(PredicateBooleanOperator))
 		{
 			throw new ArgumentException("The predicate must follow the operator.");
 		}
@@ -179,7 +187,7 @@ internal class PredicateExpression : IPredicateDeclaration, IEnumerable<IPredica
 		{
 			throw new ArgumentException("The comparator and source column must have the same data type, and the data type of the source cannot be converted.");
 		}
-		items.Add(new HsBb(source, comparator, value));
+		items.Add(new ComparisonPredicateDeclaration(source, comparator, value));
 		return this;
 	}
 	/// <summary>

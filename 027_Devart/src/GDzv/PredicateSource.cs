@@ -4,7 +4,8 @@ using Devart.ComponentModel;
 using Devart.SytaTor.SqlServer.Trace.Filter;
 using Devart.SytaTor.SqlServer.Trace.Template;
 using Devart.Data.SqlServer;
-using static Devart.Guard;
+using static Devart.Shell.Guard;
+using Devart.SytaTor.SqlServer.Trace;
 namespace GDzv;
 /// <summary>
 /// Event field or global used as the left side of a predicate, rendered as its qualified name.

@@ -3,10 +3,11 @@ using System.Diagnostics;
 using System.Text;
 using Devart.ComponentModel;
 using Devart.SytaTor.SqlServer.Trace.Filter;
-using static Devart.Guard;
+using static Devart.Shell.Guard;
+using Devart.SytaTor.SqlServer.Trace;
 namespace GDzv;
 /// <summary>
-/// Predicate value kept as text and rendered as a literal according to its type name.
+/// ComparisonPredicateDeclaration value kept as text and rendered as a literal according to its type name.
 /// </summary>
 [DebuggerDisplay("{Value} : {Type.Name}")]
 internal class PredicateValue : IPredicateDeclaration

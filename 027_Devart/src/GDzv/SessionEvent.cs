@@ -13,30 +13,30 @@ using Devart.SytaTor.SqlServer.Trace;
 [DebuggerDisplay("{Channel}.{Package.Name}.{Name}")]
 internal class SessionEvent : IEquatable<SessionEvent>
 {
-	private Ws0n package;
+	private HeaderPackage package;
 	private string name;
 	private string keyword;
 	private string channel;
 	private string description;
 	private bool hasModuleId;
-	private YsBg filter;
+	private PredicateExpression filter;
 	private EventColumn[] columns;
 
 	internal SessionEvent(XmlEvent data)
 	{
 		Argument.VerifyNotNull(data, "data");
-		Devart.Guard.ArgumentNotNullOrEmpty(data.Name, "data.Name");
+		Devart.Shell.Guard.ArgumentNotNullOrEmpty(data.Name, "data.Name");
 
-		this.Package = new Ws0n(data.Package);
+		this.Package = new HeaderPackage(data.Package);
 		this.Name = data.Name;
 		// HasModuleId decides whether Create qualifies the event with its bracketed module prefix.
-		this.HasModuleId = !string.IsNullOrWhiteSpace(this.Package.hs0M());
+		this.HasModuleId = !string.IsNullOrWhiteSpace(this.Package.ModuleId);
 	}
 
 	/// <summary>
 	/// Events read from the server leave HasModuleId false.
 	/// </summary>
-	internal SessionEvent(Ws0n package, SqlDataReader reader)
+	internal SessionEvent(HeaderPackage package, SqlDataReader reader)
 	{
 		this.Package = package;
 
@@ -46,7 +46,7 @@ internal class SessionEvent : IEquatable<SessionEvent>
 		this.Description = reader.GetString("description");
 	}
 
-	public Ws0n Package
+	public HeaderPackage Package
 	{
 		get { return this.package; }
 		private set { this.package = value; }
@@ -91,11 +91,11 @@ internal class SessionEvent : IEquatable<SessionEvent>
 		get
 		{
 			return (this.Filter != null)
-				&& (!this.Filter.IsBz());
+				&& (!this.Filter.IsEmpty);
 		}
 	}
 
-	public YsBg Filter
+	public PredicateExpression Filter
 	{
 		get { return this.filter; }
 		set { this.filter = value; }
@@ -136,7 +136,7 @@ internal class SessionEvent : IEquatable<SessionEvent>
 
 	internal string GetFullName()
 	{
-		return "[" + this.Package.hs0M() + "]." + this.Package.Name + "." + this.Name;
+		return "[" + this.Package.ModuleId + "]." + this.Package.Name + "." + this.Name;
 	}
 
 	#endregion

@@ -1,5 +1,6 @@
 namespace GDzv {
 
+using Devart.SytaTor.SqlServer.Trace;
 /// <summary>
 /// Carries no state.
 /// </summary>

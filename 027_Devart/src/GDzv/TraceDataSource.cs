@@ -15,7 +15,7 @@ namespace GDzv
     /// </summary>
     internal class TraceDataSource : IList, ITypedList, IDisposable
     {
-        private Usk2 storage;
+        private EventFileCache storage;
         private DataTable table;
         private PropertyDescriptorCollection properties;
         private CaptionFormatter captionFormatter;
@@ -24,14 +24,14 @@ namespace GDzv
 
         private bool isSqlServer2008;
 
-        private IEnumerable<DsQG> eventDefinitions;
+        private IEnumerable<SessionEvent> eventDefinitions;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TraceDataSource"/> class.
         /// </summary>
         /// <param name="columns">Column names and types</param>
         /// <param name="events">Event list.</param>
-        public TraceDataSource(IDictionary<string, Type> columns, IEnumerable<DsQG> events)
+        public TraceDataSource(IDictionary<string, Type> columns, IEnumerable<SessionEvent> events)
         {
             captionFormatter = new CaptionFormatter();
             InitializeColumns(columns);
@@ -59,7 +59,7 @@ namespace GDzv
         public bool GetActionsSupported()
         {
             // Throws if called before SetConnection, because storage is still null until then.
-            return storage.iska();
+            return storage.GetActionsSupported();
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace GDzv
         /// <param name="support">true if the trace should support actions column; otherwise, false.</param>
         public void SetActionsSupported(bool support)
         {
-            storage.FskX(support);
+            storage.SetActionsSupported(support);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace GDzv
                 storage.Dispose();
                 storage = null;
             }
-            storage = new Usk2(fileName);
+            storage = new EventFileCache(fileName);
             if (!connection.IsOpen)
             {
                 connection.Open();
@@ -100,7 +100,7 @@ namespace GDzv
         /// </summary>
         public Guid GetTraceId()
         {
-            return storage.Mskb();
+            return storage.Id;
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace GDzv
         {
             // Only the requested row is read from storage, so memory use does not grow with the
             // trace length.
-            TraceRecord eventRow = storage.Qsku(index);
+            TraceRecord eventRow = storage.Read(index);
             if (string.IsNullOrEmpty(eventRow.GetXmlData()))
             {
                 // A record with empty XML becomes a row with no values, and each of its cells
@@ -134,7 +134,7 @@ namespace GDzv
             }
             else
             {
-                wsTP evnt = wsTP.HsTv(eventRow.GetXmlData(), true);
+                XEventInstance evnt = XEventInstance.Parse(eventRow.GetXmlData(), true);
                 FillValues(evnt, values);
 
                 EventFieldSet fieldsColumn = CreateEventFields(evnt);
@@ -193,11 +193,11 @@ namespace GDzv
         /// Global fields (actions) are searched first and event fields second; a name found in both
         /// takes its value from the global field.
         /// </summary>
-        private void FillValues(wsTP evnt, Dictionary<string, object> values)
+        private void FillValues(XEventInstance evnt, Dictionary<string, object> values)
         {
             foreach (DataColumn column in table.Columns)
             {
-                csTR gColumn;
+                XEventActionItem gColumn;
                 switch (column.ColumnName)
                 {
                     case "Name":
@@ -207,12 +207,12 @@ namespace GDzv
                         values["Timestamp"] = dateTimeConverter.ConvertFromString(evnt.Timestamp);
                         break;
                     default:
-                        gColumn = evnt.lskd().FirstOrDefault(g => g.Name == column.ColumnName);
+                        gColumn = evnt.Actions.FirstOrDefault(g => g.Name == column.ColumnName);
                         if (gColumn != null)
                         {
-                            if (gColumn.IsT8() != null)
+                            if (gColumn.Text != null)
                             {
-                                values[gColumn.Name] = gColumn.IsT8();
+                                values[gColumn.Name] = gColumn.Text;
                             }
                             else if (gColumn.Value != null && string.Compare(column.ColumnName, "sql_text") == 0)
                             {
@@ -226,13 +226,13 @@ namespace GDzv
                         }
                         else
                         {
-                            ksTu eventField = evnt.Gsk9().FirstOrDefault(g => g.Name == column.ColumnName);
+                            XEventDataItem eventField = evnt.Data.FirstOrDefault(g => g.Name == column.ColumnName);
 
                             if (eventField != null)
                             {
-                                if (eventField.UsTJ() != null)
+                                if (eventField.Text != null)
                                 {
-                                    values[eventField.Name] = eventField.UsTJ();
+                                    values[eventField.Name] = eventField.Text;
                                 }
                                 else
                                 {
@@ -261,20 +261,20 @@ namespace GDzv
         /// With no event package GUID, events match on package and event name alone; otherwise the
         /// GUID must parse and match too.
         /// </summary>
-        private EventFieldSet CreateEventFields(wsTP evnt)
+        private EventFieldSet CreateEventFields(XEventInstance evnt)
         {
-            gsQl[] columns = null;
-            foreach (DsQG ev in eventDefinitions)
+            EventColumn[] columns = null;
+            foreach (SessionEvent ev in eventDefinitions)
             {
-                if (evnt.NsTz() == null)
+                if (evnt.Id == null)
                 {
-                    if (!string.Equals(evnt.oskQ(), ev.IsQs().Name, StringComparison.Ordinal) ||
+                    if (!string.Equals(evnt.Package, ev.Package.Name, StringComparison.Ordinal) ||
                         !string.Equals(evnt.Name, ev.Name, StringComparison.Ordinal)) continue;
                     columns = ev.Columns;
                     break;
                 }
-                if (!Guid.TryParse(evnt.NsTz(), out var g) || g != ev.IsQs().Ds0L() ||
-                    !string.Equals(evnt.oskQ(), ev.IsQs().Name, StringComparison.Ordinal) ||
+                if (!Guid.TryParse(evnt.Id, out var g) || g != ev.Package.Id ||
+                    !string.Equals(evnt.Package, ev.Package.Name, StringComparison.Ordinal) ||
                     !string.Equals(evnt.Name, ev.Name, StringComparison.Ordinal)) continue;
                 columns = ev.Columns;
                 break;
@@ -283,12 +283,12 @@ namespace GDzv
             // description.
             if (columns == null)
             {
-                columns = new gsQl[0];
+                columns = new EventColumn[0];
             }
             EventFieldSet fieldsColumn = new EventFieldSet(evnt.Name);
-            foreach (ksTu evntField in evnt.Gsk9())
+            foreach (XEventDataItem evntField in evnt.Data)
             {
-                gsQl evntColumn = columns.FirstOrDefault(c => c.Name.Equals(evntField.Name, StringComparison.Ordinal));
+                EventColumn evntColumn = columns.FirstOrDefault(c => c.Name.Equals(evntField.Name, StringComparison.Ordinal));
                 string description = null;
                 if (evntColumn != null)
                 {
@@ -307,10 +307,10 @@ namespace GDzv
                     fieldsColumn.SetTextFieldKey("EventFieldsColumn_" + evntField.Name);
                 }
             }
-            foreach (csTR column in evnt.lskd())
+            foreach (XEventActionItem column in evnt.Actions)
             {
                 // Global fields from package0 are left out of the fields panel.
-                if (column.csTH() != "package0")
+                if (column.Package != "package0")
                 {
                     fieldsColumn.AddGlobalField("GlobalFieldsColumn_" + column.Name, captionFormatter.Format(column.Name),
                         column.Value);
@@ -362,7 +362,7 @@ namespace GDzv
             {
                 if (storage == null)
                     return 0;
-                int count = storage.MskZ();
+                int count = storage.GetCount();
                 // count is already an int, so this cap never changes it.
                 return count > int.MaxValue ? int.MaxValue : count;
             }
@@ -412,13 +412,13 @@ namespace GDzv
         public int Add(object value)
         {
             // Returns 1 whatever the item's position turns out to be.
-            storage.fskI(value as TraceRecord);
+            storage.Add(value as TraceRecord);
             return 1;
         }
 
         public void Clear()
         {
-            storage.PskU();
+            storage.Skip();
         }
 
         public bool Contains(object value)

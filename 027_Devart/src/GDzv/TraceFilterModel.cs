@@ -9,33 +9,34 @@ using System.Linq;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
   /// <summary>
   /// Holds the filter rows of a trace session together with the sources, comparators and per-event
   /// columns they pick from, and loads those lists on two background workers.
   /// </summary>
   internal class TraceFilterModel
   {
-    private asd2 presenter;
+    private TraceModel presenter;
     private IDataConnectionSupport loadedConnection;
     private BackgroundWorker loadWorker;
     private BackgroundWorker columnsWorker;
-    private asow view;
+    private IWizardActionPage view;
     private IList<FilterSourceItem> sources;
-    private IDictionary<DsQG, IEnumerable<FilterSourceItem>> eventColumns;
+    private IDictionary<SessionEvent, IEnumerable<FilterSourceItem>> eventColumns;
     private IList<FilterComparatorItem> comparators;
     private BindingList<FilterItem> filters;
 
-    public IEnumerable<csHP> Events { get; private set; }
+    public IEnumerable<EventsListItem> Events { get; private set; }
 
-    public TraceFilterModel(asd2 presenter)
+    public TraceFilterModel(TraceModel presenter)
     {
       Argument.VerifyNotNull(presenter, nameof (presenter));
       this.presenter = presenter;
       // Events comes from the presenter once here; later code reads each event's Checked flag at
       // call time, so toggling events needs no rebinding of this list.
-      this.Events = (IEnumerable<csHP>) this.presenter.IsBY().Events;
+      this.Events = (IEnumerable<EventsListItem>) this.presenter.Events.Events;
       this.SetSources((IList<FilterSourceItem>) new List<FilterSourceItem>());
-      this.SetEventColumns((IDictionary<DsQG, IEnumerable<FilterSourceItem>>) new Dictionary<DsQG, IEnumerable<FilterSourceItem>>());
+      this.SetEventColumns((IDictionary<SessionEvent, IEnumerable<FilterSourceItem>>) new Dictionary<SessionEvent, IEnumerable<FilterSourceItem>>());
       this.SetComparators((IList<FilterComparatorItem>) new List<FilterComparatorItem>());
       this.SetFilters(new BindingList<FilterItem>());
       // The grid edits this list directly, so adding, removing and editing rows are all allowed.
@@ -56,9 +57,9 @@ namespace GDzv
 
     private void SetSources(IList<FilterSourceItem> value) => this.sources = value;
 
-    public IDictionary<DsQG, IEnumerable<FilterSourceItem>> GetEventColumns() => this.eventColumns;
+    public IDictionary<SessionEvent, IEnumerable<FilterSourceItem>> GetEventColumns() => this.eventColumns;
 
-    private void SetEventColumns(IDictionary<DsQG, IEnumerable<FilterSourceItem>> value) => this.eventColumns = value;
+    private void SetEventColumns(IDictionary<SessionEvent, IEnumerable<FilterSourceItem>> value) => this.eventColumns = value;
 
     public IList<FilterComparatorItem> GetComparators() => this.comparators;
 
@@ -68,23 +69,23 @@ namespace GDzv
 
     private void SetFilters(BindingList<FilterItem> value) => this.filters = value;
 
-    public asow GetView() => this.view;
+    public IWizardActionPage GetView() => this.view;
 
-    public void SetView(asow value) => this.view = value;
+    public void SetView(IWizardActionPage value) => this.view = value;
 
     public void LoadFromTemplate()
     {
       // Nothing is cleared when the guard fails, so existing rows survive a skipped template load.
-      if (!this.presenter.tsB0())
+      if (!this.presenter.UseTemplate)
         return;
       this.GetFilters().Clear();
       // Events without predicates add no rows; every other event turns its predicate list into one
       // row per predicate.
-      foreach (XmlEvent encapsulatedObject in ((ProfilerTemplate) this.presenter.WsBH().tsYw()).Session.Events)
+      foreach (XmlEvent encapsulatedObject in ((ProfilerTemplate) this.presenter.Properties.tsYw()).Session.Events)
       {
         if (encapsulatedObject.Predicates != null && encapsulatedObject.Predicates.Count > 0)
         {
-          csHP csHp = this.presenter.IsBY().AsHW(encapsulatedObject);
+          EventsListItem csHp = this.presenter.Events.FindEvent(encapsulatedObject);
           this.AddPredicates(encapsulatedObject.Predicates, csHp);
         }
       }
@@ -101,7 +102,7 @@ namespace GDzv
     /// predicate row. For example, [A, AND, B] gives a row for A with no operator and a row for B
     /// with AND.
     /// </summary>
-    public void AddPredicates(List<XmlBase> predicates, csHP eventViewModel)
+    public void AddPredicates(List<XmlBase> predicates, EventsListItem eventViewModel)
     {
       Argument.VerifyNotNull(predicates, nameof (predicates));
       Argument.VerifyNotNull(eventViewModel, nameof (eventViewModel));
@@ -115,10 +116,10 @@ namespace GDzv
         {
           XmlPredicate xmlPredicate = xmlBase as XmlPredicate;
           if (xmlPredicate.Source is XmlEventColumn)
-            filter.Source = new FilterSourceItem(new gsQl((XmlEventColumn) xmlPredicate.Source), this.presenter.rsBl());
+            filter.Source = new FilterSourceItem(new EventColumn((XmlEventColumn) xmlPredicate.Source), this.presenter.Environment);
           else
-            filter.Source = new FilterSourceItem(new IsVE(xmlPredicate.Source as XmlPredicateSource), this.presenter.rsBl());
-          filter.Comparator = new FilterComparatorItem(new SsVM(xmlPredicate.Comparator), this.presenter.rsBl());
+            filter.Source = new FilterSourceItem(new PredicateSource(xmlPredicate.Source as XmlPredicateSource), this.presenter.Environment);
+          filter.Comparator = new FilterComparatorItem(new PredicateComparator(xmlPredicate.Comparator), this.presenter.Environment);
           filter.Pattern = xmlPredicate.Pattern;
           // The row is added only once its predicate is reached; a trailing operator with no
           // predicate after it is dropped.
@@ -140,10 +141,10 @@ namespace GDzv
       // rows are in.
       if (this.ValidateFilterPosition(filter, out column, out error))
       {
-        this.presenter.Tsdb(true);
+        this.presenter.SetNextEnabled(true);
         return true;
       }
-      this.presenter.Tsdb(false);
+      this.presenter.SetNextEnabled(false);
       return false;
     }
 
@@ -153,18 +154,18 @@ namespace GDzv
     /// </summary>
     public bool IsReloadRequired(IDataConnectionSupport connectionSupport) => !object.ReferenceEquals((object) this.loadedConnection, (object) connectionSupport) || this.GetSources().Count == 0 || this.GetComparators().Count == 0;
 
-    internal bool HasFilters() => this.presenter.wsde().CsLU("Filters") && this.GetFilters().Count > 0;
+    internal bool HasFilters() => this.presenter.Engine.HasPageView("Filters") && this.GetFilters().Count > 0;
 
     public void Refresh()
     {
-      if (this.IsReloadRequired(this.presenter.osBC()))
+      if (this.IsReloadRequired(this.presenter.Connection))
       {
         // A load already running is left to finish and no second one is queued, so this call does
         // nothing until it completes.
         if (this.loadWorker.IsBusy)
           return;
         this.GetView().BeginWait();
-        this.presenter.Tsdb(false);
+        this.presenter.SetNextEnabled(false);
         this.loadWorker.RunWorkerAsync();
       }
       else
@@ -177,7 +178,7 @@ namespace GDzv
           if (this.columnsWorker.IsBusy)
             return;
           this.GetView().BeginWait();
-          this.presenter.Tsdb(false);
+          this.presenter.SetNextEnabled(false);
           this.columnsWorker.RunWorkerAsync();
         }
         else
@@ -189,14 +190,14 @@ namespace GDzv
     /// The columns map only grows, so this turns true only when it is empty or a checked event has
     /// no entry yet.
     /// </summary>
-    public bool IsColumnsLoadRequired() => this.GetEventColumns().Count == 0 || this.Events.Where<csHP>((Func<csHP, bool>) (evnt => evnt.Checked)).Any<csHP>(new Func<csHP, bool>(this.IsColumnsMissing));
+    public bool IsColumnsLoadRequired() => this.GetEventColumns().Count == 0 || this.Events.Where<EventsListItem>((Func<EventsListItem, bool>) (evnt => evnt.Checked)).Any<EventsListItem>(new Func<EventsListItem, bool>(this.IsColumnsMissing));
 
     public void LoadEventColumns(IDataConnectionSupport connectionSupport)
     {
       Argument.VerifyNotNull(connectionSupport, nameof (connectionSupport));
       if (!connectionSupport.IsOpen)
         connectionSupport.Open();
-      this.LoadColumns(new Isog(connectionSupport));
+      this.LoadColumns(new ExtendedEventsHelper(connectionSupport));
     }
 
     public void RemoveUncheckedEventFilters()
@@ -205,25 +206,25 @@ namespace GDzv
         return;
       // Only checked events are kept. The shared all-events item is always kept even though it is
       // not in this list.
-      List<csHP> list = this.Events.Where<csHP>((Func<csHP, bool>) (evnt => evnt.Checked)).ToList<csHP>();
+      List<EventsListItem> list = this.Events.Where<EventsListItem>((Func<EventsListItem, bool>) (evnt => evnt.Checked)).ToList<EventsListItem>();
       // Going backwards keeps the indexes still to be visited valid while rows are removed.
       for (int index = this.GetFilters().Count - 1; index >= 0; --index)
       {
         FilterItem f = this.GetFilters()[index];
         if (f.Event == null)
           this.GetFilters().RemoveAt(index);
-        else if (!object.ReferenceEquals((object) f.Event, (object) csHP.ushh) && list.FindIndex((Predicate<csHP>) (e => e.zsHz(f.Event))) < 0)
+        else if (!object.ReferenceEquals((object) f.Event, (object) EventsListItem.ushh) && list.FindIndex((Predicate<EventsListItem>) (e => e.zsHz(f.Event))) < 0)
           this.GetFilters().RemoveAt(index);
       }
     }
 
-    public List<csHP> GetFilterEvents()
+    public List<EventsListItem> GetFilterEvents()
     {
-      List<csHP> list = this.Events.Where<csHP>((Func<csHP, bool>) (evnt => evnt.Checked)).ToList<csHP>();
+      List<EventsListItem> list = this.Events.Where<EventsListItem>((Func<EventsListItem, bool>) (evnt => evnt.Checked)).ToList<EventsListItem>();
       // The all-events item goes first, and only when at least one event is checked, so with
       // nothing checked there is no choice at all.
       if (list.Count > 0)
-        list.Insert(0, csHP.ushh);
+        list.Insert(0, EventsListItem.ushh);
       return list;
     }
 
@@ -259,9 +260,9 @@ namespace GDzv
     private void UpdateState()
     {
       if (this.AreFiltersValid())
-        this.presenter.Tsdb(true);
+        this.presenter.SetNextEnabled(true);
       else
-        this.presenter.Tsdb(false);
+        this.presenter.SetNextEnabled(false);
       this.GetView().OnReady();
     }
 
@@ -272,20 +273,20 @@ namespace GDzv
     /// </summary>
     private bool ValidateFilterPosition(FilterItem filter, out string column, out string error)
     {
-      TraceFilterModel model = this.presenter.FsBk();
+      TraceFilterModel model = this.presenter.Filters;
       // Finds the first row of this event by list order; the rows are read from the presenter's
       // model.
       FilterItem firstEventFilter = ((IEnumerable<FilterItem>) model.GetFilters().Where<FilterItem>((Func<FilterItem, bool>) (f => object.ReferenceEquals((object) f.Event, (object) filter.Event))).ToArray<FilterItem>()).First<FilterItem>();
       if (!object.ReferenceEquals((object) firstEventFilter, (object) filter))
         return filter.Validate(false, out column, out error);
       // For the all-events item, only the very first row of the whole list counts as first.
-      if (object.ReferenceEquals((object) firstEventFilter.Event, (object) csHP.ushh))
+      if (object.ReferenceEquals((object) firstEventFilter.Event, (object) EventsListItem.ushh))
         return object.ReferenceEquals((object) model.GetFilters().First<FilterItem>(), (object) filter) ? filter.Validate(true, out column, out error) : filter.Validate(false, out column, out error);
       int filterIndex = model.GetFilters().IndexOf(filter);
       int allEventsIndex = -1;
       for (int index = 0; index < model.GetFilters().Count; ++index)
       {
-        if (object.ReferenceEquals((object) model.GetFilters()[index].Event, (object) csHP.ushh))
+        if (object.ReferenceEquals((object) model.GetFilters()[index].Event, (object) EventsListItem.ushh))
         {
           allEventsIndex = index;
           break;
@@ -302,33 +303,33 @@ namespace GDzv
       // The connection is recorded before loading, so a load that fails still makes
       // IsReloadRequired see it as current; the retry then hinges on the lists being empty.
       this.loadedConnection = connectionSupport;
-      Isog loader = new Isog(connectionSupport);
+      ExtendedEventsHelper loader = new ExtendedEventsHelper(connectionSupport);
       if (!connectionSupport.IsOpen)
         connectionSupport.Open();
       IList<FilterSourceItem> sourceList = this.GetSources();
       // Both lists are cleared and refilled in name order, so the old items go away and rows need
       // RebindFilters afterwards.
       sourceList.Clear();
-      foreach (IsVE isVe in (IEnumerable<IsVE>) ((IEnumerable<IsVE>) loader.cso1()).OrderBy<IsVE, string>((Func<IsVE, string>) (p => p.Name)))
-        sourceList.Add(new FilterSourceItem(isVe, this.presenter.rsBl()));
+      foreach (PredicateSource isVe in (IEnumerable<PredicateSource>) ((IEnumerable<PredicateSource>) loader.cso1()).OrderBy<PredicateSource, string>((Func<PredicateSource, string>) (p => p.Name)))
+        sourceList.Add(new FilterSourceItem(isVe, this.presenter.Environment));
       IList<FilterComparatorItem> comparatorList = this.GetComparators();
       comparatorList.Clear();
-      foreach (SsVM ssVm in (IEnumerable<SsVM>) ((IEnumerable<SsVM>) loader.Fsoj()).OrderBy<SsVM, string>((Func<SsVM, string>) (c => c.Name)))
-        comparatorList.Add(new FilterComparatorItem(ssVm, this.presenter.rsBl()));
+      foreach (PredicateComparator ssVm in (IEnumerable<PredicateComparator>) ((IEnumerable<PredicateComparator>) loader.Fsoj()).OrderBy<PredicateComparator, string>((Func<PredicateComparator, string>) (c => c.Name)))
+        comparatorList.Add(new FilterComparatorItem(ssVm, this.presenter.Environment));
       this.LoadColumns(loader);
     }
 
-    private void LoadColumns(Isog loader)
+    private void LoadColumns(ExtendedEventsHelper loader)
     {
-      IDictionary<DsQG, IEnumerable<FilterSourceItem>> dictionary = this.GetEventColumns();
-      foreach (DsQG eventViewModel in this.Events.Where<csHP>((Func<csHP, bool>) (e => e.Checked)).Select<csHP, DsQG>((Func<csHP, DsQG>) (e => (DsQG) e)))
+      IDictionary<SessionEvent, IEnumerable<FilterSourceItem>> dictionary = this.GetEventColumns();
+      foreach (SessionEvent eventViewModel in this.Events.Where<EventsListItem>((Func<EventsListItem, bool>) (e => e.Checked)).Select<EventsListItem, SessionEvent>((Func<EventsListItem, SessionEvent>) (e => (SessionEvent) e)))
       {
         if (!dictionary.ContainsKey(eventViewModel))
         {
           if (eventViewModel.Columns == null)
-            loader.esoc(eventViewModel);
+            loader.LoadColumns(eventViewModel);
           // Columns whose type reads "readonly" are left out, and the rest are sorted by name.
-          IEnumerable<FilterSourceItem> columns = ((IEnumerable<gsQl>) ((IEnumerable<gsQl>) eventViewModel.Columns).Where<gsQl>((Func<gsQl, bool>) (f => f.QsQr() != "readonly")).OrderBy<gsQl, string>((Func<gsQl, string>) (f => f.Name))).Select<gsQl, FilterSourceItem>(new Func<gsQl, FilterSourceItem>(this.CreateSourceItem));
+          IEnumerable<FilterSourceItem> columns = ((IEnumerable<EventColumn>) ((IEnumerable<EventColumn>) eventViewModel.Columns).Where<EventColumn>((Func<EventColumn, bool>) (f => f.ColumnType != "readonly")).OrderBy<EventColumn, string>((Func<EventColumn, string>) (f => f.Name))).Select<EventColumn, FilterSourceItem>(new Func<EventColumn, FilterSourceItem>(this.CreateSourceItem));
           // The columns are copied into an array here, so the map holds a fixed set and not a
           // query that runs again later.
           dictionary.Add(eventViewModel, (IEnumerable<FilterSourceItem>) columns.ToArray<FilterSourceItem>());
@@ -344,7 +345,7 @@ namespace GDzv
     {
       if (this.GetFilters().Count == 0)
         return;
-      List<csHP> list = this.Events.Where<csHP>((Func<csHP, bool>) (evnt => evnt.Checked)).ToList<csHP>();
+      List<EventsListItem> list = this.Events.Where<EventsListItem>((Func<EventsListItem, bool>) (evnt => evnt.Checked)).ToList<EventsListItem>();
       if (list.Count == 0)
       {
         this.GetFilters().Clear();
@@ -361,7 +362,7 @@ namespace GDzv
           }
           else
           {
-            int eventIndex = list.FindIndex((Predicate<csHP>) (e => e.zsHz(filter.Event)));
+            int eventIndex = list.FindIndex((Predicate<EventsListItem>) (e => e.zsHz(filter.Event)));
             if (eventIndex < 0)
             {
               this.GetFilters().RemoveAt(index);
@@ -372,27 +373,27 @@ namespace GDzv
               if (filter.Source != null)
               {
                 // A null result means the source is a predicate source and not an event column.
-                gsQl column = (gsQl) filter.Source;
+                EventColumn column = (EventColumn) filter.Source;
                 if (column == null)
                 {
-                  IsVE source = (IsVE) filter.Source;
+                  PredicateSource source = (PredicateSource) filter.Source;
                   filter.Source = this.GetSources().FirstOrDefault<FilterSourceItem>((Func<FilterSourceItem, bool>) (s =>
                   {
-                    IsVE candidate = (IsVE) s;
-                    return candidate != null && string.Equals(candidate.usVS(), source.usVS(), StringComparison.Ordinal) && string.Equals(candidate.Name, source.Name, StringComparison.Ordinal);
+                    PredicateSource candidate = (PredicateSource) s;
+                    return candidate != null && string.Equals(candidate.PackageName, source.PackageName, StringComparison.Ordinal) && string.Equals(candidate.Name, source.Name, StringComparison.Ordinal);
                   }));
                 }
                 else
-                  filter.Source = this.GetEventColumns()[(DsQG) filter.Event].FirstOrDefault<FilterSourceItem>((Func<FilterSourceItem, bool>) (s =>
+                  filter.Source = this.GetEventColumns()[(SessionEvent) filter.Event].FirstOrDefault<FilterSourceItem>((Func<FilterSourceItem, bool>) (s =>
                   {
-                    gsQl candidate = (gsQl) s;
+                    EventColumn candidate = (EventColumn) s;
                     return candidate != null && string.Equals(candidate.Name, column.Name, StringComparison.Ordinal);
                   }));
               }
               if (filter.Comparator != null)
               {
-                SsVM comparator = (SsVM) filter.Comparator;
-                filter.Comparator = this.GetComparators().FirstOrDefault<FilterComparatorItem>((Func<FilterComparatorItem, bool>) (c => string.Equals(((SsVM) c).ksV3(), comparator.ksV3(), StringComparison.Ordinal) && string.Equals(((SsVM) c).Name, comparator.Name, StringComparison.Ordinal)));
+                PredicateComparator comparator = (PredicateComparator) filter.Comparator;
+                filter.Comparator = this.GetComparators().FirstOrDefault<FilterComparatorItem>((Func<FilterComparatorItem, bool>) (c => string.Equals(((PredicateComparator) c).PackageName, comparator.PackageName, StringComparison.Ordinal) && string.Equals(((PredicateComparator) c).Name, comparator.Name, StringComparison.Ordinal)));
               }
             }
           }
@@ -402,7 +403,7 @@ namespace GDzv
 
     private void OnLoadWorkerDoWork(object sender, DoWorkEventArgs e)
     {
-      this.LoadMetadata(this.presenter.osBC());
+      this.LoadMetadata(this.presenter.Connection);
       // The work is not cut short on cancel; cancellation is only reported after loading ends.
       e.Cancel = ((BackgroundWorker) sender).CancellationPending;
     }
@@ -417,16 +418,16 @@ namespace GDzv
       if (e.Error == null)
       {
         this.RebindFilters();
-        this.presenter.Tsdb(true);
+        this.presenter.SetNextEnabled(true);
         this.UpdateState();
       }
       else
-        this.presenter.osdi(this.GetView(), e.Error);
+        this.presenter.ShowError(this.GetView(), e.Error);
     }
 
     private void OnColumnsWorkerDoWork(object sender, DoWorkEventArgs e)
     {
-      this.LoadEventColumns(this.presenter.osBC());
+      this.LoadEventColumns(this.presenter.Connection);
       e.Cancel = ((BackgroundWorker) sender).CancellationPending;
     }
 
@@ -437,15 +438,15 @@ namespace GDzv
       this.GetView().EndWait();
       if (e.Error == null)
       {
-        this.presenter.Tsdb(true);
+        this.presenter.SetNextEnabled(true);
         this.UpdateState();
       }
       else
-        this.presenter.osdi(this.GetView(), e.Error);
+        this.presenter.ShowError(this.GetView(), e.Error);
     }
 
-    private bool IsColumnsMissing(csHP eventViewModel) => !this.GetEventColumns().ContainsKey((DsQG) eventViewModel);
+    private bool IsColumnsMissing(EventsListItem eventViewModel) => !this.GetEventColumns().ContainsKey((SessionEvent) eventViewModel);
 
-    private FilterSourceItem CreateSourceItem(gsQl column) => new FilterSourceItem(column, this.presenter.rsBl());
+    private FilterSourceItem CreateSourceItem(EventColumn column) => new FilterSourceItem(column, this.presenter.Environment);
   }
 }

@@ -12,26 +12,28 @@ using Devart.Shell.Wizards;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
+using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
     /// <summary>
     /// Wizard that prepares the trace session on a background worker, validates each page, then
     /// opens or reuses a trace document and starts tracing.
     /// </summary>
     internal class TraceProfilerWizard : SytaTorWizard
     {
-        public TraceProfilerWizard(IIocContainer container, IDataConnectionSupport ss, Js3T args) : base(container)
+        public TraceProfilerWizard(IIocContainer container, IDataConnectionSupport ss, MobileProfilerProfile args) : base(container)
         {
             Caption = SqlTraceSR.ProfilerWizardCaption;
             actionText = WizardSR.WizardExecuteBtnText;
             HeaderImageId = new int?(10300);
             // The presenter must exist before the pages are registered, because each page reads it
             // from the wizard when it is constructed.
-            Presenter = new asd2(this, args);
-            Presenter.WsBH().esYk(ss);
+            Presenter = new TraceModel(this, args);
+            Presenter.Properties.esYk(ss);
             // The remembered file name lets the General page tell whether the user has since
             // changed the trace file.
-            if (args != null && args.Is3y())
+            if (args != null && args.IsSaveDataToFile())
             {
-                _traceFileName = args.ks3W();
+                _traceFileName = args.GetFileName();
             }
             if (WinUtils.SystemHasLargeFonts)
             {
@@ -48,19 +50,19 @@ namespace GDzv
             ServiceManager.Analytics?.TrackFeature("ServerTraceWizard");
         }
 
-        public asd2 Presenter
+        public TraceModel Presenter
         {
             get { return _presenter; }
             private set { _presenter = value; }
         }
 
-        public TsCL TraceSession
+        public EventSession TraceSession
         {
             get { return _traceSession; }
             private set { _traceSession = value; }
         }
 
-        public Ws4G TraceDocument
+        public SqlServerProfilerDocument TraceDocument
         {
             get { return _traceDocument; }
             set { _traceDocument = value; }
@@ -68,7 +70,7 @@ namespace GDzv
 
         public override bool IsNavigationSupported => true;
 
-        protected override bool AllowNavigation => Presenter.osBC() != null;
+        protected override bool AllowNavigation => Presenter.Connection != null;
 
         public override bool Sizable => true;
 
@@ -80,19 +82,19 @@ namespace GDzv
         /// </summary>
         internal void StartPreparation()
         {
-            Presenter.QsdJ(false);
-            Presenter.wsdZ().BeginWait();
+            Presenter.SetNavigationEnabled(false);
+            Presenter.GetCurrentPage().BeginWait();
             _worker.RunWorkerAsync(Presenter);
         }
 
-        internal asow GetPageView(string pageId)
+        internal IWizardActionPage GetPageView(string pageId)
         {
             WizardPage page = GetPage(pageId);
             // Only the first control of a page is treated as its view, because TraceWizardPage
             // adds exactly one.
             if (page != null && page.Controls.Count != 0)
             {
-                return page.Controls[0] as asow;
+                return page.Controls[0] as IWizardActionPage;
             }
             return null;
         }
@@ -100,7 +102,7 @@ namespace GDzv
         internal bool HasPageView(string pageId)
         {
             WizardPage page = GetPage(pageId);
-            return page != null && page.Controls.Count != 0 && page.Controls[0] is asow;
+            return page != null && page.Controls.Count != 0 && page.Controls[0] is IWizardActionPage;
         }
 
         protected override void Dispose(bool disposing)
@@ -128,17 +130,17 @@ namespace GDzv
         {
             // On the General page, execution also needs the result of CsBR or tsB0; on every other
             // page only rsdO matters.
-            return (!string.Equals("General", CurrentPageId, StringComparison.Ordinal) || (Presenter.CsBR() != null || Presenter.tsB0())) && Presenter.rsdO();
+            return (!string.Equals("General", CurrentPageId, StringComparison.Ordinal) || (Presenter.SessionTemplate != null || Presenter.UseTemplate)) && Presenter.CanBuildSession();
         }
 
         protected override bool IsWizardValid()
         {
             if (Presenter.Ksdj() || Presenter.xsdf())
             {
-                Presenter.lsdt(true);
+                Presenter.TraceIsRunning = true;
                 return false;
             }
-            if (Presenter.rsdO())
+            if (Presenter.CanBuildSession())
             {
                 bool result;
                 // The first valid pass starts preparation and returns false; the completion
@@ -160,21 +162,21 @@ namespace GDzv
 
         protected override bool PreExecute()
         {
-            asd2 asd = Presenter;
+            TraceModel asd = Presenter;
             if (asd.Ksdj() || asd.xsdf())
             {
                 return false;
             }
-            if (!asd.IsBY().lsHs())
+            if (!asd.Events.AreChecked())
             {
                 ServiceManager.Messages.ShowError(Window, SqlTraceSR.SelectXEvent);
                 return false;
             }
-            // These two calls run before the filter check, so Ysh8 is evaluated against the state
+            // These two calls run before the filter check, so AreFiltersValid is evaluated against the state
             // they leave behind.
-            asd.FsBk().lshI();
-            asd.tsBG().SsMe();
-            if (Presenter.FsBk().Ysh8())
+            asd.Filters.lshI();
+            asd.Columns.SsMe();
+            if (Presenter.Filters.AreFiltersValid())
             {
                 return true;
             }
@@ -188,16 +190,16 @@ namespace GDzv
             // reloaded from the presenter only while it is still new.
             if (TraceDocument == null)
             {
-                TraceDocument = (Ws4G)ServiceManager.Documents.CreateDocument(Ws4G.Es4D(Presenter), new DocumentData
+                TraceDocument = (SqlServerProfilerDocument)ServiceManager.Documents.CreateDocument(SqlServerProfilerDocument.GenerateMoniker(Presenter), new DocumentData
                 {
                     View = "Design"
                 }, new Guid("BC8D980D-7B02-493A-B551-F9D4EBD5FFC0"));
             }
             else if (TraceDocument.IsNew)
             {
-                TraceDocument.ls4Z(Presenter);
+                TraceDocument.ChangeFileName(Presenter);
             }
-            TraceDocument.hs4p(TraceSession, Presenter);
+            TraceDocument.ApplySession(TraceSession, Presenter);
             TraceDocument.StartTrace();
         }
 
@@ -214,11 +216,11 @@ namespace GDzv
 
         protected override void RegisterPages()
         {
-            RegisterPage(typeof(TraceWizardPage<GeneralView>), "General", SqlTraceSR.ProfilerGeneralPageCaption, SqlTraceSR.ProfilerGeneralPageDescription, oslo.kslC);
-            RegisterPage(typeof(TraceWizardPage<EventsView>), "Events", SqlTraceSR.ProfilerEventsPageCaption, SqlTraceSR.ProfilerEventsPageDescription, oslo.aslQ);
-            RegisterPage(typeof(TraceWizardPage<ActionsView>), "Actions", SqlTraceSR.ProfilerActionsPageCaption, SqlTraceSR.ProfilerActionsPageDescription, oslo.qsl0);
-            RegisterPage(typeof(TraceWizardPage<FiltersView>), "Filters", SqlTraceSR.ProfilerFiltersPageCaption, SqlTraceSR.ProfilerFiltersPageDescription, oslo.Lslm);
-            RegisterPage(typeof(TraceWizardPage<ColumnsView>), "Columns", SqlTraceSR.ProfilerColumnsPageCaption, SqlTraceSR.ProfilerColumnsPageDescription, oslo.qsln);
+            RegisterPage(typeof(TraceWizardPage<GeneralView>), "General", SqlTraceSR.ProfilerGeneralPageCaption, SqlTraceSR.ProfilerGeneralPageDescription, HelpKeywords.kslC);
+            RegisterPage(typeof(TraceWizardPage<EventsView>), "Events", SqlTraceSR.ProfilerEventsPageCaption, SqlTraceSR.ProfilerEventsPageDescription, HelpKeywords.aslQ);
+            RegisterPage(typeof(TraceWizardPage<ActionsView>), "Actions", SqlTraceSR.ProfilerActionsPageCaption, SqlTraceSR.ProfilerActionsPageDescription, HelpKeywords.qsl0);
+            RegisterPage(typeof(TraceWizardPage<FiltersView>), "Filters", SqlTraceSR.ProfilerFiltersPageCaption, SqlTraceSR.ProfilerFiltersPageDescription, HelpKeywords.Lslm);
+            RegisterPage(typeof(TraceWizardPage<ColumnsView>), "Columns", SqlTraceSR.ProfilerColumnsPageCaption, SqlTraceSR.ProfilerColumnsPageDescription, HelpKeywords.qsln);
         }
 
         protected override bool CanShowPage(bool forward, string currentPageId, string nextPageId)
@@ -259,7 +261,7 @@ namespace GDzv
             {
                 return string.Equals(pageId, "General", StringComparison.Ordinal);
             }
-            if (Presenter.osBC() == null || !Presenter.WsBH().zs95(Presenter.osBC()))
+            if (Presenter.Connection == null || !Presenter.Properties.zs95(Presenter.Connection))
             {
                 return false;
             }
@@ -267,24 +269,24 @@ namespace GDzv
             {
                 _generalPageVisited = true;
                 // A null stored name counts as a change, so the first check always passes true.
-                bool fileChanged = _traceFileName == null || string.CompareOrdinal(_traceFileName, Presenter.WsBH().TraceFileName) != 0;
-                if (Presenter.WsBH().ys9j(fileChanged))
+                bool fileChanged = _traceFileName == null || string.CompareOrdinal(_traceFileName, Presenter.Properties.TraceFileName) != 0;
+                if (Presenter.Properties.ys9j(fileChanged))
                 {
                     // The name is stored only after a successful check, so a failed check is
                     // repeated on the next visit.
-                    _traceFileName = Presenter.WsBH().TraceFileName;
+                    _traceFileName = Presenter.Properties.TraceFileName;
                     return true;
                 }
                 return false;
             }
             else if (pageId == "Events")
             {
-                // The Events page is valid when hsHp is false or when lsHs is true.
-                return !Presenter.IsBY().hsHp() || Presenter.IsBY().lsHs();
+                // The Events page is valid when hsHp is false or when AreChecked is true.
+                return !Presenter.Events.hsHp() || Presenter.Events.AreChecked();
             }
             else if (pageId == "Filters")
             {
-                return Presenter.FsBk().Ysh8();
+                return Presenter.Filters.AreFiltersValid();
             }
             return true;
         }
@@ -301,8 +303,8 @@ namespace GDzv
 
         private void OnDoWork(object sender, DoWorkEventArgs e)
         {
-            TsCL session = ((asd2)e.Argument).lsdw();
-            session.YsCR(Ssop.dso2(Presenter.osBC()), Presenter.Asdy());
+            EventSession session = ((TraceModel)e.Argument).BuildSession();
+            session.Create(SqlQueryHelper.GetConnectionString(Presenter.Connection), Presenter.GetSessionSettings());
             e.Result = session;
             // The session is still stored as the result, but a pending cancellation makes the
             // completion handler ignore it.
@@ -317,17 +319,17 @@ namespace GDzv
             {
                 return;
             }
-            Presenter.wsdZ().EndWait();
-            Presenter.QsdJ(true);
+            Presenter.GetCurrentPage().EndWait();
+            Presenter.SetNavigationEnabled(true);
             if (e.Error == null)
             {
-                TraceSession = (TsCL)e.Result;
+                TraceSession = (EventSession)e.Result;
                 DoExecute();
                 OnExecutionDone(new WizardExecutionDoneEventArgs(null, true));
                 return;
             }
             // On error, no session is stored, so the next validation starts preparation again.
-            Presenter.osdi(Presenter.wsdZ(), e.Error);
+            Presenter.ShowError(Presenter.GetCurrentPage(), e.Error);
         }
 
         private bool IsWorking()
@@ -341,10 +343,10 @@ namespace GDzv
 
         private string _traceFileName;
 
-        private asd2 _presenter;
+        private TraceModel _presenter;
 
-        private TsCL _traceSession;
+        private EventSession _traceSession;
 
-        private Ws4G _traceDocument;
+        private SqlServerProfilerDocument _traceDocument;
     }
 }

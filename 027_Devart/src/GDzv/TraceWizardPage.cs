@@ -5,11 +5,12 @@ using Devart.Shell.Wizards;
 
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
     /// <summary>
     /// Page that hosts a single view of type TView, filled to the page, and hands it the wizard's
     /// presenter.
     /// </summary>
-    internal class TraceWizardPage<TView> : WizardPage where TView : UserControl, asow, new()
+    internal class TraceWizardPage<TView> : WizardPage where TView : UserControl, IWizardActionPage, new()
     {
         private readonly TView _view;
 
@@ -18,7 +19,7 @@ namespace GDzv
             SuspendLayout();
             TView view = Activator.CreateInstance<TView>();
             // The cast assumes this page is only ever hosted by TraceProfilerWizard.
-            view.WizardPresenter = ((TraceProfilerWizard)Wizard).Presenter;
+            view.TraceModel = ((TraceProfilerWizard)Wizard).Presenter;
             view.Dock = DockStyle.Fill;
             _view = view;
             Controls.Add(_view);

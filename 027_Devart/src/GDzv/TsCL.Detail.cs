@@ -19,13 +19,13 @@ internal partial class EventSession
 	/// Opens a connection that this instance keeps until Drop, then builds and runs one CREATE
 	/// EVENT SESSION batch. A null description falls back to its default settings.
 	/// </summary>
-	public void Create(string connectionString, tsoi description = null)
+	public void Create(string connectionString, FileRolloverOptions description = null)
 	{
 		this.connection = new SqlConnection(connectionString);
 		this.connection.Open();
 		if (description == null)
 		{
-			description = new tsoi();
+			description = new FileRolloverOptions();
 		}
 		var qc = new StringBuilder()
 			.Append("CREATE EVENT SESSION ")
@@ -40,7 +40,7 @@ internal partial class EventSession
 			{
 				qc
 					.Append('[')
-					.Append(dg.Package.hs0M())
+					.Append(dg.Package.ModuleId)
 					.Append(']')
 					.Append('.');
 			}
@@ -100,8 +100,8 @@ internal partial class EventSession
 		qc.Remove(qc.Length - 1, 1);
 
 		qc.Append(" ADD TARGET ");
-		var targets = Isog.lso5(this.connection);
-		Is08 eventFile;
+		var targets = ExtendedEventsHelper.GetFileTargets(this.connection);
+		HeaderTarget eventFile;
 		// With more than one event file target, the first one is qualified with its bracketed
 		// module prefix to make the name unambiguous. With exactly one, the plain package.name
 		// form is used.
@@ -110,10 +110,10 @@ internal partial class EventSession
 			eventFile = targets.First();
 			qc
 				.Append('[')
-				.Append(eventFile.ys0N())
+				.Append(eventFile.ModuleId)
 				.Append(']')
 				.Append('.')
-				.Append(eventFile.Qs0s())
+				.Append(eventFile.PackageName)
 				.Append('.')
 				.Append(eventFile.Name);
 		}
@@ -126,7 +126,7 @@ internal partial class EventSession
 			}
 
 			qc
-				.Append(eventFile.Qs0s())
+				.Append(eventFile.PackageName)
 				.Append('.')
 				.Append(eventFile.Name);
 		}
@@ -134,7 +134,7 @@ internal partial class EventSession
 
 		// The file name is the server-side directory joined with the session name. Readers later
 		// use it as a wildcard stem, so the path has no extension here.
-		eventFile.FileName = Path.Combine(Isog.Bsot(this.connection), this.Name);
+		eventFile.FileName = Path.Combine(ExtendedEventsHelper.GetErrorLogDirectory(this.connection), this.Name);
 		qc
 			.Append("(SET filename=N'")
 			.Append(eventFile.FileName.Replace("'", "''"))
@@ -158,7 +158,7 @@ internal partial class EventSession
 
 		qc.Append("SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED;");
 
-		Ssop.RsoZ(this.connection, qc.ToString());
+		SqlQueryHelper.ExecuteNonQuery(this.connection, qc.ToString());
 	}
 
 	/// <summary>
@@ -181,7 +181,7 @@ internal partial class EventSession
 		this.ResetTarget();
 		try
 		{
-			Ssop.RsoZ(this.connection, string.Format("DROP EVENT SESSION [{0}] ON SERVER", this.Name));
+			SqlQueryHelper.ExecuteNonQuery(this.connection, string.Format("DROP EVENT SESSION [{0}] ON SERVER", this.Name));
 		}
 		finally
 		{
@@ -242,7 +242,7 @@ internal partial class EventSession
 		}
 
 		int? count = null;
-		Ssop.Gsou(
+		SqlQueryHelper.ExecuteReader(
 			this.connection,
 			string.Format(
 "SELECT\r\n  COUNT(*)\r\nFROM sys.server_event_sessions\r\nWHERE name = '{0}'",
@@ -273,7 +273,7 @@ internal partial class EventSession
 		{
 			throw new InvalidOperationException("The event session is not created.");
 		}
-		Ssop.RsoZ(this.connection, string.Format("ALTER EVENT SESSION [{0}] ON SERVER STATE = {1}", this.Name, descr));
+		SqlQueryHelper.ExecuteNonQuery(this.connection, string.Format("ALTER EVENT SESSION [{0}] ON SERVER STATE = {1}", this.Name, descr));
 	}
 
 	/// <summary>
@@ -308,7 +308,7 @@ internal partial class EventSession
 			.Append(this.Name)
 			.Append(']')
 			.Append(" ON SERVER DROP TARGET ")
-			.Append(this.Target.Qs0s())
+			.Append(this.Target.PackageName)
 			.Append('.')
 			.Append(this.Target.Name)
 			.Append(';')
@@ -317,7 +317,7 @@ internal partial class EventSession
 			.Append(this.Name)
 			.Append(']')
 			.Append(" ON SERVER ADD TARGET ")
-			.Append(this.Target.Qs0s())
+			.Append(this.Target.PackageName)
 			.Append('.')
 			.Append(this.Target.Name)
 			.Append("(SET filename=N'")
@@ -327,7 +327,7 @@ internal partial class EventSession
 
 		try
 		{
-			Ssop.RsoZ(this.connection, alter.ToString());
+			SqlQueryHelper.ExecuteNonQuery(this.connection, alter.ToString());
 		}
 		catch (SqlException)
 		{
@@ -350,7 +350,7 @@ internal partial class EventSession
 	{
 		string value_ = null;
 		var success_ = false;
-		Ssop.Gsou(
+		SqlQueryHelper.ExecuteReader(
 			this.connection,
 			string.Format(
 "SELECT\r\n  [address]\r\nFROM sys.dm_xe_sessions\r\nWHERE name = '{0}'",

@@ -18,6 +18,9 @@ namespace GDzv
     using Devart.SytaTor;
     using Devart.SytaTor.SqlServer;
     using Devart.SytaTor.SqlServer.Trace;
+    using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
+    using Devart.SytaTor.SqlServer.Trace.Presenters;
+    using Devart.SytaTor.SqlServer.Trace.Views;
     using Devart.SytaTor.SqlServer.Trace.Template;
     using Devart.Shell;
     using Devart.Shell.Common;
@@ -101,11 +104,11 @@ namespace GDzv
         private bool sessionDefined;
         private System.Windows.Forms.Timer stopTimer;
         private BackgroundWorker readWorker;
-        private zslR traceData;
+        private TraceDataSource traceData;
 
         private static object SyncRoot = new object();
 
-        private Js3T session;
+        private MobileProfilerProfile session;
         private bool isReading;
         private bool continueReading;
         private bool isSessionCreated;
@@ -154,9 +157,9 @@ namespace GDzv
             }
         }
 
-        internal static string GenerateMoniker(asd2 presenter)
+        internal static string GenerateMoniker(TraceModel presenter)
         {
-            StringBuilder sb = new StringBuilder(presenter.osBC().DataConnection.Name);
+            StringBuilder sb = new StringBuilder(presenter.Connection.DataConnection.Name);
             char[] invalidCharacters = FileUtils.GetInvalidFileChars();
             // Characters not allowed in file names become underscores, e.g. a connection named
             // "srv\inst" gives "srv_inst".
@@ -167,13 +170,13 @@ namespace GDzv
             }
 
             string name = string.Format(SqlTraceSR.DocumentProfilerMoniker, sb.ToString());
-            if (presenter.tsB0())
+            if (presenter.UseTemplate)
             {
-                name = $"{name} ({presenter.WsBH().tsYw().Name})";
+                name = $"{name} ({presenter.Properties.tsYw().Name})";
             }
-            else if (presenter.CsBR() != null && presenter.CsBR().fs3S() != null)
+            else if (presenter.SessionTemplate != null && presenter.SessionTemplate.GetMobileProfilerTemplate() != null)
             {
-                name = $"{name} ({presenter.CsBR().fs3S().Name})";
+                name = $"{name} ({presenter.SessionTemplate.GetMobileProfilerTemplate().Name})";
             }
 
             // Returns the next free .ssp moniker for that name.
@@ -224,7 +227,7 @@ namespace GDzv
         {
             base.OnClosing();
             // The session is dropped on close so that a server-side session is not left behind.
-            if (this.session.xs3k() != null)
+            if (this.session.GetSqlProfilerDocument() != null)
                 this.DropSession();
             if (this.stopTimer != null)
                 this.stopTimer.Stop();
@@ -252,8 +255,8 @@ namespace GDzv
 
                 // The trace file reference is saved only when the session writes to a file; its
                 // identifier is checked again on load.
-                if (this.session.Is3y())
-                    doc.TraceFile = XmlTraceFile.Create(this.session.ks3W(), this.traceData.vslM());
+                if (this.session.IsSaveDataToFile())
+                    doc.TraceFile = XmlTraceFile.Create(this.session.GetFileName(), this.traceData.GetTraceId());
 
                 using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
                 {
@@ -295,19 +298,19 @@ namespace GDzv
 
         public void ChangeTraceProperties()
         {
-            AsLZ wizard = new AsLZ(this.container, this.connectionSupport, this.session);
+            TraceProfilerWizard wizard = new TraceProfilerWizard(this.container, this.connectionSupport, this.session);
             // Tracing is stopped before the properties wizard runs.
             this.StopTrace();
-            wizard.IsLX(this);
+            wizard.TraceDocument = this;
             wizard.Execute();
         }
 
-        public void ApplySession(TsCL session, asd2 wizardPresenter)
+        public void ApplySession(EventSession session, TraceModel wizardPresenter)
         {
             Argument.VerifyNotNull(session, "session");
             Argument.VerifyNotNull(wizardPresenter, "wizardPresenter");
 
-            Js3T preferSession = null;
+            MobileProfilerProfile preferSession = null;
             if (this.session != null)
             {
                 preferSession = this.session;
@@ -317,12 +320,12 @@ namespace GDzv
             }
 
             this.isSessionCreated = true;
-            this.session = new Js3T(session, wizardPresenter);
+            this.session = new MobileProfilerProfile(session, wizardPresenter);
 
             // The grid data is rebuilt only when the file mode, file path or column set differs;
             // otherwise the captured rows are kept.
-            if (preferSession == null || preferSession.Is3y() != this.session.Is3y()
-                || preferSession.ks3W() != this.session.ks3W() || !this.HasSameColumns(preferSession.us3s()))
+            if (preferSession == null || preferSession.IsSaveDataToFile() != this.session.IsSaveDataToFile()
+                || preferSession.GetFileName() != this.session.GetFileName() || !this.HasSameColumns(preferSession.GetTraceColumns()))
             {
                 if (this.traceData != null)
                 {
@@ -330,11 +333,11 @@ namespace GDzv
                     this.traceData = null;
                 }
 
-                this.CreateTraceData(wizardPresenter.osBC());
-                this.traceData.jslr(wizardPresenter.osBC(), this.session.ks3W());
+                this.CreateTraceData(wizardPresenter.Connection);
+                this.traceData.SetConnection(wizardPresenter.Connection, this.session.GetFileName());
             }
 
-            this.AttachConnection(wizardPresenter.osBC());
+            this.AttachConnection(wizardPresenter.Connection);
             this.SetModified(true);
             this.SetSessionDefined(true);
         }
@@ -355,7 +358,7 @@ namespace GDzv
 
         public void StartTrace()
         {
-            if (this.session.xs3k() == null)
+            if (this.session.GetSqlProfilerDocument() == null)
                 return;
             try
             {
@@ -367,9 +370,9 @@ namespace GDzv
                     // reader thread out while this happens.
                     this.EnsureSessionCreated();
 
-                    if (!this.session.xs3k().osCh())
+                    if (!this.session.GetSqlProfilerDocument().IsRunning())
                     {
-                        this.session.xs3k().XsCM();
+                        this.session.GetSqlProfilerDocument().Start();
 
                         // A reader is started only when none runs, so a restart does not run the
                         // worker twice.
@@ -388,7 +391,7 @@ namespace GDzv
 
         public void StopTrace()
         {
-            if (this.session.xs3k() == null)
+            if (this.session.GetSqlProfilerDocument() == null)
                 return;
             try
             {
@@ -397,9 +400,9 @@ namespace GDzv
                     // Cleared before stopping so that the reader loop ends after its current pass.
                     this.continueReading = false;
 
-                    if (this.IsSessionCreated() && this.session.xs3k().osCh())
+                    if (this.IsSessionCreated() && this.session.GetSqlProfilerDocument().IsRunning())
                     {
-                        this.session.xs3k().RsCH();
+                        this.session.GetSqlProfilerDocument().Stop();
                         this.OnTraceStopped();
                     }
                 }
@@ -420,7 +423,7 @@ namespace GDzv
             this.sessionDefined = value;
         }
 
-        public void ChangeFileName(asd2 presenter)
+        public void ChangeFileName(TraceModel presenter)
         {
             Argument.VerifyNotNull(presenter, "presenter");
 
@@ -433,7 +436,7 @@ namespace GDzv
 
         private void OnTraceStarted()
         {
-            this.traceData.Add(new csl2(SqlTraceSR.TraceStartMessage, true));
+            this.traceData.Add(new TraceRecord(SqlTraceSR.TraceStartMessage, true));
             this.tracerControl.HsLe();
             ServiceManager.StatusBar.SetText(SqlTraceSR.TraceStartStatusBarMessage);
             ServiceManager.Output.OutputString("General", string.Format(SqlTraceSR.TraceStartOutput, DateTime.Now), false);
@@ -441,7 +444,7 @@ namespace GDzv
 
         private void OnTraceStopped()
         {
-            this.traceData.Add(new csl2(SqlTraceSR.TraceStopMessage, true));
+            this.traceData.Add(new TraceRecord(SqlTraceSR.TraceStopMessage, true));
             this.tracerControl.RsLF();
             ServiceManager.StatusBar.SetText(SqlTraceSR.TraceStopStatusBarMessage);
             ServiceManager.Output.OutputString("General", string.Format(SqlTraceSR.TraceStopOutput, DateTime.Now), false);
@@ -456,9 +459,9 @@ namespace GDzv
                 {
                     if (!this.IsSessionCreated())
                     {
-                        this.session.xs3k().YsCR(
-                            Ssop.dso2(this.connectionSupport), 
-                            this.session.SessionSettings
+                        this.session.GetSqlProfilerDocument().Create(
+                            SqlQueryHelper.GetConnectionString(this.connectionSupport), 
+                            this.session.FileRolloverOptions
                             );
                         this.isSessionCreated = true;
                     }
@@ -487,7 +490,7 @@ namespace GDzv
                 this.StopTrace();
                 if (this.IsSessionCreated())
                 {
-                    this.session.xs3k().RsCr();
+                    this.session.GetSqlProfilerDocument().Drop();
                     this.isSessionCreated = false;
                 }
             }
@@ -507,7 +510,7 @@ namespace GDzv
             {
                 // Also asks the server, so a session dropped outside this document reads as not
                 // created. Any failure is reported as NotExists.
-                return this.isSessionCreated && this.session.xs3k().HsC9();
+                return this.isSessionCreated && this.session.GetSqlProfilerDocument().Exists();
             }
             catch (Exception ex)
             {
@@ -526,23 +529,23 @@ namespace GDzv
                 { "TextData", typeof(string) },
             };
 
-            foreach (var column in this.session.us3s())
+            foreach (var column in this.session.GetTraceColumns())
             {
                 columnInfo[column.Key] = column.Value;
             }
 
-            Isog xMetadataQuery = new Isog(dataConnectionSupport);
-            foreach (DsQG xEvent in this.session.xs3k().Events)
+            ExtendedEventsHelper xMetadataQuery = new ExtendedEventsHelper(dataConnectionSupport);
+            foreach (SessionEvent xEvent in this.session.GetSqlProfilerDocument().Events)
             {
                 // Events without column metadata are filled from the server before the grid data
                 // is built.
                 if (xEvent.Columns == null)
                 {
-                    xMetadataQuery.esoc(xEvent);
+                    xMetadataQuery.LoadColumns(xEvent);
                 }
             }
 
-            this.traceData = new zslR(columnInfo, this.session.xs3k().Events);
+            this.traceData = new TraceDataSource(columnInfo, this.session.GetSqlProfilerDocument().Events);
         }
 
         private void SetDataConnection(IDataConnectionSupport value)
@@ -603,7 +606,7 @@ namespace GDzv
             }
 
             List<ProfilerTemplateException> exceptions;
-            TsCL xSession = document.Session.ConvertToXSession(out exceptions);
+            EventSession xSession = document.Session.ConvertToXSession(out exceptions);
 
             // Conversion problems are shown as one warning, and the document still loads.
             if (exceptions != null)
@@ -622,7 +625,7 @@ namespace GDzv
                 ServiceManager.Messages.ShowWarning(null, builder.ToString());
             }
 
-            this.session = new Js3T(document, xSession);
+            this.session = new MobileProfilerProfile(document, xSession);
 
             var connectionModel = document.ConnectionModel.Connection;
             var connection = createDocumentConnection ?
@@ -641,7 +644,7 @@ namespace GDzv
             try
             {
                 // When the trace file is missing, the user can pick another one or drop file mode.
-                if (this.session.Is3y() && !System.IO.File.Exists(this.session.ks3W()))
+                if (this.session.IsSaveDataToFile() && !System.IO.File.Exists(this.session.GetFileName()))
                 {
                     this.ResolveTraceFile(TraceFileError.NotFound);
                     traceDataChanged = true;
@@ -650,10 +653,10 @@ namespace GDzv
                 // Loops until the file's identifier matches the one saved; each mismatch asks the
                 // user again, which either sets a new path or turns file mode off and ends the
                 // loop.
-                while (this.session.Is3y())
+                while (this.session.IsSaveDataToFile())
                 {
-                    this.traceData.jslr(connection.ConnectionSupport, this.session.ks3W());
-                    if (document.TraceFile.ID.CompareTo(this.traceData.vslM()) == 0)
+                    this.traceData.SetConnection(connection.ConnectionSupport, this.session.GetFileName());
+                    if (document.TraceFile.ID.CompareTo(this.traceData.GetTraceId()) == 0)
                         break;
 
                     this.ResolveTraceFile(TraceFileError.Changed);
@@ -666,13 +669,13 @@ namespace GDzv
                 ServiceManager.TraceException(this, ex);
                 traceDataChanged = true;
 
-                this.session.as3i(null);
-                this.session.Qs3w(false);
+                this.session.SetFileName(null);
+                this.session.SetIsSaveDataToFile(false);
             }
 
             // When not in file mode, the data is initialized with the file path the session holds.
-            if (!this.session.Is3y())
-                this.traceData.jslr(connection.ConnectionSupport, this.session.ks3W());
+            if (!this.session.IsSaveDataToFile())
+                this.traceData.SetConnection(connection.ConnectionSupport, this.session.GetFileName());
 
             this.AttachConnection(connection.ConnectionSupport);
             this.tracerControl.nsL6(document.DocumentLayout);
@@ -717,15 +720,15 @@ namespace GDzv
         {
             // Columns are compared in order, so the same columns listed in a different order count
             // as different.
-            if (this.session == null || columns == null || this.session.us3s().Count != columns.Count)
+            if (this.session == null || columns == null || this.session.GetTraceColumns().Count != columns.Count)
             {
                 return false;
             }
 
-            for (int i = 0; i < this.session.us3s().Count; i++)
+            for (int i = 0; i < this.session.GetTraceColumns().Count; i++)
             {
-                if (this.session.us3s().Keys.ElementAt(i) != columns.Keys.ElementAt(i)
-                    || this.session.us3s().Values.ElementAt(i) != columns.Values.ElementAt(i))
+                if (this.session.GetTraceColumns().Keys.ElementAt(i) != columns.Keys.ElementAt(i)
+                    || this.session.GetTraceColumns().Values.ElementAt(i) != columns.Values.ElementAt(i))
                 {
                     return false;
                 }
@@ -737,14 +740,14 @@ namespace GDzv
         private void ResolveTraceFile(TraceFileError error)
         {
             // Nothing to resolve when there is no file path.
-            if (this.session == null || this.session.ks3W() == null)
+            if (this.session == null || this.session.GetFileName() == null)
                 return;
 
             StringBuilder message = new StringBuilder();
             if (error == TraceFileError.NotFound)
-                message.AppendFormat(SqlTraceSR.TraceDataFileNotFound, this.session.ks3W());
+                message.AppendFormat(SqlTraceSR.TraceDataFileNotFound, this.session.GetFileName());
             else
-                message.AppendFormat(SqlTraceSR.TraceDataFileIsInvalid, this.session.ks3W());
+                message.AppendFormat(SqlTraceSR.TraceDataFileIsInvalid, this.session.GetFileName());
 
             message
                 .AppendLine()
@@ -761,19 +764,19 @@ namespace GDzv
 
                     if (showOpenDialog.ShowDialog() == DialogResult.OK)
                     {
-                        this.session.as3i(showOpenDialog.FileName);
+                        this.session.SetFileName(showOpenDialog.FileName);
                     }
                     else
                     {
-                        this.session.as3i(null);
-                        this.session.Qs3w(false);
+                        this.session.SetFileName(null);
+                        this.session.SetIsSaveDataToFile(false);
                     }
                 }
             }
             else
             {
-                this.session.as3i(null);
-                this.session.Qs3w(false);
+                this.session.SetFileName(null);
+                this.session.SetIsSaveDataToFile(false);
             }
         }
 
@@ -834,7 +837,7 @@ namespace GDzv
             try
             {
                 // Reading starts only when the session exists and is running.
-                if (!this.IsSessionCreated() || !this.session.xs3k().osCh())
+                if (!this.IsSessionCreated() || !this.session.GetSqlProfilerDocument().IsRunning())
                     return;
 
                 this.continueReading = true;
@@ -855,20 +858,20 @@ namespace GDzv
         {
             // Runs on a worker thread; each pass holds SyncRoot and then sleeps 100 ms until
             // continueReading is cleared.
-            GsQe reader = GsQe.GsQF(this.session.xs3k());
+            EventCollector reader = EventCollector.Create(this.session.GetSqlProfilerDocument());
             do
             {
                 lock (SyncRoot)
                 {
-                    if (reader.fsQP())
+                    if (reader.Read())
                     {
                         int count = this.traceData.Count;
-                        foreach (wsTP eventData in reader.bsQv())
+                        foreach (XEventInstance eventData in reader.GetEvents())
                         {
                             // First throws when no event has the name, so a read with an unknown
                             // event name fails the worker.
-                            if (this.session.xs3k().Events.First(f => f.Name == eventData.Name) != null)
-                                this.traceData.Add(new csl2(eventData.kskM(), false));
+                            if (this.session.GetSqlProfilerDocument().Events.First(f => f.Name == eventData.Name) != null)
+                                this.traceData.Add(new TraceRecord(eventData.RawXml, false));
                         }
 
                         // Marks the document as modified only when rows were added.

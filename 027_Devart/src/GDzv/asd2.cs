@@ -3,6 +3,9 @@ namespace GDzv
     using Devart.ComponentModel;
     using Devart.SytaTor;
     using Devart.SytaTor.SqlServer.Trace;
+    using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
+    using Devart.SytaTor.SqlServer.Trace.Presenters;
+    using Devart.SytaTor.SqlServer.Trace.Views;
     using Devart.SytaTor.SqlServer.Trace.Filter;
     using Devart.SytaTor.SqlServer.Trace.Template;
     using Devart.Shell;
@@ -17,33 +20,33 @@ namespace GDzv
     /// </summary>
     internal class TraceModel
     {
-        private Esd0 backgroundWorker;
+        private ProfilerColumnsEventsActionsView backgroundWorker;
         private bool traceIsRun;
-        private AsLZ engine;
+        private TraceProfilerWizard engine;
         private bool isLoaded;
         private Yso9 env;
-        private Js3T sessionTemplate;
+        private MobileProfilerProfile sessionTemplate;
         private js9c properties;
-        private XsHD events;
-        private RsrX actions;
-        private pshT filters;
-        private BsMK columns;
+        private EventsPresenter events;
+        private ActionsPageHandler actions;
+        private TraceFilterModel filters;
+        private EditColumnsPresenterHelper columns;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TraceModel"/> class.
         /// </summary>
         /// <param name="engine">The <paramref name="engine"/>.</param>
         /// <param name="sessionTemplate">A profiler template.</param>
-        public TraceModel(AsLZ engine, Js3T sessionTemplate)
+        public TraceModel(TraceProfilerWizard engine, MobileProfilerProfile sessionTemplate)
         {
             this.Engine = engine;
             this.SessionTemplate = sessionTemplate;
             this.Environment = new Yso9();
             this.Properties = new js9c(this);
-            this.Events = new XsHD(this);
-            this.Actions = new RsrX(this);
-            this.Filters = new pshT(this);
-            this.Columns = new BsMK(this);
+            this.Events = new EventsPresenter(this);
+            this.Actions = new ActionsPageHandler(this);
+            this.Filters = new TraceFilterModel(this);
+            this.Columns = new EditColumnsPresenterHelper(this);
         }
 
         /// <summary>
@@ -74,7 +77,7 @@ namespace GDzv
         /// <summary>
         /// Gets the <see cref="AsLZ"/> object of this model.
         /// </summary>
-        public AsLZ Engine
+        public TraceProfilerWizard Engine
         {
             get { return this.engine; }
             private set { this.engine = value; }
@@ -125,7 +128,7 @@ namespace GDzv
         /// <summary>
         /// Gets a<see cref="SessionTemplate"/> object of this model.
         /// </summary>
-        public Js3T SessionTemplate
+        public MobileProfilerProfile SessionTemplate
         {
             get { return this.sessionTemplate; }
             private set { this.sessionTemplate = value; }
@@ -143,7 +146,7 @@ namespace GDzv
         /// <summary>
         /// Gets a <see cref="Events"/> object of this model.
         /// </summary>
-        public XsHD Events
+        public EventsPresenter Events
         {
             get { return this.events; }
             private set { this.events = value; }
@@ -152,7 +155,7 @@ namespace GDzv
         /// <summary>
         /// Gets a <see cref="Actions"/> object of this model.
         /// </summary>
-        public RsrX Actions
+        public ActionsPageHandler Actions
         {
             get { return this.actions; }
             private set { this.actions = value; }
@@ -161,7 +164,7 @@ namespace GDzv
         /// <summary>
         /// Gets a <see cref="Filters"/> object of this model.
         /// </summary>
-        public pshT Filters
+        public TraceFilterModel Filters
         {
             get { return this.filters; }
             private set { this.filters = value; }
@@ -170,7 +173,7 @@ namespace GDzv
         /// <summary>
         /// Gets a <see cref="Columns"/> object of this model.
         /// </summary>
-        public BsMK Columns
+        public EditColumnsPresenterHelper Columns
         {
             get { return this.columns; }
             private set { this.columns = value; }
@@ -179,15 +182,15 @@ namespace GDzv
         /// <summary>
         /// Gets a current page.
         /// </summary>
-        public asow GetCurrentPage()
+        public IWizardActionPage GetCurrentPage()
         {
-            // Returns the first control of the current wizard page as asow. The result is null
+            // Returns the first control of the current wizard page as IWizardActionPage. The result is null
             // when the page is not a WizardPage, has no controls, or its first control is not
-            // asow.
+            // IWizardActionPage.
             var page = this.Engine.CurrentPage as WizardPage;
             if (page != null && page.Controls.Count != 0)
             {
-                return page.Controls[0] as asow;
+                return page.Controls[0] as IWizardActionPage;
             }
             return null;
         }
@@ -199,7 +202,7 @@ namespace GDzv
         {
             this.Events.isHU();
             this.Actions.Bsrj();
-            this.Filters.ysh6().Clear();
+            this.Filters.GetFilters().Clear();
             this.Columns.usHC();
         }
 
@@ -220,10 +223,10 @@ namespace GDzv
                 var unknownEventList = template.ServerVersion == 1 ? null : new StringBuilder();
                 foreach (var ev in template.Session.Events)
                 {
-                    var eventDeclaration = this.Events.AsHW(ev);
+                    var eventDeclaration = this.Events.FindEvent(ev);
                     if (eventDeclaration == null)
                     {
-                        unknownEventList?.AppendLine("The " + new DsQG(ev).vsQD() + " event not found.");
+                        unknownEventList?.AppendLine("The " + new SessionEvent(ev).vsQD() + " event not found.");
                     }
                     else
                     {
@@ -248,7 +251,7 @@ namespace GDzv
                 var eventDeclarationList = this.Events.Events;
                 foreach (var ev in template.Session.Events)
                 {
-                    var eventDeclaration = new csHP(new DsQG(ev), this.Environment)
+                    var eventDeclaration = new EventsListItem(new SessionEvent(ev), this.Environment)
                     {
                         Checked = true
                     };
@@ -263,7 +266,7 @@ namespace GDzv
 
             // Every filter, including the ones added from earlier events, is run through BshG
             // after all events are processed. Its out values are discarded.
-            foreach (var predicate in this.Filters.ysh6())
+            foreach (var predicate in this.Filters.GetFilters())
             {
                 this.Filters.BshG(predicate, out var c, out var v);
             }
@@ -276,7 +279,7 @@ namespace GDzv
                     var action = this.Actions.Ksr1(actionDeclaration);
                     if (action == null)
                     {
-                        unknownActionList?.AppendLine("The " + new UsCi(actionDeclaration).jsCS() + " action not found.");
+                        unknownActionList?.AppendLine("The " + new EventAction(actionDeclaration).jsCS() + " action not found.");
                     }
                     else
                     {
@@ -294,7 +297,7 @@ namespace GDzv
                 var actionList = this.Actions.Actions;
                 foreach (var actionDeclaration in template.Session.Actions)
                 {
-                    actionList.Add(new nsM0(new UsCi(actionDeclaration), this.Environment) { Checked = true });
+                    actionList.Add(new MyAction(new EventAction(actionDeclaration), this.Environment) { Checked = true });
                 }
             }
 
@@ -304,19 +307,19 @@ namespace GDzv
         /// <summary>
         /// Fills the data view from a session template.
         /// </summary>
-        public void FillFromSessionTemplate(Js3T model)
+        public void FillFromSessionTemplate(MobileProfilerProfile model)
         {
             Argument.VerifyNotNull(model, "model");
-            Argument.VerifyNotNull(model.xs3k(), "model.Session");
+            Argument.VerifyNotNull(model.GetSqlProfilerDocument(), "model.Session");
 
             // The session is loaded first so that the events and actions exist before the
             // trace-file, stop-time and rollover settings are copied.
-            this.FillFromSession(model.xs3k());
-            this.Properties.UseTraceFile = model.Is3y();
+            this.FillFromSession(model.GetSqlProfilerDocument());
+            this.Properties.UseTraceFile = model.IsSaveDataToFile();
             // An empty file name in the template leaves the current TraceFileName unchanged.
-            if (!string.IsNullOrEmpty(model.ks3W()))
+            if (!string.IsNullOrEmpty(model.GetFileName()))
             {
-                this.Properties.TraceFileName = model.ks3W();
+                this.Properties.TraceFileName = model.GetFileName();
             }
 
             this.Properties.StopTraceEnabled = model.StopTraceEnabled;
@@ -327,17 +330,17 @@ namespace GDzv
                 this.Properties.StopTraceAt = model.StopTraceAt;
             }
 
-            if (model.SessionSettings != null)
+            if (model.FileRolloverOptions != null)
             {
-                this.Properties.MaxFileSize = model.SessionSettings.MaxFileSize;
-                this.Properties.RolloverFileEnabled = model.SessionSettings.RolloverFileEnabled;
-                this.Properties.MaxRolloverFiles = model.SessionSettings.MaxRolloverFiles;
+                this.Properties.MaxFileSize = model.FileRolloverOptions.MaxFileSize;
+                this.Properties.RolloverFileEnabled = model.FileRolloverOptions.RolloverFileEnabled;
+                this.Properties.MaxRolloverFiles = model.FileRolloverOptions.MaxRolloverFiles;
             }
 
             // The view shows only checked events when the session defines at least one event.
-            this.Events.ShowOnlyCheckedEvents = model.xs3k().Events.Count() > 0;
+            this.Events.ShowOnlyCheckedEvents = model.GetSqlProfilerDocument().Events.Count() > 0;
 
-            foreach (var type in model.us3s())
+            foreach (var type in model.GetTraceColumns())
             {
                 this.Columns.DsHH().Add(new QsMi(type.Key, this.Environment));
             }
@@ -347,9 +350,9 @@ namespace GDzv
         /// Returns a<see cref="SessionSettings"/> object representing the current profiler session settings.
         /// </summary>
         /// <returns> A<see cref="SessionSettings"/> object representing the current profiler session settings.</returns>
-        public tsoi GetSessionSettings()
+        public FileRolloverOptions GetSessionSettings()
         {
-            return new tsoi()
+            return new FileRolloverOptions()
             {
                 MaxFileSize = this.Properties.MaxFileSize,
                 RolloverFileEnabled = this.Properties.RolloverFileEnabled,
@@ -360,40 +363,40 @@ namespace GDzv
         /// <summary>
         /// Returns a data profiler view representing the current profiler session settings.
         /// </summary>
-        public TsCL BuildSession()
+        public EventSession BuildSession()
         {
             // Every checked event has its predicate cleared first, so an event that ends up with
             // no filter group never keeps a predicate from an earlier build.
             var eventDeclarations = this.Events.Events.Where(e => e.Checked).ToArray();
             foreach (var eventDeclaration in eventDeclarations)
             {
-                ((DsQG)eventDeclaration).EsQa(null);
+                ((SessionEvent)eventDeclaration).Filter = null;
             }
 
             // Filters are grouped by the event they belong to; the global filters share the
-            // csHP.ushh key and form a group of their own.
-            var filterGroups = this.Filters.ysh6().GroupBy(f => f.Event).ToArray();
+            // EventsListItem.ushh key and form a group of their own.
+            var filterGroups = this.Filters.GetFilters().GroupBy(f => f.Event).ToArray();
             if (filterGroups.Length != 0)
             {
-                var globalGroup = filterGroups.FirstOrDefault(g => csHP.ushh == g.Key);
+                var globalGroup = filterGroups.FirstOrDefault(g => EventsListItem.ushh == g.Key);
                 // With no global group, each event gets only its own filters, and checked events
                 // without filters keep a null predicate.
                 if (globalGroup == null)
                 {
                     foreach (var filterGroup in filterGroups)
                     {
-                        var lastItem = new YsBg();
+                        var lastItem = new PredicateExpression();
                         AppendFilters(lastItem, filterGroup);
-                        ((DsQG)filterGroup.Key).EsQa(lastItem);
+                        ((SessionEvent)filterGroup.Key).Filter = lastItem;
                     }
                 }
                 else if (filterGroups.Length == 1)
                 {
-                    foreach (var eventDeclaration in eventDeclarations.Select(e => (DsQG)e))
+                    foreach (var eventDeclaration in eventDeclarations.Select(e => (SessionEvent)e))
                     {
-                        var lastItem = new YsBg();
+                        var lastItem = new PredicateExpression();
                         AppendFilters(lastItem, globalGroup);
-                        eventDeclaration.EsQa(lastItem);
+                        eventDeclaration.Filter = lastItem;
                     }
                 }
                 else
@@ -404,9 +407,9 @@ namespace GDzv
                     var hasOperator = globalGroup != null && globalGroup.Count() > 0 && globalGroup.First().Operator != null;
                     foreach (var eventFilterGroup in filterGroups)
                     {
-                        if (csHP.ushh != eventFilterGroup.Key)
+                        if (EventsListItem.ushh != eventFilterGroup.Key)
                         {
-                            var lastItem = new YsBg();
+                            var lastItem = new PredicateExpression();
                             if (hasOperator)
                             {
                                 AppendFilters(lastItem, eventFilterGroup);
@@ -418,7 +421,7 @@ namespace GDzv
                                 AppendFilters(lastItem, eventFilterGroup);
                             }
 
-                            ((DsQG)eventFilterGroup.Key).EsQa(lastItem);
+                            ((SessionEvent)eventFilterGroup.Key).Filter = lastItem;
                         }
                     }
 
@@ -437,31 +440,31 @@ namespace GDzv
                     {
                         if (filterGroups.FirstOrDefault(g => g.Key == ev) == null)
                         {
-                            var lastItem = new YsBg();
+                            var lastItem = new PredicateExpression();
                             AppendFilters(lastItem, globalGroup);
-                            ((DsQG)ev).EsQa(lastItem);
+                            ((SessionEvent)ev).Filter = lastItem;
                         }
                     }
                 }
             }
 
-            var events = eventDeclarations.Select(e => (DsQG)e).ToArray();
-            var actions = this.Actions.Actions.Where(a => a.Checked).Select(a => (UsCi)a);
+            var events = eventDeclarations.Select(e => (SessionEvent)e).ToArray();
+            var actions = this.Actions.Actions.Where(a => a.Checked).Select(a => (EventAction)a);
 
-            return new TsCL(events, actions);
+            return new EventSession(events, actions);
         }
 
         /// <summary>
         /// Appends each filter item in group order: an optional boolean operator first, then the
         /// comparison. A filter without a comparator throws InvalidOperationException.
         /// </summary>
-        private static void AppendFilters(YsBg filter, IGrouping<csHP, ss9M> group)
+        private static void AppendFilters(PredicateExpression filter, IGrouping<EventsListItem, FilterItem> group)
         {
             foreach (var item in group)
             {
-                if (As9W.is9q(item.Operator))
+                if (FilterOperatorItem.is9q(item.Operator))
                 {
-                    filter.SsBx((PredicateOperatorName)item.Operator);
+                    filter.AddOperator((PredicateOperatorName)item.Operator);
                 }
 
                 if (item.Comparator == null)
@@ -469,19 +472,19 @@ namespace GDzv
                     throw new InvalidOperationException("The filter must have a comparator.");
                 }
 
-                // If the cast to IsVE fails, the source is tried as gsQl, and a source that is
+                // If the cast to PredicateSource fails, the source is tried as EventColumn, and a source that is
                 // neither throws InvalidCastException. A null source falls through to the
                 // null-coalescing throw.
-                var columnHost = (IsVE)item.Source;
+                var columnHost = (PredicateSource)item.Source;
                 if (columnHost == null)
                 {
-                    var predicateSource = (gsQl)item.Source ?? throw new InvalidCastException("The source of filter can only be XPredicateSource or XEventColumn.");
+                    var predicateSource = (EventColumn)item.Source ?? throw new InvalidCastException("The source of filter can only be XPredicateSource or EventColumn.");
 
-                    filter.RsBc(predicateSource, (SsVM)item.Comparator, item.Pattern);
+                    filter.AddColumnPredicate(predicateSource, (PredicateComparator)item.Comparator, item.Pattern);
                 }
                 else
                 {
-                    filter.DsB5(columnHost, (SsVM)item.Comparator, item.Pattern);
+                    filter.AddSourcePredicate(columnHost, (PredicateComparator)item.Comparator, item.Pattern);
                 }
             }
         }
@@ -491,7 +494,7 @@ namespace GDzv
         /// InvalidOperationException is thrown. A session can only be loaded into a model that
         /// holds no events or actions yet.
         /// </summary>
-        private void FillFromSession(TsCL template)
+        private void FillFromSession(EventSession template)
         {
             var eventDeclarationList = this.Events.Events;
             if (eventDeclarationList.Count != 0)
@@ -501,48 +504,48 @@ namespace GDzv
 
             foreach (var trackedEvent in template.Events)
             {
-                var eventDeclaration = new csHP(trackedEvent, this.Environment)
+                var eventDeclaration = new EventsListItem(trackedEvent, this.Environment)
                 {
                     Checked = true
                 };
                 eventDeclarationList.Add(eventDeclaration);
-                if (trackedEvent.FsQO() != null)
+                if (trackedEvent.Filter != null)
                 {
                     // A filter item collects an optional boolean operator and is finished by the
                     // next comparison. It is added to the filters only when a comparison arrives,
                     // and a fresh item is then started for the same event.
-                    var filterItem = new ss9M
+                    var filterItem = new FilterItem
                     {
                         Event = eventDeclaration,
                     };
-                    foreach (var predicate in trackedEvent.FsQO())
+                    foreach (var predicate in trackedEvent.Filter)
                     {
                         if (predicate is PredicateBooleanOperator op)
                         {
-                            filterItem.Operator = new As9W((PredicateOperatorName)op);
+                            filterItem.Operator = new FilterOperatorItem((PredicateOperatorName)op);
                         }
                         else
                         {
-                            // Any predicate that is not a boolean operator is handled as an HsBb
+                            // Any predicate that is not a boolean operator is handled as an ComparisonPredicateDeclaration
                             // comparison.
-                            var predicateComparison = predicate as HsBb;
-                            // A source that is not gsQl is wrapped as an IsVE column host.
-                            var source = predicateComparison.Source as gsQl;
+                            var predicateComparison = predicate as ComparisonPredicateDeclaration;
+                            // A source that is not EventColumn is wrapped as an PredicateSource column host.
+                            var source = predicateComparison.Source as EventColumn;
                             if (source == null)
                             {
-                                var columnHost = predicateComparison.Source as IsVE;
-                                filterItem.Source = new Ss9I(columnHost, this.Environment);
+                                var columnHost = predicateComparison.Source as PredicateSource;
+                                filterItem.Source = new FilterSourceItem(columnHost, this.Environment);
                             }
                             else
                             {
-                                filterItem.Source = new Ss9I(source, this.Environment);
+                                filterItem.Source = new FilterSourceItem(source, this.Environment);
                             }
 
-                            filterItem.Comparator = new Us9a(predicateComparison.Comparator, this.Environment);
+                            filterItem.Comparator = new FilterComparatorItem(predicateComparison.Comparator, this.Environment);
                             filterItem.Pattern = predicateComparison.Value.Value;
 
-                            this.Filters.ysh6().Add(filterItem);
-                            filterItem = new ss9M
+                            this.Filters.GetFilters().Add(filterItem);
+                            filterItem = new FilterItem
                             {
                                 Event = eventDeclaration,
                             };
@@ -551,7 +554,7 @@ namespace GDzv
                 }
             }
 
-            foreach (var filter in this.Filters.ysh6())
+            foreach (var filter in this.Filters.GetFilters())
             {
                 this.Filters.BshG(filter, out var c, out var v);
             }
@@ -564,7 +567,7 @@ namespace GDzv
 
             foreach (var actionDeclaration in template.Actions)
             {
-                actionList.Add(new nsM0(actionDeclaration, this.Environment) { Checked = true });
+                actionList.Add(new MyAction(actionDeclaration, this.Environment) { Checked = true });
             }
         }
 
@@ -573,7 +576,7 @@ namespace GDzv
         /// </summary>
         /// <param name="page">A current page.</param>
         /// <param name="exception">An <see cref="Exception"/> object.</param>
-        internal void ShowError(asow page, Exception exception)
+        internal void ShowError(IWizardActionPage page, Exception exception)
         {
             var form = page as ContainerControl;
             ServiceManager.Messages.ShowError(form?.ParentForm, exception);
@@ -584,7 +587,7 @@ namespace GDzv
         /// </summary>
         /// <param name="page">A current page.</param>
         /// <param name="message">An exception message.</param>
-        internal void ShowError(asow page, string message)
+        internal void ShowError(IWizardActionPage page, string message)
         {
             var form = page as ContainerControl;
             ServiceManager.Messages.ShowError(form?.ParentForm, message);
@@ -648,10 +651,10 @@ namespace GDzv
                 return false;
             }
 
-            // A template without hsHp() events is enough, otherwise lsHs() on the events must
-            // hold. In both cases the filters must pass Ysh8().
+            // A template without hsHp() events is enough, otherwise AreChecked() on the events must
+            // hold. In both cases the filters must pass AreFiltersValid().
             return (this.Properties.UseTemplate && !this.Events.hsHp()
-                  || this.Events.lsHs()) && this.Filters.Ysh8();
+                  || this.Events.AreChecked()) && this.Filters.AreFiltersValid();
         }
 
         internal void StartLoading()
@@ -660,11 +663,11 @@ namespace GDzv
             // from the first call.
             if (this.backgroundWorker == null)
             {
-                this.backgroundWorker = new Esd0(
+                this.backgroundWorker = new ProfilerColumnsEventsActionsView(
                     this.Properties.XsY5(), this);
             }
 
-            this.backgroundWorker.dsdm();
+            this.backgroundWorker.SwitchToAllProfilerObjects();
         }
 
         internal void CompleteLoading()
@@ -689,7 +692,7 @@ namespace GDzv
             this.TraceIsRunning = false;
             if (this.CanBuildSession())
             {
-                this.Engine.nsLI();
+                this.Engine.StartPreparation();
             }
         }
 
@@ -734,152 +737,6 @@ namespace GDzv
                 this.Actions.tsrc() ||
                 this.Filters.ishw() ||
                 this.Columns.OsM5();
-        }
-    }
-
-    internal class PredicateBooleanOperator : IPredicateDeclaration
-    {
-        /// <summary>
-        /// internal boolean operator.
-        /// </summary>
-        private PredicateOperatorName operatorName;
-        /// <summary>
-        /// Initializes a new instance of a <see cref="PredicateBooleanOperator"/> class.
-        /// </summary>
-        /// <param name="op">An enumerator value that defines the name of a boolean operator.</param>
-        /// <exception cref="ArgumentException"></exception>
-        internal PredicateBooleanOperator(PredicateOperatorName op)
-        {
-            // Only declared enum values are accepted, so a cast integer that is not defined throws
-            // here instead of later in ToString.
-            if (!Enum.IsDefined(typeof(PredicateOperatorName), op))
-            {
-                throw new ArgumentException("The predicate is not defined in enumerator.");
-            }
-
-            this.operatorName = op;
-        }
-
-        /// <summary>
-        /// Converts the specified value to a <see cref="PredicateBooleanOperator"/> object.
-        /// </summary>
-        /// <param name="op">An enumerator value that defines the name of a boolean operator.</param>
-        public static explicit operator PredicateBooleanOperator(PredicateOperatorName op)
-        {
-            return new PredicateBooleanOperator(op);
-        }
-
-        /// <summary>
-        /// Converts the specified <see cref="PredicateBooleanOperator"/> object to a value of the <see cref="PredicateOperatorName"/> enumerator.
-        /// </summary>
-        /// <param name="op">A <see cref="PredicateBooleanOperator"/> object.</param>
-        public static explicit operator PredicateOperatorName(PredicateBooleanOperator op)
-        {
-            if (op == null)
-            {
-                throw new ArgumentNullException(nameof(op));
-            }
-
-            return op.operatorName;
-        }
-
-        /// <summary>
-        /// Indicates whether these objects are equal.
-        /// </summary>
-        /// <param name="left">A <see cref="PredicateBooleanOperator"/> object.</param>
-        /// <param name="right">An enumerator value that defines the name of a boolean operator.</param>
-        public static bool operator ==(PredicateBooleanOperator left, PredicateOperatorName right)
-        {
-            // A null operator never equals any enum value and is always unequal to one.
-            if (ReferenceEquals(left, null))
-            {
-                return false;
-            }
-
-            return left.operatorName == right;
-        }
-
-        /// <summary>
-        /// Indicates whether these objects are unequal.
-        /// </summary>
-        /// <param name="left">A <see cref="PredicateBooleanOperator"/> object.</param>
-        /// <param name="right">An enumerator value that defines the name of a boolean operator.</param>
-        public static bool operator !=(PredicateBooleanOperator left, PredicateOperatorName right)
-        {
-            if (ReferenceEquals(left, null))
-            {
-                return true;
-            }
-
-            return left.operatorName != right;
-        }
-
-        /// <summary>
-        /// Indicates whether this object and the specified <see cref="System.Object"/> object are equal.
-        /// </summary>
-        /// <param name="obj">An <see cref="System.Object"/> object.</param>
-        public override bool Equals(object obj)
-        {
-            if (ReferenceEquals(this, obj))
-            {
-                return true;
-            }
-
-            var op = obj as PredicateBooleanOperator;
-            if (ReferenceEquals(op, null))
-            {
-                return false;
-            }
-
-            return op.operatorName == this.operatorName;
-        }
-
-        /// <summary>
-        /// Serves as a hash function for this object.
-        /// </summary>
-        public override int GetHashCode()
-        {
-            return this.operatorName.GetHashCode();
-        }
-
-        /// <summary>
-        /// Creates a <see cref="System.String"/> object that represents this object.
-        /// </summary>
-        public override string ToString()
-        {
-            var b = new StringBuilder();
-            (this as IPredicateDeclaration).ToString(b);
-            return b.ToString();
-        }
-
-        /// <summary>
-        /// Appends the specified string or string equivalent of the internal value to the end of this instance.
-        /// </summary>
-        /// <param name="buffer">A string builder.</param>
-        void IPredicateDeclaration.ToString(StringBuilder buffer)
-        {
-            switch (this.operatorName)
-            {
-                case PredicateOperatorName.Not:
-                    buffer.Append("NOT");
-                    break;
-                case PredicateOperatorName.And:
-                    buffer.Append("AND");
-                    break;
-                case PredicateOperatorName.AndNot:
-                    buffer.Append("AND NOT");
-                    break;
-                case PredicateOperatorName.Or:
-                    buffer.Append("OR");
-                    break;
-                case PredicateOperatorName.OrNot:
-                    buffer.Append("OR NOT");
-                    break;
-
-                // An operator name with no case here throws instead of writing an empty string.
-                default:
-                    throw new InvalidOperationException("Unknown the name of predicate operator.");
-            }
         }
     }
 }

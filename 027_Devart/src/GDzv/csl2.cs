@@ -1,5 +1,6 @@
 namespace GDzv
 {
+using Devart.SytaTor.SqlServer.Trace;
     using System.Collections.Generic;
     using System.Linq;
 

@@ -38,6 +38,7 @@ using Devart.Windows.Forms.XtraGrid.Views.Grid;
 namespace GDzv
 {
 
+using Devart.SytaTor.SqlServer.Trace;
   internal class usLx : ToolWindowControl, IDocumentViewControl, IDisposable, ITextSearchProvider, IClipboardUser
   {
 
@@ -69,7 +70,7 @@ namespace GDzv
 
     private TransparentButton fullModeButton;
 
-    private zslR eventCollection;
+    private TraceDataSource eventCollection;
 
     private string savedFilterString;
 
@@ -85,7 +86,7 @@ namespace GDzv
 
     private CustomGridControl gridControl;
 
-    private RsrJ gridView;
+    private ActionsGridView gridView;
 
     private BitmapBarManager barManager;
 
@@ -136,7 +137,7 @@ namespace GDzv
       this.InitializePopupMenu();
       this.RegisterCommands();
       this.gridView.Helper.BarManager = this.barManager;
-      this.HelpKeyword = oslo.OslL;
+      this.HelpKeyword = HelpKeywords.OslL;
       this.isTracing = false;
     }
 
@@ -190,7 +191,7 @@ namespace GDzv
             ? "SqlServerProfilerTracer"
             : "TextEditor";
 
-    private Ws4G Document => this.DocumentView.Document as Ws4G;
+    private SqlServerProfilerDocument Document => this.DocumentView.Document as SqlServerProfilerDocument;
 
     public IDocumentView DocumentView => this.documentView;
 
@@ -371,7 +372,7 @@ namespace GDzv
     /// widths and formats; assumes the columns "ProfilerEventsFields", "#", "Name", "Timestamp" and
     /// "TextData" always exist, while "cpu_time" and "duration" are optional.
     /// </summary>
-    public void ysRo(zslR events)
+    public void ysRo(TraceDataSource events)
     {
       this.eventCollection = events;
       this.gridView.BeginInit();
@@ -519,7 +520,7 @@ namespace GDzv
 
     private void InitializePopupMenu()
     {
-      this.popupProvider = new wsoE();
+      this.popupProvider = new ServerEventProfilerPopupProvider();
       this.barManager.Images = ServiceManager.Images.ImageList;
       ICommand selectAllCommmand = ServiceManager.Commands.FindCommand("SelectAll", "Standard");
       this.buttonItemSelectAll.Caption = selectAllCommmand.Text;
@@ -587,7 +588,7 @@ namespace GDzv
       int[] selectedRows = this.gridView.GetSelectedRows();
       foreach (var rowHandle in selectedRows)
       {
-        var fields = this.gridView.GetRowValue(rowHandle, "ProfilerEventsFields") as sslt;
+        var fields = this.gridView.GetRowValue(rowHandle, "ProfilerEventsFields") as EventFieldSet;
         if (fields != null && !string.IsNullOrEmpty(fields.GsoC()) && !excludedEvents.Contains(fields.psol()) && UpdateExcludedEvents(fields.psol(), excludedEvents))
         {
           break;
@@ -599,7 +600,7 @@ namespace GDzv
       StringBuilder script = new StringBuilder();
       foreach (var rowHandle in selectedRows)
       {
-        var fields = this.gridView.GetRowValue(rowHandle, "ProfilerEventsFields") as sslt;
+        var fields = this.gridView.GetRowValue(rowHandle, "ProfilerEventsFields") as EventFieldSet;
         if (fields != null && !string.IsNullOrEmpty(fields.GsoC()) && !excludedEvents.Contains(fields.psol()))
         {
           // The event-specific value is preferred; the global value is the fallback for the same
@@ -780,7 +781,7 @@ namespace GDzv
         var globalCount = 0;
         foreach (var rowHandle in this.gridView.GetSelectedRows())
         {
-          var fields = this.gridView.GetRowValue(rowHandle, "ProfilerEventsFields") as sslt;
+          var fields = this.gridView.GetRowValue(rowHandle, "ProfilerEventsFields") as EventFieldSet;
           if (fields == null)
           {
             continue;
@@ -956,7 +957,7 @@ namespace GDzv
       this.propertyGridControl.Appearance.ReadOnlyRow.ForeColor = visualStyle.GetColor(SkinColors.FocusBorderColor);
     }
 
-    private void UpdateDocumentCommandStatus(ICommand command, ref CommandStatus status, object parameter) => command.Visible = command.Enabled = this.Document.Us4f();
+    private void UpdateDocumentCommandStatus(ICommand command, ref CommandStatus status, object parameter) => command.Visible = command.Enabled = this.Document.IsSessionDefined();
 
     private void UpdateChangePropertiesStatus(ICommand command, ref CommandStatus status, object parameter) => command.Visible = command.Enabled = (object)this.Document != null;
 
@@ -1275,7 +1276,7 @@ namespace GDzv
       this.components = new Container();
       this.splitContainer = new SplitContainerControl();
       this.gridControl = new CustomGridControl();
-      this.gridView = new RsrJ();
+      this.gridView = new ActionsGridView();
       this.barManager = new BitmapBarManager(this.components);
       this.barDockControlTop = new BarDockControl();
       this.barDockControlBottom = new BarDockControl();

@@ -1,4 +1,5 @@
 namespace GDzv {
+using Devart.SytaTor.SqlServer.Trace;
     using System.Diagnostics;
     using Devart.SytaTor;
     using System.Collections.Generic;
@@ -36,7 +37,7 @@ namespace GDzv {
         /// Gets the list of available server trace event items.
         /// </summary>
         /// <returns></returns>
-        public System.Collections.Generic.IEnumerable<DsQG> GetEvents() {
+        public System.Collections.Generic.IEnumerable<SessionEvent> GetEvents() {
             Devart.SytaTor.Data.IDbConnectionExtension dbConn = null;
             // Each query locks a connection from the shared support with the read-uncommitted
             // locker and releases it in finally, even when the query throws.
@@ -45,8 +46,8 @@ namespace GDzv {
             try {
                 // Packages are loaded on the same locked connection before the events query, so
                 // each event row can be matched to its package.
-                System.Collections.Generic.IEnumerable<Ws0n> packages = GetPackages(dbConn);
-                System.Collections.Generic.List<DsQG> events = new System.Collections.Generic.List<DsQG>();
+                System.Collections.Generic.IEnumerable<HeaderPackage> packages = GetPackages(dbConn);
+                System.Collections.Generic.List<SessionEvent> events = new System.Collections.Generic.List<SessionEvent>();
                 using (System.Data.IDbCommand c=dbConn.CreateCommand()) {
                     // Excludes objects whose capabilities bit 1 is set, treating null capabilities
                     // as unset. The inner join on map values keeps only events that have a
@@ -94,17 +95,17 @@ LEFT JOIN (SELECT
                             // is not in the package list. That list keeps only packages whose
                             // capabilities bit 1 is clear, so such an event would fail the whole
                             // load.
-                            events.Add(new DsQG(packages.First(p => p.Ds0L() == package_guid), r));
+                            events.Add(new SessionEvent(packages.First(p => p.Id == package_guid), r));
                         }
                     }
                 }
                 // Flags each event whose package name and event name occur more than once,
                 // compared ordinally. The check is quadratic in the number of events; for example,
                 // two rows with package "p" and event "e" both get flagged.
-                foreach (DsQG e in events) {
-                    if (events.Exists(r => ((string.Equals(r.IsQs().Name, e.IsQs().Name, StringComparison.Ordinal) && string.Equals(r.Name, e.Name, StringComparison.Ordinal)) 
+                foreach (SessionEvent e in events) {
+                    if (events.Exists(r => ((string.Equals(r.Package.Name, e.Package.Name, StringComparison.Ordinal) && string.Equals(r.Name, e.Name, StringComparison.Ordinal)) 
                                 && (r != e))) == true) {
-                        e.ysQS = true;
+                        e.HasModuleId = true;
                     }
                 }
                 return events;
@@ -120,12 +121,12 @@ LEFT JOIN (SELECT
         /// Gets the list of available server trace action items.
         /// </summary>
         /// <returns></returns>
-        public System.Collections.Generic.IEnumerable<UsCi> GetActions() {
+        public System.Collections.Generic.IEnumerable<EventAction> GetActions() {
             Devart.SytaTor.Data.IDbConnectionExtension dbConn = null;
             dbConn = this.ConnectionSupport.LockConnection(Devart.Shell.IocContainerExtentions.Resolve<Devart.SytaTor.LockConnectionContext>(ServiceContainer).SetDatabase(ConnectionSupport).AddLockers(new string[] {
                         "ReadUncommitedConnectionLocker"}));
             try {
-                System.Collections.Generic.List<UsCi> actions = new System.Collections.Generic.List<UsCi>();
+                System.Collections.Generic.List<EventAction> actions = new System.Collections.Generic.List<EventAction>();
                 using (System.Data.IDbCommand c=dbConn.CreateCommand()) {
                     // Actions and their packages must both have capabilities bit 1 clear. The
                     // inner join with type and map objects drops any action whose type cannot be
@@ -167,16 +168,16 @@ OR o.object_type = 'map') xtypes
   AND actions.type_name = xtypes.name";
                     using (SqlDataReader r = ((SqlDataReader)(c.ExecuteReader()))) {
                         while (r.Read()) {
-                            actions.Add(new UsCi(r));
+                            actions.Add(new EventAction(r));
                         }
                     }
                 }
                 // Marks actions that share an asCa() value and a name with another row, using
                 // ordinal comparison, the same way duplicate events are marked.
-                foreach (UsCi a in actions) {
-                    if (actions.Exists(r => ((string.Equals(r.asCa(), a.asCa(), StringComparison.Ordinal) && string.Equals(r.Name, a.Name, StringComparison.Ordinal)) 
+                foreach (EventAction a in actions) {
+                    if (actions.Exists(r => ((string.Equals(r.PackageName, a.PackageName, StringComparison.Ordinal) && string.Equals(r.Name, a.Name, StringComparison.Ordinal)) 
                                 && (r != a))) == true) {
-                        a.VsCx = true;
+                        a.HasModuleId = true;
                     }
                 }
                 return actions;
@@ -192,7 +193,7 @@ OR o.object_type = 'map') xtypes
         /// Gets all column values.
         /// </summary>
         /// <param name="objectPackage">The object package.</param>
-        public void LoadColumns(DsQG objectPackage) {
+        public void LoadColumns(SessionEvent objectPackage) {
             Devart.SytaTor.Data.IDbConnectionExtension dbConn = null;
             dbConn = this.ConnectionSupport.LockConnection(Devart.Shell.IocContainerExtentions.Resolve<Devart.SytaTor.LockConnectionContext>(ServiceContainer).SetDatabase(ConnectionSupport).AddLockers(new string[] {
                         "ReadUncommitedConnectionLocker"}));
@@ -231,16 +232,16 @@ INNER JOIN sys.dm_xe_packages p
   ON o.package_guid = p.guid
 WHERE o.object_type = 'type' OR o.object_type = 'map') types
   ON columns.type_package_guid = types.package_guid
-  AND columns.type_name = types.name", objectPackage.IsQs().Ds0L(), objectName);
+  AND columns.type_name = types.name", objectPackage.Package.Id, objectName);
             try {
-                System.Collections.Generic.List<gsQl> list = new System.Collections.Generic.List<gsQl>();
+                System.Collections.Generic.List<EventColumn> list = new System.Collections.Generic.List<EventColumn>();
                 // The command is built from the connection support, then attached to the locked
                 // connection before it runs.
                 using (Devart.SytaTor.Data.IDbCommandExtension c=this.ConnectionSupport.CreateCommand(query)) {
                     c.Connection = dbConn;
                     using (SqlDataReader r = ((SqlDataReader)(QueryHelper.ExecuteReader(c, query)))) {
                         while (r.Read()) {
-                            list.Add(new gsQl(r));
+                            list.Add(new EventColumn(r));
                         }
                     }
                 }
@@ -258,16 +259,16 @@ WHERE o.object_type = 'type' OR o.object_type = 'map') types
         /// <summary>
         /// Gets the available predicates.
         /// </summary>
-        public System.Collections.Generic.IEnumerable<SsVM> GetPredicateCompares() {
+        public System.Collections.Generic.IEnumerable<PredicateComparator> GetPredicateCompares() {
             // predicate compare functions
-            System.Collections.Generic.List<SsVM> compares = new System.Collections.Generic.List<SsVM> {
-                new SsVM("=", "Equal to"),
-                new SsVM("<>", "Not equal to"),
-                new SsVM("!=", "Not equal to"),
-                new SsVM(">", "Greater than"),
-                new SsVM(">=", "Greater than or equal to"),
-                new SsVM("<", "Less than"),
-                new SsVM("<=", "Less than or equal to")};
+            System.Collections.Generic.List<PredicateComparator> compares = new System.Collections.Generic.List<PredicateComparator> {
+                new PredicateComparator("=", "Equal to"),
+                new PredicateComparator("<>", "Not equal to"),
+                new PredicateComparator("!=", "Not equal to"),
+                new PredicateComparator(">", "Greater than"),
+                new PredicateComparator(">=", "Greater than or equal to"),
+                new PredicateComparator("<", "Less than"),
+                new PredicateComparator("<=", "Less than or equal to")};
             // other functions
             Devart.SytaTor.Data.IDbConnectionExtension dbConn = null;
             dbConn = this.ConnectionSupport.LockConnection(Devart.Shell.IocContainerExtentions.Resolve<Devart.SytaTor.LockConnectionContext>(ServiceContainer).SetDatabase(ConnectionSupport).AddLockers(new string[] {
@@ -311,17 +312,17 @@ WHERE o.object_type = 'type') types
   AND objects.type_name = types.name", "pred_compare");
                     using (SqlDataReader r = ((SqlDataReader)(c.ExecuteReader()))) {
                         while (r.Read()) {
-                            compares.Add(new SsVM(r));
+                            compares.Add(new PredicateComparator(r));
                         }
                     }
                 }
                 // The fixed operators have no ksV3() source, so the two "Not equal to" entries
                 // would only be flagged if ksV3() and Name matched; flagging needs both values to
                 // be equal.
-                foreach (SsVM function in compares) {
-                    if (compares.Exists(r => ((string.Equals(r.ksV3(), function.ksV3(), StringComparison.Ordinal) && string.Equals(r.Name, function.Name, StringComparison.Ordinal)) 
+                foreach (PredicateComparator function in compares) {
+                    if (compares.Exists(r => ((string.Equals(r.PackageName, function.PackageName, StringComparison.Ordinal) && string.Equals(r.Name, function.Name, StringComparison.Ordinal)) 
                                 && (r != function))) == true) {
-                        function.RsV2 = true;
+                        function.QualifiedByModule = true;
                     }
                 }
                 return compares;
@@ -337,12 +338,12 @@ WHERE o.object_type = 'type') types
         /// Gets the server trace event predicate source functions items.
         /// </summary>
         /// <returns></returns>
-        public System.Collections.Generic.IEnumerable<IsVE> GetPredicateSources() {
+        public System.Collections.Generic.IEnumerable<PredicateSource> GetPredicateSources() {
             Devart.SytaTor.Data.IDbConnectionExtension dbConn = null;
             dbConn = this.ConnectionSupport.LockConnection(Devart.Shell.IocContainerExtentions.Resolve<Devart.SytaTor.LockConnectionContext>(ServiceContainer).SetDatabase(ConnectionSupport).AddLockers(new string[] {
                         "ReadUncommitedConnectionLocker"}));
             try {
-                System.Collections.Generic.List<IsVE> sources = new System.Collections.Generic.List<IsVE>();
+                System.Collections.Generic.List<PredicateSource> sources = new System.Collections.Generic.List<PredicateSource>();
                 using (System.Data.IDbCommand c=dbConn.CreateCommand()) {
                     // Same query shape as for compares, selected by object type pred_source.
                     c.CommandText = string.Format(@"SELECT
@@ -379,16 +380,16 @@ WHERE o.object_type = 'type') types
   AND objects.type_name = types.name", "pred_source");
                     using (SqlDataReader r = ((SqlDataReader)(c.ExecuteReader()))) {
                         while (r.Read()) {
-                            sources.Add(new IsVE(r));
+                            sources.Add(new PredicateSource(r));
                         }
                     }
                 }
                 // Flags sources that share a usVS() value and a name with another source, so the
                 // duplicates can be told apart.
-                foreach (IsVE function in sources) {
-                    if (sources.Exists(r => ((string.Equals(r.usVS(), function.usVS(), StringComparison.Ordinal) && string.Equals(r.Name, function.Name, StringComparison.Ordinal)) 
+                foreach (PredicateSource function in sources) {
+                    if (sources.Exists(r => ((string.Equals(r.PackageName, function.PackageName, StringComparison.Ordinal) && string.Equals(r.Name, function.Name, StringComparison.Ordinal)) 
                                 && (r != function))) == true) {
-                        function.csVj = true;
+                        function.QualifiedByModule = true;
                     }
                 }
                 return sources;
@@ -405,11 +406,9 @@ WHERE o.object_type = 'type') types
         /// </summary>
         /// <param name="connection">The connection.</param>
         /// <returns></returns>
-        internal static System.Collections.Generic.IEnumerable<Is08> GetFileTargets(SqlConnection connection) {
-            System.Collections.Generic.List<Is08> items = new System.Collections.Generic.List<Is08>();
-            // The delegate reads once per call. If Gsou invokes it a single time for the whole
-            // reader, only the first file target row is collected.
-            Ssop.Gsou(connection, @"SELECT
+        internal static System.Collections.Generic.IEnumerable<HeaderTarget> GetFileTargets(SqlConnection connection) {
+            System.Collections.Generic.List<HeaderTarget> items = new System.Collections.Generic.List<HeaderTarget>();
+            SqlQueryHelper.ExecuteReader(connection, @"SELECT
   packages.module_guid,
   packages.name AS package,
   objects.name
@@ -419,8 +418,8 @@ INNER JOIN sys.dm_xe_packages packages
 WHERE objects.object_type = 'target'
 AND (objects.name = 'asynchronous_file_target'
 OR objects.name = 'event_file')", delegate (System.Data.IDataReader reader) {
-                    if (reader.Read()) {
-                        items.Add(new Is08(((SqlDataReader)(reader))));
+                    while (reader.Read()) {
+                        items.Add(new HeaderTarget(((SqlDataReader)(reader))));
                     }
                 });
             return items;
@@ -432,7 +431,7 @@ OR objects.name = 'event_file')", delegate (System.Data.IDataReader reader) {
         /// </summary>
         internal static string GetErrorLogDirectory(SqlConnection connection) {
             string path = string.Empty;
-            Ssop.Gsou(connection, @"SELECT SERVERPROPERTY('ErrorLogFileName')", delegate (System.Data.IDataReader reader) {
+            SqlQueryHelper.ExecuteReader(connection, @"SELECT SERVERPROPERTY('ErrorLogFileName')", delegate (System.Data.IDataReader reader) {
                         if (reader.Read()) {
                             path = System.IO.Path.GetDirectoryName(reader.GetString(0));
                             return;
@@ -444,8 +443,8 @@ OR objects.name = 'event_file')", delegate (System.Data.IDataReader reader) {
         /// <summary>
         /// Gets a list of sql server available packages.
         /// </summary>
-        private System.Collections.Generic.IEnumerable<Ws0n> GetPackages(IDbConnectionExtension connection) {
-            System.Collections.Generic.List<Ws0n> packages = new System.Collections.Generic.List<Ws0n>();
+        private System.Collections.Generic.IEnumerable<HeaderPackage> GetPackages(IDbConnectionExtension connection) {
+            System.Collections.Generic.List<HeaderPackage> packages = new System.Collections.Generic.List<HeaderPackage>();
             using (System.Data.IDbCommand c=connection.CreateCommand()) {
                 // Only packages with capabilities bit 1 clear are listed; GetEvents depends on
                 // this same filter to find every event's package.
@@ -459,7 +458,7 @@ WHERE (capabilities IS NULL
 OR capabilities & 1 = 0)";
                 using (SqlDataReader r = ((SqlDataReader)(c.ExecuteReader()))) {
                     while (r.Read()) {
-                        packages.Add(new Ws0n(r));
+                        packages.Add(new HeaderPackage(r));
                     }
                 }
             }
@@ -565,7 +564,7 @@ OR capabilities & 1 = 0)";
             base.RegisterCommandInfo("StartTrace", providerId, 1000, Devart.Shell.CommandBarControlType.Command);
             base.RegisterCommandInfo("StopTrace", providerId, 1020, Devart.Shell.CommandBarControlType.Command);
             base.RegisterCommandInfo("ExtractEventDataTo", providerId, 1100, Devart.Shell.CommandBarControlType.Popup);
-            base.RegisterCommandHandlers("ExtractEventDataTo", providerId, null,new Devart.Shell.Core.Interfaces.Services.Command.CommandHandler(OnUpdateExtractEventDataTo));
+            base.RegisterCommandHandlers("ExtractEventDataTo", providerId, null,new Devart.Shell.CommandHandler(OnUpdateExtractEventDataTo));
             // The Script Changes commands are registered as children of the ExtractEventDataTo
             // popup.
             base.RegisterCommandInfo("ScriptChangesToQuery", "Document", "ExtractEventDataTo", providerId, 110, Devart.Shell.CommandBarControlType.Command);

@@ -7,17 +7,17 @@ namespace fNzH
     class PredicateCriterion : IPredicateDeclaration
     {
         IPredicateDeclaration source;
-        sroY comparator;
-        PrSR value;
+        PredicateComparator comparator;
+        PredicateValue value;
 
         /// <summary>
         /// The cast selects the IPredicateDeclaration constructor; without it, the call would bind
         /// to this same overload.
         /// </summary>
-        internal PredicateCriterion(rrgU source, sroY comparator, PrSR value) : this((IPredicateDeclaration)source, comparator, value) { }
-        internal PredicateCriterion(eros source, sroY comparator, PrSR value) : this((IPredicateDeclaration)source, comparator, value) { }
+        internal PredicateCriterion(EventColumn source, PredicateComparator comparator, PredicateValue value) : this((IPredicateDeclaration)source, comparator, value) { }
+        internal PredicateCriterion(PredicateSource source, PredicateComparator comparator, PredicateValue value) : this((IPredicateDeclaration)source, comparator, value) { }
 
-        internal PredicateCriterion(IPredicateDeclaration source, sroY comparator, PrSR value)
+        internal PredicateCriterion(IPredicateDeclaration source, PredicateComparator comparator, PredicateValue value)
         {
             this.source = source;
             this.comparator = comparator;
@@ -29,12 +29,12 @@ namespace fNzH
             get { return source; }
         }
 
-        public sroY Comparator
+        public PredicateComparator Comparator
         {
             get { return comparator; }
         }
 
-        public PrSR Value
+        public PredicateValue Value
         {
             get { return value; }
         }

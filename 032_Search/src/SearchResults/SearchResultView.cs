@@ -16,6 +16,7 @@ using Devart.SytaTor;
 using Devart.SytaTor.UI;
 using Devart.Shell;
 using Devart.Shell.Controls;
+using phch8RPCUNCST1OPvMP;
 namespace SearchResults {
     internal partial class SearchResultView : ScalableControl, ICommandTarget {
         #region Fields
@@ -341,7 +342,7 @@ namespace SearchResults {
             // The command runs only while it is enabled, and the current selection is passed as a
             // one-item list.
             if (command.Name == "FindInDbExplorer" && command.Enabled) {
-                List<IDbObject> treeNodes = new List<IDbObject> { GetModel().SelectedItem.GetObject() };
+                List<IDbObject> treeNodes = new List<IDbObject> { GetModel().SelectedItem.GetDbObject() };
                 return ServiceManager.CommandBars.InvokeCommand(command, treeNodes, GetModel().GetConnectionTreeNode());
             }
             return CommandStatus.Complete;

@@ -125,11 +125,11 @@ namespace VaultClientNetLib.AdminService
         /// subscribed to the handler in a, the results are dropped and any error is never raised.
         /// </summary>
         private void OnGetVersionInfoOperationCompleted(object arg) {
-            if ((this.a != null)) {
+            if ((this.GetVersionInfoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState are copied into the typed args
                 // unchanged. Results[0] holds the returned VaultServiceVersionBase.
-                this.a(this, new GetVersionInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetVersionInfoCompleted(this, new GetVersionInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -199,10 +199,10 @@ namespace VaultClientNetLib.AdminService
         }
         
         private void OnLoginOperationCompleted(object arg) {
-            if ((this.b != null)) {
+            if ((this.LoginCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // If no handler is subscribed in b, a failed async Login is silently dropped.
-                this.b(this, new LoginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.LoginCompleted(this, new LoginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -254,9 +254,9 @@ namespace VaultClientNetLib.AdminService
         }
         
         private void OnCheckDirectoryOperationCompleted(object arg) {
-            if ((this.c != null)) {
+            if ((this.CheckDirectoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.c(this, new CheckDirectoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckDirectoryCompleted(this, new CheckDirectoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -300,9 +300,9 @@ namespace VaultClientNetLib.AdminService
         private void OnLogoutOperationCompleted(object arg) {
             // The check uses d, not e. This handler field is separate from the one the other
             // completion methods use.
-            if ((this.d != null)) {
+            if ((this.LogoutCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.d(this, new LogoutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.LogoutCompleted(this, new LogoutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -352,9 +352,9 @@ namespace VaultClientNetLib.AdminService
         
         private void OnGetRepositoriesOperationCompleted(object arg) {
             // The check uses f; each operation raises its completion through its own field.
-            if ((this.f != null)) {
+            if ((this.GetRepositoriesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.f(this, new GetRepositoriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetRepositoriesCompleted(this, new GetRepositoriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -407,9 +407,9 @@ namespace VaultClientNetLib.AdminService
         
         private void OnGetRepositoryPropertiesOperationCompleted(object arg) {
             // Same pattern as the other completion methods, dispatched through g.
-            if ((this.g != null)) {
+            if ((this.GetRepositoryPropertiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.g(this, new GetRepositoryPropertiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetRepositoryPropertiesCompleted(this, new GetRepositoryPropertiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -459,9 +459,9 @@ namespace VaultClientNetLib.AdminService
         private void OnAddRepositoryOperationCompleted(object arg) {
             // Completion for AddRepository is raised through h and is skipped when no handler is
             // subscribed.
-            if ((this.h != null)) {
+            if ((this.AddRepositoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.h(this, new AddRepositoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddRepositoryCompleted(this, new AddRepositoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -25,13 +25,13 @@ namespace VaultClientNetLib.AdminService {
         private void OnEditRepositoryOperationCompleted(object arg) {
             // When the checked field is null the result is dropped and no completion arguments are
             // built, so an async call made with nothing attached finishes silently.
-            if ((this.i != null)) {
+            if ((this.EditRepositoryCompleted != null)) {
                 // The framework always passes an InvokeCompletedEventArgs here, so this cast does
                 // not need a type check.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, error, cancel state and user state are passed on unchanged; a failed
                 // call arrives with Error set rather than as a thrown exception.
-                this.i(this, new EditRepositoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.EditRepositoryCompleted(this, new EditRepositoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -81,9 +81,9 @@ namespace VaultClientNetLib.AdminService {
         /// With nothing attached to the checked field, the completed delete result is discarded.
         /// </summary>
         private void OnDeleteRepositoryOperationCompleted(object arg) {
-            if ((this.j != null)) {
+            if ((this.DeleteRepositoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.j(this, new DeleteRepositoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteRepositoryCompleted(this, new DeleteRepositoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -129,9 +129,9 @@ namespace VaultClientNetLib.AdminService {
         /// If the checked field is null the completion is ignored and the status is lost.
         /// </summary>
         private void OnAddRightsOperationCompleted(object arg) {
-            if ((this.k != null)) {
+            if ((this.AddRightsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.k(this, new AddRightsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddRightsCompleted(this, new AddRightsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -178,9 +178,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnCopyRightsOperationCompleted(object arg) {
-            if ((this.l != null)) {
+            if ((this.CopyRightsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.l(this, new CopyRightsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CopyRightsCompleted(this, new CopyRightsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -222,9 +222,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnRemoveRightsOperationCompleted(object arg) {
-            if ((this.m != null)) {
+            if ((this.RemoveRightsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.m(this, new RemoveRightsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveRightsCompleted(this, new RemoveRightsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -284,9 +284,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnListRightsByFolderOperationCompleted(object arg) {
-            if ((this.n != null)) {
+            if ((this.ListRightsByFolderCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.n(this, new ListRightsByFolderCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListRightsByFolderCompleted(this, new ListRightsByFolderCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -338,9 +338,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnListRightsByUserOperationCompleted(object arg) {
-            if ((this.o != null)) {
+            if ((this.ListRightsByUserCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.o(this, new ListRightsByUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListRightsByUserCompleted(this, new ListRightsByUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -392,9 +392,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnListRightsByGroupOperationCompleted(object arg) {
-            if ((this.p != null)) {
+            if ((this.ListRightsByGroupCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.p(this, new ListRightsByGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListRightsByGroupCompleted(this, new ListRightsByGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -444,9 +444,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnAddUserOperationCompleted(object arg) {
-            if ((this.r != null)) {
+            if ((this.AddUserCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.r(this, new AddUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddUserCompleted(this, new AddUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -488,9 +488,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnEditUserOperationCompleted(object arg) {
-            if ((this.s != null)) {
+            if ((this.EditUserCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.s(this, new EditUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.EditUserCompleted(this, new EditUserCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -537,9 +537,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnListUsersOperationCompleted(object arg) {
-            if ((this.t != null)) {
+            if ((this.ListUsersCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.t(this, new ListUsersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListUsersCompleted(this, new ListUsersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -597,9 +597,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnAddGroupOperationCompleted(object arg) {
-            if ((this.u != null)) {
+            if ((this.AddGroupCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.u(this, new AddGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddGroupCompleted(this, new AddGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -641,9 +641,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnEditGroupOperationCompleted(object arg) {
-            if ((this.v != null)) {
+            if ((this.EditGroupCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.v(this, new EditGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.EditGroupCompleted(this, new EditGroupCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 

@@ -153,9 +153,9 @@ namespace VaultClientNetLib.ClientService {
         /// wherever InvokeAsync posts them.
         /// </summary>
         private void OnFindLabelsOperationCompleted(object arg) {
-            if ((this.fc != null)) {
+            if ((this.FindLabelsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fc(this, new FindLabelsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FindLabelsCompleted(this, new FindLabelsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -201,9 +201,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetPluginURLByNameOperationCompleted(object arg) {
-            if ((this.fe != null)) {
+            if ((this.GetPluginURLByNameCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fe(this, new GetPluginURLByNameCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetPluginURLByNameCompleted(this, new GetPluginURLByNameCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -254,9 +254,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnAuthenticateWithNotificationServerOperationCompleted(object arg) {
-            if ((this.ff != null)) {
+            if ((this.AuthenticateWithNotificationServerCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ff(this, new AuthenticateWithNotificationServerCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AuthenticateWithNotificationServerCompleted(this, new AuthenticateWithNotificationServerCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -303,9 +303,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetNotificationCriteriaOptionsOperationCompleted(object arg) {
-            if ((this.fg != null)) {
+            if ((this.GetNotificationCriteriaOptionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fg(this, new GetNotificationCriteriaOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetNotificationCriteriaOptionsCompleted(this, new GetNotificationCriteriaOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -363,9 +363,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetRepositoryStructureDeltaOperationCompleted(object arg) {
-            if ((this.fh != null)) {
+            if ((this.GetRepositoryStructureDeltaCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fh(this, new GetRepositoryStructureDeltaCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetRepositoryStructureDeltaCompleted(this, new GetRepositoryStructureDeltaCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -417,9 +417,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetMergeBranchesCommentTemplateInfoOperationCompleted(object arg) {
-            if ((this.fi != null)) {
+            if ((this.GetMergeBranchesCommentTemplateInfoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fi(this, new GetMergeBranchesCommentTemplateInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetMergeBranchesCommentTemplateInfoCompleted(this, new GetMergeBranchesCommentTemplateInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -468,9 +468,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetTxItemsForListTxIDsOperationCompleted(object arg) {
-            if ((this.fj != null)) {
+            if ((this.GetTxItemsForListTxIDsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fj(this, new GetTxItemsForListTxIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetTxItemsForListTxIDsCompleted(this, new GetTxItemsForListTxIDsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -515,9 +515,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetFolderChangesArchiveDeltaOperationCompleted(object arg) {
-            if ((this.fk != null)) {
+            if ((this.GetFolderChangesArchiveDeltaCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fk(this, new GetFolderChangesArchiveDeltaCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetFolderChangesArchiveDeltaCompleted(this, new GetFolderChangesArchiveDeltaCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -567,11 +567,11 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnSerializeOutCachedTreeOperationCompleted(object arg) {
-            if ((this.fl != null)) {
+            if ((this.SerializeOutCachedTreeCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // There are no results to expose, so the plain AsyncCompletedEventArgs is used. It
                 // carries only the error, the cancellation flag and the user state.
-                this.fl(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SerializeOutCachedTreeCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

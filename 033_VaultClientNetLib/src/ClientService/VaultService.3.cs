@@ -29,11 +29,11 @@ namespace VaultClientNetLib.ClientService {
         /// null, the completion is dropped and the results are never read.
         /// </summary>
         private void OnListAllBranchPointsOperationCompleted(object arg) {
-            if ((this.bp != null)) {
+            if ((this.ListAllBranchPointsCompleted != null)) {
                 // InvokeAsync always passes an InvokeCompletedEventArgs to this callback, so the
                 // cast holds.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bp(this, new ListAllBranchPointsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListAllBranchPointsCompleted(this, new ListAllBranchPointsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -105,9 +105,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetObjectVersionListOperationCompleted(object arg) {
-            if ((this.bq != null)) {
+            if ((this.GetObjectVersionListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bq(this, new GetObjectVersionListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetObjectVersionListCompleted(this, new GetObjectVersionListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -158,9 +158,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetUserListOperationCompleted(object arg) {
-            if ((this.bs != null)) {
+            if ((this.GetUserListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bs(this, new GetUserListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetUserListCompleted(this, new GetUserListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -209,9 +209,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetShelveSetUserListOperationCompleted(object arg) {
-            if ((this.bt != null)) {
+            if ((this.GetShelveSetUserListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bt(this, new GetShelveSetUserListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetShelveSetUserListCompleted(this, new GetShelveSetUserListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -297,9 +297,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetRepositoryStructureOperationCompleted(object arg) {
-            if ((this.bu != null)) {
+            if ((this.GetRepositoryStructureCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bu(this, new GetRepositoryStructureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetRepositoryStructureCompleted(this, new GetRepositoryStructureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -360,9 +360,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetFolderStructureOperationCompleted(object arg) {
-            if ((this.bv != null)) {
+            if ((this.GetFolderStructureCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bv(this, new GetFolderStructureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetFolderStructureCompleted(this, new GetFolderStructureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -432,9 +432,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetCheckOutListChangesOperationCompleted(object arg) {
-            if ((this.bw != null)) {
+            if ((this.GetCheckOutListChangesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bw(this, new GetCheckOutListChangesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetCheckOutListChangesCompleted(this, new GetCheckOutListChangesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -492,9 +492,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnBeginTxOperationCompleted(object arg) {
-            if ((this.bx != null)) {
+            if ((this.BeginTxCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bx(this, new BeginTxCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.BeginTxCompleted(this, new BeginTxCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -551,9 +551,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnEndTxOperationCompleted(object arg) {
-            if ((this.bz != null)) {
+            if ((this.EndTxCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bz(this, new EndTxCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.EndTxCompleted(this, new EndTxCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -604,9 +604,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnAddLabelImportOperationCompleted(object arg) {
-            if ((this.ca != null)) {
+            if ((this.AddLabelImportCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ca(this, new AddLabelImportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddLabelImportCompleted(this, new AddLabelImportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

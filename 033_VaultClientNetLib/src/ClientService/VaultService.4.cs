@@ -39,13 +39,13 @@ namespace VaultClientNetLib.ClientService {
         /// dropped without notice.
         /// </summary>
         private void OnUpdateLabelCommentOperationCompleted(object arg) {
-            if ((this.cb != null)) {
+            if ((this.UpdateLabelCommentCompleted != null)) {
                 // InvokeAsync always passes an InvokeCompletedEventArgs here, so this cast matches
                 // what the base class supplies.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Error and Cancelled are passed through unchanged. The handler must check them
                 // before it reads any result, because the results are unusable after a failure.
-                this.cb(this, new UpdateLabelCommentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateLabelCommentCompleted(this, new UpdateLabelCommentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -129,9 +129,9 @@ namespace VaultClientNetLib.ClientService {
         /// Does nothing when no handler is attached to the completion delegate.
         /// </summary>
         private void OnBeginTxImportOperationCompleted(object arg) {
-            if ((this.cc != null)) {
+            if ((this.BeginTxImportCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cc(this, new BeginTxImportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.BeginTxImportCompleted(this, new BeginTxImportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -198,9 +198,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnBlameRegionOperationCompleted(object arg) {
-            if ((this.cd != null)) {
+            if ((this.BlameRegionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cd(this, new BlameRegionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.BlameRegionCompleted(this, new BlameRegionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -260,9 +260,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnBeginDownloadFilesOperationCompleted(object arg) {
-            if ((this.ce != null)) {
+            if ((this.BeginDownloadFilesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ce(this, new BeginDownloadFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.BeginDownloadFilesCompleted(this, new BeginDownloadFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -305,9 +305,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnEndDownloadFilesOperationCompleted(object arg) {
-            if ((this.cf != null)) {
+            if ((this.EndDownloadFilesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cf(this, new EndDownloadFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.EndDownloadFilesCompleted(this, new EndDownloadFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -354,9 +354,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnCheckOutFilesOperationCompleted(object arg) {
-            if ((this.cg != null)) {
+            if ((this.CheckOutFilesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cg(this, new CheckOutFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckOutFilesCompleted(this, new CheckOutFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -401,9 +401,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnUndoCheckOutOperationCompleted(object arg) {
-            if ((this.ch != null)) {
+            if ((this.UndoCheckOutCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ch(this, new UndoCheckOutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UndoCheckOutCompleted(this, new UndoCheckOutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -456,9 +456,9 @@ namespace VaultClientNetLib.ClientService {
         }
 
         private void OnGetUserOptionsOperationCompleted(object arg) {
-            if ((this.ci != null)) {
+            if ((this.GetUserOptionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ci(this, new GetUserOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetUserOptionsCompleted(this, new GetUserOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -521,9 +521,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetUserOptionsExOperationCompleted(object arg) {
-            if ((this.cj != null)) {
+            if ((this.GetUserOptionsExCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cj(this, new GetUserOptionsExCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetUserOptionsExCompleted(this, new GetUserOptionsExCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -562,9 +562,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnSetUserEmailOptionsOperationCompleted(object arg) {
-            if ((this.ck != null)) {
+            if ((this.SetUserEmailOptionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ck(this, new SetUserEmailOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetUserEmailOptionsCompleted(this, new SetUserEmailOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -616,9 +616,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetUserEmailOptionsOperationCompleted(object arg) {
-            if ((this.cl != null)) {
+            if ((this.GetUserEmailOptionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cl(this, new GetUserEmailOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetUserEmailOptionsCompleted(this, new GetUserEmailOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 

@@ -28,13 +28,13 @@ namespace VaultClientNetLib.ClientService {
         private void OnGetHistoryFavoritesOperationCompleted(object arg) {
             // When cm is null the completion is dropped, and nothing else reports this call's
             // result, error or cancellation. It is checked at completion time, not at start.
-            if ((this.cm != null)) {
+            if ((this.GetHistoryFavoritesCompleted != null)) {
                 // The framework always passes InvokeCompletedEventArgs to this callback, so the
                 // cast holds for calls started by GetHistoryFavoritesAsync.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is handed over unread. If Error is set or Cancelled is true, reading the
                 // result from the event args throws, so check those first.
-                this.cm(this, new GetHistoryFavoritesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetHistoryFavoritesCompleted(this, new GetHistoryFavoritesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -104,9 +104,9 @@ namespace VaultClientNetLib.ClientService {
         
         private void OnGetHistoryFavoriteItemOperationCompleted(object arg) {
             // As with the other completions, a null cn means the outcome is silently discarded.
-            if ((this.cn != null)) {
+            if ((this.GetHistoryFavoriteItemCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cn(this, new GetHistoryFavoriteItemCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetHistoryFavoriteItemCompleted(this, new GetHistoryFavoriteItemCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -147,9 +147,9 @@ namespace VaultClientNetLib.ClientService {
         /// With a null co, the new favorite's status is discarded.
         /// </summary>
         private void OnAddHistoryFavoriteOperationCompleted(object arg) {
-            if ((this.co != null)) {
+            if ((this.AddHistoryFavoriteCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.co(this, new AddHistoryFavoriteCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddHistoryFavoriteCompleted(this, new AddHistoryFavoriteCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -190,9 +190,9 @@ namespace VaultClientNetLib.ClientService {
         /// With a null cp, the delete status is discarded.
         /// </summary>
         private void OnDeleteHistoryFavoriteOperationCompleted(object arg) {
-            if ((this.cp != null)) {
+            if ((this.DeleteHistoryFavoriteCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cp(this, new DeleteHistoryFavoriteCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteHistoryFavoriteCompleted(this, new DeleteHistoryFavoriteCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -231,9 +231,9 @@ namespace VaultClientNetLib.ClientService {
         /// With a null cq, the modify status is discarded.
         /// </summary>
         private void OnModifyHistoryFavoriteOperationCompleted(object arg) {
-            if ((this.cq != null)) {
+            if ((this.ModifyHistoryFavoriteCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cq(this, new ModifyHistoryFavoriteCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ModifyHistoryFavoriteCompleted(this, new ModifyHistoryFavoriteCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -279,9 +279,9 @@ namespace VaultClientNetLib.ClientService {
         /// SetUserOptionsAsync reports through cr; a null cr discards the outcome.
         /// </summary>
         private void OnSetUserOptionsOperationCompleted(object arg) {
-            if ((this.cr != null)) {
+            if ((this.SetUserOptionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cr(this, new SetUserOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetUserOptionsCompleted(this, new SetUserOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -333,9 +333,9 @@ namespace VaultClientNetLib.ClientService {
         /// A null cs here drops the completion of SetUserOptionsAndNotificationCriteriaAsync.
         /// </summary>
         private void OnSetUserOptionsAndNotificationCriteriaOperationCompleted(object arg) {
-            if ((this.cs != null)) {
+            if ((this.SetUserOptionsAndNotificationCriteriaCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cs(this, new SetUserOptionsAndNotificationCriteriaCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetUserOptionsAndNotificationCriteriaCompleted(this, new SetUserOptionsAndNotificationCriteriaCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -394,9 +394,9 @@ namespace VaultClientNetLib.ClientService {
         /// loses it.
         /// </summary>
         private void OnListDeletedObjectsOperationCompleted(object arg) {
-            if ((this.ct != null)) {
+            if ((this.ListDeletedObjectsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ct(this, new ListDeletedObjectsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListDeletedObjectsCompleted(this, new ListDeletedObjectsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -442,9 +442,9 @@ namespace VaultClientNetLib.ClientService {
         /// With a null cu, the server's copy of the replaced label item is discarded.
         /// </summary>
         private void OnReplaceLabelOperationCompleted(object arg) {
-            if ((this.cu != null)) {
+            if ((this.ReplaceLabelCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cu(this, new ReplaceLabelCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ReplaceLabelCompleted(this, new ReplaceLabelCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -490,9 +490,9 @@ namespace VaultClientNetLib.ClientService {
         /// With a null cv, the AddLabel result and label item are discarded.
         /// </summary>
         private void OnAddLabelOperationCompleted(object arg) {
-            if ((this.cv != null)) {
+            if ((this.AddLabelCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cv(this, new AddLabelCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddLabelCompleted(this, new AddLabelCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -543,9 +543,9 @@ namespace VaultClientNetLib.ClientService {
         /// With a null cw, the CopyLabel result is discarded.
         /// </summary>
         private void OnCopyLabelOperationCompleted(object arg) {
-            if ((this.cw != null)) {
+            if ((this.CopyLabelCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cw(this, new CopyLabelCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CopyLabelCompleted(this, new CopyLabelCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -593,9 +593,9 @@ namespace VaultClientNetLib.ClientService {
         /// With a null cx, the DeleteLabel status is discarded.
         /// </summary>
         private void OnDeleteLabelOperationCompleted(object arg) {
-            if ((this.cx != null)) {
+            if ((this.DeleteLabelCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cx(this, new DeleteLabelCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteLabelCompleted(this, new DeleteLabelCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

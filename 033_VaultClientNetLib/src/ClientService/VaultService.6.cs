@@ -87,13 +87,13 @@ namespace VaultClientNetLib.ClientService {
         /// including any error, is dropped without notice.
         /// </summary>
         private void OnBeginHistoryFavoriteQueryOperationCompleted(object arg) {
-            if ((this.cy != null)) {
+            if ((this.BeginHistoryFavoriteQueryCompleted != null)) {
                 // The argument is always the InvokeCompletedEventArgs built by the base class for
                 // InvokeAsync, so this cast holds.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Error and Cancelled are passed through unchanged. A handler must check them
                 // before reading the results.
-                this.cy(this, new BeginHistoryFavoriteQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.BeginHistoryFavoriteQueryCompleted(this, new BeginHistoryFavoriteQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Threading;
 using VaultLib;
-using DragnetLib;
 using System.Management;
 
 #endregion
@@ -141,6 +140,93 @@ namespace VaultClientNetLib.ClientService {
 			get { return this.vaultAuthValueField; }
 			set { this.vaultAuthValueField = value; }
 		}
+
+		#region Synchronous operations
+
+		[SoapDocumentMethod("http://www.dorlaren.com/schemas/vault/ValidateServiceVersions", RequestNamespace = "http://www.dorlaren.com/schemas/vault", ResponseNamespace = "http://www.dorlaren.com/schemas/vault", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		public int[] ValidateServiceVersions(int[] clientVersions) {
+			object[] results = this.Invoke("ValidateServiceVersions", new object[] {
+						clientVersions});
+			return ((int[])(results[0]));
+		}
+
+		[SoapDocumentMethod("http://www.dorlaren.com/schemas/vault/GetVersionInfo", RequestNamespace = "http://www.dorlaren.com/schemas/vault", ResponseNamespace = "http://www.dorlaren.com/schemas/vault", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		public void GetVersionInfo(ref VaultServiceVersionBase vsv) {
+			object[] results = this.Invoke("GetVersionInfo", new object[] {
+						vsv});
+			vsv = ((VaultServiceVersionBase)(results[0]));
+		}
+
+		[SoapDocumentMethod("http://www.dorlaren.com/schemas/vault/Login", RequestNamespace = "http://www.dorlaren.com/schemas/vault", ResponseNamespace = "http://www.dorlaren.com/schemas/vault", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		public int Login(string strHostname, bool bUseFullFiles, string username, string strEncryptedPassword, string strRMKey, out string strAuthToken) {
+			object[] results = this.Invoke("Login", new object[] {
+						strHostname,
+						bUseFullFiles,
+						username,
+						strEncryptedPassword,
+						strRMKey});
+			strAuthToken = ((string)(results[1]));
+			return ((int)(results[0]));
+		}
+
+		[SoapHeader("VaultAuthValue")]
+		[SoapDocumentMethod("http://www.dorlaren.com/schemas/vault/Logout", RequestNamespace = "http://www.dorlaren.com/schemas/vault", ResponseNamespace = "http://www.dorlaren.com/schemas/vault", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		public int Logout() {
+			object[] results = this.Invoke("Logout", new object[0]);
+			return ((int)(results[0]));
+		}
+
+		[SoapHeader("VaultAuthValue")]
+		[SoapDocumentMethod("http://www.dorlaren.com/schemas/vault/GetRepositories", RequestNamespace = "http://www.dorlaren.com/schemas/vault", ResponseNamespace = "http://www.dorlaren.com/schemas/vault", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		public int GetRepositories(ref VaultRepositoryInfo[] reps) {
+			object[] results = this.Invoke("GetRepositories", new object[] {
+						reps});
+			reps = ((VaultRepositoryInfo[])(results[1]));
+			return ((int)(results[0]));
+		}
+
+		[SoapHeader("VaultAuthValue")]
+		[SoapDocumentMethod("http://www.dorlaren.com/schemas/vault/GetRepositoryInfo", RequestNamespace = "http://www.dorlaren.com/schemas/vault", ResponseNamespace = "http://www.dorlaren.com/schemas/vault", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		public int GetRepositoryInfo(int nRepID, out VaultRepositoryInfo rep) {
+			object[] results = this.Invoke("GetRepositoryInfo", new object[] {
+						nRepID});
+			rep = ((VaultRepositoryInfo)(results[1]));
+			return ((int)(results[0]));
+		}
+
+		[SoapHeader("VaultAuthValue")]
+		[SoapDocumentMethod("http://www.dorlaren.com/schemas/vault/ListAllBranchPoints", RequestNamespace = "http://www.dorlaren.com/schemas/vault", ResponseNamespace = "http://www.dorlaren.com/schemas/vault", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		public int ListAllBranchPoints(int repid, ref VaultBranchPointInfo[] points) {
+			object[] results = this.Invoke("ListAllBranchPoints", new object[] {
+						repid,
+						points});
+			points = ((VaultBranchPointInfo[])(results[1]));
+			return ((int)(results[0]));
+		}
+
+		[SoapHeader("VaultAuthValue")]
+		[SoapDocumentMethod("http://www.dorlaren.com/schemas/vault/GetMaxObjectVersions", RequestNamespace = "http://www.dorlaren.com/schemas/vault", ResponseNamespace = "http://www.dorlaren.com/schemas/vault", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		public int GetMaxObjectVersions(int nRepID, long[] nObjVerIDs, [XmlArrayItem("ArrayOfString")] [XmlArrayItem(NestingLevel = 1)] ref string[][] nv) {
+			object[] results = this.Invoke("GetMaxObjectVersions", new object[] {
+						nRepID,
+						nObjVerIDs,
+						nv});
+			nv = ((string[][])(results[1]));
+			return ((int)(results[0]));
+		}
+
+		[SoapHeader("VaultAuthValue")]
+		[SoapDocumentMethod("http://www.dorlaren.com/schemas/vault/FindObjVerIDChildrenInTreeStructure", RequestNamespace = "http://www.dorlaren.com/schemas/vault", ResponseNamespace = "http://www.dorlaren.com/schemas/vault", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
+		public int FindObjVerIDChildrenInTreeStructure(int nRepID, long nTxID, long[] arObjVerIDs, out bool[] arFoundObjVerIDs) {
+			object[] results = this.Invoke("FindObjVerIDChildrenInTreeStructure", new object[] {
+						nRepID,
+						nTxID,
+						arObjVerIDs});
+			arFoundObjVerIDs = ((bool[])(results[1]));
+			return ((int)(results[0]));
+		}
+
+		#endregion
 
 		#region Event Declarations
 

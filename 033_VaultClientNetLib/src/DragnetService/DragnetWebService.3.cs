@@ -158,9 +158,7 @@ namespace VaultClientNetLib.DragnetService {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("VaultAuthValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.dorlaren.com/schemas/dragnet/ListGroups", RequestNamespace="http://www.dorlaren.com/schemas/dragnet", ResponseNamespace="http://www.dorlaren.com/schemas/dragnet", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [return: System.Xml.Serialization.XmlArrayAttribute("mGroups")]
-        [return: System.Xml.Serialization.XmlArrayItemAttribute("MantisGroup", IsNullable=false)]
-        public int ListGroups(int pid, out MantisLib.MantisGroup[] mGroups) {
+        public int ListGroups(int pid, [System.Xml.Serialization.XmlArrayAttribute("mGroups")] [System.Xml.Serialization.XmlArrayItemAttribute("MantisGroup", IsNullable=false)] out MantisLib.MantisGroup[] mGroups) {
             // Only pid goes in the request; mGroups is a response-only element, so it is not in
             // the argument array.
             object[] results = this.Invoke("ListGroups", new object[] {
@@ -216,9 +214,7 @@ namespace VaultClientNetLib.DragnetService {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("VaultAuthValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.dorlaren.com/schemas/dragnet/ListPriorities", RequestNamespace="http://www.dorlaren.com/schemas/dragnet", ResponseNamespace="http://www.dorlaren.com/schemas/dragnet", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [return: System.Xml.Serialization.XmlArrayAttribute("mPriorities")]
-        [return: System.Xml.Serialization.XmlArrayItemAttribute("MantisPriority", IsNullable=false)]
-        public int ListPriorities(out MantisLib.MantisPriority[] priorities) {
+        public int ListPriorities([System.Xml.Serialization.XmlArrayAttribute("mPriorities")] [System.Xml.Serialization.XmlArrayItemAttribute("MantisPriority", IsNullable=false)] out MantisLib.MantisPriority[] priorities) {
             // An empty argument array is required, not null, because ListPriorities takes no
             // request parameters.
             object[] results = this.Invoke("ListPriorities", new object[0]);
@@ -268,9 +264,7 @@ namespace VaultClientNetLib.DragnetService {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("VaultAuthValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.dorlaren.com/schemas/dragnet/ListStatusValues", RequestNamespace="http://www.dorlaren.com/schemas/dragnet", ResponseNamespace="http://www.dorlaren.com/schemas/dragnet", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [return: System.Xml.Serialization.XmlArrayAttribute("mStatus")]
-        [return: System.Xml.Serialization.XmlArrayItemAttribute("MantisStatus", IsNullable=false)]
-        public int ListStatusValues(out MantisLib.MantisStatus[] statusValues) {
+        public int ListStatusValues([System.Xml.Serialization.XmlArrayAttribute("mStatus")] [System.Xml.Serialization.XmlArrayItemAttribute("MantisStatus", IsNullable=false)] out MantisLib.MantisStatus[] statusValues) {
             // No request parameters are sent; the full set of status values comes back in one
             // response.
             object[] results = this.Invoke("ListStatusValues", new object[0]);
@@ -321,9 +315,7 @@ namespace VaultClientNetLib.DragnetService {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("VaultAuthValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.dorlaren.com/schemas/dragnet/ListPlatforms", RequestNamespace="http://www.dorlaren.com/schemas/dragnet", ResponseNamespace="http://www.dorlaren.com/schemas/dragnet", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [return: System.Xml.Serialization.XmlArrayAttribute("mPlatforms")]
-        [return: System.Xml.Serialization.XmlArrayItemAttribute("MantisPlatform", IsNullable=false)]
-        public int ListPlatforms(out MantisLib.MantisPlatform[] platforms) {
+        public int ListPlatforms([System.Xml.Serialization.XmlArrayAttribute("mPlatforms")] [System.Xml.Serialization.XmlArrayItemAttribute("MantisPlatform", IsNullable=false)] out MantisLib.MantisPlatform[] platforms) {
             // ListPlatforms sends an empty request body; only the response carries data.
             object[] results = this.Invoke("ListPlatforms", new object[0]);
             // A null platforms array is possible when the mPlatforms element is absent from the
@@ -367,9 +359,7 @@ namespace VaultClientNetLib.DragnetService {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("VaultAuthValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.dorlaren.com/schemas/dragnet/ListTypes", RequestNamespace="http://www.dorlaren.com/schemas/dragnet", ResponseNamespace="http://www.dorlaren.com/schemas/dragnet", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [return: System.Xml.Serialization.XmlArrayAttribute("mTypes")]
-        [return: System.Xml.Serialization.XmlArrayItemAttribute("MantisItemType", IsNullable=false)]
-        public int ListTypes(out MantisLib.MantisItemType[] types) {
+        public int ListTypes([System.Xml.Serialization.XmlArrayAttribute("mTypes")] [System.Xml.Serialization.XmlArrayItemAttribute("MantisItemType", IsNullable=false)] out MantisLib.MantisItemType[] types) {
             // ListTypes takes no parameters, so the argument array stays empty.
             object[] results = this.Invoke("ListTypes", new object[0]);
             // The element name in the response is mTypes; index 1 holds it after nResult.
@@ -412,9 +402,7 @@ namespace VaultClientNetLib.DragnetService {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("VaultAuthValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.dorlaren.com/schemas/dragnet/ListItemRelationshipTypes", RequestNamespace="http://www.dorlaren.com/schemas/dragnet", ResponseNamespace="http://www.dorlaren.com/schemas/dragnet", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [return: System.Xml.Serialization.XmlArrayAttribute("mRelationshipTypes")]
-        [return: System.Xml.Serialization.XmlArrayItemAttribute("MantisRelationshipType", IsNullable=false)]
-        public int ListItemRelationshipTypes(out MantisLib.MantisRelationshipType[] relationshipTypes) {
+        public int ListItemRelationshipTypes([System.Xml.Serialization.XmlArrayAttribute("mRelationshipTypes")] [System.Xml.Serialization.XmlArrayItemAttribute("MantisRelationshipType", IsNullable=false)] out MantisLib.MantisRelationshipType[] relationshipTypes) {
             // No parameters go out; the response lists every relationship type at once.
             object[] results = this.Invoke("ListItemRelationshipTypes", new object[0]);
             // relationshipTypes may be null if the mRelationshipTypes element is missing.
@@ -558,9 +546,7 @@ namespace VaultClientNetLib.DragnetService {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("VaultAuthValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.dorlaren.com/schemas/dragnet/ListCustomFields", RequestNamespace="http://www.dorlaren.com/schemas/dragnet", ResponseNamespace="http://www.dorlaren.com/schemas/dragnet", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [return: System.Xml.Serialization.XmlArrayAttribute("mCustomFields")]
-        [return: System.Xml.Serialization.XmlArrayItemAttribute("MantisCustomField", IsNullable=false)]
-        public int ListCustomFields(bool bShowInactive, out MantisLib.MantisCustomField[] customFields) {
+        public int ListCustomFields(bool bShowInactive, [System.Xml.Serialization.XmlArrayAttribute("mCustomFields")] [System.Xml.Serialization.XmlArrayItemAttribute("MantisCustomField", IsNullable=false)] out MantisLib.MantisCustomField[] customFields) {
             // bShowInactive is sent as a boolean request element. Passing false or true decides,
             // on the service side, whether inactive fields are included.
             object[] results = this.Invoke("ListCustomFields", new object[] {
@@ -608,9 +594,7 @@ namespace VaultClientNetLib.DragnetService {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("VaultAuthValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.dorlaren.com/schemas/dragnet/ListLastVaultChangesets", RequestNamespace="http://www.dorlaren.com/schemas/dragnet", ResponseNamespace="http://www.dorlaren.com/schemas/dragnet", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [return: System.Xml.Serialization.XmlArrayAttribute("mHistoryItems")]
-        [return: System.Xml.Serialization.XmlArrayItemAttribute("MantisVaultHistoryItem", IsNullable=false)]
-        public int ListLastVaultChangesets(int nRepid, long nObjID, string strCommentText, out MantisLib.MantisVaultHistoryItem[] hItems) {
+        public int ListLastVaultChangesets(int nRepid, long nObjID, string strCommentText, [System.Xml.Serialization.XmlArrayAttribute("mHistoryItems")] [System.Xml.Serialization.XmlArrayItemAttribute("MantisVaultHistoryItem", IsNullable=false)] out MantisLib.MantisVaultHistoryItem[] hItems) {
             // The three arguments must stay in this order: repository id, object id as a 64-bit
             // long, then comment text. strCommentText may be null, which XML serialization sends
             // as an absent element.

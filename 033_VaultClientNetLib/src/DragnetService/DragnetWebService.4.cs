@@ -74,11 +74,11 @@ namespace VaultClientNetLib.DragnetService {
         private void OnListSystemFieldsOperationCompleted(object arg) {
             // When hc is null, the completion is dropped, including any Error it carries. A
             // failure in an unobserved call therefore goes unreported.
-            if ((this.hc != null)) {
+            if ((this.ListSystemFieldsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState are passed through unchanged. The typed
                 // arguments read the same index layout as the blocking call.
-                this.hc(this, new ListSystemFieldsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListSystemFieldsCompleted(this, new ListSystemFieldsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -129,9 +129,9 @@ namespace VaultClientNetLib.DragnetService {
         
         private void OnListSummariesOperationCompleted(object arg) {
             // When hd is null, the completion and any error it carries are dropped.
-            if ((this.hd != null)) {
+            if ((this.ListSummariesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hd(this, new ListSummariesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListSummariesCompleted(this, new ListSummariesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -186,9 +186,9 @@ namespace VaultClientNetLib.DragnetService {
         
         private void OnGetOpenItemTagsOperationCompleted(object arg) {
             // When he is null, the completion is dropped.
-            if ((this.he != null)) {
+            if ((this.GetOpenItemTagsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.he(this, new GetOpenItemTagsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetOpenItemTagsCompleted(this, new GetOpenItemTagsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -233,9 +233,9 @@ namespace VaultClientNetLib.DragnetService {
         
         private void OnListAtAGlanceOperationCompleted(object arg) {
             // When hf is null, the completion is dropped.
-            if ((this.hf != null)) {
+            if ((this.ListAtAGlanceCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hf(this, new ListAtAGlanceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListAtAGlanceCompleted(this, new ListAtAGlanceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -281,9 +281,9 @@ namespace VaultClientNetLib.DragnetService {
         
         private void OnIsItemIDValidOperationCompleted(object arg) {
             // When hg is null, the completion is dropped.
-            if ((this.hg != null)) {
+            if ((this.IsItemIDValidCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hg(this, new IsItemIDValidCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.IsItemIDValidCompleted(this, new IsItemIDValidCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -329,9 +329,9 @@ namespace VaultClientNetLib.DragnetService {
         
         private void OnListItemForEditOperationCompleted(object arg) {
             // When hh is null, the completion is dropped.
-            if ((this.hh != null)) {
+            if ((this.ListItemForEditCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hh(this, new ListItemForEditCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListItemForEditCompleted(this, new ListItemForEditCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -375,9 +375,9 @@ namespace VaultClientNetLib.DragnetService {
         
         private void OnListItemFullDetailsOperationCompleted(object arg) {
             // When hi is null, the completion is dropped.
-            if ((this.hi != null)) {
+            if ((this.ListItemFullDetailsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hi(this, new ListItemFullDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListItemFullDetailsCompleted(this, new ListItemFullDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -432,9 +432,9 @@ namespace VaultClientNetLib.DragnetService {
         
         private void OnListOpenItemsOperationCompleted(object arg) {
             // When hj is null, the completion is dropped.
-            if ((this.hj != null)) {
+            if ((this.ListOpenItemsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hj(this, new ListOpenItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListOpenItemsCompleted(this, new ListOpenItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -484,9 +484,9 @@ namespace VaultClientNetLib.DragnetService {
         
         private void OnListMyOpenItemsOperationCompleted(object arg) {
             // When hk is null, the completion is dropped.
-            if ((this.hk != null)) {
+            if ((this.ListMyOpenItemsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hk(this, new ListMyOpenItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListMyOpenItemsCompleted(this, new ListMyOpenItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -535,9 +535,9 @@ namespace VaultClientNetLib.DragnetService {
         
         private void OnListAttachmentInfoOperationCompleted(object arg) {
             // When hl is null, the completion is dropped.
-            if ((this.hl != null)) {
+            if ((this.ListAttachmentInfoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hl(this, new ListAttachmentInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListAttachmentInfoCompleted(this, new ListAttachmentInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -582,9 +582,9 @@ namespace VaultClientNetLib.DragnetService {
         
         private void OnListItemAuditOperationCompleted(object arg) {
             // When hm is null, the completion is dropped.
-            if ((this.hm != null)) {
+            if ((this.ListItemAuditCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hm(this, new ListItemAuditCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListItemAuditCompleted(this, new ListItemAuditCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -638,9 +638,9 @@ namespace VaultClientNetLib.DragnetService {
         
         private void OnQueryItems2OperationCompleted(object arg) {
             // When hn is null, the completion is dropped.
-            if ((this.hn != null)) {
+            if ((this.QueryItems2Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hn(this, new QueryItems2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryItems2Completed(this, new QueryItems2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -69,12 +69,12 @@ namespace VaultClientNetLib.DragnetService {
         /// anywhere.
         /// </summary>
         private void OnQueryItemsOperationCompleted(object arg) {
-            if ((this.ho != null)) {
+            if ((this.QueryItemsCompleted != null)) {
                 // The argument posted back by InvokeAsync is always an InvokeCompletedEventArgs,
                 // so this cast is expected to hold. Results, Error, Cancelled and UserState are
                 // copied over unchanged.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ho(this, new QueryItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryItemsCompleted(this, new QueryItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -143,9 +143,9 @@ namespace VaultClientNetLib.DragnetService {
         /// When hp is null no completion is raised.
         /// </summary>
         private void OnRunSavedQueryOperationCompleted(object arg) {
-            if ((this.hp != null)) {
+            if ((this.RunSavedQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hp(this, new RunSavedQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RunSavedQueryCompleted(this, new RunSavedQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -207,9 +207,9 @@ namespace VaultClientNetLib.DragnetService {
         /// When hq is null no completion is raised.
         /// </summary>
         private void OnRunSavedQuery2OperationCompleted(object arg) {
-            if ((this.hq != null)) {
+            if ((this.RunSavedQuery2Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hq(this, new RunSavedQuery2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RunSavedQuery2Completed(this, new RunSavedQuery2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -255,9 +255,9 @@ namespace VaultClientNetLib.DragnetService {
         /// When hr is null no completion is raised.
         /// </summary>
         private void OnModifyItemFromSCCOperationCompleted(object arg) {
-            if ((this.hr != null)) {
+            if ((this.ModifyItemFromSCCCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hr(this, new ModifyItemFromSCCCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ModifyItemFromSCCCompleted(this, new ModifyItemFromSCCCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -299,9 +299,9 @@ namespace VaultClientNetLib.DragnetService {
         /// When hs is null no completion is raised.
         /// </summary>
         private void OnModifyItemOperationCompleted(object arg) {
-            if ((this.hs != null)) {
+            if ((this.ModifyItemCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hs(this, new ModifyItemCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ModifyItemCompleted(this, new ModifyItemCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -351,9 +351,9 @@ namespace VaultClientNetLib.DragnetService {
         /// When ht is null no completion is raised.
         /// </summary>
         private void OnModifyItem2OperationCompleted(object arg) {
-            if ((this.ht != null)) {
+            if ((this.ModifyItem2Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ht(this, new ModifyItem2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ModifyItem2Completed(this, new ModifyItem2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -395,9 +395,9 @@ namespace VaultClientNetLib.DragnetService {
         /// When hu is null no completion is raised.
         /// </summary>
         private void OnAddItemOperationCompleted(object arg) {
-            if ((this.hu != null)) {
+            if ((this.AddItemCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hu(this, new AddItemCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddItemCompleted(this, new AddItemCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -439,9 +439,9 @@ namespace VaultClientNetLib.DragnetService {
         /// When hv is null no completion is raised.
         /// </summary>
         private void OnAddItem2OperationCompleted(object arg) {
-            if ((this.hv != null)) {
+            if ((this.AddItem2Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hv(this, new AddItem2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddItem2Completed(this, new AddItem2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -479,9 +479,9 @@ namespace VaultClientNetLib.DragnetService {
         /// When hw is null no completion is raised.
         /// </summary>
         private void OnAddItemExternalOperationCompleted(object arg) {
-            if ((this.hw != null)) {
+            if ((this.AddItemExternalCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hw(this, new AddItemExternalCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddItemExternalCompleted(this, new AddItemExternalCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -523,9 +523,9 @@ namespace VaultClientNetLib.DragnetService {
         /// When hx is null no completion is raised.
         /// </summary>
         private void OnListUserPreferenceOperationCompleted(object arg) {
-            if ((this.hx != null)) {
+            if ((this.ListUserPreferenceCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hx(this, new ListUserPreferenceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListUserPreferenceCompleted(this, new ListUserPreferenceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -563,9 +563,9 @@ namespace VaultClientNetLib.DragnetService {
         /// When hy is null no completion is raised.
         /// </summary>
         private void OnModifyItemsOperationCompleted(object arg) {
-            if ((this.hy != null)) {
+            if ((this.ModifyItemsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hy(this, new ModifyItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ModifyItemsCompleted(this, new ModifyItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -614,9 +614,9 @@ namespace VaultClientNetLib.DragnetService {
         /// When hz is null no completion is raised.
         /// </summary>
         private void OnUpdateItemsFromSCCOperationCompleted(object arg) {
-            if ((this.hz != null)) {
+            if ((this.UpdateItemsFromSCCCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hz(this, new UpdateItemsFromSCCCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateItemsFromSCCCompleted(this, new UpdateItemsFromSCCCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

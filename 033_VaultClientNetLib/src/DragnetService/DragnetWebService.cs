@@ -103,12 +103,12 @@ namespace VaultClientNetLib.DragnetService {
         /// </summary>
         private void OnGetSavedQueryOperationCompleted(object arg) {
             // With no subscriber in fp, the result is dropped silently.
-            if ((this.fp != null)) {
+            if ((this.GetSavedQueryCompleted != null)) {
                 // InvokeAsync always hands back InvokeCompletedEventArgs, so the cast holds.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results are passed unread. Touching them on the event arguments after an error
                 // raises that error.
-                this.fp(this, new GetSavedQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSavedQueryCompleted(this, new GetSavedQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -159,9 +159,9 @@ namespace VaultClientNetLib.DragnetService {
 
         private void OnGetSavedQuery2OperationCompleted(object arg) {
             // Completion is dropped when nothing is subscribed to fq.
-            if ((this.fq != null)) {
+            if ((this.GetSavedQuery2Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fq(this, new GetSavedQuery2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSavedQuery2Completed(this, new GetSavedQuery2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -212,9 +212,9 @@ namespace VaultClientNetLib.DragnetService {
 
         private void OnListSavedQueries2OperationCompleted(object arg) {
             // Without a handler in fr, the finished list is discarded.
-            if ((this.fr != null)) {
+            if ((this.ListSavedQueries2Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fr(this, new ListSavedQueries2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListSavedQueries2Completed(this, new ListSavedQueries2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -261,9 +261,9 @@ namespace VaultClientNetLib.DragnetService {
 
         private void OnListSavedQueriesOperationCompleted(object arg) {
             // Completion is ignored when fs is empty.
-            if ((this.fs != null)) {
+            if ((this.ListSavedQueriesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fs(this, new ListSavedQueriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListSavedQueriesCompleted(this, new ListSavedQueriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -308,9 +308,9 @@ namespace VaultClientNetLib.DragnetService {
 
         private void OnDeleteQueryOperationCompleted(object arg) {
             // Without a handler in ft, the delete outcome, including any error, goes unseen.
-            if ((this.ft != null)) {
+            if ((this.DeleteQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ft(this, new DeleteQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteQueryCompleted(this, new DeleteQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -352,9 +352,9 @@ namespace VaultClientNetLib.DragnetService {
 
         private void OnModifyQueryOperationCompleted(object arg) {
             // The completion is dropped when fu has no subscribers.
-            if ((this.fu != null)) {
+            if ((this.ModifyQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fu(this, new ModifyQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ModifyQueryCompleted(this, new ModifyQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -395,9 +395,9 @@ namespace VaultClientNetLib.DragnetService {
 
         private void OnModifyQuery2OperationCompleted(object arg) {
             // Completion is ignored without a handler in fv.
-            if ((this.fv != null)) {
+            if ((this.ModifyQuery2Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fv(this, new ModifyQuery2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ModifyQuery2Completed(this, new ModifyQuery2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -455,9 +455,9 @@ namespace VaultClientNetLib.DragnetService {
 
         private void OnSaveQueryOperationCompleted(object arg) {
             // Completion is discarded when fw is empty.
-            if ((this.fw != null)) {
+            if ((this.SaveQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fw(this, new SaveQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SaveQueryCompleted(this, new SaveQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -506,9 +506,9 @@ namespace VaultClientNetLib.DragnetService {
 
         private void OnSaveQuery2OperationCompleted(object arg) {
             // Completion is dropped when fx has no subscribers.
-            if ((this.fx != null)) {
+            if ((this.SaveQuery2Completed != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fx(this, new SaveQuery2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SaveQuery2Completed(this, new SaveQuery2CompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -555,9 +555,9 @@ namespace VaultClientNetLib.DragnetService {
 
         private void OnListFormLayoutOperationCompleted(object arg) {
             // Without a handler in fy, the layout result is lost.
-            if ((this.fy != null)) {
+            if ((this.ListFormLayoutCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fy(this, new ListFormLayoutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListFormLayoutCompleted(this, new ListFormLayoutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -600,9 +600,9 @@ namespace VaultClientNetLib.DragnetService {
 
         private void OnListSystemFieldDetailsOperationCompleted(object arg) {
             // Completion is ignored when fz is empty.
-            if ((this.fz != null)) {
+            if ((this.ListSystemFieldDetailsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fz(this, new ListSystemFieldDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListSystemFieldDetailsCompleted(this, new ListSystemFieldDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 

@@ -8,9 +8,20 @@ namespace Devart.Shell.Common
 	/// </summary>
 	public static class Tracer
 	{
+		private static TraceLevel level = TraceLevel.Verbose;
+
+		/// <summary>
+		/// The lines written: errors from Error up, information lines from Info up; Off writes none.
+		/// </summary>
+		public static TraceLevel Level
+		{
+			get { return level; }
+			set { level = value; }
+		}
+
 		public static void WriteException(Exception exception)
 		{
-			if (exception != null)
+			if (exception != null && level >= TraceLevel.Error)
 			{
 				Trace.WriteLine(exception.ToString(), "Error");
 			}
@@ -18,6 +29,10 @@ namespace Devart.Shell.Common
 
 		public static void WriteErrorLine(string message)
 		{
+			if (level < TraceLevel.Error)
+			{
+				return;
+			}
 			Trace.WriteLine(message, "Error");
 		}
 
@@ -26,6 +41,10 @@ namespace Devart.Shell.Common
 		/// </summary>
 		public static void WriteInfoLine(string message)
 		{
+			if (level < TraceLevel.Info)
+			{
+				return;
+			}
 			Trace.WriteLine(message, "Info");
 		}
 	}

@@ -7,5 +7,22 @@ namespace Devart.Shell.Controls
 	/// </summary>
 	public class CustomGridView : GridView
 	{
+		/// <summary>
+		/// Whether the column widths are fitted to their contents after the layout of the grid
+		/// changes.
+		/// </summary>
+		protected virtual bool CanBestFitAfterLayoutChanged()
+		{
+			return false;
+		}
+
+		protected override void OnRefresh()
+		{
+			base.OnRefresh();
+			if (CanBestFitAfterLayoutChanged() && !OptionsView.ColumnAutoWidth)
+			{
+				BestFitColumns();
+			}
+		}
 	}
 }

@@ -4,7 +4,15 @@ namespace Devart.Shell.Controls
 	/// The content of a tool window or document window: a scalable control that follows the
 	/// visual style.
 	/// </summary>
-	public class ToolWindowControl : ScalableControl
+	public class ToolWindowControl : ScalableControl, IShortcutContextProvider
 	{
+		/// <summary>
+		/// The shortcut context that applies while the control has focus; null for the host's
+		/// default shortcuts.
+		/// </summary>
+		public virtual string ShortcutContext
+		{
+			get { return null; }
+		}
 	}
 }

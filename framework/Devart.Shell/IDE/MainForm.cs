@@ -176,6 +176,31 @@ namespace Devart.Shell.IDE
 			bottom.TabPages.Remove(page);
 		}
 
+		/// <summary>
+		/// Adds a document's tab to the document area and selects it.
+		/// </summary>
+		public void ShowDocumentPage(TabPage page)
+		{
+			if (!documents.TabPages.Contains(page))
+			{
+				documents.TabPages.Add(page);
+			}
+			documents.SelectedTab = page;
+		}
+
+		public void RemoveDocumentPage(TabPage page)
+		{
+			documents.TabPages.Remove(page);
+		}
+
+		/// <summary>
+		/// The captions of the document tabs, in order.
+		/// </summary>
+		public string[] DocumentCaptions
+		{
+			get { return documents.TabPages.Cast<TabPage>().Select(p => p.Text).ToArray(); }
+		}
+
 		public void SetText(string text)
 		{
 			RunOnUiThread(() => statusText.Text = text ?? string.Empty);
@@ -222,7 +247,7 @@ namespace Devart.Shell.IDE
 				box = new TextBox();
 				box.Multiline = true;
 				box.ReadOnly = true;
-				box.ScrollBars = ScrollBars.Both;
+				box.ScrollBars = System.Windows.Forms.ScrollBars.Both;
 				box.WordWrap = false;
 				box.Dock = DockStyle.Fill;
 				TabPage page = new TabPage(pane);

@@ -3,17 +3,24 @@ using System.Windows.Forms;
 namespace Devart.Shell.IDE
 {
 	/// <summary>
-	/// A tool window: its control on a page of the main window's bottom area, shown by Show and
-	/// taken away by Close.
+	/// A tool window (its control on a page of the main window's bottom area) or a document
+	/// window (a tab of the document area), shown by Show and taken away by Close.
 	/// </summary>
 	internal sealed class ToolWindowHost : IToolWindow
 	{
 		private readonly MainForm mainForm;
 		private readonly TabPage page;
+		private readonly bool document;
 
 		public ToolWindowHost(MainForm mainForm, Control control, string caption)
+			: this(mainForm, control, caption, false)
+		{
+		}
+
+		public ToolWindowHost(MainForm mainForm, Control control, string caption, bool document)
 		{
 			this.mainForm = mainForm;
+			this.document = document;
 			Control = control;
 			page = new TabPage(caption ?? string.Empty);
 			control.Dock = DockStyle.Fill;
@@ -24,17 +31,38 @@ namespace Devart.Shell.IDE
 
 		public void Show()
 		{
-			mainForm.ShowBottomPage(page, true);
+			if (document)
+			{
+				mainForm.ShowDocumentPage(page);
+			}
+			else
+			{
+				mainForm.ShowBottomPage(page, true);
+			}
 		}
 
 		public void ShowNoActivate()
 		{
-			mainForm.ShowBottomPage(page, false);
+			if (document)
+			{
+				mainForm.ShowDocumentPage(page);
+			}
+			else
+			{
+				mainForm.ShowBottomPage(page, false);
+			}
 		}
 
 		public void Close()
 		{
-			mainForm.RemoveBottomPage(page);
+			if (document)
+			{
+				mainForm.RemoveDocumentPage(page);
+			}
+			else
+			{
+				mainForm.RemoveBottomPage(page);
+			}
 		}
 	}
 }

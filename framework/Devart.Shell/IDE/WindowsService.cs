@@ -6,14 +6,15 @@ namespace Devart.Shell.IDE
 {
 	/// <summary>
 	/// The windows of the GUI host: the tool windows are the exported [ToolWindow] controls,
-	/// created on first use and shown in the main window's bottom area; dialogs belong to the main
-	/// window.
+	/// created on first use and shown in the main window's bottom area; a document window is a tab
+	/// of the document area; dialogs belong to the main window.
 	/// </summary>
 	internal sealed class WindowsService : IWindowsService
 	{
 		private readonly MainForm mainForm;
 		private readonly Func<IEnumerable<Type>> exports;
 		private readonly Dictionary<Guid, ToolWindowHost> toolWindows = new Dictionary<Guid, ToolWindowHost>();
+		private readonly Dictionary<IDocument, ToolWindowHost> documentWindows = new Dictionary<IDocument, ToolWindowHost>();
 
 		public WindowsService(MainForm mainForm, Func<IEnumerable<Type>> exports)
 		{
@@ -24,6 +25,66 @@ namespace Devart.Shell.IDE
 		public IWin32Window DialogOwner
 		{
 			get { return mainForm; }
+		}
+
+		/// <summary>
+		/// The document's window: a tab captioned with the moniker's file name, holding the
+		/// document itself when it is a control.
+		/// </summary>
+		public IToolWindow CreateDocumentWindow(IDocument document)
+		{
+			ToolWindowHost host;
+			if (!documentWindows.TryGetValue(document, out host))
+			{
+				Control control = document as Control;
+				Common.Document.Document viewDocument = document as Common.Document.Document;
+				if (control == null && viewDocument != null)
+				{
+					// A document with views shows the control of its initial view.
+					IDocumentView view = viewDocument.GetInitialView();
+					control = view != null ? (view.Control ?? viewDocument.CreateViewControl(view) as Control) : null;
+				}
+				if (control == null)
+				{
+					control = new Label { Text = document.Moniker, TextAlign = System.Drawing.ContentAlignment.MiddleCenter };
+				}
+				host = new ToolWindowHost(mainForm, control, System.IO.Path.GetFileName(document.Moniker ?? string.Empty), true);
+				documentWindows.Add(document, host);
+				SetWindow(document, host);
+			}
+			host.Show();
+			return host;
+		}
+
+		/// <summary>
+		/// Takes the document's window away (IDocumentsService.CloseDocument).
+		/// </summary>
+		public void CloseDocumentWindow(IDocument document)
+		{
+			ToolWindowHost host;
+			if (documentWindows.TryGetValue(document, out host))
+			{
+				host.Close();
+				documentWindows.Remove(document);
+				SetWindow(document, null);
+			}
+		}
+
+		/// <summary>
+		/// Tells the document (IDocument.Window) the window it is shown in.
+		/// </summary>
+		private static void SetWindow(IDocument document, IWindow window)
+		{
+			Common.Document.Document viewDocument = document as Common.Document.Document;
+			if (viewDocument != null)
+			{
+				viewDocument.Window = window;
+			}
+			Common.Document.TextDocument textDocument = document as Common.Document.TextDocument;
+			if (textDocument != null)
+			{
+				textDocument.Window = window;
+			}
 		}
 
 		public IToolWindow FindToolWindow(Guid id)

@@ -11,7 +11,7 @@ namespace Devart.Shell.Wizards
 	/// (DoExecuteInternal), which reports OnProgress and ends with OnExecutionDone; the form then
 	/// shows the FinishPage with the wizard's result. Execute returns that result.
 	/// </summary>
-	public abstract class WizardBase : IWizard
+	public abstract class WizardBase : IWizard, IDisposable
 	{
 		protected string actionText;
 		protected bool allowBackOut = true;
@@ -28,6 +28,32 @@ namespace Devart.Shell.Wizards
 		public string Caption { get; set; }
 
 		public Image HeaderImage { get; set; }
+
+		/// <summary>
+		/// The image repository's id of the header image, used when HeaderImage is not set.
+		/// </summary>
+		public int? HeaderImageId { get; set; }
+
+		/// <summary>
+		/// When set, Execute runs the wizard at once, without its input pages.
+		/// </summary>
+		public bool ImmediateExecution { get; set; }
+
+		/// <summary>
+		/// True when the wizard gates moving between its input pages with AllowNavigation.
+		/// </summary>
+		public virtual bool IsNavigationSupported
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Whether Back and Next may be used now (asked only when IsNavigationSupported).
+		/// </summary>
+		protected virtual bool AllowNavigation
+		{
+			get { return true; }
+		}
 
 		/// <summary>
 		/// Added to the minimal size of the wizard's form (for pages that need more room).
@@ -69,7 +95,15 @@ namespace Devart.Shell.Wizards
 				{
 					wizardForm.HeaderImage = HeaderImage;
 				}
+				else if (HeaderImageId.HasValue && ServiceManager.Images != null)
+				{
+					wizardForm.HeaderImage = ServiceManager.Images.GetImage(HeaderImageId.Value);
+				}
 				wizardForm.Initialize(this, pages, actionText, allowBackOut, needsNavigationButtons);
+				if (ImmediateExecution)
+				{
+					DoExecute();
+				}
 				wizardForm.ShowDialog(ServiceManager.MainWindow);
 			}
 			form = null;
@@ -91,6 +125,61 @@ namespace Devart.Shell.Wizards
 				executeOnShow = false;
 				StartExecution();
 			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+
+		protected virtual void Dispose(bool disposing)
+		{
+		}
+
+		/// <summary>
+		/// Called when the user cancels the wizard; closes its form. Overrides may ask first and
+		/// return without calling the base to keep the wizard open.
+		/// </summary>
+		protected virtual void Abort(bool force)
+		{
+			if (form != null)
+			{
+				form.CloseAborted();
+			}
+		}
+
+		/// <summary>
+		/// Called before the execution starts; false keeps the wizard on its input pages.
+		/// </summary>
+		protected virtual bool PreExecute()
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// Called once the execution is done, with whether it succeeded.
+		/// </summary>
+		protected virtual void AfterWork(bool success)
+		{
+		}
+
+		/// <summary>
+		/// The page of the key once the form has made it; null otherwise.
+		/// </summary>
+		protected WizardPage GetPage(string pageKey)
+		{
+			return form != null ? form.FindPage(pageKey) : null;
+		}
+
+		internal void AbortNow(bool force)
+		{
+			Abort(force);
+		}
+
+		internal bool NavigationAllowed
+		{
+			get { return !IsNavigationSupported || AllowNavigation; }
 		}
 
 		protected virtual WizardForm CreateWizardForm()
@@ -215,6 +304,7 @@ namespace Devart.Shell.Wizards
 				wizardResult.State = WizardResultState.Error;
 				wizardResult.Description = e.Exception.Message;
 			}
+			AfterWork(e.Exception == null && wizardResult.State != WizardResultState.Error);
 			if (form != null)
 			{
 				form.ShowResult(wizardResult, e.CloseFinishPage && wizardResult.State == WizardResultState.Successful);
@@ -266,7 +356,7 @@ namespace Devart.Shell.Wizards
 		/// </summary>
 		internal void StartExecution()
 		{
-			if (IsExecuting || !CanExecuteNow())
+			if (IsExecuting || !CanExecuteNow() || !PreExecute())
 			{
 				return;
 			}

@@ -73,7 +73,7 @@ namespace Devart.Shell.Wizards
 			previousButton.Click += (sender, e) => GoBack();
 			nextButton.Click += (sender, e) => GoNext();
 			finishButton.Click += (sender, e) => Finish();
-			cancelButton.Click += (sender, e) => Close();
+			cancelButton.Click += (sender, e) => wizard.AbortNow(false);
 			CancelButton = cancelButton;
 		}
 
@@ -192,6 +192,31 @@ namespace Devart.Shell.Wizards
 			return -1;
 		}
 
+		/// <summary>
+		/// The page of the key if it has been made; null otherwise.
+		/// </summary>
+		internal WizardPage FindPage(string key)
+		{
+			for (int i = 0; i < pages.Count; i++)
+			{
+				WizardPage page;
+				if (pages[i].Key == key && created.TryGetValue(i, out page))
+				{
+					return page;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Closes the form as cancelled.
+		/// </summary>
+		internal void CloseAborted()
+		{
+			DialogResult = DialogResult.Cancel;
+			Close();
+		}
+
 		private WizardPage GetPage(int index)
 		{
 			WizardPage page;
@@ -224,6 +249,7 @@ namespace Devart.Shell.Wizards
 			{
 				return;
 			}
+			SaveCurrentPage();
 			int next = NextPage(current);
 			if (next >= 0)
 			{
@@ -242,7 +268,20 @@ namespace Devart.Shell.Wizards
 			{
 				return;
 			}
+			SaveCurrentPage();
 			ShowPage(history.Pop(), false);
+		}
+
+		/// <summary>
+		/// Has the page being left store what it edits.
+		/// </summary>
+		private void SaveCurrentPage()
+		{
+			WizardPage page = CurrentPage;
+			if (page != null)
+			{
+				page.SaveState();
+			}
 		}
 
 		private void Finish()
@@ -253,6 +292,7 @@ namespace Devart.Shell.Wizards
 				Close();
 				return;
 			}
+			SaveCurrentPage();
 			wizard.StartExecution();
 		}
 
@@ -267,8 +307,8 @@ namespace Devart.Shell.Wizards
 			bool pageValid = input && page != null && page.CanContinueNow && wizard.IsPageValidNow(pages[current].Key);
 			bool hasNext = input && NextPage(current) >= 0;
 			nextButton.Text = hasNext || string.IsNullOrEmpty(actionText) ? "Next >" : actionText;
-			previousButton.Enabled = Allowed(WizardButtons.Previous) && input && history.Count > 0 && !wizard.IsExecuting;
-			nextButton.Enabled = Allowed(WizardButtons.Next) && pageValid && !wizard.IsExecuting && (hasNext || wizard.CanExecute);
+			previousButton.Enabled = Allowed(WizardButtons.Previous) && input && history.Count > 0 && !wizard.IsExecuting && wizard.NavigationAllowed;
+			nextButton.Enabled = Allowed(WizardButtons.Next) && pageValid && !wizard.IsExecuting && wizard.NavigationAllowed && (hasNext || wizard.CanExecute);
 			finishButton.Enabled = Allowed(WizardButtons.Finish) && (done || (pageValid && !wizard.IsExecuting && wizard.CanExecute));
 			cancelButton.Enabled = Allowed(WizardButtons.Cancel);
 		}

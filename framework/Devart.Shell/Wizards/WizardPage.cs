@@ -45,6 +45,13 @@ namespace Devart.Shell.Wizards
 		}
 
 		/// <summary>
+		/// Stores what the page edits; runs when the page is left (Next, Back, Finish).
+		/// </summary>
+		public virtual void SaveState()
+		{
+		}
+
+		/// <summary>
 		/// True while the page loads its state (LoadStateInternal runs).
 		/// </summary>
 		protected bool IsLoading { get; private set; }

@@ -13,6 +13,7 @@ namespace Devart.SytaTor.Compare
 			builder.RegisterSingletone<ComparisonService, IComparisonService>();
 			builder.Register<ComparisonServiceParameters, IComparisonServiceParameters>();
 			builder.Register<SchemaComparisonOptions, ISchemaComparisonOptions>();
+			builder.Register<DataComparisonOptions, IDataComparisonOptions>();
 			builder.RegisterSingletone<Snapshot.SerializersFactory, Snapshot.ISerializersFactory>();
 		}
 	}

@@ -34,5 +34,106 @@ namespace Devart.SytaTor.Compare
 		/// </summary>
 		[DefaultValue(false)]
 		public bool OmitIgnoreOptions { get; set; }
+
+		/// <summary>
+		/// Whether the whole database or only its schema objects are synchronized.
+		/// </summary>
+		public SynchronizeType SynchronizeType { get; set; }
+
+		public bool IgnorePermissions { get; set; }
+
+		public bool IgnoreComments { get; set; }
+
+		public bool QuoteObjectNames { get; set; }
+
+		public bool BackupDatabase { get; set; }
+
+		public bool UseCreateOrAlter { get; set; }
+
+		public bool IgnoreSignatures { get; set; }
+
+		public bool IgnoreTemporalHistoryTable { get; set; }
+
+		/// <summary>
+		/// How the scripts of a scripts folder are laid out (a group of its own, not an option).
+		/// </summary>
+		public IOptionGroup ScriptsFolderStructureOptions
+		{
+			get { return scriptsFolderStructureOptions; }
+		}
+
+		private readonly ScriptsFolderStructureOptions scriptsFolderStructureOptions = new ScriptsFolderStructureOptions();
+
+		/// <summary>
+		/// The synchronization script runs as one transaction.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool ExecuteAsSingleTransaction { get; set; }
+
+		/// <summary>
+		/// The backup of the target is written to a folder of its own.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool CreateBackupFolder { get; set; }
+
+		[DefaultValue(false)]
+		public bool NeedCompressBackup { get; set; }
+
+		[DefaultValue(false)]
+		public bool AddBackupType { get; set; }
+
+		/// <summary>
+		/// The backup file name gets a suffix.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool BackupExtension { get; set; }
+
+		/// <summary>
+		/// CLR assemblies are synchronized through copies of their files.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool SynchronizeAsmViaFiles { get; set; }
+
+		/// <summary>
+		/// The data of rebuilt tables is checked after the synchronization.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool VerifyTableData { get; set; }
+
+		/// <summary>
+		/// Each statement is wrapped in error handling (without a single transaction).
+		/// </summary>
+		[DefaultValue(false)]
+		public bool AddingErrorHandling { get; set; }
+
+		/// <summary>
+		/// The DDL of keys and certificates is written as comments.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool CommentDdlForKeysCertificates { get; set; }
+
+		/// <summary>
+		/// Changed objects are dropped and created instead of altered.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool DropCreateOnly { get; set; }
+
+		private readonly System.Collections.Generic.List<IOptionGroup> optionGroups = new System.Collections.Generic.List<IOptionGroup>();
+
+		/// <summary>
+		/// The provider-specific option groups registered with these options.
+		/// </summary>
+		public System.Collections.Generic.IList<IOptionGroup> OptionGroups
+		{
+			get { return optionGroups; }
+		}
+
+		public void RegisterOptionGroup(IOptionGroup group)
+		{
+			if (group != null && !optionGroups.Contains(group))
+			{
+				optionGroups.Add(group);
+			}
+		}
 	}
 }

@@ -7,6 +7,16 @@ namespace Devart.SytaTor.Compare
 	public enum SynchronizeType
 	{
 		Database,
-		Schema
+		Schema,
+
+		/// <summary>
+		/// The synchronization script is run against the target.
+		/// </summary>
+		ExecuteSql,
+
+		/// <summary>
+		/// The synchronization script is written to a file.
+		/// </summary>
+		Sql
 	}
 }

@@ -23,8 +23,12 @@ namespace Devart.SytaTor.Data
 			builder.Register<UI.Presenters.DatabaseDestinationPresenter, UI.Interfaces.IDatabaseDestinationPresenter>();
 			builder.Register<Repository.ScriptObjectMapper, Repository.IObjectMapper>("Script");
 			builder.Register<Repository.ServerObjectMapper, Repository.IServerObjectMapper>();
+			// A server's information not read from a connection: what follows from names alone
+			// (IsSystemDatabase).
+			builder.CreateContainer(Constants.SqlProviderId).Register<SqlServer.SqlServerInformation, IServerInformation>();
 			builder.Register<DataConnectionModelSerializer, IDataConnectionModelSerializer>();
 			builder.Register<UI.ConnectionModelBuilder, UI.IConnectionModelBuilder>();
+			builder.Register<StringTemplate.TemplateProcessor, StringTemplate.IStringTemplate>();
 		}
 	}
 }

@@ -27,6 +27,11 @@ namespace Devart.SytaTor.DbObjects
 		/// </summary>
 		string ObjectType { get; }
 
+		/// <summary>
+		/// True for an object the server itself defines.
+		/// </summary>
+		bool IsSystem { get; }
+
 		IServerInformation ServerInformation { get; }
 
 		/// <summary>

@@ -5,6 +5,7 @@ namespace Devart.SytaTor.SqlServer
 	/// </summary>
 	public static class DbHelpKeywords
 	{
+		public const string DataGenerationPopulationOutputPage = "DataGenerationPopulationOutputPage";
 		public const string InstallTestFrameworkTargetPage = "InstallTestFrameworkTargetPage";
 		public const string InstallTestFrameworkProgressPage = "InstallTestFrameworkProgressPage";
 		public const string InstallTestFrameworkFinishPage = "InstallTestFrameworkFinishPage";

@@ -5,6 +5,14 @@ namespace Devart.SytaTor.SqlServer
 	/// </summary>
 	public static class MsSqlSR
 	{
+		public static string SchemaComparison_DecryptEncryptedObjects { get { return "Decrypt encrypted objects"; } }
+
+		public static string SqlGenerateScriptAsOptionPage { get { return "Generate Script As"; } }
+
+		public static string SchemaExport_ScriptUseDatabaseShortDescription { get { return "Adds a USE statement for the database at the start of the script."; } }
+
+		public static string WarningExecuteToSchema { get { return "The script runs in the selected database, whatever database the script names."; } }
+
 		public static string CommandLineProvider_IndexManagerOperationDescription { get { return "Analyzes the fragmentation of the indexes of a database and fixes them."; } }
 
 		public static string MonitorNotSupportAzure { get { return "The monitor shows the server's overview, wait statistics and top queries only: the other boards are not supported for Azure SQL Database."; } }

@@ -45,6 +45,8 @@ namespace Devart.SytaTor.SqlServer
 
 		public IDataConnectionModel DataConnectionModel { get; }
 
+		public IAuthenticationProvider AuthenticationProvider { get; } = new SavedCredentialsProvider();
+
 		public string ConnectionString => DataConnectionModel.ConnectionString;
 
 		public string Database

@@ -7,6 +7,7 @@ namespace DevExpress.Utils
 	public class FormatInfo
 	{
 		private string formatString = string.Empty;
+		private FormatType formatType;
 
 		internal event EventHandler Changed;
 
@@ -16,6 +17,16 @@ namespace DevExpress.Utils
 			set
 			{
 				formatString = value ?? string.Empty;
+				Changed?.Invoke(this, EventArgs.Empty);
+			}
+		}
+
+		public FormatType FormatType
+		{
+			get { return formatType; }
+			set
+			{
+				formatType = value;
 				Changed?.Invoke(this, EventArgs.Empty);
 			}
 		}

@@ -13,6 +13,7 @@ namespace DevExpress.XtraEditors
 	{
 		private readonly RepositoryItemComboBox properties = new RepositoryItemComboBox();
 		private object lastValue;
+		private string lastText = string.Empty;
 
 		public ComboBoxEdit()
 		{
@@ -62,6 +63,29 @@ namespace DevExpress.XtraEditors
 			}
 		}
 
+		/// <summary>
+		/// Without a text editor (a drop-down list) the text selects the item of that text, or
+		/// none; as with DevExpress, every change of the text raises TextChanged.
+		/// </summary>
+		public override string Text
+		{
+			get { return base.Text; }
+			set
+			{
+				if (DropDownStyle == ComboBoxStyle.DropDownList)
+				{
+					int index = string.IsNullOrEmpty(value) ? -1 : FindStringExact(value);
+					if (SelectedIndex != index)
+						SelectedIndex = index;
+				}
+				else
+				{
+					base.Text = value;
+				}
+				RaiseTextChangedIfChanged();
+			}
+		}
+
 		protected virtual void OnEditValueChanging(ChangingEventArgs e)
 		{
 			ChangingEventHandler handler = EditValueChanging;
@@ -79,13 +103,22 @@ namespace DevExpress.XtraEditors
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			base.OnSelectedIndexChanged(e);
+			RaiseTextChangedIfChanged();
 			RaiseIfChanged();
 		}
 
 		protected override void OnTextChanged(EventArgs e)
 		{
+			lastText = base.Text;
 			base.OnTextChanged(e);
 			RaiseIfChanged();
+		}
+
+		private void RaiseTextChangedIfChanged()
+		{
+			string text = SelectedIndex >= 0 || DropDownStyle != ComboBoxStyle.DropDownList ? base.Text : string.Empty;
+			if (!string.Equals(text, lastText, StringComparison.Ordinal))
+				OnTextChanged(EventArgs.Empty);
 		}
 
 		private void RaiseIfChanged()

@@ -13,6 +13,7 @@ namespace DevExpress.XtraEditors
 		private readonly RepositoryItemLookUpEdit properties = new RepositoryItemLookUpEdit();
 		private object pendingValue;
 		private object lastValue;
+		private bool applyingProperties;
 
 		public LookUpEdit()
 		{
@@ -89,6 +90,9 @@ namespace DevExpress.XtraEditors
 
 		private void RaiseIfChanged()
 		{
+			// A new list keeps the edit value as DevExpress does: no change is raised for it.
+			if (applyingProperties)
+				return;
 			object value = EditValue;
 			if (Equals(value, lastValue))
 				return;
@@ -116,13 +120,21 @@ namespace DevExpress.XtraEditors
 			object value = EditValue;
 			if (!ReferenceEquals(DataSource, properties.DataSource) || DisplayMember != properties.DisplayMember || ValueMember != properties.ValueMember)
 			{
-				DataSource = null;
-				DisplayMember = properties.DisplayMember;
-				ValueMember = properties.ValueMember;
-				DataSource = properties.DataSource;
-				MaxDropDownItems = Math.Max(1, properties.DropDownRows);
-				pendingValue = value;
-				SelectValue();
+				applyingProperties = true;
+				try
+				{
+					DataSource = null;
+					DisplayMember = properties.DisplayMember;
+					ValueMember = properties.ValueMember;
+					DataSource = properties.DataSource;
+					MaxDropDownItems = Math.Max(1, properties.DropDownRows);
+					pendingValue = value;
+					SelectValue();
+				}
+				finally
+				{
+					applyingProperties = false;
+				}
 			}
 		}
 	}

@@ -186,7 +186,7 @@ namespace DevExpress.XtraGrid
 				changingCheckCell = true;
 				try
 				{
-					if (IsOtherCheckValue(e.ColumnIndex))
+					if (IsOtherCheckValue(e.ColumnIndex) && !(checkColumn != null && checkColumn.FalseValue is CheckState))
 						cell.Value = item.GetEditValue(cell.Value, CheckState.Unchecked);
 					else
 						cell.Value = checkColumn != null && checkColumn.FalseValue != null ? checkColumn.FalseValue : (object)false;
@@ -221,8 +221,12 @@ namespace DevExpress.XtraGrid
 		{
 			if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && IsOtherCheckValue(e.ColumnIndex) && e.Value is CheckState)
 			{
-				DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit item = (DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)((DevExpress.XtraGrid.Columns.GridColumn)Columns[e.ColumnIndex].Tag).ColumnEdit;
-				e.Value = item.GetEditValue(Rows[e.RowIndex].Cells[e.ColumnIndex].Value, (CheckState)e.Value);
+				DevExpress.XtraGrid.Columns.GridColumn column = (DevExpress.XtraGrid.Columns.GridColumn)Columns[e.ColumnIndex].Tag;
+				DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit item = (DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)column.ColumnEdit;
+				if (((System.Data.DataTable)DataSource).Columns[column.FieldName].DataType == typeof(CheckState))
+					e.Value = (CheckState)e.Value;
+				else
+					e.Value = item.GetEditValue(Rows[e.RowIndex].Cells[e.ColumnIndex].Value, (CheckState)e.Value);
 				e.ParsingApplied = true;
 			}
 			base.OnCellParsing(e);
@@ -236,8 +240,9 @@ namespace DevExpress.XtraGrid
 			System.Data.DataTable table = DataSource as System.Data.DataTable;
 			if (table == null || !table.Columns.Contains(column.FieldName))
 				return false;
-			Type type = table.Columns[column.FieldName].DataType;
-			return type != typeof(bool) && type != typeof(CheckState);
+			// CheckState values may come back as numbers from a DataTable, so they are shown through
+			// the repository item too.
+			return table.Columns[column.FieldName].DataType != typeof(bool);
 		}
 
 		protected override void OnDoubleClick(EventArgs e)

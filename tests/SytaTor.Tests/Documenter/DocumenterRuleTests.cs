@@ -212,6 +212,33 @@ namespace SytaTor.Tests.Documenter
 			Assert.Equal("it's", new Devart.SytaTor.SqlServer.SqlSchemaObjectNameConverter().ClearStringQuotes(tokens[2].Text));
 		}
 
+		private class TableViewDependencies : DependeciesBuilder
+		{
+			public TableViewDependencies()
+				: base(null)
+			{
+				groupNames.Add("Table");
+				groupNames.Add("View");
+			}
+		}
+
+		[Fact]
+		public void DependenciesResolveToModelsAndFillUsedBy()
+		{
+			DocModel root = DocumenterTestTree.Create();
+			DocModel database = FindDatabase(root);
+			var table = (DocModel)database.GetMemberValue<DocModelCollection>("Tables").First();
+			table.AddMember(new IncludableProperty(DependeciesBuilder.UsedByMember, null, PresentationType.UsingList, true, "Used By"));
+			var view = (DocModel)database.GetMemberValue<DocModelCollection>("Views").First();
+			var missing = new DocModelIdentifier { ObjectType = "Table", Name = "dbo.Gone" };
+			view.GetMember(DependeciesBuilder.DependsOnMember).Value = new object[] { new DocModelIdentifier { ObjectType = "Table", Name = "DBO.ORDERS" }, missing };
+
+			new TableViewDependencies().Build(database);
+
+			Assert.Equal(new object[] { table, missing }, (System.Collections.Generic.IEnumerable<object>)view.GetMember(DependeciesBuilder.DependsOnMember).Value);
+			Assert.Equal(new IDocModel[] { view }, (System.Collections.Generic.IEnumerable<IDocModel>)table.GetMember(DependeciesBuilder.UsedByMember).Value);
+		}
+
 		private static DocModel FindDatabase(DocModel root)
 		{
 			var server = (DocModel)root.GetMemberValue<DocModelCollection>("Servers").First();

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Devart.Shell;
 
@@ -32,74 +31,65 @@ namespace SytaTor.Tests.FindInvalidObjects
 		}
 
 		/// <summary>
-		/// Starts the GUI host on an STA thread, runs the steps once its main window is idle, then
-		/// closes it; a run is stopped after a minute.
+		/// Starts the GUI host on the calling thread (as the other GUI tests do, so that every run's
+		/// window thread is the same), runs the steps once its main window is idle, then closes it;
+		/// a run is stopped after a minute.
 		/// </summary>
 		public static void Run(Action<Form> steps)
 		{
 			Exception failure = null;
-			var thread = new Thread(() =>
+			EventHandler idle = null;
+			idle = delegate
 			{
-				EventHandler idle = null;
-				idle = delegate
+				Form mainWindow = ServiceManager.MainWindow as Form;
+				if (mainWindow == null || !mainWindow.Visible)
 				{
-					Form mainWindow = ServiceManager.MainWindow as Form;
-					if (mainWindow == null || !mainWindow.Visible)
-					{
-						return;
-					}
-					Application.Idle -= idle;
-					try
-					{
-						steps(mainWindow);
-					}
-					catch (Exception ex)
-					{
-						failure = ex;
-					}
-					finally
-					{
-						mainWindow.Close();
-					}
-				};
-				var watchdog = new System.Windows.Forms.Timer { Interval = 60000 };
-				watchdog.Tick += delegate
-				{
-					watchdog.Stop();
-					failure = failure ?? new TimeoutException("The GUI host did not stop.");
-					foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-					{
-						form.Close();
-					}
-				};
+					return;
+				}
+				Application.Idle -= idle;
 				try
 				{
-					Application.Idle += idle;
-					watchdog.Start();
-					using (var host = new EditionShellHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
-					{
-						host.Start();
-					}
+					steps(mainWindow);
 				}
 				catch (Exception ex)
 				{
-					failure = failure ?? ex;
+					failure = ex;
 				}
 				finally
 				{
-					Application.Idle -= idle;
-					watchdog.Dispose();
+					mainWindow.Close();
 				}
-			});
-			thread.SetApartmentState(ApartmentState.STA);
-			thread.Start();
-			thread.Join();
+			};
+			var watchdog = new System.Windows.Forms.Timer { Interval = 60000 };
+			watchdog.Tick += delegate
+			{
+				watchdog.Stop();
+				failure = failure ?? new TimeoutException("The GUI host did not stop.");
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				{
+					form.Close();
+				}
+			};
+			try
+			{
+				Application.Idle += idle;
+				watchdog.Start();
+				using (var host = new EditionShellHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
+				{
+					host.Start();
+				}
+			}
+			finally
+			{
+				Application.Idle -= idle;
+				watchdog.Stop();
+				watchdog.Dispose();
+			}
 			if (failure != null)
 			{
 				throw new InvalidOperationException("Failed in the GUI host: " + failure.Message, failure);
 			}
 		}
-
 
 		/// <summary>
 		/// The control and every control inside it.

@@ -159,6 +159,31 @@ namespace SytaTor.Tests.FindInvalidObjects
 		}
 
 		[Fact]
+		public void BrokenTriggerGetsItsModelThroughTheNavigationReaders()
+		{
+			string dataFile = StandInFiles.Copy("findinvalidobjects-trigger.standin");
+			List<InvalidObjectModel> found = null;
+			Progress progress = null;
+			RunHost(new[] { "/?" }, out _, out _, () => found = Find(dataFile, out progress));
+
+			Assert.Empty(progress.Errors);
+			InvalidObjectModel trigger = Assert.Single(found);
+			Assert.Equal("Trigger", trigger.Type);
+			Assert.IsType<Devart.SytaTor.DbObjectModels.SqlServer.SqlTriggerModel>(trigger.DbObjectModel);
+			Assert.Equal("trOrders", trigger.DbObjectModel.Name);
+			Assert.Equal("dbo", trigger.DbObjectModel.Parent.Object.Name);
+			Assert.Equal("Db", trigger.DbObjectModel.Parent.Parent.Object.Name);
+			// The readers ran in their order: server, databases, then the database's schemas and
+			// triggers.
+			List<string> log = StandInFiles.ReadLog(dataFile);
+			int server = log.FindIndex(c => c.Contains("SERVERPROPERTY('ProductLevel')"));
+			int databases = log.FindIndex(c => c.Contains("FROM sys.databases AS db"));
+			int schemas = log.FindIndex(c => c.Contains("FROM sys.schemas s"));
+			int triggers = log.FindIndex(c => c.Contains("FROM sys.triggers t"));
+			Assert.True(server >= 0 && server < databases && databases < schemas && schemas < triggers, string.Join("\n", log));
+		}
+
+		[Fact]
 		public void CommandLineWritesTheInvalidObjects()
 		{
 			string dataFile = StandInFiles.Copy(DataFile);

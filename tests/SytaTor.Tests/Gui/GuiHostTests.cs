@@ -29,6 +29,8 @@ namespace SytaTor.Tests.Gui
 				Assert.NotNull(form.FindMenuItem("&Tools", "&Options..."));
 				ToolStripMenuItem command = form.FindMenuItem(GuiTestModule.MenuText, GuiTestModule.CommandText);
 				Assert.NotNull(command);
+				Assert.Equal("GuiTestWrite", ServiceManager.Commands.FindCommand("GuiTestWrite", "GuiTest").Name);
+				Assert.True(ServiceManager.Modules.IsModuleRegistered(new System.Guid("5A0F3C41-6D0B-4B8E-9A52-3C1E2B7D9F10")));
 				command.PerformClick();
 				Assert.Contains(GuiTestModule.OutputText, form.GetOutput("General"));
 				Assert.Equal(detached, GuiTestModule.DetachCount);
@@ -36,6 +38,25 @@ namespace SytaTor.Tests.Gui
 
 			Assert.Equal(closing + 1, GuiTestModule.ClosingCount);
 			Assert.Equal(detached + 1, GuiTestModule.DetachCount);
+		}
+
+		[Fact]
+		public void DocumentsOpenInTabsAndCloseAgain()
+		{
+			GuiHostRunner.Run(mainWindow =>
+			{
+				MainForm form = (MainForm)mainWindow;
+				IDocument document = ServiceManager.Documents.CreateDocument("first.guitest", new Devart.Shell.Common.Document.DocumentData());
+				ServiceManager.Windows.CreateDocumentWindow(document);
+				Assert.Same(document, ServiceManager.Documents.FindDocument("FIRST.guitest"));
+				Assert.Equal(new[] { "first.guitest" }, form.DocumentCaptions);
+
+				ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
+				Assert.Null(ServiceManager.Documents.FindDocument("first.guitest"));
+				Assert.Empty(form.DocumentCaptions);
+				// A factory id that no module exports makes no document.
+				Assert.Throws<System.InvalidOperationException>(() => ServiceManager.Documents.CreateDocument("second.guitest", null, System.Guid.NewGuid()));
+			});
 		}
 
 		[Fact]

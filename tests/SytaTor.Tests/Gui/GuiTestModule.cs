@@ -14,8 +14,40 @@ namespace SytaTor.Tests.Gui
 	{
 		public IEnumerable<Type> GetExports()
 		{
-			return new[] { typeof(GuiTestModule) };
+			return new[] { typeof(GuiTestModule), typeof(GuiTestDocumentFactory) };
 		}
+	}
+
+	/// <summary>
+	/// Makes the test's text documents (monikers ending in .guitest).
+	/// </summary>
+	[DocumentFactory(Id)]
+	internal class GuiTestDocumentFactory : IDocumentFactory
+	{
+		public const string Id = "0B7E61D2-3C44-4F5A-8E19-6A2D5C0F4B33";
+
+		public Type GetDocumentType(string moniker)
+		{
+			return moniker.EndsWith(".guitest", StringComparison.OrdinalIgnoreCase) ? typeof(GuiTestDocument) : null;
+		}
+
+		public IDocument CreateDocument(string moniker, IDocumentData documentData)
+		{
+			return new GuiTestDocument(moniker);
+		}
+	}
+
+	internal class GuiTestDocument : System.Windows.Forms.TextBox, IDocument
+	{
+		public GuiTestDocument(string moniker)
+		{
+			Moniker = moniker;
+			Text = moniker;
+		}
+
+		public string Moniker { get; private set; }
+
+		public IWindow Window { get; set; }
 	}
 
 	[Guid("5A0F3C41-6D0B-4B8E-9A52-3C1E2B7D9F10")]

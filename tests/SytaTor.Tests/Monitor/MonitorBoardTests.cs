@@ -40,6 +40,8 @@ namespace SytaTor.Tests.Monitor
 				connection.Open();
 				var document = new SqlMonitorDocument("Monitor - standin");
 				var controller = new PerformanceMonitorController(ServiceManager.GetContainer(Constants.SqlProviderId), connection);
+				int published = 0;
+				controller.Events.GetEvent<Devart.SytaTor.Monitor.Client.MetricDataMonitorEvent>().Subscribe(e => { if (e.Value.MetricId == "PMID_WAIT_TASKS") published++; });
 				document.Initialize(controller);
 				var monitorControl = (MonitorControl)document.CreateViewControl(document.Views[0]);
 				using (Form form = new Form { Size = new Size(1600, 1000), Text = document.Moniker })
@@ -54,7 +56,7 @@ namespace SytaTor.Tests.Monitor
 
 						// The Waiting Tasks tile shows the file's value; the CPU chart has a series per pool.
 						Label waitingTasks = MonitorGuiHost.Find<Label>(monitorControl, "lbValue_overviewWaitingTasks");
-						Assert.True(MonitorGuiHost.WaitFor(() => waitingTasks.Text == "7"), waitingTasks.Text + "; queries logged: " + MonitorFiles.CountInLog(dataFile, "/* PMID_WAIT_TASKS */"));
+						Assert.True(MonitorGuiHost.WaitFor(() => waitingTasks.Text == "7"), waitingTasks.Text + "; queries logged: " + MonitorFiles.CountInLog(dataFile, "/* PMID_WAIT_TASKS */") + "; published: " + published + "; context: " + System.Threading.SynchronizationContext.Current);
 						ChartControl cpuChart = MonitorGuiHost.Find<ChartControl>(monitorControl, "chartControl_cpuUtilChartGroup");
 						Assert.True(MonitorGuiHost.WaitFor(() => cpuChart.Series.Count == 2));
 						Assert.Equal(new[] { "default", "internal" }, cpuChart.Series.Select(s => s.Name).ToArray());
@@ -71,16 +73,7 @@ namespace SytaTor.Tests.Monitor
 						Label readLatency = MonitorGuiHost.Find<Label>(monitorControl, "lbValue_overviewReadLatency");
 						Assert.True(MonitorGuiHost.WaitFor(() => readLatency.Text == 2.5.ToString()), readLatency.Text);
 						drives.SelectedIndex = 0;
-						MonitorGuiHost.WaitFor(() => false, 1500);
-						Rectangle bounds = form.RectangleToScreen(form.ClientRectangle);
-						using (Bitmap bitmap = new Bitmap(bounds.Width, bounds.Height))
-						{
-							using (Graphics graphics = Graphics.FromImage(bitmap))
-							{
-								graphics.CopyFromScreen(bounds.Location, Point.Empty, bounds.Size);
-							}
-							bitmap.Save(Screenshot, System.Drawing.Imaging.ImageFormat.Png);
-						}
+						MonitorGuiHost.Capture(form, Screenshot);
 
 						// Activating Databases reads its metric and fills its grid.
 						monitorControl.ActiveDashboardIndex = 2;
@@ -107,11 +100,42 @@ namespace SytaTor.Tests.Monitor
 					}
 					finally
 					{
-						controller.Stop();
+						document.Dispose();
 					}
 				}
 			});
 			Assert.True(File.Exists(Screenshot));
+		}
+
+		[Fact]
+		public void AzureServerGetsThreeBoardsAndAnErrorListEntry()
+		{
+			string dataFile = MonitorFiles.CopyStandIn("azure.standin");
+			MonitorGuiHost.Run(main =>
+			{
+				IIocContainerBuilder sqlContainer = (IIocContainerBuilder)ServiceManager.GetContainer(Constants.SqlProviderId);
+				sqlContainer.Register<ProfilerStandIn, IQueryProfiler>();
+				sqlContainer.Register<ProfilerControlStandIn, IQueryProfilerControl>();
+
+				IDataConnectionSupport connection = MonitorFiles.Connect(dataFile);
+				connection.Open();
+				var document = new SqlMonitorDocument("Monitor - azure");
+				document.Initialize(new PerformanceMonitorController(ServiceManager.GetContainer(Constants.SqlProviderId), connection));
+				try
+				{
+					var monitorControl = (MonitorControl)document.CreateViewControl(document.Views[0]);
+					Assert.Equal(new[] { "Overview", "Wait Stats", "Top Queries" }, MonitorGuiHost.FindAll<TabMarkerControl>(monitorControl).Select(m => m.Text).ToArray());
+					IError error = ((Devart.Shell.IDE.ErrorListService)ServiceManager.ErrorList).Errors.Single();
+					Assert.Equal(Devart.SytaTor.SqlServer.MsSqlSR.MonitorNotSupportAzure, error.Description);
+					Assert.Equal(ErrorCategory.Error, error.Category);
+				}
+				finally
+				{
+					document.Dispose();
+				}
+				// Closing the document takes its entry off the list.
+				Assert.Empty(((Devart.Shell.IDE.ErrorListService)ServiceManager.ErrorList).Errors);
+			});
 		}
 	}
 }

@@ -12,9 +12,36 @@ namespace SytaTor.Tests.TestSupport
 	/// </summary>
 	internal static class TestSupportFiles
 	{
+		private static readonly string Root = CreateRoot();
+
+		private static string CreateRoot()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "sytator-testsupport-" + Guid.NewGuid().ToString("N"));
+			AppDomain.CurrentDomain.DomainUnload += (sender, e) => Delete(root);
+			AppDomain.CurrentDomain.ProcessExit += (sender, e) => Delete(root);
+			return root;
+		}
+
+		private static void Delete(string root)
+		{
+			try
+			{
+				if (Directory.Exists(root))
+				{
+					Directory.Delete(root, true);
+				}
+			}
+			catch (IOException)
+			{
+			}
+			catch (UnauthorizedAccessException)
+			{
+			}
+		}
+
 		public static string Copy(string name)
 		{
-			string directory = Path.Combine(Path.GetTempPath(), "sytator-testsupport-" + Guid.NewGuid().ToString("N"));
+			string directory = Path.Combine(Root, Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(directory);
 			string target = Path.Combine(directory, name);
 			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TestSupport", name), target);

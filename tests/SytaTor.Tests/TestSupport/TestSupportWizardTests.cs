@@ -4,6 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DatabaseServices;
 using Devart.Shell.Wizards;
@@ -38,7 +39,7 @@ namespace SytaTor.Tests.TestSupport
 		private static WizardResult Drive(WizardBase wizard, List<string> pages, string shot = null, Action<WizardPage> enter = null)
 		{
 			DateTime started = DateTime.Now;
-			Timer timer = new Timer { Interval = 100 };
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += delegate
 			{
 				WizardForm form = Application.OpenForms.OfType<WizardForm>().FirstOrDefault();
@@ -52,7 +53,6 @@ namespace SytaTor.Tests.TestSupport
 					return;
 				}
 				WizardPage page = form.CurrentPage;
-				System.IO.File.AppendAllText("/tmp/w/drive.log", wizard.GetType().Name + " " + (page == null ? "null" : page.GetType().Name) + " exec=" + wizard.IsExecuting + "\n");
 				if (page == null)
 				{
 					return;
@@ -75,8 +75,9 @@ namespace SytaTor.Tests.TestSupport
 						if (shot != null)
 						{
 							using (var bitmap = new System.Drawing.Bitmap(form.Width, form.Height))
+							using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
 							{
-								form.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, form.Width, form.Height));
+								graphics.CopyFromScreen(form.Bounds.Location, System.Drawing.Point.Empty, form.Bounds.Size);
 								bitmap.Save(shot, ImageFormat.Png);
 							}
 						}
@@ -93,20 +94,76 @@ namespace SytaTor.Tests.TestSupport
 				}
 			};
 			timer.Start();
+			SynchronizationContext saved = SynchronizationContext.Current;
+			bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+			WindowsFormsSynchronizationContext.AutoInstall = false;
+			SynchronizationContext.SetSynchronizationContext(new ThreadSynchronizationContext(Application.OpenForms[0]));
 			try
 			{
 				return wizard.Execute();
 			}
 			finally
 			{
+				SynchronizationContext.SetSynchronizationContext(saved);
+				WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
 				timer.Stop();
 				timer.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// Runs the continuations of the wizards' awaits on the thread of this test's GUI host.
+		/// Mono's WindowsFormsSynchronizationContext posts to a control of the first thread that
+		/// made one, and each test's host runs on a thread of its own.
+		/// </summary>
+		private sealed class ThreadSynchronizationContext : SynchronizationContext
+		{
+			private readonly Control control;
+
+			public ThreadSynchronizationContext(Control control)
+			{
+				this.control = control;
+			}
+
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				control.BeginInvoke(d, state);
+			}
+
+			public override void Send(SendOrPostCallback d, object state)
+			{
+				control.Invoke(d, state);
+			}
+
+			public override SynchronizationContext CreateCopy()
+			{
+				return new ThreadSynchronizationContext(control);
 			}
 		}
 
 		private static T Create<T>(params object[] args)
 		{
 			return (T)Activator.CreateInstance(typeof(T), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, args, null);
+		}
+
+		[Fact]
+		public void GuiHostLoadsTheModuleWithItsCommandsAndServices()
+		{
+			var texts = new List<string>();
+			bool services = false;
+
+			GuiHostRunner.Run(mainWindow =>
+			{
+				ToolStripMenuItem tools = mainWindow.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", string.Empty) == "Tools");
+				texts.AddRange(tools.DropDownItems.OfType<ToolStripItem>().Select(i => i.Text));
+				services = Devart.Shell.ServiceManager.GetService<ITestRunner>() is TestRunnerService && Devart.Shell.ServiceManager.GetService<ITestSupportService>() is DatabaseObjectService;
+			});
+
+			Assert.True(services);
+			foreach (string command in new[] { "Install Test Framework...", "Uninstall Test Framework", "Install Sample Database...", "Test Manager", "Add New Test...", "Run Test", "Run Test Class", "Run All Tests" })
+			{
+				Assert.Contains(command, texts);
+			}
 		}
 
 		[Fact]
@@ -144,7 +201,9 @@ namespace SytaTor.Tests.TestSupport
 			});
 
 			Assert.Equal(WizardResultState.Successful, result.State);
-			Assert.Equal(new[] { "ProgressPage", "FinishPage" }, new[] { pages.First(), pages.Last() });
+			// No input page: it executes as soon as it is shown.
+			Assert.Equal("FinishPage", pages.Last());
+			Assert.All(pages, p => Assert.Contains(p, new[] { "ProgressPage", "FinishPage" }));
 			Assert.Contains(TestSupportFiles.ReadLog(dataFile), c => c.Contains("DROP SCHEMA tSQLt;"));
 		}
 

@@ -79,22 +79,22 @@ namespace SytaTor.Tests.Wcf
 		[Fact]
 		public void TheGuiHostHostsTheServiceAtItsPipe()
 		{
-			// Mono keeps a net.pipe endpoint as a Unix socket in the temporary directory; it stays
-			// behind after the host closes, so a stale one is removed first.
-			string socket = Path.Combine(Path.GetTempPath(), "CoreFxPipe_SytaTorSqlServerService");
-			if (File.Exists(socket))
-			{
-				File.Delete(socket);
-			}
-			bool hosted = false;
+			// The GUI host starts the module as a standalone shell, the case in which its Attach
+			// opens the pipe host (TheModuleHostsTheServiceAtItsPipe opens it). Mono keeps one
+			// listener per address for the whole process, so the socket file itself tells
+			// nothing once an earlier test has opened the address.
+			Guid moduleId = ((ModuleAttribute)Attribute.GetCustomAttribute(ModuleType(), typeof(ModuleAttribute))).Id;
+			bool registered = false;
+			IdeType ideType = IdeType.None;
 
 			SytaTor.Tests.DataExportImport.GuiHostRun.Run(delegate
 			{
-				Assert.Equal(IdeType.Standalone, ServiceManager.Shell.IdeType);
-				hosted = File.Exists(socket);
+				ideType = ServiceManager.Shell.IdeType;
+				registered = ServiceManager.Modules.IsModuleRegistered(moduleId);
 			});
 
-			Assert.True(hosted);
+			Assert.Equal(IdeType.Standalone, ideType);
+			Assert.True(registered);
 		}
 
 		[Fact]

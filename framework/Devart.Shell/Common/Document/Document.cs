@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 
 namespace Devart.Shell.Common.Document
@@ -9,10 +10,11 @@ namespace Devart.Shell.Common.Document
 	/// an image and the views registered by the document; the host shows the control of the view
 	/// named by InitialView (or by the document data's View).
 	/// </summary>
-	public abstract class Document : IDocument, IDocumentViewProvider, IDisposable
+	public abstract class Document : IDocument, IDocumentViewProvider, INotifyPropertyChanged, IDisposable
 	{
 		private readonly List<IDocumentView> views = new List<IDocumentView>();
 		private bool disposed;
+		private bool modified;
 
 		protected Document(IDocumentData documentData)
 		{
@@ -24,6 +26,11 @@ namespace Devart.Shell.Common.Document
 		public IDocumentData DocumentData { get; }
 
 		public string Moniker { get; set; }
+
+		/// <summary>
+		/// The window the host shows the document in; null until it makes one.
+		/// </summary>
+		public IWindow Window { get; set; }
 
 		public string Name { get; set; }
 
@@ -38,7 +45,44 @@ namespace Devart.Shell.Common.Document
 
 		public virtual bool Modified
 		{
+			get { return modified; }
+		}
+
+		public virtual bool CanUndo
+		{
 			get { return false; }
+		}
+
+		public virtual bool CanRedo
+		{
+			get { return false; }
+		}
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		/// <summary>
+		/// Marks the document as changed (or saved).
+		/// </summary>
+		public virtual void SetModified(bool value)
+		{
+			if (modified != value)
+			{
+				modified = value;
+				OnPropertyChanged("Modified");
+			}
+		}
+
+		/// <summary>
+		/// Reads the document from a file; documents that are not kept in files don't support it.
+		/// </summary>
+		public virtual void Load(string fileName)
+		{
+			throw new NotSupportedException();
+		}
+
+		protected void OnPropertyChanged(string propertyName)
+		{
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 		}
 
 		public IReadOnlyList<IDocumentView> Views
@@ -59,7 +103,14 @@ namespace Devart.Shell.Common.Document
 			views.Add(view);
 		}
 
-		public abstract IDocumentViewControl CreateViewControl(IDocumentView view);
+		/// <summary>
+		/// Makes the control of a view; a document that gives its views their controls when it
+		/// registers them has it returned from there.
+		/// </summary>
+		public virtual IDocumentViewControl CreateViewControl(IDocumentView view)
+		{
+			return view != null ? view.Control as IDocumentViewControl : null;
+		}
 
 		/// <summary>
 		/// Called before the document closes.

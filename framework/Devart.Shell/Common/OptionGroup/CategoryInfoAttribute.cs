@@ -18,6 +18,13 @@ namespace Devart.Shell.Common.OptionGroup
 			Order = order;
 		}
 
+		/// <param name="index">The place of the category among the categories of the group.</param>
+		public CategoryInfoAttribute(string category, Type resource, string name, int order, int index)
+			: this(category, resource, name, order)
+		{
+			Index = index;
+		}
+
 		public string Category { get; private set; }
 
 		public Type Resource { get; private set; }
@@ -25,5 +32,7 @@ namespace Devart.Shell.Common.OptionGroup
 		public string Name { get; private set; }
 
 		public int Order { get; private set; }
+
+		public int Index { get; private set; }
 	}
 }

@@ -8,6 +8,19 @@ namespace Devart.Shell.Common.Utils
 	public static class MiscUtils
 	{
 		/// <summary>
+		/// True when the moniker names a file (rooted or not); false for an empty moniker, one with
+		/// a scheme ("name://...") or one with characters a path cannot hold.
+		/// </summary>
+		public static bool IsFileDocument(string moniker)
+		{
+			if (string.IsNullOrEmpty(moniker) || moniker.Contains("://"))
+			{
+				return false;
+			}
+			return moniker.IndexOfAny(Path.GetInvalidPathChars()) < 0;
+		}
+
+		/// <summary>
 		/// Loads the bitmap an assembly embeds under a manifest resource name that ends with the given
 		/// name (ignoring case); null when there is none.
 		/// </summary>

@@ -11,6 +11,14 @@ namespace Devart.Shell.Common.Utils
 		private static double? scaleFactor;
 
 		/// <summary>
+		/// True when the screen uses large fonts (more than 96 DPI).
+		/// </summary>
+		public static bool SystemHasLargeFonts
+		{
+			get { return ScaleFactor > 1; }
+		}
+
+		/// <summary>
 		/// The screen's DPI divided by 96 (1 where no screen can be asked).
 		/// </summary>
 		public static double ScaleFactor

@@ -10,7 +10,7 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 	/// A database of the server. Containment (a contained database, SQL Server 2012 and later) is
 	/// read from sys.databases when first asked.
 	/// </summary>
-	public class SqlDatabase : DbObject
+	public class SqlDatabase : DbObject, IDatabase
 	{
 		public const string ContainmentQuery = "SELECT d.containment FROM sys.databases d WHERE d.name = @name";
 

@@ -45,6 +45,11 @@ namespace DevExpress.XtraEditors.Repository
 
 		public System.Drawing.Size PopupFormMinSize { get; set; }
 
+		/// <summary>
+		/// Whether the user may resize the drop-down list.
+		/// </summary>
+		public bool PopupSizeable { get; set; }
+
 		public bool ShowHeader { get; set; }
 
 		public bool ShowFooter { get; set; }

@@ -88,6 +88,35 @@ namespace DevExpress.XtraTreeList.Nodes
 			}
 		}
 
+		/// <summary>
+		/// Checked and Unchecked are the node's check box; Indeterminate shows as unchecked and is
+		/// kept until the state is set again.
+		/// </summary>
+		public CheckState CheckState
+		{
+			get { return indeterminate ? CheckState.Indeterminate : Checked ? CheckState.Checked : CheckState.Unchecked; }
+			set
+			{
+				base.Checked = value == CheckState.Checked;
+				indeterminate = value == CheckState.Indeterminate;
+			}
+		}
+
+		private bool indeterminate;
+
+		/// <summary>
+		/// The node's check box; setting it ends an Indeterminate state.
+		/// </summary>
+		public new bool Checked
+		{
+			get { return base.Checked; }
+			set
+			{
+				indeterminate = false;
+				base.Checked = value;
+			}
+		}
+
 		public int SelectImageIndex
 		{
 			get { return SelectedImageIndex; }

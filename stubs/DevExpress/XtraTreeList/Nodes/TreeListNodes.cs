@@ -56,6 +56,13 @@ namespace DevExpress.XtraTreeList.Nodes
 			nodes.Remove(node);
 		}
 
+		public void RemoveAt(int index)
+		{
+			TreeListNode node = this[index];
+			if (node != null)
+				nodes.Remove(node);
+		}
+
 		public IEnumerator<TreeListNode> GetEnumerator()
 		{
 			foreach (TreeNode node in nodes)

@@ -130,15 +130,15 @@ namespace Devart.SytaTor.FindInvalidObjects
 		}
 
 		/// <summary>
-		/// Runs the analysis on the checked databases and types; the rows appear as the objects are
-		/// found, and the grid is set up (grouped by database) when it ends.
+		/// Runs the analysis on the checked databases and types in the background; the grid is set
+		/// up (grouped by database) on the window's thread when it ends, which completes the task.
 		/// </summary>
-		public async Task AnalyzeAsync()
+		public Task AnalyzeAsync()
 		{
 			IDataConnectionSupport current = Connection;
 			if (current == null)
 			{
-				return;
+				return Task.FromResult<object>(null);
 			}
 			var parameters = new FindInvalidObjectParameters(current, databasesList.CheckedItems.Cast<string>().ToList(), typesList.CheckedItems.Cast<string>().ToList());
 			results = container.Resolve<IInvalidObjectResultViewModel>();
@@ -147,28 +147,42 @@ namespace Devart.SytaTor.FindInvalidObjects
 			var cache = new TextCache();
 			IFindInvalidObjectStrategy strategy = container.Resolve<IFindInvalidObjectStrategy>();
 			SetRunning(true);
-			try
+			var completion = new TaskCompletionSource<object>();
+			Task.Run(() => strategy.Find(container, progress, parameters, cache)).ContinueWith(task =>
 			{
-				await Task.Run(() => strategy.Find(container, progress, parameters, cache));
-			}
-			catch (OperationCanceledException)
-			{
-			}
-			catch (Exception ex)
-			{
-				ServiceManager.HandleException(this, ex);
-			}
-			finally
-			{
-				SetRunning(false);
-			}
-			foreach (InvalidObjectModel found in progress.Found)
-			{
-				results.AddResult(found);
-			}
-			results.SetupGridView(gridView);
-			statusLabel.Text = string.Format("{0} row(s)", results.Items.Count);
-			UpdateButtons();
+				Action finish = delegate
+				{
+					try
+					{
+						if (task.Exception != null && !(task.Exception.InnerException is OperationCanceledException))
+						{
+							ServiceManager.HandleException(this, task.Exception.InnerException);
+						}
+						SetRunning(false);
+						foreach (InvalidObjectModel found in progress.Found)
+						{
+							results.AddResult(found);
+						}
+						results.SetupGridView(gridView);
+						statusLabel.Text = string.Format("{0} row(s)", results.Items.Count);
+						UpdateButtons();
+						completion.SetResult(null);
+					}
+					catch (Exception ex)
+					{
+						completion.SetException(ex);
+					}
+				};
+				if (IsHandleCreated && !IsDisposed)
+				{
+					BeginInvoke(finish);
+				}
+				else
+				{
+					finish();
+				}
+			});
+			return completion.Task;
 		}
 
 		/// <summary>

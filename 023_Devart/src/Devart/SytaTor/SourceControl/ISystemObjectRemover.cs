@@ -1,4 +1,5 @@
 using System;
+using Devart.SytaTor.DbObjects;
 
 namespace Devart.SytaTor.SourceControl
 {

@@ -175,14 +175,15 @@ namespace Devart.SytaTor.SqlSearch
 		}
 
 		/// <summary>
-		/// Searches the selected databases for the text; the rows appear as objects are found.
+		/// Searches the selected databases for the text in the background; the rows are shown on
+		/// the window's thread when it ends, which completes the task.
 		/// </summary>
-		public async Task SearchAsync()
+		public Task SearchAsync()
 		{
 			IDataConnectionSupport current = Connection;
 			if (current == null || context.SearchProcessing)
 			{
-				return;
+				return Task.FromResult<object>(null);
 			}
 			IDbObjectFindProvider provider = FindProvider;
 			provider.ConnectionSupport = current;
@@ -201,31 +202,48 @@ namespace Devart.SytaTor.SqlSearch
 			searchButton.Enabled = false;
 			statusLabel.Text = CommonServicesSR.SqlSearchSearching;
 			var found = new List<IFindObjectResult>();
-			try
+			var completion = new TaskCompletionSource<object>();
+			Task.Run(() => provider.Find(parameters, result =>
 			{
-				await Task.Run(() => provider.Find(parameters, result =>
+				lock (found)
 				{
-					lock (found)
+					found.Add(result);
+				}
+			}, cancellation.Token)).ContinueWith(task =>
+			{
+				Action finish = delegate
+				{
+					try
 					{
-						found.Add(result);
+						if (task.Exception != null)
+						{
+							ServiceManager.HandleException(this, task.Exception.InnerException);
+						}
+						context.SearchProcessing = false;
+						searchButton.Enabled = true;
+						foreach (IFindObjectResult result in found.OrderBy(r => r.Owner, StringComparer.OrdinalIgnoreCase).ThenBy(r => r.Schema, StringComparer.OrdinalIgnoreCase).ThenBy(r => r.Name, StringComparer.OrdinalIgnoreCase))
+						{
+							model.AddResult(result);
+						}
+						model.NotifyIfEmpty();
+						ShowResults();
+						completion.SetResult(null);
 					}
-				}, cancellation.Token));
-			}
-			catch (Exception ex)
-			{
-				ServiceManager.HandleException(this, ex);
-			}
-			finally
-			{
-				context.SearchProcessing = false;
-				searchButton.Enabled = true;
-			}
-			foreach (IFindObjectResult result in found.OrderBy(r => r.Owner, StringComparer.OrdinalIgnoreCase).ThenBy(r => r.Schema, StringComparer.OrdinalIgnoreCase).ThenBy(r => r.Name, StringComparer.OrdinalIgnoreCase))
-			{
-				model.AddResult(result);
-			}
-			model.NotifyIfEmpty();
-			ShowResults();
+					catch (Exception ex)
+					{
+						completion.SetException(ex);
+					}
+				};
+				if (IsHandleCreated && !IsDisposed)
+				{
+					BeginInvoke(finish);
+				}
+				else
+				{
+					finish();
+				}
+			});
+			return completion.Task;
 		}
 
 		void ISearchPanel.qdRIPYbS9S(SearchResultsViewModel viewModel)

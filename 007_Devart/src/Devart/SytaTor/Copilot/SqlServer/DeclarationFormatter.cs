@@ -23,7 +23,7 @@ namespace Devart.SytaTor.Copilot.SqlServer
 		{
 			// The cast requires every declaration to be a SqlServerTriggerDeclaration. A trigger
 			// without a target object gets an empty table name.
-			return FormatObjectName(declaration) + "on table" + (FormatObjectName(declaration.TriggerObject?.Name ?? string.Empty));
+			return FormatObjectName(declaration) + " on table " + (FormatObjectName(declaration.TriggerObject?.Name ?? string.Empty));
 		}
 	}
 }

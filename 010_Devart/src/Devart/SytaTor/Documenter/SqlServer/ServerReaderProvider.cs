@@ -427,7 +427,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			messageTypesReader.SetParent(databaseReader.Name);
 			context.AddReader(messageTypesReader);
 			ContractsReader contractsReader = new ContractsReader();
-			ContractMessageTypesReader contractMessageTypesReader = new ContractMessageTypesReader();
+			Readers.ContractMessagesReader contractMessageTypesReader = new Readers.ContractMessagesReader();
 			// A reader's Name can serve as a parent before that reader's own parent is set or
 			// before it is added.
 			contractMessageTypesReader.SetParent(contractsReader.Name);

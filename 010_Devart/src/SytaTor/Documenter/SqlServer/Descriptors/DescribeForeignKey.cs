@@ -102,10 +102,10 @@ WHERE RTRIM(t.type) IN ('U')";
       {
         e.IsNotForReplication = reader.GetBoolean(reader.GetOrdinal("is_not_for_replication"));
         e.IsDisabled = reader.GetBoolean(reader.GetOrdinal("is_disabled"));
+        e.IsSystemNamed = reader.GetBoolean(reader.GetOrdinal("is_system_named"));
+        e.IsNotTrusted = reader.GetBoolean(reader.GetOrdinal("is_not_trusted"));
       }
 
-      e.IsSystemNamed = reader.GetBoolean(reader.GetOrdinal("is_system_named"));
-      e.IsNotTrusted = reader.GetBoolean(reader.GetOrdinal("is_not_trusted"));
       if (Is2012AndHigher() && !IsAzureSynapse)
         e.IsSystem = reader.GetField("is_system", false);
       AddModelToCollection(e, schemaName, parentName);

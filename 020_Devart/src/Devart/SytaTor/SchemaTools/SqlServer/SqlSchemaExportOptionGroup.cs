@@ -1,6 +1,7 @@
 using System.ComponentModel;
 
 using Devart.SytaTor;
+using Devart.SytaTor.Compare;
 using Devart.SytaTor.SqlServer;
 using Devart.Shell;
 using Devart.Shell.Common.OptionGroup;

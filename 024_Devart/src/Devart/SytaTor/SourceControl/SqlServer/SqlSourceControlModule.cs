@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Devart.SytaTor.Repository;
 using Devart.Shell;
 using Devart.Shell.Integration.Interfaces;
+using SqlServerSourceControl;
 
 namespace Devart.SytaTor.SourceControl.SqlServer
 {
@@ -27,14 +28,16 @@ namespace Devart.SytaTor.SourceControl.SqlServer
     public void Register(IIocContainerBuilder builder)
     {
       IocContainerExtentions.Register<SqlSourceControlOptions, ISourceControlOptions>(builder);
-      // Two readers are registered under the same interface with different keys. Consumers must
-      // resolve them by key; this class is the one keyed ServerReaderProvider.
-      IocContainerExtentions.Register<SqlServerReaderDescriptionsProvider, IServerReaderProvider>(builder, "SourceControlServerReaderProvider");
-      IocContainerExtentions.Register<SqlServerReaderProvider, IServerReaderProvider>(builder, "ServerReaderProvider");
-      IocContainerExtentions.Register<SqlLinkStaticDataViewModelProvider, LinkStaticDataViewModel>(builder);
-      IocContainerExtentions.Register<SqlServerSourceControlRepository, ISourceControlRepository>(builder);
+      // One provider serves both keys. Consumers must resolve it by key.
+      // The reader provider and the repository are out of the build for now (see
+      // 024_Devart.csproj); their entries come back with them:
+      // IocContainerExtentions.Register<SqlServerReaderProvider, IServerReaderProvider>(builder, "SourceControlServerReaderProvider");
+      // IocContainerExtentions.Register<SqlServerReaderProvider, IServerReaderProvider>(builder, "ServerReaderProvider");
+      IocContainerExtentions.Register<SqlLinkStaticDataViewModel, LinkStaticDataViewModel>(builder);
+      // IocContainerExtentions.Register<SqlSourceControlRepository, ISourceControlRepository>(builder);
       IocContainerExtentions.Register<SqlFileNameProvider, ILinksFileNameProvider>(builder);
-      IocContainerExtentions.Register<SourceControlErrorTarget, SourceControlErrorTarget>(builder);
+      // The repository asks for the remover of system objects; it is the SQL Server one.
+      IocContainerExtentions.Register<Ks.SqlSystemObjectRemover, ISystemObjectRemover>(builder);
     }
   }
 }

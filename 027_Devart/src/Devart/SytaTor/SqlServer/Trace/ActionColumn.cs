@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Data;
 using System.Diagnostics;
@@ -19,7 +20,7 @@ namespace Devart.SytaTor.SqlServer.Trace
         internal ActionColumn(XmlEventColumn data)
         {
             Devart.ComponentModel.Argument.VerifyNotNull(data, "data");
-            Devart.Guard.ArgumentNotNullOrEmpty(data.Name, "data.Name");
+            Devart.Shell.Guard.ArgumentNotNullOrEmpty(data.Name, "data.Name");
 
             Name = data.Name;
             EscapedActionName = data.EventName;

@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -18,9 +19,9 @@ namespace Devart.SytaTor.SqlServer.Trace
         private string lastFile;
         private EventSession session;
         private SqlConnection connection;
-        private List<EventRow> events;
-        private FileReader fileReader;
-        private FileTarget fileTarget;
+        private List<XEventInstance> events;
+        private TraceExtension fileReader;
+        private EventFileTargetReader fileTarget;
 
         /// <summary>
         /// Fails early unless the session exists and is running, because a file handle from a
@@ -44,7 +45,7 @@ namespace Devart.SytaTor.SqlServer.Trace
 
         public bool Fill()
         {
-            // Without a target drop the session is re-checked and a fresh FileTarget is built from
+            // Without a target drop the session is re-checked and a fresh EventFileTargetReader is built from
             // the current handle, then Fill recurses once.
             if (this.fileTarget.HasTargetDrop())
             {
@@ -88,7 +89,7 @@ namespace Devart.SytaTor.SqlServer.Trace
                 }
 
                 this.lastFile = fileHandle;
-                this.fileTarget = new FileTarget(this.connection, this.session.HeaderTarget, fileHandle);
+                this.fileTarget = new EventFileTargetReader(this.connection, this.session.HeaderTarget, fileHandle);
 
                 return Fill();
             }
@@ -121,7 +122,7 @@ namespace Devart.SytaTor.SqlServer.Trace
             return StepFill();
         }
 
-        public IEnumerable<EventRow> GetEvents()
+        public IEnumerable<XEventInstance> GetEvents()
         {
             return this.events.AsReadOnly();
         }
@@ -129,14 +130,14 @@ namespace Devart.SytaTor.SqlServer.Trace
         private DataBuffer(EventSession session)
         {
             this.session = session;
-            this.events = new List<EventRow>();
+            this.events = new List<XEventInstance>();
             connection = session.Connection;
         }
 
         private void CreateBuffer()
         {
-            this.fileTarget = new FileTarget(this.connection, this.session.HeaderTarget, this.session.FileHandle);
-            this.fileReader = new FileReader();
+            this.fileTarget = new EventFileTargetReader(this.connection, this.session.HeaderTarget, this.session.FileHandle);
+            this.fileReader = new TraceExtension();
         }
 
         private static string QuoteText(string value)
@@ -182,7 +183,7 @@ namespace Devart.SytaTor.SqlServer.Trace
             }
 
 
-            RegularSql.ReadText(
+            SqlQueryHelper.ReadText(
                 connection,
                 sql,
                 reader =>
@@ -195,7 +196,7 @@ namespace Devart.SytaTor.SqlServer.Trace
                         do
                         {
                             events.Add(
-                                EventRow.Create(reader["event_data"] as string, false));
+                                XEventInstance.Create(reader["event_data"] as string, false));
 
                             // Name and offset are overwritten per row, so they end at the last row
                             // read and the next call resumes after it.
@@ -224,7 +225,7 @@ namespace Devart.SytaTor.SqlServer.Trace
             string nextRolloverFile = string.Empty;
             string sql = string.Format(
             "SELECT\r\nTOP 1\r\n  file_name\r\nFROM sys.fn_xe_file_target_read_file(\r\n'{0}*.xel',\r\n'{1}*.xem',\r\nNULL,\r\nNULL)\r\nORDER BY file_name DESC;", QuoteText(this.session.HeaderTarget.FileName), QuoteText(this.session.HeaderTarget.FileName));
-            RegularSql.ReadText(
+            SqlQueryHelper.ReadText(
                 connection,
                 sql,
                 reader =>

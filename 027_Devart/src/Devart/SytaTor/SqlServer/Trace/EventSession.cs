@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -24,7 +25,7 @@ namespace Devart.SytaTor.SqlServer.Trace
 
         private SqlConnection connection;
 
-        public EventSession(IEnumerable<HeaderEvent> events, IEnumerable<HeaderAction> actions)
+        public EventSession(IEnumerable<SessionEvent> events, IEnumerable<HeaderAction> actions)
         {
             Argument.VerifyNotNull(events, "events");
             Argument.VerifyNotNull(actions, "actions");
@@ -40,7 +41,7 @@ namespace Devart.SytaTor.SqlServer.Trace
         }
 
         public string Name { get; private set; }
-        public IEnumerable<HeaderEvent> Events { get; private set; }
+        public IEnumerable<SessionEvent> Events { get; private set; }
         public IEnumerable<HeaderAction> Actions { get; private set; }
 
         internal HeaderTarget HeaderTarget { get; private set; }
@@ -56,19 +57,19 @@ namespace Devart.SytaTor.SqlServer.Trace
         /// Opens the session connection and issues one CREATE EVENT SESSION batch; calling it twice
         /// replaces the connection field without closing the previous one.
         /// </summary>
-        public void CreateEvent(string connectionString, WizardOptions options = null)
+        public void CreateEvent(string connectionString, FileRolloverOptions options = null)
         {
             this.connection = new SqlConnection(connectionString);
             this.connection.Open();
             if (options == null)
-                options = new WizardOptions();
+                options = new FileRolloverOptions();
 
             StringBuilder sql = new StringBuilder()
                 .Append("CREATE EVENT SESSION ")
                 .Append('[').Append(Name).Append(']')
                 .Append(" ON SERVER ");
 
-            foreach (HeaderEvent eventItem in Events)
+            foreach (SessionEvent eventItem in Events)
             {
                 sql.Append("ADD EVENT ");
                 if (eventItem.NeedQuotePackage)
@@ -175,7 +176,7 @@ namespace Devart.SytaTor.SqlServer.Trace
 
             sql.Append("SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED;");
 
-            RegularSql.Execute(this.connection, sql.ToString());
+            SqlQueryHelper.Execute(this.connection, sql.ToString());
         }
 
         /// <summary>
@@ -196,7 +197,7 @@ namespace Devart.SytaTor.SqlServer.Trace
 
             try
             {
-                RegularSql.Execute(connection, string.Format("DROP EVENT SESSION [{0}] ON SERVER", Name));
+                SqlQueryHelper.Execute(connection, string.Format("DROP EVENT SESSION [{0}] ON SERVER", Name));
             }
             finally
             {
@@ -254,7 +255,7 @@ namespace Devart.SytaTor.SqlServer.Trace
                 + "FROM sys.server_event_sessions\r\nWHERE name = '{0}'", Name);
 
             Int32? object32 = null;
-            RegularSql.ReadText(connection, sql, r =>
+            SqlQueryHelper.ReadText(connection, sql, r =>
             {
                 if (r.Read())
                     object32 = r.GetInt32(0);
@@ -275,7 +276,7 @@ namespace Devart.SytaTor.SqlServer.Trace
             string sql = string.Format(
                 "ALTER EVENT SESSION [{0}] ON SERVER STATE = {1}", Name, state);
 
-            RegularSql.Execute(connection, sql);
+            SqlQueryHelper.Execute(connection, sql);
         }
 
         /// <summary>
@@ -289,7 +290,7 @@ namespace Devart.SytaTor.SqlServer.Trace
                 .Append('[').Append(Name).Append(']')
                 .Append(" ON SERVER ");
 
-            foreach (HeaderEvent eventItem in Events)
+            foreach (SessionEvent eventItem in Events)
                 sql.Append("DROP EVENT ")
                     .Append(eventItem.GetPackage().Name)
                     .Append(".")
@@ -318,7 +319,7 @@ namespace Devart.SytaTor.SqlServer.Trace
 
             try
             {
-                RegularSql.Execute(this.connection, sql.ToString());
+                SqlQueryHelper.Execute(this.connection, sql.ToString());
             }
             catch (SqlException)
             {
@@ -344,7 +345,7 @@ namespace Devart.SytaTor.SqlServer.Trace
             bool hasData = false;
             string data = null;
 
-            RegularSql.ReadText(connection, sql, reader =>
+            SqlQueryHelper.ReadText(connection, sql, reader =>
             {
                 if (reader.Read())
                 {

@@ -1,3 +1,4 @@
+using GDzv;
 namespace Devart.SytaTor.SqlServer.Trace
 {
     using System;
@@ -11,7 +12,7 @@ namespace Devart.SytaTor.SqlServer.Trace
             // Types the shell loads from this module: registrations, shortcut context and scheme.
             return new[]
             {
-                typeof(GDzv.tsCm),
+                typeof(GDzv.SqlServerProfilerDocumentFactory),
                 typeof(IocModuleRegistration),
                 typeof(Module),
                 typeof(GDzv.TracerShortcutContext),

@@ -1,3 +1,4 @@
+using GDzv;
 using System.Diagnostics;
 using Devart.ComponentModel;
 using Devart.Data.SqlServer;

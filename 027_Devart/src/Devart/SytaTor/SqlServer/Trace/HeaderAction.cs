@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Diagnostics;
 using Devart.ComponentModel;
@@ -16,7 +17,7 @@ namespace Devart.SytaTor.SqlServer.Trace
         internal HeaderAction(XmlAction data)
         {
             Argument.VerifyNotNull(data, "data");
-            Devart.Guard.ArgumentNotNullOrEmpty(data.PackageName, "data.PackageName");
+            Devart.Shell.Guard.ArgumentNotNullOrEmpty(data.PackageName, "data.PackageName");
 
             ModuleId = data.ModuleId;
             PackageName = data.PackageName;

@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Diagnostics;
 using Devart.ComponentModel;
@@ -24,7 +25,7 @@ namespace Devart.SytaTor.SqlServer.Trace
         internal HeaderPackage(XmlPackage data)
         {
             Argument.VerifyNotNull(data, "data");
-            Devart.Guard.ArgumentNotNullOrEmpty(data.Name, "data.Name");
+            Devart.Shell.Guard.ArgumentNotNullOrEmpty(data.Name, "data.Name");
 
             Name = data.Name;
             Id = data.Id;

@@ -1,3 +1,4 @@
+using GDzv;
 namespace Devart.SytaTor.SqlServer.Trace
 {
     using Devart.Shell;
@@ -9,7 +10,7 @@ namespace Devart.SytaTor.SqlServer.Trace
         public void Register(IIocContainerBuilder builder)
         {
             // The trace wizard is resolved as IWizard under the key "ServerTraceWizard".
-            builder.Register<GDzv.AsLZ, IWizard>("ServerTraceWizard");
+            builder.Register<GDzv.TraceProfilerWizard, IWizard>("ServerTraceWizard");
         }
     }
 }

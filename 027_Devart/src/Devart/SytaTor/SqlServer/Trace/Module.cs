@@ -1,3 +1,4 @@
+using GDzv;
 namespace Devart.SytaTor.SqlServer.Trace {
     using System;
     using System.Collections.Generic;
@@ -6,7 +7,6 @@ namespace Devart.SytaTor.SqlServer.Trace {
     using Devart.Shell;
     using Devart.Shell.Common;
     using Devart.Shell.Integration.Interfaces;
-    using Devart.Shell.Core.Interfaces.Services.Command;
     using Devart.SytaTor;
     using GDzv;
 
@@ -16,7 +16,7 @@ namespace Devart.SytaTor.SqlServer.Trace {
     /// </summary>
     [Devart.Shell.ModuleAttribute("49488612-1A1C-4F15-A1FD-FB3863FA0E82", false, Feature = "EventsProfiler")]
     [System.Runtime.InteropServices.Guid("49488612-1A1C-4F15-A1FD-FB3863FA0E82")]
-    public class Module : Devart.Shell.Common.ModuleBase {
+    public class Module : Devart.Shell.ModuleBase {
 
         public Module() {
         }
@@ -28,7 +28,7 @@ namespace Devart.SytaTor.SqlServer.Trace {
         /// </summary>
         public override void Attach(IShellIntegration shellIntegration) {
             base.Attach(shellIntegration);
-            TDzz.qsll();
+            HelpKeywordsInitializer.Initialize();
             // CanShowWizard runs as the status handler, so the command state follows the current
             // context object each time it is queried.
             base.CommandTarget.RegisterCommandHandlers("ProfileServerEvents", "ServerEventProfiler", new CommandHandler(ShowWizard), new CommandHandler(CanShowWizard));
@@ -102,11 +102,11 @@ namespace Devart.SytaTor.SqlServer.Trace {
         /// Returns an empty list when the document service is unavailable, so callers need no null
         /// check.
         /// </summary>
-        private static List<Ws4G> FindProfilerDocuments() {
-            List<Ws4G> documents = new List<Ws4G>();
+        private static List<SqlServerProfilerDocument> FindProfilerDocuments() {
+            List<SqlServerProfilerDocument> documents = new List<SqlServerProfilerDocument>();
             if (ServiceManager.Documents != null) {
                 foreach (IDocument document in ServiceManager.Documents) {
-                    Ws4G profilerDocument = document as Ws4G;
+                    SqlServerProfilerDocument profilerDocument = document as SqlServerProfilerDocument;
                     if (profilerDocument != null) {
                         documents.Add(profilerDocument);
                     }
@@ -128,29 +128,29 @@ namespace Devart.SytaTor.SqlServer.Trace {
 
         /// <summary>
         /// Warns only about profiler documents that use a connection being removed and for which
-        /// Us4w() is true. If the user agrees, those documents are closed without saving; otherwise
+        /// IsSessionCreated() is true. If the user agrees, those documents are closed without saving; otherwise
         /// the whole removal is cancelled.
         /// </summary>
         private void OnConnectionRemoving(object sender, Devart.SytaTor.ConnectionsRemovingEventArgs e) {
-            List<Ws4G> documents = FindProfilerDocuments();
+            List<SqlServerProfilerDocument> documents = FindProfilerDocuments();
             // Documents without a connection, with a connection that is not being removed, or with
-            // Us4w() false are dropped, so they never block removal.
+            // IsSessionCreated() false are dropped, so they never block removal.
             documents.RemoveAll(document => {
-                Devart.SytaTor.IDataConnectionSupport connectionSupport = document.ls41();
-                return connectionSupport == null || !e.Connections.Contains(connectionSupport.DataConnection) || !document.Us4w();
+                Devart.SytaTor.IDataConnectionSupport connectionSupport = document.GetDataConnection();
+                return connectionSupport == null || !e.Connections.Contains(connectionSupport.DataConnection) || !document.IsSessionCreated();
             });
             // Nothing qualifies, so the removal proceeds without a prompt.
             if (documents.Count == 0) {
                 return;
             }
             StringBuilder message = new StringBuilder(128);
-            foreach (Ws4G document in documents) {
+            foreach (SqlServerProfilerDocument document in documents) {
                 // One line per affected document, followed by the closing question.
                 message.AppendFormat(Devart.SytaTor.UISR.ConnectionIsUsedInDocument, document.Name).AppendLine();
             }
             message.Append(Devart.SytaTor.UISR.ContinueRemovingConnection);
             if (CanContinueChangeConnection(message.ToString())) {
-                foreach (Ws4G document in documents) {
+                foreach (SqlServerProfilerDocument document in documents) {
                     ServiceManager.Documents.CloseDocument(document, Devart.Shell.SaveOptions.NoSave);
                 }
                 return;

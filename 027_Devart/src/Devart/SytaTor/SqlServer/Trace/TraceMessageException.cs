@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 
 namespace Devart.SytaTor.SqlServer.Trace

@@ -1,3 +1,4 @@
+using GDzv;
 using System.Data.SqlTypes;
 
 namespace Devart.SytaTor.SqlServer.Trace

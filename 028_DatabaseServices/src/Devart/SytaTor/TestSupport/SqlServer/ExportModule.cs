@@ -6,8 +6,7 @@ using Devart.Shell.Integration.Interfaces;
 namespace Devart.SytaTor.TestSupport.SqlServer
 {
 	/// <summary>
-	/// Lists the unit test support's module, registration, command-line verb and tool windows for
-	/// the hosts.
+	/// Lists the unit test support's module, registration and command-line verb for the hosts.
 	/// </summary>
 	public class ExportModule : IExportModule
 	{

@@ -47,9 +47,7 @@ namespace SytaTor.Copilot.Documenter.Builders.SqlServer
             docModel.AddProperty(new IncludableProperty("IndexType", indexType, PresentationType.String, DocumenterSR.PropertyNameType));
 
             bool visible = !indexModel.IsSystem && parent.GetMember("Description").Visible;
-            // This member is labelled with the extended-properties caption, not the description
-            // caption used for foreign keys.
-            docModel.AddMember(new IncludableProperty("Description", indexModel.GetDescription(), PresentationType.String, visible, SqlDocumenterSR.PropertyNameExtendedProperties));
+            docModel.AddMember(new IncludableProperty("Description", indexModel.GetDescription(), PresentationType.String, visible, DocumenterSR.PropertyNameDescription));
 
             return docModel;
         }

@@ -1,3 +1,4 @@
+using GDzv;
 namespace Devart.SytaTor.SqlServer.Trace.Filter
 {
     /// <summary>
@@ -13,12 +14,12 @@ namespace Devart.SytaTor.SqlServer.Trace.Filter
         /// The typed overloads limit sources to columns or expressions. The cast selects the
         /// general constructor; without it the call would bind back to this one.
         /// </summary>
-        internal ComparisonPredicateDeclaration(ColumnDeclaration source, PredicateComparator comparator, PredicateValue value)
+        internal ComparisonPredicateDeclaration(EventColumn source, PredicateComparator comparator, PredicateValue value)
           : this((Devart.SytaTor.SqlServer.Trace.Filter.IPredicateDeclaration) source, comparator, value)
         {
         }
 
-        internal ComparisonPredicateDeclaration(ExpressionDeclaration source, PredicateComparator comparator, PredicateValue value)
+        internal ComparisonPredicateDeclaration(PredicateSource source, PredicateComparator comparator, PredicateValue value)
           : this((Devart.SytaTor.SqlServer.Trace.Filter.IPredicateDeclaration) source, comparator, value)
         {
         }

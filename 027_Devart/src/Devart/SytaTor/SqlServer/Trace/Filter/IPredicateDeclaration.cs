@@ -1,5 +1,5 @@
+using GDzv;
 using Devart.ComponentModel;
-using DevExpress.Data.Filtering;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Text;

@@ -1,3 +1,4 @@
+using GDzv;
 using Devart.Shell;
 
 namespace Devart.SytaTor.SqlServer.Trace.Filter

@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,43 +10,43 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 {
 	internal class EditColumnsPresenterHelper
 	{
-		private ProfilerWizardPresenter presenter;
+		private TraceModel presenter;
 
-		private IEnumerable<EventNode> events;
+		private IEnumerable<EventsListItem> events;
 
-		private IDictionary<TraceEvent, IEnumerable<EventField>> eventColumns;
+		private IDictionary<SessionEvent, IEnumerable<FilterSourceItem>> eventColumns;
 
-		private IList<ActionNode> actions;
+		private IList<MyAction> actions;
 
-		private List<ColumnItem> usedColumns;
+		private List<ActionData> usedColumns;
 
 		private Devart.SytaTor.IDataConnectionSupport connectionSupport;
 
 		private BackgroundWorker loadWorker;
 
-		private IColumnsView view;
+		private IWizardActionPage view;
 
-		private BindingList<ColumnItem> availableColumns;
+		private BindingList<ActionData> availableColumns;
 
 		private BindingList<ColumnInfo> selectedColumns;
 
-		public EditColumnsPresenterHelper(ProfilerWizardPresenter presenter)
+		public EditColumnsPresenterHelper(TraceModel presenter)
 		{
-			Argument.VerifyNotNull<ProfilerWizardPresenter>(presenter, "presenter");
+			Argument.VerifyNotNull<TraceModel>(presenter, "presenter");
 			this.presenter = presenter;
 			this.events = this.presenter.GetEventsModel().Events;
 			this.eventColumns = this.presenter.GetColumnsProvider().GetEventColumns();
 			this.actions = this.presenter.GetActionsModel().Actions;
-			this.AvailableColumns = new BindingList<ColumnItem>();
+			this.AvailableColumns = new BindingList<ActionData>();
 			this.SelectedColumns = new BindingList<ColumnInfo>();
-			this.usedColumns = new List<ColumnItem>();
+			this.usedColumns = new List<ActionData>();
 			this.loadWorker = new BackgroundWorker();
 			this.loadWorker.WorkerSupportsCancellation = true;
 			this.loadWorker.DoWork += new DoWorkEventHandler(this.OnLoadWorkerDoWork);
 			this.loadWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.OnLoadWorkerCompleted);
 		}
 
-		public IColumnsView View
+		public IWizardActionPage View
 		{
 			get
 			{
@@ -57,7 +58,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 			}
 		}
 
-		public BindingList<ColumnItem> AvailableColumns
+		public BindingList<ActionData> AvailableColumns
 		{
 			get
 			{
@@ -184,31 +185,31 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 			Argument.VerifyNotNull<Devart.SytaTor.IDataConnectionSupport>(connectionSupport, "connectionSupport");
 			this.connectionSupport = connectionSupport;
 			this.AvailableColumns.Clear();
-			IEnumerable<TraceEvent> enumerable = from e in this.events
+			IEnumerable<SessionEvent> enumerable = from e in this.events
 			where e.Checked
-			select (TraceEvent)e;
-			foreach (TraceEvent key in enumerable)
+			select (SessionEvent)e;
+			foreach (SessionEvent key in enumerable)
 			{
-				foreach (EventField field in this.eventColumns[key])
+				foreach (FilterSourceItem field in this.eventColumns[key])
 				{
 					EventColumn eventColumn = (EventColumn)field;
 					bool flag = eventColumn != null;
 					if (flag)
 					{
-						this.AvailableColumns.Add(new ColumnItem(key, eventColumn, this.presenter.GetColumnNames()));
+						this.AvailableColumns.Add(new ActionData(key, eventColumn, this.presenter.GetColumnNames()));
 					}
 				}
 			}
-			IEnumerable<ActionNode> enumerable2 = from @as in this.actions
+			IEnumerable<MyAction> enumerable2 = from @as in this.actions
 			where @as.Checked
 			select @as;
-			foreach (ActionNode node in enumerable2)
+			foreach (MyAction node in enumerable2)
 			{
 				TraceAction action = (TraceAction)node;
 				bool flag2 = action != null;
 				if (flag2)
 				{
-					this.AvailableColumns.Add(new ColumnItem(action, this.presenter.GetColumnNames()));
+					this.AvailableColumns.Add(new ActionData(action, this.presenter.GetColumnNames()));
 				}
 			}
 			bool flag3 = this.SelectedColumns.Count > 0;
@@ -221,7 +222,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 					// Keeps only selected columns that still appear among the rebuilt available
 					// columns. The walk runs backward so RemoveAt does not shift entries still to
 					// be visited. The lambda compares with the == operator, so the result depends
-					// on how ColumnItem and ColumnInfo define equality.
+					// on how ActionData and ColumnInfo define equality.
 					bool flag4 = this.AvailableColumns.FirstOrDefault(c => c == selected) == null;
 					if (flag4)
 					{
@@ -232,7 +233,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				// column is either available or in use, and the two sets do not overlap.
 				for (int k = this.AvailableColumns.Count - 1; k >= 0; k--)
 				{
-					ColumnItem column = this.AvailableColumns[k];
+					ActionData column = this.AvailableColumns[k];
 					bool flag5 = this.SelectedColumns.FirstOrDefault(s => column == s) != null;
 					if (flag5)
 					{
@@ -249,12 +250,12 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 			bool flag = num == 0;
 			if (!flag)
 			{
-				TraceEvent[] checkedEvents = (from e in this.events
+				SessionEvent[] checkedEvents = (from e in this.events
 				where e.Checked
-				select (TraceEvent)e).ToArray<TraceEvent>();
+				select (SessionEvent)e).ToArray<SessionEvent>();
 				for (int i = this.AvailableColumns.Count - 1; i >= 0; i--)
 				{
-					ColumnItem column = this.AvailableColumns[i];
+					ActionData column = this.AvailableColumns[i];
 					bool flag2 = !column.IsAction() && checkedEvents.Count(ev => column.BelongsTo(ev)) == 0;
 					if (flag2)
 					{
@@ -264,7 +265,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 						// while i=5 leaves i=4.
 						for (int k = this.AvailableColumns.Count - 1; k >= 0; k--)
 						{
-							ColumnItem other = this.AvailableColumns[k];
+							ActionData other = this.AvailableColumns[k];
 							bool flag3 = column.HasSameEvent(other);
 							if (flag3)
 							{
@@ -283,7 +284,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				// down.
 				for (int l = this.usedColumns.Count - 1; l >= 0; l--)
 				{
-					ColumnItem column = this.usedColumns[l];
+					ActionData column = this.usedColumns[l];
 					bool flag4 = !column.IsAction() && checkedEvents.Count(ev => column.BelongsTo(ev)) == 0;
 					if (flag4)
 					{
@@ -295,7 +296,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				select (TraceAction)a).ToArray<TraceAction>();
 				for (int n = this.AvailableColumns.Count - 1; n >= 0; n--)
 				{
-					ColumnItem column = this.AvailableColumns[n];
+					ActionData column = this.AvailableColumns[n];
 					bool flag5 = column.IsAction() && checkedActions.Count(action => column.BelongsTo(action)) == 0;
 					if (flag5)
 					{
@@ -304,7 +305,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				}
 				for (int i = this.usedColumns.Count - 1; i >= 0; i--)
 				{
-					ColumnItem column = this.usedColumns[i];
+					ActionData column = this.usedColumns[i];
 					bool flag6 = column.IsAction() && checkedActions.Count(action => column.BelongsTo(action)) == 0;
 					if (flag6)
 					{
@@ -333,22 +334,22 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 			{
 				// Snapshot of the checked events paired with their fields. The indexer throws
 				// KeyNotFoundException for a checked event that has no entry in eventColumns.
-				List<KeyValuePair<TraceEvent, IEnumerable<EventField>>> list = new List<KeyValuePair<TraceEvent, IEnumerable<EventField>>>();
-				foreach (TraceEvent current in from e in this.events
+				List<KeyValuePair<SessionEvent, IEnumerable<FilterSourceItem>>> list = new List<KeyValuePair<SessionEvent, IEnumerable<FilterSourceItem>>>();
+				foreach (SessionEvent current in from e in this.events
 				where e.Checked
-				select (TraceEvent)e)
+				select (SessionEvent)e)
 				{
-					list.Add(new KeyValuePair<TraceEvent, IEnumerable<EventField>>(current, this.eventColumns[current]));
+					list.Add(new KeyValuePair<SessionEvent, IEnumerable<FilterSourceItem>>(current, this.eventColumns[current]));
 				}
 				for (int i = this.AvailableColumns.Count - 1; i >= 0; i--)
 				{
-					ColumnItem column = this.AvailableColumns[i];
+					ActionData column = this.AvailableColumns[i];
 					bool flag2 = !column.IsAction() && list.Count(pair => column.BelongsTo(pair.Key)) == 0;
 					if (flag2)
 					{
 						for (int k = this.AvailableColumns.Count - 1; k >= 0; k--)
 						{
-							ColumnItem other = this.AvailableColumns[k];
+							ActionData other = this.AvailableColumns[k];
 							bool flag3 = column.HasSameEvent(other);
 							if (flag3)
 							{
@@ -364,28 +365,28 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				}
 				for (int l = this.usedColumns.Count - 1; l >= 0; l--)
 				{
-					ColumnItem column = this.usedColumns[l];
+					ActionData column = this.usedColumns[l];
 					bool flag4 = !column.IsAction() && list.Count(pair => column.BelongsTo(pair.Key)) == 0;
 					if (flag4)
 					{
 						this.usedColumns.Remove(column);
 					}
 				}
-				foreach (KeyValuePair<TraceEvent, IEnumerable<EventField>> current2 in list)
+				foreach (KeyValuePair<SessionEvent, IEnumerable<FilterSourceItem>> current2 in list)
 				{
-					KeyValuePair<TraceEvent, IEnumerable<EventField>> entry = current2;
+					KeyValuePair<SessionEvent, IEnumerable<FilterSourceItem>> entry = current2;
 					// Columns are added only for a newly checked event with no columns in either
 					// list. This avoids duplicates for events already present.
 					bool flag5 = this.AvailableColumns.Count(c => c.BelongsTo(entry.Key)) == 0 && this.usedColumns.Count(c => c.BelongsTo(entry.Key)) == 0;
 					if (flag5)
 					{
-						foreach (EventField current3 in entry.Value)
+						foreach (FilterSourceItem current3 in entry.Value)
 						{
 							EventColumn eventColumn = (EventColumn)current3;
 							bool flag6 = eventColumn != null;
 							if (flag6)
 							{
-								ColumnItem columnItem = new ColumnItem(entry.Key, eventColumn, this.presenter.GetColumnNames());
+								ActionData columnItem = new ActionData(entry.Key, eventColumn, this.presenter.GetColumnNames());
 								// A field whose name matches a selected column goes straight to
 								// usedColumns. The match is by ordinal name, so the same name
 								// under another event also counts as selected.
@@ -402,12 +403,12 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 						}
 					}
 				}
-				ActionNode[] checkedActions = (from a in this.actions
+				MyAction[] checkedActions = (from a in this.actions
 				where a.Checked
-				select a).ToArray<ActionNode>();
+				select a).ToArray<MyAction>();
 				for (int i = this.AvailableColumns.Count - 1; i >= 0; i--)
 				{
-					ColumnItem column = this.AvailableColumns[i];
+					ActionData column = this.AvailableColumns[i];
 					bool flag8 = column.IsAction() && checkedActions.Count(node => column.BelongsTo((TraceAction)node)) == 0;
 					if (flag8)
 					{
@@ -416,14 +417,14 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				}
 				for (int q = this.usedColumns.Count - 1; q >= 0; q--)
 				{
-					ColumnItem column = this.usedColumns[q];
+					ActionData column = this.usedColumns[q];
 					bool flag9 = column.IsAction() && checkedActions.Count(node => column.BelongsTo((TraceAction)node)) == 0;
 					if (flag9)
 					{
 						this.usedColumns.RemoveAt(q);
 					}
 				}
-				foreach (ActionNode current4 in checkedActions)
+				foreach (MyAction current4 in checkedActions)
 				{
 					TraceAction action = (TraceAction)current4;
 					// A checked action gets one column only when neither list holds a column for
@@ -431,7 +432,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 					bool flag10 = action != null && this.AvailableColumns.Count(c => c.BelongsTo(action)) == 0 && this.usedColumns.Count(c => c.BelongsTo(action)) == 0;
 					if (flag10)
 					{
-						this.AvailableColumns.Add(new ColumnItem(action, this.presenter.GetColumnNames()));
+						this.AvailableColumns.Add(new ActionData(action, this.presenter.GetColumnNames()));
 					}
 				}
 				// Same rule as in RemoveUncheckedColumns: a selected column without a matching
@@ -448,9 +449,9 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 			}
 		}
 
-		public void SelectColumn(ColumnItem column, bool withRelated)
+		public void SelectColumn(ActionData column, bool withRelated)
 		{
-			BindingList<ColumnItem> bindingList = this.AvailableColumns;
+			BindingList<ActionData> bindingList = this.AvailableColumns;
 			BindingList<ColumnInfo> bindingList2 = this.SelectedColumns;
 			bool flag = withRelated;
 			if (flag)
@@ -463,7 +464,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 					// because the walk runs backward.
 					for (int i = bindingList.Count - 1; i >= 0; i--)
 					{
-						ColumnItem item = bindingList[i];
+						ActionData item = bindingList[i];
 						bool flag3 = item.IsAction();
 						if (flag3)
 						{
@@ -475,10 +476,10 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				}
 				else
 				{
-					List<ColumnItem> list = new List<ColumnItem>();
+					List<ActionData> list = new List<ActionData>();
 					for (int j = bindingList.Count - 1; j >= 0; j--)
 					{
-						ColumnItem item = bindingList[j];
+						ActionData item = bindingList[j];
 						bool flag4 = !column.HasSameEvent(item);
 						if (!flag4)
 						{
@@ -492,7 +493,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 					// selection.
 					for (int k = bindingList.Count - 1; k >= 0; k--)
 					{
-						ColumnItem item = bindingList[k];
+						ActionData item = bindingList[k];
 						bool flag5 = list.Find(c => string.Equals(c.GetKey(), item.GetKey(), StringComparison.Ordinal)) != null;
 						if (flag5)
 						{
@@ -500,7 +501,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 							this.usedColumns.Add(item);
 						}
 					}
-					foreach (ColumnItem item in list)
+					foreach (ActionData item in list)
 					{
 						bindingList2.Add(item);
 					}
@@ -513,7 +514,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				// not found.
 				for (int index = bindingList.Count - 1; index >= 0; index--)
 				{
-					ColumnItem item = bindingList[index];
+					ActionData item = bindingList[index];
 					bool flag6 = string.Equals(item.GetKey(), column.GetKey(), StringComparison.Ordinal);
 					if (flag6)
 					{
@@ -530,18 +531,18 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 			bool flag = this.AvailableColumns.Count == 0;
 			if (!flag)
 			{
-				BindingList<ColumnItem> bindingList = this.AvailableColumns;
+				BindingList<ActionData> bindingList = this.AvailableColumns;
 				BindingList<ColumnInfo> bindingList2 = this.SelectedColumns;
 				for (int i = bindingList.Count - 1; i >= 0; i--)
 				{
-					ColumnItem item = bindingList[i];
+					ActionData item = bindingList[i];
 					bindingList.RemoveAt(i);
 					this.usedColumns.Add(item);
 					// Duplicates by key are removed along with the item. Each removed duplicate
 					// lies below i, so i is decreased to skip the shifted position.
 					for (int j = bindingList.Count - 1; j >= 0; j--)
 					{
-						ColumnItem other = bindingList[j];
+						ActionData other = bindingList[j];
 						bool flag2 = string.Equals(item.GetKey(), other.GetKey(), StringComparison.Ordinal);
 						if (flag2)
 						{
@@ -557,12 +558,12 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 
 		public void DeselectColumn(ColumnInfo column)
 		{
-			BindingList<ColumnItem> bindingList = this.AvailableColumns;
+			BindingList<ActionData> bindingList = this.AvailableColumns;
 			// Every used entry equal to the column goes back to the available list, including
 			// same-key duplicates that were hidden by SelectColumn.
 			for (int i = this.usedColumns.Count - 1; i >= 0; i--)
 			{
-				ColumnItem item = this.usedColumns[i];
+				ActionData item = this.usedColumns[i];
 				bool flag = item == column;
 				if (flag)
 				{
@@ -578,11 +579,11 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 			bool flag = this.usedColumns.Count == 0;
 			if (!flag)
 			{
-				BindingList<ColumnItem> bindingList = this.AvailableColumns;
+				BindingList<ActionData> bindingList = this.AvailableColumns;
 				// All used entries return to the available list in the order they were used.
 				for (int i = 0; i < this.usedColumns.Count; i++)
 				{
-					ColumnItem item = this.usedColumns[i];
+					ActionData item = this.usedColumns[i];
 					bindingList.Add(item);
 				}
 				this.usedColumns.Clear();

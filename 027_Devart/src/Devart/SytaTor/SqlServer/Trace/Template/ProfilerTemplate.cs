@@ -1,3 +1,4 @@
+using GDzv;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;

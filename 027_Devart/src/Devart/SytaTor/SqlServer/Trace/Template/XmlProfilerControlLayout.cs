@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Xml.Serialization;
 using Devart.SytaTor.SqlServer.Trace.UI;

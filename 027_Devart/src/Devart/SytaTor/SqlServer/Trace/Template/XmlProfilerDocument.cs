@@ -8,6 +8,7 @@ using Devart.SytaTor.Utils;
 using Devart.SytaTor.SqlServer.Trace.UI;
 using Devart.Data.SqlServer;
 using GDzv;
+using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
 namespace Devart.SytaTor.SqlServer.Trace.Template;
 /// <summary>
 /// Root of the saved profiler file; the connection is excluded from XML serialization and written
@@ -31,7 +32,7 @@ public class XmlProfilerDocument
 	[XmlArray("columns")]
 	public List<XmlColumn> Columns { get; set; }
 	[XmlElement("settings")]
-	public XmlSessionSettings SessionSettings { get; set; }
+	public XmlSessionSettings FileRolloverOptions { get; set; }
 	[XmlElement("stopSession")]
 	public XmlStopSessionSettings StopSessionSettings { get; set; }
 	[XmlElement("traceFile")]
@@ -44,18 +45,18 @@ public class XmlProfilerDocument
 	/// <summary>
 	/// saveSecurity controls whether the connection's security data is included when saved.
 	/// </summary>
-	internal XmlProfilerDocument(IDataConnectionModel dataConnectionModel, Js3T viewModel, bool saveSecurity)
+	internal XmlProfilerDocument(IDataConnectionModel dataConnectionModel, MobileProfilerProfile viewModel, bool saveSecurity)
 	{
 		ConnectionModel = new ConnectionSerializer(dataConnectionModel)
 		{
 			SaveSecurity = saveSecurity
 		};
-		Session = XmlSession.Create(viewModel.xs3k());
-		SessionSettings = XmlSessionSettings.Create(viewModel.SessionSettings);
+		Session = XmlSession.Create(viewModel.GetSqlProfilerDocument());
+		FileRolloverOptions = XmlSessionSettings.Create(viewModel.FileRolloverOptions);
 		StopSessionSettings = XmlStopSessionSettings.Create(viewModel.StopTraceEnabled, viewModel.StopTraceAt);
 		Columns = new List<XmlColumn>();
 		// One column entry per name and type pair from the view model.
-		foreach (KeyValuePair<string, Type> item in viewModel.us3s())
+		foreach (KeyValuePair<string, Type> item in viewModel.GetTraceColumns())
 		{
 			Columns.Add(XmlColumn.Create(item.Key, item.Value));
 		}

@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
@@ -32,12 +33,12 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
         /// none; actions are written only when there is at least one, so an empty action list is
         /// saved with no actions element.
         /// </summary>
-        internal static XmlSession Create(ProfilerSession session)
+        internal static XmlSession Create(EventSession session)
         {
             Argument.VerifyNotNull(session, "session");
             XmlSession res = new XmlSession();
             res.Events = new List<XmlEvent>();
-            foreach (XEvent curEvent in session.Events)
+            foreach (SessionEvent curEvent in session.Events)
             {
                 // Only the package id, module and name are copied; the event's other details are
                 // not kept in the template.
@@ -49,32 +50,32 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
 
                 // When the event has no predicates, the Predicates list stays null and no filter
                 // element is written.
-                if (curEvent.Predicates != null)
+                if (curEvent.Filter != null)
                 {
                     curXmlEvent.Predicates = new List<XmlBase>();
                     // Operators and predicates keep their original order, because the order is
                     // what combines them.
-                    foreach (Devart.SytaTor.SqlServer.Trace.Filter.IPredicateDeclaration predicate in curEvent.Predicates)
+                    foreach (Devart.SytaTor.SqlServer.Trace.Filter.IPredicateDeclaration predicate in curEvent.Filter)
                     {
-                        PredicateOperator op = predicate as PredicateOperator;
+                        PredicateBooleanOperator op = predicate as PredicateBooleanOperator;
                         if (op == null)
                         {
                             XmlPredicate curXmlPredicate = new XmlPredicate();
-                            // Anything that is not an operator is treated as a Predicate; any
+                            // Anything that is not an operator is treated as a ComparisonPredicateDeclaration; any
                             // other declaration type gives a null here and fails on the next line.
-                            Predicate declaration = predicate as Predicate;
-                            XEventColumn eventColumn = declaration.Source as XEventColumn;
+                            ComparisonPredicateDeclaration declaration = predicate as ComparisonPredicateDeclaration;
+                            EventColumn eventColumn = declaration.Source as EventColumn;
                             if (eventColumn == null)
                             {
-                                // A source that is not an event column must be a SystemObject, or
+                                // A source that is not an event column must be a PredicateSource, or
                                 // the cast throws InvalidCastException.
-                                SystemObject systemObject = (SystemObject)declaration.Source;
+                                PredicateSource systemObject = (PredicateSource)declaration.Source;
                                 curXmlPredicate.Source = new XmlPredicateSource()
                                 {
                                     ModuleId = systemObject.ModuleId,
                                     PackageName = systemObject.PackageName,
                                     Name = systemObject.Name,
-                                    Type = new XmlType() { PackageName = systemObject.ObjectType.Package, Name = systemObject.ObjectType.Name }
+                                    Type = new XmlType() { PackageName = systemObject.Type.Package, Name = systemObject.Type.Name }
                                 };
                             }
                             else
@@ -84,11 +85,11 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                                     PackageId = eventColumn.PackageId,
                                     EventName = eventColumn.EventName,
                                     Name = eventColumn.Name,
-                                    UsageMethod = eventColumn.UsageMethod,
+                                    UsageMethod = eventColumn.ColumnType,
                                     Type = new XmlType() { PackageName = eventColumn.Type.Package, Name = eventColumn.Type.Name }
                                 };
                             }
-                            Devart.SytaTor.SqlServer.Trace.Filter.Comparator cmp = declaration.Comparator;
+                            PredicateComparator cmp = declaration.Comparator;
                             // A comparator with no type is saved by name only, and when loaded its
                             // ToString shows no package.
                             if (cmp.Type == null)
@@ -113,7 +114,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                         else
                         {
                             // The operator's ToString text is what
-                            // PredicateOperatorExtentions.FromString must parse when loading.
+                            // FilterOperatorItem.Parse must parse when loading.
                             curXmlEvent.Predicates.Add(new XmlPredicateOperator() { Name = op.ToString() });
                         }
                     }
@@ -124,7 +125,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
             if (session.Actions.Count() > 0)
             {
                 res.Actions = new List<XmlAction>();
-                foreach (XAction action in session.Actions)
+                foreach (EventAction action in session.Actions)
                 {
                     res.Actions.Add(new XmlAction()
                     {
@@ -142,19 +143,19 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
         /// everything loads, so callers must check for null rather than for an empty list. An event
         /// that fails is dropped, and an action that fails is skipped.
         /// </summary>
-        internal ProfilerSession ConvertToXSession(out List<ProfilerTemplateException> exceptions)
+        internal EventSession ConvertToXSession(out List<ProfilerTemplateException> exceptions)
         {
             exceptions = null;
-            List<XEvent> events = new List<XEvent>();
-            List<XAction> actions = new List<XAction>();
+            List<SessionEvent> events = new List<SessionEvent>();
+            List<EventAction> actions = new List<EventAction>();
             // A template with no events element leaves Events null, and this loop then throws
             // NullReferenceException.
             foreach (XmlEvent regularEvent in this.Events)
             {
-                XEvent curEvent = null;
+                SessionEvent curEvent = null;
                 try
                 {
-                    curEvent = new XEvent(regularEvent);
+                    curEvent = new SessionEvent(regularEvent);
                 }
                 catch (ArgumentException ex)
                 {
@@ -170,7 +171,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
 
                 // Each event starts with an empty predicate sequence, even when the template has
                 // no filter.
-                curEvent.Predicates = new SequentPredicateDeclaration();
+                curEvent.Filter = new PredicateExpression();
                 if (regularEvent.Predicates != null)
                 {
                     foreach (XmlBase predicate in regularEvent.Predicates)
@@ -184,7 +185,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                                 // because the serializer maps only those two element names.
                                 XmlPredicate curPredicate = (XmlPredicate)predicate;
 
-                                Predicate pred = null;
+                                ComparisonPredicateDeclaration pred = null;
                                 XmlPredicateSource sourceObj = curPredicate.Source as XmlPredicateSource;
                                 if (sourceObj == null)
                                 {
@@ -205,27 +206,27 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                                             predicate));
                                         continue;
                                     }
-                                    pred = new Predicate(
-                                        new XEventColumn(eventColumn),
-                                        new Comparator(curPredicate.Comparator),
-                                        new PredicateLiteral(curPredicate.Pattern, new SystemObjectType(eventColumn.Type))
+                                    pred = new ComparisonPredicateDeclaration(
+                                        new EventColumn(eventColumn),
+                                        new PredicateComparator(curPredicate.Comparator),
+                                        new PredicateValue(curPredicate.Pattern, new zs0i(eventColumn.Type))
                                     );
                                 }
                                 else
                                 {
-                                    pred = new Predicate(
-                                        new SystemObject(sourceObj),
-                                        new Comparator(curPredicate.Comparator),
-                                        new PredicateLiteral(curPredicate.Pattern, new SystemObjectType(sourceObj.Type))
+                                    pred = new ComparisonPredicateDeclaration(
+                                        new PredicateSource(sourceObj),
+                                        new PredicateComparator(curPredicate.Comparator),
+                                        new PredicateValue(curPredicate.Pattern, new zs0i(sourceObj.Type))
                                     );
                                 }
-                                curEvent.Predicates.Add(pred);
+                                curEvent.Filter.AddDeclaration(pred);
                             }
                             else
                             {
                                 // An unknown operator name is expected to throw a SystemException,
                                 // which the catch below handles.
-                                curEvent.Predicates.Add(PredicateOperatorExtentions.FromString(op.Name));
+                                curEvent.Filter.AddOperator(FilterOperatorItem.Parse(op.Name));
                             }
                         }
                         catch (SystemException e)
@@ -238,7 +239,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                             // One bad predicate clears every predicate already added for the
                             // event, so the event loads with no filter at all. Later items are
                             // still added, so the sequence can restart partway through.
-                            curEvent.Predicates.Clear();
+                            curEvent.Filter.Clear();
                         }
                     }
                 }
@@ -252,7 +253,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                 {
                     try
                     {
-                        actions.Add(new XAction(regularAction));
+                        actions.Add(new EventAction(regularAction));
                     }
                     catch (ArgumentException ex)
                     {
@@ -266,7 +267,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                     }
                 }
             }
-            return new ProfilerSession(events, actions);
+            return new EventSession(events, actions);
         }
     }
 }

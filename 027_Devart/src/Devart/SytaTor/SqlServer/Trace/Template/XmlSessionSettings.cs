@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Xml.Serialization;
 using Devart.ComponentModel;
@@ -14,7 +15,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
         /// Copies only the file size and rollover options; a null settings object fails the
         /// argument check before any copy is made.
         /// </summary>
-        internal static XmlSessionSettings Create(SessionSettings sessionSettings)
+        internal static XmlSessionSettings Create(FileRolloverOptions sessionSettings)
         {
             Argument.VerifyNotNull(sessionSettings, "SessionSettings");
 

@@ -1,3 +1,4 @@
+using GDzv;
 using DevExpress.XtraBars;
 using Devart.SytaTor.SqlServer.Trace.Filter;
 

@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -10,6 +11,7 @@ using Devart.ComponentModel;
 using Devart.Shell;
 using Devart.Shell.Controls;
 using Devart.Shell.Interfaces;
+using Devart.SytaTor.SqlServer.Trace.Presenters;
 using Devart.Windows.Forms.Data;
 
 using DevExpress.Data;
@@ -21,12 +23,12 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace Devart.SytaTor.SqlServer.Trace.Views
 {
-    public class ColumnsView : ScalableControl, IFilteredView, IWaitable
+    public class ColumnsView : ScalableControl, IWizardActionPage, IWaitable
     {
         private WaitOverlayControlHandle nwaitOverlayHandle;
 
-        private DataEditor dataEditor;
-        private IWizardPresenter wizardPresenter;
+        private EditColumnsPresenterHelper dataEditor;
+        private TraceModel wizardPresenter;
         private GridHitInfo previousHitInfo;
 
         private System.ComponentModel.IContainer components;
@@ -74,7 +76,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
             get { return filterControl; }
         }
 
-        IWizardPresenter IFilteredView.WizardPresenter
+        TraceModel IWizardActionPage.TraceModel
         {
             set
             {
@@ -123,7 +125,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
             base.OnLoad(e);
         }
 
-        void IFilteredView.OnEnter()
+        void IWizardActionPage.OnEnter()
         {
             // Columns are reset only when the template changed since the page was last shown, so
             // manual edits survive navigating back and forth.
@@ -157,11 +159,11 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
             btnResetToDefault_Click(sender, e);
         }
 
-        void IFilteredView.OnLeave()
+        void IWizardActionPage.OnLeave()
         {
         }
 
-        void IFilteredView.OnReady()
+        void IWizardActionPage.OnReady()
         {
             // The presenter can still call OnReady after the page has been disposed. In that case
             // the grids are not touched.

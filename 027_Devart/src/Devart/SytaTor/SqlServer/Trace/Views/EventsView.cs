@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -25,10 +26,10 @@ using DevExpress.XtraGrid.Views.Grid;
 using Timer = System.Windows.Forms.Timer;
 namespace Devart.SytaTor.SqlServer.Trace.Views
 {
-  public class EventsView : ScalableControl, IViewHandler, IWaitable
+  public class EventsView : ScalableControl, IWizardActionPage, IWaitable
   {
     private BinaryOperator checkedFilter;
-    private IEventsModel model;
+    private TraceModel model;
     private WaitOverlayControlHandle waitHandle;
     private IContainer components;
     private GridControl grvwAvailableEvents;
@@ -58,17 +59,17 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
       this.btnResetToDefault.Width = this.btnResetToDefault.CalcBestSize().Width + 8;
     }
 
-    IEventsModel IViewHandler.WizardPresenter
+    TraceModel IWizardActionPage.TraceModel
     {
       set
       {
         this.model = value;
-        IXEventsModel xeventsModel = this.model.Model;
+        EventsPresenter xeventsModel = this.model.Model;
         // Only the first view assigned becomes the model's presenter. Later assignments change
         // only the local model reference.
-        if (xeventsModel.WizardPresenter != null)
+        if (xeventsModel.TraceModel != null)
           return;
-        xeventsModel.WizardPresenter = (IViewHandler) this;
+        xeventsModel.TraceModel = (IWizardActionPage) this;
       }
     }
 
@@ -112,9 +113,9 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
       base.OnLoad(e);
     }
 
-    void IViewHandler.OnEnter()
+    void IWizardActionPage.OnEnter()
     {
-      Argument.VerifyNotNull<IEventsModel>(this.model, "model");
+      Argument.VerifyNotNull<TraceModel>(this.model, "model");
       Argument.VerifyNotNull<IDataConnectionSupport>(this.model.ConnectionSupport, "model.ConnectionSupport");
       // Events are reloaded only when the connection is ready. Otherwise the grid keeps its
       // current list.
@@ -123,11 +124,11 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
       this.model.Model.ReloadEvents();
     }
 
-    void IViewHandler.OnLeave()
+    void IWizardActionPage.OnLeave()
     {
     }
 
-    void IViewHandler.OnReady()
+    void IWizardActionPage.OnReady()
     {
       // OnReady can arrive after the page has been disposed. Touching its controls then would
       // throw.
@@ -221,7 +222,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
         return;
       if (this.gridView.IsRowVisible(e.FocusedRowHandle) == RowVisibleState.Visible)
       {
-        EventsModel.GuiEvent row = this.gridView.GetRow(e.FocusedRowHandle) as EventsModel.GuiEvent;
+        EventsModel.EventsListItem row = this.gridView.GetRow(e.FocusedRowHandle) as EventsModel.EventsListItem;
         if (row == null)
         {
           this.labelDescription.Text = string.Empty;
@@ -305,7 +306,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
       // A checkbox still being edited has not reached its row yet. Its value is copied to the row
       // first so the Checked filter sees it.
       if (this.gridView.IsEditing)
-        ((EventsModel.GuiEvent) this.gridView.GetRow(this.gridView.FocusedRowHandle)).Checked = (bool) this.gridView.EditingValue;
+        ((EventsModel.EventsListItem) this.gridView.GetRow(this.gridView.FocusedRowHandle)).Checked = (bool) this.gridView.EditingValue;
       if (this.barCheckItemShowAll.Checked)
         this.RemoveFilters();
       else
@@ -317,7 +318,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
       // Group rows carry no event, so checkbox changes on them are ignored.
       if (this.gridView.IsDataRow(this.gridView.FocusedRowHandle))
       {
-        EventsModel.GuiEvent row = (EventsModel.GuiEvent) this.gridView.GetRow(this.gridView.FocusedRowHandle);
+        EventsModel.EventsListItem row = (EventsModel.EventsListItem) this.gridView.GetRow(this.gridView.FocusedRowHandle);
         if (row != null)
         {
           CheckEdit checkEdit = (CheckEdit) sender;

@@ -1,3 +1,4 @@
+using GDzv;
 namespace Devart.SytaTor.SqlServer.Trace.Views
 {
 	using System;
@@ -12,10 +13,10 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 	using Devart.Shell;
 	using Devart.Shell.Controls;
 
-	public partial class GeneralView : ScalableControl, IWizardPageView, IWaitable
+	public partial class GeneralView : ScalableControl, IWizardActionPage, IWaitable
 	{
 		private GeneralPageModel model;
-		private SessionWizardModel wizardModel;
+		private TraceModel wizardModel;
 		private WaitOverlayControlHandle waitHandle;
 
 		public GeneralView()
@@ -28,7 +29,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			dateEditStopAt.Properties.MinValue = DateTime.Now + new TimeSpan(0, 1, 0);
 		}
 
-		SessionWizardModel IWizardPageView.WizardPresenter
+		TraceModel IWizardActionPage.TraceModel
 		{
 			set
 			{
@@ -69,20 +70,20 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			lblConnectionErrorText.Text = string.Empty;
 		}
 
-		void IWizardPageView.OnEnter()
+		void IWizardActionPage.OnEnter()
 		{
 			Argument.VerifyNotNull(wizardModel, "model");
 			wizardModel.GetGeneralPageModel().Activate();
 		}
 
-		void IWizardPageView.OnLeave()
+		void IWizardActionPage.OnLeave()
 		{
 			model.SetConnection((IDataConnectionSupport)connectionSelector.GetProperty(DestinationProperty.Connection));
-			model.SetTemplate(checkEditUseTemplate.Checked ? cbTemplates.SelectedItem as TraceTemplate : null);
+			model.SetTemplate(checkEditUseTemplate.Checked ? cbTemplates.SelectedItem as MobileProfilerTemplate : null);
 			model.Apply();
 		}
 
-		void IWizardPageView.OnReady()
+		void IWizardActionPage.OnReady()
 		{
 			if (IsDisposed)
 				return;
@@ -153,16 +154,16 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			cbTemplates.Tag = model.GetConnection();
 			cbTemplates.Properties.BeginUpdate();
 			// The previous selection is captured before Clear so that it can be matched again by
-			// name. The old TraceTemplate instance is not reused, because the new list holds
+			// name. The old MobileProfilerTemplate instance is not reused, because the new list holds
 			// different objects.
-			TraceTemplate selected = cbTemplates.SelectedItem as TraceTemplate;
+			MobileProfilerTemplate selected = cbTemplates.SelectedItem as MobileProfilerTemplate;
 			cbTemplates.Properties.Items.Clear();
 
-			List<TraceTemplate> templates = model.GetTemplates();
+			List<MobileProfilerTemplate> templates = model.GetTemplates();
 			// Templates are sorted before grouping so that each group name yields one header item
 			// followed by its members. Grouping the unsorted list would emit the same header twice
 			// when the names interleave.
-			foreach (IGrouping<string, TraceTemplate> group in templates.OrderBy(t => t.GetGroupName()).GroupBy(t => t.GetGroupName()))
+			foreach (IGrouping<string, MobileProfilerTemplate> group in templates.OrderBy(t => t.GetGroupName()).GroupBy(t => t.GetGroupName()))
 			{
 				cbTemplates.Properties.Items.Add(new ComboBoxGroupItem(group.Key));
 				object[] items = group.ToArray();
@@ -180,7 +181,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			{
 				string name = selected.Name;
 				selected = null;
-				foreach (TraceTemplate template in templates)
+				foreach (MobileProfilerTemplate template in templates)
 				{
 					// An ordinal, case-sensitive match is used, so names that differ only in case
 					// count as different templates and the default is chosen instead.
@@ -219,7 +220,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 
 		private void OnTemplateSelectionChanged(object sender, EventArgs e)
 		{
-			TraceTemplate template = cbTemplates.SelectedItem as TraceTemplate;
+			MobileProfilerTemplate template = cbTemplates.SelectedItem as MobileProfilerTemplate;
 			if (template == null)
 			{
 				// Without a selected template the wizard cannot move on, so Next is disabled.

@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Windows.Forms;
 using Devart.ComponentModel;
@@ -10,19 +11,19 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 	/// Wizard step that opens the connection if needed and then loads events, actions, filters and
 	/// columns one after another, each load calling back into OnReady.
 	/// </summary>
-	internal class ProfilerColumnsEventsActionsView : VerticalGrip, IWaitable
+	internal class ProfilerColumnsEventsActionsView : IWizardActionPage, IWaitable
 	{
-		private IMobileProfilerWizardPresenter wizardPresenter;
+		private TraceModel wizardPresenter;
 
-		private VerticalGrip view;
+		private IWizardActionPage view;
 
-		private VerticalGrip eventsColumns;
+		private IWizardActionPage eventsColumns;
 
-		private VerticalGrip actionsColumns;
+		private IWizardActionPage actionsColumns;
 
-		private VerticalGrip filtersColumns;
+		private IWizardActionPage filtersColumns;
 
-		private VerticalGrip allColumns;
+		private IWizardActionPage allColumns;
 
 		private bool hasEvents;
 
@@ -40,14 +41,14 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 
 		private bool isConnectionOpen;
 
-		public ProfilerColumnsEventsActionsView(VerticalGrip view, IMobileProfilerWizardPresenter wizardPresenter)
+		public ProfilerColumnsEventsActionsView(IWizardActionPage view, TraceModel wizardPresenter)
 		{
 			Argument.VerifyNotNull(view, "view");
 			this.view = view;
 			this.wizardPresenter = wizardPresenter;
 		}
 
-		IMobileProfilerWizardPresenter VerticalGrip.WizardPresenter
+		TraceModel IWizardActionPage.TraceModel
 		{
 			set
 			{
@@ -89,7 +90,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			// With the connection already open, loading starts at once without the async open.
 			if (this.wizardPresenter.Connection.IsOpen)
 			{
-				((VerticalGrip)this).OnEnter();
+				((IWizardActionPage)this).OnEnter();
 				return;
 			}
 			// Forward navigation stays blocked until the open attempt has finished.
@@ -129,7 +130,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 				{
 					if (this.wizardPresenter.ProfileSettings.IsValid())
 					{
-						((VerticalGrip)this).OnEnter();
+						((IWizardActionPage)this).OnEnter();
 						return;
 					}
 					this.SetIsConnectionOpen(false);
@@ -143,7 +144,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 				// On failure, finishing is disabled, waiting ends and forward navigation is
 				// allowed again so the user can retry.
 				this.wizardPresenter.SetCanFinish(false);
-				VerticalGrip currentView = this.wizardPresenter.CurrentView;
+				IWizardActionPage currentView = this.wizardPresenter.CurrentView;
 				currentView.EndWait();
 				this.wizardPresenter.SetCanMoveToNextStep(true);
 				this.SetIsConnectionOpen(false);
@@ -151,7 +152,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			}));
 		}
 
-		void VerticalGrip.OnEnter()
+		void IWizardActionPage.OnEnter()
 		{
 			// When the wizard can execute, presence is judged by the presenters' loaded lists;
 			// otherwise by their Has checks.
@@ -199,7 +200,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 				return;
 			}
 			// With no events, nothing is loaded and the page is entered right away.
-			VerticalGrip view = this.wizardPresenter.CurrentView;
+			IWizardActionPage view = this.wizardPresenter.CurrentView;
 			if (view != null)
 			{
 				if (view == this.view)
@@ -248,7 +249,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 				this.wizardPresenter.EventsPresenter.Load();
 				return;
 			}
-			VerticalGrip view = this.wizardPresenter.CurrentView;
+			IWizardActionPage view = this.wizardPresenter.CurrentView;
 			if (view != null)
 			{
 				if (view == this.view)
@@ -265,7 +266,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			this.wizardPresenter.OnEnterPage();
 		}
 
-		void VerticalGrip.OnLeave()
+		void IWizardActionPage.OnLeave()
 		{
 		}
 
@@ -273,7 +274,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 		/// Called after each presenter finishes loading; each call finishes one stage and may start
 		/// the next, returning early until every queued stage is done.
 		/// </summary>
-		void VerticalGrip.OnReady()
+		void IWizardActionPage.OnReady()
 		{
 			if (this.wizardPresenter.IsDisposed)
 			{
@@ -386,7 +387,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			this.wizardPresenter.OnEnterPage();
 		}
 
-		private void BeginWaitForView(VerticalGrip view)
+		private void BeginWaitForView(IWizardActionPage view)
 		{
 			if (view != null)
 			{

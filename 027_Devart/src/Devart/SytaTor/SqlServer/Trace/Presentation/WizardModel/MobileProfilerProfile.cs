@@ -1,3 +1,4 @@
+using GDzv;
 using System;
 using System.Collections.Generic;
 using Devart.ComponentModel;
@@ -11,9 +12,9 @@ namespace Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel
 	/// </summary>
 	internal class MobileProfilerProfile
 	{
-		private SqlProfilerDocument sqlProfilerDocument;
+		private EventSession sqlProfilerDocument;
 
-		private SessionSettings sessionSettings;
+		private FileRolloverOptions sessionSettings;
 
 		private IDictionary<string, Type> traceColumns;
 
@@ -27,7 +28,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel
 
 		private MobileProfilerTemplate mobileProfilerTemplate;
 
-		public MobileProfilerProfile(SqlProfilerDocument sqlProfilerDocument, IMobileProfilerWizardPresenter wizardPresenter)
+		public MobileProfilerProfile(EventSession sqlProfilerDocument, TraceModel wizardPresenter)
 		{
 			Argument.VerifyNotNull(wizardPresenter, "wizardPresenter");
 			this.SetTraceColumns(new Dictionary<string, Type>());
@@ -38,7 +39,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel
 				this.GetTraceColumns()[column.Name] = column.DataType;
 			}
 			this.SetSqlProfilerDocument(sqlProfilerDocument);
-			this.SessionSettings = wizardPresenter.SessionSettings;
+			this.FileRolloverOptions = wizardPresenter.FileRolloverOptions;
 			this.StopTraceEnabled = wizardPresenter.ProfileSettings.StopTraceEnabled;
 			this.StopTraceAt = wizardPresenter.ProfileSettings.StopTraceAt;
 			this.SetIsSaveDataToFile(wizardPresenter.SaveDataToFile);
@@ -54,7 +55,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel
 			}
 		}
 
-		public MobileProfilerProfile(XmlProfilerDocument xmlProfilerDocument, SqlProfilerDocument sqlProfilerDocument)
+		public MobileProfilerProfile(XmlProfilerDocument xmlProfilerDocument, EventSession sqlProfilerDocument)
 		{
 			Argument.VerifyNotNull(xmlProfilerDocument, "xmlProfilerDocument");
 			this.SetSqlProfilerDocument(sqlProfilerDocument);
@@ -65,11 +66,11 @@ namespace Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel
 				// to a null type.
 				this.GetTraceColumns()[column.Name] = Type.GetType(column.TypeName);
 			}
-			this.SessionSettings = new SessionSettings
+			this.FileRolloverOptions = new FileRolloverOptions
 			{
-				MaxFileSize = xmlProfilerDocument.SessionSettings.MaxFileSize,
-				RolloverFileEnabled = xmlProfilerDocument.SessionSettings.RolloverFileEnabled,
-				MaxRolloverFiles = xmlProfilerDocument.SessionSettings.MaxRolloverFiles
+				MaxFileSize = xmlProfilerDocument.FileRolloverOptions.MaxFileSize,
+				RolloverFileEnabled = xmlProfilerDocument.FileRolloverOptions.RolloverFileEnabled,
+				MaxRolloverFiles = xmlProfilerDocument.FileRolloverOptions.MaxRolloverFiles
 			};
 			// A stop time already in the past turns stopping off, whatever the document says, but
 			// the time itself is still kept below.
@@ -91,17 +92,17 @@ namespace Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel
 			}
 		}
 
-		public SqlProfilerDocument GetSqlProfilerDocument()
+		public EventSession GetSqlProfilerDocument()
 		{
 			return this.sqlProfilerDocument;
 		}
 
-		private void SetSqlProfilerDocument(SqlProfilerDocument value)
+		private void SetSqlProfilerDocument(EventSession value)
 		{
 			this.sqlProfilerDocument = value;
 		}
 
-		public SessionSettings SessionSettings
+		public FileRolloverOptions FileRolloverOptions
 		{
 			get
 			{

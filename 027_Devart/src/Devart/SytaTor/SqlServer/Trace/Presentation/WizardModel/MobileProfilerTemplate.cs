@@ -1,3 +1,4 @@
+using GDzv;
 using System.Linq;
 using Devart.ComponentModel;
 using Devart.SytaTor.SqlServer.Trace.Template;

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using Devart.SytaTor.Documenter.Serialization;
+using Devart.SytaTor.Documenter.SqlServer.Serialization;
+using Devart.SytaTor.Repository;
+using Devart.SytaTor.SqlServer.Builders;
+using Devart.Shell;
+using Devart.Shell.Integration.Interfaces;
+using SytaTor.Copilot.Documenter.Builders.SqlServer;
+
+namespace Devart.SytaTor.Documenter.SqlServer
+{
+	public class ExportModule : IExportModule
+	{
+		/// <summary>
+		/// Types the host discovers from this add-in: the IoC registration and the "document"
+		/// command.
+		/// </summary>
+		public IEnumerable<Type> GetExports()
+		{
+			yield return typeof(IocModuleRegistration);
+			yield return typeof(SqlDocumenterCommandLine);
+		}
+	}
+
+	/// <summary>
+	/// The SQL Server documenter's services, in the SQL Server provider's container: the catalog
+	/// reader provider, the model rules, the dependencies builder, a model builder per object
+	/// kind (under the kind's name), the document's view-model factory and the project
+	/// connection serializer.
+	/// </summary>
+	[IocRegistration]
+	internal class IocModuleRegistration : IIocModuleRegistration
+	{
+		public void Register(IIocContainerBuilder builder)
+		{
+			IIocContainerBuilder sql = builder.CreateContainer(Constants.SqlProviderId);
+			sql.Register<SqlServerReaderProvider, IServerReaderProvider>();
+			sql.Register<SqlServerDocModelUtils, DocModelUtils>();
+			sql.Register<SqlServerDependenciesBuilder, DependeciesBuilder>();
+			sql.Register<SqlServerViewModelFactory, IViewModelFactory>();
+			sql.Register<SqlServerDocConnectionSerializer, DocConnectionSerializer>();
+			sql.Register<SqlSchemaModelBuilder, IModelBuilder>("Schema");
+			sql.Register<XmlSchemaCollectionModelBuilder, IModelBuilder>("XmlSchemaCollection");
+			sql.Register<AssemblyModelBuilder, IModelBuilder>("Assembly");
+			sql.Register<ClrTypeModelBuilder, IModelBuilder>("ClrType");
+			sql.Register<ForeignKeyModelBuilder, IModelBuilder>("ForeignKey");
+			sql.Register<IndexModelBuilder, IModelBuilder>("Index");
+			sql.Register<PermissionModelBuilder, IModelBuilder>("Permission");
+			sql.Register<ExtendedPropertyModelBuilder, IModelBuilder>("ExtendedProperty");
+			sql.Register<StatisticModelBuilder, IModelBuilder>("Statistic");
+		}
+	}
+}

@@ -1,0 +1,19 @@
+namespace GDzv
+{
+using Devart.SytaTor.SqlServer.Trace;
+    /// <summary>
+    /// The environment of the profiler wizard: turns the names of events, actions, columns and comparators into captions.
+    /// </summary>
+    internal class Yso9
+    {
+        private readonly CaptionFormatter formatter = new CaptionFormatter();
+
+        /// <summary>
+        /// Returns the caption of an Extended Events object name.
+        /// </summary>
+        public string jsoY(string name)
+        {
+            return this.formatter.Format(name);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace VaultLib
+{
+	/// <summary>
+	/// Carried between the Vault client and server.
+	/// </summary>
+	[Serializable]
+	public class FindInFilesByFileListQuery
+	{
+		public FindInFilesByFileListQuery()
+		{
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace MantisLib
+{
+	/// <summary>
+	/// Work item data carried by the Dragnet service.
+	/// </summary>
+	[Serializable]
+	public class MantisGroup
+	{
+		public MantisGroup()
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Devart.Shell
+{
+	/// <summary>
+	/// A document holding text.
+	/// </summary>
+	public interface ITextDocument : IDocument
+	{
+		string Text { get; set; }
+	}
+}

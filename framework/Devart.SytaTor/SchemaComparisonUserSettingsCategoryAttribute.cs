@@ -1,0 +1,12 @@
+using System;
+
+namespace Devart.SytaTor
+{
+	/// <summary>
+	/// Marks a user-settings provider whose settings belong to the Schema Compare category.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class)]
+	public class SchemaComparisonUserSettingsCategoryAttribute : Attribute
+	{
+	}
+}

@@ -1,0 +1,16 @@
+using Devart.Shell;
+
+namespace Devart.SytaTor.SqlServer
+{
+	/// <summary>
+	/// Registers what the SQL Server provider offers (IDatabaseProvider).
+	/// </summary>
+	[IocRegistration]
+	public class SqlProviderIocRegistration : IIocModuleRegistration
+	{
+		public void Register(IIocContainerBuilder builder)
+		{
+			builder.RegisterSingletone<SqlDatabaseProvider, IDatabaseProvider>();
+		}
+	}
+}

@@ -1,0 +1,10 @@
+// Replaces DevExpress.XtraEditors.GroupControl (DevExpress, which cannot be had here): a group box
+// whose Text is its caption and that holds the controls added to it.
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors
+{
+	public class GroupControl : GroupBox
+	{
+	}
+}

@@ -1,0 +1,62 @@
+using System.Linq;
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.Shell.IDE;
+using Devart.SytaTor;
+using Devart.SytaTor.Monitor;
+using Devart.SytaTor.Monitor.UI.Server;
+using Devart.SytaTor.Monitor.UI.WinForms;
+using Devart.SytaTor.QueryProfiler;
+using Xunit;
+
+namespace SytaTor.Tests.Monitor
+{
+	/// <summary>
+	/// Job 1: the GUI host loads the monitor module (its Monitor feature is one of the shell's
+	/// common features); Database > Show Monitor opens the monitor document of the Explorer's
+	/// current connection with its seven boards, and invoked again shows the same document.
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class MonitorModuleTests
+	{
+		[Fact]
+		public void ShowMonitorOpensOneDocumentForTheExplorersConnection()
+		{
+			string dataFile = MonitorFiles.CopyStandIn("monitor.standin");
+			MonitorGuiHost.Run(main =>
+			{
+				IIocContainerBuilder sqlContainer = (IIocContainerBuilder)ServiceManager.GetContainer(Constants.SqlProviderId);
+				sqlContainer.Register<ProfilerStandIn, IQueryProfiler>();
+				sqlContainer.Register<ProfilerControlStandIn, IQueryProfilerControl>();
+				IDataConnection connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, MonitorFiles.ConnectionString(dataFile)));
+				connection.ConnectionSupport.Open();
+				ExplorerStandIn.Current = connection;
+				((IIocContainerBuilder)ServiceManager.Container).RegisterSingletone<ExplorerStandIn, IExplorerService>();
+
+				ToolStripMenuItem showMonitor = ((MainForm)main).FindMenuItem("Database", MonitorSR.ShowMonitorMenuCmdText);
+				Assert.NotNull(showMonitor);
+				showMonitor.PerformClick();
+
+				SqlMonitorDocument document = ServiceManager.Documents.OfType<SqlMonitorDocument>().Single();
+				try
+				{
+					Assert.EndsWith(" - standin:" + dataFile, document.Moniker);
+					Assert.NotNull(document.Window);
+					MonitorControl monitorControl = (MonitorControl)document.Views[0].Control;
+					Assert.Equal(7, MonitorGuiHost.FindAll<TabMarkerControl>(monitorControl).Count());
+					Label waitingTasks = MonitorGuiHost.Find<Label>(monitorControl, "lbValue_overviewWaitingTasks");
+					Assert.True(MonitorGuiHost.WaitFor(() => waitingTasks.Text == "7"), waitingTasks.Text);
+					MonitorGuiHost.Capture(main, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sytator-monitor-window.png"));
+
+					showMonitor.PerformClick();
+					Assert.Same(document, ServiceManager.Documents.OfType<SqlMonitorDocument>().Single());
+				}
+				finally
+				{
+					ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
+					document.Dispose();
+				}
+			});
+		}
+	}
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.SytaTor;
+using Devart.SytaTor.DbObjects;
+using Devart.SytaTor.SqlSearch;
+using Devart.SytaTor.UI;
+using SytaTor.Tests.Data;
+using SytaTor.Tests.FindInvalidObjects;
+using Xunit;
+
+namespace SytaTor.Tests.SqlSearch
+{
+	/// <summary>
+	/// SQL Search (026, 032) in the GUI host (run under xvfb-run): the SQL Search window searching
+	/// two databases of the SQL Server stand-in (Data/sqlsearch.standin).
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class SqlSearchJobTests
+	{
+		private static readonly Guid SqlSearchWindowId = new Guid("B40D5583-8019-491C-B9F3-C558019EA512");
+
+		private static IDataConnectionSupport Connect(string dataFile)
+		{
+			IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop")).ConnectionSupport;
+			connection.Open();
+			return connection;
+		}
+
+		[Fact]
+		public void OrdersIsFoundInBothDatabases()
+		{
+			string dataFile = StandInFiles.Copy("sqlsearch.standin");
+			List<string> rows = new List<string>();
+			List<int> images = new List<int>();
+			string status = null;
+			IDbObject navigated = null;
+
+			EditionGuiHost.Run(mainWindow =>
+			{
+				ServiceManager.Windows.FindToolWindow(SqlSearchWindowId).Show();
+				Application.DoEvents();
+				SqlSearchToolWindow window = EditionGuiHost.Descendants(mainWindow).OfType<SqlSearchToolWindow>().Single();
+				window.Connection = Connect(dataFile);
+				window.SelectDatabases(new[] { "Shop", "Shop2" });
+				window.SearchText = "Orders";
+				Task search = window.SearchAsync();
+				while (!search.IsCompleted)
+				{
+					Application.DoEvents();
+					Thread.Sleep(10);
+				}
+				search.GetAwaiter().GetResult();
+
+				for (int row = 0; row < window.ResultsView.RowCount; row++)
+				{
+					ImagedValue name = (ImagedValue)window.ResultsView.GetRowCellValue(row, "Name");
+					rows.Add(window.ResultsView.GetRowCellValue(row, "Database") + " " + window.ResultsView.GetRowCellValue(row, "Schema") + "." + name.Value + " (" + window.ResultsView.GetRowCellValue(row, "DisplayObjectType") + ")");
+					images.Add(name.ImageID);
+				}
+				status = window.StatusText;
+			});
+
+			Assert.Equal(new[]
+			{
+				"Shop dbo.Orders (Tables and Views)",
+				"Shop dbo.vOrders (Tables and Views)",
+				"Shop2 dbo.Orders (Tables and Views)",
+				"Shop2 dbo.vOrders (Tables and Views)"
+			}, rows);
+			Assert.Equal(new[] { SytaTorUtils.GetImageByType("Table"), SytaTorUtils.GetImageByType("View"), SytaTorUtils.GetImageByType("Table"), SytaTorUtils.GetImageByType("View") }, images);
+			Assert.Equal("4 object(s) found.", status);
+			// The catalog was read once per database.
+			Assert.Equal(2, StandInFiles.ReadLog(dataFile).Count(c => c.Contains("FROM sys.objects sysobj")));
+		}
+	}
+}

@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using VaultClientNetLib;
+using VaultLib;
+using VaultServer.StandIn;
+using Xunit;
+
+namespace SytaTor.Tests.Vault
+{
+	/// <summary>
+	/// Administration through the admin service of the Vault server stand-in (job 13).
+	/// </summary>
+	public class VaultAdminTests : IDisposable
+	{
+		private readonly string _dir;
+		private readonly VaultServerStandIn _server;
+
+		public VaultAdminTests()
+		{
+			_dir = Path.Combine(Path.GetTempPath(), "vaultadmin_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(_dir, "repo"));
+			File.WriteAllText(Path.Combine(_dir, "users.txt"), "admin:secret\n");
+			_server = new VaultServerStandIn(_dir);
+		}
+
+		public void Dispose()
+		{
+			_server.Dispose();
+			try { Directory.Delete(_dir, true); } catch { }
+		}
+
+		[Fact]
+		public void Admin_UsersGroupsRepositoriesRightsOptions()
+		{
+			VaultConnection conn = new VaultConnection();
+			conn.InitService(AccessLevelType.Admin);
+			Assert.Equal(0, conn.Login(_server.UrlBase, "admin", "secret"));
+
+			VaultUser newUser = new VaultUser();
+			newUser.Login = "jane";
+			newUser.Password = "pw";
+			Assert.True(conn.AddUser(ref newUser));
+			VaultUser[] users = null;
+			conn.ListUsers(ref users);
+			VaultGroup[] groups = null;
+			conn.ListGroups(ref groups);
+			conn.AddRepository("Second", true);
+			conn.AddRights(new[] { new VaultFolderRightsItem(1, 2, 0, 3, "$/docs") });
+			VaultServerOptions options = null;
+			conn.ListServerOptions(ref options);
+
+			Assert.Equal(new[] { "admin", "jane" }, Array.ConvertAll(users, u => u.Login));
+			Assert.Equal(new[] { "admin", "jane" }, Assert.Single(groups).Members);
+			Assert.Equal(_dir, options.WorkingDirectory);
+			string log = File.ReadAllText(_server.LogPath);
+			Assert.Contains("VaultAdminService.AddUser admin", log);
+			Assert.Contains("add repository Second security True", log);
+			Assert.Contains("add rights $/docs user 2 group 0 rights 3", log);
+			Assert.Contains("VaultAdminService.ListServerOptions admin", log);
+		}
+	}
+}

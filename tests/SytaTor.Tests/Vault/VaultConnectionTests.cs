@@ -1,0 +1,202 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Web.Services.Protocols;
+using VaultClientNetLib;
+using VaultLib;
+using VaultServer.StandIn;
+using Xunit;
+
+namespace SytaTor.Tests.Vault
+{
+	/// <summary>
+	/// The Vault client connection against the Vault server stand-in, started here on the port of
+	/// its setting (a free port when unset) and stopped after each test (jobs 7, 8 and 9).
+	/// </summary>
+	public class VaultConnectionTests : IDisposable
+	{
+		private readonly string _dir;
+		private readonly VaultServerStandIn _server;
+
+		public VaultConnectionTests()
+		{
+			_dir = Path.Combine(Path.GetTempPath(), "vaultserver_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(_dir, "repo"));
+			File.WriteAllText(Path.Combine(_dir, "users.txt"), "admin:secret\n");
+			File.WriteAllText(Path.Combine(_dir, "repo", "a.txt"), "alpha\nbeta\n");
+			_server = new VaultServerStandIn(_dir);
+		}
+
+		public void Dispose()
+		{
+			_server.Dispose();
+			try { Directory.Delete(_dir, true); } catch { }
+		}
+
+		private VaultConnection Connect(AccessLevelType level)
+		{
+			VaultConnection conn = new VaultConnection();
+			conn.InitService(level);
+			Assert.Equal(0, conn.Login(_server.UrlBase, "admin", "secret"));
+			return conn;
+		}
+
+		private string[] Log()
+		{
+			return File.ReadAllLines(_server.LogPath);
+		}
+
+		[Fact]
+		public void Login_ThenSessionCalls_ThenLogout()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			Assert.True(conn.Connected);
+			Assert.Equal(110, conn.ServiceVersion);
+
+			conn.ValidateSession();
+			conn.Ping();
+			conn.Logout();
+
+			Assert.False(conn.Connected);
+			Assert.Equal(new[] { "VaultService.ValidateServiceVersions", "VaultService.GetPublicKey", "VaultService.Login admin", "VaultService.ValidateSession admin", "VaultService.Ping admin", "VaultService.Logout admin" }, Log());
+		}
+
+		[Fact]
+		public void Login_WrongPassword_GivesTheServersError()
+		{
+			VaultConnection conn = new VaultConnection();
+			conn.InitService(AccessLevelType.Client);
+
+			SoapException e = Assert.Throws<SoapException>(() => conn.Login(_server.UrlBase, "admin", "wrong"));
+
+			Assert.Equal(1101, VaultConnection.GetSoapExceptionStatusCodeInt(e));
+			Assert.False(conn.Connected);
+		}
+
+		[Fact]
+		public void Browse_RepositoriesAndTree()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+
+			VaultRepositoryInfo[] reps = null;
+			conn.GetRepositories(ref reps);
+			VaultRepositoryInfo rep;
+			Assert.Equal(0, conn.GetRepositoryInfo(1, true, out rep));
+			long rev = 0;
+			VaultDateTime latest = VaultDate.EmptyDate();
+			VaultRepositoryDelta rd = null;
+			conn.GetRepositoryStructure(1, 0, -1, ref rev, VaultDate.EmptyDate(), ref latest, ref rd);
+
+			Assert.Equal("Default", Assert.Single(reps).RepName);
+			Assert.Equal(1, rep.RepID);
+			Assert.Equal("$", rd.Root.Name);
+			Assert.Equal("a.txt", Assert.Single(rd.Root.Files).Name);
+			Assert.Equal(new FileCRC32().GetCRC(File.ReadAllBytes(Path.Combine(_dir, "repo", "a.txt"))), rd.Root.Files[0].FileCRC);
+		}
+
+		[Fact]
+		public void Get_DownloadsTheServedFile()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			byte[] served = File.ReadAllBytes(Path.Combine(_dir, "repo", "a.txt"));
+
+			VaultRequestGetFile[] requests = { new VaultRequestGetFile("$/a.txt", 0, 0) };
+			string downloadId = null;
+			conn.BeginDownloadFiles(1, ref requests, ref downloadId);
+			string local = Path.Combine(_dir, "got.txt");
+			long read = 0;
+			conn.DownloadFile(downloadId, requests[0], ref local, served.Length, ref read, null);
+
+			MemoryStream streamed = new MemoryStream();
+			string token;
+			uint crc;
+			long read2 = 0;
+			using (HttpWebResponse resp = conn.GetDownloadFileStream(downloadId, true))
+			using (Stream s = resp.GetResponseStream())
+			{
+				Assert.True(conn.ReadDownloadFileFromStream(s, streamed, out token, served.Length, ref read2, null, true, out crc));
+			}
+			conn.EndDownloadFiles(downloadId);
+
+			Assert.Equal(served, File.ReadAllBytes(local));
+			Assert.Equal(served, streamed.ToArray());
+			Assert.Equal(requests[0].Response.FileToken, token);
+			Assert.Equal(new FileCRC32().GetCRC(served), crc);
+		}
+		[Fact]
+		public void CheckOut_IsListed_ThenUndoDropsIt()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+
+			VaultRequestCheckOut[] co = { new VaultRequestCheckOut("$/a.txt", "editing") };
+			conn.CheckOut(1, ref co);
+			long rev = 0;
+			VaultDateTime last = VaultDate.EmptyDate();
+			bool complete;
+			VaultCheckOutItem[] items;
+			VaultCheckOutRelease[] released;
+			conn.GetCheckOutListChanges(1, ref rev, ref last, out complete, out items, out released);
+
+			Assert.Equal(0, co[0].Response.Status);
+			VaultCheckOutItem item = Assert.Single(items);
+			Assert.Equal("$/a.txt", item.ItemPath);
+			Assert.Equal("admin", item.UserLogin);
+
+			VaultRequestUndoCheckOut[] undo = { new VaultRequestUndoCheckOut("$/a.txt") };
+			conn.UndoCheckOut(1, ref undo);
+			conn.GetCheckOutListChanges(1, ref rev, ref last, out complete, out items, out released);
+
+			Assert.Empty(items);
+			Assert.Equal("$/a.txt", Assert.Single(released).ItemPath);
+		}
+
+		[Fact]
+		public void AdminUndoCheckOut_ReleasesAnotherUsersCheckOut()
+		{
+			VaultConnection user = Connect(AccessLevelType.Client);
+			VaultRequestCheckOut[] co = { new VaultRequestCheckOut("$/a.txt", "editing") };
+			user.CheckOut(1, ref co);
+
+			VaultConnection admin = Connect(AccessLevelType.Admin);
+			VaultRequestUndoCheckOut[] undo = { new VaultRequestUndoCheckOut("$/a.txt") };
+			admin.AdminUndoCheckOut(1, ref undo);
+
+			Assert.Equal(0, undo[0].Response.Status);
+			Assert.Contains("VaultAdminService.UndoCheckOut admin", Log());
+		}
+
+		[Fact]
+		public void CheckIn_MakesANewRevision_ThatGetReturns()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			byte[] newText = System.Text.Encoding.UTF8.GetBytes("alpha\nBETA\n");
+
+			VaultRequestItem[] items = { new VaultRequestItem("$/a.txt", VaultRequestItem.CheckIn) };
+			string txId = null;
+			conn.BeginTx(1, ref items, ref txId, "change b");
+			HttpWebRequest post = conn.UploadFile(txId, items[0].Response.FileToken);
+			post.ContentLength = newText.Length;
+			using (Stream s = post.GetRequestStream())
+			{
+				s.Write(newText, 0, newText.Length);
+			}
+			post.GetResponse().Close();
+			long newRevision = 0;
+			VaultResponseItem[] responses = null;
+			VaultDateTime begin = VaultDate.EmptyDate();
+			conn.EndTx(txId, ref newRevision, ref responses, 0, ref begin);
+
+			Assert.Equal(2, newRevision);
+			Assert.Equal(0, Assert.Single(responses).Status);
+
+			VaultRequestGetFile[] get = { new VaultRequestGetFile("$/a.txt", 0, 0) };
+			string downloadId = null;
+			conn.BeginDownloadFiles(1, ref get, ref downloadId);
+			string local = Path.Combine(_dir, "after.txt");
+			long read = 0;
+			conn.DownloadFile(downloadId, get[0], ref local, newText.Length, ref read, null);
+			conn.EndDownloadFiles(downloadId);
+			Assert.Equal(newText, File.ReadAllBytes(local));
+		}
+	}
+}
