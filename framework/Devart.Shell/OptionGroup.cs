@@ -10,11 +10,14 @@ namespace Devart.Shell
 	/// Base of the option groups: every public instance field or property that a derived class
 	/// declares is an option, named by its member name. A new group holds the [DefaultValue] of
 	/// each option; ChangeDefaultValue replaces a default, and SetDefaults applies the defaults.
+	/// A derived class may also add options by name at run time (AddOption), which then behave
+	/// like the declared ones.
 	/// </summary>
 	public abstract class OptionGroup : IOptionGroup, ICloneable
 	{
 		private readonly Dictionary<string, MemberInfo> options = new Dictionary<string, MemberInfo>(StringComparer.Ordinal);
 		private readonly Dictionary<string, object> defaults = new Dictionary<string, object>(StringComparer.Ordinal);
+		private readonly Dictionary<string, object> addedValues = new Dictionary<string, object>(StringComparer.Ordinal);
 
 		protected OptionGroup()
 		{
@@ -56,12 +59,26 @@ namespace Devart.Shell
 
 		public T GetValue<T>(string name)
 		{
-			return (T)ConvertTo(GetMemberValue(GetOption(name)), typeof(T));
+			return (T)ConvertTo(GetOptionValue(name), typeof(T));
+		}
+
+		/// <summary>
+		/// The option's value; throws for an option the group does not have.
+		/// </summary>
+		public object GetValue(string name)
+		{
+			return GetOptionValue(name);
 		}
 
 		public void SetValue(string name, object value)
 		{
 			MemberInfo member = GetOption(name);
+			if (member == null)
+			{
+				object defaultValue = defaults[name];
+				addedValues[name] = ConvertTo(value, defaultValue != null ? defaultValue.GetType() : typeof(object));
+				return;
+			}
 			object converted = ConvertTo(value, MemberType(member));
 			FieldInfo field = member as FieldInfo;
 			if (field != null)
@@ -72,6 +89,25 @@ namespace Devart.Shell
 			{
 				((PropertyInfo)member).SetValue(this, converted, null);
 			}
+		}
+
+		/// <summary>
+		/// Adds an option that no member declares; defaultValue is its value and its default, and
+		/// its type is the type of the values it takes (object when defaultValue is null).
+		/// </summary>
+		protected void AddOption(string name, object defaultValue)
+		{
+			if (name == null)
+			{
+				throw new ArgumentNullException("name");
+			}
+			if (options.ContainsKey(name))
+			{
+				throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "The option group {0} already has the option \"{1}\".", GetType().Name, name), "name");
+			}
+			options.Add(name, null);
+			defaults[name] = defaultValue;
+			addedValues[name] = defaultValue;
 		}
 
 		/// <summary>
@@ -86,7 +122,7 @@ namespace Devart.Shell
 		/// <summary>
 		/// The default value of the option; null when it has none.
 		/// </summary>
-		public object GetDefaultValue(string name)
+		public virtual object GetDefaultValue(string name)
 		{
 			GetOption(name);
 			object value;
@@ -118,7 +154,7 @@ namespace Devart.Shell
 			{
 				if (target.IsOptionSupported(pair.Key))
 				{
-					target.SetValue(pair.Key, GetMemberValue(pair.Value));
+					target.SetValue(pair.Key, GetOptionValue(pair.Key));
 				}
 			}
 		}
@@ -152,8 +188,13 @@ namespace Devart.Shell
 			return member;
 		}
 
-		private object GetMemberValue(MemberInfo member)
+		private object GetOptionValue(string name)
 		{
+			MemberInfo member = GetOption(name);
+			if (member == null)
+			{
+				return addedValues[name];
+			}
 			FieldInfo field = member as FieldInfo;
 			return field != null ? field.GetValue(this) : ((PropertyInfo)member).GetValue(this, null);
 		}

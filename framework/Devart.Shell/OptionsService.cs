@@ -71,7 +71,7 @@ namespace Devart.Shell
 				Type groupType;
 				if (!groups.TryGetValue(name, out group) && groupTypes.TryGetValue(name, out groupType))
 				{
-					group = (IOptionGroup)Activator.CreateInstance(groupType, true);
+					group = CreateGroup(groupType);
 					OptionGroup optionGroup = group as OptionGroup;
 					if (optionGroup != null)
 					{
@@ -232,6 +232,18 @@ namespace Devart.Shell
 		/// <summary>
 		/// A stored value the group no longer has or cannot take is passed over.
 		/// </summary>
+		/// <summary>
+		/// A group takes the IoC container when its constructor asks for it, else nothing.
+		/// </summary>
+		private static IOptionGroup CreateGroup(Type groupType)
+		{
+			if (groupType.GetConstructor(new[] { typeof(IIocContainer) }) != null)
+			{
+				return (IOptionGroup)Activator.CreateInstance(groupType, ServiceManager.Container);
+			}
+			return (IOptionGroup)Activator.CreateInstance(groupType, true);
+		}
+
 		private void ApplyStoredValues(string name, IOptionGroup group)
 		{
 			Dictionary<string, string> values;

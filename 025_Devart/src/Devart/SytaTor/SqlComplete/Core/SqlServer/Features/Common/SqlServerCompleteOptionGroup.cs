@@ -2,6 +2,7 @@ using System.ComponentModel;
 using Devart.SytaTor.SqlComplete.Core.Features.Common.Options;
 using Devart.SytaTor.SqlComplete.Core.SqlServer;
 using Devart.Shell;
+using Devart.Shell.Common.OptionGroup;
 using Devart.Shell.Integration;
 
 namespace Devart.SytaTor.SqlComplete.Core.SqlServer.Features.Common
