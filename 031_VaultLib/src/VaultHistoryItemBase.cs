@@ -1,11 +1,13 @@
 using System;
+using System.Xml.Serialization;
 
 namespace VaultLib
 {
 	/// <summary>
-	/// Carried between the Vault client and server.
+	/// Base of the rows a history query returns.
 	/// </summary>
 	[Serializable]
+	[XmlInclude(typeof(VaultHistoryItem))]
 	public class VaultHistoryItemBase
 	{
 		public VaultHistoryItemBase()

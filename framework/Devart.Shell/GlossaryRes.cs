@@ -20,5 +20,7 @@ namespace Devart.Shell
 		public static string IgnoreButton { get { return "Ignore"; } }
 
 		public static string Design { get { return "Design"; } }
+
+		public static string Columns { get { return "Columns"; } }
 	}
 }

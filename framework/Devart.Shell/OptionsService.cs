@@ -239,7 +239,7 @@ namespace Devart.Shell
 		{
 			if (groupType.GetConstructor(new[] { typeof(IIocContainer) }) != null)
 			{
-				return (IOptionGroup)Activator.CreateInstance(groupType, ServiceManager.Container);
+				return (IOptionGroup)Activator.CreateInstance(groupType, new object[] { ServiceManager.Container });
 			}
 			return (IOptionGroup)Activator.CreateInstance(groupType, true);
 		}

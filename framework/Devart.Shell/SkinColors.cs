@@ -21,6 +21,12 @@ namespace Devart.Shell
 		Gray,
 		Red,
 		Blue,
+		cOperationCostExtremelyLow,
+		cOperationCostLow,
+		cOperationCostMedium,
+		cOperationCostHigh,
+		cOperationCostExtremelyHigh,
+		cQpHighlight,
 
 		/// <summary>
 		/// Every skin colour: an image drawn in all of them.

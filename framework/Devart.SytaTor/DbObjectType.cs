@@ -29,6 +29,9 @@ namespace Devart.SytaTor
 		/// A type name that names no known type (what the Copilot's converter answers for it).
 		/// </summary>
 		public static readonly DbObjectType Unknown = new DbObjectType("Unknown");
+		public static readonly DbObjectType FileGroup = new DbObjectType("FileGroup");
+		public static readonly DbObjectType PartitionScheme = new DbObjectType("PartitionScheme");
+		public static readonly DbObjectType User = new DbObjectType("User");
 
 		private readonly long mask;
 		private readonly string name;

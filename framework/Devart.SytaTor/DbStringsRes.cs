@@ -20,5 +20,7 @@ namespace Devart.SytaTor
 		public static string ObjectsNumber { get { return "Number of objects"; } }
 
 		public static string ConfirmDeleteObjects { get { return "Are you sure you want to delete the selected objects?"; } }
+
+		public static string AbortWizard { get { return "Are you sure you want to cancel the wizard?"; } }
 	}
 }

@@ -63,6 +63,16 @@ namespace Devart.SytaTor
 
 		void Open();
 
+		/// <summary>
+		/// Opens the connection on a worker thread; the task ends when it is open or failed.
+		/// </summary>
+		System.Threading.Tasks.Task OpenAsync();
+
+		/// <summary>
+		/// True while an OpenAsync is running.
+		/// </summary>
+		bool IsBusy { get; }
+
 		void Close();
 
 		/// <summary>

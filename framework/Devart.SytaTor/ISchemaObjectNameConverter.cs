@@ -18,6 +18,11 @@ namespace Devart.SytaTor
 		string Build(params string[] parts);
 
 		/// <summary>
+		/// Joins the parts that the format takes, with dots.
+		/// </summary>
+		string Build(SchemaObjectNameFormat format, params string[] parts);
+
+		/// <summary>
 		/// The name of the parts in the given format, each part validated with the options and
 		/// quoted with the given quotes.
 		/// </summary>

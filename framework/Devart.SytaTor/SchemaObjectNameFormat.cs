@@ -13,6 +13,11 @@ namespace Devart.SytaTor
 		/// <summary>
 		/// Every part given, joined with dots (schema.name, database.schema.name).
 		/// </summary>
-		Qualified
+		Qualified,
+
+		/// <summary>
+		/// The schema and the name (the last two parts), each in brackets.
+		/// </summary>
+		SchemaAndName
 	}
 }

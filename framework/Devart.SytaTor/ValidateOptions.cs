@@ -41,6 +41,10 @@ namespace Devart.SytaTor
 		/// <summary>
 		/// A run of white space inside the name becomes one space.
 		/// </summary>
-		TrimRepeatingCharacters = 128
+		TrimRepeatingCharacters = 128,
+		/// <summary>
+		/// The name is put in brackets whatever it holds.
+		/// </summary>
+		WithBrackets = 256
 	}
 }

@@ -56,6 +56,11 @@ namespace VaultServer.StandIn
 		private readonly List<KeyValuePair<long, string>> _releases = new List<KeyValuePair<long, string>>();
 		private readonly Dictionary<string, Transaction> _transactions = new Dictionary<string, Transaction>();
 		private readonly List<MantisItem> _workItems = new List<MantisItem>();
+		private readonly List<VaultHistoryItem> _history = new List<VaultHistoryItem>();
+		private readonly Dictionary<string, List<VaultHistoryItem>> _historyQueries = new Dictionary<string, List<VaultHistoryItem>>();
+		private readonly List<VaultLabelItem> _labels = new List<VaultLabelItem>();
+		private readonly List<string> _cloaked = new List<string>();
+		private readonly List<Transaction> _shelvesets = new List<Transaction>();
 		private readonly Dictionary<string, byte[]> _attachments = new Dictionary<string, byte[]>();
 		private static readonly string[] _statusNames = { "Open", "In Progress", "Closed" };
 
@@ -619,6 +624,153 @@ namespace VaultServer.StandIn
 					call.Result("vOptions", o);
 					return;
 				}
+				case "BeginHistoryQuery":
+				{
+					VaultHistoryQueryRequest q = call.Arg<VaultHistoryQueryRequest>("reqHQ") ?? new VaultHistoryQueryRequest();
+					int limit = call.Arg<int>("nRowLimit");
+					List<VaultHistoryItem> rows = new List<VaultHistoryItem>();
+					lock (_lock)
+					{
+						for (int i = _history.Count - 1; i >= 0; i--)
+						{
+							VaultHistoryItem h = _history[i];
+							if ((q.TopName == "$" || h.ItemPath == q.TopName || h.ItemPath.StartsWith(q.TopName + "/")) && (limit <= 0 || rows.Count < limit))
+							{
+								rows.Add(h);
+							}
+						}
+						string token = Guid.NewGuid().ToString("N");
+						_historyQueries[token] = rows;
+						call.Result("BeginHistoryQueryResult", 0);
+						call.Result("nRowsRetrieved", rows.Count);
+						call.Result("strQryToken", token);
+					}
+					return;
+				}
+				case "GetHistoryQueryItems":
+				{
+					string token = call.Arg<string>("strQryToken") ?? string.Empty;
+					int start = call.Arg<int>("nStart");
+					int end = call.Arg<int>("nEnd");
+					List<VaultHistoryItem> rows;
+					lock (_lock)
+					{
+						if (!_historyQueries.TryGetValue(token, out rows))
+						{
+							throw new Fault(1220, "FailInvalidQueryToken");
+						}
+					}
+					List<VaultHistoryItem> page = new List<VaultHistoryItem>();
+					for (int i = Math.Max(0, start); i <= end && i < rows.Count; i++)
+					{
+						page.Add(rows[i]);
+					}
+					call.Result("GetHistoryQueryItemsResult", 0);
+					call.Result("vhiItems", page.ToArray());
+					return;
+				}
+				case "EndHistoryQuery":
+					lock (_lock)
+					{
+						_historyQueries.Remove(call.Arg<string>("strQryToken") ?? string.Empty);
+					}
+					call.Result("EndHistoryQueryResult", 0);
+					return;
+				case "AddLabel":
+				{
+					VaultLabelItem label = call.Arg<VaultLabelItem>("vLabel");
+					lock (_lock)
+					{
+						foreach (VaultLabelItem existing in _labels)
+						{
+							if (existing.Label == label.Label && existing.ItemPath == label.ItemPath)
+							{
+								throw new Fault(1230, "FailLabelExists");
+							}
+						}
+						_labels.Add(label);
+						label.SetLabelResult(_labels.Count);
+					}
+					Log("  label " + label.ItemPath + " " + label.Label);
+					call.Result("AddLabelResult", 0);
+					call.Result("vLabel", label);
+					return;
+				}
+				case "CloakObject":
+				{
+					string path = call.Arg<string>("ItemPath");
+					lock (_lock)
+					{
+						if (!_cloaked.Contains(path))
+						{
+							_cloaked.Add(path);
+						}
+					}
+					Log("  cloak " + path);
+					call.Result("CloakObjectResult", 0);
+					return;
+				}
+				case "ListCloakedObjects":
+				{
+					List<string[]> pairs = new List<string[]>();
+					lock (_lock)
+					{
+						foreach (string path in _cloaked)
+						{
+							pairs.Add(new string[] { path, Math.Abs(path.GetHashCode()).ToString() });
+						}
+					}
+					call.Result("ListCloakedObjectsResult", 0);
+					call.Result("CloakedObjectsArray", pairs.ToArray());
+					return;
+				}
+				case "BeginSaveShelveSet":
+				{
+					ShelvesetDetails ss = call.Arg<ShelvesetDetails>("ss") ?? new ShelvesetDetails();
+					Transaction tx = new Transaction();
+					tx.User = user;
+					tx.Comment = ss.Name;
+					tx.Begin = DateTime.Now;
+					tx.Items = new VaultRequestItem[ss.ItemPaths.Length];
+					for (int i = 0; i < ss.ItemPaths.Length; i++)
+					{
+						DiskPath(ss.ItemPaths[i]);
+						tx.Items[i] = new VaultRequestItem(ss.ItemPaths[i], VaultRequestItem.CheckIn);
+						tx.Items[i].Response = new VaultResponseItem();
+						tx.Items[i].Response.FileToken = i.ToString();
+					}
+					string id = Guid.NewGuid().ToString("N");
+					lock (_lock)
+					{
+						_transactions[id] = tx;
+					}
+					Log("  begin shelve " + ss.Name + " " + ss.ItemPaths.Length + " item(s)");
+					call.Result("BeginSaveShelveSetResult", 0);
+					call.Result("strShelveID", id);
+					return;
+				}
+				case "EndSaveShelveSet":
+				{
+					string id = call.Arg<string>("strShelveID") ?? string.Empty;
+					Transaction tx;
+					lock (_lock)
+					{
+						if (!_transactions.TryGetValue(id, out tx))
+						{
+							throw new Fault(1210, "FailInvalidTransaction");
+						}
+						_transactions.Remove(id);
+						_shelvesets.Add(tx);
+						foreach (VaultRequestItem item in tx.Items)
+						{
+							byte[] data;
+							Log("  shelved " + item.ItemPath + " " + (tx.Uploads.TryGetValue(item.Response.FileToken, out data) ? data.Length + " bytes" : "no file"));
+						}
+					}
+					call.Result("EndSaveShelveSetResult", 0);
+					call.Result("ssid", (long)_shelvesets.Count);
+					return;
+				}
 				case "GetLoggedInUserID":
 					call.Result("GetLoggedInUserIDResult", 1);
 					return;
@@ -1023,6 +1175,14 @@ namespace VaultServer.StandIn
 					else
 					{
 						File.WriteAllBytes(DiskPath(item.ItemPath), data);
+						VaultHistoryItem h = new VaultHistoryItem();
+						h.ItemPath = item.ItemPath;
+						h.Version = _revision + 1;
+						h.TxID = _revision + 1;
+						h.UserLogin = user;
+						h.Comment = tx.Comment;
+						h.TxDate = new VaultDateTime(DateTime.Now);
+						_history.Add(h);
 						if (_checkOuts.ContainsKey(item.ItemPath))
 						{
 							Release(item.ItemPath);

@@ -173,7 +173,7 @@ using Devart.SytaTor.SqlServer.Trace;
 				// Profile events - do uncheck all and check the events corresponding to the new template.
 
 				UncheckAll();
-				foreach (var action in ((ProfilerTemplate)presenter.Properties.tsYw()).Session.Actions)
+				foreach (var action in ((ProfilerTemplate)presenter.Properties.GetTemplate()).Session.Actions)
 				{
 					var myEvent = FindAction(action);
 					if (myEvent != null)
@@ -184,7 +184,7 @@ using Devart.SytaTor.SqlServer.Trace;
 			{
 				// Trace events - uncheck all and check the events of the current template, if there is one.
 
-				var template = presenter.Properties.JsYZ();
+				var template = presenter.Properties.GetSessionTemplate();
 				// With no current template the existing checks are kept unchanged.
 				if (template != null)
 				{
@@ -203,7 +203,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		{
 			// A cancelled load or a true Hsdv result returns before EndWait, so the wait state is
 			// left as it is.
-			if (e.Cancelled || presenter.Hsdv())
+			if (e.Cancelled || presenter.IsClosing)
 				return;
 
 			ActionsView.EndWait();
@@ -249,7 +249,7 @@ using Devart.SytaTor.SqlServer.Trace;
 
 			// No report is built when there is no template or when Fs3j returns 1; the null
 			// builder then skips every warning through the ?. calls.
-			StringBuilder sb = presenter.Properties.tsYw() == null || presenter.Properties.tsYw().Fs3j() == 1 ? null : new StringBuilder();
+			StringBuilder sb = presenter.Properties.GetTemplate() == null || presenter.Properties.GetTemplate().GetServerVersion() == 1 ? null : new StringBuilder();
 			// Restores checked state.
 			foreach (MyAction action in checkedActions)
 			{
@@ -258,7 +258,7 @@ using Devart.SytaTor.SqlServer.Trace;
 				var checkedAction = Actions.FirstOrDefault(v => v.MatchesAction((EventAction)action));
 				if (checkedAction == null)
 				{
-					sb?.AppendLine("The " + ((EventAction)action).jsCS() + " action not found.");
+					sb?.AppendLine("The " + ((EventAction)action).GetFullName() + " action not found.");
 					continue;
 				}
 

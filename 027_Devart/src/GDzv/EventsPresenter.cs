@@ -13,13 +13,14 @@ using Devart.Shell.Wizards;
 namespace GDzv
 {
 using Devart.SytaTor.SqlServer.Trace;
+using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
     sealed class EventsPresenter : INotifyPropertyChanged
     {
         readonly TraceModel presenter;
         IDataConnectionSupport connectionSupport;
         readonly BackgroundWorker worker;
         bool showOnlyCheckedEvents;
-        EventGroup eventGroup;
+        MobileProfilerTemplate eventGroup;
         bool dataObtained;
         PropertyChangedEventHandler propertyChanged;
         IWizardActionPage loadingPage;
@@ -69,7 +70,7 @@ using Devart.SytaTor.SqlServer.Trace;
         {
             // The catalog page is usable only after a successful load that produced at least one
             // event, and only while the wizard still uses the connection that load was made with.
-            return this.dataObtained && this.Events.Count > 0 && (this.presenter.GetConnectionSupport() == this.connectionSupport);
+            return this.dataObtained && this.Events.Count > 0 && (this.presenter.Connection == this.connectionSupport);
         }
         public bool ShowOnlyCheckedEvents
         {
@@ -96,9 +97,9 @@ using Devart.SytaTor.SqlServer.Trace;
         {
             // A changed connection means the loaded list belongs to another server, so the event
             // group is refreshed and a reload is forced even if the current list looks complete.
-            if (this.presenter.GetConnectionSupport() != this.connectionSupport)
+            if (this.presenter.Connection != this.connectionSupport)
             {
-                this.eventGroup = this.presenter.GetProfilerGroup().GetItem();
+                this.eventGroup = this.presenter.SessionTemplate?.GetMobileProfilerTemplate();
                 return true;
             }
             return !this.IsCatalogPageEnabled();
@@ -108,7 +109,7 @@ using Devart.SytaTor.SqlServer.Trace;
         {
             // Refresh is offered only once the Events page is completed, and then while a load
             // runs or some event is ticked.
-            return this.presenter.GetWizard().IsPageCompleted("Events") && (this.worker.IsBusy || this.AreChecked());
+            return this.presenter.Engine.HasPageView("Events") && (this.worker.IsBusy || this.AreChecked());
         }
 
         public void RefreshEvents()
@@ -121,7 +122,7 @@ using Devart.SytaTor.SqlServer.Trace;
                     // worker_RunWorkerCompleted; a request made while a load is running is
                     // dropped.
                     this.GetBrowser().BeginWait();
-                    this.presenter.SetCatalogPageEnabled(false);
+                    this.presenter.SetNextEnabled(false);
                     this.worker.RunWorkerAsync();
                 }
             }
@@ -135,10 +136,10 @@ using Devart.SytaTor.SqlServer.Trace;
         {
             // Ticks are restored only for sessions opened from a file; events in the file that are
             // not on the server are skipped silently.
-            if (this.presenter.IsTraceFromFile())
+            if (this.presenter.SessionTemplate != null)
             {
                 this.ClearCheckedEvents();
-                foreach (XmlEvent xmlEvent in ((ProfilerTemplate)this.presenter.GetProfilerGroup().GetItem()).Session.Events)
+                foreach (XmlEvent xmlEvent in ((ProfilerTemplate)this.presenter.SessionTemplate?.GetMobileProfilerTemplate()).Session.Events)
                 {
                     EventsListItem item = this.FindEvent(xmlEvent);
                     if (item != null)
@@ -172,11 +173,11 @@ using Devart.SytaTor.SqlServer.Trace;
         {
             if (this.AreChecked())
             {
-                this.presenter.SetCatalogPageEnabled(true);
+                this.presenter.SetNextEnabled(true);
             }
             else
             {
-                this.presenter.SetCatalogPageEnabled(false);
+                this.presenter.SetNextEnabled(false);
             }
         }
 
@@ -211,7 +212,7 @@ using Devart.SytaTor.SqlServer.Trace;
         {
             // A cancelled run or a closing wizard skips all UI updates, leaving the wait state and
             // data flag untouched.
-            if (e.Cancelled || this.presenter.IsDisposing())
+            if (e.Cancelled || this.presenter.IsClosing)
             {
                 return;
             }
@@ -219,14 +220,14 @@ using Devart.SytaTor.SqlServer.Trace;
             if (e.Error == null)
             {
                 this.dataObtained = true;
-                this.presenter.SetCatalogPageEnabled(true);
+                this.presenter.SetNextEnabled(true);
             }
             else
             {
                 this.dataObtained = false;
                 // On failure the list may already be cleared or partly filled, and dataObtained
                 // stays false so the next refresh reloads.
-                this.presenter.HandleException(this.GetBrowser(), e.Error);
+                this.presenter.ShowError(this.GetBrowser(), e.Error);
             }
             this.EventsLoaded();
         }
@@ -245,13 +246,13 @@ using Devart.SytaTor.SqlServer.Trace;
             var checkedItems = (this.Events.Where(e => e.Checked)).ToArray();
             var list = this.Events;
             list.Clear();
-            foreach (SessionEvent e in gatherer.Dump())
+            foreach (SessionEvent e in gatherer.GetEvents())
             {
-                list.Add(new EventsListItem(e, this.presenter.GetEventFormatter()));
+                list.Add(new EventsListItem(e, this.presenter.Environment));
             }
             // No builder is made when there is no event group or it holds exactly one item, so
             // missing-event warnings are collected only when the group has zero or several items.
-            StringBuilder builder = this.eventGroup == null || this.eventGroup.GetCount() == 1 ? null : new StringBuilder();
+            StringBuilder builder = this.eventGroup == null || this.eventGroup.GetServerVersion() == 1 ? null : new StringBuilder();
             foreach (EventsListItem item in checkedItems)
             {
                 var evt = (SessionEvent)item;
@@ -260,7 +261,7 @@ using Devart.SytaTor.SqlServer.Trace;
                 var foundItem = list.FirstOrDefault(e => e.IsSameEvent(evt));
                 if (foundItem is null)
                 {
-                    builder?.AppendLine("The " + evt.GetSystemName() + " event not found.");
+                    builder?.AppendLine("The " + evt.GetFullName() + " event not found.");
                     continue;
                 }
                 foundItem.Checked = true;
@@ -269,7 +270,7 @@ using Devart.SytaTor.SqlServer.Trace;
             // shown.
             if (builder?.Length > 0)
             {
-                Messages.ShowWarning(((Wizard)this.presenter.GetWizard()).Window, builder.ToString());
+                ServiceManager.Messages.ShowWarning(this.presenter.Engine.Window, builder.ToString());
             }
         }
         void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string name = null)
@@ -279,7 +280,7 @@ using Devart.SytaTor.SqlServer.Trace;
 
         void worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.GetEvents(this.presenter.GetConnectionSupport());
+            this.GetEvents(this.presenter.Connection);
             // Cancellation is reported only after the whole load has run; the load itself never
             // checks the pending flag.
             e.Cancel = ((BackgroundWorker)sender).CancellationPending;

@@ -81,7 +81,7 @@ using Devart.SytaTor.SqlServer.Trace;
       this.GetFilters().Clear();
       // Events without predicates add no rows; every other event turns its predicate list into one
       // row per predicate.
-      foreach (XmlEvent encapsulatedObject in ((ProfilerTemplate) this.presenter.Properties.tsYw()).Session.Events)
+      foreach (XmlEvent encapsulatedObject in ((ProfilerTemplate) this.presenter.Properties.GetTemplate()).Session.Events)
       {
         if (encapsulatedObject.Predicates != null && encapsulatedObject.Predicates.Count > 0)
         {
@@ -213,7 +213,7 @@ using Devart.SytaTor.SqlServer.Trace;
         FilterItem f = this.GetFilters()[index];
         if (f.Event == null)
           this.GetFilters().RemoveAt(index);
-        else if (!object.ReferenceEquals((object) f.Event, (object) EventsListItem.ushh) && list.FindIndex((Predicate<EventsListItem>) (e => e.zsHz(f.Event))) < 0)
+        else if (!object.ReferenceEquals((object) f.Event, (object) EventsListItem.All) && list.FindIndex((Predicate<EventsListItem>) (e => e.IsSameEvent(f.Event))) < 0)
           this.GetFilters().RemoveAt(index);
       }
     }
@@ -224,7 +224,7 @@ using Devart.SytaTor.SqlServer.Trace;
       // The all-events item goes first, and only when at least one event is checked, so with
       // nothing checked there is no choice at all.
       if (list.Count > 0)
-        list.Insert(0, EventsListItem.ushh);
+        list.Insert(0, EventsListItem.All);
       return list;
     }
 
@@ -280,13 +280,13 @@ using Devart.SytaTor.SqlServer.Trace;
       if (!object.ReferenceEquals((object) firstEventFilter, (object) filter))
         return filter.Validate(false, out column, out error);
       // For the all-events item, only the very first row of the whole list counts as first.
-      if (object.ReferenceEquals((object) firstEventFilter.Event, (object) EventsListItem.ushh))
+      if (object.ReferenceEquals((object) firstEventFilter.Event, (object) EventsListItem.All))
         return object.ReferenceEquals((object) model.GetFilters().First<FilterItem>(), (object) filter) ? filter.Validate(true, out column, out error) : filter.Validate(false, out column, out error);
       int filterIndex = model.GetFilters().IndexOf(filter);
       int allEventsIndex = -1;
       for (int index = 0; index < model.GetFilters().Count; ++index)
       {
-        if (object.ReferenceEquals((object) model.GetFilters()[index].Event, (object) EventsListItem.ushh))
+        if (object.ReferenceEquals((object) model.GetFilters()[index].Event, (object) EventsListItem.All))
         {
           allEventsIndex = index;
           break;
@@ -310,11 +310,11 @@ using Devart.SytaTor.SqlServer.Trace;
       // Both lists are cleared and refilled in name order, so the old items go away and rows need
       // RebindFilters afterwards.
       sourceList.Clear();
-      foreach (PredicateSource isVe in (IEnumerable<PredicateSource>) ((IEnumerable<PredicateSource>) loader.cso1()).OrderBy<PredicateSource, string>((Func<PredicateSource, string>) (p => p.Name)))
+      foreach (PredicateSource isVe in (IEnumerable<PredicateSource>) ((IEnumerable<PredicateSource>) loader.GetPredicateSources()).OrderBy<PredicateSource, string>((Func<PredicateSource, string>) (p => p.Name)))
         sourceList.Add(new FilterSourceItem(isVe, this.presenter.Environment));
       IList<FilterComparatorItem> comparatorList = this.GetComparators();
       comparatorList.Clear();
-      foreach (PredicateComparator ssVm in (IEnumerable<PredicateComparator>) ((IEnumerable<PredicateComparator>) loader.Fsoj()).OrderBy<PredicateComparator, string>((Func<PredicateComparator, string>) (c => c.Name)))
+      foreach (PredicateComparator ssVm in (IEnumerable<PredicateComparator>) ((IEnumerable<PredicateComparator>) loader.GetPredicateCompares()).OrderBy<PredicateComparator, string>((Func<PredicateComparator, string>) (c => c.Name)))
         comparatorList.Add(new FilterComparatorItem(ssVm, this.presenter.Environment));
       this.LoadColumns(loader);
     }
@@ -362,7 +362,7 @@ using Devart.SytaTor.SqlServer.Trace;
           }
           else
           {
-            int eventIndex = list.FindIndex((Predicate<EventsListItem>) (e => e.zsHz(filter.Event)));
+            int eventIndex = list.FindIndex((Predicate<EventsListItem>) (e => e.IsSameEvent(filter.Event)));
             if (eventIndex < 0)
             {
               this.GetFilters().RemoveAt(index);
@@ -412,7 +412,7 @@ using Devart.SytaTor.SqlServer.Trace;
     {
       // A cancelled run, or one the presenter reports through Hsdv, leaves the view alone and does
       // not call EndWait.
-      if (e.Cancelled || this.presenter.Hsdv())
+      if (e.Cancelled || this.presenter.IsClosing)
         return;
       this.GetView().EndWait();
       if (e.Error == null)
@@ -433,7 +433,7 @@ using Devart.SytaTor.SqlServer.Trace;
 
     private void OnColumnsWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
     {
-      if (e.Cancelled || this.presenter.Hsdv())
+      if (e.Cancelled || this.presenter.IsClosing)
         return;
       this.GetView().EndWait();
       if (e.Error == null)

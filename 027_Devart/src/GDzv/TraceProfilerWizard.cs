@@ -28,7 +28,7 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
             // The presenter must exist before the pages are registered, because each page reads it
             // from the wizard when it is constructed.
             Presenter = new TraceModel(this, args);
-            Presenter.Properties.esYk(ss);
+            Presenter.Properties.SetConnection(ss);
             // The remembered file name lets the General page tell whether the user has since
             // changed the trace file.
             if (args != null && args.IsSaveDataToFile())
@@ -99,6 +99,14 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
             return null;
         }
 
+        /// <summary>
+        /// Lets the model enable or disable the wizard's buttons.
+        /// </summary>
+        internal new void SetButtonsState(WizardButtons buttons, bool enabled)
+        {
+            base.SetButtonsState(buttons, enabled);
+        }
+
         internal bool HasPageView(string pageId)
         {
             WizardPage page = GetPage(pageId);
@@ -135,7 +143,7 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
 
         protected override bool IsWizardValid()
         {
-            if (Presenter.Ksdj() || Presenter.xsdf())
+            if (Presenter.IsConnectionBusy || Presenter.IsBusy)
             {
                 Presenter.TraceIsRunning = true;
                 return false;
@@ -163,7 +171,7 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
         protected override bool PreExecute()
         {
             TraceModel asd = Presenter;
-            if (asd.Ksdj() || asd.xsdf())
+            if (asd.IsConnectionBusy || asd.IsBusy)
             {
                 return false;
             }
@@ -174,8 +182,8 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
             }
             // These two calls run before the filter check, so AreFiltersValid is evaluated against the state
             // they leave behind.
-            asd.Filters.lshI();
-            asd.Columns.SsMe();
+            asd.Filters.Cancel();
+            asd.Columns.CancelLoading();
             if (Presenter.Filters.AreFiltersValid())
             {
                 return true;
@@ -216,11 +224,11 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
 
         protected override void RegisterPages()
         {
-            RegisterPage(typeof(TraceWizardPage<GeneralView>), "General", SqlTraceSR.ProfilerGeneralPageCaption, SqlTraceSR.ProfilerGeneralPageDescription, HelpKeywords.kslC);
-            RegisterPage(typeof(TraceWizardPage<EventsView>), "Events", SqlTraceSR.ProfilerEventsPageCaption, SqlTraceSR.ProfilerEventsPageDescription, HelpKeywords.aslQ);
-            RegisterPage(typeof(TraceWizardPage<ActionsView>), "Actions", SqlTraceSR.ProfilerActionsPageCaption, SqlTraceSR.ProfilerActionsPageDescription, HelpKeywords.qsl0);
-            RegisterPage(typeof(TraceWizardPage<FiltersView>), "Filters", SqlTraceSR.ProfilerFiltersPageCaption, SqlTraceSR.ProfilerFiltersPageDescription, HelpKeywords.Lslm);
-            RegisterPage(typeof(TraceWizardPage<ColumnsView>), "Columns", SqlTraceSR.ProfilerColumnsPageCaption, SqlTraceSR.ProfilerColumnsPageDescription, HelpKeywords.qsln);
+            RegisterPage(typeof(TraceWizardPage<GeneralView>), "General", SqlTraceSR.ProfilerGeneralPageCaption, SqlTraceSR.ProfilerGeneralPageDescription, HelpKeywords.GeneralPage);
+            RegisterPage(typeof(TraceWizardPage<EventsView>), "Events", SqlTraceSR.ProfilerEventsPageCaption, SqlTraceSR.ProfilerEventsPageDescription, HelpKeywords.EventsPage);
+            RegisterPage(typeof(TraceWizardPage<ActionsView>), "Actions", SqlTraceSR.ProfilerActionsPageCaption, SqlTraceSR.ProfilerActionsPageDescription, HelpKeywords.ActionsPage);
+            RegisterPage(typeof(TraceWizardPage<FiltersView>), "Filters", SqlTraceSR.ProfilerFiltersPageCaption, SqlTraceSR.ProfilerFiltersPageDescription, HelpKeywords.FiltersPage);
+            RegisterPage(typeof(TraceWizardPage<ColumnsView>), "Columns", SqlTraceSR.ProfilerColumnsPageCaption, SqlTraceSR.ProfilerColumnsPageDescription, HelpKeywords.ColumnsPage);
         }
 
         protected override bool CanShowPage(bool forward, string currentPageId, string nextPageId)
@@ -253,15 +261,15 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
             {
                 return false;
             }
-            if (Presenter.xsdf())
+            if (Presenter.IsBusy)
             {
                 return true;
             }
-            if (Presenter.Ksdj())
+            if (Presenter.IsConnectionBusy)
             {
                 return string.Equals(pageId, "General", StringComparison.Ordinal);
             }
-            if (Presenter.Connection == null || !Presenter.Properties.zs95(Presenter.Connection))
+            if (Presenter.Connection == null || !Presenter.Properties.SupportsExtendedEvents(Presenter.Connection))
             {
                 return false;
             }
@@ -270,7 +278,7 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
                 _generalPageVisited = true;
                 // A null stored name counts as a change, so the first check always passes true.
                 bool fileChanged = _traceFileName == null || string.CompareOrdinal(_traceFileName, Presenter.Properties.TraceFileName) != 0;
-                if (Presenter.Properties.ys9j(fileChanged))
+                if (Presenter.Properties.ValidateTraceFile(fileChanged))
                 {
                     // The name is stored only after a successful check, so a failed check is
                     // repeated on the next visit.
@@ -282,7 +290,7 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
             else if (pageId == "Events")
             {
                 // The Events page is valid when hsHp is false or when AreChecked is true.
-                return !Presenter.Events.hsHp() || Presenter.Events.AreChecked();
+                return !Presenter.Events.IsCatalogPageEnabled() || Presenter.Events.AreChecked();
             }
             else if (pageId == "Filters")
             {
@@ -298,7 +306,7 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
                 _worker.CancelAsync();
             }
             // GsdK runs whether or not the worker was busy.
-            Presenter.GsdK();
+            Presenter.Close();
         }
 
         private void OnDoWork(object sender, DoWorkEventArgs e)
@@ -315,7 +323,7 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
         {
             // EndWait and QsdJ(true) are skipped here, so after a cancellation the wait state and
             // navigation stay as StartPreparation left them.
-            if (e.Cancelled || Presenter.Hsdv())
+            if (e.Cancelled || Presenter.IsClosing)
             {
                 return;
             }
@@ -334,7 +342,7 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
 
         private bool IsWorking()
         {
-            return _worker.IsBusy || Presenter.LsdA();
+            return _worker.IsBusy || Presenter.IsBusy;
         }
 
         private readonly BackgroundWorker _worker;

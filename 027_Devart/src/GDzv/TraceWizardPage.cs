@@ -38,7 +38,7 @@ using Devart.SytaTor.SqlServer.Trace;
         protected override void LoadStateInternal(bool firstLoad)
         {
             // OnEnter is skipped when xsdf is true, but SaveState still calls OnLeave.
-            if (!((TraceProfilerWizard)Wizard).Presenter.xsdf())
+            if (!((TraceProfilerWizard)Wizard).Presenter.IsBusy)
             {
                 _view.OnEnter();
             }

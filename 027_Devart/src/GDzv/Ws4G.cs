@@ -172,7 +172,7 @@ namespace GDzv
             string name = string.Format(SqlTraceSR.DocumentProfilerMoniker, sb.ToString());
             if (presenter.UseTemplate)
             {
-                name = $"{name} ({presenter.Properties.tsYw().Name})";
+                name = $"{name} ({presenter.Properties.GetTemplate().Name})";
             }
             else if (presenter.SessionTemplate != null && presenter.SessionTemplate.GetMobileProfilerTemplate() != null)
             {

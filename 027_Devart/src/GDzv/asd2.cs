@@ -26,11 +26,13 @@ namespace GDzv
         private bool isLoaded;
         private Yso9 env;
         private MobileProfilerProfile sessionTemplate;
-        private js9c properties;
+        private GeneralPageModel properties;
         private EventsPresenter events;
         private ActionsPageHandler actions;
         private TraceFilterModel filters;
         private EditColumnsPresenterHelper columns;
+        private bool isClosing;
+        private bool connectionValid;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TraceModel"/> class.
@@ -42,7 +44,7 @@ namespace GDzv
             this.Engine = engine;
             this.SessionTemplate = sessionTemplate;
             this.Environment = new Yso9();
-            this.Properties = new js9c(this);
+            this.Properties = new GeneralPageModel(this);
             this.Events = new EventsPresenter(this);
             this.Actions = new ActionsPageHandler(this);
             this.Filters = new TraceFilterModel(this);
@@ -54,7 +56,7 @@ namespace GDzv
         /// </summary>
         public bool IsBusy
         {
-            get { return this.backgroundWorker != null && this.backgroundWorker.rsdM(); }
+            get { return this.backgroundWorker != null && this.backgroundWorker.IsConnectionOpen(); }
         }
 
         /// <summary>
@@ -63,6 +65,27 @@ namespace GDzv
         public bool IsConnectionBusy
         {
             get { return this.Connection != null && this.Connection.IsBusy; }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether the wizard is closing; the parts' workers then leave
+        /// their results alone.
+        /// </summary>
+        internal bool IsClosing
+        {
+            get { return this.isClosing; }
+        }
+
+        /// <summary>
+        /// Marks the model as closing and cancels the parts' workers.
+        /// </summary>
+        internal void Close()
+        {
+            this.isClosing = true;
+            this.Events.CancelWorker();
+            this.Actions.CancelLoading();
+            this.Filters.Cancel();
+            this.Columns.CancelLoading();
         }
 
         /// <summary>
@@ -106,7 +129,7 @@ namespace GDzv
         /// </summary>
         public Devart.SytaTor.IDataConnectionSupport Connection
         {
-            get { return this.Properties.bsYT(); }
+            get { return this.Properties.GetConnection(); }
         }
 
         /// <summary>
@@ -114,7 +137,7 @@ namespace GDzv
         /// </summary>
         public bool UseTemplate
         {
-            get { return this.Properties.UseTemplate && this.Properties.tsYw() != null; }
+            get { return this.Properties.UseTemplate && this.Properties.GetTemplate() != null; }
         }
 
         /// <summary>
@@ -137,10 +160,18 @@ namespace GDzv
         /// <summary>
         /// Gets a<see cref="Properties"/> object of this model.
         /// </summary>
-        public js9c Properties
+        public GeneralPageModel Properties
         {
             get { return this.properties; }
             private set { this.properties = value; }
+        }
+
+        /// <summary>
+        /// Gets the model of the General page (the <see cref="Properties"/> part).
+        /// </summary>
+        public GeneralPageModel GetGeneralPageModel()
+        {
+            return this.Properties;
         }
 
         /// <summary>
@@ -200,10 +231,10 @@ namespace GDzv
         /// </summary>
         public void Reset()
         {
-            this.Events.isHU();
-            this.Actions.Bsrj();
+            this.Events.ClearCheckedEvents();
+            this.Actions.UncheckAll();
             this.Filters.GetFilters().Clear();
-            this.Columns.usHC();
+            this.Columns.Clear();
         }
 
         /// <summary>
@@ -215,7 +246,7 @@ namespace GDzv
             // The current events, actions, filters and columns are cleared first, so filling from
             // a template replaces the selection instead of merging with it.
             this.Reset();
-            if (this.Events.hsHp())
+            if (this.Events.IsCatalogPageEnabled())
             {
                 // A template with ServerVersion 1 gets no StringBuilder, so events it lacks are
                 // skipped without a warning. Any other version collects a line for each missing
@@ -226,7 +257,7 @@ namespace GDzv
                     var eventDeclaration = this.Events.FindEvent(ev);
                     if (eventDeclaration == null)
                     {
-                        unknownEventList?.AppendLine("The " + new SessionEvent(ev).vsQD() + " event not found.");
+                        unknownEventList?.AppendLine("The " + new SessionEvent(ev).GetFullName() + " event not found.");
                     }
                     else
                     {
@@ -237,7 +268,7 @@ namespace GDzv
                     // KshN gets a null event declaration.
                     if (ev.Predicates != null && ev.Predicates.Count > 0)
                     {
-                        this.Filters.KshN(ev.Predicates, eventDeclaration);
+                        this.Filters.AddPredicates(ev.Predicates, eventDeclaration);
                     }
                 }
 
@@ -259,7 +290,7 @@ namespace GDzv
 
                     if (ev.Predicates != null && ev.Predicates.Count > 0)
                     {
-                        this.Filters.KshN(ev.Predicates, eventDeclaration);
+                        this.Filters.AddPredicates(ev.Predicates, eventDeclaration);
                     }
                 }
             }
@@ -268,18 +299,18 @@ namespace GDzv
             // after all events are processed. Its out values are discarded.
             foreach (var predicate in this.Filters.GetFilters())
             {
-                this.Filters.BshG(predicate, out var c, out var v);
+                this.Filters.ValidateFilter(predicate, out var c, out var v);
             }
 
-            if (this.Actions.Esr7())
+            if (this.Actions.AreActionsLoaded())
             {
                 var unknownActionList = template.ServerVersion == 1 ? null : new StringBuilder();
                 foreach (var actionDeclaration in template.Session.Actions)
                 {
-                    var action = this.Actions.Ksr1(actionDeclaration);
+                    var action = this.Actions.FindAction(actionDeclaration);
                     if (action == null)
                     {
-                        unknownActionList?.AppendLine("The " + new EventAction(actionDeclaration).jsCS() + " action not found.");
+                        unknownActionList?.AppendLine("The " + new EventAction(actionDeclaration).GetFullName() + " action not found.");
                     }
                     else
                     {
@@ -301,7 +332,7 @@ namespace GDzv
                 }
             }
 
-            this.Columns.SsMA(template.Columns);
+            this.Columns.SetSelectedColumns(template.Columns);
         }
 
         /// <summary>
@@ -342,7 +373,7 @@ namespace GDzv
 
             foreach (var type in model.GetTraceColumns())
             {
-                this.Columns.DsHH().Add(new QsMi(type.Key, this.Environment));
+                this.Columns.SelectedColumns.Add(new QsMi(type.Key, this.Environment));
             }
         }
 
@@ -374,11 +405,11 @@ namespace GDzv
             }
 
             // Filters are grouped by the event they belong to; the global filters share the
-            // EventsListItem.ushh key and form a group of their own.
+            // EventsListItem.All key and form a group of their own.
             var filterGroups = this.Filters.GetFilters().GroupBy(f => f.Event).ToArray();
             if (filterGroups.Length != 0)
             {
-                var globalGroup = filterGroups.FirstOrDefault(g => EventsListItem.ushh == g.Key);
+                var globalGroup = filterGroups.FirstOrDefault(g => EventsListItem.All == g.Key);
                 // With no global group, each event gets only its own filters, and checked events
                 // without filters keep a null predicate.
                 if (globalGroup == null)
@@ -407,7 +438,7 @@ namespace GDzv
                     var hasOperator = globalGroup != null && globalGroup.Count() > 0 && globalGroup.First().Operator != null;
                     foreach (var eventFilterGroup in filterGroups)
                     {
-                        if (EventsListItem.ushh != eventFilterGroup.Key)
+                        if (EventsListItem.All != eventFilterGroup.Key)
                         {
                             var lastItem = new PredicateExpression();
                             if (hasOperator)
@@ -462,7 +493,7 @@ namespace GDzv
         {
             foreach (var item in group)
             {
-                if (FilterOperatorItem.is9q(item.Operator))
+                if (FilterOperatorItem.IsSpecified(item.Operator))
                 {
                     filter.AddOperator((PredicateOperatorName)item.Operator);
                 }
@@ -556,7 +587,7 @@ namespace GDzv
 
             foreach (var filter in this.Filters.GetFilters())
             {
-                this.Filters.BshG(filter, out var c, out var v);
+                this.Filters.ValidateFilter(filter, out var c, out var v);
             }
 
             var actionList = this.Actions.Actions;
@@ -605,9 +636,7 @@ namespace GDzv
                 return;
             }
 
-            // The WizardButtons values 8, 10 and 11 are passed as raw numbers and may be
-            // combinations of flags.
-            this.Engine.SetButtonsState((WizardButtons)8, enabled);
+            this.Engine.SetButtonsState(WizardButtons.Previous, enabled);
 
         }
 
@@ -621,7 +650,7 @@ namespace GDzv
                 return;
             }
 
-            this.Engine.SetButtonsState((WizardButtons)10, enable);
+            this.Engine.SetButtonsState(WizardButtons.Next, enable);
             this.Engine.UpdatePages();
         }
 
@@ -636,7 +665,53 @@ namespace GDzv
             }
 
             this.Engine.NavigationPanelEnabled = enableNavigation;
-            this.Engine.SetButtonsState((WizardButtons)11, enableNavigation);
+            this.Engine.SetButtonsState(WizardButtons.Previous | WizardButtons.Next, enableNavigation);
+        }
+
+        /// <summary>
+        /// Enables or disables moving on from the current page.
+        /// </summary>
+        internal void SetPageValid(bool valid)
+        {
+            this.SetNextEnabled(valid);
+        }
+
+        /// <summary>
+        /// Records whether the chosen connection can be traced (open, with Extended Events); an
+        /// invalid one disables Next.
+        /// </summary>
+        internal void SetConnectionValid(bool valid)
+        {
+            this.connectionValid = valid;
+            if (!valid)
+            {
+                this.SetNextEnabled(false);
+            }
+        }
+
+        /// <summary>
+        /// True when the General page's connection can be traced.
+        /// </summary>
+        internal bool CanMoveNext()
+        {
+            return this.connectionValid;
+        }
+
+        /// <summary>
+        /// Enables Next when asked and the connection can be traced.
+        /// </summary>
+        internal void SetCanMoveNext(bool canMoveNext)
+        {
+            this.SetNextEnabled(canMoveNext && this.connectionValid);
+        }
+
+        /// <summary>
+        /// Drops the selections made for another connection; the parts reload on the next load.
+        /// </summary>
+        internal void ResetSession()
+        {
+            this.Reset();
+            this.IsLoaded = false;
         }
 
         /// <summary>
@@ -653,7 +728,7 @@ namespace GDzv
 
             // A template without hsHp() events is enough, otherwise AreChecked() on the events must
             // hold. In both cases the filters must pass AreFiltersValid().
-            return (this.Properties.UseTemplate && !this.Events.hsHp()
+            return (this.Properties.UseTemplate && !this.Events.IsCatalogPageEnabled()
                   || this.Events.AreChecked()) && this.Filters.AreFiltersValid();
         }
 
@@ -664,7 +739,7 @@ namespace GDzv
             if (this.backgroundWorker == null)
             {
                 this.backgroundWorker = new ProfilerColumnsEventsActionsView(
-                    this.Properties.XsY5(), this);
+                    this.Properties.GetView(), this);
             }
 
             this.backgroundWorker.SwitchToAllProfilerObjects();
@@ -674,7 +749,7 @@ namespace GDzv
         {
             if (this.UseTemplate)
             {
-                this.Properties.Js9v();
+                this.Properties.ApplyTemplate();
             }
 
             // A trace that was still running when loading finished is completed here, once the
@@ -704,11 +779,11 @@ namespace GDzv
             // IsLoaded is set before the parts load their data, so it is already true while they
             // load.
             this.IsLoaded = true;
-            this.Properties.Cs9e();
-            this.Events.tsHw();
-            this.Actions.Nsrf();
-            this.Filters.Mshy();
-            this.Columns.gsM1();
+            this.Properties.GetTemplates();
+            this.Events.RefreshEvents();
+            this.Actions.UpdateActions();
+            this.Filters.Refresh();
+            this.Columns.LoadColumns();
         }
 
         /// <summary>
@@ -732,11 +807,11 @@ namespace GDzv
         /// </summary>
         internal bool CanDefineTemplate()
         {
-            return this.Properties.us9F() ||
-                this.Events.psHE() ||
-                this.Actions.tsrc() ||
-                this.Filters.ishw() ||
-                this.Columns.OsM5();
+            return this.Properties.IsConnecting() ||
+                this.Events.IsWorkerBusy() ||
+                this.Actions.IsBusy() ||
+                this.Filters.IsBusy() ||
+                this.Columns.IsLoading();
         }
     }
 }

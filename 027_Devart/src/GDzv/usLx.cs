@@ -137,7 +137,7 @@ using Devart.SytaTor.SqlServer.Trace;
       this.InitializePopupMenu();
       this.RegisterCommands();
       this.gridView.Helper.BarManager = this.barManager;
-      this.HelpKeyword = HelpKeywords.OslL;
+      this.HelpKeyword = HelpKeywords.ProfilerDocument;
       this.isTracing = false;
     }
 
@@ -589,7 +589,7 @@ using Devart.SytaTor.SqlServer.Trace;
       foreach (var rowHandle in selectedRows)
       {
         var fields = this.gridView.GetRowValue(rowHandle, "ProfilerEventsFields") as EventFieldSet;
-        if (fields != null && !string.IsNullOrEmpty(fields.GsoC()) && !excludedEvents.Contains(fields.psol()) && UpdateExcludedEvents(fields.psol(), excludedEvents))
+        if (fields != null && !string.IsNullOrEmpty(fields.GetTextFieldKey()) && !excludedEvents.Contains(fields.GetEventName()) && UpdateExcludedEvents(fields.GetEventName(), excludedEvents))
         {
           break;
         }
@@ -601,11 +601,11 @@ using Devart.SytaTor.SqlServer.Trace;
       foreach (var rowHandle in selectedRows)
       {
         var fields = this.gridView.GetRowValue(rowHandle, "ProfilerEventsFields") as EventFieldSet;
-        if (fields != null && !string.IsNullOrEmpty(fields.GsoC()) && !excludedEvents.Contains(fields.psol()))
+        if (fields != null && !string.IsNullOrEmpty(fields.GetTextFieldKey()) && !excludedEvents.Contains(fields.GetEventName()))
         {
           // The event-specific value is preferred; the global value is the fallback for the same
           // field name.
-          var text = fields.HslP(fields.GsoC()) ?? fields.VslF(fields.GsoC());
+          var text = fields.GetEventFieldValue(fields.GetTextFieldKey()) ?? fields.GetGlobalFieldValue(fields.GetTextFieldKey());
           if (text != null)
           {
             if (count > 0)
@@ -793,28 +793,28 @@ using Devart.SytaTor.SqlServer.Trace;
           {
             table = new DataTable();
 
-            var values = new ArrayList(fields.tsom().Count + fields.JsoL().Count);
+            var values = new ArrayList(fields.GetGlobalFieldKeys().Count + fields.GetEventFieldKeys().Count);
             var captions = new ArrayList(values.Count);
-            foreach (string name in fields.tsom())
+            foreach (string name in fields.GetGlobalFieldKeys())
             {
               table.Columns.Add(new DataColumn
               {
-                Caption = fields.Gsl6(name),
+                Caption = fields.GetGlobalFieldDisplayName(name),
                 ColumnName = name
               });
-              values.Add(fields.VslF(name));
+              values.Add(fields.GetGlobalFieldValue(name));
               captions.Add(string.Empty);
             }
 
-            foreach (string name in fields.JsoL())
+            foreach (string name in fields.GetEventFieldKeys())
             {
               table.Columns.Add(new DataColumn
               {
-                Caption = fields.tslz(name),
+                Caption = fields.GetEventFieldDisplayName(name),
                 ColumnName = name
               });
-              values.Add(fields.HslP(name));
-              captions.Add(fields.Mslv(name));
+              values.Add(fields.GetEventFieldValue(name));
+              captions.Add(fields.GetEventFieldDescription(name));
             }
 
             table.Rows.Add(values.ToArray());
@@ -822,7 +822,7 @@ using Devart.SytaTor.SqlServer.Trace;
             table.AcceptChanges();
             // Global fields come first, so this count also marks where the event-field columns
             // begin when the rows are grouped below.
-            globalCount = fields.tsom().Count;
+            globalCount = fields.GetGlobalFieldKeys().Count;
           }
           else
           {
@@ -831,10 +831,10 @@ using Devart.SytaTor.SqlServer.Trace;
             for (var index = 0; index < table.Columns.Count; index++)
             {
               var columnName = table.Columns[index].ColumnName;
-              var globalValue = fields.VslF(columnName);
+              var globalValue = fields.GetGlobalFieldValue(columnName);
               if (globalValue == null)
               {
-                var eventValue = fields.HslP(columnName);
+                var eventValue = fields.GetEventFieldValue(columnName);
                 if (eventValue != null && !string.Equals(table.Rows[0][columnName].ToString(), eventValue.ToString(), StringComparison.OrdinalIgnoreCase))
                 {
                   table.Rows[0][columnName] = string.Empty;
@@ -842,7 +842,7 @@ using Devart.SytaTor.SqlServer.Trace;
                   var caption = table.Rows[1][columnName].ToString();
                   // A caption is cleared only when it is set and differs from this event's caption
                   // for the same field.
-                  if (!string.IsNullOrEmpty(caption) && !string.Equals(fields.Mslv(columnName), caption, StringComparison.OrdinalIgnoreCase))
+                  if (!string.IsNullOrEmpty(caption) && !string.Equals(fields.GetEventFieldDescription(columnName), caption, StringComparison.OrdinalIgnoreCase))
                   {
                     table.Rows[1][columnName] = string.Empty;
                   }

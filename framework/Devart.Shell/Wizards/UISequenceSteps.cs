@@ -12,6 +12,16 @@ namespace Devart.Shell.Wizards
 		Page_4,
 		Page_5,
 		Page_6,
-		Last
+		Last,
+
+		/// <summary>
+		/// The page offers Back (combined with Execute as flags).
+		/// </summary>
+		Back = 0x100,
+
+		/// <summary>
+		/// The page offers Execute.
+		/// </summary>
+		Execute = 0x200
 	}
 }

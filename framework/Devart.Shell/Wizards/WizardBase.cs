@@ -267,6 +267,22 @@ namespace Devart.Shell.Wizards
 		{
 		}
 
+		/// <summary>
+		/// The page shown; null before the form is shown.
+		/// </summary>
+		public WizardPage CurrentPage
+		{
+			get { return form != null ? form.CurrentPage : null; }
+		}
+
+		/// <summary>
+		/// The key of the page shown; null before the form is shown.
+		/// </summary>
+		protected string CurrentPageId
+		{
+			get { return form != null ? form.CurrentPageKey : null; }
+		}
+
 		protected void SetButtonsState(WizardButtons buttons, bool enabled)
 		{
 			if (form != null)

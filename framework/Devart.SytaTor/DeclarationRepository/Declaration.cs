@@ -12,6 +12,7 @@ namespace Devart.SytaTor.DeclarationRepository
 			Name = name;
 			Type = type;
 			Parent = parent;
+			Properties = new DeclarationProperties();
 		}
 
 		public string Name { get; private set; }
@@ -19,6 +20,8 @@ namespace Devart.SytaTor.DeclarationRepository
 		public BitSet Type { get; private set; }
 
 		public IDeclaration Parent { get; private set; }
+
+		public IPropertyContainer Properties { get; private set; }
 
 		public override string ToString()
 		{

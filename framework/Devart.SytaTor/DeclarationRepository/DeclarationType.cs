@@ -37,6 +37,11 @@ namespace Devart.SytaTor.DeclarationRepository
 		public static readonly BitSet Sequence = new BitSet(13);
 
 		/// <summary>
+		/// A table function built into the server (OPENJSON, STRING_SPLIT ...).
+		/// </summary>
+		public static readonly BitSet BuiltInTableFunction = new BitSet(14);
+
+		/// <summary>
 		/// Procedures and functions of every kind.
 		/// </summary>
 		public static readonly BitSet Routine = Procedure | Function | TableValuedFunction;

@@ -18,5 +18,10 @@ namespace Devart.SytaTor.DeclarationRepository
 		/// The declaration this one belongs to (a table's schema, a column's table); null at the top.
 		/// </summary>
 		IDeclaration Parent { get; }
+
+		/// <summary>
+		/// The other properties of the declaration.
+		/// </summary>
+		IPropertyContainer Properties { get; }
 	}
 }

@@ -14,5 +14,10 @@ namespace Devart.SytaTor.LanguageService
 		/// The token NextToken moved to.
 		/// </summary>
 		SqlToken CurrentToken { get; }
+
+		/// <summary>
+		/// The text the tokens come from.
+		/// </summary>
+		ITextSource TextSource { get; }
 	}
 }

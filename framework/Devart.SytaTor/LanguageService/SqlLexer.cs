@@ -48,7 +48,10 @@ namespace Devart.SytaTor.LanguageService
 		{
 			this.text = text ?? string.Empty;
 			this.skipWhitespace = skipWhitespace;
+			TextSource = new TextSource(this.text);
 		}
+
+		public ITextSource TextSource { get; private set; }
 
 		public SqlToken CurrentToken { get; private set; }
 

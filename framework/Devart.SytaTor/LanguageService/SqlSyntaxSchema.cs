@@ -35,6 +35,15 @@ namespace Devart.SytaTor.LanguageService
 			return tokenType == SqlTokenType.Keyword || tokenType == SqlTokenType.Function || tokenType == SqlTokenType.AggregateFunction;
 		}
 
+		/// <summary>
+		/// Whether the token is a name: a plain identifier, or a quoted one ([name], or "name" that
+		/// the lexer reads as a quoted identifier) when quoted names count.
+		/// </summary>
+		public bool IsIdentifier(int tokenType, bool includeQuoted, bool ansiQuotes)
+		{
+			return tokenType == SqlTokenType.Identifier || includeQuoted && tokenType == SqlTokenType.QuotedIdentifier;
+		}
+
 		public bool IsFunction(int tokenType, bool includeBuiltIn)
 		{
 			return includeBuiltIn && (tokenType == SqlTokenType.Function || tokenType == SqlTokenType.AggregateFunction);

@@ -19,5 +19,7 @@ namespace Devart.SytaTor.SqlServer
 		public const string NewTestFinishPage = "NewTestFinishPage";
 		public const string TestListManagerWindow = "TestListManagerWindow";
 		public const string TestResultsWindow = "TestResultsWindow";
+		public const string OptionsProfilerPage = "OptionsProfilerPage";
+		public const string OptionsProfilerPrint = "OptionsProfilerPrint";
 	}
 }

@@ -24,6 +24,7 @@ namespace Devart.SytaTor.SqlServer
 		private SqlServerInformation serverInformation;
 		private string database;
 		private bool isOpen;
+		private int opening;
 
 		/// <exception cref="ArgumentException">The connection string is malformed.</exception>
 		public SqlDataConnectionSupport(IDataConnection dataConnection, IDataConnectionModel model)
@@ -127,6 +128,27 @@ namespace Devart.SytaTor.SqlServer
 				isOpen = true;
 			}
 			StateChanged?.Invoke(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Runs Open on a worker thread; IsBusy is true until it ends.
+		/// </summary>
+		public async System.Threading.Tasks.Task OpenAsync()
+		{
+			System.Threading.Interlocked.Increment(ref opening);
+			try
+			{
+				await System.Threading.Tasks.Task.Run(new Action(Open)).ConfigureAwait(false);
+			}
+			finally
+			{
+				System.Threading.Interlocked.Decrement(ref opening);
+			}
+		}
+
+		public bool IsBusy
+		{
+			get { return System.Threading.Volatile.Read(ref opening) > 0; }
 		}
 
 		public void Close()

@@ -36,7 +36,7 @@ namespace Devart.SytaTor.SqlServer
 			{
 				name = System.Text.RegularExpressions.Regex.Replace(name, @"\s{2,}", " ");
 			}
-			bool quote = (options & ValidateOptions.Quoted) != 0
+			bool quote = (options & (ValidateOptions.Quoted | ValidateOptions.WithBrackets)) != 0
 				|| (options & ValidateOptions.ValidateOnlyAlphabetAndNumeric) != 0 && !IsPlain(name)
 				|| (options & (ValidateOptions.ValidateReservedDbObjects | ValidateOptions.CheckForReserved)) != 0 && ReservedWords.Contains(name)
 				|| (options & ValidateOptions.CheckSquareBraces) != 0 && name.IndexOfAny(new[] { '[', ']' }) >= 0;
@@ -62,6 +62,20 @@ namespace Devart.SytaTor.SqlServer
 						return Validate(p, options | ValidateOptions.ValidateOnlyAlphabetAndNumeric | ValidateOptions.ValidateReservedDbObjects, null);
 				}
 			}));
+		}
+
+		/// <summary>
+		/// SchemaAndName takes the last two parts and puts each in brackets; the other formats as
+		/// Build(format, options, quoteKind, parts) with no options and no quote kind.
+		/// </summary>
+		public string Build(SchemaObjectNameFormat format, params string[] parts)
+		{
+			if (format == SchemaObjectNameFormat.SchemaAndName)
+			{
+				string[] given = parts.Where(p => !string.IsNullOrEmpty(p)).ToArray();
+				return Build(SchemaObjectNameFormat.Qualified, ValidateOptions.None, QuoteKind.Brackets, given.Skip(Math.Max(0, given.Length - 2)).ToArray());
+			}
+			return Build(format, ValidateOptions.None, QuoteKind.None, parts);
 		}
 
 		public string Build(params string[] parts)

@@ -11,6 +11,7 @@ namespace DevExpress.Utils
 		private readonly TextOptions textOptions = new TextOptions();
 		private int fontSizeDelta;
 		private Color foreColor;
+		private Color backColor;
 
 		public AppearanceObject()
 		{
@@ -41,6 +42,19 @@ namespace DevExpress.Utils
 			set
 			{
 				foreColor = value;
+				OnChanged();
+			}
+		}
+
+		/// <summary>
+		/// Empty keeps the control's own back colour.
+		/// </summary>
+		public Color BackColor
+		{
+			get { return backColor; }
+			set
+			{
+				backColor = value;
 				OnChanged();
 			}
 		}

@@ -7,9 +7,20 @@ namespace DevExpress.Utils
 	public class TextOptions
 	{
 		private VertAlignment vAlignment;
+		private HorzAlignment hAlignment;
 		private Trimming trimming;
 
 		internal event EventHandler Changed;
+
+		public HorzAlignment HAlignment
+		{
+			get { return hAlignment; }
+			set
+			{
+				hAlignment = value;
+				Changed?.Invoke(this, EventArgs.Empty);
+			}
+		}
 
 		public VertAlignment VAlignment
 		{

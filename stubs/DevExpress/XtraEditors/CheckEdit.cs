@@ -99,14 +99,14 @@ namespace DevExpress.XtraEditors
 		protected virtual void OnEditValueChanging(ChangingEventArgs e)
 		{
 			ChangingEventHandler handler = EditValueChanging;
-			if (handler != null)
+			if (handler != null && !properties.IsLockEvents)
 				handler(this, e);
 		}
 
 		protected virtual void OnEditValueChanged(EventArgs e)
 		{
 			EventHandler handler = EditValueChanged;
-			if (handler != null)
+			if (handler != null && !properties.IsLockEvents)
 				handler(this, e);
 		}
 

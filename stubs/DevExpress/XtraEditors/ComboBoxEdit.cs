@@ -89,14 +89,14 @@ namespace DevExpress.XtraEditors
 		protected virtual void OnEditValueChanging(ChangingEventArgs e)
 		{
 			ChangingEventHandler handler = EditValueChanging;
-			if (handler != null)
+			if (handler != null && !properties.IsLockEvents)
 				handler(this, e);
 		}
 
 		protected virtual void OnEditValueChanged(EventArgs e)
 		{
 			EventHandler handler = EditValueChanged;
-			if (handler != null)
+			if (handler != null && !properties.IsLockEvents)
 				handler(this, e);
 		}
 
@@ -144,6 +144,7 @@ namespace DevExpress.XtraEditors
 			{
 				EndUpdate();
 			}
+			MaxDropDownItems = System.Math.Max(1, System.Math.Min(100, properties.DropDownRows));
 			DropDownStyle = properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
 			Enabled = Enabled;
 			if (selected != null && Items.Contains(selected))

@@ -128,6 +128,8 @@ namespace DevExpress.XtraEditors
 			Font = appearance.FontSizeDelta != 0 ? new Font(baseFont.FontFamily, Math.Max(1f, baseFont.Size + appearance.FontSizeDelta), baseFont.Style) : baseFont;
 			if (!appearance.ForeColor.IsEmpty)
 				ForeColor = appearance.ForeColor;
+			if (!appearance.BackColor.IsEmpty)
+				BackColor = appearance.BackColor;
 			AutoEllipsis = appearance.TextOptions.Trimming == DevExpress.Utils.Trimming.EllipsisCharacter || appearance.TextOptions.Trimming == DevExpress.Utils.Trimming.EllipsisWord;
 			switch (appearance.TextOptions.VAlignment)
 			{

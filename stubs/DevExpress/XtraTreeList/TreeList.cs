@@ -23,6 +23,18 @@ namespace DevExpress.XtraTreeList
 			HideSelection = false;
 		}
 
+		/// <summary>
+		/// A node of a virtual tree: gives its child nodes and the values of its cells.
+		/// </summary>
+		public interface IVirtualTreeListData
+		{
+			void VirtualTreeGetChildNodes(VirtualTreeGetChildNodesInfo info);
+
+			void VirtualTreeGetCellValue(VirtualTreeGetCellValueInfo info);
+
+			void VirtualTreeSetCellValue(VirtualTreeSetCellValueInfo info);
+		}
+
 		public event FocusedNodeChangedEventHandler FocusedNodeChanged;
 
 		public TreeListColumnCollection Columns

@@ -95,7 +95,7 @@ namespace SytaTor.Tests.Documenter
 		/// <summary>
 		/// Reads the databases of the server, then the tables and columns of a database.
 		/// </summary>
-		private class CatalogReaderProvider : IServerReaderProvider
+		internal class CatalogReaderProvider : IServerReaderProvider
 		{
 			public IDbObjectModel GetServerModel(ILocation location)
 			{
@@ -127,7 +127,7 @@ namespace SytaTor.Tests.Documenter
 			}
 		}
 
-		private class ColumnModel : DbObjectModel
+		internal class ColumnModel : DbObjectModel
 		{
 			public ColumnModel(ObjectModelName name, ILocation location)
 				: base(name, DbObjectType.Column, location)
@@ -137,7 +137,7 @@ namespace SytaTor.Tests.Documenter
 			public string DataType { get; set; }
 		}
 
-		private class RowReader : IServerReader
+		internal class RowReader : IServerReader
 		{
 			private readonly string query;
 			private readonly Action<IServerReaderContext, IDataReader> read;
@@ -184,7 +184,7 @@ namespace SytaTor.Tests.Documenter
 			}
 		}
 
-		private class ServerBuilder : IModelBuilder
+		internal class ServerBuilder : IModelBuilder
 		{
 			public ServerBuilder(ITextCache cache)
 			{
@@ -200,7 +200,7 @@ namespace SytaTor.Tests.Documenter
 			}
 		}
 
-		private class DatabaseBuilder : IModelBuilder
+		internal class DatabaseBuilder : IModelBuilder
 		{
 			public DatabaseBuilder(ITextCache cache)
 			{
@@ -216,7 +216,7 @@ namespace SytaTor.Tests.Documenter
 			}
 		}
 
-		private class TableBuilder : IModelBuilder
+		internal class TableBuilder : IModelBuilder
 		{
 			public TableBuilder(ITextCache cache)
 			{

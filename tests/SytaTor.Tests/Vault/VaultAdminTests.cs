@@ -14,6 +14,7 @@ namespace SytaTor.Tests.Vault
 	{
 		private readonly string _dir;
 		private readonly VaultServerStandIn _server;
+		private readonly System.Collections.Generic.List<VaultConnection> _connections = new System.Collections.Generic.List<VaultConnection>();
 
 		public VaultAdminTests()
 		{
@@ -25,6 +26,11 @@ namespace SytaTor.Tests.Vault
 
 		public void Dispose()
 		{
+			// A session left open keeps the test domain from unloading under Mono.
+			foreach (VaultConnection c in _connections)
+			{
+				c.Logout();
+			}
 			_server.Dispose();
 			try { Directory.Delete(_dir, true); } catch { }
 		}
@@ -33,6 +39,7 @@ namespace SytaTor.Tests.Vault
 		public void Admin_UsersGroupsRepositoriesRightsOptions()
 		{
 			VaultConnection conn = new VaultConnection();
+			_connections.Add(conn);
 			conn.InitService(AccessLevelType.Admin);
 			Assert.Equal(0, conn.Login(_server.UrlBase, "admin", "secret"));
 

@@ -17,6 +17,7 @@ namespace SytaTor.Tests.Vault
 	{
 		private readonly string _dir;
 		private readonly VaultServerStandIn _server;
+		private readonly System.Collections.Generic.List<VaultConnection> _connections = new System.Collections.Generic.List<VaultConnection>();
 
 		public VaultConnectionTests()
 		{
@@ -29,6 +30,11 @@ namespace SytaTor.Tests.Vault
 
 		public void Dispose()
 		{
+			// A session left open keeps the test domain from unloading under Mono.
+			foreach (VaultConnection c in _connections)
+			{
+				c.Logout();
+			}
 			_server.Dispose();
 			try { Directory.Delete(_dir, true); } catch { }
 		}
@@ -36,6 +42,7 @@ namespace SytaTor.Tests.Vault
 		private VaultConnection Connect(AccessLevelType level)
 		{
 			VaultConnection conn = new VaultConnection();
+			_connections.Add(conn);
 			conn.InitService(level);
 			Assert.Equal(0, conn.Login(_server.UrlBase, "admin", "secret"));
 			return conn;
@@ -65,6 +72,7 @@ namespace SytaTor.Tests.Vault
 		public void Login_WrongPassword_GivesTheServersError()
 		{
 			VaultConnection conn = new VaultConnection();
+			_connections.Add(conn);
 			conn.InitService(AccessLevelType.Client);
 
 			SoapException e = Assert.Throws<SoapException>(() => conn.Login(_server.UrlBase, "admin", "wrong"));
@@ -197,6 +205,77 @@ namespace SytaTor.Tests.Vault
 			conn.DownloadFile(downloadId, get[0], ref local, newText.Length, ref read, null);
 			conn.EndDownloadFiles(downloadId);
 			Assert.Equal(newText, File.ReadAllBytes(local));
+		}
+		[Fact]
+		public void History_Label_Cloak_ComeBackTyped()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			byte[] text = System.Text.Encoding.UTF8.GetBytes("v2\n");
+			VaultRequestItem[] items = { new VaultRequestItem("$/a.txt", VaultRequestItem.CheckIn) };
+			string txId = null;
+			conn.BeginTx(1, ref items, ref txId, "second version");
+			HttpWebRequest post = conn.UploadFile(txId, items[0].Response.FileToken);
+			post.ContentLength = text.Length;
+			using (Stream s = post.GetRequestStream())
+			{
+				s.Write(text, 0, text.Length);
+			}
+			post.GetResponse().Close();
+			long rev = 0;
+			VaultResponseItem[] responses = null;
+			VaultDateTime begin = VaultDate.EmptyDate();
+			conn.EndTx(txId, ref rev, ref responses, 0, ref begin);
+
+			VaultHistoryQueryRequest q = new VaultHistoryQueryRequest();
+			q.RepID = 1;
+			q.TopName = "$/a.txt";
+			int rows = 0;
+			string token = null;
+			conn.HistoryBegin(q, 100, ref rows, ref token);
+			VaultHistoryItem[] history = null;
+			conn.HistoryFetch(token, 0, rows - 1, ref history);
+			conn.HistoryEnd(token);
+
+			VaultHistoryItem h = Assert.Single(history);
+			Assert.Equal("second version", h.Comment);
+			Assert.Equal("admin", h.UserLogin);
+			Assert.Equal(2, h.Version);
+
+			VaultLabelItem label = new VaultLabelItem();
+			label.ItemPath = "$/a.txt";
+			label.Label = "Release 1";
+			Assert.Equal(0, conn.AddLabel(1, ref label));
+			Assert.Equal(1, label.LabelResult.LabelID);
+
+			conn.CloakObject(1, "$/a.txt");
+			VaultNameValueCollection cloaked = null;
+			conn.ListCloakedObjects(1, ref cloaked);
+			Assert.Equal("$/a.txt", cloaked.GetKey(0));
+		}
+		[Fact]
+		public void Shelve_StoresTheFileWithoutANewRevision()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			byte[] text = System.Text.Encoding.UTF8.GetBytes("work in progress\n");
+			ShelvesetDetails ss = new ShelvesetDetails();
+			ss.Name = "wip";
+			ss.ItemPaths = new[] { "$/a.txt" };
+
+			string shelveId;
+			Assert.Equal(0, conn.BeginSaveShelveSet(ss, false, out shelveId));
+			HttpWebRequest post = conn.UploadFile(shelveId, "0", true);
+			post.ContentLength = text.Length;
+			using (Stream s = post.GetRequestStream())
+			{
+				s.Write(text, 0, text.Length);
+			}
+			post.GetResponse().Close();
+			long ssid;
+			Assert.Equal(0, conn.EndSaveShelveSet(shelveId, out ssid));
+
+			Assert.Equal(1, ssid);
+			Assert.Contains("  shelved $/a.txt 17 bytes", Log());
+			Assert.Equal("alpha\nbeta\n", File.ReadAllText(Path.Combine(_dir, "repo", "a.txt")));
 		}
 	}
 }

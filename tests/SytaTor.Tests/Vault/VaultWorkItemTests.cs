@@ -15,6 +15,7 @@ namespace SytaTor.Tests.Vault
 	{
 		private readonly string _dir;
 		private readonly VaultServerStandIn _server;
+		private readonly System.Collections.Generic.List<VaultConnection> _connections = new System.Collections.Generic.List<VaultConnection>();
 
 		public VaultWorkItemTests()
 		{
@@ -26,6 +27,11 @@ namespace SytaTor.Tests.Vault
 
 		public void Dispose()
 		{
+			// A session left open keeps the test domain from unloading under Mono.
+			foreach (VaultConnection c in _connections)
+			{
+				c.Logout();
+			}
 			_server.Dispose();
 			try { Directory.Delete(_dir, true); } catch { }
 		}
@@ -34,6 +40,7 @@ namespace SytaTor.Tests.Vault
 		public void WorkItems_AddQueryStatusesAndAttachment()
 		{
 			VaultConnection conn = new VaultConnection();
+			_connections.Add(conn);
 			conn.InitService(AccessLevelType.Client);
 			Assert.Equal(0, conn.Login(_server.UrlBase, "admin", "secret"));
 			conn.InitDragnetService();

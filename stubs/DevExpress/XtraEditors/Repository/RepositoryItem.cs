@@ -12,6 +12,7 @@ namespace DevExpress.XtraEditors.Repository
 		private bool readOnly;
 		private DefaultBoolean allowNullInput = DefaultBoolean.Default;
 		private int initCount;
+		private int lockCount;
 
 		internal event EventHandler Changed;
 
@@ -37,6 +38,41 @@ namespace DevExpress.XtraEditors.Repository
 			if (initCount > 0)
 				initCount--;
 			OnChanged();
+		}
+
+		/// <summary>
+		/// Holds back the owning editor's refresh until the matching EndUpdate.
+		/// </summary>
+		public void BeginUpdate()
+		{
+			initCount++;
+		}
+
+		public void EndUpdate()
+		{
+			EndInit();
+		}
+
+		/// <summary>
+		/// Until the matching UnLockEvents, the owning editor raises no events.
+		/// </summary>
+		public void LockEvents()
+		{
+			lockCount++;
+		}
+
+		public void UnLockEvents()
+		{
+			if (lockCount > 0)
+				lockCount--;
+		}
+
+		/// <summary>
+		/// True between LockEvents and UnLockEvents.
+		/// </summary>
+		public bool IsLockEvents
+		{
+			get { return lockCount > 0; }
 		}
 
 		protected void OnChanged()

@@ -6,6 +6,7 @@ namespace DevExpress.XtraEditors.Repository
 	public class RepositoryItemComboBox : RepositoryItemButtonEdit
 	{
 		private readonly ComboBoxItemCollection items = new ComboBoxItemCollection();
+		private int dropDownRows = 7;
 
 		public RepositoryItemComboBox()
 		{
@@ -26,6 +27,15 @@ namespace DevExpress.XtraEditors.Repository
 			System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
 			handler(editor, e);
 			return !e.Cancel;
+		}
+
+		/// <summary>
+		/// The number of rows the drop-down shows before it scrolls.
+		/// </summary>
+		public int DropDownRows
+		{
+			get { return dropDownRows; }
+			set { dropDownRows = value; OnChanged(); }
 		}
 
 		public ComboBoxItemCollection Items

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using Devart.SytaTor.Documenter.Serialization;
 using Devart.SytaTor.Documenter.SqlServer.Serialization;
 using Devart.SytaTor.Repository;
-using Devart.SytaTor.SqlServer.Builders;
 using Devart.Shell;
 using Devart.Shell.Integration.Interfaces;
-using SytaTor.Copilot.Documenter.Builders.SqlServer;
 
 namespace Devart.SytaTor.Documenter.SqlServer
 {
@@ -35,20 +33,12 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		public void Register(IIocContainerBuilder builder)
 		{
 			IIocContainerBuilder sql = builder.CreateContainer(Constants.SqlProviderId);
-			sql.Register<SqlServerReaderProvider, IServerReaderProvider>();
+			// The catalog reader provider, the view-model factory and the model builders per kind
+			// are out of the build for now (see 010_Devart.csproj): their readers, view-model
+			// framework and model types are still missing.
 			sql.Register<SqlServerDocModelUtils, DocModelUtils>();
 			sql.Register<SqlServerDependenciesBuilder, DependeciesBuilder>();
-			sql.Register<SqlServerViewModelFactory, IViewModelFactory>();
 			sql.Register<SqlServerDocConnectionSerializer, DocConnectionSerializer>();
-			sql.Register<SqlSchemaModelBuilder, IModelBuilder>("Schema");
-			sql.Register<XmlSchemaCollectionModelBuilder, IModelBuilder>("XmlSchemaCollection");
-			sql.Register<AssemblyModelBuilder, IModelBuilder>("Assembly");
-			sql.Register<ClrTypeModelBuilder, IModelBuilder>("ClrType");
-			sql.Register<ForeignKeyModelBuilder, IModelBuilder>("ForeignKey");
-			sql.Register<IndexModelBuilder, IModelBuilder>("Index");
-			sql.Register<PermissionModelBuilder, IModelBuilder>("Permission");
-			sql.Register<ExtendedPropertyModelBuilder, IModelBuilder>("ExtendedProperty");
-			sql.Register<StatisticModelBuilder, IModelBuilder>("Statistic");
 		}
 	}
 }

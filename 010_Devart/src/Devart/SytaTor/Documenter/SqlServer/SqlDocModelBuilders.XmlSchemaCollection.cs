@@ -7,7 +7,6 @@ namespace Devart.SytaTor.Documenter.SqlServer
 
 	using Devart.SytaTor.DbObjectModels.SqlServer;
 	using Devart.SytaTor.Documenter;
-	using Devart.SytaTor.Documenter.ModelBuilder;
 	using Devart.SytaTor.SqlServer;
 
 	#endregion

@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using DesignInterfaces = Devart.SytaTor.Documenter;
 using Devart.Shell;
 using Devart.SytaTor.SqlServer;
+using Devart.SytaTor.Compare;
 
 namespace Devart.SytaTor.Documenter.SqlServer
 {

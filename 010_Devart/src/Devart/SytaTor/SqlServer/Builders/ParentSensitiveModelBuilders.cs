@@ -4,7 +4,6 @@ using System.Linq;
 using Devart.SytaTor;
 using Devart.SytaTor.Documenter;
 using Devart.SytaTor.DbObjectModels.SqlServer;
-using Devart.SytaTor.Documenter.ModelBuilder;
 using Devart.SytaTor.DbObjectModels;
 
 namespace Devart.SytaTor.SqlServer.Builders

@@ -1,3 +1,4 @@
+using Devart.SytaTor.SqlServer.Profiler.Statistics.TreeView.Virtual;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -13,9 +14,9 @@ namespace Devart.SytaTor.SqlServer.Profiler
 	{
 		public const int MaxHintWidth = 400;
 
-		internal static bool HasActualRows(List<OperationViewModel> operations)
+		internal static bool HasActualRows(List<AbstractCellTreeListData> operations)
 		{
-			foreach (OperationViewModel operation in operations)
+			foreach (AbstractCellTreeListData operation in operations)
 			{
 				RelOperationViewModel relOperationViewModel = operation as RelOperationViewModel;
 				if (relOperationViewModel != null && relOperationViewModel.HasActualRows)
@@ -26,31 +27,31 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			return false;
 		}
 
-		internal static List<OperationViewModel> GetOperations(QueryPlanViewModel plan)
+		internal static List<AbstractCellTreeListData> GetOperations(AbstractCellTreeListData plan)
 		{
-			List<OperationViewModel> list = new List<OperationViewModel>();
+			List<AbstractCellTreeListData> list = new List<AbstractCellTreeListData>();
 			CollectOperations(plan, list, isRoot: true);
 			return list;
 		}
 
-		internal static List<OperationViewModel> GetOperationsWithTotals(QueryPlanViewModel plan)
+		internal static List<AbstractCellTreeListData> GetOperationsWithTotals(AbstractCellTreeListData plan)
 		{
 			double totalCpuCost;
 			double totalIoCost;
-			List<OperationViewModel> operations = GetOperations(plan, out totalCpuCost, out totalIoCost);
-			operations.ForEach(delegate(OperationViewModel m)
+			List<AbstractCellTreeListData> operations = GetOperations(plan, out totalCpuCost, out totalIoCost);
+			operations.ForEach(delegate(AbstractCellTreeListData m)
 			{
 				UpdateTotalValues(m, totalCpuCost, totalIoCost);
 			});
 			return operations;
 		}
 
-		internal static List<OperationViewModel> GetOperations(QueryPlanViewModel plan, out double totalCpuCost, out double totalIoCost)
+		internal static List<AbstractCellTreeListData> GetOperations(AbstractCellTreeListData plan, out double totalCpuCost, out double totalIoCost)
 		{
-			List<OperationViewModel> list = GetOperations(plan);
+			List<AbstractCellTreeListData> list = GetOperations(plan);
 			double cpuCost = 0.0;
 			double ioCost = 0.0;
-			list.ToList().ForEach(delegate(OperationViewModel m)
+			list.ToList().ForEach(delegate(AbstractCellTreeListData m)
 			{
 				cpuCost += m.EstCPUCostValue;
 				ioCost += m.EstIOCostValue;
@@ -60,7 +61,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			return list;
 		}
 
-		internal static void UpdateTotalValues(OperationViewModel operation, double totalCpuCost, double totalIoCost)
+		internal static void UpdateTotalValues(AbstractCellTreeListData operation, double totalCpuCost, double totalIoCost)
 		{
 			RelOperationViewModel relOperationViewModel = operation as RelOperationViewModel;
 			if (relOperationViewModel != null)
@@ -69,7 +70,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			}
 		}
 
-		internal static bool TryGetRowsMismatchColor(OperationViewModel operation, out Color color)
+		internal static bool TryGetRowsMismatchColor(AbstractCellTreeListData operation, out Color color)
 		{
 			RelOperationViewModel relOperationViewModel = operation as RelOperationViewModel;
 			if (relOperationViewModel == null)
@@ -114,7 +115,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			return false;
 		}
 
-		internal static void SetCellAppearance(AppearanceObject appearance, string fieldName, OperationViewModel operation)
+		internal static void SetCellAppearance(AppearanceObject appearance, string fieldName, AbstractCellTreeListData operation)
 		{
 			// A heavy operation takes precedence, so its row cells show the highlight colour
 			// rather than the mismatch colour.
@@ -144,7 +145,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 		/// An operation is heavy only if it consumes resources and has at least 100 rows. Actual
 		/// rows are used when known, otherwise estimated rows.
 		/// </summary>
-		internal static bool IsHeavyOperation(OperationViewModel operation)
+		internal static bool IsHeavyOperation(AbstractCellTreeListData operation)
 		{
 			RelOperationViewModel relOperationViewModel = operation as RelOperationViewModel;
 			if (relOperationViewModel == null)
@@ -166,7 +167,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 		/// Uses the same rule as IsHeavyOperation but also returns the row count it judged by. Rows
 		/// is 0 for non-relational operations.
 		/// </summary>
-		internal static bool TryGetHeavyOperationRows(OperationViewModel operation, out ulong rows)
+		internal static bool TryGetHeavyOperationRows(AbstractCellTreeListData operation, out ulong rows)
 		{
 			rows = 0uL;
 			RelOperationViewModel relOperationViewModel = operation as RelOperationViewModel;
@@ -305,6 +306,14 @@ namespace Devart.SytaTor.SqlServer.Profiler
 		}
 
 		/// <summary>
+		/// The size in bytes as text with its unit ("3 KiB").
+		/// </summary>
+		internal static string FormatSize(double size)
+		{
+			return ToDataSize(size).ToString();
+		}
+
+		/// <summary>
 		/// NaN gives the default value: 0 in the first unit.
 		/// </summary>
 		internal static DataSize ToDataSize(double size)
@@ -368,18 +377,18 @@ namespace Devart.SytaTor.SqlServer.Profiler
 		/// The root node itself is never added; only its descendants that count as operations are
 		/// collected, in depth-first preorder.
 		/// </summary>
-		private static void CollectOperations(OperationViewModel operation, List<OperationViewModel> operations, bool isRoot)
+		private static void CollectOperations(AbstractCellTreeListData operation, List<AbstractCellTreeListData> operations, bool isRoot)
 		{
 			if (!isRoot && OperationViewModelHelper.IsOperation(operation))
 			{
 				operations.Add(operation);
 			}
-			List<OperationViewModel> list = operation.GetChildren();
+			List<AbstractCellTreeListData> list = operation.GetChildren();
 			if (list == null)
 			{
 				return;
 			}
-			foreach (OperationViewModel item in list)
+			foreach (AbstractCellTreeListData item in list)
 			{
 				CollectOperations(item, operations, isRoot: false);
 			}

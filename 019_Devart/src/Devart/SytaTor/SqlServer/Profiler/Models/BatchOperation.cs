@@ -2,6 +2,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
 {
     using System;
     using System.Collections.Generic;
+    using Devart.SytaTor.SqlServer.Profiler.Statistics.TreeView.Virtual;
 
     /// <summary>
     /// Maps plan element types to view model types; each element type must be registered before
@@ -25,14 +26,14 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
         /// The arguments must match a public constructor of the registered view model, or Activator
         /// throws.
         /// </summary>
-        public static PlanNodeViewModel Create(Type viewModelType, params object[] arguments)
+        public static AbstractCellTreeListData Create(Type viewModelType, params object[] arguments)
         {
             Type method;
             if (viewModelTypes.TryGetValue(viewModelType, out method))
             {
-                // A registered type that is not a PlanNodeViewModel yields null instead of
+                // A registered type that is not a AbstractCellTreeListData yields null instead of
                 // throwing.
-                return Activator.CreateInstance(method, arguments) as PlanNodeViewModel;
+                return Activator.CreateInstance(method, arguments) as AbstractCellTreeListData;
             }
 
             throw new InvalidOperationException(string.Format(
@@ -85,7 +86,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
         public override bool HasWarnings
         {
             // Assumes Condition is always present; a null Condition throws here.
-            get { return HasQueryPlan(conditionStatement.Condition.QueryPlan); }
+            get { return CreateErrorNode(conditionStatement.Condition.QueryPlan); }
         }
 
         private bool HasElse()
@@ -98,9 +99,9 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
         /// Children in display order: the condition's plan, its functions, Then, then an optional
         /// Else.
         /// </summary>
-        protected override List<PlanNodeViewModel> GetChildNodesInternal()
+        protected override List<AbstractCellTreeListData> GetChildNodesInternal()
         {
-            var childNodes = new List<PlanNodeViewModel>();
+            var childNodes = new List<AbstractCellTreeListData>();
             var condition = conditionStatement.Condition;
             if (condition.QueryPlan != null)
             {
@@ -191,7 +192,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             }
         }
 
-        protected override List<PlanNodeViewModel> GetChildNodesInternal()
+        protected override List<AbstractCellTreeListData> GetChildNodesInternal()
         {
             var cursor = cursorStatement.CursorPlan;
             if (cursor.Operation == null)
@@ -199,7 +200,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
                 return null;
             }
 
-            var childNodes = new List<PlanNodeViewModel>();
+            var childNodes = new List<AbstractCellTreeListData>();
             for (var i = 0; i < cursor.Operation.Length; i++)
             {
                 childNodes.Add(ViewModelFactory.Create(cursor.Operation[i].GetType(), cursor.Operation[i]));
@@ -220,7 +221,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
     }
 
     // Base view model of a statement
-    internal class StatementViewModel : PlanNodeViewModel
+    internal class StatementViewModel : AbstractCellTreeListData
     {
         private BaseStmtInfoType statement;
 
@@ -284,7 +285,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
         {
             get
             {
-                var childs = GetChildNodes();
+                var childs = GetChildren();
                 var statements = childs != null && childs.Count == 1 ? childs[0] as RelOperationViewModel : null;
                 return statements?.Operation.ExecutionProgress;
             }
@@ -308,9 +309,9 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             }
         }
 
-        protected override List<PlanNodeViewModel> GetChildNodesInternal()
+        protected override List<AbstractCellTreeListData> GetChildNodesInternal()
         {
-            var childNodes = new List<PlanNodeViewModel>();
+            var childNodes = new List<AbstractCellTreeListData>();
             // Default child is the statement itself created through the factory, so subclasses
             // with their own entity types override this.
             childNodes.Add(ViewModelFactory.Create(statement.GetType(), statement));
@@ -346,14 +347,14 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             get { return 4576; }
         }
 
-        protected override List<PlanNodeViewModel> GetChildNodesInternal()
+        protected override List<AbstractCellTreeListData> GetChildNodesInternal()
         {
             if (receiveStatement.ReceivePlan == null)
             {
                 return null;
             }
 
-            var childNodes = new List<PlanNodeViewModel>();
+            var childNodes = new List<AbstractCellTreeListData>();
             for (var i = 0; i < receiveStatement.ReceivePlan.Length; i++)
             {
                 childNodes.Add(ViewModelFactory.Create(receiveStatement.ReceivePlan[i].GetType(), receiveStatement.ReceivePlan[i]));
@@ -404,7 +405,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
 
         public override bool HasWarnings
         {
-            get { return HasQueryPlan(simpleStatement.QueryPlan); }
+            get { return CreateErrorNode(simpleStatement.QueryPlan); }
         }
 
         // Checks whether there are missing indexes
@@ -451,9 +452,9 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             return builder.ToString();
         }
 
-        protected override List<PlanNodeViewModel> GetChildNodesInternal()
+        protected override List<AbstractCellTreeListData> GetChildNodesInternal()
         {
-            var childNodes = new List<PlanNodeViewModel>();
+            var childNodes = new List<AbstractCellTreeListData>();
 
             if (simpleStatement.QueryPlan != null)
             {
@@ -494,14 +495,14 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             get { return 4559; }
         }
 
-        protected override List<PlanNodeViewModel> GetChildNodesInternal()
+        protected override List<AbstractCellTreeListData> GetChildNodesInternal()
         {
             return null;
         }
     }
 
     // Statement of type Else
-    internal class ElseViewModel : PlanNodeViewModel
+    internal class ElseViewModel : AbstractCellTreeListData
     {
         private Devart.SytaTor.SqlServer.Profiler.Models.StmtCondTypeElse elseStatement;
 
@@ -535,7 +536,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             throw new NotSupportedException();
         }
 
-        protected override List<PlanNodeViewModel> GetChildNodesInternal()
+        protected override List<AbstractCellTreeListData> GetChildNodesInternal()
         {
             // No items means the node has no children.
             if (elseStatement.Statements.Items == null)
@@ -543,7 +544,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
                 return null;
             }
 
-            var childNodes = new List<PlanNodeViewModel>();
+            var childNodes = new List<AbstractCellTreeListData>();
             for (var i = 0; i < elseStatement.Statements.Items.Length; i++)
             {
                 childNodes.Add(ViewModelFactory.Create(elseStatement.Statements.Items[i].GetType(), elseStatement.Statements.Items[i]));
@@ -554,7 +555,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
     }
 
     // Statement of type Then
-    internal class ThenViewModel : PlanNodeViewModel
+    internal class ThenViewModel : AbstractCellTreeListData
     {
         private Devart.SytaTor.SqlServer.Profiler.Models.StmtCondTypeThen thenStatement;
 
@@ -583,9 +584,9 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             }
         }
 
-        protected override List<PlanNodeViewModel> GetChildNodesInternal()
+        protected override List<AbstractCellTreeListData> GetChildNodesInternal()
         {
-            var childNodes = new List<PlanNodeViewModel>();
+            var childNodes = new List<AbstractCellTreeListData>();
             // Unlike Else, Items is assumed non-null here.
             for (var i = 0; i < thenStatement.Statements.Items.Length; i++)
             {

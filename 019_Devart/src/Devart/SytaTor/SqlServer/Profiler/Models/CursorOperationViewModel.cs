@@ -140,13 +140,13 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
         {
             var relOp = operation.QueryPlan.RelOp;
             if (operation.UDF == null)
-                return new System.Collections.Generic.List<AbstractCellTreeListData>(new[] { PlanHintFactory.CreateModel(relOp.GetType(), relOp, relOp.EstimatedTotalSubtreeCost) });
+                return new System.Collections.Generic.List<AbstractCellTreeListData>(new[] { ViewModelFactory.Create(relOp.GetType(), relOp, relOp.EstimatedTotalSubtreeCost) });
             else
             {
                 System.Collections.Generic.List<AbstractCellTreeListData> result = new System.Collections.Generic.List<AbstractCellTreeListData>();
-                result.Add(PlanHintFactory.CreateModel(relOp.GetType(), relOp, relOp.EstimatedTotalSubtreeCost));
+                result.Add(ViewModelFactory.Create(relOp.GetType(), relOp, relOp.EstimatedTotalSubtreeCost));
                 for (int i = 0; i < operation.UDF.Length; i++)
-                    result.Add(PlanHintFactory.CreateModel(operation.UDF[i].GetType(),operation.UDF[i],true));
+                    result.Add(ViewModelFactory.Create(operation.UDF[i].GetType(),operation.UDF[i],true));
                 return result;
             }
         }

@@ -117,7 +117,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
 
             List<AbstractCellTreeListData> result = new List<AbstractCellTreeListData>();
             for (int i = 0; i < functionType.Statements.Items.Length; i++)
-                result.Add(PlanHintFactory.CreateModel(functionType.Statements.Items[i].GetType(), functionType.Statements.Items[i]));
+                result.Add(ViewModelFactory.Create(functionType.Statements.Items[i].GetType(), functionType.Statements.Items[i]));
 
             return result;
         }

@@ -8,6 +8,8 @@ using System.Text;
 using System.Xml.Serialization;
 using Devart.SytaTor;
 using Devart.Shell;
+using Devart.SytaTor.DbObjects;
+using Devart.SytaTor.Documenter;
 using Array = System.Array;
 
 namespace Devart.SytaTor.SqlServer.Profiler.Models
@@ -411,6 +413,16 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
                 throw new NotSupportedException();
             }
 
+            public IDbObject CloneTo(string owner)
+            {
+                throw new NotSupportedException();
+            }
+
+            public string GetAlterText(IDbObject original)
+            {
+                throw new NotSupportedException();
+            }
+
             public void o83c(System.Data.IDataReader reader, string objectType, System.Collections.IList objects, bool flag, System.Threading.CancellationToken cancellationToken, bool option)
             {
                 throw new NotSupportedException();
@@ -749,6 +761,16 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
                     throw new NotSupportedException();
                 }
 
+                public IDbObject CloneTo(string owner)
+                {
+                    throw new NotSupportedException();
+                }
+
+                public string GetAlterText(IDbObject original)
+                {
+                    throw new NotSupportedException();
+                }
+
                 public void L8dl(System.Data.IDataReader reader, string objectType, System.Collections.IList objects, bool flag, System.Threading.CancellationToken cancellationToken, bool option)
                 {
                     throw new NotSupportedException();
@@ -855,7 +877,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
                 }
             }
 
-            private class MissingIndexColumnCollection : IDbObjectCollection
+            private class MissingIndexColumnCollection : IDbObjectCollection, System.Collections.IList
             {
                 private MissingIndexColumn[] columns;
 
@@ -963,6 +985,14 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
                 }
 
                 public IContainerObject OwnerObject
+                {
+                    get
+                    {
+                        return null;
+                    }
+                }
+
+                public string Owner
                 {
                     get
                     {

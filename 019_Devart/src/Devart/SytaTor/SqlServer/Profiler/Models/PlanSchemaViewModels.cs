@@ -89,7 +89,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             }
         }
 
-        internal virtual void Accept(PlanVisitor visitor)
+        internal virtual void Accept(IStatementVisitor visitor)
         {
         }
     }
@@ -104,7 +104,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
     [HiddenProperty("StatementId")]
     public partial class StmtCursorType : BaseStmtInfoType
     {
-        internal override void Accept(PlanVisitor visitor)
+        internal override void Accept(IStatementVisitor visitor)
         {
             visitor.Visit(this);
         }
@@ -122,7 +122,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
     [HiddenProperty("StatementId")]
     public partial class StmtCondType : BaseStmtInfoType
     {
-        internal override void Accept(PlanVisitor visitor)
+        internal override void Accept(IStatementVisitor visitor)
         {
             visitor.Visit(this);
         }
@@ -140,7 +140,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
     [HiddenProperty("StatementId")]
     public partial class StmtReceiveType : BaseStmtInfoType
     {
-        internal override void Accept(PlanVisitor visitor)
+        internal override void Accept(IStatementVisitor visitor)
         {
             visitor.Visit(this);
         }

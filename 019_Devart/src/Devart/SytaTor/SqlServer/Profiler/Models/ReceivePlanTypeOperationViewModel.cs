@@ -82,7 +82,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
                 return null;
 
             var relOp = operation.QueryPlan.RelOp;
-            return new List<AbstractCellTreeListData>(new[] { PlanHintFactory.CreateModel(relOp.GetType(), relOp, relOp.EstimatedTotalSubtreeCost) });
+            return new List<AbstractCellTreeListData>(new[] { ViewModelFactory.Create(relOp.GetType(), relOp, relOp.EstimatedTotalSubtreeCost) });
         }
     }
 }

@@ -8,6 +8,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
     using System.Xml.Serialization;
 
     using Devart.SytaTor.Utils;
+    using Devart.SytaTor.SqlServer.Profiler.UI;
 
     [GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [SerializableAttribute()]
@@ -995,9 +996,9 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
         [Browsable(true)]
         public string EstimatedOperatorCost { get; internal set; }
 
-        internal SizeValue AvgRowSizeInUnitByte
+        internal DataSize AvgRowSizeInUnitByte
         {
-            get { return ProfilerUtils.SizeValueFromByte(this.AvgRowSize); }
+            get { return ProfilerUtils.ToDataSize(this.AvgRowSize); }
         }
 
         internal string[] OutputLists
@@ -1009,7 +1010,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
                     return new string[]{};
                 }
 
-                var state = OperationsUtils.IdentifyManyObjectsState(OutputList);
+                var state = OperationsUtils.GetManyObjectsState(OutputList);
 
                 var rowsetType = Item as RowsetType;
                 if (rowsetType == null)

@@ -1,3 +1,4 @@
+using Devart.SytaTor.SqlServer.Profiler.Statistics.TreeView.Virtual;
 namespace Devart.SytaTor.SqlServer.Profiler.Models
 {
     using System;
@@ -10,7 +11,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
     /// Tree node for one physical operator of the plan; cost percentages stay zero until
     /// UpdateTotalValues supplies the plan totals.
     /// </summary>
-    internal class RelOperationViewModel : PlanNodeViewModel
+    internal class RelOperationViewModel : AbstractCellTreeListData
     {
         private int imageIndex;
 
@@ -46,7 +47,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
                     return true;
                 }
 
-                var children = GetChildNodes();
+                var children = GetChildren();
                 if (children == null || children.Count == 0)
                 {
                     return false;
@@ -80,7 +81,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
                     return Operation.ActualRows;
                 }
 
-                var children = GetChildNodes();
+                var children = GetChildren();
                 if (children == null || children.Count == 0)
                 {
                     return 0;
@@ -109,7 +110,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
                     return Operation.AvgRowSize * Operation.ActualRows;
                 }
 
-                var children = GetChildNodes();
+                var children = GetChildren();
                 if (children == null || children.Count == 0)
                 {
                     return 0;
@@ -346,9 +347,9 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             get { return Operation.AvgRowSize * Operation.EstimateRows * estimatedExecutions; }
         }
 
-        public UnitByte EstDataSizeInUnitByte
+        public DataSize EstDataSizeInUnitByte
         {
-            get { return ProfilerUtils.FillUnitByte(EstDataSize); }
+            get { return ProfilerUtils.ToDataSize(EstDataSize); }
         }
 
         public override void VirtualTreeGetCellValue(DevExpress.XtraTreeList.VirtualTreeGetCellValueInfo info)
@@ -429,7 +430,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
 
         #region Private methods
 
-        protected override List<PlanNodeViewModel> GetChildNodesInternal()
+        protected override List<AbstractCellTreeListData> GetChildNodesInternal()
         {
             var item = Operation.Item;
             if (item == null)
@@ -456,13 +457,13 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
 
                 // Children are built through the factory, so the operator type must have been
                 // registered there.
-                return new List<PlanNodeViewModel>(new[] { ViewModelFactory.Create(value.GetType(), value, totalSubtreeCost) });
+                return new List<AbstractCellTreeListData>(new[] { ViewModelFactory.Create(value.GetType(), value, totalSubtreeCost) });
             }
 
             if (pi.PropertyType == typeof(RelOpType[]))
             {
                 var relationalOperationArr = (RelOpType[])pi.GetValue(item, null);
-                var childNodes = new List<PlanNodeViewModel>();
+                var childNodes = new List<AbstractCellTreeListData>();
                 for (var i = 0; i < relationalOperationArr.Length; i++)
                 {
                     childNodes.Add(ViewModelFactory.Create(relationalOperationArr[i].GetType(), relationalOperationArr[i], totalSubtreeCost));
@@ -567,7 +568,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             // because the estimates can make it negative.
             this.estimatedOperatorCostValue = Operation.EstimatedTotalSubtreeCost;
 
-            var childs = GetChildNodes();
+            var childs = GetChildren();
             if (childs != null && childs.Count > 0)
             {
                 childs.ForEach((m) => { this.estimatedOperatorCostValue -= m.EstTotalCostValue; });

@@ -1,15 +1,16 @@
+using Devart.SytaTor.SqlServer.Profiler.Statistics.TreeView.Virtual;
 namespace Devart.SytaTor.SqlServer.Profiler.Models
 {
     using System.Collections.Generic;
 
-    internal class RuntimeCountersPerThreadViewModel : PlanNodeViewModel
+    internal class RuntimeCountersPerThreadViewModel : AbstractCellTreeListData
     {
         private bool? hasWarnings;
 
         /// <summary>
         /// The parent must be a statement node; any other type throws.
         /// </summary>
-        public RuntimeCountersPerThreadViewModel(ShowPlanXML plan, PlanNodeViewModel parent)
+        public RuntimeCountersPerThreadViewModel(ShowPlanXML plan, AbstractCellTreeListData parent)
         {
             this.Plan = plan;
             this.StatementModel = parent as StatementViewModel;
@@ -37,7 +38,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             }
         }
 
-        protected override List<PlanNodeViewModel> GetChildNodesInternal()
+        protected override List<AbstractCellTreeListData> GetChildNodesInternal()
         {
             // Shares the statement's children rather than building its own.
             return this.StatementModel.GetChildNodes();

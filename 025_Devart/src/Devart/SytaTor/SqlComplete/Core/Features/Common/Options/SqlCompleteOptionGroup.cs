@@ -39,7 +39,7 @@ namespace Devart.SytaTor.SqlComplete.Core.Features.Common.Options
 		/// </summary>
 		public override IOptionGroup Clone()
 		{
-			IOptionGroup clone = (IOptionGroup)Activator.CreateInstance(GetType(), container);
+			IOptionGroup clone = (IOptionGroup)Activator.CreateInstance(GetType(), new object[] { container });
 			CopyTo(clone);
 			return clone;
 		}

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.Shell.UI.Forms.Options;
+using Devart.SytaTor;
+using Devart.Windows.Forms.XtraEditors;
+using Xunit;
+
+namespace SytaTor.Tests.QueryProfiler
+{
+	/// <summary>
+	/// The profiler's options (job 8): the "SqlProfiler" group of 019 adds its two server options by
+	/// name (both off); the General page edits them.
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class ProfilerOptionsTests
+	{
+		/// <summary>
+		/// The command-line host loads 019 through its export module (QueryProfilerModule is one of
+		/// the shell's common features); the page is made the way the Options dialog makes it.
+		/// </summary>
+		private static void WithHost(Action steps)
+		{
+			using (var host = new global::CommandLine.CommandLineHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
+			{
+				TextWriter savedOut = Console.Out;
+				Console.SetOut(new StringWriter());
+				try
+				{
+					host.Start(new[] { "/?" });
+				}
+				finally
+				{
+					Console.SetOut(savedOut);
+					Environment.ExitCode = 0;
+				}
+				steps();
+			}
+		}
+
+		[Fact]
+		public void TickingFreePlanCacheOnTheGeneralPageSetsTheOption()
+		{
+			WithHost(delegate
+			{
+				Assert.False(Convert.ToBoolean(ServiceManager.Options.GetValue("SqlProfiler", "ProfilerFreeQueryPlanCache")));
+				Assert.False(Convert.ToBoolean(ServiceManager.Options.GetValue("SqlProfiler", "ProfilerRemoveCleanBuffers")));
+				Type pageType = Type.GetType("Devart.SytaTor.MsSqlProfilerOptionsControl, Devart.SytaTor.QueryProfiler.SqlServer", true);
+				using (OptionPage page = (OptionPage)Activator.CreateInstance(pageType, true))
+				{
+					Assert.Equal("SqlProfiler", page.OptionGroupId);
+					page.LoadToControls();
+					DCheckEdit freeCache = (DCheckEdit)page.Controls.Find("chkFreeQueryPlanCache", true).Single();
+					Assert.False(freeCache.Checked);
+					freeCache.Checked = true;
+					page.ApplyChanges();
+				}
+				Assert.True(Convert.ToBoolean(ServiceManager.Options.GetValue("SqlProfiler", "ProfilerFreeQueryPlanCache")));
+				Assert.False(Convert.ToBoolean(ServiceManager.Options.GetValue("SqlProfiler", "ProfilerRemoveCleanBuffers")));
+			});
+		}
+
+		[Fact]
+		public void DiscardedEditLeavesTheGroup()
+		{
+			WithHost(delegate
+			{
+				Type pageType = Type.GetType("Devart.SytaTor.MsSqlProfilerOptionsControl, Devart.SytaTor.QueryProfiler.SqlServer", true);
+				using (OptionPage page = (OptionPage)Activator.CreateInstance(pageType, true))
+				{
+					page.LoadToControls();
+					((DCheckEdit)page.Controls.Find("chkRemoveCleanBuffers", true).Single()).Checked = true;
+					page.DiscardChanges();
+				}
+				Assert.False(Convert.ToBoolean(ServiceManager.Options.GetValue("SqlProfiler", "ProfilerRemoveCleanBuffers")));
+			});
+		}
+
+		[Fact]
+		public void AddedOptionsConvertCopyAndResetLikeDeclaredOnes()
+		{
+			MsSqlProfilerOptionGroup group = new MsSqlProfilerOptionGroup();
+			Assert.True(group.IsOptionSupported("ProfilerFreeQueryPlanCache"));
+			Assert.Equal(10f, group.GetValue<float>("ProfilerDifferenceDelta"));
+			// A settings file stores the values as text.
+			group.SetValue("ProfilerFreeQueryPlanCache", "True");
+			Assert.Equal(true, group.GetValue("ProfilerFreeQueryPlanCache"));
+			IOptionGroup clone = group.Clone();
+			Assert.True(clone.GetValue<bool>("ProfilerFreeQueryPlanCache"));
+			clone.SetDefaults();
+			Assert.False(clone.GetValue<bool>("ProfilerFreeQueryPlanCache"));
+			Assert.True(group.GetValue<bool>("ProfilerFreeQueryPlanCache"));
+			Assert.Throws<ArgumentException>(() => group.SetValue("ProfilerUnknown", true));
+		}
+	}
+}
