@@ -12,25 +12,6 @@ namespace SytaTor.Tests.DataExportImport
 	/// </summary>
 	internal static class GuiHostRun
 	{
-		/// <summary>
-		/// The GUI host with the edition's features added after the common ones, as the
-		/// command-line host adds them (CommandLineHost.InitializeFeatures); the GUI launcher
-		/// starts a plain ShellHost, which has the common features only.
-		/// </summary>
-		private class EditionShellHost : ShellHost
-		{
-			public EditionShellHost(ShellInitParameters parameters)
-				: base(parameters)
-			{
-			}
-
-			protected override void InitializeFeatures(IFeaturesContainer featuresContainer)
-			{
-				base.InitializeFeatures(featuresContainer);
-				global::Features.FeatureRegistry.Configure(ProductInfo, featuresContainer);
-			}
-		}
-
 		public static void Run(Action whileRunning)
 		{
 			Exception failure = null;
@@ -68,7 +49,7 @@ namespace SytaTor.Tests.DataExportImport
 			watchdog.Start();
 			try
 			{
-				using (ShellHost host = new EditionShellHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
+				using (ShellHost host = new global::Launcher.ShellHost(new ShellInitParameters(new ProductInfoService())))
 				{
 					host.Start();
 				}

@@ -13,24 +13,6 @@ namespace SytaTor.Tests.FindInvalidObjects
 	internal static class EditionGuiHost
 	{
 		/// <summary>
-		/// The GUI host with the edition's features added after the common ones (Find Invalid
-		/// Objects is an edition feature), as the command-line host adds them.
-		/// </summary>
-		private class EditionShellHost : ShellHost
-		{
-			public EditionShellHost(ShellInitParameters parameters)
-				: base(parameters)
-			{
-			}
-
-			protected override void InitializeFeatures(IFeaturesContainer featuresContainer)
-			{
-				base.InitializeFeatures(featuresContainer);
-				global::Features.FeatureRegistry.Configure(ProductInfo, featuresContainer);
-			}
-		}
-
-		/// <summary>
 		/// Starts the GUI host on the calling thread (as the other GUI tests do, so that every run's
 		/// window thread is the same), runs the steps once its main window is idle, then closes it;
 		/// a run is stopped after a minute.
@@ -74,7 +56,7 @@ namespace SytaTor.Tests.FindInvalidObjects
 			{
 				Application.Idle += idle;
 				watchdog.Start();
-				using (var host = new EditionShellHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
+				using (var host = new global::Launcher.ShellHost(new ShellInitParameters(new ProductInfoService())))
 				{
 					host.Start();
 				}
