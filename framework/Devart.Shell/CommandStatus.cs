@@ -9,6 +9,10 @@ namespace Devart.Shell
 		/// The handler did not handle the command; the host goes on to the next handler.
 		/// </summary>
 		NotHandled,
+		/// <summary>
+		/// The same as NotHandled.
+		/// </summary>
+		Unhandled = NotHandled,
 		Success,
 		Failed,
 		/// <summary>

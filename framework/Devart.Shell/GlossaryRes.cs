@@ -22,5 +22,13 @@ namespace Devart.Shell
 		public static string Design { get { return "Design"; } }
 
 		public static string Columns { get { return "Columns"; } }
-	}
+	
+		public static string CancelButtonText { get { return "Cancel"; } }
+
+		public static string Stop { get { return "Stop"; } }
+
+		public static string Error { get { return "Error"; } }
+
+		public static string CsvFileFilter { get { return "CSV files (*.csv)|*.csv|All files (*.*)|*.*"; } }
+}
 }

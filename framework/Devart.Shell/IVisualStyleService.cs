@@ -8,5 +8,10 @@ namespace Devart.Shell
 	public interface IVisualStyleService
 	{
 		Color GetColor(SkinColors color);
-	}
+	
+		/// <summary>
+		/// Raised after the user chose another visual style.
+		/// </summary>
+		event System.EventHandler StyleChanged;
+}
 }

@@ -31,6 +31,9 @@ namespace Devart.Shell
 		/// <summary>
 		/// Every skin colour: an image drawn in all of them.
 		/// </summary>
-		All
+		All,
+		White,
+		Green,
+		Window
 	}
 }

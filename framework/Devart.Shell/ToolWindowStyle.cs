@@ -18,6 +18,11 @@ namespace Devart.Shell
 		/// <summary>
 		/// A panel docked at the bottom of the main window.
 		/// </summary>
-		BottomDocked
+		BottomDocked,
+
+		/// <summary>
+		/// A window among the documents that can be floated.
+		/// </summary>
+		DocumentWindowFloat
 	}
 }

@@ -14,5 +14,15 @@ namespace Devart.SytaTor
 		public static string SqlSearchSearching { get { return "Searching..."; } }
 
 		public static string SqlSearchFound { get { return "{0} object(s) found."; } }
-	}
+	
+		public static string ScriptChangesCmdText { get { return "Script Changes"; } }
+
+		public static string ScriptChangesToClipboardCmdText { get { return "To Clipboard"; } }
+
+		public static string ScriptChangesToClipboardCmdTooltip { get { return "Copy the script to the clipboard"; } }
+
+		public static string ScriptChangesToQueryCmdText { get { return "To New SQL Window"; } }
+
+		public static string ScriptChangesToQueryCmdTooltip { get { return "Open the script in a new SQL document"; } }
+}
 }

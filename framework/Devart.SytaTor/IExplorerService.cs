@@ -14,5 +14,10 @@ namespace Devart.SytaTor
 		/// The explorer's window; null when the host shows none.
 		/// </summary>
 		Devart.Shell.IToolWindow Window { get; }
+
+		/// <summary>
+		/// The explorer's tree; null while the explorer shows none.
+		/// </summary>
+		Devart.Shell.UI.Interfaces.IHierarchyWindow HierarchyWindow { get; }
 	}
 }

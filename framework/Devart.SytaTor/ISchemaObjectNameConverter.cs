@@ -45,6 +45,22 @@ namespace Devart.SytaTor
 		int Compare(string name1, string name2);
 
 		/// <summary>
+		/// Compares two names, without regard to case when ignoreCase is true; 0 when equal.
+		/// </summary>
+		int Compare(string name1, string name2, bool ignoreCase);
+
+		/// <summary>
+		/// The name as a script writes it: always quoted when quoted is true, else quoted where it
+		/// needs to be; serverInformation may be null.
+		/// </summary>
+		string Validate(string name, bool quoted, IServerInformation serverInformation);
+
+		/// <summary>
+		/// The name without its enclosing quotes ([a]]b] gives a]b, "a""b" gives a"b); other text as it is.
+		/// </summary>
+		string ClearQuotes(string name);
+
+		/// <summary>
 		/// Splits a multi-part name at the dots outside quotes, e.g. "[Db].[dbo].[v.1]" gives Db,
 		/// dbo, v.1.
 		/// </summary>

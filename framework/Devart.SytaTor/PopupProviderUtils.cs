@@ -39,5 +39,23 @@ namespace Devart.SytaTor
 			}
 			return null;
 		}
-	}
+	
+		/// <summary>
+		/// The database the node shows or lies in: the node's or its nearest parent's database
+		/// object. Null when there is none.
+		/// </summary>
+		public static IDatabase GetDatabase(INode node)
+		{
+			while (node != null)
+			{
+				IDatabase database = node.NodeObject as IDatabase;
+				if (database != null)
+				{
+					return database;
+				}
+				node = node.ParentNode;
+			}
+			return null;
+		}
+}
 }

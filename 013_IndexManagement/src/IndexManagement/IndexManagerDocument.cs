@@ -26,7 +26,7 @@ namespace IndexManagement
 			// Document View
 			var designDocumentView = new DocumentView(this, "Design", string.Empty, string.Empty, string.Empty, -1);
 			_indexManagerView = new IndexManagerDocumentControl(designDocumentView) { Padding = new System.Windows.Forms.Padding(0, 8, 0, 0) };
-			_indexManagerView.IndexManagerView.AddDocumentCaptionChangeHandler(OnDocumentCaptionChange);
+			_indexManagerView.IndexManagerView.AddConnectionChanged(OnDocumentCaptionChange);
 			designDocumentView.Control = _indexManagerView;
 			RegisterView(designDocumentView);
 			InitialView = designDocumentView.Name;
@@ -70,13 +70,13 @@ namespace IndexManagement
 
 		public void SetOptions(IndexManagerOptions options)
 		{
-			_indexManagerView.IndexManagerView.UpdateSettings(options);
+			_indexManagerView.IndexManagerView.ApplyOptions(options);
 		}
 
 		public void OpenLink(IConnectionContext link)
 		{
-			_indexManagerView.IndexManagerView.SetNavigationCommands(this);
-			_indexManagerView.IndexManagerView.SetData(link);
+			_indexManagerView.IndexManagerView.SetErrorProvider(this);
+			_indexManagerView.IndexManagerView.SelectConnection(link);
 		}
 
 		private void OnDocumentCaptionChange(object sender, IConnectionContext link)
@@ -93,8 +93,10 @@ namespace IndexManagement
 				string name = GetProjectName(link.DatabaseName, link.GetConnectionId(), link.GetSchemaNames()) +
 					(index == 0 ? string.Empty : string.Format(" {0}", index));
 
-				string moniker = GetConnectionName(name, link.GetDataConnection() == null ? string.Empty : ConnectionNameUtils.GetDisplayName(link.GetDataConnection()));
-				if (ServiceManager.Documents.FindDocument(moniker) == null)
+				string moniker = GetConnectionName(name, link.GetDataConnection() == null ? string.Empty : link.GetDataConnection().GetDefaultName());
+				// This document's own moniker is free for it, so a repeated change keeps the title.
+				IDocument found = ServiceManager.Documents.FindDocument(moniker);
+				if (found == null || found == this)
 				{
 					Name = name;
 					Moniker = moniker;
@@ -141,7 +143,7 @@ namespace IndexManagement
 		public void NavigateToError(IError error)
 		{
 			// Assumes every error routed here was created by AddError as an IndexManagerError.
-			_indexManagerView.IndexManagerView.GetErrorProvider().FocusError(((IndexManagerError)error).GetIndex());
+			_indexManagerView.IndexManagerView.GetPresenter().ShowItemRow(((IndexManagerError)error).GetIndex());
 		}
 
 		public void OnRemoveError(IError error)

@@ -364,7 +364,7 @@ namespace IndexManagement {
 
 		protected override void OnSizeChanged(EventArgs e) {
 			base.OnSizeChanged(e);
-			if (scPresenter != null && scPresenter.IsIdeMode()) {
+			if (scPresenter != null && scPresenter.IsIdeMode) {
 				// The logo shows only if the space right of the connection combo fits the image
 				// plus its margins.
 				pbLogo.Visible = Width - cbConnection.Right > (pbLogo.BackgroundImage.Width + pbLogo.Margin.Left + pbLogo.Margin.Right);
@@ -519,10 +519,10 @@ namespace IndexManagement {
 			try {
 				// None checked gives unchecked, all action rows checked gives checked, and
 				// anything in between gives indeterminate.
-				if (scPresenter.CheckedItemCount() == 0) {
+				if (scPresenter.CheckedItemCount == 0) {
 					chkIncludeAllAction.CheckState = CheckState.Unchecked;
 				} else {
-					chkIncludeAllAction.CheckState = scPresenter.CheckedItemCount() == scPresenter.ActionRowCount() ? CheckState.Checked : CheckState.Indeterminate;
+					chkIncludeAllAction.CheckState = scPresenter.CheckedItemCount == scPresenter.ActionRowCount ? CheckState.Checked : CheckState.Indeterminate;
 				}
 			} finally {
 				chkIncludeAllAction.Properties.EndInit();
@@ -533,21 +533,21 @@ namespace IndexManagement {
 		}
 
 		private void UpdateIndicators() {
-			chkIncludeAllAction.Text = string.Format(SqlIndexManagerRes.IndexManagerView_chkIncludeAllAction_Properties_Caption, scPresenter.CheckedItemCount(), scPresenter.ActionRowCount());
-			lbNoActionRequired.Text = string.Format(SqlIndexManagerRes.IndexManagerView_lbNoActionRequired_Text, scPresenter.NoActionRowCount(), scPresenter.NoActionRowCount());
+			chkIncludeAllAction.Text = string.Format(SqlIndexManagerRes.IndexManagerView_chkIncludeAllAction_Properties_Caption, scPresenter.CheckedItemCount, scPresenter.ActionRowCount);
+			lbNoActionRequired.Text = string.Format(SqlIndexManagerRes.IndexManagerView_lbNoActionRequired_Text, scPresenter.NoActionRowCount, scPresenter.NoActionRowCount);
 
-			btFix.Enabled = scPresenter.CheckedItemCount() > 0;
+			btFix.Enabled = scPresenter.CheckedItemCount > 0;
 			// Scripting also needs the presenter idle. Fix needs only a checked row, because
 			// during a fix it acts as Stop.
-			btScriptChanges.Enabled = !scPresenter.IsBusy() && scPresenter.CheckedItemCount() > 0;
+			btScriptChanges.Enabled = !scPresenter.IsBusy && scPresenter.CheckedItemCount > 0;
 
 			UpdateExportCommandState();
 		}
 
 		private void UpdateExportCommandState() {
-			btExportToCsv.Enabled = !scPresenter.IsBusy() && scPresenter.HasAnyItems();
+			btExportToCsv.Enabled = !scPresenter.IsBusy && scPresenter.HasAnyItems;
 			pbtExportAll.Enabled = btExportToCsv.Enabled;
-			pbtExportSelected.Enabled = !scPresenter.IsBusy() && scPresenter.HasCheckedItems();
+			pbtExportSelected.Enabled = !scPresenter.IsBusy && scPresenter.HasCheckedItems;
 		}
 
 		private void ShowHideGrid(GridControl gridControl, bool visibleState) {
@@ -612,7 +612,7 @@ namespace IndexManagement {
 				tlpHeader.Enabled = newState == FixState.Pending;
 				gcAction.Enabled = newState != FixState.Fix;
 				btRefresh.Enabled = IsConnectionAvailable && IsDatabaseAvailable && newState != FixState.Fix;
-				chkIncludeAllAction.Properties.CheckStyle = scPresenter.ActionRowCount() > 0
+				chkIncludeAllAction.Properties.CheckStyle = scPresenter.ActionRowCount > 0
 					? CheckStyles.Standard
 					: CheckStyles.UserDefined;
 				// A blank 3x3 image replaces the unchecked glyph. With the UserDefined style
@@ -689,7 +689,7 @@ namespace IndexManagement {
 		}
 
 		private void btRefresh_Click(object sender, EventArgs e) {
-			if (scPresenter.IsBusy()) {
+			if (scPresenter.IsBusy) {
 				return;
 			}
 			if (IsConnectionAvailable && IsDatabaseAvailable) {
@@ -778,7 +778,7 @@ namespace IndexManagement {
 		private void FilterEditorApplyFilter(object sender, ApplyFilterEventArgs e) {
 			// The filter reports totals from both grids. The filtered count is read after the find
 			// text is applied to both.
-			e.TotalCount = scPresenter.ActionRowCount() + scPresenter.NoActionRowCount();
+			e.TotalCount = scPresenter.ActionRowCount + scPresenter.NoActionRowCount;
 			gvAction.FindFilterText = gvNoAction.FindFilterText = e.FilterValue;
 			e.FilteredCount = gvAction.DataRowCount + gvNoAction.DataRowCount;
 
@@ -944,7 +944,7 @@ namespace IndexManagement {
 				// Refresh is disabled while the presenter is busy or either combo is empty.
 				// InvokeCommand checks the same conditions again because a command can arrive
 				// after its state was last updated.
-				command.Enabled = !scPresenter.IsBusy() && IsConnectionAvailable && IsDatabaseAvailable;
+				command.Enabled = !scPresenter.IsBusy && IsConnectionAvailable && IsDatabaseAvailable;
 				return CommandStatus.Handled;
 			}
 			return CommandStatus.Unhandled;
@@ -952,7 +952,7 @@ namespace IndexManagement {
 
 		public CommandStatus InvokeCommand(ICommand command, object parameter) {
 			if (command.Name == "Refresh") {
-				if (!scPresenter.IsBusy() && IsDatabaseAvailable && IsConnectionAvailable) {
+				if (!scPresenter.IsBusy && IsDatabaseAvailable && IsConnectionAvailable) {
 					PaintView(FixState.Refresh);
 				}
 				return CommandStatus.Handled;

@@ -19,6 +19,24 @@ namespace DatabaseServices
             set { spacing = value; }
         }
 
+        private int columnCount;
+
+        /// <summary>
+        /// The least number of equal cells the footer row is divided into.
+        /// </summary>
+        public void SetColumnCount(int count)
+        {
+            columnCount = count;
+        }
+
+        /// <summary>
+        /// Adds a cell whose text the factory gives on each draw.
+        /// </summary>
+        public IStringFactory AddCell(Func<string> textFactory)
+        {
+            return CreateItem(textFactory);
+        }
+
         private void AddItem(FooterItem item)
         {
             items.Add(item);
@@ -47,7 +65,7 @@ namespace DatabaseServices
 
             int offset = 0;
             // Integer division: width 302 with 3 items gives cells of 100.
-            int cellWidth = bounds.Width / items.Count;
+            int cellWidth = bounds.Width / Math.Max(items.Count, columnCount);
 
             for (int i = 0; i < items.Count; i++)
             {

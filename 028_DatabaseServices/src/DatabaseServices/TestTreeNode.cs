@@ -49,7 +49,7 @@ namespace DatabaseServices
 		{
 			model = c;
 		}
-		public bool IsDatabaseNode()
+		public bool IsDatabase()
 		{
 			var msg = GetModel().IsDatabase;
 			return msg;
@@ -129,7 +129,7 @@ namespace DatabaseServices
 		}
 		void UpdateImage()
 		{
-			((DevExpress.XtraTreeList.Nodes.TreeListNode)this).ImageIndex = ((DevExpress.XtraTreeList.Nodes.TreeListNode)this).SelectImageIndex = (IsDatabaseNode() ? (GetModel().IsVersionCompatible ? DatabaseImageIndex : IncompatibleDatabaseImageIndex) : TestImageIndex);
+			((DevExpress.XtraTreeList.Nodes.TreeListNode)this).ImageIndex = ((DevExpress.XtraTreeList.Nodes.TreeListNode)this).SelectImageIndex = (IsDatabase() ? (GetModel().IsVersionCompatible ? DatabaseImageIndex : IncompatibleDatabaseImageIndex) : TestImageIndex);
 		}
 		void OnClassesCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
 		{

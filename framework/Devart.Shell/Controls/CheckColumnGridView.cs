@@ -12,7 +12,7 @@ namespace Devart.Shell.Controls
 	/// A grid view whose rows have a check box (the rows' Checked member): the checked rows are the
 	/// ones a command works on.
 	/// </summary>
-	public class CheckColumnGridView : GridView
+	public class CheckColumnGridView : CustomGridView
 	{
 		/// <summary>
 		/// The name of the rows' member the check boxes show.
@@ -31,6 +31,12 @@ namespace Devart.Shell.Controls
 		{
 			BestFitMaxRowCount = 0;
 		}
+
+		/// <summary>
+		/// The designer's multi-check setting of the view; the stand-in grid keeps it and selects rows
+		/// as a grid with MultiSelect does.
+		/// </summary>
+		public bool SimulateMultiCheck { get; set; }
 
 		/// <summary>
 		/// Raised after a click on the header of a check column set the check of every row.
@@ -119,6 +125,7 @@ namespace Devart.Shell.Controls
 			{
 				return;
 			}
+			BeforeGroupCheckToggle?.Invoke(this, new GroupCheckToggledEventArgs(column));
 			bool check = GetColumnState(column) != CheckState.Checked;
 			for (int handle = 0; handle < RowCount; handle++)
 			{
@@ -167,5 +174,67 @@ namespace Devart.Shell.Controls
 			}
 			return rows;
 		}
-	}
+	
+		/// <summary>
+		/// Raised before a click on the header of a check column sets the check of every row.
+		/// </summary>
+		public event EventHandler<GroupCheckToggledEventArgs> BeforeGroupCheckToggle;
+
+		private EventHandler<CheckChangedEventArgs> checkChanged;
+
+		/// <summary>
+		/// Raised when the check box of one row of a check column changed.
+		/// </summary>
+		public event EventHandler<CheckChangedEventArgs> CheckChanged
+		{
+			add
+			{
+				if (checkChanged == null)
+					CellValueChanged += OnCheckCellValueChanged;
+				checkChanged += value;
+			}
+			remove
+			{
+				checkChanged -= value;
+				if (checkChanged == null)
+					CellValueChanged -= OnCheckCellValueChanged;
+			}
+		}
+
+		private void OnCheckCellValueChanged(object sender, DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs e)
+		{
+			if (e.Column != null && checkColumns.Contains(e.Column))
+			{
+				UpdateCheckStates(e.Column);
+				checkChanged?.Invoke(this, new CheckChangedEventArgs(e.RowHandle, e.Column, IsChecked(e.Value)));
+			}
+		}
+
+		/// <summary>
+		/// Sets the check box of the row in the column, as a bool or a CheckState like the value
+		/// the row holds.
+		/// </summary>
+		public void SetCellCheckState(GridColumn column, int rowHandle, CheckState state)
+		{
+			if (column == null || !IsValidRowHandle(rowHandle))
+			{
+				return;
+			}
+			object value = GetRowCellValue(rowHandle, column);
+			SetRowCellValue(rowHandle, column, value is CheckState ? (object)state : state == CheckState.Checked);
+			UpdateCheckStates(column);
+		}
+
+		/// <summary>
+		/// Shows anew in the header of every check column whether all, some or none of its rows
+		/// are checked.
+		/// </summary>
+		public void UpdateAllCheckStates()
+		{
+			foreach (GridColumn column in checkColumns)
+			{
+				UpdateCheckStates(column);
+			}
+		}
+}
 }

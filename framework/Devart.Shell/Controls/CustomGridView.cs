@@ -7,6 +7,15 @@ namespace Devart.Shell.Controls
 	/// </summary>
 	public class CustomGridView : GridView
 	{
+		public CustomGridView()
+		{
+		}
+
+		public CustomGridView(DevExpress.XtraGrid.GridControl grid)
+			: base(grid)
+		{
+		}
+
 		/// <summary>
 		/// Whether the column widths are fitted to their contents after the layout of the grid
 		/// changes.
@@ -24,5 +33,9 @@ namespace Devart.Shell.Controls
 				BestFitColumns();
 			}
 		}
-	}
+	
+		public GridViewHelper Helper { get; } = new GridViewHelper();
+
+		public GridViewLayoutOptions OptionsLayout { get; } = new GridViewLayoutOptions();
+}
 }

@@ -14,5 +14,10 @@ namespace Devart.Shell.Controls
 		{
 			get { return null; }
 		}
+
+		/// <summary>
+		/// The help topic of the window.
+		/// </summary>
+		public string HelpKeyword { get; set; }
 	}
 }

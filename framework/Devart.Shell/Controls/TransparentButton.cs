@@ -96,5 +96,60 @@ namespace Devart.Shell.Controls
 				default: return ContentAlignment.MiddleCenter;
 			}
 		}
-	}
+	
+		public bool AllowFocus
+		{
+			get { return TabStop; }
+			set { TabStop = value; }
+		}
+
+		public CalcButtonType ButtonType { get; set; }
+
+		private SimpleButtonImageOptions imageOptions;
+
+		public SimpleButtonImageOptions ImageOptions
+		{
+			get { return imageOptions ?? (imageOptions = new SimpleButtonImageOptions(this)); }
+		}
+
+		private DevExpress.XtraEditors.Controls.ButtonPredefines kind;
+
+		/// <summary>
+		/// The glyph the button draws: Plus and Minus show as "+" and "-".
+		/// </summary>
+		public DevExpress.XtraEditors.Controls.ButtonPredefines Kind
+		{
+			get { return kind; }
+			set
+			{
+				kind = value;
+				if (value == DevExpress.XtraEditors.Controls.ButtonPredefines.Plus)
+					Text = "+";
+				else if (value == DevExpress.XtraEditors.Controls.ButtonPredefines.Minus)
+					Text = "-";
+			}
+		}
+
+		private Color textColor = Color.Empty;
+
+		/// <summary>
+		/// The text colour; Empty keeps the default one.
+		/// </summary>
+		public Color TextColor
+		{
+			get { return textColor; }
+			set
+			{
+				textColor = value;
+				if (!value.IsEmpty)
+					ForeColor = value;
+			}
+		}
+
+		public bool Transparent
+		{
+			get { return BackColor == Color.Transparent; }
+			set { BackColor = value ? Color.Transparent : SystemColors.Control; }
+		}
+}
 }

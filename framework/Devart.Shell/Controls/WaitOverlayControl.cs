@@ -20,7 +20,10 @@ namespace Devart.Shell.Controls
 				BackColor = SystemColors.Control,
 				Name = "waitOverlay"
 			};
-			control.Controls.Add(overlay);
+			// A tab control takes only pages: the overlay covers its shown page.
+			TabControl tabs = control as TabControl;
+			Control host = tabs == null ? control : (Control)tabs.SelectedTab ?? tabs.Parent ?? control;
+			host.Controls.Add(overlay);
 			overlay.BringToFront();
 			return new WaitOverlayControlHandle(overlay);
 		}

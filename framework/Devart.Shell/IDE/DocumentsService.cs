@@ -84,6 +84,14 @@ namespace Devart.Shell.IDE
 			return GetEnumerator();
 		}
 
+		/// <summary>
+		/// Takes a document that was made without CreateDocument and is now shown in a window.
+		/// </summary>
+		internal void AddOpened(IDocument document)
+		{
+			Add(document);
+		}
+
 		private IDocument Add(IDocument document)
 		{
 			if (document != null && !documents.Contains(document))

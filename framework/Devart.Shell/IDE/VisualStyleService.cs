@@ -48,5 +48,11 @@ namespace Devart.Shell.IDE
 			}
 			return UnnamedColors[Math.Abs((int)color) % UnnamedColors.Length];
 		}
-	}
+	
+		/// <summary>
+		/// The colours are the system's, which the user cannot change here, so this is never
+		/// raised.
+		/// </summary>
+		public event EventHandler StyleChanged;
+}
 }

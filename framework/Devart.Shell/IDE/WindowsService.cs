@@ -51,6 +51,12 @@ namespace Devart.Shell.IDE
 				host = new ToolWindowHost(mainForm, control, System.IO.Path.GetFileName(document.Moniker ?? string.Empty), true);
 				documentWindows.Add(document, host);
 				SetWindow(document, host);
+				// A document a module made itself is open from now on, so FindDocument finds it.
+				DocumentsService documents = ServiceManager.TryGetService<IDocumentsService>() as DocumentsService;
+				if (documents != null)
+				{
+					documents.AddOpened(document);
+				}
 			}
 			host.Show();
 			return host;

@@ -101,5 +101,10 @@ namespace Devart.SytaTor.DbObjects
 		{
 			return Name;
 		}
-	}
+	
+		public virtual string FullName
+		{
+			get { return string.IsNullOrEmpty(SchemaName) ? Name : SchemaName + "." + Name; }
+		}
+}
 }

@@ -22,6 +22,11 @@ namespace Devart.SytaTor.DbObjects
 		string SchemaName { get; }
 
 		/// <summary>
+		/// The name qualified by the schema ("schema.name"); the bare name without a schema.
+		/// </summary>
+		string FullName { get; }
+
+		/// <summary>
 		/// The kind of the object ("Login", "User", "DatabaseRole", "ApplicationRole", "Schema",
 		/// "ServerRole", ...).
 		/// </summary>

@@ -181,6 +181,33 @@ namespace Devart.SytaTor.SqlServer
 			return text;
 		}
 
+		public int Compare(string name1, string name2, bool ignoreCase)
+		{
+			return string.Compare(name1, name2, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
+		}
+
+		public string Validate(string name, bool quoted, IServerInformation serverInformation)
+		{
+			return Validate(name, quoted ? ValidateOptions.Quoted : ValidateOptions.ValidateOnlyAlphabetAndNumeric | ValidateOptions.CheckForReserved, serverInformation);
+		}
+
+		public string ClearQuotes(string name)
+		{
+			if (name == null || name.Length < 2)
+			{
+				return name;
+			}
+			if (name[0] == '[' && name[name.Length - 1] == ']')
+			{
+				return name.Substring(1, name.Length - 2).Replace("]]", "]");
+			}
+			if (name[0] == '"' && name[name.Length - 1] == '"')
+			{
+				return name.Substring(1, name.Length - 2).Replace("\"\"", "\"");
+			}
+			return name;
+		}
+
 		private static string Quote(string name)
 		{
 			return "[" + name.Replace("]", "]]") + "]";

@@ -64,6 +64,21 @@ namespace DevExpress.Utils
 			get { return textOptions; }
 		}
 
+		public AppearanceOptions Options { get; } = new AppearanceOptions();
+
+		/// <summary>
+		/// The font text is drawn with; null keeps the control's own font.
+		/// </summary>
+		public Font Font { get; set; }
+
+		/// <summary>
+		/// A brush of the fore colour (the window text colour when empty).
+		/// </summary>
+		public Brush GetForeBrush(DevExpress.Utils.Drawing.GraphicsCache cache)
+		{
+			return new SolidBrush(foreColor.IsEmpty ? SystemColors.WindowText : foreColor);
+		}
+
 		private void OnChanged()
 		{
 			Changed?.Invoke(this, EventArgs.Empty);

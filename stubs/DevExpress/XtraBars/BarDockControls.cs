@@ -10,9 +10,46 @@ namespace DevExpress.XtraBars
 		private readonly BarManager manager;
 		private readonly Dictionary<BarDockStyle, BarDockControl> controls = new Dictionary<BarDockStyle, BarDockControl>();
 
+		private readonly List<BarDockControl> added = new List<BarDockControl>();
+
 		internal BarDockControls(BarManager manager)
 		{
 			this.manager = manager;
+		}
+
+		/// <summary>
+		/// A dock control of the form (made by designer code); the bars of its side go into it.
+		/// </summary>
+		public void Add(BarDockControl control)
+		{
+			control.Manager = manager;
+			added.Add(control);
+		}
+
+		/// <summary>
+		/// Drops the dock controls made here when dock controls were added; true when there were.
+		/// </summary>
+		internal bool ForgetOwnControls()
+		{
+			if (added.Count == 0)
+				return false;
+			controls.Clear();
+			return true;
+		}
+
+		private static DockStyle ToDockStyle(BarDockStyle dock)
+		{
+			switch (dock)
+			{
+				case BarDockStyle.Left:
+					return DockStyle.Left;
+				case BarDockStyle.Right:
+					return DockStyle.Right;
+				case BarDockStyle.Bottom:
+					return DockStyle.Bottom;
+				default:
+					return DockStyle.Top;
+			}
 		}
 
 		public BarDockControl this[BarDockStyle dock]
@@ -21,6 +58,10 @@ namespace DevExpress.XtraBars
 			{
 				BarDockControl control;
 				if (!controls.TryGetValue(dock, out control))
+					control = added.Find(c => c.Dock == ToDockStyle(dock));
+				if (control != null)
+					controls[dock] = control;
+				else
 				{
 					control = new BarDockControl();
 					control.Manager = manager;

@@ -21,6 +21,22 @@ namespace DevExpress.XtraBars
 
 		public event ItemClickEventHandler ItemClick;
 
+		/// <summary>
+		/// Raised as the item is pressed, before ItemClick.
+		/// </summary>
+		public event ItemClickEventHandler ItemPress;
+
+		/// <summary>
+		/// The tool tip of the item; its text replaces the hint.
+		/// </summary>
+		public DevExpress.Utils.SuperToolTip SuperTip
+		{
+			get { return superTip; }
+			set { superTip = value; Update(); }
+		}
+
+		private DevExpress.Utils.SuperToolTip superTip;
+
 		public string Name { get; set; }
 
 		public int Id { get; set; }
@@ -80,6 +96,7 @@ namespace DevExpress.XtraBars
 
 		protected virtual void OnClick(BarItemLink link)
 		{
+			ItemPress?.Invoke(this, new ItemClickEventArgs(this, link));
 			ItemClickEventHandler handler = ItemClick;
 			if (handler != null)
 				handler(this, new ItemClickEventArgs(this, link));
@@ -112,7 +129,7 @@ namespace DevExpress.XtraBars
 		{
 			bool inMenu = item.Tag is bool && (bool)item.Tag;
 			item.Text = caption;
-			item.ToolTipText = hint;
+			item.ToolTipText = superTip != null ? superTip.ToString() : hint;
 			item.Enabled = enabled;
 			item.Visible = visibility != BarItemVisibility.Never && visibility != BarItemVisibility.OnlyInCustomizing;
 			Image image = GetImage();

@@ -53,6 +53,8 @@ namespace DevExpress.XtraBars
 			get { return items; }
 		}
 
+		public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
+
 		public BarDockControls DockControls
 		{
 			get { return dockControls; }
@@ -68,6 +70,13 @@ namespace DevExpress.XtraBars
 
 		public void EndInit()
 		{
+			// Dock controls the designer code added take their side only now (their Dock is set
+			// after Add), so the bars are placed in them again.
+			if (dockControls.ForgetOwnControls())
+			{
+				foreach (Bar bar in bars)
+					PlaceBar(bar);
+			}
 		}
 
 		internal void PlaceBar(Bar bar)

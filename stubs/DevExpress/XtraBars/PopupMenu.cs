@@ -86,6 +86,16 @@ namespace DevExpress.XtraBars
 			menu.Show(location);
 		}
 
+		/// <summary>
+		/// Shows the menu at the given screen point with the items of the given bar manager.
+		/// </summary>
+		public void ShowPopup(BarManager manager, Point location)
+		{
+			if (Manager == null)
+				Manager = manager;
+			ShowPopup(location);
+		}
+
 		public void HidePopup()
 		{
 			menu.Close();

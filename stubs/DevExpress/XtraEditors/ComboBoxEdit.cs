@@ -150,5 +150,14 @@ namespace DevExpress.XtraEditors
 			if (selected != null && Items.Contains(selected))
 				SelectedItem = selected;
 		}
-	}
+	
+		/// <summary>
+		/// The size that shows the whole text.
+		/// </summary>
+		public System.Drawing.Size CalcBestSize()
+		{
+			System.Drawing.Size text = TextRenderer.MeasureText(Text ?? string.Empty, Font);
+			return new System.Drawing.Size(text.Width + SystemInformation.VerticalScrollBarWidth + 8, Height);
+		}
+}
 }

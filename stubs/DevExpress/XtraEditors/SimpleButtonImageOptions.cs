@@ -19,5 +19,28 @@ namespace DevExpress.XtraEditors
 			get { return button.Image; }
 			set { button.Image = value; }
 		}
-	}
+	
+		private ImageLocation location = ImageLocation.Default;
+
+		/// <summary>
+		/// Where the image stands on the button; Default keeps the button's alignment.
+		/// </summary>
+		public ImageLocation Location
+		{
+			get { return location; }
+			set
+			{
+				location = value;
+				switch (value)
+				{
+					case ImageLocation.MiddleLeft: button.ImageAlign = ContentAlignment.MiddleLeft; break;
+					case ImageLocation.MiddleRight: button.ImageAlign = ContentAlignment.MiddleRight; break;
+					case ImageLocation.TopCenter: button.ImageAlign = ContentAlignment.TopCenter; break;
+					case ImageLocation.BottomCenter: button.ImageAlign = ContentAlignment.BottomCenter; break;
+					case ImageLocation.Default: break;
+					default: button.ImageAlign = ContentAlignment.MiddleCenter; break;
+				}
+			}
+		}
+}
 }

@@ -62,6 +62,17 @@ namespace DevExpress.XtraGrid
 		/// </summary>
 		public bool UseEmbeddedNavigator { get; set; }
 
+		public DevExpress.XtraEditors.ControlNavigator EmbeddedNavigator { get; } = new DevExpress.XtraEditors.ControlNavigator();
+
+		public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
+
+		/// <summary>
+		/// The bar manager whose look the grid's menus take.
+		/// </summary>
+		public object MenuManager { get; set; }
+
+		public bool UseDisabledStatePainter { get; set; }
+
 		/// <summary>
 		/// Layout waits until EndInit.
 		/// </summary>
@@ -165,6 +176,9 @@ namespace DevExpress.XtraGrid
 		protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
 		{
 			base.OnCellValueChanged(e);
+			GridView cellView = mainView as GridView;
+			if (cellView != null && !changingCheckCell && e.RowIndex >= 0 && e.ColumnIndex >= 0)
+				cellView.OnGridCellValueChanged(e.RowIndex, Columns[e.ColumnIndex].Tag as DevExpress.XtraGrid.Columns.GridColumn, Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
 			if (changingCheckCell || e.RowIndex < 0 || e.ColumnIndex < 0)
 				return;
 			DevExpress.XtraGrid.Columns.GridColumn column = Columns[e.ColumnIndex].Tag as DevExpress.XtraGrid.Columns.GridColumn;
@@ -245,6 +259,40 @@ namespace DevExpress.XtraGrid
 			return table.Columns[column.FieldName].DataType != typeof(bool);
 		}
 
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			GridView view = mainView as GridView;
+			if (view != null)
+				view.OnGridKeyDown(e);
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			GridView view = mainView as GridView;
+			if (view != null && e.Button == MouseButtons.Right)
+				view.OnGridPopupMenuShowing(e.Location);
+		}
+
+		/// <summary>
+		/// With the view's ShowFooter a strip at the bottom is painted by its CustomDrawFooter
+		/// handlers (or as a plain footer).
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			GridView view = mainView as GridView;
+			if (view != null && view.OptionsView.ShowFooter)
+			{
+				System.Drawing.Rectangle client = ClientRectangle;
+				System.Drawing.Rectangle footer = new System.Drawing.Rectangle(client.Left, client.Bottom - FooterHeight, client.Width, FooterHeight);
+				view.OnGridDrawFooter(e.Graphics, footer, Font);
+			}
+		}
+
+		private const int FooterHeight = 28;
+
 		protected override void OnDoubleClick(EventArgs e)
 		{
 			base.OnDoubleClick(e);
@@ -252,5 +300,21 @@ namespace DevExpress.XtraGrid
 			if (view != null)
 				view.OnGridDoubleClick(e);
 		}
-	}
+	
+		private DevExpress.Utils.ToolTipController toolTipController;
+
+		/// <summary>
+		/// Asked what tool tip to show as the mouse moves over the grid.
+		/// </summary>
+		public DevExpress.Utils.ToolTipController ToolTipController
+		{
+			get { return toolTipController; }
+			set
+			{
+				if (toolTipController == null && value != null)
+					MouseMove += (sender, e) => { if (toolTipController != null) toolTipController.ProcessMouseMove(this, e.Location); };
+				toolTipController = value;
+			}
+		}
+}
 }

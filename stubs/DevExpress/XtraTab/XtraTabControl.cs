@@ -82,5 +82,11 @@ namespace DevExpress.XtraTab
 				handler(this, new TabPageChangedEventArgs(previousPage as XtraTabPage, SelectedTabPage));
 			previousPage = SelectedTab;
 		}
-	}
+	
+		public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
+
+		public DevExpress.XtraEditors.Controls.BorderStyles BorderStylePage { get; set; }
+
+		public string PaintStyleName { get; set; }
+}
 }

@@ -3,14 +3,22 @@
 // override; the focused node is the selected tree node.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
+
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraTreeList.Menu;
+using DevExpress.XtraTreeList.ViewInfo;
 
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 
 namespace DevExpress.XtraTreeList
 {
-	public class TreeList : TreeView
+	public class TreeList : TreeView, ISupportInitialize
 	{
 		private readonly TreeListColumnCollection columns;
 		private TreeListNodes nodes;
@@ -21,6 +29,181 @@ namespace DevExpress.XtraTreeList
 		{
 			columns = new TreeListColumnCollection(this);
 			HideSelection = false;
+			OptionsView.Changed += delegate { CheckBoxes = OptionsView.ShowCheckBoxes; };
+		}
+
+		public event CreateCustomNodeEventHandler CreateCustomNode;
+
+		public event GetNodeDisplayValueEventHandler GetNodeDisplayValue;
+
+		public new event BeforeExpandEventHandler BeforeExpand;
+
+		public new event NodeEventHandler AfterCollapse;
+
+		public event NodeEventHandler AfterFocusNode;
+
+		public event NodeEventHandler AfterCheckNode;
+
+		public event PopupMenuShowingEventHandler PopupMenuShowing;
+
+		public event CancelEventHandler ShowingEditor;
+
+		public event BaseContainerValidateEditorEventHandler ValidatingEditor;
+
+		public TreeListAppearanceCollection Appearance { get; } = new TreeListAppearanceCollection();
+
+		public TreeListOptionsBehavior OptionsBehavior { get; } = new TreeListOptionsBehavior();
+
+		public TreeListOptionsNavigation OptionsNavigation { get; } = new TreeListOptionsNavigation();
+
+		public TreeListOptionsFind OptionsFind { get; } = new TreeListOptionsFind();
+
+		public TreeListOptionsLayout OptionsLayout { get; } = new TreeListOptionsLayout();
+
+		public TreeListOptionsMenu OptionsMenu { get; } = new TreeListOptionsMenu();
+
+		public TreeListOptionsSelection OptionsSelection { get; } = new TreeListOptionsSelection();
+
+		public TreeListOptionsView OptionsView { get; } = new TreeListOptionsView();
+
+		public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
+
+		public new BorderStyles BorderStyle
+		{
+			get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default; }
+			set { base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+		}
+
+		public LineStyle TreeLineStyle
+		{
+			get { return ShowLines ? LineStyle.Percent50 : LineStyle.None; }
+			set { ShowLines = value != LineStyle.None; }
+		}
+
+		/// <summary>
+		/// The node images (an ImageList).
+		/// </summary>
+		public object SelectImageList
+		{
+			get { return ImageList; }
+			set { ImageList = value as ImageList; }
+		}
+
+		public object ColumnsImageList { get; set; }
+
+		/// <summary>
+		/// Asked, as the mouse moves over the list, for the tool tip to show.
+		/// </summary>
+		public ToolTipController ToolTipController { get; set; }
+
+		public TreeListViewInfo ViewInfo
+		{
+			get { return new TreeListViewInfo(this); }
+		}
+
+		/// <summary>
+		/// Designer code brackets its settings with BeginInit / EndInit; the list applies each at once.
+		/// </summary>
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+
+		public TreeListHitInfo CalcHitInfo(Point point)
+		{
+			return new TreeListHitInfo(GetNodeAt(point) as TreeListNode);
+		}
+
+		/// <summary>
+		/// Edits the focused node's text in place when the list is editable and no ShowingEditor
+		/// handler cancels; the text typed goes through ValidatingEditor into the node.
+		/// </summary>
+		public void ShowEditor()
+		{
+			TreeListNode node = FocusedNode;
+			if (node == null || !OptionsBehavior.Editable)
+				return;
+			CancelEventArgs e = new CancelEventArgs();
+			ShowingEditor?.Invoke(this, e);
+			if (e.Cancel)
+				return;
+			LabelEdit = true;
+			node.Text = Convert.ToString(node.GetValue(0));
+			node.BeginEdit();
+		}
+
+		internal string GetDisplayText(TreeListNode node, object value)
+		{
+			GetNodeDisplayValueEventArgs e = new GetNodeDisplayValueEventArgs(node, columns.Count > 0 ? columns[0] : null, value);
+			GetNodeDisplayValue?.Invoke(this, e);
+			return e.Value == null ? string.Empty : e.Value.ToString();
+		}
+
+		protected override void OnAfterLabelEdit(NodeLabelEditEventArgs e)
+		{
+			base.OnAfterLabelEdit(e);
+			LabelEdit = false;
+			TreeListNode node = e.Node as TreeListNode;
+			if (node == null)
+				return;
+			e.CancelEdit = true;
+			object value = e.Label ?? node.GetValue(0);
+			if (e.Label != null)
+			{
+				BaseContainerValidateEditorEventArgs args = new BaseContainerValidateEditorEventArgs(e.Label);
+				ValidatingEditor?.Invoke(this, args);
+				value = args.Valid ? args.Value : node.GetValue(0);
+			}
+			node.SetValue(0, value);
+		}
+
+		protected override void OnBeforeExpand(TreeViewCancelEventArgs e)
+		{
+			base.OnBeforeExpand(e);
+			TreeListNode node = e.Node as TreeListNode;
+			if (node == null)
+				return;
+			BeforeExpandEventArgs args = new BeforeExpandEventArgs(node);
+			BeforeExpand?.Invoke(this, args);
+			e.Cancel = !args.CanExpand;
+		}
+
+		protected override void OnAfterCollapse(TreeViewEventArgs e)
+		{
+			base.OnAfterCollapse(e);
+			TreeListNode node = e.Node as TreeListNode;
+			if (node != null)
+				AfterCollapse?.Invoke(this, new NodeEventArgs(node));
+		}
+
+		protected override void OnAfterCheck(TreeViewEventArgs e)
+		{
+			base.OnAfterCheck(e);
+			// Only the user's checking is reported, not the node's CheckState set by code.
+			TreeListNode node = e.Node as TreeListNode;
+			if (node != null && e.Action != TreeViewAction.Unknown)
+				AfterCheckNode?.Invoke(this, new NodeEventArgs(node));
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			if (e.Button != MouseButtons.Right)
+				return;
+			TreeListHitInfo hitInfo = CalcHitInfo(e.Location);
+			if (hitInfo.Node != null)
+				FocusedNode = hitInfo.Node;
+			PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs(hitInfo.Node != null ? TreeListMenuType.Node : TreeListMenuType.User, hitInfo, e.Location));
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			if (ToolTipController != null)
+				ToolTipController.ProcessMouseMove(this, e.Location);
 		}
 
 		/// <summary>
@@ -126,6 +309,14 @@ namespace DevExpress.XtraTreeList
 
 		protected virtual TreeListNode CreateNode(int nodeID, TreeListNodes owner, object tag)
 		{
+			CreateCustomNodeEventHandler handler = CreateCustomNode;
+			if (handler != null)
+			{
+				CreateCustomNodeEventArgs e = new CreateCustomNodeEventArgs(nodeID, owner, tag);
+				handler(this, e);
+				if (e.Node != null)
+					return e.Node;
+			}
 			return new TreeListNode(nodeID, owner);
 		}
 
@@ -140,6 +331,7 @@ namespace DevExpress.XtraTreeList
 			FocusedNodeChangedEventHandler handler = FocusedNodeChanged;
 			if (handler != null)
 				handler(this, new FocusedNodeChangedEventArgs(old, focused));
+			AfterFocusNode?.Invoke(this, new NodeEventArgs(focused));
 		}
 	}
 }

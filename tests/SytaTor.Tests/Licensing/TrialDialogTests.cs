@@ -143,6 +143,8 @@ namespace SytaTor.Tests.Licensing
 
 		private sealed class TestVisualStyle : IVisualStyleService
 		{
+			public event System.EventHandler StyleChanged;
+
 			// The same colours as the other tests' visual style, so whichever is registered last
 			// answers alike.
 			public static Color ColorOf(SkinColors color)

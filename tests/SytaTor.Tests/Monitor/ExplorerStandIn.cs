@@ -22,5 +22,13 @@ namespace SytaTor.Tests.Monitor
 		{
 			get { return null; }
 		}
+
+		/// <summary>
+		/// The stand-in shows no tree.
+		/// </summary>
+		public Devart.Shell.UI.Interfaces.IHierarchyWindow HierarchyWindow
+		{
+			get { return null; }
+		}
 	}
 }

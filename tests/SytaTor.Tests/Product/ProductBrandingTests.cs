@@ -47,6 +47,8 @@ namespace SytaTor.Tests.Product
 
 		private sealed class TestVisualStyle : IVisualStyleService
 		{
+			public event System.EventHandler StyleChanged;
+
 			public static Color ColorOf(SkinColors color)
 			{
 				return Color.FromArgb(255, 10 * (int)color, 0, 0);

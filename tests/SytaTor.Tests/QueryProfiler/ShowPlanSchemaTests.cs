@@ -43,7 +43,7 @@ namespace SytaTor.Tests.QueryProfiler
 		}
 
 		[Fact]
-		public void MissingIndexGroupNamesKeyAndIncludedColumns()
+		public void MissingIndexGroupNamesKeyAndIncludedColumnsAndWarningsReadTheirTexts()
 		{
 			QueryPlanType queryPlan = ((StmtSimpleType)ReadPlan().BatchSequence[0][0].Items[0]).QueryPlan;
 			MissingIndexGroupType group = Assert.Single(queryPlan.MissingIndexes);
@@ -52,6 +52,9 @@ namespace SytaTor.Tests.QueryProfiler
 			Assert.StartsWith("Missing Index (Impact 42.5): CREATE NONCLUSTERED INDEX", text);
 			Assert.Contains("ON [dbo].[U] ([Id])", text);
 			Assert.Contains("INCLUDE ([Name])", text);
+			// The warning's text comes from the profiler's resources.
+			Assert.False(queryPlan.Warnings.IsEmpty);
+			Assert.Equal("No join predicate", queryPlan.Warnings.NoJoinPredicateWarning);
 		}
 
 		[Fact]

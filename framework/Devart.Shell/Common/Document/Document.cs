@@ -146,5 +146,10 @@ namespace Devart.Shell.Common.Document
 				}
 			}
 		}
-	}
+	
+		/// <summary>
+		/// The connection category the document's tab is marked with; Guid.Empty for none.
+		/// </summary>
+		public Guid CategoryId { get; set; }
+}
 }

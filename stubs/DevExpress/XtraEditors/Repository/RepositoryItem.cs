@@ -16,6 +16,8 @@ namespace DevExpress.XtraEditors.Repository
 
 		internal event EventHandler Changed;
 
+		public string Name { get; set; }
+
 		public bool ReadOnly
 		{
 			get { return readOnly; }

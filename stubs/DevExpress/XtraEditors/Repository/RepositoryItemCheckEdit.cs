@@ -40,6 +40,8 @@ namespace DevExpress.XtraEditors.Repository
 			set { autoWidth = value; OnChanged(); }
 		}
 
+		public bool AutoHeight { get; set; } = true;
+
 		public bool AllowGrayed
 		{
 			get { return allowGrayed; }
@@ -122,5 +124,14 @@ namespace DevExpress.XtraEditors.Repository
 			if (handler != null)
 				handler(editor, EventArgs.Empty);
 		}
-	}
+	
+		public DevExpress.Utils.DefaultBoolean AllowHtmlDraw { get; set; }
+
+		public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
+
+		/// <summary>
+		/// The picture an unchecked box shows instead of the standard one.
+		/// </summary>
+		public System.Drawing.Image PictureUnchecked { get; set; }
+}
 }

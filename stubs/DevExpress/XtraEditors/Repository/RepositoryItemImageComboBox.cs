@@ -8,6 +8,11 @@ namespace DevExpress.XtraEditors.Repository
 	{
 		private readonly ImageComboBoxItemCollection items = new ImageComboBoxItemCollection();
 
+		/// <summary>
+		/// The images of the items (an ImageList).
+		/// </summary>
+		public object SmallImages { get; set; }
+
 		public ImageComboBoxItemCollection Items
 		{
 			get { return items; }
@@ -21,5 +26,9 @@ namespace DevExpress.XtraEditors.Repository
 			ImageComboBoxItem item = items.GetItem(value);
 			return item != null ? item.Description : (value != null ? value.ToString() : string.Empty);
 		}
-	}
+	
+		public bool AutoHeight { get; set; } = true;
+
+		public DevExpress.Utils.HorzAlignment GlyphAlignment { get; set; }
+}
 }

@@ -76,6 +76,11 @@ namespace DevExpress.XtraGrid.Columns
 
 		public int MinWidth { get; set; }
 
+		/// <summary>
+		/// The look of the column's cells.
+		/// </summary>
+		public DevExpress.Utils.AppearanceObject AppearanceCell { get; } = new DevExpress.Utils.AppearanceObject();
+
 		public int MaxWidth { get; set; }
 
 		public string ToolTip { get; set; }
@@ -188,5 +193,22 @@ namespace DevExpress.XtraGrid.Columns
 			if (handler != null)
 				handler(this, EventArgs.Empty);
 		}
-	}
+	
+		public DevExpress.Utils.AppearanceObject AppearanceHeader { get; } = new DevExpress.Utils.AppearanceObject();
+
+		/// <summary>
+		/// The width that shows the header and every cell of the column whole.
+		/// </summary>
+		public int GetBestWidth()
+		{
+			if (View == null || View.GridControl == null)
+				return Width;
+			foreach (System.Windows.Forms.DataGridViewColumn column in View.GridControl.Columns)
+			{
+				if (column.Tag == this)
+					return column.GetPreferredWidth(System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells, true);
+			}
+			return Width;
+		}
+}
 }

@@ -49,6 +49,10 @@ namespace DevExpress.XtraTreeList.Columns
 		/// <summary>
 		/// The position of the column in its tree list's Columns.
 		/// </summary>
+		public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
+
+		public TreeListOptionsColumnFilter OptionsFilter { get; } = new TreeListOptionsColumnFilter();
+
 		public int AbsoluteIndex
 		{
 			get { return TreeList != null ? TreeList.Columns.IndexOf(this) : -1; }

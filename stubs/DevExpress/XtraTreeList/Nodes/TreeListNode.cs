@@ -144,7 +144,7 @@ namespace DevExpress.XtraTreeList.Nodes
 		{
 			values[columnIndex] = value;
 			if (columnIndex == 0)
-				Text = value == null ? string.Empty : value.ToString();
+				Text = TreeList != null ? TreeList.GetDisplayText(this, value) : (value == null ? string.Empty : value.ToString());
 		}
 	}
 }

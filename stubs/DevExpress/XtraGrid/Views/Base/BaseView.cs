@@ -54,5 +54,25 @@ namespace DevExpress.XtraGrid.Views.Base
 		}
 
 		protected abstract void OnRefresh();
-	}
+	
+		private DevExpress.Data.DataController dataController;
+
+		public DevExpress.Data.DataController DataController
+		{
+			get { return dataController ?? (dataController = new DevExpress.Data.DataController(this)); }
+		}
+
+		/// <summary>
+		/// What is under the point (in the grid's coordinates); a grid view gives a GridHitInfo.
+		/// </summary>
+		public object CalcHitInfo(System.Drawing.Point point)
+		{
+			return CalcHitInfoCore(point);
+		}
+
+		protected virtual object CalcHitInfoCore(System.Drawing.Point point)
+		{
+			return null;
+		}
+}
 }

@@ -41,6 +41,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public bool FocusLeaveOnTab { get; set; }
 
+		public GridEditingMode EditingMode { get; set; }
+
+		public DevExpress.Utils.EditorShowMode EditorShowMode { get; set; }
+
 		/// <summary>
 		/// DevExpress opens every group row; the stand-in shows no group rows.
 		/// </summary>

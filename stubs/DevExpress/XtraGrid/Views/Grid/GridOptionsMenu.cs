@@ -9,5 +9,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool EnableFooterMenu { get; set; } = true;
 
 		public bool EnableGroupPanelMenu { get; set; } = true;
-	}
+	
+		public bool ShowAutoFilterRowItem { get; set; }
+}
 }

@@ -36,6 +36,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 			set { showColumnHeaders = value; OnChanged(); }
 		}
 
+		/// <summary>
+		/// A strip below the rows that the view's CustomDrawFooter handlers paint.
+		/// </summary>
+		public bool ShowFooter
+		{
+			get { return showFooter; }
+			set { showFooter = value; OnChanged(); }
+		}
+
+		private bool showFooter;
+
 		public bool ShowIndicator
 		{
 			get { return showIndicator; }
@@ -60,5 +71,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (handler != null)
 				handler(this, EventArgs.Empty);
 		}
-	}
+	
+		public DevExpress.XtraEditors.WaitAnimationOptions WaitAnimationOptions { get; set; }
+}
 }

@@ -46,6 +46,92 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
 
+		public event CellValueChangedEventHandler CellValueChanged;
+
+		public event RowObjectCustomDrawEventHandler CustomDrawFooter;
+
+		public event PopupMenuShowingEventHandler PopupMenuShowing;
+
+		public event KeyEventHandler KeyDown;
+
+		public bool AllowEditorNullInput { get; set; }
+
+		public bool AllowReorderingDuringCustomization { get; set; }
+
+		public bool AlwaysShowHint { get; set; }
+
+		public int BestFitMaxColumnsCount { get; set; }
+
+		public string CustomizationHelpKeyword { get; set; }
+
+		public bool DoubleClickSupressesClick { get; set; }
+
+		public bool KeepSelection { get; set; }
+
+		public bool UseGdiPlusPainter { get; set; }
+
+		public GridColumnSortInfoCollection SortInfo { get; } = new GridColumnSortInfoCollection();
+
+		public int SelectedRowsCount
+		{
+			get { return GetSelectedRows().Length; }
+		}
+
+		public void UnselectRow(int rowHandle)
+		{
+			if (IsValidRowHandle(rowHandle))
+				GridControl.Rows[rowHandle].Selected = false;
+		}
+
+		public void SelectAll()
+		{
+			if (GridControl != null)
+				GridControl.SelectAll();
+		}
+
+		/// <summary>
+		/// Puts the value of the cell being edited into the row.
+		/// </summary>
+		public void PostEditor()
+		{
+			if (GridControl != null && GridControl.IsCurrentCellDirty)
+				GridControl.CommitEdit(DataGridViewDataErrorContexts.Commit);
+		}
+
+		/// <summary>
+		/// Paints the footer again (its handlers read the counts anew).
+		/// </summary>
+		public void UpdateSummary()
+		{
+			if (GridControl != null)
+				GridControl.Invalidate();
+		}
+
+		internal void OnGridCellValueChanged(int rowHandle, GridColumn column, object value)
+		{
+			CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+		}
+
+		internal void OnGridKeyDown(KeyEventArgs e)
+		{
+			KeyDown?.Invoke(this, e);
+		}
+
+		internal void OnGridPopupMenuShowing(System.Drawing.Point point)
+		{
+			PopupMenuShowing?.Invoke(this, new PopupMenuShowingEventArgs(CalcHitInfo(point), point));
+		}
+
+		internal void OnGridDrawFooter(System.Drawing.Graphics graphics, System.Drawing.Rectangle bounds, System.Drawing.Font font)
+		{
+			AppearanceObject appearance = new AppearanceObject();
+			appearance.Font = font;
+			RowObjectCustomDrawEventArgs e = new RowObjectCustomDrawEventArgs(new DevExpress.Utils.Drawing.GraphicsCache(graphics), bounds, appearance);
+			CustomDrawFooter?.Invoke(this, e);
+			if (!e.Handled)
+				e.Painter.DrawObject(e.Info);
+		}
+
 		/// <summary>
 		/// NoBorder draws the grid without a border.
 		/// </summary>
@@ -502,5 +588,124 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (handler != null)
 				handler(this, new FocusedRowChangedEventArgs(previous, focused));
 		}
-	}
+	
+		protected override object CalcHitInfoCore(System.Drawing.Point point)
+		{
+			return CalcHitInfo(point);
+		}
+
+		private readonly GridOptionsFind optionsFind = new GridOptionsFind();
+
+		public GridOptionsFind OptionsFind
+		{
+			get { return optionsFind; }
+		}
+
+		/// <summary>
+		/// The shown columns, in their order.
+		/// </summary>
+		public System.Collections.Generic.IList<GridColumn> VisibleColumns
+		{
+			get
+			{
+				System.Collections.Generic.List<GridColumn> columns = new System.Collections.Generic.List<GridColumn>();
+				foreach (GridColumn column in Columns)
+				{
+					if (column.Visible)
+						columns.Add(column);
+				}
+				columns.Sort((x, y) => x.VisibleIndex.CompareTo(y.VisibleIndex));
+				return columns;
+			}
+		}
+
+		private string findFilterText = string.Empty;
+
+		/// <summary>
+		/// Shows only the rows with a cell of OptionsFind.FindFilterColumns that contains the text
+		/// (ignoring case); an empty text shows every row.
+		/// </summary>
+		public string FindFilterText
+		{
+			get { return findFilterText; }
+			set
+			{
+				findFilterText = value ?? string.Empty;
+				ApplyFindFilter();
+			}
+		}
+
+		private void ApplyFindFilter()
+		{
+			if (GridControl == null)
+				return;
+			string columns = optionsFind.FindFilterColumns;
+			string[] fieldNames = string.IsNullOrEmpty(columns) || columns == "*" ? null : columns.Split(';');
+			CurrencyManager manager = GridControl.DataSource == null || GridControl.BindingContext == null ? null : GridControl.BindingContext[GridControl.DataSource, GridControl.DataMember] as CurrencyManager;
+			if (manager != null)
+				manager.SuspendBinding();
+			try
+			{
+				GridControl.CurrentCell = null;
+				for (int handle = 0; handle < RowCount; handle++)
+					GridControl.Rows[handle].Visible = MatchesFindFilter(handle, fieldNames);
+			}
+			finally
+			{
+				if (manager != null)
+					manager.ResumeBinding();
+			}
+		}
+
+		private bool MatchesFindFilter(int rowHandle, string[] fieldNames)
+		{
+			if (findFilterText.Length == 0)
+				return true;
+			foreach (GridColumn column in Columns)
+			{
+				if (fieldNames != null && System.Array.IndexOf(fieldNames, column.FieldName) < 0)
+					continue;
+				string text = System.Convert.ToString(GetRowCellValue(rowHandle, column));
+				if (text != null && text.IndexOf(findFilterText, System.StringComparison.OrdinalIgnoreCase) >= 0)
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// The number of data rows the filter lets through.
+		/// </summary>
+		public int DataRowCount
+		{
+			get
+			{
+				int count = 0;
+				for (int handle = 0; handle < RowCount; handle++)
+				{
+					if (GridControl.Rows[handle].Visible)
+						count++;
+				}
+				return count;
+			}
+		}
+
+		public void ClearSelection()
+		{
+			if (GridControl != null)
+				GridControl.ClearSelection();
+		}
+
+		/// <summary>
+		/// Shows every row again: the stand-in's only row filter is the find text.
+		/// </summary>
+		public void ClearColumnsFilter()
+		{
+			FindFilterText = string.Empty;
+		}
+
+		public DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo GetViewInfo()
+		{
+			return new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo(this);
+		}
+}
 }

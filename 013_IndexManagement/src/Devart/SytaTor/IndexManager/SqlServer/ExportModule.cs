@@ -22,7 +22,8 @@ namespace Devart.SytaTor.IndexManager.SqlServer
 			// is not exported, even if it is defined in this assembly.
 			return new List<Type>()
 			{
-				// SqlIndexManagerModule joins this list with the GUI part (013_IndexManagement.csproj).
+				typeof(SqlIndexManagerModule),
+				typeof(Devart.SytaTor.Controls.IndexManagerIocRegistration),
 				typeof(IndexAnalyzeCommand),
 				typeof(IndexManagerOptions),
 				typeof(IndexManagerOptionPage),

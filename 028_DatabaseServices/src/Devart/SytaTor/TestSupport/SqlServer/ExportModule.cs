@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DatabaseServices;
+using Devart.SytaTor.TestSupport.SqlServer.UI.Views;
 using Devart.Shell.Integration.Interfaces;
 
 namespace Devart.SytaTor.TestSupport.SqlServer
@@ -16,7 +17,9 @@ namespace Devart.SytaTor.TestSupport.SqlServer
 			{
 				typeof(TestSupportModule),
 				typeof(IocModuleRegistration),
-				typeof(TestSupportCommandProvider)
+				typeof(TestSupportCommandProvider),
+				typeof(TestManagerView),
+				typeof(TestResultsView)
 			};
 		}
 	}

@@ -20,5 +20,36 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		{
 			get { return RowHandle != GridControl.InvalidRowHandle; }
 		}
-	}
+
+		/// <summary>
+		/// RowCell over a cell; EmptyRow over the part of the grid below the rows.
+		/// </summary>
+		public GridHitTest HitTest
+		{
+			get { return InRowCell ? GridHitTest.RowCell : InRow ? GridHitTest.None : GridHitTest.EmptyRow; }
+		}
+	
+		public bool IsValid
+		{
+			get { return true; }
+		}
+
+		public bool InRowCell
+		{
+			get { return InRow && Column != null; }
+		}
+
+		/// <summary>
+		/// The stand-in shows no group rows, so every row is a data row.
+		/// </summary>
+		public bool InDataRow
+		{
+			get { return InRow; }
+		}
+
+		public GridView View
+		{
+			get { return Column != null ? Column.View : null; }
+		}
+}
 }

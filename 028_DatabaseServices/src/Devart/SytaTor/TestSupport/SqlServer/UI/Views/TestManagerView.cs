@@ -12,24 +12,21 @@ using Devart.SytaTor.Controls;
 using Devart.SytaTor.Resources;
 using Devart.SytaTor.UI;
 using Devart.SytaTor.Utils;
-using Devart.SytaTor.Database;
 using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.TestSupport.SqlServer.UI.Models;
 using Devart.Shell;
 using Devart.Shell.Controls;
 using Devart.Shell.Core.Interfaces.PropertyBrowser;
-using Devart.Windows.Forms.ColorSchemes;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraTreeList.ViewInfo;
 using Devart.Shell.UI;
-using DevExpress.Utils.Menu;
-using DevExpress.Utils.Paint;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Nodes;
 using EventArgs=System.EventArgs;
+using NodeEventArgs=DevExpress.XtraTreeList.NodeEventArgs;
 
 namespace Devart.SytaTor.TestSupport.SqlServer.UI.Views
 {

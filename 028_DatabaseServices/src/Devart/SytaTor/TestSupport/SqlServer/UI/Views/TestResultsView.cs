@@ -12,7 +12,6 @@ using Devart.SytaTor.TestSupport.SqlServer.UI.Presenters;
 using Devart.SytaTor.Utils;
 using Devart.Shell;
 using Devart.Shell.Controls;
-using Devart.Windows.Forms.XtraGrid.Views.Grid;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

@@ -1,0 +1,10 @@
+namespace Devart.Shell.Controls
+{
+	/// <summary>
+	/// The hint a <see cref="CustomGridView"/> shows over an empty grid; Enabled turns it on.
+	/// </summary>
+	public class GridViewHelper
+	{
+		public bool Enabled { get; set; } = true;
+	}
+}

@@ -1,0 +1,8 @@
+using DevExpress.XtraBars;
+
+namespace Devart.Windows.Forms.XtraBars
+{
+	public class DBarEditItem : BarEditItem
+	{
+	}
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+namespace Devart.SytaTor.UI.CommandLineSettingsEditor
+{
+	/// <summary>
+	/// Shows the command line a <see cref="CmdEditorBuilderModel"/> builds, to copy it or save it
+	/// as a batch file.
+	/// </summary>
+	public class CmdSettingsEditorForm : Form
+	{
+		private readonly CmdEditorBuilderModel model;
+		private readonly TextBox textBox;
+
+		public CmdSettingsEditorForm(CmdEditorBuilderModel model, int imageId, string caption)
+		{
+			this.model = model;
+			Text = caption;
+			StartPosition = FormStartPosition.CenterParent;
+			ShowInTaskbar = false;
+			MinimizeBox = false;
+			MaximizeBox = false;
+			ClientSize = new Size(560, 220);
+
+			textBox = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, WordWrap = true };
+			FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true };
+			Button closeButton = new Button { Text = "Close", DialogResult = DialogResult.Cancel };
+			Button saveButton = new Button { Text = "Save..." };
+			Button copyButton = new Button { Text = "Copy" };
+			copyButton.Click += (sender, e) => Clipboard.SetText(CommandText);
+			saveButton.Click += (sender, e) => SaveToFile();
+			buttons.Controls.Add(closeButton);
+			buttons.Controls.Add(saveButton);
+			buttons.Controls.Add(copyButton);
+			Controls.Add(textBox);
+			Controls.Add(buttons);
+			CancelButton = closeButton;
+			RefreshCommandText();
+		}
+
+		/// <summary>
+		/// The command line as shown.
+		/// </summary>
+		public string CommandText
+		{
+			get { return textBox.Text; }
+		}
+
+		/// <summary>
+		/// Builds the command line again from the model.
+		/// </summary>
+		public void RefreshCommandText()
+		{
+			textBox.Text = model.GetCmdText() ?? string.Empty;
+		}
+
+		private void SaveToFile()
+		{
+			using (SaveFileDialog dialog = new SaveFileDialog { Filter = "Batch files (*.bat)|*.bat|All files (*.*)|*.*", OverwritePrompt = true })
+			{
+				if (dialog.ShowDialog(this) == DialogResult.OK)
+				{
+					File.WriteAllText(dialog.FileName, CommandText + Environment.NewLine);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,13 @@
+// Replaces DevExpress.Utils.AppearanceOptions (DevExpress, which cannot be had here): which settings
+// of an appearance are used.
+namespace DevExpress.Utils
+{
+	public class AppearanceOptions
+	{
+		public bool UseBackColor { get; set; }
+
+		public bool UseTextOptions { get; set; }
+	
+		public bool UseFont { get; set; }
+}
+}

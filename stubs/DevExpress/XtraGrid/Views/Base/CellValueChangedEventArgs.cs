@@ -1,0 +1,24 @@
+// Replaces DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs (DevExpress, which cannot be had
+// here): the row, column and new value of a changed cell.
+using System;
+
+using DevExpress.XtraGrid.Columns;
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+	public class CellValueChangedEventArgs : EventArgs
+	{
+		public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+		{
+			RowHandle = rowHandle;
+			Column = column;
+			Value = value;
+		}
+
+		public int RowHandle { get; private set; }
+
+		public GridColumn Column { get; private set; }
+
+		public object Value { get; private set; }
+	}
+}

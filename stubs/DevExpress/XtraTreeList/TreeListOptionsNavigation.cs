@@ -1,0 +1,8 @@
+// Replaces DevExpress.XtraTreeList.TreeListOptionsNavigation (DevExpress, which cannot be had here).
+namespace DevExpress.XtraTreeList
+{
+	public class TreeListOptionsNavigation
+	{
+		public bool MoveOnEdit { get; set; }
+	}
+}
