@@ -8,8 +8,16 @@ namespace VaultLib
 	[Serializable]
 	public class VaultTxHistoryItem
 	{
+		private long _txID;
+		private string _userLogin;
+		private string _comment;
+
 		public VaultTxHistoryItem()
 		{
 		}
+
+		public long TxID { get { return _txID; } set { _txID = value; } }
+		public string UserLogin { get { return _userLogin; } set { _userLogin = value; } }
+		public string Comment { get { return _comment; } set { _comment = value; } }
 	}
 }

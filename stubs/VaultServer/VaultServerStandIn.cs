@@ -6,6 +6,8 @@
 // Folder layout:
 //   <folder>/users.txt   one "login:password" per line
 //   <folder>/repo/...    the files of the repository's root $ (one repository, id 1, "Default")
+//   <folder>/timeunits.txt, timelogtypes.txt   work item time units and time log types, one a line
+//   <folder>/deltas/     compressed tree deltas it writes for download
 //
 // Endpoints under http://127.0.0.1:<port>/VaultService: VaultService.asmx, VaultAdminService.asmx,
 // Handlers/VaultFileDownloadHandler.ashx, Handlers/VaultFileUploadHandler.ashx; and
@@ -63,6 +65,23 @@ namespace VaultServer.StandIn
 		private readonly List<Transaction> _shelvesets = new List<Transaction>();
 		private readonly Dictionary<string, byte[]> _attachments = new Dictionary<string, byte[]>();
 		private static readonly string[] _statusNames = { "Open", "In Progress", "Closed" };
+		private readonly Dictionary<string, List<Revision>> _revisions = new Dictionary<string, List<Revision>>(StringComparer.OrdinalIgnoreCase);
+		private readonly Dictionary<string, object[]> _queries = new Dictionary<string, object[]>();
+		private readonly List<KeyValuePair<string, VaultWatcher>> _watchers = new List<KeyValuePair<string, VaultWatcher>>();
+		private readonly Dictionary<int, List<string>> _comments = new Dictionary<int, List<string>>();
+
+		/// <summary>
+		/// One version of a file: version 1 is the file as found in the folder, each check-in
+		/// adds one.
+		/// </summary>
+		private sealed class Revision
+		{
+			public long Version;
+			public long TxID;
+			public string User;
+			public string Comment;
+			public byte[] Data;
+		}
 
 		/// <summary>
 		/// An open transaction: its items and the bytes uploaded for them.
@@ -522,6 +541,12 @@ namespace VaultServer.StandIn
 				{
 					VaultRepositoryDelta rd = new VaultRepositoryDelta();
 					rd.Root = BuildTree(RepositoryFolder, "$");
+					if (call.Arg<bool>("bUseDBDeltaOnCacheMiss"))
+					{
+						// The stand-in has no delta cache, so every such request is a miss: the
+						// tree goes out as a compressed delta to download, named by the root.
+						rd.Root = CompressedDelta((VaultFolderDelta)rd.Root);
+					}
 					call.Result("GetRepositoryStructureResult", 0);
 					call.Result("dtLatestServerSecurityCheck", new VaultDateTime(DateTime.Now));
 					call.Result("nReturnTargetRevision", _revision);
@@ -529,9 +554,162 @@ namespace VaultServer.StandIn
 					return;
 				}
 				case "GetFolderEntries":
+				{
+					VaultFolderDelta folder = FindFolder(BuildTree(RepositoryFolder, "$"), call.Arg<long>("nID"));
+					if (folder == null)
+					{
+						throw new Fault(1200, "FailInvalidPath " + call.Arg<long>("nID"));
+					}
+					// The entries only: sub-folders come without their own contents.
+					if (folder.Folders != null)
+					{
+						foreach (VaultFolderDelta sub in folder.Folders)
+						{
+							sub.Files = null;
+							sub.Folders = null;
+						}
+					}
 					call.Result("GetFolderEntriesResult", 0);
-					call.Result("vfdFolder", BuildTree(RepositoryFolder, "$"));
+					call.Result("vfdFolder", folder);
 					return;
+				}
+				case "GetObjectVersionList":
+				{
+					string path = PathOfObject(call.Arg<long>("nObjID"));
+					long start = call.Arg<long>("nStartVersion");
+					List<VaultObjectVersionInfo> versions = new List<VaultObjectVersionInfo>();
+					lock (_lock)
+					{
+						foreach (Revision r in Revisions(path))
+						{
+							if (start <= 0 || r.Version >= start)
+							{
+								VaultObjectVersionInfo v = new VaultObjectVersionInfo();
+								v.Version = r.Version;
+								v.TxID = r.TxID;
+								v.UserLogin = r.User;
+								v.Comment = r.Comment;
+								versions.Add(v);
+							}
+						}
+					}
+					call.Result("GetObjectVersionListResult", 0);
+					call.Result("versions", versions.ToArray());
+					return;
+				}
+				case "BeginVersionHistoryQuery":
+				{
+					VaultHistoryQueryRequest q = call.Arg<VaultHistoryQueryRequest>("hqr") ?? new VaultHistoryQueryRequest();
+					int limit = call.Arg<int>("nRowLimit");
+					long start = call.Arg<long>("nStartVersion");
+					List<VaultTxHistoryItem> rows = new List<VaultTxHistoryItem>();
+					lock (_lock)
+					{
+						// One row per transaction that touched the queried path, newest first.
+						for (int i = _history.Count - 1; i >= 0; i--)
+						{
+							VaultHistoryItem h = _history[i];
+							bool under = q.TopName == null || q.TopName == "$" || h.ItemPath == q.TopName || h.ItemPath.StartsWith(q.TopName + "/");
+							if (!under || h.TxID < start || (limit > 0 && rows.Count >= limit) || rows.Exists(r => r.TxID == h.TxID))
+							{
+								continue;
+							}
+							VaultTxHistoryItem t = new VaultTxHistoryItem();
+							t.TxID = h.TxID;
+							t.UserLogin = h.UserLogin;
+							t.Comment = h.Comment;
+							rows.Add(t);
+						}
+						string token = Guid.NewGuid().ToString("N");
+						_queries[token] = rows.ToArray();
+						call.Result("BeginVersionHistoryQueryResult", 0);
+						call.Result("nRowsRetrieved", rows.Count);
+						call.Result("strQryToken", token);
+					}
+					return;
+				}
+				case "GetVersionHistoryQueryItems":
+				{
+					VaultTxHistoryItem[] rows = (VaultTxHistoryItem[])QueryRows(call.Arg<string>("strQryToken"));
+					call.Result("GetVersionHistoryQueryItemsResult", 0);
+					call.Result("vthiItems", Page(rows, call.Arg<int>("nStart"), call.Arg<int>("nEnd")));
+					return;
+				}
+				case "EndVersionHistoryQuery":
+				case "EndLabelQuery":
+					lock (_lock)
+					{
+						string token = call.Arg<string>("strQryToken") ?? string.Empty;
+						_queries.Remove(token);
+						_queries.Remove(token + "/main");
+						_queries.Remove(token + "/recursive");
+					}
+					call.Result(op + "Result", 0);
+					return;
+				case "BeginLabelQuery":
+					DoBeginLabelQuery(call);
+					return;
+				case "GetLabelQueryItems":
+				{
+					string token = call.Arg<string>("strQryToken") ?? string.Empty;
+					int set = call.Arg<int>("nQueryResultSet");
+					VaultLabelItemX[] rows = (VaultLabelItemX[])QueryRows(token + "/" + (set == 1 ? "main" : "recursive"));
+					call.Result("GetLabelQueryItemsResult", 0);
+					call.Result("vliItems", Page(rows, (int)call.Arg<long>("nBegin"), (int)call.Arg<long>("nEnd")));
+					return;
+				}
+				case "Blame":
+					DoBlame(call);
+					return;
+				case "FindInFilesByFolder":
+					DoFindInFiles(call);
+					return;
+				case "SubscribeWatcher":
+				{
+					string path = call.Arg<string>("strPath");
+					VaultWatcher w = new VaultWatcher();
+					w.Path = path;
+					w.WatcherType = call.Arg<VaultWatcherType>("watcherType");
+					w.ObjID = ObjectId(path);
+					lock (_lock)
+					{
+						_watchers.RemoveAll(x => x.Key == user && x.Value.ObjID == w.ObjID && x.Value.WatcherType == w.WatcherType);
+						_watchers.Add(new KeyValuePair<string, VaultWatcher>(user, w));
+					}
+					Log("  watch " + path);
+					call.Result("SubscribeWatcherResult", 0);
+					return;
+				}
+				case "UnsubscribeWatcher":
+				{
+					long objId = call.Arg<long>("objID");
+					VaultWatcherType type = call.Arg<VaultWatcherType>("watcherType");
+					int removed;
+					lock (_lock)
+					{
+						removed = _watchers.RemoveAll(x => x.Key == user && x.Value.ObjID == objId && x.Value.WatcherType == type);
+					}
+					Log("  unwatch " + objId);
+					call.Result("UnsubscribeWatcherResult", removed > 0 ? 0 : 1200);
+					return;
+				}
+				case "ListWatchers":
+				{
+					List<VaultWatcher> mine = new List<VaultWatcher>();
+					lock (_lock)
+					{
+						foreach (KeyValuePair<string, VaultWatcher> x in _watchers)
+						{
+							if (x.Key == user)
+							{
+								mine.Add(x.Value);
+							}
+						}
+					}
+					call.Result("ListWatchersResult", 0);
+					call.Result("watchers", mine.ToArray());
+					return;
+				}
 				case "BeginDownloadFiles":
 					DoBeginDownload(call);
 					return;
@@ -828,6 +1006,54 @@ namespace VaultServer.StandIn
 					call.Result("clouds", new CloudColl());
 					return;
 				}
+				case "AddItemComment":
+				{
+					MantisItem item = call.Arg<MantisItem>("item");
+					MantisItemComment comment = call.Arg<MantisItemComment>("comment");
+					lock (_lock)
+					{
+						AddComment(WorkItem(item != null ? item.ID : 0), comment);
+					}
+					call.Result("AddItemCommentResult", 0);
+					return;
+				}
+				case "BatchModifyItemProperties":
+				{
+					List<MantisBatchModifyItemProperties> list = call.Arg<List<MantisBatchModifyItemProperties>>("listItems") ?? new List<MantisBatchModifyItemProperties>();
+					MantisItemComment mic = call.Arg<MantisItemComment>("mic");
+					lock (_lock)
+					{
+						foreach (MantisBatchModifyItemProperties b in list)
+						{
+							MantisItem item = _workItems.Find(x => x.ID == b.ItemID);
+							if (item == null || b.StatusID < 1 || b.StatusID > _statusNames.Length)
+							{
+								b.Result = 1400;
+								continue;
+							}
+							item.StatusID = b.StatusID;
+							b.Result = 0;
+							Log("  modify item " + item.ID + " status " + _statusNames[b.StatusID - 1]);
+							AddComment(item, mic);
+						}
+					}
+					call.Result("BatchModifyItemPropertiesResult", 0);
+					call.Result("listItems", list);
+					return;
+				}
+				case "ListTimeUnits":
+					call.Result("ListTimeUnitsResult", 0);
+					call.Result("vals", TimeUnits());
+					return;
+				case "ListTimeLogTypes":
+					call.Result("ListTimeLogTypesResult", 0);
+					call.Result("vals", TimeLogTypes());
+					return;
+				case "ListTimeUnitsAndTimeLogTypes":
+					call.Result("ListTimeUnitsAndTimeLogTypesResult", 0);
+					call.Result("arTimeUnits", TimeUnits());
+					call.Result("arTimeLogTypes", TimeLogTypes());
+					return;
 				case "BeginTx":
 					DoBeginTx(call, user);
 					return;
@@ -927,7 +1153,10 @@ namespace VaultServer.StandIn
 			folder.ID = Math.Abs(name.GetHashCode());
 			folder.Version = _revision;
 			List<VaultFileDelta> files = new List<VaultFileDelta>();
-			foreach (string f in Directory.GetFiles(diskFolder))
+			// Entries in name order, whatever order the disk lists them in.
+			string[] diskFiles = Directory.GetFiles(diskFolder);
+			Array.Sort(diskFiles, StringComparer.Ordinal);
+			foreach (string f in diskFiles)
 			{
 				byte[] data = File.ReadAllBytes(f);
 				VaultFileDelta file = new VaultFileDelta();
@@ -940,7 +1169,9 @@ namespace VaultServer.StandIn
 				files.Add(file);
 			}
 			List<VaultFolderDelta> folders = new List<VaultFolderDelta>();
-			foreach (string d in Directory.GetDirectories(diskFolder))
+			string[] diskFolders = Directory.GetDirectories(diskFolder);
+			Array.Sort(diskFolders, StringComparer.Ordinal);
+			foreach (string d in diskFolders)
 			{
 				folders.Add(BuildTree(d, Path.GetFileName(d)));
 			}
@@ -1035,6 +1266,426 @@ namespace VaultServer.StandIn
 			}
 			bw.Flush();
 			WriteBytes(ctx, 200, "application/octet-stream", ms.ToArray());
+		}
+
+		#endregion
+
+		#region Objects, versions and queries
+
+		private static long ObjectId(string repositoryPath)
+		{
+			string name = repositoryPath.Substring(repositoryPath.LastIndexOf('/') + 1);
+			return Math.Abs(name.GetHashCode());
+		}
+
+		private static VaultFolderDelta FindFolder(VaultFolderDelta folder, long id)
+		{
+			if (folder.ID == id)
+			{
+				return folder;
+			}
+			if (folder.Folders != null)
+			{
+				foreach (VaultFolderDelta sub in folder.Folders)
+				{
+					VaultFolderDelta found = FindFolder(sub, id);
+					if (found != null)
+					{
+						return found;
+					}
+				}
+			}
+			return null;
+		}
+
+		private string RepositoryPath(string diskPath)
+		{
+			string rel = diskPath.Substring(Path.GetFullPath(RepositoryFolder).Length).Replace(Path.DirectorySeparatorChar, '/').TrimStart('/');
+			return rel.Length == 0 ? "$" : "$/" + rel;
+		}
+
+		/// <summary>
+		/// The repository path of the file with the given object id.
+		/// </summary>
+		private string PathOfObject(long id)
+		{
+			foreach (string f in Directory.GetFiles(RepositoryFolder, "*", SearchOption.AllDirectories))
+			{
+				if (Math.Abs(Path.GetFileName(f).GetHashCode()) == id)
+				{
+					return RepositoryPath(Path.GetFullPath(f));
+				}
+			}
+			throw new Fault(1200, "FailInvalidObject " + id);
+		}
+
+		private string DiskFolder(string repositoryPath)
+		{
+			if (repositoryPath == "$")
+			{
+				return Path.GetFullPath(RepositoryFolder);
+			}
+			if (repositoryPath == null || !repositoryPath.StartsWith("$/"))
+			{
+				throw new Fault(1200, "FailInvalidPath " + repositoryPath);
+			}
+			string full = Path.GetFullPath(Path.Combine(RepositoryFolder, repositoryPath.Substring(2).Replace('/', Path.DirectorySeparatorChar)));
+			if (!full.StartsWith(Path.GetFullPath(RepositoryFolder)) || !Directory.Exists(full))
+			{
+				throw new Fault(1200, "FailInvalidPath " + repositoryPath);
+			}
+			return full;
+		}
+
+		/// <summary>
+		/// The versions of a file (call under _lock); the first is the file as it is in the folder.
+		/// </summary>
+		private List<Revision> Revisions(string repositoryPath)
+		{
+			List<Revision> list;
+			if (!_revisions.TryGetValue(repositoryPath, out list))
+			{
+				Revision first = new Revision();
+				first.Version = 1;
+				first.TxID = 1;
+				first.Data = File.ReadAllBytes(DiskPath(repositoryPath));
+				list = new List<Revision>();
+				list.Add(first);
+				_revisions[repositoryPath] = list;
+			}
+			return list;
+		}
+
+		private object[] QueryRows(string token)
+		{
+			lock (_lock)
+			{
+				object[] rows;
+				if (token == null || !_queries.TryGetValue(token, out rows))
+				{
+					throw new Fault(1220, "FailInvalidQueryToken");
+				}
+				return rows;
+			}
+		}
+
+		private static T[] Page<T>(T[] rows, int start, int end)
+		{
+			List<T> page = new List<T>();
+			for (int i = Math.Max(0, start); i <= end && i < rows.Length; i++)
+			{
+				page.Add(rows[i]);
+			}
+			return page.ToArray();
+		}
+
+		/// <summary>
+		/// Labels on the item itself (and, when inherited, on the folders above it) form the main
+		/// set; labels below it, when recursive, the recursive set. Item type flags: 2 files, 1
+		/// folders.
+		/// </summary>
+		private void DoBeginLabelQuery(Call call)
+		{
+			string path = call.Arg<string>("strItemPath") ?? "$";
+			bool recursive = call.Arg<bool>("bGetRecursive");
+			bool inherited = call.Arg<bool>("bGetInherited");
+			int flags = call.Arg<ushort>("nObjTypeFlags");
+			long limit = call.Arg<long>("nRowLimit");
+			List<VaultLabelItemX> main = new List<VaultLabelItemX>();
+			List<VaultLabelItemX> below = new List<VaultLabelItemX>();
+			lock (_lock)
+			{
+				foreach (VaultLabelItem l in _labels)
+				{
+					bool isFile = File.Exists(Path.Combine(RepositoryFolder, l.ItemPath.TrimStart('$', '/').Replace('/', Path.DirectorySeparatorChar))) && l.ItemPath != "$";
+					if ((flags & (isFile ? 2 : 1)) == 0)
+					{
+						continue;
+					}
+					VaultLabelItemX x = new VaultLabelItemX();
+					x.LabelID = l.LabelResult.LabelID;
+					x.Label = l.Label;
+					x.ItemPath = l.ItemPath;
+					if (l.ItemPath == path || (inherited && (l.ItemPath == "$" || path.StartsWith(l.ItemPath + "/"))))
+					{
+						if (limit <= 0 || main.Count < limit)
+						{
+							main.Add(x);
+						}
+					}
+					else if (recursive && (path == "$" || l.ItemPath.StartsWith(path + "/")))
+					{
+						if (limit <= 0 || below.Count < limit)
+						{
+							below.Add(x);
+						}
+					}
+				}
+				string token = Guid.NewGuid().ToString("N");
+				_queries[token + "/main"] = main.ToArray();
+				_queries[token + "/recursive"] = below.ToArray();
+				call.Result("BeginLabelQueryResult", 0);
+				call.Result("nRowsRetrieved", (long)main.Count);
+				call.Result("nRowsRetrievedRecursive", (long)below.Count);
+				call.Result("strQryToken", token);
+			}
+		}
+
+		private static string[] Lines(byte[] data)
+		{
+			string text = Encoding.UTF8.GetString(data).Replace("\r\n", "\n");
+			if (text.EndsWith("\n"))
+			{
+				text = text.Substring(0, text.Length - 1);
+			}
+			return text.Length == 0 ? new string[0] : text.Split('\n');
+		}
+
+		/// <summary>
+		/// Each line of the end version goes to the oldest version in the range from which on it
+		/// stood unchanged at the same line.
+		/// </summary>
+		private void DoBlame(Call call)
+		{
+			string path = call.Arg<string>("path");
+			long startVersion = call.Arg<long>("startVersion");
+			long endVersion = call.Arg<long>("endVersion");
+			List<VaultBlameNode> nodes = new List<VaultBlameNode>();
+			lock (_lock)
+			{
+				List<Revision> all = Revisions(path);
+				List<Revision> range = all.FindAll(r => r.Version >= Math.Max(1, startVersion) && (endVersion <= 0 || r.Version <= endVersion));
+				if (range.Count == 0)
+				{
+					throw new Fault(1200, "FailInvalidVersion " + startVersion + "-" + endVersion);
+				}
+				List<string[]> texts = range.ConvertAll(r => Lines(r.Data));
+				string[] last = texts[texts.Count - 1];
+				for (int i = 0; i < last.Length; i++)
+				{
+					int k = texts.Count - 1;
+					while (k > 0 && texts[k - 1].Length > i && texts[k - 1][i] == last[i])
+					{
+						k--;
+					}
+					VaultBlameNode n = new VaultBlameNode();
+					n.LineNumber = i + 1;
+					n.Version = range[k].Version;
+					n.UserLogin = range[k].User;
+					n.Line = last[i];
+					nodes.Add(n);
+				}
+			}
+			call.Result("BlameResult", 0);
+			call.Result("blames", nodes.ToArray());
+		}
+
+		private void DoFindInFiles(Call call)
+		{
+			FindInFilesByFolderQuery q = call.Arg<FindInFilesByFolderQuery>("q") ?? new FindInFilesByFolderQuery();
+			string folder = DiskFolder(q.FolderPath ?? "$");
+			StringComparison cmp = q.MatchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+			List<FindInFilesData> found = new List<FindInFilesData>();
+			string[] files = Directory.GetFiles(folder, "*", SearchOption.AllDirectories);
+			Array.Sort(files, StringComparer.Ordinal);
+			foreach (string f in files)
+			{
+				string[] lines = Lines(File.ReadAllBytes(f));
+				for (int i = 0; i < lines.Length; i++)
+				{
+					if (!string.IsNullOrEmpty(q.SearchText) && lines[i].IndexOf(q.SearchText, cmp) >= 0)
+					{
+						FindInFilesData d = new FindInFilesData();
+						d.ItemPath = RepositoryPath(Path.GetFullPath(f));
+						d.LineNumber = i + 1;
+						d.Line = lines[i];
+						found.Add(d);
+					}
+				}
+			}
+			Log("  find \"" + q.SearchText + "\" in " + q.FolderPath + ": " + found.Count);
+			call.Result("FindInFilesByFolderResult", 0);
+			call.Result("arFifData", found.ToArray());
+		}
+
+		#endregion
+
+		#region Compressed delta
+
+		/// <summary>
+		/// The tree written as the client reads a downloaded delta, VCDIFF-encoded into a file of
+		/// the folder that a download named by the returned root streams.
+		/// </summary>
+		private VaultFolderDelta CompressedDelta(VaultFolderDelta root)
+		{
+			MemoryStream raw = new MemoryStream();
+			BinaryWriter bw = new BinaryWriter(raw, Encoding.UTF8);
+			WriteFolder(bw, root);
+			bw.Flush();
+			byte[] delta = EncodeVCDiff(raw.ToArray());
+			string id = Guid.NewGuid().ToString("N");
+			string dir = Path.Combine(_folder, "deltas");
+			Directory.CreateDirectory(dir);
+			string file = Path.Combine(dir, id + ".vcdiff");
+			File.WriteAllBytes(file, delta);
+			lock (_lock)
+			{
+				_downloads[id] = new List<string> { file };
+			}
+			Log("  compressed delta " + raw.Length + " -> " + delta.Length + " bytes");
+			VaultFolderDelta named = new VaultFolderDelta();
+			named.Name = id;
+			return named;
+		}
+
+		private static void WriteObject(BinaryWriter bw, VaultFSObjectDelta o)
+		{
+			bw.Write(o.ID);
+			bw.Write(o.Version);
+			bw.Write(o.ObjVerID);
+			bw.Write(o.Name ?? string.Empty);
+			bw.Write(o.Name2 ?? string.Empty);
+			bw.Write(o.Change);
+			bw.Write(o.ModifiedDate.ToUniversalDateTime().Ticks);
+			bw.Write(o.TxDate.ToUniversalDateTime().Ticks);
+			bw.Write(o.RefCount);
+			bw.Write(o.PinFromObjVerID);
+			bw.Write(o.Snapshot);
+			bw.Write(o.Branched);
+			bw.Write(o.Virtual);
+		}
+
+		private static void WriteFolder(BinaryWriter bw, VaultFolderDelta folder)
+		{
+			WriteObject(bw, folder);
+			VaultFileDelta[] files = folder.Files ?? new VaultFileDelta[0];
+			bw.Write(files.Length);
+			foreach (VaultFileDelta f in files)
+			{
+				WriteObject(bw, f);
+				bw.Write(f.Mergeable);
+				bw.Write(f.EOL);
+				bw.Write(f.FileLength);
+				bw.Write(f.FileCRC);
+			}
+			VaultFolderDelta[] folders = folder.Folders ?? new VaultFolderDelta[0];
+			bw.Write(folders.Length);
+			foreach (VaultFolderDelta sub in folders)
+			{
+				WriteFolder(bw, sub);
+			}
+		}
+
+		private static void WriteVarint(Stream s, long value)
+		{
+			List<byte> bytes = new List<byte>();
+			bytes.Add((byte)(value & 0x7F));
+			value >>= 7;
+			while (value > 0)
+			{
+				bytes.Insert(0, (byte)(0x80 | (value & 0x7F)));
+				value >>= 7;
+			}
+			s.Write(bytes.ToArray(), 0, bytes.Count);
+		}
+
+		/// <summary>
+		/// RFC 3284 delta without source: one window holding one ADD of the whole target.
+		/// </summary>
+		private static byte[] EncodeVCDiff(byte[] target)
+		{
+			MemoryStream inst = new MemoryStream();
+			inst.WriteByte(0x01);               // ADD, size follows
+			WriteVarint(inst, target.Length);
+			MemoryStream body = new MemoryStream();
+			WriteVarint(body, target.Length);   // target window length
+			body.WriteByte(0x00);               // no compressed sections
+			WriteVarint(body, target.Length);   // data length
+			WriteVarint(body, inst.Length);     // instructions length
+			WriteVarint(body, 0);               // addresses length
+			body.Write(target, 0, target.Length);
+			inst.WriteTo(body);
+			MemoryStream ms = new MemoryStream();
+			ms.Write(new byte[] { 0xD6, 0xC3, 0xC4, 0x00, 0x00 }, 0, 5);
+			ms.WriteByte(0x00);                 // window without source segment
+			WriteVarint(ms, body.Length);
+			body.WriteTo(ms);
+			return ms.ToArray();
+		}
+
+		#endregion
+
+		#region Work item comments and time lists
+
+		private MantisItem WorkItem(int id)
+		{
+			MantisItem item = _workItems.Find(x => x.ID == id);
+			if (item == null)
+			{
+				throw new Fault(1400, "FailInvalidItem " + id);
+			}
+			return item;
+		}
+
+		private void AddComment(MantisItem item, MantisItemComment comment)
+		{
+			if (comment == null || string.IsNullOrEmpty(comment.Comment))
+			{
+				return;
+			}
+			List<string> list;
+			if (!_comments.TryGetValue(item.ID, out list))
+			{
+				_comments[item.ID] = list = new List<string>();
+			}
+			list.Add(comment.Comment);
+			Log("  comment " + item.ID + ": " + comment.Comment);
+		}
+
+		/// <summary>
+		/// The names of a list file of the folder, one a line; ids count from 1.
+		/// </summary>
+		private List<string> ListFile(string name)
+		{
+			string path = Path.Combine(_folder, name);
+			List<string> names = new List<string>();
+			if (File.Exists(path))
+			{
+				foreach (string line in File.ReadAllLines(path))
+				{
+					if (line.Trim().Length > 0)
+					{
+						names.Add(line.Trim());
+					}
+				}
+			}
+			return names;
+		}
+
+		private MantisTimeUnit[] TimeUnits()
+		{
+			List<string> names = ListFile("timeunits.txt");
+			MantisTimeUnit[] units = new MantisTimeUnit[names.Count];
+			for (int i = 0; i < units.Length; i++)
+			{
+				units[i] = new MantisTimeUnit();
+				units[i].ID = i + 1;
+				units[i].Name = names[i];
+			}
+			return units;
+		}
+
+		private MantisTimeLogType[] TimeLogTypes()
+		{
+			List<string> names = ListFile("timelogtypes.txt");
+			MantisTimeLogType[] types = new MantisTimeLogType[names.Count];
+			for (int i = 0; i < types.Length; i++)
+			{
+				types[i] = new MantisTimeLogType();
+				types[i].ID = i + 1;
+				types[i].Name = names[i];
+			}
+			return types;
 		}
 
 		#endregion
@@ -1174,6 +1825,14 @@ namespace VaultServer.StandIn
 					}
 					else
 					{
+						List<Revision> revisions = Revisions(item.ItemPath);
+						Revision rev = new Revision();
+						rev.Version = revisions[revisions.Count - 1].Version + 1;
+						rev.TxID = _revision + 1;
+						rev.User = user;
+						rev.Comment = tx.Comment;
+						rev.Data = data;
+						revisions.Add(rev);
 						File.WriteAllBytes(DiskPath(item.ItemPath), data);
 						VaultHistoryItem h = new VaultHistoryItem();
 						h.ItemPath = item.ItemPath;

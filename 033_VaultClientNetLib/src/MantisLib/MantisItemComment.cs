@@ -8,8 +8,12 @@ namespace MantisLib
 	[Serializable]
 	public class MantisItemComment
 	{
+		private string _comment;
+
 		public MantisItemComment()
 		{
 		}
+
+		public string Comment { get { return _comment; } set { _comment = value; } }
 	}
 }

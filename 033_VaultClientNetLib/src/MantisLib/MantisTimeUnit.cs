@@ -8,8 +8,14 @@ namespace MantisLib
 	[Serializable]
 	public class MantisTimeUnit
 	{
+		private int _id;
+		private string _name;
+
 		public MantisTimeUnit()
 		{
 		}
+
+		public int ID { get { return _id; } set { _id = value; } }
+		public string Name { get { return _name; } set { _name = value; } }
 	}
 }

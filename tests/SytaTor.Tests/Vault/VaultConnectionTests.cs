@@ -277,5 +277,180 @@ namespace SytaTor.Tests.Vault
 			Assert.Contains("  shelved $/a.txt 17 bytes", Log());
 			Assert.Equal("alpha\nbeta\n", File.ReadAllText(Path.Combine(_dir, "repo", "a.txt")));
 		}
+
+		private long CheckIn(VaultConnection conn, string path, string text, string comment)
+		{
+			byte[] data = System.Text.Encoding.UTF8.GetBytes(text);
+			VaultRequestItem[] items = { new VaultRequestItem(path, VaultRequestItem.CheckIn) };
+			string txId = null;
+			conn.BeginTx(1, ref items, ref txId, comment);
+			HttpWebRequest post = conn.UploadFile(txId, items[0].Response.FileToken);
+			post.ContentLength = data.Length;
+			using (Stream s = post.GetRequestStream())
+			{
+				s.Write(data, 0, data.Length);
+			}
+			post.GetResponse().Close();
+			long rev = 0;
+			VaultResponseItem[] responses = null;
+			VaultDateTime begin = VaultDate.EmptyDate();
+			conn.EndTx(txId, ref rev, ref responses, 0, ref begin);
+			return rev;
+		}
+
+		private VaultRepositoryDelta Structure(VaultConnection conn, bool compressed)
+		{
+			long rev = 0;
+			VaultDateTime latest = VaultDate.EmptyDate();
+			VaultRepositoryDelta rd = null;
+			conn.GetRepositoryStructure(1, 0, -1, compressed, ref rev, VaultDate.EmptyDate(), ref latest, ref rd);
+			return rd;
+		}
+
+		[Fact]
+		public void Browse_FolderEntries_OfASubFolder_Sorted()
+		{
+			Directory.CreateDirectory(Path.Combine(_dir, "repo", "sub", "deep"));
+			File.WriteAllText(Path.Combine(_dir, "repo", "sub", "z.txt"), "z\n");
+			File.WriteAllText(Path.Combine(_dir, "repo", "sub", "b.txt"), "b\n");
+			File.WriteAllText(Path.Combine(_dir, "repo", "sub", "deep", "d.txt"), "d\n");
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			VaultFolderDelta sub = Assert.Single(Structure(conn, false).Root.Folders);
+
+			VaultFolderDelta entries;
+			Assert.Equal(0, conn.GetFolderEntries(1, sub.ID, sub.Version, out entries));
+
+			Assert.Equal("sub", entries.Name);
+			Assert.Equal(new[] { "b.txt", "z.txt" }, Array.ConvertAll(entries.Files, f => f.Name));
+			Assert.Equal("deep", Assert.Single(entries.Folders).Name);
+			Assert.Null(entries.Folders[0].Files);
+		}
+
+		[Fact]
+		public void Browse_ObjectVersionList_GrowsWithCheckIns()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			CheckIn(conn, "$/a.txt", "alpha\nBETA\n", "upper beta");
+			long objId = Assert.Single(Structure(conn, false).Root.Files).ID;
+
+			VaultObjectVersionInfo[] versions = null;
+			conn.GetObjectVersionList(objId, ref versions, false);
+
+			Assert.Equal(new long[] { 1, 2 }, Array.ConvertAll(versions, v => v.Version));
+			Assert.Equal("upper beta", versions[1].Comment);
+			Assert.Equal("admin", versions[1].UserLogin);
+		}
+
+		[Fact]
+		public void Browse_CompressedDelta_IsDownloadedAndDecoded()
+		{
+			File.WriteAllText(Path.Combine(_dir, "repo", "b.txt"), "bravo\n");
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			VaultRepositoryDelta plain = Structure(conn, false);
+
+			VaultRepositoryDelta rd = Structure(conn, true);
+
+			Assert.Equal("$", rd.Root.Name);
+			Assert.Equal(new[] { "a.txt", "b.txt" }, Array.ConvertAll(rd.Root.Files, f => f.Name));
+			Assert.Equal(plain.Root.Files[1].FileCRC, rd.Root.Files[1].FileCRC);
+			Assert.Equal(6, rd.Root.Files[1].FileLength);
+			Assert.Contains(Log(), l => l.StartsWith("  compressed delta "));
+		}
+
+		[Fact]
+		public void VersionHistory_OneRowPerTransaction_NewestFirst()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			CheckIn(conn, "$/a.txt", "one\n", "first");
+			CheckIn(conn, "$/a.txt", "two\n", "second");
+
+			VaultHistoryQueryRequest q = new VaultHistoryQueryRequest();
+			q.RepID = 1;
+			q.TopName = "$/a.txt";
+			int rows = 0;
+			string token = null;
+			conn.VersionHistoryBegin(100, 1, 0, q, ref rows, ref token);
+			VaultTxHistoryItem[] items = null;
+			conn.VersionHistoryFetch(token, 0, rows - 1, ref items);
+			conn.VersionHistoryEnd(token);
+
+			Assert.Equal(2, rows);
+			Assert.Equal(new[] { "second", "first" }, Array.ConvertAll(items, i => i.Comment));
+			Assert.Equal(3, items[0].TxID);
+		}
+
+		[Fact]
+		public void LabelQuery_MainAndRecursiveSets()
+		{
+			Directory.CreateDirectory(Path.Combine(_dir, "repo", "sub"));
+			File.WriteAllText(Path.Combine(_dir, "repo", "sub", "s.txt"), "s\n");
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			VaultLabelItem onRoot = new VaultLabelItem { ItemPath = "$", Label = "root label" };
+			VaultLabelItem onFile = new VaultLabelItem { ItemPath = "$/sub/s.txt", Label = "file label" };
+			conn.AddLabel(1, ref onRoot);
+			conn.AddLabel(1, ref onFile);
+
+			long main, below;
+			string token;
+			conn.BeginLabelQuery(1, "$", 0, true, false, true, true, 100L, out main, out below, out token);
+			VaultLabelItemX[] mainItems, belowItems;
+			conn.GetLabelQueryItems_Main(token, 0, main - 1, out mainItems);
+			conn.GetLabelQueryItems_Recursive(token, 0, below - 1, out belowItems);
+			conn.EndLabelQuery(token);
+
+			Assert.Equal("root label", Assert.Single(mainItems).Label);
+			VaultLabelItemX x = Assert.Single(belowItems);
+			Assert.Equal("$/sub/s.txt", x.ItemPath);
+			Assert.Equal(2, x.LabelID);
+		}
+
+		[Fact]
+		public void Blame_GivesEachLineItsVersion()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			CheckIn(conn, "$/a.txt", "alpha\nBETA\n", "upper beta");
+			CheckIn(conn, "$/a.txt", "alpha\nBETA\ngamma\n", "add gamma");
+
+			VaultBlameNode[] blames = null;
+			Assert.Equal(0, conn.Blame(1, "$/a.txt", 1, 3, ref blames));
+
+			Assert.Equal(new long[] { 1, 2, 3 }, Array.ConvertAll(blames, b => b.Version));
+			Assert.Equal("gamma", blames[2].Line);
+			Assert.Equal("admin", blames[2].UserLogin);
+		}
+
+		[Fact]
+		public void FindInFilesByFolder_ReturnsMatchingLines()
+		{
+			Directory.CreateDirectory(Path.Combine(_dir, "repo", "sub"));
+			File.WriteAllText(Path.Combine(_dir, "repo", "sub", "s.txt"), "one\nBeta two\n");
+			VaultConnection conn = Connect(AccessLevelType.Client);
+
+			FindInFilesData[] found;
+			FindInFilesByFolderQuery q = new FindInFilesByFolderQuery { RepID = 1, FolderPath = "$", SearchText = "beta" };
+			Assert.Equal(0, conn.FindInFilesByFolder(q, true, out found));
+
+			Assert.Equal(new[] { "$/a.txt", "$/sub/s.txt" }, Array.ConvertAll(found, f => f.ItemPath));
+			Assert.Equal(2, found[1].LineNumber);
+			Assert.Equal("Beta two", found[1].Line);
+		}
+
+		[Fact]
+		public void Watchers_SubscribeListUnsubscribe()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+
+			conn.SubscribeWatcher(1, "$/a.txt", VaultWatcherType.File);
+			VaultWatcher[] watchers = null;
+			conn.ListWatchers(1, ref watchers);
+			VaultWatcher w = Assert.Single(watchers);
+			conn.UnsubscribeWatcher(w.ObjID, VaultWatcherType.File);
+			VaultWatcher[] after = null;
+			conn.ListWatchers(1, ref after);
+
+			Assert.Equal("$/a.txt", w.Path);
+			Assert.Equal(Assert.Single(Structure(conn, false).Root.Files).ID, w.ObjID);
+			Assert.True(after == null || after.Length == 0);
+		}
 	}
 }
