@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,6 +10,8 @@ using Devart.Shell;
 using Devart.Shell.IDE;
 using Devart.SytaTor;
 using Devart.SytaTor.IndexManager.SqlServer;
+using Devart.SytaTor.Trial;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using SytaTor.Tests.Gui;
@@ -82,6 +85,78 @@ namespace SytaTor.Tests.IndexManagement
 			return (T)parent.Controls.Find(name, true).Single();
 		}
 
+
+		/// <summary>
+		/// Runs the window's messages until the condition holds or the time is up.
+		/// </summary>
+		private static void WaitFor(Func<bool> condition, int seconds = 20)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(seconds))
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+		}
+
+		/// <summary>
+		/// Opens the document on the stand-in's Shop database through the command and waits for
+		/// the analysis; returns the document's view.
+		/// </summary>
+		private Control OpenAnalysedDocument(Form mainWindow)
+		{
+			PostToThisThread();
+			IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop")).ConnectionSupport;
+			Invoke("ShowIndexManager", "IndexManager", new SelectedSubObjects(connection, "Shop", null, null));
+			GridView actionView = (GridView)FindControl<GridControl>(mainWindow, "gcAction").MainView;
+			GridView noActionView = (GridView)FindControl<GridControl>(mainWindow, "gcNoAction").MainView;
+			WaitFor(() => actionView.RowCount + noActionView.RowCount >= 3);
+			Assert.Equal(2, actionView.RowCount);
+			Control view = FindControl<GridControl>(mainWindow, "gcAction");
+			while (view.GetType().Name != "IndexManagerView")
+			{
+				view = view.Parent;
+			}
+			return view;
+		}
+
+		private static T Field<T>(object instance, string name)
+		{
+			return (T)instance.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(instance);
+		}
+
+		/// <summary>
+		/// Checks every row of the action grid through the header check box. Its CheckState is set,
+		/// as a click does: Mono's CheckBox.Checked setter raises no CheckStateChanged.
+		/// </summary>
+		private static void CheckAllRows(Control view)
+		{
+			Field<CheckEdit>(view, "chkIncludeAllAction").CheckState = CheckState.Checked;
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// While the test's steps wait in a modal loop, hands every new modal form to the handler
+		/// (on the UI thread) once it is shown.
+		/// </summary>
+		private static System.Windows.Forms.Timer HandleModalForms(Form mainWindow, Action<Form> handler)
+		{
+			var seen = new System.Collections.Generic.HashSet<Form>();
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				{
+					if (form != mainWindow && form.Visible && form.Modal && seen.Add(form))
+					{
+						handler(form);
+					}
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
 		[Fact]
 		public void ShowIndexManagerAnalysesTheDatabaseIntoTheActionAndNoActionGrids()
 		{
@@ -123,6 +198,221 @@ namespace SytaTor.Tests.IndexManagement
 				Invoke("ShowIndexManager", "IndexManager", new SelectedSubObjects(connection, "Shop", null, null));
 				Assert.Single(mainWindow.Controls.Find("gcAction", true));
 			});
+		}
+
+		/// <summary>
+		/// ProductLicense.Licensed is false in this build (no licence owner can exist), so the
+		/// presenter's CheckLicense stops Fix before any ALTER runs and the shell shows the licence
+		/// message; the rows are not marked Fixed.
+		/// </summary>
+		[Fact]
+		public void FixIsStoppedByTheLicenceCheckBeforeAnyAlterRuns()
+		{
+			var messages = new System.Collections.Generic.List<string>();
+			GuiHostRunner.Run(mainWindow =>
+			{
+				Control view = OpenAnalysedDocument(mainWindow);
+				GridView actionView = (GridView)FindControl<GridControl>(mainWindow, "gcAction").MainView;
+				CheckAllRows(view);
+				SimpleButton fix = Field<SimpleButton>(view, "btFix");
+				Assert.True(fix.Enabled);
+
+				using (HandleModalForms(mainWindow, form => { messages.Add(form.GetType().Name); form.Close(); }))
+				{
+					fix.PerformClick();
+					WaitFor(() => messages.Count > 0);
+				}
+
+				for (int row = 0; row < actionView.RowCount; row++)
+				{
+					Assert.NotEqual("Fixed", Convert.ToString(actionView.GetRowCellValue(row, "Result")));
+				}
+			});
+			Assert.Equal(new[] { "MessageBoxForm" }, messages);
+			Assert.DoesNotContain(File.ReadAllLines(dataFile + ".log"), line => line.Contains("ALTER INDEX"));
+		}
+
+		/// <summary>
+		/// Script to clipboard goes through the same licence check: the message is shown and the
+		/// clipboard stays empty.
+		/// </summary>
+		[Fact]
+		public void ScriptToClipboardIsStoppedByTheLicenceCheck()
+		{
+			var messages = new System.Collections.Generic.List<string>();
+			bool hasText = true;
+			GuiHostRunner.Run(mainWindow =>
+			{
+				Control view = OpenAnalysedDocument(mainWindow);
+				CheckAllRows(view);
+				Clipboard.Clear();
+
+				using (HandleModalForms(mainWindow, form => { messages.Add(form.GetType().Name); form.Close(); }))
+				{
+					Field<DevExpress.XtraBars.BarItem>(view, "pbtScriptToClipboard").PerformClick();
+					WaitFor(() => messages.Count > 0);
+				}
+				hasText = Clipboard.ContainsText();
+			});
+			Assert.Equal(new[] { "MessageBoxForm" }, messages);
+			Assert.False(hasText);
+		}
+
+		/// <summary>
+		/// Types the full path into the save dialog's file name box and presses its Save button.
+		/// </summary>
+		private static void ChooseFile(Form dialog, string path)
+		{
+			dialog.BeginInvoke(new MethodInvoker(() =>
+			{
+				ComboBox name = Descendants(dialog).OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown);
+				name.Text = path;
+				Button save = dialog.Controls.OfType<Control>().SelectMany(Descendants).OfType<Button>().First(button => button.Text.Replace("&", "") == "Save");
+				save.PerformClick();
+			}));
+		}
+
+		private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+		{
+			yield return control;
+			foreach (Control child in control.Controls)
+			{
+				foreach (Control descendant in Descendants(child))
+				{
+					yield return descendant;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Export all asks for the file first (SaveFileDialog); the write then goes through the
+		/// licence check, which stops it with the licence message, so no file is written.
+		/// </summary>
+		[Fact]
+		public void ExportAllAsksForTheFileAndIsStoppedByTheLicenceCheck()
+		{
+			string csvFile = Path.Combine(directory, "report.csv");
+			var forms = new System.Collections.Generic.List<string>();
+			GuiHostRunner.Run(mainWindow =>
+			{
+				Control view = OpenAnalysedDocument(mainWindow);
+				using (HandleModalForms(mainWindow, form =>
+				{
+					forms.Add(form.GetType().Name);
+					if (form.GetType().Name == "MessageBoxForm")
+					{
+						form.Close();
+					}
+					else
+					{
+						ChooseFile(form, csvFile);
+					}
+				}))
+				{
+					Field<DevExpress.XtraBars.BarItem>(view, "pbtExportAll").PerformClick();
+					WaitFor(() => forms.Contains("MessageBoxForm"), 10);
+				}
+			});
+			Assert.Equal(2, forms.Count);
+			Assert.Equal("MessageBoxForm", forms[1]);
+			Assert.False(File.Exists(csvFile));
+		}
+
+		/// <summary>
+		/// Options > "Save command line" opens the command-line builder; its text, split as a
+		/// command line, runs unchanged through the command-line host's /analyzeindex.
+		/// </summary>
+		[Fact]
+		public void SaveCommandLineBuildsTextThatTheAnalyzeCommandReads()
+		{
+			string commandText = null;
+			GuiHostRunner.Run(mainWindow =>
+			{
+				Control view = OpenAnalysedDocument(mainWindow);
+				using (HandleModalForms(mainWindow, form =>
+				{
+					if (form.GetType().Name == "IndexManagerOptionsDialog")
+					{
+						form.BeginInvoke(new MethodInvoker(() =>
+						{
+							FindControl<Button>(form, "btnSaveCommandLine").PerformClick();
+							form.Close();
+						}));
+					}
+					else if (form is Devart.SytaTor.UI.CommandLineSettingsEditor.CmdSettingsEditorForm editor)
+					{
+						commandText = editor.CommandText;
+						editor.Close();
+					}
+				}))
+				{
+					Field<SimpleButton>(view, "btOptions").PerformClick();
+				}
+			});
+			// The text is the exe, the verb and the switches, split as Windows splits a command line.
+			string[] args = SplitCommandLine(commandText);
+			Assert.EndsWith("sytatorsqlcmd.exe", args[0]);
+			Assert.Equal(new[] { "/analyzeindex", "/connection:Data Source=standin:" + dataFile + ";Initial Catalog=Shop", "/database:Shop",
+				"/minindexsize:100", "/reorganizethreshold:10", "/rebuildthreshold:30", "/tempdbsort:Yes", "/indexrebuildonline:No" }, args.Skip(1));
+
+			// The same switches, unchanged, run through the command-line host (within the evaluation).
+			string savedStorePath = TrialState.StorePath;
+			TrialState.StorePath = Path.Combine(directory, "evaluation.txt");
+			File.WriteAllText(TrialState.StorePath, DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
+			TextWriter savedOut = Console.Out;
+			StringWriter output = new StringWriter();
+			Console.SetOut(output);
+			int exitCode;
+			try
+			{
+				using (var host = new global::CommandLine.CommandLineHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
+				{
+					exitCode = host.Start(args.Skip(1).ToArray());
+				}
+			}
+			finally
+			{
+				Console.SetOut(savedOut);
+				Environment.ExitCode = 0;
+				TrialState.StorePath = savedStorePath;
+			}
+			Assert.True(exitCode == 0, output.ToString());
+			Assert.Contains("Rebuild", output.ToString().Split('\n').Single(line => line.Contains("IX_Orders_Customer")));
+			Assert.Contains("Reorganize", output.ToString().Split('\n').Single(line => line.Contains("PK_Orders")));
+		}
+
+		private static string[] SplitCommandLine(string text)
+		{
+			var args = new System.Collections.Generic.List<string>();
+			var current = new System.Text.StringBuilder();
+			bool quoted = false, any = false;
+			foreach (char c in text)
+			{
+				if (c == '"')
+				{
+					quoted = !quoted;
+					any = true;
+				}
+				else if (char.IsWhiteSpace(c) && !quoted)
+				{
+					if (any)
+					{
+						args.Add(current.ToString());
+					}
+					current.Clear();
+					any = false;
+				}
+				else
+				{
+					current.Append(c);
+					any = true;
+				}
+			}
+			if (any)
+			{
+				args.Add(current.ToString());
+			}
+			return args.ToArray();
 		}
 	}
 }
