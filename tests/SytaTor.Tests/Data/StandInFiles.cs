@@ -38,12 +38,12 @@ namespace SytaTor.Tests.Data
 			}
 		}
 
-		public static string Copy(string name)
+		public static string Copy(string name, string folder = "Data")
 		{
 			string directory = Path.Combine(Root, Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(directory);
 			string target = Path.Combine(directory, name);
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name), target);
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder, name), target);
 			return target;
 		}
 

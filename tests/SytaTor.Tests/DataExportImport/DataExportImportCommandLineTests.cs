@@ -17,25 +17,7 @@ namespace SytaTor.Tests.DataExportImport
 	{
 		private static int Run(string[] args, out string output, out string error)
 		{
-			TextWriter savedOut = Console.Out, savedError = Console.Error;
-			StringWriter outWriter = new StringWriter(), errorWriter = new StringWriter();
-			Console.SetOut(outWriter);
-			Console.SetError(errorWriter);
-			try
-			{
-				using (var host = new global::CommandLine.CommandLineHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
-				{
-					return host.Start(args);
-				}
-			}
-			finally
-			{
-				Console.SetOut(savedOut);
-				Console.SetError(savedError);
-				Environment.ExitCode = 0;
-				output = outWriter.ToString();
-				error = errorWriter.ToString();
-			}
+			return SytaTor.Tests.Shell.CommandLineRun.Run(args, out output, out error);
 		}
 
 		[Fact]

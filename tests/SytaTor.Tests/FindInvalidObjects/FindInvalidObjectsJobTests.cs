@@ -67,27 +67,7 @@ namespace SytaTor.Tests.FindInvalidObjects
 		/// </summary>
 		internal static int RunHost(string[] args, out string output, out string error, Action afterStart = null)
 		{
-			TextWriter savedOut = Console.Out, savedError = Console.Error;
-			StringWriter outWriter = new StringWriter(), errorWriter = new StringWriter();
-			Console.SetOut(outWriter);
-			Console.SetError(errorWriter);
-			try
-			{
-				using (var host = new global::CommandLine.CommandLineHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
-				{
-					int exitCode = host.Start(args);
-					afterStart?.Invoke();
-					return exitCode;
-				}
-			}
-			finally
-			{
-				Console.SetOut(savedOut);
-				Console.SetError(savedError);
-				Environment.ExitCode = 0;
-				output = outWriter.ToString();
-				error = errorWriter.ToString();
-			}
+			return SytaTor.Tests.Shell.CommandLineRun.Run(args, out output, out error, afterStart == null ? null : (Action<global::CommandLine.CommandLineHost>)(host => afterStart()));
 		}
 
 		internal static IDataConnectionSupport Connect(string dataFile)

@@ -14,27 +14,7 @@ namespace SytaTor.Tests.Shell
 	{
 		private static int Run(string[] args, out string output, out string error, Action<global::CommandLine.CommandLineHost> afterRun = null)
 		{
-			TextWriter savedOut = Console.Out, savedError = Console.Error;
-			StringWriter outWriter = new StringWriter(), errorWriter = new StringWriter();
-			Console.SetOut(outWriter);
-			Console.SetError(errorWriter);
-			try
-			{
-				using (var host = new global::CommandLine.CommandLineHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
-				{
-					int exitCode = host.Start(args);
-					afterRun?.Invoke(host);
-					return exitCode;
-				}
-			}
-			finally
-			{
-				Console.SetOut(savedOut);
-				Console.SetError(savedError);
-				Environment.ExitCode = 0;
-				output = outWriter.ToString();
-				error = errorWriter.ToString();
-			}
+			return CommandLineRun.Run(args, out output, out error, afterRun);
 		}
 
 		[Fact]

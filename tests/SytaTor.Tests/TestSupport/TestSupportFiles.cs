@@ -12,40 +12,9 @@ namespace SytaTor.Tests.TestSupport
 	/// </summary>
 	internal static class TestSupportFiles
 	{
-		private static readonly string Root = CreateRoot();
-
-		private static string CreateRoot()
-		{
-			string root = Path.Combine(Path.GetTempPath(), "sytator-testsupport-" + Guid.NewGuid().ToString("N"));
-			AppDomain.CurrentDomain.DomainUnload += (sender, e) => Delete(root);
-			AppDomain.CurrentDomain.ProcessExit += (sender, e) => Delete(root);
-			return root;
-		}
-
-		private static void Delete(string root)
-		{
-			try
-			{
-				if (Directory.Exists(root))
-				{
-					Directory.Delete(root, true);
-				}
-			}
-			catch (IOException)
-			{
-			}
-			catch (UnauthorizedAccessException)
-			{
-			}
-		}
-
 		public static string Copy(string name)
 		{
-			string directory = Path.Combine(Root, Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(directory);
-			string target = Path.Combine(directory, name);
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TestSupport", name), target);
-			return target;
+			return StandInFiles.Copy(name, "TestSupport");
 		}
 
 		public static string ConnectionString(string dataFile)
@@ -67,27 +36,7 @@ namespace SytaTor.Tests.TestSupport
 		/// </summary>
 		public static int Run(string[] args, out string output, out string error, Action whileRunning = null)
 		{
-			TextWriter savedOut = Console.Out, savedError = Console.Error;
-			StringWriter outWriter = new StringWriter(), errorWriter = new StringWriter();
-			Console.SetOut(outWriter);
-			Console.SetError(errorWriter);
-			try
-			{
-				using (var host = new global::CommandLine.CommandLineHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
-				{
-					int exitCode = host.Start(args);
-					whileRunning?.Invoke();
-					return exitCode;
-				}
-			}
-			finally
-			{
-				Console.SetOut(savedOut);
-				Console.SetError(savedError);
-				Environment.ExitCode = 0;
-				output = outWriter.ToString();
-				error = errorWriter.ToString();
-			}
+			return SytaTor.Tests.Shell.CommandLineRun.Run(args, out output, out error, whileRunning == null ? null : (Action<global::CommandLine.CommandLineHost>)(host => whileRunning()));
 		}
 	}
 }
