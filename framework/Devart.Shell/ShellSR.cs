@@ -76,5 +76,7 @@ namespace Devart.Shell
 		public static string NoButton { get { return "&No"; } }
 
 		public static string NoDocumentFactory { get { return "No document factory makes the document '{0}'."; } }
+
+		public static string OptionsForm_ProviderCategories { get { return "Connection Categories"; } }
 	}
 }

@@ -203,7 +203,7 @@ namespace SytaTor.Tests.IndexManagement
 		/// <summary>
 		/// ProductLicense.Licensed is false in this build (no licence owner can exist), so the
 		/// presenter's CheckLicense stops Fix before any ALTER runs and the shell shows the licence
-		/// message; the rows are not marked Fixed.
+		/// message; the rows are not marked Fixed. Behind the check, the runner's ALTERs mark them.
 		/// </summary>
 		[Fact]
 		public void FixIsStoppedByTheLicenceCheckBeforeAnyAlterRuns()
@@ -223,13 +223,23 @@ namespace SytaTor.Tests.IndexManagement
 					WaitFor(() => messages.Count > 0);
 				}
 
-				for (int row = 0; row < actionView.RowCount; row++)
-				{
-					Assert.NotEqual("Fixed", Convert.ToString(actionView.GetRowCellValue(row, "Result")));
-				}
+				object presenter = view.GetType().GetMethod("GetPresenter").Invoke(view, null);
+				Type status = presenter.GetType().Assembly.GetType("IndexManagement.OperationStatus");
+				Func<int, string> result = row => Enum.GetName(status, Convert.ToInt32(actionView.GetRowCellValue(row, "Result")));
+				Assert.All(Enumerable.Range(0, actionView.RowCount), row => Assert.NotEqual("Fixed", result(row)));
+				Assert.DoesNotContain(File.ReadAllLines(dataFile + ".log"), line => line.Contains("ALTER INDEX"));
+
+				// Behind the check, the job goes on as the presenter's worker does: the runner's
+				// progress marks each checked row Fixed.
+				object runner = Field<object>(presenter, "manager");
+				object items = presenter.GetType().GetMethod("GetSelectedIndexes", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(presenter, null);
+				System.Threading.Tasks.Task update = System.Threading.Tasks.Task.Run(() => runner.GetType().GetMethod("UpdateDatabases").Invoke(runner, new object[] { items, CancellationToken.None }));
+				WaitFor(() => update.IsCompleted && Enumerable.Range(0, actionView.RowCount).All(row => result(row) == "Fixed"));
+				update.Wait();
+				Assert.All(Enumerable.Range(0, actionView.RowCount), row => Assert.Equal("Fixed", result(row)));
 			});
 			Assert.Equal(new[] { "MessageBoxForm" }, messages);
-			Assert.DoesNotContain(File.ReadAllLines(dataFile + ".log"), line => line.Contains("ALTER INDEX"));
+			Assert.Equal(2, File.ReadAllLines(dataFile + ".log").Count(line => line.Contains("ALTER INDEX")));
 		}
 
 		/// <summary>

@@ -31,6 +31,25 @@ namespace Devart.ComponentModel.MVVM
 			return true;
 		}
 
+		/// <summary>
+		/// The same for a property stored elsewhere: property is the member to write (e.g.
+		/// () => this.Options.Size).
+		/// </summary>
+		protected bool SetPropertyValue<T>(System.Linq.Expressions.Expression<Func<T>> property, T value, Action changedCallback, string propertyName)
+		{
+			if (EqualityComparer<T>.Default.Equals(property.Compile()(), value))
+			{
+				return false;
+			}
+			System.Linq.Expressions.Expression.Lambda<Action>(System.Linq.Expressions.Expression.Assign(property.Body, System.Linq.Expressions.Expression.Constant(value, typeof(T)))).Compile()();
+			OnPropertyChanged(propertyName);
+			if (changedCallback != null)
+			{
+				changedCallback();
+			}
+			return true;
+		}
+
 		protected virtual void OnPropertyChanged(string propertyName)
 		{
 			PropertyChangedEventHandler handler = PropertyChanged;

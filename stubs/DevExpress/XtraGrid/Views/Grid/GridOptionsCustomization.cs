@@ -10,5 +10,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool AllowGroup { get; set; } = true;
 
 		public bool AllowSort { get; set; } = true;
+
+		public bool AllowColumnMoving { get; set; } = true;
+
+		public bool AllowQuickHideColumns { get; set; } = true;
 	}
 }

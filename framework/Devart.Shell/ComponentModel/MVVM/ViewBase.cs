@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Devart.ComponentModel.MVVM
+{
+	/// <summary>
+	/// Base of the views (user controls) that show a view model.
+	/// </summary>
+	public class ViewBase : UserControl
+	{
+	}
+}

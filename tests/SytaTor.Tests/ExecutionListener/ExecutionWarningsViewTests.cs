@@ -1,0 +1,62 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using Devart.SytaTor.ExecutionListener.ExecutionWarnings;
+using ExecutionWarningsOptions;
+using Xunit;
+
+namespace SytaTor.Tests.ExecutionListener
+{
+	/// <summary>
+	/// 011's execution warnings grid (job 9; nothing in the program creates the view, so the test
+	/// does): a row per category with a column per [Rule] of the provider, a tick that adds the
+	/// rule to the category, and the size spin that writes the options.
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class ExecutionWarningsViewTests
+	{
+		[Fact]
+		public void GridTogglesTheTestRuleOfTheCatchAllCategory()
+		{
+			var options = new ExecutionWarningsOptionGroup();
+			Guid providerId = new Guid(ExecutionListenerOptionsTests.TestRule.ProviderId);
+			using (var form = new Form())
+			using (var view = new ExecutionWarningsOptionView())
+			{
+				form.Controls.Add(view);
+				form.Show();
+				view.LoadWarnings(options, providerId);
+				GridView grid = (GridView)Find<GridControl>(view).MainView;
+
+				Assert.Equal(1, grid.RowCount);
+				Assert.Equal(new[] { "CategoryName", "TestRule" }, grid.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(column => column.FieldName).ToArray());
+				Assert.Equal("Test rule", grid.Columns["TestRule"].Caption);
+				Assert.Equal(false, grid.GetRowCellValue(0, "TestRule"));
+
+				grid.SetRowCellValue(0, grid.Columns["TestRule"], true);
+				Assert.Equal("TestRule", options.GetActiveDefinitions(providerId, Guid.Empty).Single().Name);
+				grid.SetRowCellValue(0, grid.Columns["TestRule"], false);
+				Assert.Empty(options.GetActiveDefinitions(providerId, Guid.Empty));
+
+				Find<SpinEdit>(view).EditValue = 2048m;
+				Assert.Equal(2048, options.MaxScriptSize);
+			}
+		}
+
+		private static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control control in parent.Controls)
+			{
+				T found = control as T ?? Find<T>(control);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+	}
+}
