@@ -173,6 +173,16 @@ namespace Devart.Shell.IDE
 
 		public void RemoveBottomPage(TabPage page)
 		{
+			// Mono's TabControl fails to remove a page that holds the window's active control, so
+			// the tab control takes it first.
+			for (Control active = ActiveControl; active != null; active = (active as ContainerControl)?.ActiveControl)
+			{
+				if (page.Contains(active))
+				{
+					ActiveControl = bottom;
+					break;
+				}
+			}
 			bottom.TabPages.Remove(page);
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -10,6 +11,7 @@ using Devart.Shell;
 using Devart.Shell.Controls;
 using Devart.Shell.IDE;
 using Devart.SytaTor;
+using Devart.SytaTor.DbObjectModels;
 using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.TestSupport.SqlServer;
 using Devart.SytaTor.TestSupport.SqlServer.UI.Models;
@@ -34,6 +36,69 @@ namespace SytaTor.Tests.TestSupport
 		{
 			string dataFile = TestSupportFiles.Copy("testsupport.standin");
 			string shot = Path.Combine(Path.GetDirectoryName(dataFile), "testmanager.png");
+			RunWithConnection(dataFile, (mainWindow, connection) =>
+			{
+				var (view, tree, database, testClass) = ShowClassTests(mainWindow, connection);
+
+				var tests = view.DataSource.GridModel.Select(t => t.Model.Name).OrderBy(n => n).ToArray();
+				Assert.Equal(new[] { "test AddNumbers adds two numbers", "test AddNumbers subtracts" }, tests);
+				Assert.StartsWith("SampleDb", database.Text);
+				Assert.StartsWith("SampleTests", testClass.Text);
+
+				mainWindow.Refresh();
+				Application.DoEvents();
+				System.Drawing.Rectangle screen = Screen.PrimaryScreen.Bounds;
+				using (var bitmap = new System.Drawing.Bitmap(screen.Width, screen.Height))
+				using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+				{
+					graphics.CopyFromScreen(screen.Location, System.Drawing.Point.Empty, screen.Size);
+					bitmap.Save(shot, ImageFormat.Png);
+				}
+				Assert.True(new FileInfo(shot).Length > 0);
+			});
+		}
+
+		/// <summary>
+		/// A run as ScheduleTests makes it once its licence check has passed (start and end on the
+		/// GUI thread, the tests on a worker): the Test Results window lists both tests with their
+		/// outcome, the failure's message and the counts.
+		/// </summary>
+		[Fact]
+		public void TestResultsShowEachOutcomeAndTheCounts()
+		{
+			string dataFile = TestSupportFiles.Copy("testsupport.standin");
+			RunWithConnection(dataFile, (mainWindow, connection) =>
+			{
+				IList<IDbObjectModel> tests = ServiceManager.GetService<ITestSupportService>().GetTestObjects(connection.ConnectionSupport, "SampleDb");
+				ITestRunner runner = ServiceManager.GetService<ITestRunner>();
+				BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+				runner.GetType().GetField("_cancellationTokenSource", flags).SetValue(runner, new CancellationTokenSource());
+				runner.GetType().GetMethod("OnStarting", flags).Invoke(runner, new object[] { tests });
+				var view = Assert.IsType<TestResultsView>(((ToolWindowHost)ServiceManager.Windows.FindToolWindow(ToolWindows.TestResults)).Control);
+				Assert.True(view.DataSource.IsRunning);
+				Assert.All(view.DataSource, test => Assert.Equal(TestStatus.Pending, test.Status));
+
+				var execute = System.Threading.Tasks.Task.Run(() => runner.GetType().GetMethod("Execute", flags, null, new[] { typeof(IEnumerable<IDbObjectModel>) }, null).Invoke(runner, new object[] { tests }));
+				WaitFor(() => execute.IsCompleted && view.DataSource.Progress == 2);
+				runner.GetType().GetField("_cancellationTokenSource", flags).SetValue(runner, null);
+				runner.GetType().GetMethod("OnEnded", flags).Invoke(runner, new object[] { tests });
+
+				Assert.False(view.DataSource.IsRunning);
+				Assert.Equal(1, view.DataSource.Passed);
+				Assert.Equal(1, view.DataSource.Failed);
+				TestResultModel failed = view.DataSource.Single(test => test.Status == TestStatus.Failed);
+				Assert.Equal("AddNumbers(5, 3) is not 2.", failed.ErrorMessage);
+				Assert.True(failed.IsChecked);
+				Assert.Equal(TestStatus.Succeeded, view.DataSource.Single(test => test != failed).Status);
+			});
+		}
+
+		/// <summary>
+		/// Starts the GUI host with the stand-in's connection in the connection list and runs the
+		/// steps, with the presenter's awaits continued on the host's thread.
+		/// </summary>
+		private static void RunWithConnection(string dataFile, Action<Form, DataConnection> steps)
+		{
 			GuiHostRunner.Run(mainWindow =>
 			{
 				DataConnectionService connections = (DataConnectionService)ServiceManager.GetService<IDataConnectionService>();
@@ -45,49 +110,7 @@ namespace SytaTor.Tests.TestSupport
 				SynchronizationContext.SetSynchronizationContext(new ThreadSynchronizationContext(mainWindow));
 				try
 				{
-					ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("Tools", TestSupportSR.ManageTests);
-					Assert.NotNull(command);
-					command.PerformClick();
-					Application.DoEvents();
-					var host = (ToolWindowHost)ServiceManager.Windows.FindToolWindow(ToolWindows.TestManager);
-					var view = Assert.IsType<TestManagerView>(host.Control);
-
-					// The user opens the connection list and picks the stand-in connection.
-					var connectionList = Field<DBarEditItem>(view, "cbConnectionList");
-					Assert.True(connectionList.ShowEditor());
-					var items = ((Devart.SytaTor.Controls.RepositoryItemConnectionComboBox)connectionList.Edit).Items;
-					connectionList.EditValue = items.Single(i => i.Value == connection.ConnectionSupport).Value;
-
-					var tree = Field<DTreeList>(view, "tlClasses");
-					WaitFor(() => tree.Nodes.Count == 1 && view.Enabled);
-					var database = (TestTreeNode)tree.Nodes[0];
-					Assert.Equal("SampleDb", database.GetModel().Name);
-
-					// Expanding the database loads its classes; selecting the class lists its tests.
-					database.Expanded = true;
-					WaitFor(() => database.Nodes.Count == 1);
-					var testClass = (TestTreeNode)database.Nodes[0];
-					Assert.Equal("SampleTests", testClass.GetModel().Name);
-					tree.FocusedNode = testClass;
-					var grid = Field<CustomGridControl>(view, "gridControl");
-					WaitFor(() => grid.Rows.Count == 2);
-					Application.DoEvents();
-
-					var tests = view.DataSource.GridModel.Select(t => t.Model.Name).OrderBy(n => n).ToArray();
-					Assert.Equal(new[] { "test AddNumbers adds two numbers", "test AddNumbers subtracts" }, tests);
-					Assert.StartsWith("SampleDb", database.Text);
-					Assert.StartsWith("SampleTests", testClass.Text);
-
-					mainWindow.Refresh();
-					Application.DoEvents();
-					System.Drawing.Rectangle screen = Screen.PrimaryScreen.Bounds;
-					using (var bitmap = new System.Drawing.Bitmap(screen.Width, screen.Height))
-					using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
-					{
-						graphics.CopyFromScreen(screen.Location, System.Drawing.Point.Empty, screen.Size);
-						bitmap.Save(shot, ImageFormat.Png);
-					}
-					Assert.True(new FileInfo(shot).Length > 0);
+					steps(mainWindow, connection);
 				}
 				finally
 				{
@@ -96,6 +119,122 @@ namespace SytaTor.Tests.TestSupport
 					connections.RemoveConnection(connection);
 				}
 			});
+		}
+
+		/// <summary>
+		/// Opens the Test Manager from the Tools menu, picks the connection in its list, expands the
+		/// database and selects the test class, as a user does; returns when its two tests show.
+		/// </summary>
+		private static (TestManagerView, DTreeList, TestTreeNode, TestTreeNode) ShowClassTests(Form mainWindow, DataConnection connection)
+		{
+			ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("Tools", TestSupportSR.ManageTests);
+			Assert.NotNull(command);
+			command.PerformClick();
+			Application.DoEvents();
+			var host = (ToolWindowHost)ServiceManager.Windows.FindToolWindow(ToolWindows.TestManager);
+			var view = Assert.IsType<TestManagerView>(host.Control);
+
+			// The user opens the connection list and picks the stand-in connection.
+			var connectionList = Field<DBarEditItem>(view, "cbConnectionList");
+			Assert.True(connectionList.ShowEditor());
+			var items = ((Devart.SytaTor.Controls.RepositoryItemConnectionComboBox)connectionList.Edit).Items;
+			connectionList.EditValue = items.Single(i => i.Value == connection.ConnectionSupport).Value;
+
+			var tree = Field<DTreeList>(view, "tlClasses");
+			WaitFor(() => tree.Nodes.Count == 1 && view.Enabled);
+			var database = (TestTreeNode)tree.Nodes[0];
+			Assert.Equal("SampleDb", database.GetModel().Name);
+
+			// Expanding the database loads its classes; selecting the class lists its tests.
+			database.Expanded = true;
+			WaitFor(() => database.Nodes.Count == 1);
+			var testClass = (TestTreeNode)database.Nodes[0];
+			Assert.Equal("SampleTests", testClass.GetModel().Name);
+			tree.FocusedNode = testClass;
+			var grid = Field<CustomGridControl>(view, "gridControl");
+			WaitFor(() => grid.Rows.Count == 2);
+			Application.DoEvents();
+
+			return (view, tree, database, testClass);
+		}
+
+		/// <summary>
+		/// In the Test Manager: deleting a test (confirmed with Yes), renaming the class (its tree
+		/// editor) and deleting the class send DROP PROCEDURE, tSQLt.RenameClass and tSQLt.DropClass;
+		/// Open Test stops at its licence check.
+		/// </summary>
+		[Fact]
+		public void DeleteAndRenameSendTheirStatementsAndOpenTestChecksTheLicence()
+		{
+			string dataFile = TestSupportFiles.Copy("testsupport.standin");
+			string deleted = null;
+			RunWithConnection(dataFile, (mainWindow, connection) =>
+			{
+				var (view, tree, database, testClass) = ShowClassTests(mainWindow, connection);
+
+				Assert.Throws<System.ComponentModel.LicenseException>(() => Field<DevExpress.XtraBars.BarItem>(view, "btOpenTest").PerformClick());
+
+				using (AnswerYes(mainWindow))
+				{
+					var grid = Field<CustomGridControl>(view, "gridControl");
+					var gridView = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
+					grid.Focus();
+					gridView.FocusedRowHandle = 1;
+					Application.DoEvents();
+					deleted = ((TestViewModel)gridView.GetRow(1)).Model.Name;
+					Field<DevExpress.XtraBars.BarItem>(view, "btDeleteTest").PerformClick();
+					WaitFor(() => view.DataSource.GridModel.Count() == 1);
+
+					tree.Focus();
+					tree.FocusedNode = testClass;
+					Field<DevExpress.XtraBars.BarItem>(view, "btRenameClass").PerformClick();
+					TextBox editor = tree.Controls.OfType<TextBox>().Single(box => box.Visible);
+					editor.Text = "RenamedTests";
+					testClass.EndEdit(false);
+					Application.DoEvents();
+
+					Field<DevExpress.XtraBars.BarItem>(view, "btDeleteTestClass").PerformClick();
+					WaitFor(() => database.Nodes.Count == 0);
+				}
+			});
+
+			List<string> log = TestSupportFiles.ReadLog(dataFile);
+			Assert.Contains(log, line => line.Contains("tSQLt.RenameClass") && line.Contains("RenamedTests"));
+			Assert.Contains(log, line => line.Contains("DROP PROCEDURE [SampleTests].[" + deleted + "];"));
+			Assert.Contains(log, line => line.Contains("EXEC tSQLt.DropClass N'RenamedTests';"));
+		}
+
+		/// <summary>
+		/// Presses Yes on each question box that opens while the steps run.
+		/// </summary>
+		private static IDisposable AnswerYes(Form mainWindow)
+		{
+			var timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				{
+					Button yes = form != mainWindow && form.Visible && !form.Disposing ? Descendants(form).OfType<Button>().FirstOrDefault(button => button.Text.Replace("&", "") == "Yes") : null;
+					if (yes != null)
+					{
+						form.BeginInvoke(new MethodInvoker(yes.PerformClick));
+					}
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		private static IEnumerable<Control> Descendants(Control control)
+		{
+			foreach (Control child in control.Controls)
+			{
+				yield return child;
+				foreach (Control descendant in Descendants(child))
+				{
+					yield return descendant;
+				}
+			}
 		}
 
 		private static T Field<T>(object owner, string name)

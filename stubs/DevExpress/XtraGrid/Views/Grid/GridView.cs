@@ -385,12 +385,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 			List<int> rows = new List<int>();
 			if (GridControl != null)
 			{
+				// A row whose object is being removed from the data source is no longer selected.
 				foreach (DataGridViewRow row in GridControl.SelectedRows)
 				{
-					if (IsValidRowHandle(row.Index))
+					if (IsValidRowHandle(row.Index) && GetRow(row.Index) != null)
 						rows.Add(row.Index);
 				}
-				if (rows.Count == 0 && IsValidRowHandle(FocusedRowHandle))
+				if (rows.Count == 0 && IsValidRowHandle(FocusedRowHandle) && GetRow(FocusedRowHandle) != null)
 					rows.Add(FocusedRowHandle);
 				rows.Sort();
 			}
