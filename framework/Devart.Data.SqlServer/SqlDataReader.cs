@@ -248,6 +248,11 @@ namespace Devart.Data.SqlServer
 
 		public override DateTime GetDateTime(int ordinal) => Inner().GetDateTime(ordinal);
 
+		/// <summary>
+		/// The value of the named column as a date and time.
+		/// </summary>
+		public DateTime GetDateTime(string name) => GetDateTime(GetOrdinal(name));
+
 		public override decimal GetDecimal(int ordinal) => Inner().GetDecimal(ordinal);
 
 		public override double GetDouble(int ordinal) => Inner().GetDouble(ordinal);
@@ -277,6 +282,11 @@ namespace Devart.Data.SqlServer
 		}
 
 		public override object GetValue(int ordinal) => Inner().GetValue(ordinal);
+
+		/// <summary>
+		/// The value of the named column.
+		/// </summary>
+		public object GetValue(string name) => GetValue(GetOrdinal(name));
 
 		public override int GetValues(object[] values) => Inner().GetValues(values);
 

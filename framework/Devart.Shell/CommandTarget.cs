@@ -7,7 +7,7 @@ namespace Devart.Shell
 	/// The command handlers of a module, by command name and group. The host asks every target
 	/// in turn (InvokeCommand, UpdateCommand) until one handles the command.
 	/// </summary>
-	public class CommandTarget : ICommandTarget
+	public class CommandTarget : Common.CommandTargetHelper, ICommandTarget
 	{
 		private readonly Dictionary<string, KeyValuePair<CommandHandler, CommandHandler>> handlers = new Dictionary<string, KeyValuePair<CommandHandler, CommandHandler>>(StringComparer.OrdinalIgnoreCase);
 

@@ -7,6 +7,12 @@ namespace Devart.Shell
 	{
 		public static string General { get { return "General"; } }
 
+		public static string Ready { get { return "Ready"; } }
+
+		public static string Internal { get { return "Internal"; } }
+
+		public static string CodeAnalysis { get { return "Code Analysis"; } }
+
 		public static string Name { get { return "Name"; } }
 
 		public static string Database { get { return "Database"; } }

@@ -18,6 +18,17 @@ namespace Devart.Shell
 
 		/// <exception cref="ArgumentNullException">The value is null.</exception>
 		/// <exception cref="ArgumentException">The value is empty.</exception>
+		/// <summary>
+		/// Throws ArgumentNullException when the value is null.
+		/// </summary>
+		public static void ArgumentNotNull<T>(T value, string name)
+		{
+			if (value == null)
+			{
+				throw new ArgumentNullException(name);
+			}
+		}
+
 		public static void ArgumentNotNullOrEmpty(string value, string name)
 		{
 			ArgumentNotNull(value, name);

@@ -13,5 +13,19 @@ namespace Devart.Shell
 		bool Enabled { get; set; }
 
 		bool Visible { get; set; }
+
+		bool Checked { get; set; }
+
+		/// <summary>
+		/// The menu text of the command.
+		/// </summary>
+		string Text { get; }
+
+		string ToolTip { get; }
+
+		/// <summary>
+		/// The image of the command in the image repository; -1 for none.
+		/// </summary>
+		int ImageId { get; }
 	}
 }

@@ -12,5 +12,10 @@ namespace Devart.Shell
 		/// its commands go to the command target first.
 		/// </summary>
 		void ShowPopup(Point position, object data, CommandTarget commandTarget);
+
+		/// <summary>
+		/// Shows the popup of a view (a PopupProvider) with the commands it has handlers for.
+		/// </summary>
+		void ShowPopup(Point position, object data, Devart.Shell.Core.Interfaces.Services.Command.IPopupProvider popupProvider);
 	}
 }

@@ -8,6 +8,11 @@ namespace Devart.Shell
 	public interface IVisualStyleService
 	{
 		Color GetColor(SkinColors color);
+
+		/// <summary>
+		/// Whether the current style is a dark one.
+		/// </summary>
+		bool IsDark { get; }
 	
 		/// <summary>
 		/// Raised after the user chose another visual style.

@@ -28,6 +28,8 @@ namespace Devart.Shell
 		/// <summary>
 		/// The name some modules use for Standalone: the product's own window.
 		/// </summary>
-		Visual = Standalone
+		Visual = Standalone,
+		Stand_Alone = Standalone,
+		VSExtension = VisualStudio
 	}
 }

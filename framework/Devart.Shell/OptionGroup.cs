@@ -52,25 +52,25 @@ namespace Devart.Shell
 			get { return options.Keys; }
 		}
 
-		public bool IsOptionSupported(string name)
+		public virtual bool IsOptionSupported(string name)
 		{
 			return name != null && options.ContainsKey(name);
 		}
 
 		public T GetValue<T>(string name)
 		{
-			return (T)ConvertTo(GetOptionValue(name), typeof(T));
+			return (T)ConvertTo(GetValue(name), typeof(T));
 		}
 
 		/// <summary>
 		/// The option's value; throws for an option the group does not have.
 		/// </summary>
-		public object GetValue(string name)
+		public virtual object GetValue(string name)
 		{
 			return GetOptionValue(name);
 		}
 
-		public void SetValue(string name, object value)
+		public virtual void SetValue(string name, object value)
 		{
 			MemberInfo member = GetOption(name);
 			if (member == null)

@@ -91,6 +91,7 @@ namespace Devart.Shell
 			ServiceManager.RegisterService(typeof(IAsyncOperationsService), new AsyncOperationsService(mainForm));
 			ServiceManager.RegisterService(typeof(IErrorListService), new ErrorListService(mainForm));
 			ServiceManager.RegisterService(typeof(ITextEditorsService), new TextEditorsService());
+			ServiceManager.RegisterService(typeof(ILanguageService), new IDE.LanguageService());
 			ServiceManager.RegisterService(typeof(ICommandBarsService), new CommandBarsService(() => router));
 			ServiceManager.RegisterService(typeof(ICommandsService), new CommandsService(() => router));
 			ServiceManager.RegisterService(typeof(IWaitService), new WaitService());
@@ -106,6 +107,7 @@ namespace Devart.Shell
 				mainForm.Icon = ProductInfo.Icon;
 			}
 			router = new CommandRouter(loader.Commands.Commands, loader.ShellIntegration.CommandTargets);
+			router.ActiveWindow = () => mainForm.ActiveDocumentControl;
 			mainForm.BuildMenus(router);
 			mainForm.OptionsRequested += delegate { ShowOptions(null); };
 			mainForm.FormClosing += OnMainFormClosing;

@@ -34,6 +34,13 @@ namespace Devart.Shell
 		All,
 		White,
 		Green,
-		Window
+		Window,
+		PanelText,
+		FocusBorderColor,
+
+		/// <summary>
+		/// The skin's normal colour (an image drawn as it is).
+		/// </summary>
+		Normal
 	}
 }

@@ -13,6 +13,11 @@ namespace Devart.Shell
 		/// <summary>
 		/// A code editor for script text (before/after scripts of a synchronization).
 		/// </summary>
-		Scintilla
+		Scintilla,
+
+		/// <summary>
+		/// A SQL editor that shows statements (structured query text).
+		/// </summary>
+		SqlStructuredQuery
 	}
 }

@@ -31,6 +31,19 @@ namespace Devart.SytaTor
 			return Guid.Empty;
 		}
 
+		/// <summary>
+		/// The category of the connection's database (or of its server); Guid.Empty without a
+		/// connection.
+		/// </summary>
+		public static Guid GetConnectionCategory(IDataConnectionSupport connection)
+		{
+			if (connection == null)
+			{
+				return Guid.Empty;
+			}
+			return Instances[Constants.SqlProviderId].GetCategoryId(connection.ServerIdentity, connection.Database, true);
+		}
+
 		protected void OnChanged()
 		{
 			Changed?.Invoke(this, EventArgs.Empty);

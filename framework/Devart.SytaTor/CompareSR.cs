@@ -11,8 +11,21 @@ namespace Devart.SytaTor
 
 		public static string DataSynchronizationOption_BackupExtensionName { get { return "Backup file name suffix"; } }
 
+		public static string DataComparisonOptionDesc_IgnoreComputedColumns { get { return "Computed columns are not compared."; } }
+
+		public static string DataSynchronizationOptions_SyncLobsViaFilesExpression { get { return "Synchronize large objects through files in {0}"; } }
+
 		public static string IncludeUseDatabase { get { return "Include USE <database>"; } }
 
 		public static string FileFilterCSV { get { return "CSV files (*.csv)|*.csv|All files (*.*)|*.*"; } }
+	
+
+		public static string TooltipProviderServer { get { return "Server: "; } }
+
+		public static string TooltipProviderVersion { get { return "Version: "; } }
+
+		public static string TooltipProviderDatabase { get { return "Database: "; } }
+
+		public static string TooltipProviderCategory { get { return "Category: "; } }
 	}
 }

@@ -57,6 +57,33 @@ namespace Devart.SytaTor
 			}
 		}
 
+		public IDataConnection CreateConnection(IDataConnectionModel model, bool findExisting, string name, bool connect)
+		{
+			if (model == null)
+			{
+				throw new ArgumentNullException("model");
+			}
+			IDataConnection connection = null;
+			if (findExisting)
+			{
+				lock (connections)
+				{
+					connection = connections.FirstOrDefault(c => c.ConnectionSupport != null
+						&& string.Equals(c.ConnectionSupport.ConnectionString, model.ConnectionString, StringComparison.OrdinalIgnoreCase));
+				}
+			}
+			if (connection == null)
+			{
+				connection = new DataConnection(model);
+				AddConnection(connection);
+			}
+			if (connect && !connection.ConnectionSupport.IsOpen)
+			{
+				connection.ConnectionSupport.Open();
+			}
+			return connection;
+		}
+
 		public IDataConnection GetDefaultConnection(Guid provider)
 		{
 			lock (connections)

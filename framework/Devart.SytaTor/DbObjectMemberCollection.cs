@@ -68,5 +68,30 @@ namespace Devart.SytaTor
 			}
 			return members;
 		}
+
+		/// <summary>
+		/// The members of the kind (an empty list when there are none).
+		/// </summary>
+		public IList<IDbObjectModel> GetMembersOfType(DbObjectType type)
+		{
+			IList<IDbObjectModel> list;
+			return type != null && TryGetValue(type, out list) ? new List<IDbObjectModel>(list) : new List<IDbObjectModel>();
+		}
+
+		/// <summary>
+		/// The members of every kind the mask holds, kind by kind.
+		/// </summary>
+		public IList<IDbObjectModel> GetMembersByMask(DbObjectType mask)
+		{
+			List<IDbObjectModel> members = new List<IDbObjectModel>();
+			foreach (KeyValuePair<DbObjectType, IList<IDbObjectModel>> pair in this)
+			{
+				if (mask != null && mask.Contains(pair.Key))
+				{
+					members.AddRange(pair.Value);
+				}
+			}
+			return members;
+		}
 	}
 }

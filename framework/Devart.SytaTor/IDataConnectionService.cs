@@ -21,5 +21,12 @@ namespace Devart.SytaTor
 		/// The connection new work of the provider goes to; null when there is none.
 		/// </summary>
 		IDataConnection GetDefaultConnection(Guid provider);
+
+		/// <summary>
+		/// Makes a connection from a saved connection model: with findExisting the listed
+		/// connection of the same connection string is reused, otherwise a new one is listed;
+		/// connect opens it. The name is the caller's label of the connection (null for none).
+		/// </summary>
+		IDataConnection CreateConnection(IDataConnectionModel model, bool findExisting, string name, bool connect);
 	}
 }

@@ -52,5 +52,15 @@ namespace Devart.SytaTor
 		/// The objects the object's code or keys refer to.
 		/// </summary>
 		IList<IDbObjectReference> References { get; }
+
+		/// <summary>
+		/// True for an object the server itself provides (a system schema, a fixed role, ...).
+		/// </summary>
+		bool IsSystem { get; set; }
+
+		/// <summary>
+		/// The name with the converter of the model's server.
+		/// </summary>
+		DbObjectModels.ObjectModelName ModelName { get; }
 	}
 }

@@ -13,6 +13,11 @@ namespace Devart.SytaTor
 
 		DbObjectType ObjectType { get; set; }
 
+		/// <summary>
+		/// The referred object's kind (the same as ObjectType).
+		/// </summary>
+		DbObjectType Type { get; set; }
+
 		IDbObjectReference Parent { get; set; }
 
 		/// <summary>
@@ -21,6 +26,11 @@ namespace Devart.SytaTor
 		IDbObjectModel Object { get; set; }
 
 		DbObjectReferenceType ReferenceType { get; set; }
+
+		/// <summary>
+		/// What else tells the referred object apart (the number of a numbered procedure body).
+		/// </summary>
+		object Data { get; set; }
 
 		/// <summary>
 		/// Where the reference stands (a ScriptLocation for a reference found in a script).

@@ -50,6 +50,12 @@ namespace Devart.SytaTor
 		int Compare(string name1, string name2, bool ignoreCase);
 
 		/// <summary>
+		/// Compares two names, without regard to case when the options have IgnoreCase; 0 when
+		/// equal.
+		/// </summary>
+		int Compare(string name1, string name2, ValidateOptions options);
+
+		/// <summary>
 		/// The name as a script writes it: always quoted when quoted is true, else quoted where it
 		/// needs to be; serverInformation may be null.
 		/// </summary>

@@ -6,5 +6,10 @@ namespace Devart.SytaTor
 	public static class ProviderSR
 	{
 		public static string SecurityManagerDetailsFor { get { return "Security details for"; } }
+
+		/// <summary>
+		/// The profiler's log line when it frees a statement's cached plan ({0}: the plan handle).
+		/// </summary>
+		public static string ProfilerFreePlanCacheLog { get { return "Freeing the cached plan {0}"; } }
 	}
 }

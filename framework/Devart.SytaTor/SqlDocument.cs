@@ -1,22 +1,135 @@
+using System;
+using System.Drawing;
+using System.Reflection;
 using Devart.Shell;
 using Devart.Shell.Common.Document;
 
 namespace Devart.SytaTor
 {
 	/// <summary>
-	/// A SQL document: its text is the SQL.
+	/// A SQL document: its text is the SQL, run on its connection and database. It is the code
+	/// editor of its window, so the language service (when the host has one) attaches its source
+	/// to it when it is made.
 	/// </summary>
-	public class SqlDocument : TextDocument, ISqlDocument
+	public class SqlDocument : TextDocument, ISqlDocument, ICodeEditor
 	{
 		public SqlDocument(string moniker, IDocumentData documentData)
 			: base(moniker, documentData)
 		{
+			ILanguageService languageService = ServiceManager.GetService<ILanguageService>();
+			if (languageService != null)
+			{
+				languageService.CreateEditorSource(this);
+			}
 		}
 
 		public string Sql
 		{
 			get { return Text; }
 			set { Text = value; }
+		}
+
+		/// <summary>
+		/// The connection the document's SQL runs on; null for a document without one.
+		/// </summary>
+		public IDataConnection Connection { get; set; }
+
+		/// <summary>
+		/// The database the document's SQL runs in; null for the connection's default.
+		/// </summary>
+		public string Database { get; set; }
+
+		public IEditorSource EditorSource { get; set; }
+
+		public event EventHandler<TextMouseEventArgs> MouseAction;
+
+		public bool IsEmpty
+		{
+			get { return TextLength == 0; }
+		}
+
+		/// <summary>
+		/// The caret: X = column, Y = line, both from 0.
+		/// </summary>
+		public Point CaretPosition
+		{
+			get
+			{
+				int line = GetLineFromCharIndex(SelectionStart);
+				return new Point(SelectionStart - GetFirstCharIndexFromLine(line), line);
+			}
+		}
+
+		public Point PosToClient(int x, int y)
+		{
+			int index = GetFirstCharIndexFromLine(y);
+			return GetPositionFromCharIndex(index < 0 ? 0 : index + x);
+		}
+
+		public bool IsPropertySupported(string name)
+		{
+			return FindProperty(name) != null;
+		}
+
+		public void SetProperty(string name, object value)
+		{
+			PropertyInfo property = FindProperty(name);
+			if (property != null)
+			{
+				property.SetValue(this, value, null);
+			}
+		}
+
+		public object GetProperty(string name)
+		{
+			PropertyInfo property = FindProperty(name);
+			return property != null ? property.GetValue(this, null) : null;
+		}
+
+		/// <summary>
+		/// The document handles no commands itself.
+		/// </summary>
+		public CommandStatus UpdateCommand(ICommand command, object instance)
+		{
+			return CommandStatus.NotHandled;
+		}
+
+		public CommandStatus InvokeCommand(ICommand command, object instance)
+		{
+			return CommandStatus.NotHandled;
+		}
+
+		protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			EventHandler<TextMouseEventArgs> handler = MouseAction;
+			if (handler != null)
+			{
+				handler(this, new TextMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta));
+			}
+		}
+
+		/// <summary>
+		/// The document's connection is its own (not in the connection list): it closes with the
+		/// document.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && Connection != null)
+			{
+				Connection.ConnectionSupport.Close();
+			}
+			base.Dispose(disposing);
+		}
+
+		private PropertyInfo FindProperty(string name)
+		{
+			if (string.IsNullOrEmpty(name))
+			{
+				return null;
+			}
+			PropertyInfo property = GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+			return property != null && property.CanWrite && property.GetIndexParameters().Length == 0 ? property : null;
 		}
 	}
 }

@@ -11,6 +11,15 @@ namespace Devart.SytaTor
 	public static class SytaTorUtils
 	{
 		/// <summary>
+		/// The key text of the command's shortcut in the shortcut context, for a menu item; empty
+		/// when no key is bound (the GUI host binds none to module commands).
+		/// </summary>
+		public static string GetShortcut(string context, ICommand command)
+		{
+			return string.Empty;
+		}
+
+		/// <summary>
 		/// The comment block at the top of a generated script: the product that wrote it, the
 		/// date, and the server and database of the connection (when there is one). With
 		/// includeConnectionString the connection's server identity is written as well.

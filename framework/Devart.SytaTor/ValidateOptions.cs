@@ -45,6 +45,15 @@ namespace Devart.SytaTor
 		/// <summary>
 		/// The name is put in brackets whatever it holds.
 		/// </summary>
-		WithBrackets = 256
+		WithBrackets = 256,
+		/// <summary>
+		/// Names compare without regard to case (ISchemaObjectNameConverter.Compare).
+		/// </summary>
+		IgnoreCase = 512,
+		/// <summary>
+		/// The options names are compared with when objects are bound or dropped by name
+		/// (square braces checked, quoted identifiers not taken as such).
+		/// </summary>
+		BindDropNames = CheckSquareBraces | IsQuotedIdentifiersNotSupported
 	}
 }

@@ -69,14 +69,14 @@ namespace XoMm
         }
 
         /// <summary>
-        /// Names directly under these two parent rule indexes are not reported by the object-name
-        /// handlers; Parent must not be null.
+        /// Names directly under an object name or function call are not reported by the
+        /// object-name handlers: EnterObjectNameOrFunctionCall reports them, read as the column
+        /// or function they name; Parent must not be null.
         /// </summary>
         bool IsInFromClause(Antlr4.Runtime.RuleContext c)
         {
             return
-                c.Parent.RuleIndex == 139 ||
-                c.Parent.RuleIndex == 74;
+                c.Parent.RuleIndex == SqlServerParser.RULE_objectNameOrFunctionCall;
         }
 
         /// <summary>

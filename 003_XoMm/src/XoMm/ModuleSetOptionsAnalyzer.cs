@@ -6,8 +6,6 @@ using Devart.SytaTor.Common.SqlServer;
 using Devart.SytaTor.Common.SqlServer.Database;
 using Devart.SytaTor.Common.SqlServer.Database.Entities;
 using Devart.SytaTor.Parser.SqlServer;
-using Devart.SytaTor.Parser.SqlServer.Enums;
-using Devart.SytaTor.Parser.SqlServer.Handlers;
 using Devart.Shell;
 
 namespace XoMm

@@ -1,5 +1,6 @@
 using System;
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Common.SqlServer;
 using Devart.SytaTor.Common.SqlServer.Database.Entities;
 using Devart.SytaTor.Parser.SqlServer;

@@ -1,4 +1,5 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Common.SqlServer;
 using Devart.SytaTor.Common.SqlServer.Database.Entities;
 using Devart.SytaTor.Parser.SqlServer;

@@ -1,11 +1,10 @@
 using Antlr4.Runtime;
 using Antlr4.Runtime.Misc;
 using Antlr4.Runtime.Tree;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Common.SqlServer;
 using Devart.SytaTor.Common.SqlServer.Database.Entities;
 using Devart.SytaTor.Parser.SqlServer;
-using Devart.SytaTor.Parser.SqlServer.Enums;
-using Devart.SytaTor.Parser.SqlServer.Handlers;
 using Devart.Shell;
 
 namespace XoMm

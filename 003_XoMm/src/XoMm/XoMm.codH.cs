@@ -20,27 +20,24 @@ namespace XoMm
       {
         Antlr4.Runtime.RuleContext ancestor = c;
         // Any of the listed ancestor rules suppresses the report; the walk runs up to the root.
-        while ((ancestor = ancestor.parent) != null)
+        while ((ancestor = ancestor.Parent) != null)
         {
           switch (ancestor.RuleIndex)
           {
-            case 185:
-            case 188:
-            case 190:
-            case 196:
-            case 197:
-            case 230:
-            case 284:
-            case 320:
-            case 358:
-            case 371:
-            case 1358:
-            case 1415:
+            case SqlServerParser.RULE_existsOperation:
+            case SqlServerParser.RULE_inOperationArgs:
+            case SqlServerParser.RULE_comparisonOperation:
+            case SqlServerParser.RULE_operandBase:
+            case SqlServerParser.RULE_unionClause:
+            case SqlServerParser.RULE_insertSource:
+            case SqlServerParser.RULE_tsqlCursorDeclaration:
+            case SqlServerParser.RULE_isoCursorDeclaration:
+            case SqlServerParser.RULE_setCursorVariable:
               return;
           }
         }
         // The report covers the whole item, from its first token to its last.
-        oodV(c.start, c.stop);
+        oodV(c.Start, c.Stop);
       }
     }
 

@@ -78,7 +78,7 @@ namespace XoMm
     public override void EnterDmlTarget([NotNull] SqlServerParser.DmlTargetContext context)
     {
       base.EnterDmlTarget(context);
-      Antlr4.Runtime.RuleContext parent = context.parent;
+      Antlr4.Runtime.RuleContext parent = context.Parent;
       if (parent is SqlServerParser.InsertStatementContext)
       {
         CheckObjectName(context.objectName(), true, null);
@@ -280,10 +280,10 @@ namespace XoMm
       bool flag;
       switch (ruleIndex)
       {
-        case 1558:
-        case 1562:
-        case 1574:
-        case 1586:
+        case SqlServerParser.RULE_checktableStatement:
+        case SqlServerParser.RULE_checkconstraintsStatement:
+        case SqlServerParser.RULE_indexdefragStatement:
+        case SqlServerParser.RULE_pintableStatement:
           flag = true;
           break;
         default:

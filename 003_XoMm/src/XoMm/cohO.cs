@@ -239,8 +239,8 @@ namespace XoMm
 		public override void EnterSelectStatement(SqlServerParser.SelectStatementContext c)
 		{
 			base.EnterSelectStatement(c);
-			// Only a SELECT whose parent has rule index 223 is counted.
-			if (this.GetCurrentState() == MissingSetNoCountOnAnalyzer.NoCountState.NoCountOff && c.Parent.RuleIndex == 223)
+			// Only a SELECT that is a statement of its own is counted.
+			if (this.GetCurrentState() == MissingSetNoCountOnAnalyzer.NoCountState.NoCountOff && c.Parent.RuleIndex == SqlServerParser.RULE_singleProgramStatement)
 			{
 				this.SetCurrentState(MissingSetNoCountOnAnalyzer.NoCountState.Inactive);
 				this.oodV(c.Start, c.Stop);

@@ -28,7 +28,7 @@ namespace ECDq {
 			
 			objectMappingForm.Initialize(Comparison, CustomMappingHandler, Page.SourceToTarget,
 				mode == ShowObjectMappingFormMode.ShowAll ? null : Page.SelectedComparisonObject,
-				ShowObjectMappingFormMode.ShowAll, DbHelpKeywords.SchemaComparisonColumnMappingForm);
+				ShowObjectMappingFormMode.ShowAll, Devart.SytaTor.Utils.DbHelpKeywords.SchemaComparisonColumnMappingForm);
 
 			// Schema mapping data is handed over separately because the base Initialize call does
 			// not take it; the cast assumes the comparison is a SqlSchemaComparison.

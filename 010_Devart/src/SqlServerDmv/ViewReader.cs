@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using Devart.SytaTor.DbObjectModels;
 using Devart.SytaTor.DbObjectModels.SqlServer;
+using Devart.SytaTor.Documenter.SqlServer;
 
 namespace SqlServerDmv
 {

@@ -8,6 +8,7 @@ namespace ib
     using Devart;
     using Devart.SytaTor;
     using Devart.SytaTor.Compare;
+    using Devart.SytaTor.DbObjects;
     using Devart.SytaTor.SourceControl;
     using Devart.Shell;
 

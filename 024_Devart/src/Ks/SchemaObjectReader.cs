@@ -1,5 +1,6 @@
 using Devart.SytaTor;
 using Devart.SytaTor.Repository;
+using Devart.SytaTor.SourceControl.SqlServer;
 
 namespace Ks
 {

@@ -8,6 +8,7 @@ using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.DbObjectModels;
 using Devart.SytaTor.DbObjectModels.SqlServer;
+using Devart.SytaTor.Documenter;
 using Devart.SytaTor.Repository;
 using Devart.SytaTor.SourceControl;
 using Devart.Shell;

@@ -66,14 +66,14 @@ using Devart.SytaTor.SqlServer.Trace;
 		}
 
 		/// <summary>
-		/// Returns corresponding <see cref="QsMi"/> for this data.
+		/// Returns corresponding <see cref="ColumnInfo"/> for this data.
 		/// </summary>
-		public static explicit operator QsMi(ActionData data)
+		public static implicit operator ColumnInfo(ActionData data)
 		{
 			Argument.VerifyNotNull(data, "model");
 			// Builds the model from the unformatted name and the formatted column text; changes
 			// made to Column through its setter carry over to the model.
-			return new QsMi(data.name, data.Column, data.columnType);
+			return new ColumnInfo(data.name, data.Column, data.columnType);
 		}
 
 		/// <summary>
@@ -206,6 +206,70 @@ using Devart.SytaTor.SqlServer.Trace;
 				return false;
 
 			return dsQG.Equals(action);
+		}
+
+		/// <summary>
+		/// Gets the caption of the event the column belongs to ("Global Fields" for actions).
+		/// </summary>
+		public string GetEvent()
+		{
+			return Event;
+		}
+
+		/// <summary>
+		/// Whether this entry was made from an action (a global field).
+		/// </summary>
+		public bool IsAction()
+		{
+			return IsGlobalField();
+		}
+
+		/// <summary>
+		/// Whether this entry is a column of the event.
+		/// </summary>
+		public bool BelongsTo(SessionEvent @event)
+		{
+			return MatchesEvent(@event);
+		}
+
+		/// <summary>
+		/// Whether this entry was made from the action.
+		/// </summary>
+		public bool BelongsTo(EventAction action)
+		{
+			return MatchesAction(action);
+		}
+
+		/// <summary>
+		/// Whether both entries are columns of the same event.
+		/// </summary>
+		public bool HasSameEvent(ActionData data)
+		{
+			return MatchesData(data);
+		}
+
+		/// <summary>
+		/// Gets the key that tells trace columns apart: the column name, as the same column of
+		/// several events is one trace column.
+		/// </summary>
+		public string GetKey()
+		{
+			return name;
+		}
+
+		/// <summary>
+		/// An entry and a trace column are the same when they name the same column.
+		/// </summary>
+		public static bool operator ==(ActionData data, ColumnInfo column)
+		{
+			if (ReferenceEquals(data, null) || ReferenceEquals(column, null))
+				return ReferenceEquals(data, null) && ReferenceEquals(column, null);
+			return string.Equals(data.GetKey(), column.GetKey(), StringComparison.Ordinal);
+		}
+
+		public static bool operator !=(ActionData data, ColumnInfo column)
+		{
+			return !(data == column);
 		}
 	}
 }

@@ -278,5 +278,29 @@ using Devart.SytaTor.SqlServer.Trace;
 			// not stop reading early; it only makes the completion handler skip its work.
 			e.Cancel = ((BackgroundWorker)sender).CancellationPending;
 		}
+
+		/// <summary>
+		/// Gets the view told when the actions are loaded.
+		/// </summary>
+		public IWizardActionPage View => ActionsView;
+
+		/// <summary>
+		/// Makes the view the one told when the actions are loaded; no view keeps the current one.
+		/// </summary>
+		public void AddObserver(IWizardActionPage observer)
+		{
+			if (observer != null)
+				ActionsView = observer;
+		}
+
+		/// <summary>
+		/// Whether the actions must be read from the server.
+		/// </summary>
+		public bool HasActionsColumns() => NeedsReload();
+
+		/// <summary>
+		/// Loads the actions (a chosen template's actions are ticked when the model applies it).
+		/// </summary>
+		public void TryApplyActionsFromXmlTemplate() => UpdateActions();
 	}
 }

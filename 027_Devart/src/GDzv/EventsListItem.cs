@@ -114,6 +114,11 @@ using Devart.SytaTor.SqlServer.Trace;
         {
             return name;
         }
+        /// <summary>
+        /// Gets the description of the event.
+        /// </summary>
+        public string Description => this.GetDescription();
+
         internal string GetDescription()
         {
             if (this == All) return String.Empty;

@@ -198,6 +198,61 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
         }
         #endregion
 
+
+        #region As the wizard's loader names it
+
+        /// <summary>
+        /// Gets or sets the Events page's view (the view told when the events are loaded).
+        /// </summary>
+        public IWizardActionPage TraceModel
+        {
+            get { return this.GetBrowser(); }
+            set { this.SetBrowser(value); }
+        }
+
+        public void ReloadEvents() => this.RefreshEvents();
+
+        /// <summary>
+        /// Enables Next from the ticked events after a tick changed.
+        /// </summary>
+        public void RefreshStatsOnAction() => this.DetectChanges();
+
+        public bool HasCheckedEvents() => this.AreChecked();
+
+        /// <summary>
+        /// Ticks again the events of the session the wizard was opened for.
+        /// </summary>
+        public void ResetToDefaults() => this.ResetPersistableStateEvents();
+
+        /// <summary>
+        /// Gets the view told when the events are loaded.
+        /// </summary>
+        public IWizardActionPage View => this.GetBrowser();
+
+        /// <summary>
+        /// Makes the view the one told when the events are loaded; no view keeps the current one.
+        /// </summary>
+        public void AddObserver(IWizardActionPage observer)
+        {
+            if (observer != null)
+            {
+                this.SetBrowser(observer);
+            }
+        }
+
+        /// <summary>
+        /// Whether the events must be read from the server.
+        /// </summary>
+        public bool HasEvents() => this.ShouldObtainData();
+
+        public void Load() => this.RefreshEvents();
+
+        /// <summary>
+        /// Enables Next from the ticked events once they are shown.
+        /// </summary>
+        public void Refresh() => this.DetectChanges();
+
+        #endregion
         #region Utils
         void EventsLoaded()
         {

@@ -158,6 +158,16 @@ namespace GDzv
             return this.isConnecting;
         }
 
+        /// <summary>
+        /// Gets the chosen template.
+        /// </summary>
+        public MobileProfilerTemplate Template => this.GetTemplate();
+
+        /// <summary>
+        /// True when the chosen connection can be traced (its server has Extended Events).
+        /// </summary>
+        public bool IsValid() => this.GetConnection() != null && this.SupportsExtendedEvents();
+
         public MobileProfilerTemplate GetTemplate()
         {
             return this.template;

@@ -20,6 +20,11 @@ using Devart.SytaTor.SqlServer.Trace;
     TraceModel TraceModel { set; }
 
     /// <summary>
+    /// Gets a value indicating whether the page is waiting for an asynchronous operation.
+    /// </summary>
+    bool IsWaiting { get; }
+
+    /// <summary>
     /// Occurs when this page was activated.
     /// </summary>
     void OnEnter();

@@ -96,6 +96,15 @@ namespace GDzv
         }
 
         /// <summary>
+        ///     Sets whether the trace file is still being written; a file no longer in write mode
+        ///     (e.g. one saved with its document) is kept when the data source is disposed.
+        /// </summary>
+        public void SetWriteMode(bool value)
+        {
+            storage.WriteMode = value;
+        }
+
+        /// <summary>
         ///     Gets the trace identifier.
         /// </summary>
         public Guid GetTraceId()

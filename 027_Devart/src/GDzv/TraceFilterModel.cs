@@ -448,5 +448,33 @@ using Devart.SytaTor.SqlServer.Trace;
     private bool IsColumnsMissing(EventsListItem eventViewModel) => !this.GetEventColumns().ContainsKey((SessionEvent) eventViewModel);
 
     private FilterSourceItem CreateSourceItem(EventColumn column) => new FilterSourceItem(column, this.presenter.Environment);
+
+    /// <summary>
+    /// Gets the view told when the filter lists are loaded.
+    /// </summary>
+    public IWizardActionPage View => this.GetView();
+
+    public BindingList<FilterItem> Filters => this.GetFilters();
+
+    /// <summary>
+    /// Makes the view the one told when the lists are loaded; no view keeps the current one.
+    /// </summary>
+    public void AddObserver(IWizardActionPage observer)
+    {
+      if (observer != null)
+        this.SetView(observer);
+    }
+
+    /// <summary>
+    /// Loads the sources, comparators and columns the filters need.
+    /// </summary>
+    public void TryApplyFiltersFromXmlTemplate() => this.Refresh();
+
+    /// <summary>
+    /// Whether columns of checked events are still to be read.
+    /// </summary>
+    public bool IsLoadRequired() => this.IsColumnsLoadRequired();
+
+    public void Load(IDataConnectionSupport connectionSupport) => this.LoadEventColumns(connectionSupport);
   }
 }

@@ -107,6 +107,22 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
             base.SetButtonsState(buttons, enabled);
         }
 
+        /// <summary>
+        /// The view of a page that was created; null for a page not shown yet.
+        /// </summary>
+        internal IWizardActionPage GetTemplateView(string pageId)
+        {
+            return GetPageView(pageId);
+        }
+
+        /// <summary>
+        /// Whether the page has been shown (it is the current page or was checked on leaving it).
+        /// </summary>
+        internal bool IsVisited(string pageId)
+        {
+            return _visitedPages.Contains(pageId) || string.Equals(CurrentPageId, pageId, StringComparison.Ordinal);
+        }
+
         internal bool HasPageView(string pageId)
         {
             WizardPage page = GetPage(pageId);
@@ -261,6 +277,7 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
             {
                 return false;
             }
+            _visitedPages.Add(pageId);
             if (Presenter.IsBusy)
             {
                 return true;
@@ -356,5 +373,7 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
         private EventSession _traceSession;
 
         private SqlServerProfilerDocument _traceDocument;
+
+        private readonly System.Collections.Generic.HashSet<string> _visitedPages = new System.Collections.Generic.HashSet<string>();
     }
 }

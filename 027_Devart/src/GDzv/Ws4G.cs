@@ -264,7 +264,7 @@ namespace GDzv
                 }
 
                 // Called after the document is written, with false.
-                this.traceData.cslV(false);
+                this.traceData.SetWriteMode(false);
             }
 
             // A copy save leaves the document name, IsNew and the modified flag unchanged.

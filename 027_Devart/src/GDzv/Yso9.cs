@@ -15,5 +15,13 @@ using Devart.SytaTor.SqlServer.Trace;
         {
             return this.formatter.Format(name);
         }
+
+        /// <summary>
+        /// Returns the caption of a column name (as <see cref="jsoY"/>).
+        /// </summary>
+        public string GetCaption(string name)
+        {
+            return this.jsoY(name);
+        }
     }
 }

@@ -210,6 +210,122 @@ namespace GDzv
             private set { this.columns = value; }
         }
 
+        #region The parts as the Views/ and Presenters/ classes name them
+
+        /// <summary>
+        /// Gets the events part (the Events page's model).
+        /// </summary>
+        public EventsPresenter Model => this.Events;
+
+        public EventsPresenter EventsPresenter => this.Events;
+
+        public ActionsPageHandler ActionsPresenter => this.Actions;
+
+        public TraceFilterModel FiltersPresenter => this.Filters;
+
+        public EditColumnsPresenterHelper ColumnsPresenter => this.Columns;
+
+        /// <summary>
+        /// Gets the General page's settings (trace file, stop time, rollover).
+        /// </summary>
+        public GeneralPageModel ProfileSettings => this.Properties;
+
+        public GeneralPageModel SqlTraceOptions() => this.Properties;
+
+        public GeneralPageModel GetTemplateModel() => this.Properties;
+
+        public EventsPresenter GetEventsModel() => this.Events;
+
+        public ActionsPageHandler GetActionsModel() => this.Actions;
+
+        public EditColumnsPresenterHelper GetDataEditor() => this.Columns;
+
+        /// <summary>
+        /// Gets the part that loads the columns of the checked events (the Filters part).
+        /// </summary>
+        public TraceFilterModel GetColumnsProvider() => this.Filters;
+
+        /// <summary>
+        /// Gets the captions of the names of events, actions and columns.
+        /// </summary>
+        public Yso9 GetColumnNames() => this.Environment;
+
+        public Devart.SytaTor.IDataConnectionSupport GetConnectionSupport() => this.Connection;
+
+        public Devart.SytaTor.IDataConnectionSupport ConnectionSupport => this.Connection;
+
+        public Devart.SytaTor.IDataConnectionSupport DataConnectionSupport => this.Connection;
+
+        /// <summary>
+        /// Gets the page view shown now.
+        /// </summary>
+        public IWizardActionPage CurrentView => this.GetCurrentPage();
+
+        /// <summary>
+        /// Gets the wizard, which finds the view of a page by the page's id.
+        /// </summary>
+        public TraceProfilerWizard PageViews => this.Engine;
+
+        /// <summary>
+        /// Gets the wizard, which tells the pages that were shown.
+        /// </summary>
+        public TraceProfilerWizard GetVisitedPages() => this.Engine;
+
+        public bool SaveDataToFile => this.Properties.UseTraceFile;
+
+        public FileRolloverOptions FileRolloverOptions => this.GetSessionSettings();
+
+        public bool IsDisposed => this.IsClosing;
+
+        public bool IsClosed() => this.IsClosing;
+
+        public bool IsTemplateChanged() => this.Properties.IsTemplateChanged();
+
+        public bool IsTemplateSelected() => this.UseTemplate;
+
+        /// <summary>
+        /// True when the wizard was opened for a saved session (the session's settings are loaded
+        /// instead of the server's lists).
+        /// </summary>
+        public bool CanExecuteWizard() => this.SessionTemplate != null;
+
+        /// <summary>
+        /// True when a template is chosen, so that its columns can be put back.
+        /// </summary>
+        public bool CanReset() => this.UseTemplate;
+
+        public void SetCanMoveStepsForward(bool enabled) => this.SetNextEnabled(enabled);
+
+        public void SetCanMoveToNextStep(bool enabled) => this.SetNextEnabled(enabled);
+
+        public void SetCanFinish(bool enabled)
+        {
+            if (this.IsBusy)
+            {
+                return;
+            }
+
+            this.Engine.SetButtonsState(WizardButtons.Finish, enabled);
+        }
+
+        /// <summary>
+        /// Reports an error of a part; nothing is shown without an exception.
+        /// </summary>
+        public void CommandError(IWizardActionPage page, Exception error)
+        {
+            if (error != null)
+            {
+                this.ShowError(page, error);
+            }
+        }
+
+        /// <summary>
+        /// The parts have loaded: a chosen template is applied and a pending start goes on.
+        /// </summary>
+        public void OnEnterPage() => this.CompleteLoading();
+
+        #endregion
+
         /// <summary>
         /// Gets a current page.
         /// </summary>
@@ -373,7 +489,7 @@ namespace GDzv
 
             foreach (var type in model.GetTraceColumns())
             {
-                this.Columns.SelectedColumns.Add(new QsMi(type.Key, this.Environment));
+                this.Columns.SelectedColumns.Add(new ColumnInfo(type.Key, this.Environment));
             }
         }
 

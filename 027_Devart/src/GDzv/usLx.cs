@@ -28,11 +28,11 @@ using Devart.SytaTor.SqlServer.Trace.Template;
 using Devart.SytaTor.SqlServer.Trace.UI;
 using Devart.Shell;
 using Devart.Shell.Common.Utils;
+using Devart.Shell.Common.Document;
 using Devart.Shell.Controls;
 using Devart.Shell.Core.Interfaces.Services.Command;
 using Devart.Shell.UI.XtraBars;
 using Devart.Windows.Forms.XtraBars;
-using Devart.Windows.Forms.XtraGrid.Views.Grid;
 
 
 namespace GDzv
@@ -1049,7 +1049,7 @@ using Devart.SytaTor.SqlServer.Trace;
 
     private void ExecuteCopy(ICommand command, ref CommandStatus status, object parameter) => this.Copy();
 
-    private void ExecuteCopyCell(ICommand command, ref CommandStatus status, object parameter) => this.gridView.bsra();
+    private void ExecuteCopyCell(ICommand command, ref CommandStatus status, object parameter) => this.gridView.CopyFocusedValue();
 
     /// <summary>
     /// Remembers the row under the pointer at mouse-down; -1 means no row or no drag.
@@ -1509,7 +1509,7 @@ using Devart.SytaTor.SqlServer.Trace;
       this.gridView.BeginUpdate();
       if (this.gridView.OptionsNavigation.AutoFocusNewRow)
       {
-        this.gridView.CsrO();
+        this.gridView.SyncScroller();
       }
 
       this.lastRowCount = this.gridView.RowCount;

@@ -61,6 +61,31 @@ namespace Devart.Shell.Common
 			return false;
 		}
 
+		/// <summary>
+		/// True when the set holds every bit of the other set (and the other set has a bit).
+		/// </summary>
+		public bool Contains(BitSet other)
+		{
+			return !ReferenceEquals(other, null) && !other.IsEmpty && other.Except(this).IsEmpty;
+		}
+
+		/// <summary>
+		/// The bits of this set that the other set does not hold.
+		/// </summary>
+		public BitSet Except(BitSet other)
+		{
+			if (other == null)
+			{
+				return this;
+			}
+			ulong[] result = (ulong[])words.Clone();
+			for (int i = 0; i < Math.Min(result.Length, other.words.Length); i++)
+			{
+				result[i] &= ~other.words[i];
+			}
+			return new BitSet(result);
+		}
+
 		public static BitSet operator |(BitSet left, BitSet right)
 		{
 			if (left == null)

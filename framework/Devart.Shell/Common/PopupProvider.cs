@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Devart.Shell.Core.Interfaces.Services.Command;
 
 namespace Devart.Shell.Common
 {
@@ -6,7 +7,7 @@ namespace Devart.Shell.Common
 	/// A popup menu of a view: the commands it shows (RegisterCommandInfo, in order within their
 	/// parent) and the handlers of its own commands (RegisterCommandHandlers).
 	/// </summary>
-	public abstract class PopupProvider : CommandTarget
+	public abstract class PopupProvider : CommandTarget, IPopupProvider
 	{
 		private readonly List<PopupCommandInfo> commands = new List<PopupCommandInfo>();
 

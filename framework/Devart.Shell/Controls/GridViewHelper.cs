@@ -6,5 +6,10 @@ namespace Devart.Shell.Controls
 	public class GridViewHelper
 	{
 		public bool Enabled { get; set; } = true;
+
+		/// <summary>
+		/// The bar manager whose menus the view's popup uses.
+		/// </summary>
+		public DevExpress.XtraBars.BarManager BarManager { get; set; }
 	}
 }

@@ -23,6 +23,11 @@ namespace Devart.Shell.IDE
 		/// </summary>
 		public ContextMenuStrip LastPopup { get; private set; }
 
+		public void ShowPopup(Point position, object data, Devart.Shell.Core.Interfaces.Services.Command.IPopupProvider popupProvider)
+		{
+			ShowPopup(position, data, popupProvider as CommandTarget);
+		}
+
 		public void ShowPopup(Point position, object data, CommandTarget commandTarget)
 		{
 			CommandRouter commands = router();

@@ -25,6 +25,21 @@ namespace Devart.Shell.IDE
 			get { return commands; }
 		}
 
+		/// <summary>
+		/// The window whose handlers go before the modules' (the active document's content); null
+		/// for none.
+		/// </summary>
+		public Func<System.Windows.Forms.Control> ActiveWindow { get; set; }
+
+		/// <summary>
+		/// The active window when it has handlers of the command.
+		/// </summary>
+		private Controls.ToolWindowControl FindWindowTarget(ShellCommand command)
+		{
+			Controls.ToolWindowControl window = ActiveWindow != null ? ActiveWindow() as Controls.ToolWindowControl : null;
+			return window != null && window.ContainsCommand(command.Name, command.Group) ? window : null;
+		}
+
 		public ShellCommand Find(string name, string group)
 		{
 			return commands.FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase)
@@ -38,6 +53,19 @@ namespace Devart.Shell.IDE
 		public void Update(ShellCommand command, object instance)
 		{
 			command.Reset();
+			Controls.ToolWindowControl window = FindWindowTarget(command);
+			if (window != null)
+			{
+				try
+				{
+					window.UpdateCommand(command, instance);
+				}
+				catch (Exception ex)
+				{
+					ServiceManager.TraceException(window, ex);
+				}
+				return;
+			}
 			CommandTarget target = FindTarget(command);
 			if (target == null)
 			{
@@ -68,6 +96,19 @@ namespace Devart.Shell.IDE
 			if ((command.Definition.Behaviour & CommandBehaviour.Checkable) != 0)
 			{
 				command.Checked = !command.Checked;
+			}
+			Controls.ToolWindowControl window = FindWindowTarget(command);
+			if (window != null)
+			{
+				try
+				{
+					return window.InvokeCommand(command, instance);
+				}
+				catch (Exception ex)
+				{
+					ServiceManager.HandleException(window, ex);
+					return CommandStatus.Failed;
+				}
 			}
 			foreach (CommandTarget target in targets.ToList())
 			{

@@ -54,8 +54,19 @@ namespace Devart.Shell.IDE
 			{
 				return;
 			}
+			// A document with views is told it closes (it lets go of what it holds on a server) and
+			// is disposed with its views' controls once its window is gone.
+			Common.Document.Document viewDocument = document as Common.Document.Document;
+			if (viewDocument != null)
+			{
+				viewDocument.OnClosing();
+			}
 			windows.CloseDocumentWindow(document);
 			documents.Remove(document);
+			if (viewDocument != null)
+			{
+				viewDocument.Dispose();
+			}
 		}
 
 		public IDocumentFactory GetFactory(Guid factoryId)

@@ -204,6 +204,18 @@ namespace Devart.Shell.IDE
 		}
 
 		/// <summary>
+		/// The content of the selected document tab; null when no document is open.
+		/// </summary>
+		public Control ActiveDocumentControl
+		{
+			get
+			{
+				TabPage page = documents.SelectedTab;
+				return page != null && page.Controls.Count > 0 ? page.Controls[0] : null;
+			}
+		}
+
+		/// <summary>
 		/// The captions of the document tabs, in order.
 		/// </summary>
 		public string[] DocumentCaptions

@@ -36,6 +36,21 @@ namespace Devart.Shell.IDE
 
 		public bool Checked { get; set; }
 
+		public string Text
+		{
+			get { return definition.Text; }
+		}
+
+		public string ToolTip
+		{
+			get { return definition.ToolTip; }
+		}
+
+		public int ImageId
+		{
+			get { return definition.ImageId; }
+		}
+
 		/// <summary>
 		/// The state the command's behaviour gives before any handler has its say.
 		/// </summary>

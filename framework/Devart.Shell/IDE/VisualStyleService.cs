@@ -21,10 +21,20 @@ namespace Devart.Shell.IDE
 			{ SkinColors.WindowBackground, SystemColors.Window },
 			{ SkinColors.WindowText, SystemColors.WindowText },
 			{ SkinColors.WindowWhite, Color.White },
-			{ SkinColors.WebText, SystemColors.HotTrack }
+			{ SkinColors.WebText, SystemColors.HotTrack },
+			{ SkinColors.PanelText, SystemColors.ControlText },
+			{ SkinColors.FocusBorderColor, SystemColors.Highlight }
 		};
 
 		private static readonly Color[] UnnamedColors = { Color.SteelBlue, Color.SeaGreen, Color.DarkOrange, Color.Firebrick, Color.MediumPurple, Color.Teal };
+
+		/// <summary>
+		/// Whether the window background is dark (the host follows the system colours).
+		/// </summary>
+		public bool IsDark
+		{
+			get { return SystemColors.Window.GetBrightness() < 0.5f; }
+		}
 
 		public Color GetColor(SkinColors color)
 		{

@@ -179,7 +179,40 @@ namespace Devart.Shell.Wizards
 
 		internal bool NavigationAllowed
 		{
-			get { return !IsNavigationSupported || AllowNavigation; }
+			get { return (!IsNavigationSupported || AllowNavigation) && navigationPanelEnabled; }
+		}
+
+		private bool navigationPanelEnabled = true;
+
+		/// <summary>
+		/// Whether the user may move between the pages (Back, Next); a wizard switches it off while
+		/// it works.
+		/// </summary>
+		public bool NavigationPanelEnabled
+		{
+			get { return navigationPanelEnabled; }
+			set
+			{
+				navigationPanelEnabled = value;
+				UpdatePages();
+			}
+		}
+
+		/// <summary>
+		/// Shows the buttons again from the state of the current page.
+		/// </summary>
+		public void UpdatePages()
+		{
+			if (form == null || form.IsDisposed)
+			{
+				return;
+			}
+			if (form.InvokeRequired)
+			{
+				form.BeginInvoke(new Action(form.UpdateButtons));
+				return;
+			}
+			form.UpdateButtons();
 		}
 
 		protected virtual WizardForm CreateWizardForm()
@@ -362,6 +395,20 @@ namespace Devart.Shell.Wizards
 			return IsPageValid(pageKey);
 		}
 
+		/// <summary>
+		/// True when the wizard decides apart whether its input lets it execute (CanExecuteNow, for
+		/// the buttons) and whether it may execute now (IsWizardValid, asked when execution starts);
+		/// by default CanExecuteNow is IsWizardValid itself.
+		/// </summary>
+		private bool ChecksValidityApart
+		{
+			get
+			{
+				System.Reflection.MethodInfo method = GetType().GetMethod("CanExecuteNow", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+				return method != null && method.DeclaringType != typeof(WizardBase);
+			}
+		}
+
 		internal bool CanExecute
 		{
 			get { return CanExecuteNow(); }
@@ -372,7 +419,7 @@ namespace Devart.Shell.Wizards
 		/// </summary>
 		internal void StartExecution()
 		{
-			if (IsExecuting || !CanExecuteNow() || !PreExecute())
+			if (IsExecuting || !CanExecuteNow() || (ChecksValidityApart && !IsWizardValid()) || !PreExecute())
 			{
 				return;
 			}

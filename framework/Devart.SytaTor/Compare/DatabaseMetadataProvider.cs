@@ -5,12 +5,23 @@ namespace Devart.SytaTor.Compare
 	/// </summary>
 	public class DatabaseMetadataProvider : IMetadataProvider
 	{
+		private string schemaName;
+
 		public DatabaseMetadataProvider(IDataConnectionSupport connectionSupport)
 		{
 			ConnectionSupport = connectionSupport;
 		}
 
 		public IDataConnectionSupport ConnectionSupport { get; private set; }
+
+		/// <summary>
+		/// The database compared: the one set, else the connection's.
+		/// </summary>
+		public string SchemaName
+		{
+			get { return string.IsNullOrEmpty(schemaName) && ConnectionSupport != null ? ConnectionSupport.Database : schemaName; }
+			set { schemaName = value; }
+		}
 
 		/// <summary>
 		/// SqlAzureDb for an Azure SQL server, SqlServerDb otherwise.
@@ -27,6 +38,19 @@ namespace Devart.SytaTor.Compare
 		public IServerInformation ServerInformation
 		{
 			get { return ConnectionSupport != null ? ConnectionSupport.ServerInformation : null; }
+		}
+
+		/// <summary>
+		/// True when connectionSupport goes to the same server and database as this side.
+		/// </summary>
+		public bool IsSameConnection(IDataConnectionSupport connectionSupport)
+		{
+			if (ConnectionSupport == null || connectionSupport == null)
+			{
+				return false;
+			}
+			return string.Equals(ConnectionSupport.ServerIdentity, connectionSupport.ServerIdentity, System.StringComparison.OrdinalIgnoreCase)
+				&& string.Equals(SchemaName, connectionSupport.Database, System.StringComparison.OrdinalIgnoreCase);
 		}
 	}
 }

@@ -1,15 +1,140 @@
+using System;
+using System.Collections.Generic;
+using Devart.Shell;
+
 namespace Devart.SytaTor.Compare
 {
 	/// <summary>
-	/// A schema comparison between a source and a target.
+	/// A schema comparison between a source and a target: Compare reads the objects of both
+	/// sides, pairs them by kind and mapped name and compares their DDL under the options
+	/// IgnoreComments, IgnoreWhiteSpace and IgnoreCase (when the options have them; white space
+	/// is ignored when they have no such option).
 	/// </summary>
-	public class SchemaComparison
+	public class SchemaComparison : IStorageRoutine
 	{
 		private readonly SchemaComparisonSettings options = new SchemaComparisonSettings();
+		private readonly SchemaMapping schemaMapping = new SchemaMapping();
+		private readonly List<SchemaComparisonObject> result = new List<SchemaComparisonObject>();
 
 		public SchemaComparisonSettings Options
 		{
 			get { return options; }
+		}
+
+		public IMetadataProvider SourceProvider { get; set; }
+
+		public IMetadataProvider TargetProvider { get; set; }
+
+		/// <summary>
+		/// The options the objects are compared under; null: the defaults.
+		/// </summary>
+		public IOptionGroup ComparisonOptions { get; set; }
+
+		/// <summary>
+		/// The comparison options (ComparisonOptions) as the routine's options.
+		/// </summary>
+		IOptionGroup IStorageRoutine.Options
+		{
+			get { return ComparisonOptions; }
+			set { ComparisonOptions = value; }
+		}
+
+		public SchemaMapping SchemaMapping
+		{
+			get { return schemaMapping; }
+		}
+
+		/// <summary>
+		/// When set, only the source schemas that the mapping names are compared.
+		/// </summary>
+		public bool ExcludeUnmappedSchemas { get; set; }
+
+		/// <summary>
+		/// The pairs of the last Compare, in the order of kind and name.
+		/// </summary>
+		public IList<SchemaComparisonObject> Result
+		{
+			get { return result; }
+		}
+
+		/// <summary>
+		/// Reads both sides and compares them; the pairs go to Result.
+		/// </summary>
+		public IList<SchemaComparisonObject> Compare()
+		{
+			ISchemaObjectSource source = SourceProvider as ISchemaObjectSource;
+			ISchemaObjectSource target = TargetProvider as ISchemaObjectSource;
+			if (source == null || target == null)
+			{
+				throw new InvalidOperationException("The comparison needs a source and a target that give their objects.");
+			}
+			IOptionGroup comparisonOptions = ComparisonOptions;
+			bool ignoreComments = GetOption(comparisonOptions, "IgnoreComments", false);
+			bool ignoreWhiteSpace = GetOption(comparisonOptions, "IgnoreWhiteSpace", true);
+			bool ignoreCase = GetOption(comparisonOptions, "IgnoreCase", false);
+
+			Dictionary<string, SchemaObject> targets = new Dictionary<string, SchemaObject>(StringComparer.OrdinalIgnoreCase);
+			foreach (SchemaObject targetObject in target.GetObjects())
+			{
+				targets[Key(targetObject.ObjectType, targetObject.SchemaName, targetObject.Name)] = targetObject;
+			}
+			result.Clear();
+			HashSet<SchemaObject> paired = new HashSet<SchemaObject>();
+			foreach (SchemaObject sourceObject in source.GetObjects())
+			{
+				if (ExcludeUnmappedSchemas && !schemaMapping.IsMapped(sourceObject.SchemaName))
+				{
+					continue;
+				}
+				SchemaObject targetObject;
+				string key = Key(sourceObject.ObjectType, schemaMapping.GetTargetSchema(sourceObject.SchemaName), sourceObject.Name);
+				if (targets.TryGetValue(key, out targetObject))
+				{
+					paired.Add(targetObject);
+					bool equal = SchemaDdl.AreEqual(MappedDdl(sourceObject, targetObject), targetObject.Ddl, ignoreComments, ignoreWhiteSpace, ignoreCase);
+					result.Add(new SchemaComparisonObject(sourceObject, targetObject, equal ? ComparisonState.Equal : ComparisonState.Different));
+				}
+				else
+				{
+					result.Add(new SchemaComparisonObject(sourceObject, null, ComparisonState.SourceOnly));
+				}
+			}
+			foreach (SchemaObject targetObject in targets.Values)
+			{
+				if (!paired.Contains(targetObject))
+				{
+					result.Add(new SchemaComparisonObject(null, targetObject, ComparisonState.TargetOnly));
+				}
+			}
+			result.Sort((x, y) =>
+			{
+				int order = SchemaObjectTypes.CreateOrder(x.ObjectType).CompareTo(SchemaObjectTypes.CreateOrder(y.ObjectType));
+				return order != 0 ? order : string.Compare(x.Name, y.Name, StringComparison.OrdinalIgnoreCase);
+			});
+			return result;
+		}
+
+		/// <summary>
+		/// The source's DDL with its schema name turned into the target's where they are mapped to
+		/// different names.
+		/// </summary>
+		private static string MappedDdl(SchemaObject sourceObject, SchemaObject targetObject)
+		{
+			if (string.Equals(sourceObject.SchemaName, targetObject.SchemaName, StringComparison.OrdinalIgnoreCase) || string.IsNullOrEmpty(sourceObject.SchemaName))
+			{
+				return sourceObject.Ddl;
+			}
+			return sourceObject.Ddl.Replace(SchemaObject.Quote(sourceObject.SchemaName) + ".", SchemaObject.Quote(targetObject.SchemaName) + ".");
+		}
+
+		private static string Key(string objectType, string schemaName, string name)
+		{
+			return objectType + "|" + schemaName + "|" + name;
+		}
+
+		private static bool GetOption(IOptionGroup options, string name, bool defaultValue)
+		{
+			return options != null && options.IsOptionSupported(name) ? options.GetValue<bool>(name) : defaultValue;
 		}
 	}
 }

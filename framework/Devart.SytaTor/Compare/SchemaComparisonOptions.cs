@@ -55,6 +55,53 @@ namespace Devart.SytaTor.Compare
 		public bool IgnoreTemporalHistoryTable { get; set; }
 
 		/// <summary>
+		/// Every kind of object is compared, whatever the object-type filter of the comparison
+		/// holds (source control compares every kind).
+		/// </summary>
+		public bool IgnoreObjectTypeFilter { get; set; }
+
+		/// <summary>
+		/// Runs of white space count as one blank when definitions are compared.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool IgnoreWhiteSpace { get; set; }
+
+		/// <summary>
+		/// Letters are compared without case when definitions are compared.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool IgnoreCase { get; set; }
+
+		/// <summary>
+		/// The permissions of users are not compared (set with IgnorePermissions).
+		/// </summary>
+		public bool IgnoreUserPermissions { get; set; }
+
+		public bool CompareDatabaseProperties { get; set; }
+
+		public bool IgnoreDatabaseExtendedProperties { get; set; }
+
+		public bool IgnoreTableDMLTriggers { get; set; }
+
+		public bool IgnoreDMLTriggerState { get; set; }
+
+		public bool DecryptEncryptedObjects { get; set; }
+
+		public bool IgnoreWithEncryption { get; set; }
+
+		public bool IgnoreFilegroupsPartitionSchemes { get; set; }
+
+		public bool IgnoreNextFilegroups { get; set; }
+
+		public bool IgnoreConstraintsNames { get; set; }
+
+		public bool IgnoreConstraintSystemNames { get; set; }
+
+		public bool IgnoreDataTypesInColumn { get; set; }
+
+		public bool IgnoreClrDataTypesInColumn { get; set; }
+
+		/// <summary>
 		/// How the scripts of a scripts folder are laid out (a group of its own, not an option).
 		/// </summary>
 		public IOptionGroup ScriptsFolderStructureOptions

@@ -17,6 +17,12 @@ namespace Devart.SytaTor.Compare
 		/// <summary>
 		/// The synchronization script is written to a file.
 		/// </summary>
-		Sql
+		Sql,
+
+		/// <summary>
+		/// The same as Sql: the script is written to a file.
+		/// </summary>
+		Script = Sql,
+		File = Sql
 	}
 }

@@ -15,12 +15,14 @@ namespace Devart.SytaTor.Data
 			builder.Register<LockConnectionContext, LockConnectionContext>();
 			builder.Register<SqlServer.SqlSchemaObjectNameConverter, ISchemaObjectNameConverter>();
 			builder.Register<DbObjectUIDGenerator, IDbObjectUIDGenerator>();
+			builder.Register<DbObjects.SqlServer.SqlDbObjectTransformer, DbObjects.IDbObjectTransformer>();
 			builder.RegisterSingletone<Common.SqlServer.SqlDbObjectCache, IDbObjectCache>();
 			builder.Register<Repository.ScriptSourceConnection, Repository.IScriptSourceConnection>();
 			builder.Register<Repository.ObjectRepository, Repository.IObjectRepository>();
 			builder.Register<Repository.ServerObjectSourceConnection, Repository.IDbObjectSourceConnection>("Server");
 			builder.RegisterSingletone<DataConnectionService, IDataConnectionService>();
 			builder.Register<UI.Presenters.DatabaseDestinationPresenter, UI.Interfaces.IDatabaseDestinationPresenter>();
+			builder.Register<UI.Presenters.DatabaseDestinationPresenter, UI.Interfaces.IConnectionDestinationPresenter>();
 			builder.Register<Repository.ScriptObjectMapper, Repository.IObjectMapper>("Script");
 			builder.Register<Repository.ServerObjectMapper, Repository.IServerObjectMapper>();
 			// A server's information not read from a connection: what follows from names alone

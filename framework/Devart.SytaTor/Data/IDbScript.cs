@@ -16,6 +16,11 @@ namespace Devart.SytaTor.Data
 		string ScriptText { get; set; }
 
 		/// <summary>
+		/// The statements (batches) of the script's text, in order.
+		/// </summary>
+		System.Collections.Generic.IList<SqlStatement> Statements { get; }
+
+		/// <summary>
 		/// Runs every statement of the script.
 		/// </summary>
 		void Execute();

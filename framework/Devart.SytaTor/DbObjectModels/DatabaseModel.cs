@@ -13,6 +13,6 @@ namespace Devart.SytaTor.DbObjectModels
 		/// <summary>
 		/// True for master, model, msdb, tempdb and the like.
 		/// </summary>
-		public bool IsSystem { get; set; }
+		public override bool IsSystem { get; set; }
 	}
 }

@@ -80,6 +80,22 @@ namespace Devart.SytaTor.DbObjectModels
 			get { return references; }
 		}
 
+		/// <summary>
+		/// True for an object the server itself provides (a system schema, a fixed role, ...).
+		/// </summary>
+		public virtual bool IsSystem { get; set; }
+
+		/// <summary>
+		/// Adds a reference to an object the object refers to.
+		/// </summary>
+		public void AddReference(IDbObjectReference reference)
+		{
+			if (reference != null)
+			{
+				references.Add(reference);
+			}
+		}
+
 		public override string ToString()
 		{
 			return Parent != null ? Parent.Name + "." + Name : Name;

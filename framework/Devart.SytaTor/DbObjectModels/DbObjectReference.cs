@@ -15,6 +15,12 @@ namespace Devart.SytaTor.DbObjectModels
 
 		public DbObjectType ObjectType { get; set; }
 
+		public DbObjectType Type
+		{
+			get { return ObjectType; }
+			set { ObjectType = value; }
+		}
+
 		public IDbObjectReference Parent { get; set; }
 
 		public IDbObjectModel Object { get; set; }
@@ -22,6 +28,8 @@ namespace Devart.SytaTor.DbObjectModels
 		public DbObjectReferenceType ReferenceType { get; set; }
 
 		public ILocation Location { get; set; }
+
+		public object Data { get; set; }
 
 		public override string ToString()
 		{

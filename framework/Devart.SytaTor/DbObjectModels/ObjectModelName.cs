@@ -26,6 +26,15 @@ namespace Devart.SytaTor.DbObjectModels
 
 		public string Name { get; set; }
 
+		/// <summary>
+		/// The name as the documentation shows it: the object's own name (its owners are shown
+		/// by the tree it stands in).
+		/// </summary>
+		public string FullName
+		{
+			get { return Name; }
+		}
+
 		public override string ToString()
 		{
 			return Name;

@@ -41,9 +41,15 @@ namespace Devart.SytaTor.DbObjects
 		public virtual string SchemaName => Owner;
 
 		/// <summary>
-		/// The database the object is in, or null for a server-level object.
+		/// The database the object is in, or null for a server-level object (or one not set).
 		/// </summary>
-		public virtual IDbObject Database => null;
+		public virtual IDbObject Database
+		{
+			get { return database; }
+			set { database = value; }
+		}
+
+		private IDbObject database;
 
 		/// <summary>
 		/// The server's id of the object; -1 for an object that is not created.

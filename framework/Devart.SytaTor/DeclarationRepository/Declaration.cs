@@ -23,6 +23,8 @@ namespace Devart.SytaTor.DeclarationRepository
 
 		public IPropertyContainer Properties { get; private set; }
 
+		public DeclarationPriority Priority { get; set; }
+
 		public override string ToString()
 		{
 			return Parent == null ? Name : Parent + "." + Name;

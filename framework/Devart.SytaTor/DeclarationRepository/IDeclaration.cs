@@ -23,5 +23,10 @@ namespace Devart.SytaTor.DeclarationRepository
 		/// The other properties of the declaration.
 		/// </summary>
 		IPropertyContainer Properties { get; }
+
+		/// <summary>
+		/// How high the declaration stands in a list of suggestions.
+		/// </summary>
+		DeclarationPriority Priority { get; }
 	}
 }

@@ -209,5 +209,30 @@ namespace Devart.SytaTor.Documenter
 		{
 			get { return "Loading database {0}"; }
 		}
+
+		public static string GenerateButtonText
+		{
+			get { return "Generate"; }
+		}
+
+		public static string GeneratingDocumentation
+		{
+			get { return "Generating documentation"; }
+		}
+
+		public static string NewDocumentationCommandText
+		{
+			get { return "New Documentation"; }
+		}
+
+		public static string NewDocumentationCommandDescription
+		{
+			get { return "Creates the documentation of the databases of a connection."; }
+		}
+
+		public static string DocumentationCaption
+		{
+			get { return "Documentation"; }
+		}
 	}
 }

@@ -11,5 +11,11 @@ namespace Devart.SytaTor.QueryProfiler
 		/// Reads an execution plan (the server's plan XML); null when the text is no plan.
 		/// </summary>
 		IQueryProfilerElement ReadPlan(TextReader reader);
+
+		/// <summary>
+		/// Profiles the query on the connection: runs it with the server's statistics switched on
+		/// (with planOnly, only gets its estimated plans) and returns the result.
+		/// </summary>
+		IQueryProfilerElement Start(IDataConnectionSupport connection, string query, bool planOnly);
 	}
 }

@@ -20,6 +20,22 @@ namespace Devart.SytaTor.SqlServer
 
 		public string ScriptText { get; set; }
 
+		/// <summary>
+		/// The batches of the text (split as Execute splits them).
+		/// </summary>
+		public IList<SqlStatement> Statements
+		{
+			get
+			{
+				List<SqlStatement> statements = new List<SqlStatement>();
+				foreach (KeyValuePair<int, string> batch in SplitBatches(ScriptText))
+				{
+					statements.Add(new SqlStatement(batch.Value, batch.Key));
+				}
+				return statements;
+			}
+		}
+
 		public event EventHandler<ScriptProgressEventArgs> Progress;
 
 		public event ScriptErrorEventHandler Error;

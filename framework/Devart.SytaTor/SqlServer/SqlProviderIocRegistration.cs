@@ -11,6 +11,7 @@ namespace Devart.SytaTor.SqlServer
 		public void Register(IIocContainerBuilder builder)
 		{
 			builder.RegisterSingletone<SqlDatabaseProvider, IDatabaseProvider>();
+			builder.Register<OpenDocumentProvider, IOpenDocumentProvider>();
 		}
 	}
 }

@@ -186,6 +186,11 @@ namespace Devart.SytaTor.SqlServer
 			return string.Compare(name1, name2, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
 		}
 
+		public int Compare(string name1, string name2, ValidateOptions options)
+		{
+			return Compare(name1, name2, (options & ValidateOptions.IgnoreCase) != 0);
+		}
+
 		public string Validate(string name, bool quoted, IServerInformation serverInformation)
 		{
 			return Validate(name, quoted ? ValidateOptions.Quoted : ValidateOptions.ValidateOnlyAlphabetAndNumeric | ValidateOptions.CheckForReserved, serverInformation);

@@ -24,9 +24,10 @@ namespace Devart.SytaTor.UI
 			name = model.Name;
 		}
 
-		public void SetConnectionString(string connectionString)
+		public IConnectionModelBuilder SetConnectionString(string connectionString)
 		{
 			this.connectionString = connectionString;
+			return this;
 		}
 
 		/// <summary>

@@ -6,7 +6,8 @@ namespace Devart.SytaTor.UI
 	/// </summary>
 	public interface IConnectionModelBuilder
 	{
-		void SetConnectionString(string connectionString);
+		/// <returns>The builder, so that calls can be chained.</returns>
+		IConnectionModelBuilder SetConnectionString(string connectionString);
 
 		void SetParameter(string name, string value);
 

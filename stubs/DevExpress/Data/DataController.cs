@@ -28,5 +28,10 @@ namespace DevExpress.Data
 				return list == null ? 0 : list.Count;
 			}
 		}
+
+		/// <summary>
+		/// Whether row values are cached; the stand-in reads them from the data source each time.
+		/// </summary>
+		public CacheRowValuesMode ValuesCacheMode { get; set; }
 	}
 }

@@ -64,6 +64,16 @@ namespace DevExpress.Utils
 			get { return textOptions; }
 		}
 
+		/// <summary>
+		/// The second colour of a gradient background (kept; the stand-ins paint plain colours).
+		/// </summary>
+		public Color BackColor2 { get; set; }
+
+		/// <summary>
+		/// The colour of a border (kept; the stand-ins draw the controls' own borders).
+		/// </summary>
+		public Color BorderColor { get; set; }
+
 		public AppearanceOptions Options { get; } = new AppearanceOptions();
 
 		/// <summary>
@@ -83,5 +93,22 @@ namespace DevExpress.Utils
 		{
 			Changed?.Invoke(this, EventArgs.Empty);
 		}
+
+		/// <summary>
+		/// The image shown beside the text (a label shows it).
+		/// </summary>
+		public Image Image
+		{
+			get { return image; }
+			set
+			{
+				image = value;
+				Options.UseImage = value != null;
+				if (Changed != null)
+					Changed(this, EventArgs.Empty);
+			}
+		}
+
+		private Image image;
 	}
 }

@@ -14,6 +14,16 @@ namespace DevExpress.Utils
 			get { return items; }
 		}
 
+		/// <summary>
+		/// Whether the items' texts are HTML (False: plain text).
+		/// </summary>
+		public DefaultBoolean AllowHtmlText { get; set; }
+
+		/// <summary>
+		/// The tool tip's greatest width in pixels (0: no limit).
+		/// </summary>
+		public int MaxWidth { get; set; }
+
 		public override string ToString()
 		{
 			return string.Join("\n", items.Select(i => i.Text));

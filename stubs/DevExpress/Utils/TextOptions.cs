@@ -41,5 +41,7 @@ namespace DevExpress.Utils
 				Changed?.Invoke(this, EventArgs.Empty);
 			}
 		}
+
+		public WordWrap WordWrap { get; set; }
 	}
 }

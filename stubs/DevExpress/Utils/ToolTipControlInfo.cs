@@ -21,8 +21,16 @@ namespace DevExpress.Utils
 			IconType = iconType;
 		}
 
-		public string Title { get; private set; }
+		/// <summary>
+		/// The tool tip's title (shown above its text).
+		/// </summary>
+		public string Title { get; set; }
 
-		public ToolTipIconType IconType { get; private set; }
+		/// <summary>
+		/// The image shown beside the tool tip's title (the WinForms tool tip shows none).
+		/// </summary>
+		public System.Drawing.Image ToolTipImage { get; set; }
+
+		public ToolTipIconType IconType { get; set; }
 }
 }

@@ -22,6 +22,11 @@ namespace DevExpress.Utils
 
 		public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
 
+		/// <summary>
+		/// True hides the tool tip when the control is clicked.
+		/// </summary>
+		public DefaultBoolean CloseOnClick { get; set; } = DefaultBoolean.Default;
+
 		public int AutoPopDelay
 		{
 			get { return toolTip.AutoPopDelay; }
@@ -38,6 +43,8 @@ namespace DevExpress.Utils
 			if (handler != null)
 				handler(this, e);
 			string text = e.Info != null ? e.Info.Text : null;
+			if (e.Info != null && !string.IsNullOrEmpty(e.Info.Title))
+				text = string.IsNullOrEmpty(text) ? e.Info.Title : e.Info.Title + "\r\n" + text;
 			if (toolTip.GetToolTip(control) != (text ?? string.Empty))
 				toolTip.SetToolTip(control, text);
 		}

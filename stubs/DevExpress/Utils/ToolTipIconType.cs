@@ -5,6 +5,7 @@ namespace DevExpress.Utils
 	public enum ToolTipIconType
 	{
 		None,
-		Error
+		Error,
+		Warning
 	}
 }

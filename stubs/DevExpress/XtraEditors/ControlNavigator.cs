@@ -7,5 +7,7 @@ namespace DevExpress.XtraEditors
 	public class ControlNavigator
 	{
 		public Padding Margin { get; set; }
+
+		public string Name { get; set; }
 	}
 }

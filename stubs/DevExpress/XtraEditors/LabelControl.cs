@@ -20,7 +20,7 @@ namespace DevExpress.XtraEditors
 		{
 			AutoSize = true;
 			ShowToolTips = true;
-			appearance.Changed += delegate { ApplyAppearance(); };
+			appearance.Changed += delegate { ApplyAppearance(); ApplyImage(); };
 		}
 
 		/// <summary>
@@ -85,6 +85,11 @@ namespace DevExpress.XtraEditors
 		}
 
 		private bool lineVisible;
+
+		/// <summary>
+		/// Where the line of LineVisible is drawn; the line is drawn beside the text whatever it is.
+		/// </summary>
+		public LineLocation LineLocation { get; set; }
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
@@ -154,6 +159,55 @@ namespace DevExpress.XtraEditors
 			int height = needed.Height + Padding.Vertical;
 			if (Height != height)
 				Height = height;
+		}
+
+		private ImageAlignToText imageAlignToText;
+
+		/// <summary>
+		/// Where the appearance's image stands beside the text: left or right of it (None shows no
+		/// image).
+		/// </summary>
+		public ImageAlignToText ImageAlignToText
+		{
+			get { return imageAlignToText; }
+			set
+			{
+				imageAlignToText = value;
+				ApplyImage();
+			}
+		}
+
+		private void ApplyImage()
+		{
+			if (imageAlignToText == ImageAlignToText.None && Appearance.Image == null)
+				return;
+			System.Drawing.Image shown = imageAlignToText == ImageAlignToText.None ? null : Appearance.Image;
+			Image = shown;
+			switch (imageAlignToText)
+			{
+				case ImageAlignToText.LeftTop:
+					ImageAlign = System.Drawing.ContentAlignment.TopLeft;
+					break;
+				case ImageAlignToText.LeftCenter:
+					ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+					break;
+				case ImageAlignToText.LeftBottom:
+					ImageAlign = System.Drawing.ContentAlignment.BottomLeft;
+					break;
+				case ImageAlignToText.RightTop:
+					ImageAlign = System.Drawing.ContentAlignment.TopRight;
+					break;
+				case ImageAlignToText.RightCenter:
+					ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
+					break;
+				case ImageAlignToText.RightBottom:
+					ImageAlign = System.Drawing.ContentAlignment.BottomRight;
+					break;
+			}
+			if (shown != null)
+			{
+				TextAlign = imageAlignToText >= ImageAlignToText.RightTop ? System.Drawing.ContentAlignment.MiddleLeft : System.Drawing.ContentAlignment.MiddleRight;
+			}
 		}
 	}
 }

@@ -219,6 +219,9 @@ namespace DevExpress.XtraGrid
 		/// </summary>
 		protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
 		{
+			GridView styledView = mainView as GridView;
+			if (styledView != null && e.RowIndex >= 0 && e.ColumnIndex >= 0)
+				styledView.OnGridCellStyle(e, Columns[e.ColumnIndex].Tag as DevExpress.XtraGrid.Columns.GridColumn);
 			if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && IsOtherCheckValue(e.ColumnIndex))
 			{
 				DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit item = (DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)((DevExpress.XtraGrid.Columns.GridColumn)Columns[e.ColumnIndex].Tag).ColumnEdit;
@@ -271,8 +274,34 @@ namespace DevExpress.XtraGrid
 		{
 			base.OnMouseUp(e);
 			GridView view = mainView as GridView;
+			if (view != null)
+				view.OnGridMouseUp(e);
 			if (view != null && e.Button == MouseButtons.Right)
 				view.OnGridPopupMenuShowing(e.Location);
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			GridView view = mainView as GridView;
+			if (view != null)
+				view.OnGridMouseDown(e);
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			GridView view = mainView as GridView;
+			if (view != null)
+				view.OnGridMouseMove(e);
+		}
+
+		protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+		{
+			GridView view = mainView as GridView;
+			if (view != null && e.RowIndex >= 0 && e.ColumnIndex >= 0)
+				view.OnGridCustomDrawCell(e.RowIndex, Columns[e.ColumnIndex].Tag as DevExpress.XtraGrid.Columns.GridColumn, Rows[e.RowIndex].Cells[e.ColumnIndex]);
+			base.OnCellPainting(e);
 		}
 
 		/// <summary>

@@ -44,6 +44,20 @@ namespace DevExpress.XtraTab
 			}
 		}
 
+		/// <summary>
+		/// The appearances of the pages.
+		/// </summary>
+		public PageAppearance AppearancePage { get; } = new PageAppearance();
+
+		/// <summary>
+		/// True shows the page headers in several rows when they don't fit in one.
+		/// </summary>
+		public DefaultBoolean MultiLine
+		{
+			get { return Multiline ? DefaultBoolean.True : DefaultBoolean.False; }
+			set { Multiline = value == DefaultBoolean.True; }
+		}
+
 		public void BeginInit()
 		{
 		}

@@ -114,8 +114,105 @@ namespace DevExpress.XtraTreeList
 
 		public TreeListHitInfo CalcHitInfo(Point point)
 		{
-			return new TreeListHitInfo(GetNodeAt(point) as TreeListNode);
+			TreeListHitInfo hitInfo = new TreeListHitInfo(GetNodeAt(point) as TreeListNode);
+			if (hitInfo.Node != null)
+				hitInfo.Column = FocusedColumn;
+			return hitInfo;
 		}
+
+		/// <summary>
+		/// Raised for each cell of a node as the node is filled: what the handler sets on the
+		/// appearance (back and fore colour) is the node's.
+		/// </summary>
+		public event CustomDrawNodeCellEventHandler CustomDrawNodeCell;
+
+		/// <summary>
+		/// The virtual data the tree shows (an IVirtualTreeListData whose child nodes are the root
+		/// nodes); setting it builds the nodes, each holding its cells' values.
+		/// </summary>
+		public object DataSource
+		{
+			get { return dataSource; }
+			set
+			{
+				dataSource = value;
+				BeginUpdate();
+				try
+				{
+					ClearNodes();
+					IVirtualTreeListData root = value as IVirtualTreeListData;
+					if (root != null)
+						AppendVirtualNodes(root, null);
+					ExpandAll();
+				}
+				finally
+				{
+					EndUpdate();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The virtual data a node was made from.
+		/// </summary>
+		public object GetDataRecordByNode(TreeListNode node)
+		{
+			object record;
+			return node != null && virtualRecords.TryGetValue(node, out record) ? record : null;
+		}
+
+		/// <summary>
+		/// Fits the columns to their content (the tree fits its one text column itself).
+		/// </summary>
+		public void BestFitColumns()
+		{
+			Refresh();
+		}
+
+		private void AppendVirtualNodes(IVirtualTreeListData data, TreeListNode parent)
+		{
+			VirtualTreeGetChildNodesInfo info = new VirtualTreeGetChildNodesInfo(data);
+			data.VirtualTreeGetChildNodes(info);
+			if (info.Children == null)
+				return;
+			foreach (object child in info.Children)
+			{
+				IVirtualTreeListData childData = child as IVirtualTreeListData;
+				if (childData == null)
+					continue;
+				object[] values = new object[columns.Count];
+				for (int i = 0; i < columns.Count; i++)
+				{
+					VirtualTreeGetCellValueInfo cell = new VirtualTreeGetCellValueInfo(child, columns[i]);
+					childData.VirtualTreeGetCellValue(cell);
+					values[i] = cell.CellData;
+				}
+				TreeListNode node = AppendNode(values.Length > 0 ? values : (object)child.ToString(), parent);
+				virtualRecords[node] = child;
+				DrawCells(node);
+				AppendVirtualNodes(childData, node);
+			}
+		}
+
+		private void DrawCells(TreeListNode node)
+		{
+			CustomDrawNodeCellEventHandler handler = CustomDrawNodeCell;
+			if (handler == null)
+				return;
+			foreach (TreeListColumn column in columns)
+			{
+				CustomDrawNodeCellEventArgs e = new CustomDrawNodeCellEventArgs(node, column);
+				handler(this, e);
+				if (node.BackColor.IsEmpty && !e.Appearance.BackColor.IsEmpty)
+					node.BackColor = e.Appearance.BackColor;
+				if (node.ForeColor.IsEmpty && !e.Appearance.ForeColor.IsEmpty)
+					node.ForeColor = e.Appearance.ForeColor;
+			}
+		}
+
+		private object dataSource;
+
+		private readonly Dictionary<TreeNode, object> virtualRecords = new Dictionary<TreeNode, object>();
 
 		/// <summary>
 		/// Edits the focused node's text in place when the list is editable and no ShowingEditor
@@ -295,6 +392,7 @@ namespace DevExpress.XtraTreeList
 
 		public void ClearNodes()
 		{
+			virtualRecords.Clear();
 			base.Nodes.Clear();
 		}
 

@@ -15,5 +15,10 @@ namespace DevExpress.XtraTreeList
 		public TreeListNode Node { get; private set; }
 
 		public HitInfoType HitInfoType { get; private set; }
+
+		/// <summary>
+		/// The column of the cell under the point: the column the tree shows.
+		/// </summary>
+		public DevExpress.XtraTreeList.Columns.TreeListColumn Column { get; internal set; }
 	}
 }

@@ -6,6 +6,11 @@ namespace DevExpress.XtraTreeList
 	{
 		public bool Editable { get; set; }
 
+		/// <summary>
+		/// Whether the user may change the height of the nodes (the tree keeps one height).
+		/// </summary>
+		public bool ResizeNodes { get; set; } = true;
+
 		public bool ImmediateEditor { get; set; }
 	}
 }

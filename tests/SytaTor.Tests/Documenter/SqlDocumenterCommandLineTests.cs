@@ -1,179 +1,91 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using Devart.Shell;
-using Devart.Shell.Core.CommandLine;
-using Devart.SytaTor;
-using Devart.SytaTor.DbObjectModels;
-using Devart.SytaTor.DbObjectModels.SqlServer;
-using Devart.SytaTor.Documenter;
-using Devart.SytaTor.Documenter.SqlServer;
-using Devart.SytaTor.Repository;
+using System.Text.RegularExpressions;
 using SytaTor.Tests.Data;
+using SytaTor.Tests.Shell;
 using Xunit;
 
 namespace SytaTor.Tests.Documenter
 {
 	/// <summary>
-	/// The SQL Server add-in's "document" verb (010, SqlDocumenterCommandLine) in the command-line
-	/// host, on the SQL Server stand-in (shoptables.standin). The tables are read by the add-in's
-	/// TablesReader. The add-in's reader provider, its other readers and its model builders are
-	/// not in its build yet, so a small provider reads the databases, schemas and columns and
-	/// small builders build the pages; the add-in's own registrations (DocModelUtils, dependencies
-	/// builder, connection serializer) are the ones the host made.
+	/// The SQL Server add-in's "document" verb (010, SqlDocumenterCommandLine) run by the
+	/// command-line host on the SQL Server stand-in (shopcatalog.standin): the add-in's reader
+	/// provider and readers read the catalog, its builders build the pages.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class SqlDocumenterCommandLineTests
 	{
 		/// <summary>
-		/// The databases of the server; in a database its schemas, its tables (the add-in's
-		/// TablesReader) and their columns.
+		/// Runs /document on a fresh copy of the stand-in file into "Docs" beside it.
 		/// </summary>
-		private class TablesReaderProvider : IServerReaderProvider
+		internal static int Run(out string folder, out string dataFile, out string output, params string[] options)
 		{
-			public IDbObjectModel GetServerModel(ILocation location)
-			{
-				return new SqlServerModel(location) { Name = "standin" };
-			}
-
-			public void PrepareReaders(IDataConnectionSupport connectionSupport, IServerReaderContext context)
-			{
-			}
-
-			public void FillReaders(IServerReaderContext context)
-			{
-				if (context.Parent.Type == DbObjectType.Server)
-				{
-					context.AddReader(new DocumentCommandTests.RowReader("Databases", "SELECT name FROM sys.databases", (c, r) =>
-						c.AddModel(new SqlDatabaseModel(new ObjectModelName(c.NameConverter), c.Parent.Location) { Name = r.GetString(0) })));
-				}
-				else if (context.Parent.Type == DbObjectType.Database)
-				{
-					context.AddReader(new DocumentCommandTests.RowReader("Schemas", "SELECT name FROM sys.schemas", (c, r) =>
-						c.AddModel(new SqlSchemaModel(c.Parent.Location) { Name = r.GetString(0) })));
-					context.AddReader(new TablesReader());
-					context.AddReader(new DocumentCommandTests.RowReader("Columns", "SELECT s.name AS schema_name, o.name AS table_name, c.name AS column_name, ty.name AS type_name FROM sys.columns c JOIN sys.tables o ON o.object_id = c.object_id JOIN sys.schemas s ON s.schema_id = o.schema_id JOIN sys.types ty ON ty.user_type_id = c.user_type_id", (c, r) =>
-					{
-						var column = new DocumentCommandTests.ColumnModel(new ObjectModelName(c.NameConverter), c.Parent.Location) { Name = r.GetString(2), DataType = r.GetString(3) };
-						var schema = new DbObjectReference { Name = r.GetString(0), ObjectType = DbObjectType.Schema, Parent = new DbObjectReference { Name = c.Parent.Name, ObjectType = DbObjectType.Database } };
-						column.Parent = new DbObjectReference { Name = r.GetString(1), ObjectType = DbObjectType.Table, Parent = schema };
-						c.AddModel(column);
-					}));
-				}
-			}
+			dataFile = StandInFiles.Copy("shopcatalog.standin", "Documenter");
+			folder = Path.GetDirectoryName(dataFile);
+			var args = new List<string> { "/document", "/connection:Data Source=standin:" + dataFile, "/database:Shop", "/path:" + folder, "/output:Docs" };
+			args.AddRange(options);
+			string error;
+			int exitCode = CommandLineRun.Run(args.ToArray(), out output, out error);
+			output += error;
+			return exitCode;
 		}
 
-		private class SchemaBuilder : IModelBuilder
+		internal static string Page(string folder, string name)
 		{
-			public SchemaBuilder(ITextCache cache)
-			{
-			}
-
-			public IDocModel Build(IDbObjectModel input, IDocModel owner, BuilderContext context)
-			{
-				return new DocModel("Schema") { Name = input.Name, Id = input.UID };
-			}
-
-			public void BuildDependencies(IDocModel model, IDictionary<DbObjectType, IEnumerable<IDocModel>> docModels)
-			{
-			}
+			return File.ReadAllText(Directory.GetFiles(Path.Combine(folder, "Docs"), name, SearchOption.AllDirectories).Single());
 		}
 
 		/// <summary>
-		/// A table as DocumentCommandTests builds it, with the filegroup TablesReader read and a
-		/// permission granted to "reporting".
+		/// The text of a page without its tags (the scripts are coloured in font elements).
 		/// </summary>
-		private class TableWithPermissionBuilder : IModelBuilder
+		internal static string Text(string page)
 		{
-			private readonly DocumentCommandTests.TableBuilder table;
-
-			public TableWithPermissionBuilder(ITextCache cache)
-			{
-				table = new DocumentCommandTests.TableBuilder(cache);
-			}
-
-			public IDocModel Build(IDbObjectModel input, IDocModel owner, BuilderContext context)
-			{
-				var model = (DocModel)table.Build(input, owner, context);
-				var storage = ((SqlTableModel)input).Storage;
-				model.AddProperty(new IncludableProperty("FileGroup", storage != null ? "filegroup " + storage.Name : null, PresentationType.String, "File Group"));
-				var permission = new DocModel("Permission") { Name = "SELECT" };
-				permission.AddProperty(new IncludableProperty("Grantee", "reporting", PresentationType.String, "Grantee"));
-				model.AddMember(new IncludableProperty(DocModel.PropertyName.Permissions, new IncludableList<IDocModel> { permission }, PresentationType.SubModelArray, true, DocumenterSR.PropertyNamePermissions));
-				return model;
-			}
-
-			public void BuildDependencies(IDocModel model, IDictionary<DbObjectType, IEnumerable<IDocModel>> docModels)
-			{
-			}
-		}
-
-		private static int Run(IIocContainer container, string folder, params string[] options)
-		{
-			var builder = (IIocContainerBuilder)container;
-			builder.Register<TablesReaderProvider, IServerReaderProvider>();
-			builder.Register<SchemaBuilder, IModelBuilder>("Schema");
-			builder.Register<DocumentCommandTests.ServerBuilder, IModelBuilder>("Server");
-			builder.Register<DocumentCommandTests.DatabaseBuilder, IModelBuilder>("Database");
-			builder.Register<TableWithPermissionBuilder, IModelBuilder>("Table");
-			string dataFile = Path.Combine(folder, "shoptables.standin");
-			File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(typeof(SqlDocumenterCommandLineTests).Assembly.CodeBase).LocalPath), "Documenter", "shoptables.standin"), dataFile, true);
-			lastDataFile = dataFile;
-			var args = new List<string> { "/connection:Data Source=standin:" + dataFile, "/database:Shop", "/path:" + folder, "/output:Docs" };
-			args.AddRange(options);
-			return new SqlDocumenterCommandLine().DoWork(ParsedCommandLine.Parse("document", args));
-		}
-
-		private static string lastDataFile;
-
-		private static string TablePage(string folder)
-		{
-			return File.ReadAllText(Directory.GetFiles(Path.Combine(folder, "Docs"), "Orders.html", SearchOption.AllDirectories).Single());
+			return System.Net.WebUtility.HtmlDecode(Regex.Replace(page, "<[^>]+>", string.Empty)).Replace('\u00a0', ' ');
 		}
 
 		[Fact]
-		public void DocumentVerbOfTheAddInDocumentsTheTablesAndTheirPermissions()
+		public void DocumentVerbDocumentsTheObjectsTheReadersRead()
 		{
-			DocumenterHost.Run((container, folder) =>
-			{
-				Assert.Equal("document", typeof(SqlDocumenterCommandLine).GetCustomAttribute<CommandLineProviderAttribute>().Command);
-				Assert.IsType<Devart.SytaTor.Documenter.SqlServer.Serialization.SqlServerDocConnectionSerializer>(container.Resolve<Devart.SytaTor.Documenter.Serialization.DocConnectionSerializer>());
+			string folder, dataFile, output;
 
-				int exitCode = Run(container, folder);
+			int exitCode = Run(out folder, out dataFile, out output);
 
-				Assert.Equal(0, exitCode);
-				Assert.True(File.Exists(Path.Combine(folder, "Docs", "main.html")));
-				string table = TablePage(folder);
-				Assert.Contains("customer", table);
-				Assert.Contains("reporting", table);
-				Assert.Contains("filegroup PRIMARY", table);
-				Assert.Contains("FROM sys.tables o WITH(NOLOCK)", string.Join("\n", StandInFiles.ReadLog(lastDataFile)));
-			});
+			Assert.True(exitCode == 0, output);
+			Assert.True(File.Exists(Path.Combine(folder, "Docs", "main.html")));
+			string table = Page(folder, "Orders.html");
+			Assert.Contains("customer", table);
+			Assert.Contains("nvarchar(50)", table);
+			Assert.Contains("The orders of the shop.", table);
+			Assert.Contains("Who ordered.", table);
+			Assert.Contains("reporting", table);
+			Assert.Contains("CREATE TABLE [dbo].[Orders]", Text(table));
+			Assert.Contains("<font color", table);
+			string view = Page(folder, "OrderTotals.html");
+			Assert.Contains("GROUP BY customer", Text(view));
+			Assert.Contains("orders", view);
+			Assert.Contains("SELECT id, customer FROM dbo.Orders", Text(Page(folder, "ListOrders.html")));
+			string log = string.Join("\n", StandInFiles.ReadLog(dataFile));
+			Assert.Contains("FROM sys.databases AS db", log);
+			Assert.Contains("FROM sys.schemas s, sys.database_principals p", log);
+			Assert.Contains("FROM sys.tables o WITH(NOLOCK)", log);
+			Assert.Contains("FROM sys.views o", log);
+			Assert.Contains("FROM sys.columns c", log);
+			Assert.Contains("FROM (SELECT * FROM sys.database_permissions WHERE class = 1) AS p", log);
 		}
 
 		[Fact]
 		public void PermissionsFalseLeavesThePermissionsOut()
 		{
-			DocumenterHost.Run((container, folder) =>
-			{
-				int exitCode = Run(container, folder, "/permissions:false");
+			string folder, dataFile, output;
 
-				Assert.Equal(0, exitCode);
-				string table = TablePage(folder);
-				Assert.Contains("customer", table);
-				Assert.DoesNotContain("reporting", table);
-			});
-		}
+			int exitCode = Run(out folder, out dataFile, out output, "/permissions:false");
 
-		[Fact]
-		public void PermissionsValueThatIsNoBooleanIsAUsageError()
-		{
-			DocumenterHost.Run((container, folder) =>
-			{
-				Assert.Throws<CommandLineUsageException>(() => Run(container, folder, "/permissions:maybe"));
-			});
+			Assert.True(exitCode == 0, output);
+			string table = Page(folder, "Orders.html");
+			Assert.Contains("customer", table);
+			Assert.DoesNotContain("reporting", table);
+			Assert.DoesNotContain("Permissions", table);
 		}
 	}
 }

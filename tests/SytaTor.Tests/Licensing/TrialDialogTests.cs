@@ -156,6 +156,11 @@ namespace SytaTor.Tests.Licensing
 			{
 				return ColorOf(color);
 			}
+
+			public bool IsDark
+			{
+				get { return false; }
+			}
 		}
 	}
 }

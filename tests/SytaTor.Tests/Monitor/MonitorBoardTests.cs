@@ -33,7 +33,6 @@ namespace SytaTor.Tests.Monitor
 			MonitorGuiHost.Run(main =>
 			{
 				IIocContainerBuilder sqlContainer = (IIocContainerBuilder)ServiceManager.GetContainer(Constants.SqlProviderId);
-				sqlContainer.Register<ProfilerStandIn, IQueryProfiler>();
 				sqlContainer.Register<ProfilerControlStandIn, IQueryProfilerControl>();
 
 				IDataConnectionSupport connection = MonitorFiles.Connect(dataFile);
@@ -96,7 +95,8 @@ namespace SytaTor.Tests.Monitor
 						GridControl topQueries = MonitorGuiHost.Find<GridControl>(monitorControl, "gcMain_topQueriesGrid");
 						Assert.True(MonitorGuiHost.WaitFor(() => topQueries.Rows.Count == 2));
 						((GridView)topQueries.MainView).FocusedRowHandle = 1;
-						Assert.True(MonitorGuiHost.WaitFor(() => ProfilerStandIn.LastPlan != null && ProfilerStandIn.LastPlan.Contains("UPDATE dbo.Customers")));
+						// 019's profiler reads the row's plan; the control shows its statement.
+						Assert.True(MonitorGuiHost.WaitFor(() => ProfilerControlStandIn.LastShown != null && ProfilerControlStandIn.LastShown.Contains("UPDATE dbo.Customers")));
 					}
 					finally
 					{
@@ -114,7 +114,6 @@ namespace SytaTor.Tests.Monitor
 			MonitorGuiHost.Run(main =>
 			{
 				IIocContainerBuilder sqlContainer = (IIocContainerBuilder)ServiceManager.GetContainer(Constants.SqlProviderId);
-				sqlContainer.Register<ProfilerStandIn, IQueryProfiler>();
 				sqlContainer.Register<ProfilerControlStandIn, IQueryProfilerControl>();
 
 				IDataConnectionSupport connection = MonitorFiles.Connect(dataFile);

@@ -26,7 +26,6 @@ namespace SytaTor.Tests.Monitor
 			MonitorGuiHost.Run(main =>
 			{
 				IIocContainerBuilder sqlContainer = (IIocContainerBuilder)ServiceManager.GetContainer(Constants.SqlProviderId);
-				sqlContainer.Register<ProfilerStandIn, IQueryProfiler>();
 				sqlContainer.Register<ProfilerControlStandIn, IQueryProfilerControl>();
 				IDataConnection connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, MonitorFiles.ConnectionString(dataFile)));
 				connection.ConnectionSupport.Open();

@@ -58,6 +58,11 @@ namespace SytaTor.Tests.Product
 			{
 				return ColorOf(color);
 			}
+
+			public bool IsDark
+			{
+				get { return false; }
+			}
 		}
 	}
 }

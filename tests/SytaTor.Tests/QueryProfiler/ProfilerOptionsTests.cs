@@ -59,6 +59,24 @@ namespace SytaTor.Tests.QueryProfiler
 				}
 				Assert.True(Convert.ToBoolean(ServiceManager.Options.GetValue("SqlProfiler", "ProfilerFreeQueryPlanCache")));
 				Assert.False(Convert.ToBoolean(ServiceManager.Options.GetValue("SqlProfiler", "ProfilerRemoveCleanBuffers")));
+
+				// Profiling now frees the statement's cached plan before it runs (job 3 on the stand-in).
+				string dataFile = SytaTor.Tests.Data.StandInFiles.Copy("profile.standin", "QueryProfiler");
+				IDataConnectionSupport connection = ProfileQueryTests.Connect(dataFile);
+				try
+				{
+					ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<Devart.SytaTor.QueryProfiler.IQueryProfiler>().Start(connection, ProfileQueryTests.Batch, false);
+				}
+				finally
+				{
+					connection.Close();
+				}
+				var log = SytaTor.Tests.Data.StandInFiles.ReadLog(dataFile);
+				int free = log.IndexOf("DBCC FREEPROCCACHE (0x0600050012AB)");
+				Assert.True(free > 0);
+				Assert.Contains("sys.dm_exec_cached_plans", log[free - 1]);
+				Assert.Contains("dbo.T JOIN dbo.U", log[free + 1]);
+				Assert.DoesNotContain("DBCC DROPCLEANBUFFERS", log);
 			});
 		}
 

@@ -1,5 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using Devart.Shell.IDE;
+using Devart.SytaTor;
+using Devart.SytaTor.Repository;
+using Devart.SytaTor.VersionControl;
 using Devart.Shell;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjects.SqlServer;
@@ -104,6 +111,47 @@ namespace SytaTor.Tests.SourceControl
 			// "dbo" counts only as a schema; a user of that name stays.
 			Assert.False(isSystem(new SqlUser(null, "dbo", "Shop", null, null)));
 			Assert.False(isSystem(new SqlSchema(null, "Sales", "Shop", "dbo", null, null)));
+		}
+	
+
+		[Fact]
+		public void LinkCommandKeepsTheLinkInTheLinksFile()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "sytator-links-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			try
+			{
+				DatabaseToVersionControlLink link = new DatabaseToVersionControlLink(Guid.NewGuid(), new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:shop.standin;Initial Catalog=Shop"), "Shop", new RepositoryInfo("Shop scripts", VersionControlType.WorkingFolder, Path.Combine(folder, "repository")), "Shop", DatabaseDevelopmentModelType.Shared);
+				CommandStatus status = CommandStatus.NotHandled;
+				IServerReaderProvider provider = null;
+				string linksFile = null;
+
+				global::SytaTor.Tests.Gui.GuiHostRunner.Run(mainWindow =>
+				{
+					IbJ service = (IbJ)ServiceManager.Container.Resolve<ISourceControlService>();
+					service.LinksFolder = folder;
+					linksFile = service.LinksFile;
+					provider = ServiceManager.Container.Resolve<IServerReaderProvider>("ServerReaderProvider");
+					ShellCommand command = (ShellCommand)ServiceManager.Commands.FindCommand("LinkDatabaseToSourceControl", "SourceControl");
+					FieldInfo field = ServiceManager.Commands.GetType().GetField("router", BindingFlags.Instance | BindingFlags.NonPublic);
+					CommandRouter router = ((Func<CommandRouter>)field.GetValue(ServiceManager.Commands))();
+					status = router.Invoke(command, link);
+				});
+
+				Assert.Equal(CommandStatus.Success, status);
+				Assert.NotNull(provider);
+				Assert.Equal(Path.Combine(folder, "sclinks.xml"), linksFile);
+				XElement saved = XDocument.Load(linksFile).Root.Elements("Link").Single();
+				Assert.Equal("Shop", (string)saved.Attribute("Database"));
+				Assert.Equal("Shared", (string)saved.Attribute("WorkflowType"));
+				Assert.Equal(Path.Combine(folder, "repository"), (string)saved.Element("Repository").Attribute("Url"));
+				Assert.Equal("WorkingFolder", (string)saved.Element("Repository").Attribute("Type"));
+				Assert.Equal("Shop", (string)saved.Element("SourceFolder"));
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
 		}
 	}
 }

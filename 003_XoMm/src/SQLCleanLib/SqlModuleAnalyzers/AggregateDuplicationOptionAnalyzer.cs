@@ -16,7 +16,7 @@ namespace SQLCleanLib.SqlModuleAnalyzers
     {
       base.EnterDuplicationOption(context);
 
-      if (context.Parent.RuleIndex == 78 || context.Parent.RuleIndex == 91)
+      if (context.Parent.RuleIndex == SqlServerParser.RULE_enclosedAggregateFunctionList || context.Parent.RuleIndex == SqlServerParser.RULE_aggregateFunctionCall)
       {
         if (648 == context.Start.Type)
           AddReport(context);

@@ -46,8 +46,8 @@ namespace SQLCleanLib.SqlModuleAnalyzers
 
       switch (c.RuleIndex)
       {
-        case 91: return true;
-        case 282: return false;
+        case SqlServerParser.RULE_aggregateFunctionCall: return true;
+        case SqlServerParser.RULE_enclosedQuery: return false;
 
         default:
           if (c.children != null && c.children.Any(ChildIsAggregate))

@@ -57,8 +57,8 @@ namespace SQLCleanLib.SqlModuleAnalyzers
       {
         switch (c.RuleIndex)
         {
-          case 290:
-          case 619:
+          case SqlServerParser.RULE_tableReference:
+          case SqlServerParser.RULE_mergeStatement:
             return c;
         }
         c = c.Parent;

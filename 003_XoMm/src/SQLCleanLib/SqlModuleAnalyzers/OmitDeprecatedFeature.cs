@@ -44,7 +44,7 @@ namespace SQLCleanLib.SqlModuleAnalyzers
       {
         switch (p.RuleIndex)
         {
-          case 238:
+          case SqlServerParser.RULE_selectStatement:
             var s = p as SqlServerParser.SelectStatementContext;
 
             // A select without FROM does not stop the climb; the walk continues to outer
@@ -52,9 +52,9 @@ namespace SQLCleanLib.SqlModuleAnalyzers
             if (s?.queryExpression().queryItem().querySpecification()?.queryAtomOptions()?.fromClause() != null)
               return true;
             break;
-          case 377:
-          case 404:
-          case 619:
+          case SqlServerParser.RULE_dmlUpdateStatement:
+          case SqlServerParser.RULE_deleteStatement:
+          case SqlServerParser.RULE_mergeStatement:
             return true;
         }
         c = p;

@@ -5,7 +5,7 @@ using Devart.Shell;
 namespace SQLCleanLib.SqlModuleAnalyzers
 {
   /// <summary>
-  /// Reports SELECT * items by parent rule index: always under rule 374, and under rule 275
+  /// Reports SELECT * items: always in an OUTPUT list, and in a select list
   /// depending on the enclosing query items.
   /// </summary>
   internal class emptyColumnName : CodeAnalyzerBase
@@ -18,13 +18,13 @@ namespace SQLCleanLib.SqlModuleAnalyzers
       base.EnterAllColumnsItem(context);
 
       // Under rule 374 the star is reported at once and no ancestor walk happens.
-      if (context.Parent.RuleIndex == 374)
+      if (context.Parent.RuleIndex == SqlServerParser.RULE_outputItem)
       {
         AddReport(context);
         return;
       }
 
-      if (context.Parent.RuleIndex == 275)
+      if (context.Parent.RuleIndex == SqlServerParser.RULE_selectListItem)
         IsSelectStarChildOfQueryItemSubquery(context);
     }
 
@@ -37,16 +37,16 @@ namespace SQLCleanLib.SqlModuleAnalyzers
     {
       var p = c as Antlr4.Runtime.RuleContext;
 
-      while ((p = p.parent) != null)
+      while ((p = p.Parent) != null)
       {
         switch (p.RuleIndex)
         {
-          case 240:
+          case SqlServerParser.RULE_queryItem:
             var parSub = p as SqlServerParser.QueryItemContext;
 
             // A query item counts when its parent is rule 284, or a query expression with at least
             // one union clause; otherwise the walk continues upward.
-            if (parSub.Parent.RuleIndex != 284)
+            if (parSub.Parent.RuleIndex != SqlServerParser.RULE_unionClause)
             {
               var unionCountIsMoreThenZero = (parSub.Parent as SqlServerParser.QueryExpressionContext)?.unionClause()?.Length > 0;
 
@@ -56,8 +56,8 @@ namespace SQLCleanLib.SqlModuleAnalyzers
 
             AddReport(c);
             return;
-          case 196:
-          case 619:
+          case SqlServerParser.RULE_existsOperation:
+          case SqlServerParser.RULE_mergeStatement:
             return;
           default:
             continue;

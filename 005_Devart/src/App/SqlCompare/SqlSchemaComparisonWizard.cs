@@ -42,10 +42,10 @@ namespace App.SqlCompare
 
 		protected override void RegisterPages()
 		{
-			this.RegisterPage(typeof(SourceTargetPage), "PageSchemaComparisonSourceTarget", CompareSR.ComparisonSourceTargetPageCaption, CompareSR.ComparisonSourceTargetPageDescription, DbHelpKeywords.SchemaComparisonSourceTargetPage);
-			this.RegisterPage(typeof(SchemaOptionsPage), "PageSchemaComparisonOptions", CompareSR.SchemaComparisonOptionsPageCaption, CompareSR.SchemaComparisonOptionsPageDescription, DbHelpKeywords.SchemaComparisonOptionsPage);
-			this.RegisterPage(typeof(SqlSchemaMappingPage), "PageSchemaComparisonMapping", CompareSR.SchemaComparisonMappingPageCaption, CompareSR.SchemaComparisonMappingPageDescription, DbHelpKeywords.SchemaComparisonMappingPage);
-			this.RegisterPage(typeof(SchemaComparisonTableMappingPage), "PageSchemaComparisonTableMapping", CompareSR.SchemaComparisonTableMappingPageCaption, CompareSR.SchemaComparisonTableMappingPageDescription, DbHelpKeywords.SchemaComparisonTableMappingPage);
+			this.RegisterPage(typeof(SourceTargetPage), "PageSchemaComparisonSourceTarget", CompareSR.ComparisonSourceTargetPageCaption, CompareSR.ComparisonSourceTargetPageDescription, Devart.SytaTor.Utils.DbHelpKeywords.SchemaComparisonSourceTargetPage);
+			this.RegisterPage(typeof(SchemaOptionsPage), "PageSchemaComparisonOptions", CompareSR.SchemaComparisonOptionsPageCaption, CompareSR.SchemaComparisonOptionsPageDescription, Devart.SytaTor.Utils.DbHelpKeywords.SchemaComparisonOptionsPage);
+			this.RegisterPage(typeof(SqlSchemaMappingPage), "PageSchemaComparisonMapping", CompareSR.SchemaComparisonMappingPageCaption, CompareSR.SchemaComparisonMappingPageDescription, Devart.SytaTor.Utils.DbHelpKeywords.SchemaComparisonMappingPage);
+			this.RegisterPage(typeof(SchemaComparisonTableMappingPage), "PageSchemaComparisonTableMapping", CompareSR.SchemaComparisonTableMappingPageCaption, CompareSR.SchemaComparisonTableMappingPageDescription, Devart.SytaTor.Utils.DbHelpKeywords.SchemaComparisonTableMappingPage);
 		}
 
 		protected override bool CanShowPage(bool allowBack, string nextKey, string pageKey)

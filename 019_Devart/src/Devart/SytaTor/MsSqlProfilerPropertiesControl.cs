@@ -10,7 +10,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using Devart.SytaTor.QueryProfiler;
 using Devart.SytaTor.SqlServer;
 using Devart.Windows.Forms;
-using Devart.Windows.Forms.XtraGrid.Views.Grid;
 
 namespace Devart.SytaTor
 {
@@ -69,7 +68,7 @@ namespace Devart.SytaTor
             }
 
             pageProfilingResults.Text = headerText;
-            s84U.p8mv statementData = element.Data as s84U.p8mv;
+            s84U.StatisticsDataTable statementData = element.Data as s84U.StatisticsDataTable;
             // The wait tab is hidden for elements that are not statements, or that have no wait
             // table, or have an empty one.
             if (statementData == null || statementData.WaitStats == null || statementData.WaitStats.Columns.Count == 0)
@@ -79,7 +78,7 @@ namespace Devart.SytaTor
             else
             {
                 pageWaitStats.PageVisible = true;
-                waitStatsView.c8h0(statementData.WaitStats);
+                waitStatsView.SetWaitStatisticDataTable(statementData.WaitStats);
             }
         }
 
@@ -117,14 +116,14 @@ namespace Devart.SytaTor
         private DevExpress.XtraTab.XtraTabControl tabControl;
         private DevExpress.XtraTab.XtraTabPage pageProfilingResults;
         private DevExpress.XtraTab.XtraTabPage pageWaitStats;
-        private s84U.o8hQ waitStatsView;
+        private Devart.SytaTor.SqlServer.Profiler.UI.WaitStatsProfilerView waitStatsView;
 
         private void InitializeComponent()
         {
             this.tabControl = new DevExpress.XtraTab.XtraTabControl();
             this.pageProfilingResults = new DevExpress.XtraTab.XtraTabPage();
             this.pageWaitStats = new DevExpress.XtraTab.XtraTabPage();
-            this.waitStatsView = new s84U.o8hQ();
+            this.waitStatsView = new Devart.SytaTor.SqlServer.Profiler.UI.WaitStatsProfilerView();
             ((System.ComponentModel.ISupportInitialize)(this.tabControl)).BeginInit();
             this.tabControl.SuspendLayout();
             this.pageProfilingResults.SuspendLayout();

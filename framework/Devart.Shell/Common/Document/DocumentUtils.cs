@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Text;
 
 namespace Devart.Shell.Common.Document
 {
@@ -37,6 +38,23 @@ namespace Devart.Shell.Common.Document
 					return moniker;
 				}
 			}
+		}
+
+		/// <summary>
+		/// Opens the text in a new SQL document ("SQLQuery1.sql", ...) made by the factory of
+		/// ".sql" documents, shown in a window. The connection is the caller's: the new document
+		/// is not connected (the user picks its connection).
+		/// </summary>
+		public static IDocument OpenNewSqlDocument(string text, object connection)
+		{
+			IDocument document = ServiceManager.Documents.CreateDocument(GenerateMoniker("SQLQuery", ".sql"), new DocumentData { View = "Code", Encoding = Encoding.UTF8 });
+			ServiceManager.Windows.CreateDocumentWindow(document);
+			ITextDocument textDocument = document as ITextDocument;
+			if (textDocument != null)
+			{
+				textDocument.Text = text ?? string.Empty;
+			}
+			return document;
 		}
 	}
 }

@@ -9,5 +9,10 @@ namespace Devart.SytaTor.DbObjectModels.SqlServer
 			: base(null, DbObjectType.Schema, location)
 		{
 		}
+
+		/// <summary>
+		/// The user or role that owns the schema.
+		/// </summary>
+		public IDbObjectReference Owner { get; set; }
 	}
 }

@@ -9,5 +9,10 @@ namespace Devart.SytaTor.DbObjectModels.SqlServer
 			: base(name, DbObjectType.Synonym, location)
 		{
 		}
+
+		/// <summary>
+		/// The object the synonym stands for (its parents: schema, database, server).
+		/// </summary>
+		public IDbObjectReference Target { get; set; }
 	}
 }

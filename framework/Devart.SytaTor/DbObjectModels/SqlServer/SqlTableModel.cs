@@ -59,5 +59,24 @@ namespace Devart.SytaTor.DbObjectModels.SqlServer
 		public bool MemoryOptimization { get; set; }
 
 		public bool Durability { get; set; }
+
+		/// <summary>
+		/// LOCK_ESCALATION (TABLE, AUTO, DISABLE).
+		/// </summary>
+		public string LockEscalation { get; set; }
+
+		public bool ChangeTracking { get; set; }
+
+		public bool TrackColumnsUpdated { get; set; }
+
+		/// <summary>
+		/// SYSTEM_VERSIONING = ON.
+		/// </summary>
+		public bool IsSystemVersioning { get; set; }
+
+		/// <summary>
+		/// The history table of a system-versioned table.
+		/// </summary>
+		public IDbObjectReference HistoryTable { get; set; }
 	}
 }

@@ -9,5 +9,38 @@ namespace Devart.SytaTor.DbObjectModels.SqlServer
 			: base(name, DbObjectType.View, location)
 		{
 		}
+
+		public System.DateTime CreateDate { get; set; }
+
+		public System.DateTime ModifyDate { get; set; }
+
+		/// <summary>
+		/// SET QUOTED_IDENTIFIER was on when the view was created.
+		/// </summary>
+		public bool AnsiQuotes { get; set; }
+
+		/// <summary>
+		/// SET ANSI_NULLS was on when the view was created.
+		/// </summary>
+		public bool AnsiNulls { get; set; }
+
+		public bool IsEncrypted { get; set; }
+
+		/// <summary>
+		/// WITH CHECK OPTION.
+		/// </summary>
+		public bool CheckOption { get; set; }
+
+		/// <summary>
+		/// WITH VIEW_METADATA.
+		/// </summary>
+		public bool ViewMetadata { get; set; }
+
+		public bool IsSchemaBound { get; set; }
+
+		/// <summary>
+		/// The user that owns the view when it is not the schema's owner.
+		/// </summary>
+		public IDbObjectReference Owner { get; set; }
 	}
 }

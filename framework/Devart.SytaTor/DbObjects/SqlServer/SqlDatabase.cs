@@ -24,6 +24,16 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 
 		public override string ObjectType => "Database";
 
+		/// <summary>
+		/// The database's edition (Azure SQL Database: Basic, Standard, ...); null elsewhere.
+		/// </summary>
+		public string Edition { get; set; }
+
+		/// <summary>
+		/// The principals and permissions of the database, where they were read with it.
+		/// </summary>
+		public Security.Sql.SqlSecurity Security { get; set; }
+
 		public bool Containment
 		{
 			get

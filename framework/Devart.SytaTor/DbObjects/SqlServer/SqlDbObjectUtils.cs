@@ -15,6 +15,15 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 		/// <summary>
 		/// True for the kinds of objects that belong to a schema (tables, views, procedures, ...).
 		/// </summary>
+		/// <summary>
+		/// The text of an enum member as its StringValue attribute gives it (the member's name
+		/// when it has none).
+		/// </summary>
+		public static string GetStringValue(Enum value)
+		{
+			return Devart.Shell.EnumExtensions.GetStringValue(value);
+		}
+
 		public static bool IsSchemaObject(string objectType)
 		{
 			return Array.IndexOf(SchemaObjectTypes, objectType) >= 0;
@@ -120,6 +129,33 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 					return "EventNotification";
 				default:
 					return "Unknown";
+			}
+		}
+	
+
+		/// <summary>
+		/// Takes the history tables of system-versioned tables out of the Table group: they are
+		/// scripted with their table.
+		/// </summary>
+		public static void UpdateVersionigTable(System.Collections.Generic.IDictionary<string, System.Collections.Generic.IList<IDbObject>> objectsByType)
+		{
+			System.Collections.Generic.IList<IDbObject> tables;
+			if (!objectsByType.TryGetValue("Table", out tables))
+			{
+				return;
+			}
+			foreach (IDbObject table in new System.Collections.Generic.List<IDbObject>(tables))
+			{
+				SqlSchemaObject schemaObject = table as SqlSchemaObject;
+				DbObjectModels.SqlServer.SqlTableModel model = schemaObject != null ? schemaObject.Model as DbObjectModels.SqlServer.SqlTableModel : null;
+				if (model != null && model.IsSystemVersioning && model.HistoryTable != null)
+				{
+					IDbObject history = System.Linq.Enumerable.FirstOrDefault(tables, t => t.Name == model.HistoryTable.Name && (model.HistoryTable.Parent == null || t.SchemaName == model.HistoryTable.Parent.Name));
+					if (history != null)
+					{
+						tables.Remove(history);
+					}
+				}
 			}
 		}
 	}

@@ -127,6 +127,36 @@ namespace Devart.SytaTor.Security.Sql
 		public virtual void EnableFastObjectPrivilegesAccess()
 		{
 			fastAccessPrincipals = new Dictionary<string, IDbPrincipal>(StringComparer.OrdinalIgnoreCase);
+			foreach (IDbPrincipal principal in filledPrincipals)
+			{
+				if (principal.Name != null && !fastAccessPrincipals.ContainsKey(principal.Name))
+				{
+					fastAccessPrincipals.Add(principal.Name, principal);
+				}
+			}
+		}
+
+		private readonly List<IDbPrincipal> filledPrincipals = new List<IDbPrincipal>();
+
+		/// <summary>
+		/// The users and roles given with Fill.
+		/// </summary>
+		public IList<IDbPrincipal> Principals => filledPrincipals;
+
+		/// <summary>
+		/// Takes the users and roles of objects grouped by kind (User, DatabaseRole,
+		/// ApplicationRole), e.g. the objects of a database read for source control.
+		/// </summary>
+		public void Fill(IDictionary<string, IList<IDbObject>> objectsByType)
+		{
+			foreach (string type in new[] { "User", "DatabaseRole", "ApplicationRole" })
+			{
+				IList<IDbObject> objects;
+				if (objectsByType.TryGetValue(type, out objects))
+				{
+					filledPrincipals.AddRange(objects.OfType<IDbPrincipal>());
+				}
+			}
 		}
 
 		protected void FillFastAccessCollection(IEnumerable<IDbPrincipal> principals)

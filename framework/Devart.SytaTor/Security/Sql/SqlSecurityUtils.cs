@@ -31,5 +31,68 @@ namespace Devart.SytaTor.Security.Sql
 				.Select(r => r.Name)
 				.ToList();
 		}
+	
+
+		/// <summary>
+		/// Adds a privilege per permission model (state G, W, D or R of the catalogue; the target
+		/// named with its schema).
+		/// </summary>
+		public static void FillPrivilegesByModel(PrivilegeCollection privileges, IEnumerable<DbObjectModels.SqlServer.SqlPermissionModel> permissions)
+		{
+			FillPrivilegesByModel(privileges, permissions, null, null);
+		}
+
+		/// <summary>
+		/// Adds a privilege per permission on an object of the schema in the database (null: any
+		/// schema, any database).
+		/// </summary>
+		public static void FillPrivilegesByModel(PrivilegeCollection privileges, IEnumerable<DbObjectModels.SqlServer.SqlPermissionModel> permissions, string database, string schema)
+		{
+			foreach (DbObjectModels.SqlServer.SqlPermissionModel permission in permissions)
+			{
+				if (!IsIn(permission.Target, database, schema))
+				{
+					continue;
+				}
+				IDbObjectReference target = permission.Target;
+				string objectName = target != null ? target.Name : null;
+				string objectOwner = target != null && target.Parent != null && target.Parent.ObjectType == DbObjectType.Schema ? target.Parent.Name : null;
+				privileges.Add(new SqlPrivilege(permission.Permission, objectName, objectOwner, ToState(permission.State)));
+			}
+		}
+
+		private static bool IsIn(IDbObjectReference target, string database, string schema)
+		{
+			for (IDbObjectReference owner = target != null ? target.Parent : null; owner != null; owner = owner.Parent)
+			{
+				if (schema != null && owner.ObjectType == DbObjectType.Schema && !string.Equals(owner.Name, schema, StringComparison.OrdinalIgnoreCase))
+				{
+					return false;
+				}
+				if (database != null && owner.ObjectType == DbObjectType.Database && !string.Equals(owner.Name, database, StringComparison.OrdinalIgnoreCase))
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		private static SqlPrivilegeState ToState(string state)
+		{
+			switch ((state ?? string.Empty).Trim().ToUpperInvariant())
+			{
+				case "G":
+				case "GRANT":
+					return SqlPrivilegeState.Granted;
+				case "W":
+				case "GRANT_WITH_GRANT_OPTION":
+					return SqlPrivilegeState.GrantedWithOption;
+				case "D":
+				case "DENY":
+					return SqlPrivilegeState.Denied;
+				default:
+					return SqlPrivilegeState.None;
+			}
+		}
 	}
 }

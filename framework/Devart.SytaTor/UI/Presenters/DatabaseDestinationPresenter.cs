@@ -10,7 +10,7 @@ namespace Devart.SytaTor.UI.Presenters
 	/// Offers the connections of the connection list (IDataConnectionService) with the chosen
 	/// one, and reads the online databases of a SQL Server connection.
 	/// </summary>
-	public class DatabaseDestinationPresenter : IDatabaseDestinationPresenter
+	public class DatabaseDestinationPresenter : IDatabaseDestinationPresenter, IDestination
 	{
 		private IDataConnectionSupport connectionSupport;
 
@@ -28,6 +28,14 @@ namespace Devart.SytaTor.UI.Presenters
 				connectionSupport = value;
 				ConnectionSupportChanged?.Invoke(this, System.EventArgs.Empty);
 			}
+		}
+
+		/// <summary>
+		/// True when a connection is chosen.
+		/// </summary>
+		public bool IsValid
+		{
+			get { return connectionSupport != null; }
 		}
 
 		public IList<IDataConnectionSupport> GetConnections()

@@ -11,6 +11,14 @@ namespace DevExpress.XtraEditors.Controls
 			ImageIndex = imageIndex;
 		}
 
+		/// <summary>
+		/// An item for the value, described by its text.
+		/// </summary>
+		public ImageComboBoxItem(object value, int imageIndex)
+			: this(value == null ? string.Empty : value.ToString(), value, imageIndex)
+		{
+		}
+
 		public string Description { get; set; }
 
 		public object Value { get; set; }

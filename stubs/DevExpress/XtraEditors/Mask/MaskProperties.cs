@@ -20,5 +20,10 @@ namespace DevExpress.XtraEditors.Mask
 				return true;
 			return Regex.IsMatch(text ?? string.Empty, "^(?:" + EditMask + ")$");
 		}
+
+		/// <summary>
+		/// Whether the shown value is formatted with the mask too (it is, in the stand-in).
+		/// </summary>
+		public bool UseMaskAsDisplayFormat { get; set; }
 	}
 }

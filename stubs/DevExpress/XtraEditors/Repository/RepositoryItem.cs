@@ -16,6 +16,18 @@ namespace DevExpress.XtraEditors.Repository
 
 		internal event EventHandler Changed;
 
+		/// <summary>
+		/// Raised when an editor of the item (e.g. a grid cell's) changed its value.
+		/// </summary>
+		public event EventHandler EditValueChanged;
+
+		internal void RaiseItemEditValueChanged(object editor)
+		{
+			EventHandler handler = EditValueChanged;
+			if (handler != null)
+				handler(editor, EventArgs.Empty);
+		}
+
 		public string Name { get; set; }
 
 		public bool ReadOnly

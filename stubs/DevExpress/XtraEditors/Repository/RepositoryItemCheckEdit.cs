@@ -123,6 +123,7 @@ namespace DevExpress.XtraEditors.Repository
 			handler = CheckedChanged;
 			if (handler != null)
 				handler(editor, EventArgs.Empty);
+			RaiseItemEditValueChanged(editor);
 		}
 	
 		public DevExpress.Utils.DefaultBoolean AllowHtmlDraw { get; set; }

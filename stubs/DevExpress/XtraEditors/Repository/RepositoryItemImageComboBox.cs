@@ -13,6 +13,16 @@ namespace DevExpress.XtraEditors.Repository
 		/// </summary>
 		public object SmallImages { get; set; }
 
+		/// <summary>
+		/// The large images of the items (an ImageList; the cells show the small ones).
+		/// </summary>
+		public object LargeImages { get; set; }
+
+		/// <summary>
+		/// Whether a value can be typed (the grid's cells pick items only).
+		/// </summary>
+		public DevExpress.XtraEditors.Controls.TextEditStyles TextEditStyle { get; set; }
+
 		public ImageComboBoxItemCollection Items
 		{
 			get { return items; }

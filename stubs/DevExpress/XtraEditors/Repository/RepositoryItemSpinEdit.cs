@@ -36,5 +36,10 @@ namespace DevExpress.XtraEditors.Repository
 		{
 			get { return mask; }
 		}
+
+		/// <summary>
+		/// Whether Enter checks the typed value at once.
+		/// </summary>
+		public bool ValidateOnEnterKey { get; set; }
 	}
 }

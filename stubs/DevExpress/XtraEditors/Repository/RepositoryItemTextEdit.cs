@@ -23,6 +23,7 @@ namespace DevExpress.XtraEditors.Repository
 			System.EventHandler handler = EditValueChanged;
 			if (handler != null)
 				handler(editor, System.EventArgs.Empty);
+			RaiseItemEditValueChanged(editor);
 		}
 
 		public string NullValuePrompt

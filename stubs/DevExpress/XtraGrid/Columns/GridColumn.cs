@@ -149,6 +149,56 @@ namespace DevExpress.XtraGrid.Columns
 
 		public ColumnFilterMode FilterMode { get; set; }
 
+		private ColumnFilterInfo filterInfo = ColumnFilterInfo.Empty;
+
+		/// <summary>
+		/// The column's filter condition; the view shows only the rows that pass it.
+		/// </summary>
+		public ColumnFilterInfo FilterInfo
+		{
+			get { return filterInfo; }
+			set
+			{
+				filterInfo = value ?? ColumnFilterInfo.Empty;
+				if (View != null)
+					View.ApplyColumnFilters();
+			}
+		}
+
+		/// <summary>
+		/// How the column's values are compared when the view sorts by it; Custom asks the view's
+		/// CustomColumnSort handlers.
+		/// </summary>
+		public ColumnSortMode SortMode { get; set; }
+
+		/// <summary>
+		/// The editor of the column's cells: ColumnEdit, or the grid's default text editor.
+		/// </summary>
+		public RepositoryItem RealColumnEdit
+		{
+			get { return ColumnEdit ?? (defaultEdit ?? (defaultEdit = new RepositoryItemTextEdit())); }
+		}
+
+		private RepositoryItem defaultEdit;
+
+		/// <summary>
+		/// Fits the width to the column's header and cells.
+		/// </summary>
+		public void BestFit()
+		{
+			if (View != null && View.GridControl != null)
+			{
+				foreach (System.Windows.Forms.DataGridViewColumn shown in View.GridControl.Columns)
+				{
+					if (shown.Tag == this)
+					{
+						View.GridControl.AutoResizeColumn(shown.Index);
+						width = shown.Width;
+					}
+				}
+			}
+		}
+
 		/// <summary>
 		/// The order the view sorts its rows in by this column.
 		/// </summary>

@@ -26,6 +26,19 @@ namespace DevExpress.XtraGrid.Columns
 			get { return ColumnByFieldName(fieldName); }
 		}
 
+		/// <summary>
+		/// The column with the given name, or null.
+		/// </summary>
+		public GridColumn ColumnByName(string name)
+		{
+			foreach (GridColumn column in this)
+			{
+				if (string.Equals(column.Name, name, StringComparison.Ordinal))
+					return column;
+			}
+			return null;
+		}
+
 		public GridColumn ColumnByFieldName(string fieldName)
 		{
 			foreach (GridColumn column in this)

@@ -75,5 +75,7 @@ namespace DevExpress.XtraGrid.Columns
 			if (handler != null)
 				handler(this, EventArgs.Empty);
 		}
+
+		public bool ShowInExpressionEditor { get; set; } = true;
 	}
 }

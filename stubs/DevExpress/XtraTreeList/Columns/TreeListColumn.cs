@@ -39,6 +39,16 @@ namespace DevExpress.XtraTreeList.Columns
 
 		public int Width { get; set; }
 
+		/// <summary>
+		/// How the column's values are formatted.
+		/// </summary>
+		public DevExpress.Utils.FormatInfo Format { get; } = new DevExpress.Utils.FormatInfo();
+
+		/// <summary>
+		/// The hint of the column's header.
+		/// </summary>
+		public string ToolTip { get; set; }
+
 		public int MinWidth { get; set; }
 
 		public TreeListOptionsColumn OptionsColumn

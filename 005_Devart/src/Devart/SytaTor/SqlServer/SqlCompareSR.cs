@@ -5,6 +5,16 @@ namespace Devart.SytaTor.SqlServer
 	/// </summary>
 	public static class SqlCompareSR
 	{
+		public static string DataComparisonOptionDesc_RoundFloatTypes { get { return "Float and real values are rounded before they are compared."; } }
+
+		public static string DataComparisonOptionDesc_IgnoreCase { get { return "Text values are compared without case."; } }
+
+		public static string DataComparisonOptionDesc_CompareViews { get { return "Views are compared as well as tables."; } }
+
+		public static string DataComparisonOptionDesc_IgnoreTime { get { return "Only the date part of date and time values is compared."; } }
+
+		public static string DataComparisonOption_IgnoreWhitespacesDescription { get { return "White space in text values is not compared."; } }
+
 		public static string EnterPath { get { return "<enter path>"; } }
 
 		public static string SchemaSynchronizationOption_CopyAssembliesFiles { get { return "Copy assembly files to"; } }

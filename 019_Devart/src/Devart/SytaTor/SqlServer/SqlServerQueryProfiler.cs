@@ -15,6 +15,8 @@ using Devart.SytaTor.QueryProfiler;
 using Devart.SytaTor.SqlServer.Profiler;
 using Devart.SytaTor.SqlServer.Profiler.Models;
 using Devart.SytaTor.SqlServer.Profiler.Statistics;
+using Devart.SytaTor.SqlServer.Profiler.Statistics.TreeView.Virtual;
+using s84U;
 using Devart.Shell;
 using Devart.Shell.Common.Utils;
 
@@ -119,7 +121,7 @@ namespace Devart.SytaTor.SqlServer
 				}
 			}
 
-			public LiveStatistics OnStatementCompleted(ShowPlanXML plan, DataTable properties)
+			public LiveQueryProfilerElement OnStatementCompleted(ShowPlanXML plan, DataTable properties)
 			{
 				lock (_lock)
 				{
@@ -132,14 +134,14 @@ namespace Devart.SytaTor.SqlServer
 				}
 			}
 
-			public LiveStatistics RewriteQuery(ShowPlanXML plan, QueryStatistics statistic, DataTable properties)
+			public LiveQueryProfilerElement RewriteQuery(ShowPlanXML plan, QueryStatistics statistic, DataTable properties)
 			{
 				lock (_lock)
 				{
 					return GetLiveStatistics(plan, statistic, properties);
 				}
 			}
-			private LiveStatistics GetLiveStatistics(ShowPlanXML plan, QueryStatistics statistic, DataTable properties)
+			private LiveQueryProfilerElement GetLiveStatistics(ShowPlanXML plan, QueryStatistics statistic, DataTable properties)
 			{
 				var newProfile = _plan;
 				List<IQueryProfilerElement> newPlanNodes = GetPlanNodes(plan, statistic);
@@ -180,7 +182,7 @@ namespace Devart.SytaTor.SqlServer
 				// The first argument is the profile before this update, or null on the first
 				// statement. Receivers can compare it with the new one to tell a first result from
 				// an update.
-				return new LiveStatistics(newProfile, _plan);
+				return new LiveQueryProfilerElement(newProfile, _plan);
 			}
 
 			// Look for already added plan node
@@ -452,34 +454,33 @@ namespace Devart.SytaTor.SqlServer
 		public SqlServerQueryProfiler()
 		{
 			// Register BaseStmtInfoType's viewmodels
-			ViewModel.Register<ShowPlanXML, ShowPlanXMLViewModel>();
-			ViewModel.Register<BaseStmtInfoType, BaseStmtInfoTypeViewModel>();
-			ViewModel.Register<StmtSimpleType, StmtSimpleTypeViewModel>();
-			ViewModel.Register<StmtCondType, StmtCondTypeViewModel>();
-			ViewModel.Register<StmtCondTypeThen, StmtCondTypeThenViewModel>();
-			ViewModel.Register<StmtCondTypeElse, StmtCondTypeElseViewModel>();
-			ViewModel.Register<StmtCursorType, StmtCursorTypeViewModel>();
-			ViewModel.Register<CursorPlanTypeOperation, CursorOperationViewModel>();
-			ViewModel.Register<StmtReceiveType, StmtReceiveTypeViewModel>();
-			ViewModel.Register<ReceivePlanTypeOperation, ReceiveTypeOperationViewModel>();
-			ViewModel.Register<StmtUseDbType, StmtUseDbTypeViewModel>();
-			ViewModel.Register<RelOpType, RelOperationViewModel>();
-			ViewModel.Register<FunctionType, FunctionViewModel>();
+			ViewModelFactory.Register<ShowPlanXML, ShowPlanXMLViewModel>();
+			ViewModelFactory.Register<BaseStmtInfoType, StatementViewModel>();
+			ViewModelFactory.Register<StmtSimpleType, SimpleStatementViewModel>();
+			ViewModelFactory.Register<StmtCondType, ConditionStatementViewModel>();
+			ViewModelFactory.Register<StmtCondTypeThen, ThenViewModel>();
+			ViewModelFactory.Register<StmtCondTypeElse, ElseViewModel>();
+			ViewModelFactory.Register<StmtCursorType, CursorStatementViewModel>();
+			ViewModelFactory.Register<CursorPlanTypeOperation, CursorOperationViewModel>();
+			ViewModelFactory.Register<StmtReceiveType, ReceiveStatementViewModel>();
+			ViewModelFactory.Register<ReceivePlanTypeOperation, ReceivePlanTypeOperationViewModel>();
+			ViewModelFactory.Register<StmtUseDbType, UseDatabaseStatementViewModel>();
+			ViewModelFactory.Register<RelOpType, RelOperationViewModel>();
+			ViewModelFactory.Register<FunctionType, FunctionViewModel>();
 
 			// Register the supported types
 			PlanDescriptionProvider.RegisterComponent<ShowPlanXMLViewModel>();
-			PlanDescriptionProvider.RegisterComponent<StmtSimpleTypeViewModel>();
-			PlanDescriptionProvider.RegisterComponent<StmtCondTypeViewModel>();
-			PlanDescriptionProvider.RegisterComponent<StmtCondTypeThenViewModel>();
-			PlanDescriptionProvider.RegisterComponent<StmtCondTypeElseViewModel>();
-            PlanDescriptionProvider.RegisterComponent<StmtCursorTypeViewModel>();
+			PlanDescriptionProvider.RegisterComponent<SimpleStatementViewModel>();
+			PlanDescriptionProvider.RegisterComponent<ConditionStatementViewModel>();
+			PlanDescriptionProvider.RegisterComponent<ThenViewModel>();
+			PlanDescriptionProvider.RegisterComponent<ElseViewModel>();
+            PlanDescriptionProvider.RegisterComponent<CursorStatementViewModel>();
 			PlanDescriptionProvider.RegisterComponent<CursorOperationViewModel>();
-			PlanDescriptionProvider.RegisterComponent<StmtReceiveTypeViewModel>();
-			PlanDescriptionProvider.RegisterComponent<ReceiveTypeOperationViewModel>();
-			PlanDescriptionProvider.RegisterComponent<StmtUseDbTypeViewModel>();
+			PlanDescriptionProvider.RegisterComponent<ReceiveStatementViewModel>();
+			PlanDescriptionProvider.RegisterComponent<ReceivePlanTypeOperationViewModel>();
+			PlanDescriptionProvider.RegisterComponent<UseDatabaseStatementViewModel>();
 			PlanDescriptionProvider.RegisterComponent<RelOperationViewModel>();
 			PlanDescriptionProvider.RegisterComponent<FunctionViewModel>();
-			PlanDescriptionProvider.RegisterComponent<OperationLinkModel>();
 		}
 
 		public override IQueryProfilerElement ReadPlan(TextReader reader)
@@ -553,7 +554,7 @@ namespace Devart.SytaTor.SqlServer
 
 			var additionalItems = new List<ProfilerElement>();
 
-			ViewModelBase propertyGridViewModel = ViewModel.Create(statement.GetType(), new object[] { statement });
+			AbstractCellTreeListData propertyGridViewModel = ViewModelFactory.Create(statement.GetType(), new object[] { statement });
 			var planVm = new ShowPlanXMLViewModel(plan, propertyGridViewModel);
 			additionalItems.Add(new ProfilerElement(ProfilerElementType.QueryPlanGraph, planVm));
 			additionalItems.Add(new ProfilerElement(ProfilerElementType.QueryPlanText, propertyGridViewModel));
@@ -732,7 +733,7 @@ namespace Devart.SytaTor.SqlServer
         /// </summary>
         private DataTable GetProfilerProperties(DateTime? resultTime = null, DataTable waitStatistics = null)
 		{
-			var profilerProperties = new ProfilerPropertiesTable("Properties");
+			var profilerProperties = new StatisticsDataTable("Properties");
 			profilerProperties.Columns.Add("Name");
 			profilerProperties.Columns.Add("Value");
 
@@ -822,7 +823,7 @@ namespace Devart.SytaTor.SqlServer
 				if (value != null)
 				{
 					string plan_handle = value.ToHexWithPrefix();
-					ServiceManager.Output.OutputString("Debug", string.Format(ProviderSR.ProfilerFreePlanCacheLog, plan_handle), false);
+					ServiceManager.Output?.OutputString("Debug", string.Format(ProviderSR.ProfilerFreePlanCacheLog, plan_handle), false);
 					command.CommandText = $"DBCC FREEPROCCACHE ({plan_handle})";
 					command.ExecuteNonQuery();
 				}
@@ -878,9 +879,11 @@ namespace Devart.SytaTor.SqlServer
 					command.CommandText = "DECLARE SQLSentryWaitsCursor CURSOR FAST_FORWARD\r\nFOR\r\nSELECT name FROM sys.dm_xe_sessions\r\nWHERE name LIKE 'SQLSentryWaitTracker_%'\r\n\r\nOPEN SQLSentryWaitsCursor\r\n\r\nDECLARE @name NVARCHAR(256)\r\nFETCH NEXT FROM SQLSentryWaitsCursor INTO @name\r\nWHILE @@FETCH_STATUS = 0\r\nBEGIN\r\nIF EXISTS(SELECT * FROM sys.server_event_sessions WHERE name=@name)\r\nBEGIN\r\nEXEC('DROP EVENT SESSION [' + @name + '] ON SERVER')\r\nEND\r\nFETCH NEXT FROM SQLSentryWaitsCursor INTO @name\r\nEND\r\n\r\nCLOSE SQLSentryWaitsCursor\r\nDEALLOCATE SQLSentryWaitsCursor";
 					command.ExecuteNonQuery();
 
-					// The session filters wait events on a fixed session ID in its WHERE clause,
-					// not on the SPID read in TryRunFetchStatement.
-					command.CommandText = "CREATE EVENT SESSION [SQLSentryWaitTracker-59-635936620779170531] ON SERVER\r\nADD EVENT  sqlos.wait_info\r\n(\r\n    ACTION(sqlserver.transaction_id)\r\n    WHERE (opcode = 1 AND duration > 0 and sqlserver.session_id = 59)\r\n),\r\nADD EVENT  sqlos.wait_info_external\r\n(\r\n    ACTION(sqlserver.transaction_id)\r\n    WHERE (opcode = 1 AND duration > 0 and sqlserver.session_id = 59)\r\n)\r\nADD TARGET package0.ring_buffer(SET max_memory=4096, max_events_limit=0)\r\nWITH (EVENT_RETENTION_MODE=ALLOW_SINGLE_EVENT_LOSS,\r\n      MAX_DISPATCH_LATENCY=1 SECONDS)\r\nALTER EVENT SESSION [SQLSentryWaitTracker-59-635936620779170531]\r\nON SERVER\r\nSTATE=START";
+					// The session filters wait events on this connection's session: the server puts
+					// its @@SPID into the session's WHERE clause (an event predicate takes no
+					// variables, so the text is run as dynamic SQL).
+					string createSession = "CREATE EVENT SESSION [SQLSentryWaitTracker-59-635936620779170531] ON SERVER\r\nADD EVENT  sqlos.wait_info\r\n(\r\n    ACTION(sqlserver.transaction_id)\r\n    WHERE (opcode = 1 AND duration > 0 and sqlserver.session_id = 59)\r\n),\r\nADD EVENT  sqlos.wait_info_external\r\n(\r\n    ACTION(sqlserver.transaction_id)\r\n    WHERE (opcode = 1 AND duration > 0 and sqlserver.session_id = 59)\r\n)\r\nADD TARGET package0.ring_buffer(SET max_memory=4096, max_events_limit=0)\r\nWITH (EVENT_RETENTION_MODE=ALLOW_SINGLE_EVENT_LOSS,\r\n      MAX_DISPATCH_LATENCY=1 SECONDS)\r\nALTER EVENT SESSION [SQLSentryWaitTracker-59-635936620779170531]\r\nON SERVER\r\nSTATE=START";
+					command.CommandText = "DECLARE @createSession nvarchar(max) = REPLACE(N'" + createSession.Replace("'", "''") + "', N'sqlserver.session_id = 59', N'sqlserver.session_id = ' + CAST(@@SPID AS nvarchar(10)))\r\nEXEC (@createSession)";
 					command.ExecuteNonQuery();
 					_waitEventsReady = true;
 				}
@@ -1150,7 +1153,7 @@ namespace Devart.SytaTor.SqlServer
 				if (_liveProfiler.IsFirstPlan)
 				{
 					var profileHistory = new ProfilerHistoryElement(queryText, DateTime.Now, 0, GetProfilerProperties(DateTime.Now, plans.Item2), GetPlanNodes(plans.Item1));
-					OnMonitorCompleted(new LiveStatistics(null, profileHistory));
+					OnMonitorCompleted(new LiveQueryProfilerElement(null, profileHistory));
 				}
 			}
 			finally
@@ -1215,7 +1218,7 @@ namespace Devart.SytaTor.SqlServer
 
 		private void OnMonitorPlanResults(object sender, ShowPlanXML e)
 		{
-            LiveStatistics ls = _liveProfiler.OnStatementCompleted(e, GetProfilerProperties());
+            LiveQueryProfilerElement ls = _liveProfiler.OnStatementCompleted(e, GetProfilerProperties());
 			if (ls != null)
 			{
 				MonitorStarted?.Invoke(this, new EventArgs<ILiveQueryProfilerElement>(ls));

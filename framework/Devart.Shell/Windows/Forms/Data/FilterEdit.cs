@@ -28,6 +28,17 @@ namespace Devart.Windows.Forms.Data
 
 		public bool ShowCount { get; set; }
 
+		/// <summary>
+		/// The hint shown over the search box.
+		/// </summary>
+		public string ToolTip
+		{
+			get { return toolTip.GetToolTip(textBox); }
+			set { toolTip.SetToolTip(textBox, value); }
+		}
+
+		private readonly ToolTip toolTip = new ToolTip();
+
 		public override string Text
 		{
 			get { return textBox.Text; }

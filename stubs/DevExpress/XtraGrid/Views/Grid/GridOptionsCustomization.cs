@@ -13,6 +13,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public bool AllowColumnMoving { get; set; } = true;
 
+		public bool AllowColumnResizing { get; set; } = true;
+
 		public bool AllowQuickHideColumns { get; set; } = true;
 	}
 }

@@ -7,5 +7,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool AutoFocusNewRow { get; set; }
 
 		public bool UseTabKey { get; set; } = true;
+
+		public bool EnterMoveNextColumn { get; set; }
 	}
 }

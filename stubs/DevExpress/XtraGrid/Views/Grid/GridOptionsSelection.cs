@@ -18,6 +18,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public bool EnableAppearanceFocusedCell { get; set; }
 
+		public bool EnableAppearanceFocusedRow { get; set; } = true;
+
+		public bool InvertSelection { get; set; }
+
 		public bool EnableAppearanceHideSelection { get; set; }
 
 		public bool UseIndicatorForSelection { get; set; }

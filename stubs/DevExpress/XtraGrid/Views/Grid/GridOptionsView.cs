@@ -17,6 +17,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool ShowGroupPanel { get; set; }
 
 		/// <summary>
+		/// Where the row for a new record shows (None: the grid has none).
+		/// </summary>
+		public NewItemRowPosition NewItemRowPosition { get; set; }
+
+		public bool ShowDetailButtons { get; set; } = true;
+
+		/// <summary>
 		/// Even rows take a slightly different back colour.
 		/// </summary>
 		public bool EnableAppearanceEvenRow
@@ -73,5 +80,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 		}
 	
 		public DevExpress.XtraEditors.WaitAnimationOptions WaitAnimationOptions { get; set; }
+
+		public DevExpress.Utils.DefaultBoolean ShowVerticalLines { get; set; } = DevExpress.Utils.DefaultBoolean.Default;
+
+		public DevExpress.Utils.DefaultBoolean ShowHorizontalLines { get; set; } = DevExpress.Utils.DefaultBoolean.Default;
+
+		public DevExpress.XtraGrid.Views.Base.ShowFilterPanelMode ShowFilterPanelMode { get; set; }
+
+		/// <summary>
+		/// How many rows BestFitColumns measures; 0 or less measures all.
+		/// </summary>
+		public int BestFitMaxRowCount { get; set; }
 }
 }

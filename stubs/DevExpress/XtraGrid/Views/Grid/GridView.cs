@@ -193,6 +193,35 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		public DrawFocusRectStyle FocusRectStyle { get; set; }
 
+		/// <summary>
+		/// The images the view's columns and cells may show (an image list).
+		/// </summary>
+		public object Images { get; set; }
+
+		/// <summary>
+		/// How many rows BestFitColumns measures (-1: all; the grid measures every row).
+		/// </summary>
+		public int BestFitMaxRowCount { get; set; }
+
+		/// <summary>
+		/// Which hints the view shows.
+		/// </summary>
+		public GridOptionsHint OptionsHint { get; } = new GridOptionsHint();
+
+		/// <summary>
+		/// What a printout of the view holds.
+		/// </summary>
+		public GridOptionsPrint OptionsPrint { get; } = new GridOptionsPrint();
+
+		/// <summary>
+		/// Shows the data source's rows again (after they changed).
+		/// </summary>
+		public void RefreshData()
+		{
+			if (GridControl != null)
+				GridControl.RefreshDataSource();
+		}
+
 		public void BeginUpdate()
 		{
 			if (GridControl != null)
@@ -215,7 +244,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			DataGridView.HitTestInfo hit = GridControl.HitTest(point.X, point.Y);
 			int rowHandle = IsValidRowHandle(hit.RowIndex) ? hit.RowIndex : GridControl.InvalidRowHandle;
 			GridColumn column = hit.ColumnIndex >= 0 ? GridControl.Columns[hit.ColumnIndex].Tag as GridColumn : null;
-			return new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo(rowHandle, column);
+			return new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo(rowHandle, column) { HitPoint = point };
 		}
 
 		/// <summary>
@@ -665,8 +694,22 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 		}
 
+		/// <summary>
+		/// Shows again only the rows that pass the columns' filters and the find text.
+		/// </summary>
+		internal void ApplyColumnFilters()
+		{
+			ApplyFindFilter();
+		}
+
 		private bool MatchesFindFilter(int rowHandle, string[] fieldNames)
 		{
+			foreach (GridColumn filtered in activeFilterEnabled ? (IEnumerable<GridColumn>)Columns : new GridColumn[0])
+			{
+				DevExpress.Data.Filtering.CriteriaOperator criteria = filtered.FilterInfo.FilterCriteria;
+				if (criteria != null && !criteria.Fit(name => GetRowCellValue(rowHandle, name)))
+					return false;
+			}
 			if (findFilterText.Length == 0)
 				return true;
 			foreach (GridColumn column in Columns)
@@ -711,9 +754,267 @@ namespace DevExpress.XtraGrid.Views.Grid
 			FindFilterText = string.Empty;
 		}
 
+		/// <summary>
+		/// The text of the focused cell; empty when no cell is focused.
+		/// </summary>
+		public string GetFocusedDisplayText()
+		{
+			if (!IsValidRowHandle(FocusedRowHandle) || FocusedColumn == null)
+				return string.Empty;
+			object value = GetRowCellValue(FocusedRowHandle, FocusedColumn);
+			return value == null || value == System.DBNull.Value ? string.Empty : System.Convert.ToString(value);
+		}
+
 		public DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo GetViewInfo()
 		{
 			return new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo(this);
+		}
+
+		private readonly DevExpress.XtraGrid.GridGroupSummaryItemCollection groupSummary = new DevExpress.XtraGrid.GridGroupSummaryItemCollection();
+		private bool activeFilterEnabled = true;
+		private int selectionCount;
+		private bool groupsExpanded = true;
+
+		public event RowEventHandler GroupRowExpanded;
+
+		public event RowEventHandler GroupRowCollapsed;
+
+		public event CustomColumnSortEventHandler CustomColumnSort;
+
+		public event RowCellStyleEventHandler RowCellStyle;
+
+		public event RowCellCustomDrawEventHandler CustomDrawCell;
+
+		public event MouseEventHandler MouseDown;
+
+		public event MouseEventHandler MouseMove;
+
+		public event MouseEventHandler MouseUp;
+
+		/// <summary>
+		/// The summaries of the group rows (the stand-in shows the rows ungrouped).
+		/// </summary>
+		public DevExpress.XtraGrid.GridGroupSummaryItemCollection GroupSummary
+		{
+			get { return groupSummary; }
+		}
+
+		/// <summary>
+		/// Whether the columns' filters apply; off shows every row the find text lets through.
+		/// </summary>
+		public bool ActiveFilterEnabled
+		{
+			get { return activeFilterEnabled; }
+			set
+			{
+				activeFilterEnabled = value;
+				ApplyColumnFilters();
+			}
+		}
+
+		/// <summary>
+		/// The columns' filters as text ("[Field] = Value" joined with " And "); setting it replaces
+		/// them: each "[Field] = Value" part becomes the filter of the column of that field.
+		/// </summary>
+		public string ActiveFilterString
+		{
+			get
+			{
+				List<string> parts = new List<string>();
+				foreach (GridColumn column in Columns)
+				{
+					if (column.FilterInfo.FilterCriteria != null)
+						parts.Add(column.FilterInfo.FilterCriteria.ToString());
+				}
+				return string.Join(" And ", parts.ToArray());
+			}
+			set
+			{
+				foreach (GridColumn column in Columns)
+					column.FilterInfo = DevExpress.XtraGrid.Columns.ColumnFilterInfo.Empty;
+				if (string.IsNullOrEmpty(value))
+					return;
+				foreach (string part in value.Split(new[] { " And " }, System.StringSplitOptions.RemoveEmptyEntries))
+				{
+					DevExpress.Data.Filtering.BinaryOperator criteria = DevExpress.Data.Filtering.BinaryOperator.Parse(part);
+					GridColumn column = criteria == null ? null : Columns.ColumnByFieldName(criteria.PropertyName);
+					if (column != null)
+						column.FilterInfo = new DevExpress.XtraGrid.Columns.ColumnFilterInfo(criteria);
+				}
+			}
+		}
+
+		public void BeginSort()
+		{
+			BeginUpdate();
+		}
+
+		public void EndSort()
+		{
+			EndUpdate();
+		}
+
+		public void ClearSorting()
+		{
+			SortInfo.Clear();
+			foreach (GridColumn column in Columns)
+				column.SortOrder = DevExpress.Data.ColumnSortOrder.None;
+		}
+
+		public void ClearGrouping()
+		{
+			foreach (GridColumn column in Columns)
+				column.GroupIndex = -1;
+		}
+
+		/// <summary>
+		/// The stand-in shows the rows ungrouped, so every group is expanded; the events tell the
+		/// handlers as DevExpress does.
+		/// </summary>
+		public void ExpandAllGroups()
+		{
+			groupsExpanded = true;
+			RowEventHandler handler = GroupRowExpanded;
+			if (handler != null)
+				handler(this, new RowEventArgs(GridControl.InvalidRowHandle));
+		}
+
+		public void CollapseAllGroups()
+		{
+			groupsExpanded = false;
+			RowEventHandler handler = GroupRowCollapsed;
+			if (handler != null)
+				handler(this, new RowEventArgs(GridControl.InvalidRowHandle));
+		}
+
+		/// <summary>
+		/// Group rows have negative handles; the stand-in has none.
+		/// </summary>
+		public bool IsGroupRow(int rowHandle)
+		{
+			return rowHandle < 0 && rowHandle != GridControl.InvalidRowHandle;
+		}
+
+		/// <summary>
+		/// Whether the row is scrolled into view.
+		/// </summary>
+		public RowVisibleState IsRowVisible(int rowHandle)
+		{
+			if (!IsValidRowHandle(rowHandle) || !GridControl.Rows[rowHandle].Visible)
+				return RowVisibleState.Hidden;
+			return GridControl.Rows[rowHandle].Displayed ? RowVisibleState.Visible : RowVisibleState.Hidden;
+		}
+
+		public void BeginSelection()
+		{
+			selectionCount++;
+		}
+
+		public void EndSelection()
+		{
+			if (selectionCount > 0)
+				selectionCount--;
+		}
+
+		/// <summary>
+		/// Selects the rows from one handle to the other (either way round).
+		/// </summary>
+		public void SelectRange(int startRowHandle, int endRowHandle)
+		{
+			int from = System.Math.Min(startRowHandle, endRowHandle);
+			int to = System.Math.Max(startRowHandle, endRowHandle);
+			for (int handle = from; handle <= to; handle++)
+				SelectRow(handle);
+		}
+
+		public bool IsRowSelected(int rowHandle)
+		{
+			return IsValidRowHandle(rowHandle) && GridControl.Rows[rowHandle].Selected;
+		}
+
+		/// <summary>
+		/// Copies the selected rows' cells, tab separated, one line per row.
+		/// </summary>
+		public void CopyToClipboard()
+		{
+			System.Text.StringBuilder text = new System.Text.StringBuilder();
+			IList<GridColumn> columns = VisibleColumns;
+			foreach (int handle in GetSelectedRows())
+			{
+				List<string> cells = new List<string>();
+				foreach (GridColumn column in columns)
+				{
+					object value = GetRowCellValue(handle, column);
+					cells.Add(value == null || value == System.DBNull.Value ? string.Empty : System.Convert.ToString(value));
+				}
+				text.AppendLine(string.Join("\t", cells.ToArray()));
+			}
+			if (text.Length > 0)
+				Clipboard.SetText(text.ToString());
+		}
+
+		/// <summary>
+		/// Compares two values of a column whose SortMode is Custom through the CustomColumnSort
+		/// handlers; null when none handled them.
+		/// </summary>
+		internal int? RaiseCustomColumnSort(GridColumn column, object value1, object value2)
+		{
+			CustomColumnSortEventHandler handler = CustomColumnSort;
+			if (handler == null)
+				return null;
+			CustomColumnSortEventArgs e = new CustomColumnSortEventArgs(column, value1, value2);
+			handler(this, e);
+			return e.Handled ? (int?)e.Result : null;
+		}
+
+		/// <summary>
+		/// Lets the RowCellStyle handlers change the back and fore colours of a cell.
+		/// </summary>
+		internal void OnGridCellStyle(DataGridViewCellFormattingEventArgs e, GridColumn column)
+		{
+			RowCellStyleEventHandler handler = RowCellStyle;
+			if (handler == null)
+				return;
+			AppearanceObject appearance = new AppearanceObject();
+			handler(this, new RowCellStyleEventArgs(e.RowIndex, column, e.Value, appearance));
+			if (!appearance.BackColor.IsEmpty)
+				e.CellStyle.BackColor = appearance.BackColor;
+			if (!appearance.ForeColor.IsEmpty)
+				e.CellStyle.ForeColor = appearance.ForeColor;
+		}
+
+		/// <summary>
+		/// Lets the CustomDrawCell handlers mark a cell (an error icon with its text shown as the
+		/// cell's tooltip).
+		/// </summary>
+		internal void OnGridCustomDrawCell(int rowHandle, GridColumn column, DataGridViewCell cell)
+		{
+			RowCellCustomDrawEventHandler handler = CustomDrawCell;
+			if (handler == null)
+				return;
+			DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo info = new DevExpress.XtraGrid.Views.Grid.ViewInfo.GridCellInfo(column, rowHandle);
+			RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(rowHandle, column, cell.Value, info);
+			handler(this, args);
+			if (!args.Appearance.BackColor.IsEmpty)
+				cell.Style.BackColor = args.Appearance.BackColor;
+			if (!args.Appearance.ForeColor.IsEmpty)
+				cell.Style.ForeColor = args.Appearance.ForeColor;
+			cell.ErrorText = info.ViewInfo.ShowErrorIcon ? info.ViewInfo.ErrorIconText ?? string.Empty : string.Empty;
+		}
+
+		internal void OnGridMouseDown(MouseEventArgs e)
+		{
+			MouseDown?.Invoke(this, e);
+		}
+
+		internal void OnGridMouseMove(MouseEventArgs e)
+		{
+			MouseMove?.Invoke(this, e);
+		}
+
+		internal void OnGridMouseUp(MouseEventArgs e)
+		{
+			MouseUp?.Invoke(this, e);
 		}
 }
 }

@@ -14,7 +14,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 			HitInfo = hitInfo;
 			Point = point;
 			Allow = true;
+			MenuType = hitInfo != null && hitInfo.InRow ? GridMenuType.Row : GridMenuType.User;
 		}
+
+		/// <summary>
+		/// The part of the view under the point.
+		/// </summary>
+		public GridMenuType MenuType { get; set; }
+
+		/// <summary>
+		/// The view's own menu for the part (a column's menu); null for rows.
+		/// </summary>
+		public DevExpress.Utils.Menu.DXPopupMenu Menu { get; set; }
 
 		public GridHitInfo HitInfo { get; private set; }
 

@@ -74,9 +74,9 @@ namespace Devart.SytaTor.CodeAnalysis.SqlServer {
 						return true;
 					}
 
-					// A single expression nested inside rule 198 passes the check on to the next
+					// A single expression in parentheses passes the check on to the next
 					// expression ancestor.
-					if (unary.Parent.RuleIndex == 198) {
+					if (unary.Parent.RuleIndex == SqlServerParser.RULE_enclosedExpression) {
 						return this.IsComparedValue( this.FindExpressionAncestor( unary.Parent ) );
 					}
 
@@ -118,10 +118,10 @@ namespace Devart.SytaTor.CodeAnalysis.SqlServer {
 		RuleContext FindExpressionAncestor ( RuleContext c ) {
 			for (; c != null; c = c.Parent) {
 				switch (c.RuleIndex) {
-					case 170:
-					case 175:
-					case 177:
-					case 178:
+					case SqlServerParser.RULE_expressionBase:
+					case SqlServerParser.RULE_comparisonOperand:
+					case SqlServerParser.RULE_comparisonExpression:
+					case SqlServerParser.RULE_expression:
 						return c;
 				}
 			}

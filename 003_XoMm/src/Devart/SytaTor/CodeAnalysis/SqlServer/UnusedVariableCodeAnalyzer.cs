@@ -45,20 +45,15 @@ namespace Devart.SytaTor.CodeAnalysis.SqlServer {
 				// second only clears output parameters, so a plain variable seen there stays
 				// reported.
 				switch (node.Parent.RuleContext.RuleIndex){
-				case 267:
-				case 281:
-				case 370:
-				case 619:
-				case 966:
-				case 971:
-				case 986:
-				case 1353:
-				case 1354:
-				case 1385:
+				case SqlServerParser.RULE_variableDeclaration:
+				case SqlServerParser.RULE_variableDeclarationBase:
+				case SqlServerParser.RULE_procedureParameter:
+				case SqlServerParser.RULE_executeRoutineArgument:
+				case SqlServerParser.RULE_mergeStatementInto:
 					break;
-				case 276:
-				case 384:
-				case 1412:
+				case SqlServerParser.RULE_selectListAssignment:
+				case SqlServerParser.RULE_variableAssignment:
+				case SqlServerParser.RULE_cursorStatement:
 					outputParameters.Remove( node.Symbol.Text );
 					break;
 				default:

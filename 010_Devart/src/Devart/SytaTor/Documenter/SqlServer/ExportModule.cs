@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Devart.SytaTor.Documenter.Serialization;
 using Devart.SytaTor.Documenter.SqlServer.Serialization;
 using Devart.SytaTor.Repository;
+using Devart.SytaTor.SqlServer.Builders;
 using Devart.Shell;
 using Devart.Shell.Integration.Interfaces;
 
@@ -23,9 +24,8 @@ namespace Devart.SytaTor.Documenter.SqlServer
 
 	/// <summary>
 	/// The SQL Server documenter's services, in the SQL Server provider's container: the catalog
-	/// reader provider, the model rules, the dependencies builder, a model builder per object
-	/// kind (under the kind's name), the document's view-model factory and the project
-	/// connection serializer.
+	/// reader provider, the model rules, the dependencies builder, the project connection
+	/// serializer and a model builder per documented object kind (under the kind's name).
 	/// </summary>
 	[IocRegistration]
 	internal class IocModuleRegistration : IIocModuleRegistration
@@ -33,12 +33,26 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		public void Register(IIocContainerBuilder builder)
 		{
 			IIocContainerBuilder sql = builder.CreateContainer(Constants.SqlProviderId);
-			// The catalog reader provider, the view-model factory and the model builders per kind
-			// are out of the build for now (see 010_Devart.csproj): their readers, view-model
-			// framework and model types are still missing.
+			// The document's view-model factory is out of the build for now (see
+			// 010_Devart.csproj): its view-model framework is still missing.
+			sql.Register<SqlServerReaderProvider, IServerReaderProvider>();
 			sql.Register<SqlServerDocModelUtils, DocModelUtils>();
 			sql.Register<SqlServerDependenciesBuilder, DependeciesBuilder>();
 			sql.Register<SqlServerDocConnectionSerializer, DocConnectionSerializer>();
+			sql.Register<SqlServerModelBuilder, IModelBuilder>(DbObjectType.Server.ToString());
+			sql.Register<SqlDatabaseModelBuilder, IModelBuilder>(DbObjectType.Database.ToString());
+			sql.Register<SqlSchemaModelBuilder, IModelBuilder>(DbObjectType.Schema.ToString());
+			sql.Register<SqlTableModelBuilder, IModelBuilder>(DbObjectType.Table.ToString());
+			sql.Register<SqlViewModelBuilder, IModelBuilder>(DbObjectType.View.ToString());
+			sql.Register<SqlProcedureModelBuilder, IModelBuilder>(DbObjectType.Procedure.ToString());
+			sql.Register<SqlScalarFunctionModelBuilder, IModelBuilder>(DbObjectType.ScalarFunction.ToString());
+			sql.Register<SqlTableValuedFunctionModelBuilder, IModelBuilder>(DbObjectType.TableValuedFunction.ToString());
+			sql.Register<SqlSynonymModelBuilder, IModelBuilder>(DbObjectType.Synonym.ToString());
+			sql.Register<SqlSequenceModelBuilder, IModelBuilder>(DbObjectType.Sequence.ToString());
+			sql.Register<SqlRuleModelBuilder, IModelBuilder>(DbObjectType.Rule.ToString());
+			sql.Register<SqlDataTypeModelBuilder, IModelBuilder>(DbObjectType.DataType.ToString());
+			sql.Register<SqlUserTableTypeModelBuilder, IModelBuilder>(DbObjectType.UserTableType.ToString());
+			sql.Register<SqlQueueModelBuilder, IModelBuilder>(DbObjectType.Queue.ToString());
 		}
 	}
 }

@@ -17,7 +17,9 @@ namespace Devart.SytaTor.Documenter.SqlServer
 	{
 		private const int Sql2005 = 9000000;
 		private const int Sql2008 = 10000000;
+		private const int Sql2008R2 = 10500000;
 		private const int Sql2012 = 11000000;
+		private const int Sql2014 = 12000000;
 
 		private readonly List<string> dependsOn = new List<string>();
 
@@ -52,6 +54,15 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		{
 			if (!dependsOn.Contains(readerName))
 				dependsOn.Add(readerName);
+		}
+
+		/// <summary>
+		/// Makes the reader run after the reader of the given name (the older reader
+		/// provider's name for AddDependency).
+		/// </summary>
+		public void SetParent(string readerName)
+		{
+			AddDependency(readerName);
 		}
 
 		public abstract string GetQuery(string contextDB);
@@ -112,6 +123,46 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		}
 
 		/// <summary>
+		/// The "is_2008" value of the query templates.
+		/// </summary>
+		protected KeyValuePair<string, object> Sql2008Parameter()
+		{
+			return new KeyValuePair<string, object>("is_2008", IsSql2008());
+		}
+
+		/// <summary>
+		/// The "is_2008R2" value of the query templates (10.50 and later).
+		/// </summary>
+		protected KeyValuePair<string, object> Sql2008R2Parameter()
+		{
+			return new KeyValuePair<string, object>("is_2008R2", ServerVersion >= Sql2008R2);
+		}
+
+		/// <summary>
+		/// The "is_2012" value of the query templates.
+		/// </summary>
+		protected KeyValuePair<string, object> Sql2012Parameter()
+		{
+			return new KeyValuePair<string, object>("is_2012", IsSql2012());
+		}
+
+		/// <summary>
+		/// The "is_2014" value of the query templates.
+		/// </summary>
+		protected KeyValuePair<string, object> Sql2014Parameter()
+		{
+			return new KeyValuePair<string, object>("is_2014", ServerVersion >= Sql2014);
+		}
+
+		/// <summary>
+		/// The "is_backup" value of the query templates: a live server is read, not a backup.
+		/// </summary>
+		protected KeyValuePair<string, object> BackupParameter()
+		{
+			return new KeyValuePair<string, object>("is_backup", false);
+		}
+
+		/// <summary>
 		/// Keeps the #if(...)# branches of the query that the parameters select.
 		/// </summary>
 		protected string ApplyTemplate(string query, params KeyValuePair<string, object>[] parameters)
@@ -138,6 +189,14 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			if (string.IsNullOrEmpty(name))
 				return null;
 			return new DbObjectReference { Name = name, ObjectType = objectType, Parent = DatabaseReference() };
+		}
+
+		/// <summary>
+		/// A reference by name alone (an object of the member's owner, or one named without schema).
+		/// </summary>
+		protected IDbObjectReference CreateLocalReference(string name, DbObjectType objectType, DbObjectReferenceType referenceType)
+		{
+			return new DbObjectReference { Name = name, ObjectType = objectType, ReferenceType = referenceType };
 		}
 
 		/// <summary>

@@ -8,6 +8,7 @@ using Devart.SytaTor.Data;
 using Devart.SytaTor.DbObjectModels.SqlServer;
 using Devart.SytaTor.Repository;
 using Devart.SytaTor.Repository.Describe;
+using Devart.SytaTor.Documenter.SqlServer.Readers;
 using Devart.SytaTor.Utils;
 
 namespace Devart.SytaTor.Documenter.SqlServer
@@ -127,13 +128,12 @@ namespace Devart.SytaTor.Documenter.SqlServer
 					// The connection is unlocked in every case. Only a connection that was
 					// switched to the target database is also closed and removed, so the host
 					// never keeps a connection bound to a different database.
-					connectionHost.UnlockConnection(dbConnectionExtension, false, false);
+					connectionHost.UnlockConnection(dbConnectionExtension);
 					if (flag)
 					{
-						// The switched connection is closed after unlocking, then removed from the
-						// host so it is not reused for the original database.
+						// The switched connection is closed after unlocking; the host opens and
+						// switches a connection again when it next lends it.
 						dbConnectionExtension.Close();
-						connectionHost.RemoveConnection(dbConnectionExtension);
 					}
 					// Clearing the locals adds nothing after this point, because the method is
 					// ending.
@@ -155,11 +155,11 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <param name="context">Context for reader.</param>
 		public void FillReaders(IServerReaderContext context)
 		{
-			// Below the lowest version threshold, only a ServerInfoReader constructed with false
+			// Below the lowest version threshold, only a ServerReader constructed with false
 			// is added, whatever the parent level. All other readers are skipped.
 			if (IsBeforeSqlServer2005(context))
 			{
-				ServerInfoReader serverInfoReader = new ServerInfoReader(false);
+				ServerReader serverInfoReader = new ServerReader(false);
 				context.AddReader(serverInfoReader);
 			}
 			else if (context.Parent.Type == DbObjectType.Server)
@@ -184,14 +184,14 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			bool flag = !IsSqlAzure(context);
 			if (flag)
 			{
-				context.AddReader(new DatabasesReader());
+				context.AddReader(new DatabaseReader());
 				if (IsSqlServer2005OrHigher(context))
 				{
 					ServerRolesReader serverRolesReader = new ServerRolesReader();
 					context.AddReader(serverRolesReader);
-					RoleMembersReader reader = new RoleMembersReader(true);
+					DatabaseRoleMembersReader reader = new DatabaseRoleMembersReader();
 					// Server role members hang off the server roles reader. The true argument is
-					// passed here, while the database-level RoleMembersReader in
+					// passed here, while the database-level DatabaseRoleMembersReader in
 					// FillPrincipalReaders gets false.
 					reader.SetParent(serverRolesReader.Name);
 					context.AddReader(reader);
@@ -199,7 +199,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			}
 			// The sysadmin check runs here, so the server role models must already be in the
 			// context when this method runs. Otherwise false is returned for this call.
-			ServerInfoReader serverInfoReader = new ServerInfoReader(IsSysAdmin(context));
+			ServerReader serverInfoReader = new ServerReader(IsSysAdmin(context));
 			context.AddReader(serverInfoReader);
 			DatabaseReader databaseReader = new DatabaseReader();
 			// This reader is parented to the server info reader, unlike the database-level path,
@@ -213,7 +213,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			// older-server branch. Only the Azure flag can skip the details reader.
 			if (flag && !IsBeforeSqlServer2005(context))
 			{
-				DatabaseDetailsReader databaseDetailsReader = new DatabaseDetailsReader();
+				DatabaseSizeReader databaseDetailsReader = new DatabaseSizeReader();
 				// The details reader is parented to the database reader added just above.
 				databaseDetailsReader.SetParent(databaseReader.Name);
 				context.AddReader(databaseDetailsReader);
@@ -237,7 +237,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			}
 			// The schema reader must be created before the fill calls that parent readers to
 			// schemaReader.Name.
-			SchemaReader schemaReader = new SchemaReader();
+			SchemasReader schemaReader = new SchemasReader(false);
 			schemaReader.SetParent(databaseReader.Name);
 			context.AddReader(schemaReader);
 			FillDatabaseOptionReaders(context, databaseReader);
@@ -305,7 +305,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			databaseOptionsReader.SetParent(databaseReader.Name);
 			context.AddReader(databaseOptionsReader);
 			// Option details are parented to the options reader.
-			DatabaseOptionDetailsReader reader = new DatabaseOptionDetailsReader();
+			DatabaseSettingsReader reader = new DatabaseSettingsReader();
 			reader.SetParent(databaseOptionsReader.Name);
 			context.AddReader(reader);
 		}
@@ -324,10 +324,10 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			}
 			// isServerLevel is passed on to both readers, so server and database documentation can
 			// reuse them.
-			FilegroupsReader filegroupsReader = new FilegroupsReader(isServerLevel);
+			FileGroupsReader filegroupsReader = new FileGroupsReader();
 			filegroupsReader.SetParent(databaseReader.Name);
 			context.AddReader(filegroupsReader);
-			DatabaseFilesReader reader = new DatabaseFilesReader(isServerLevel);
+			DataFilesReader reader = new DataFilesReader();
 			reader.SetParent(filegroupsReader.Name);
 			context.AddReader(reader);
 		}
@@ -335,7 +335,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <summary>Fills context with a set of readers for a data type objects.</summary>
 		/// <param name="context">Context of reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		protected void FillTypeReaders(IServerReaderContext context, SchemaReader schemaReader)
+		protected void FillTypeReaders(IServerReaderContext context, SchemasReader schemaReader)
 		{
 			UserDataTypesReader userDataTypesReader = new UserDataTypesReader();
 			userDataTypesReader.SetParent(schemaReader.Name);
@@ -351,11 +351,11 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			if (IsSqlServer2008OrHigher(context))
 			{
 				TableTypesReader tableTypesReader = new TableTypesReader();
-				TableTypeDetailsReader tableTypeDetailsReader = new TableTypeDetailsReader();
-				TableTypeColumnsWrapperReader tableTypeColumnsWrapperReader = new TableTypeColumnsWrapperReader();
+				TableTypeChecksReader tableTypeDetailsReader = new TableTypeChecksReader();
+				TableTypeColumnsReader tableTypeColumnsWrapperReader = new TableTypeColumnsReader();
 				// The column reader for table types takes the UserTableType object type, which
 				// keeps it apart from the table and view column readers.
-				ColumnReader columnReader = new ColumnReader(DbObjectType.UserTableType);
+				ObjectColumnsReader columnReader = new ObjectColumnsReader(DbObjectType.UserTableType);
 				TableTypeConstraintsReader tableTypeConstraintsReader = new TableTypeConstraintsReader();
 				TableTypeIndexesReader tableTypeIndexesReader = new TableTypeIndexesReader();
 				tableTypesReader.SetParent(schemaReader.Name);
@@ -385,10 +385,10 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			{
 				return;
 			}
-			DatabaseDdlTriggersReader databaseDdlTriggersReader = new DatabaseDdlTriggersReader();
+			DatabaseTriggersReader databaseDdlTriggersReader = new DatabaseTriggersReader();
 			databaseDdlTriggersReader.SetParent(databaseReader.Name);
 			context.AddReader(databaseDdlTriggersReader);
-			DdlTriggerEventsReader reader = new DdlTriggerEventsReader();
+			DatabaseTriggerEventsReader reader = new DatabaseTriggerEventsReader();
 			reader.SetParent(databaseReader.Name);
 			context.AddReader(reader);
 		}
@@ -398,12 +398,12 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <param name="databaseReader">Database reader.</param>
 		protected void FillPrincipalReaders(IServerReaderContext context, DatabaseReader databaseReader)
 		{
-			UsersReader usersReader = new UsersReader();
+			DatabaseUsersReader usersReader = new DatabaseUsersReader();
 			usersReader.SetParent(databaseReader.Name);
 			DatabaseRolesReader databaseRolesReader = new DatabaseRolesReader();
 			databaseRolesReader.SetParent(databaseReader.Name);
 			// Database role members use false and hang off the database roles reader.
-			RoleMembersReader roleMembersReader = new RoleMembersReader(false);
+			DatabaseRoleMembersReader roleMembersReader = new DatabaseRoleMembersReader();
 			roleMembersReader.SetParent(databaseRolesReader.Name);
 			context.AddReader(usersReader);
 			context.AddReader(databaseRolesReader);
@@ -415,7 +415,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <param name="context">Context of reader.</param>
 		/// <param name="databaseReader">Database reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		protected void FillServiceBrokerReaders(IServerReaderContext context, DatabaseReader databaseReader, SchemaReader schemaReader)
+		protected void FillServiceBrokerReaders(IServerReaderContext context, DatabaseReader databaseReader, SchemasReader schemaReader)
 		{
 			// Service Broker readers are skipped on Azure and on older servers. The key and
 			// certificate readers at the end are also reached only through this path.
@@ -426,7 +426,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			MessageTypesReader messageTypesReader = new MessageTypesReader();
 			messageTypesReader.SetParent(databaseReader.Name);
 			context.AddReader(messageTypesReader);
-			ContractsReader contractsReader = new ContractsReader();
+			Readers.ContractsReader contractsReader = new Readers.ContractsReader();
 			Readers.ContractMessagesReader contractMessageTypesReader = new Readers.ContractMessagesReader();
 			// A reader's Name can serve as a parent before that reader's own parent is set or
 			// before it is added.
@@ -475,7 +475,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			certificatesReader.SetParent(databaseReader.Name);
 			AsymmetricKeysReader asymmetricKeysReader = new AsymmetricKeysReader();
 			asymmetricKeysReader.SetParent(databaseReader.Name);
-			SymmetricKeysReader symmetricKeysReader = new SymmetricKeysReader();
+			KeysReader symmetricKeysReader = new KeysReader();
 			symmetricKeysReader.SetParent(databaseReader.Name);
 			MasterKeysReader masterKeysReader = new MasterKeysReader();
 			masterKeysReader.SetParent(databaseReader.Name);
@@ -512,7 +512,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <summary>Fills context with a set of readers for a synonym objects.</summary>
 		/// <param name="context">Context of reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		protected void FillSynonymReaders(IServerReaderContext context, SchemaReader schemaReader)
+		protected void FillSynonymReaders(IServerReaderContext context, SchemasReader schemaReader)
 		{
 			SynonymsReader reader = new SynonymsReader();
 			reader.SetParent(schemaReader.Name);
@@ -522,7 +522,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <summary>Fills context with a set of readers for a sequence objects.</summary>
 		/// <param name="context">Context of reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		public void FillSequenceReaders(IServerReaderContext context, SchemaReader schemaReader)
+		public void FillSequenceReaders(IServerReaderContext context, SchemasReader schemaReader)
 		{
 			// Sequences are skipped on Azure and below the 2012 threshold.
 			if (IsSqlAzure(context))
@@ -540,7 +540,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <summary>Fills context with a set of readers for a table objects.</summary>
 		/// <param name="context">Context of reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		protected void FillTableReaders(IServerReaderContext context, SchemaReader schemaReader)
+		protected void FillTableReaders(IServerReaderContext context, SchemasReader schemaReader)
 		{
 			TablesReader tablesReader = new TablesReader();
 			tablesReader.SetParent(schemaReader.Name);
@@ -550,42 +550,42 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			ObjectDependenciesReader dependenciesReader = new ObjectDependenciesReader(DbObjectType.Table);
 			dependenciesReader.SetParent(tablesReader.Name);
 			context.AddReader(dependenciesReader);
-			TableColumnsWrapperReader tableColumnsWrapperReader = new TableColumnsWrapperReader();
+			TableColumnsReader tableColumnsWrapperReader = new TableColumnsReader();
 			tableColumnsWrapperReader.SetParent(tablesReader.Name);
 			context.AddReader(tableColumnsWrapperReader);
-			ColumnReader columnReader = new ColumnReader(DbObjectType.Table);
+			ObjectColumnsReader columnReader = new ObjectColumnsReader(DbObjectType.Table);
 			columnReader.SetParent(tableColumnsWrapperReader.Name);
 			context.AddReader(columnReader);
 			// Column details need the 2008 threshold.
 			if (IsSqlServer2008OrHigher(context))
 			{
-				ColumnDetailsReader columnDetailsReader = new ColumnDetailsReader(DbObjectType.Table);
+				ColumnDefaultsReader columnDetailsReader = new ColumnDefaultsReader(DbObjectType.Table);
 				columnDetailsReader.SetParent(tableColumnsWrapperReader.Name);
 				context.AddReader(columnDetailsReader);
 			}
 			// Full-text index readers are skipped on Azure, for both tables and views.
 			if (!IsSqlAzure(context))
 			{
-				FullTextIndexesWrapperReader fullTextIndexesWrapperReader = new FullTextIndexesWrapperReader(DbObjectType.Table);
+				FullTextIndexColumnsReader fullTextIndexesWrapperReader = new FullTextIndexColumnsReader();
 				fullTextIndexesWrapperReader.SetParent(tablesReader.Name);
 				context.AddReader(fullTextIndexesWrapperReader);
-				FullTextIndexReader fullTextIndexReader = new FullTextIndexReader(DbObjectType.Table);
+				FullTextIndexesReader fullTextIndexReader = new FullTextIndexesReader();
 				fullTextIndexReader.SetParent(fullTextIndexesWrapperReader.Name);
 				context.AddReader(fullTextIndexReader);
 			}
-			IndexesReader indexesReader = new IndexesReader(DbObjectType.Table);
+			IndexesReader indexesReader = new IndexesReader();
 			indexesReader.SetParent(tablesReader.Name);
 			context.AddReader(indexesReader);
-			ConstraintsReader constraintsReader = new ConstraintsReader(DbObjectType.Table);
+			ChecksReader constraintsReader = new ChecksReader(DbObjectType.Table);
 			constraintsReader.SetParent(tablesReader.Name);
 			context.AddReader(constraintsReader);
-			TriggersWrapperReader triggersWrapperReader = new TriggersWrapperReader(DbObjectType.Table);
+			TriggersReader triggersWrapperReader = new TriggersReader();
 			triggersWrapperReader.SetParent(tablesReader.Name);
 			context.AddReader(triggersWrapperReader);
-			TriggerReader triggerReader = new TriggerReader(DbObjectType.Table);
+			TriggersReader triggerReader = new TriggersReader();
 			triggerReader.SetParent(triggersWrapperReader.Name);
 			context.AddReader(triggerReader);
-			ForeignKeysWrapperReader foreignKeysWrapperReader = new ForeignKeysWrapperReader();
+			ForeignKeysReader foreignKeysWrapperReader = new ForeignKeysReader();
 			foreignKeysWrapperReader.SetParent(tablesReader.Name);
 			context.AddReader(foreignKeysWrapperReader);
 			ForeignKeyColumnsReader reader = new ForeignKeyColumnsReader();
@@ -596,7 +596,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <summary>Fills context with a set of readers for a view objects.</summary>
 		/// <param name="context">Context of reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		protected void FillViewReaders(IServerReaderContext context, SchemaReader schemaReader)
+		protected void FillViewReaders(IServerReaderContext context, SchemasReader schemaReader)
 		{
 			ViewsReader viewsReader = new ViewsReader();
 			viewsReader.SetParent(schemaReader.Name);
@@ -604,24 +604,24 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			ObjectDependenciesReader dependenciesReader = new ObjectDependenciesReader(DbObjectType.View);
 			dependenciesReader.SetParent(viewsReader.Name);
 			context.AddReader(dependenciesReader);
-			TriggersWrapperReader triggersWrapperReader = new TriggersWrapperReader(DbObjectType.View);
+			TriggersReader triggersWrapperReader = new TriggersReader();
 			triggersWrapperReader.SetParent(viewsReader.Name);
 			context.AddReader(triggersWrapperReader);
-			TriggerReader triggerReader = new TriggerReader(DbObjectType.View);
+			TriggersReader triggerReader = new TriggersReader();
 			triggerReader.SetParent(triggersWrapperReader.Name);
 			context.AddReader(triggerReader);
-			ViewColumnsWrapperReader viewColumnsWrapperReader = new ViewColumnsWrapperReader();
+			ObjectColumnsReader viewColumnsWrapperReader = new ObjectColumnsReader(DbObjectType.View);
 			viewColumnsWrapperReader.SetParent(viewsReader.Name);
 			context.AddReader(viewColumnsWrapperReader);
-			ColumnReader columnReader = new ColumnReader(DbObjectType.View);
+			ObjectColumnsReader columnReader = new ObjectColumnsReader(DbObjectType.View);
 			columnReader.SetParent(viewColumnsWrapperReader.Name);
 			context.AddReader(columnReader);
 			if (!IsSqlAzure(context))
 			{
-				FullTextIndexesWrapperReader fullTextIndexesWrapperReader = new FullTextIndexesWrapperReader(DbObjectType.View);
+				FullTextIndexColumnsReader fullTextIndexesWrapperReader = new FullTextIndexColumnsReader();
 				fullTextIndexesWrapperReader.SetParent(viewsReader.Name);
 				context.AddReader(fullTextIndexesWrapperReader);
-				FullTextIndexReader fullTextIndexReader = new FullTextIndexReader(DbObjectType.View);
+				FullTextIndexesReader fullTextIndexReader = new FullTextIndexesReader();
 				fullTextIndexReader.SetParent(fullTextIndexesWrapperReader.Name);
 				context.AddReader(fullTextIndexReader);
 			}
@@ -630,7 +630,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <summary>Fills context with a set of readers for a database diagram objects.</summary>
 		/// <param name="context">Context of reader.</param>
 		/// <param name="databaseReader">Database reader.</param>
-		protected void FillDiagramReaders(IServerReaderContext context, DatabaseReaderBase databaseReader)
+		protected void FillDiagramReaders(IServerReaderContext context, ServerReaderBase databaseReader)
 		{
 			// Diagrams are skipped on older servers and on Azure.
 			if (IsBeforeSqlServer2005(context) || IsSqlAzure(context))
@@ -645,9 +645,9 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <summary>Fills context with a set of readers for a function objects.</summary>
 		/// <param name="context">Context of reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		protected void FillFunctionReaders(IServerReaderContext context, SchemaReader schemaReader)
+		protected void FillFunctionReaders(IServerReaderContext context, SchemasReader schemaReader)
 		{
-			FunctionsReader functionsReader = new FunctionsReader();
+			TableValuedFunctionsReader functionsReader = new TableValuedFunctionsReader();
 			functionsReader.SetParent(schemaReader.Name);
 			FunctionParametersReader functionParametersReader = new FunctionParametersReader();
 			functionParametersReader.SetParent(functionsReader.Name);
@@ -655,13 +655,13 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			// columns, indexes and constraints.
 			ObjectDependenciesReader dependenciesReader = new ObjectDependenciesReader(DbObjectType.TableValuedFunction);
 			dependenciesReader.SetParent(functionsReader.Name);
-			FunctionColumnsWrapperReader functionColumnsWrapperReader = new FunctionColumnsWrapperReader();
+			ObjectColumnsReader functionColumnsWrapperReader = new ObjectColumnsReader(DbObjectType.TableValuedFunction);
 			functionColumnsWrapperReader.SetParent(functionsReader.Name);
-			ColumnReader columnReader = new ColumnReader(DbObjectType.TableValuedFunction);
+			ObjectColumnsReader columnReader = new ObjectColumnsReader(DbObjectType.TableValuedFunction);
 			columnReader.SetParent(functionColumnsWrapperReader.Name);
-			IndexesReader indexesReader = new IndexesReader(DbObjectType.TableValuedFunction);
+			FunctionIndexesReader indexesReader = new FunctionIndexesReader();
 			indexesReader.SetParent(functionsReader.Name);
-			ConstraintsReader constraintsReader = new ConstraintsReader(DbObjectType.TableValuedFunction);
+			ChecksReader constraintsReader = new ChecksReader(DbObjectType.TableValuedFunction);
 			constraintsReader.SetParent(functionsReader.Name);
 			context.AddReader(functionsReader);
 			context.AddReader(functionParametersReader);
@@ -783,7 +783,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <summary>Fills context with a set of readers for a procedure objects.</summary>
 		/// <param name="context">Context of reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		protected void FillProcedureReaders(IServerReaderContext context, SchemaReader schemaReader)
+		protected void FillProcedureReaders(IServerReaderContext context, SchemasReader schemaReader)
 		{
 			ProceduresReader proceduresReader = new ProceduresReader();
 			proceduresReader.SetParent(schemaReader.Name);
@@ -791,7 +791,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			procedureParametersReader.SetParent(proceduresReader.Name);
 			ProcedureDependenciesReader procedureDependenciesReader = new ProcedureDependenciesReader();
 			procedureDependenciesReader.SetParent(proceduresReader.Name);
-			ProcedureDetailsReader procedureDetailsReader = new ProcedureDetailsReader();
+			ProcedureDefinitionsReader procedureDetailsReader = new ProcedureDefinitionsReader();
 			procedureDetailsReader.SetParent(proceduresReader.Name);
 			context.AddReader(proceduresReader);
 			context.AddReader(procedureParametersReader);
@@ -803,7 +803,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <param name="context">Context of reader.</param>
 		/// <param name="databaseReader">Database reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		protected void FillExtendedProcedureAndApplicationRoleReaders(IServerReaderContext context, DatabaseReader databaseReader, SchemaReader schemaReader)
+		protected void FillExtendedProcedureAndApplicationRoleReaders(IServerReaderContext context, DatabaseReader databaseReader, SchemasReader schemaReader)
 		{
 			ExtendedProceduresReader extendedProceduresReader = new ExtendedProceduresReader();
 			extendedProceduresReader.SetParent(schemaReader.Name);
@@ -812,7 +812,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			ApplicationRolesReader applicationRolesReader = new ApplicationRolesReader();
 			applicationRolesReader.SetParent(databaseReader.Name);
 			// Application role permissions are parented to the application roles reader.
-			ApplicationRolePermissionsReader applicationRolePermissionsReader = new ApplicationRolePermissionsReader();
+			PermissionsReader applicationRolePermissionsReader = new PermissionsReader(DbObjectType.DatabasePrincipals);
 			applicationRolePermissionsReader.SetParent(applicationRolesReader.Name);
 			context.AddReader(extendedProceduresReader);
 			context.AddReader(extendedProcedureParametersReader);
@@ -823,7 +823,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <summary>Fills context with a set of readers for a default and rule objects.</summary>
 		/// <param name="context">Context of reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		protected void FillDefaultAndRuleReaders(IServerReaderContext context, SchemaReader schemaReader)
+		protected void FillDefaultAndRuleReaders(IServerReaderContext context, SchemasReader schemaReader)
 		{
 			DefaultsReader defaultsReader = new DefaultsReader();
 			defaultsReader.SetParent(schemaReader.Name);
@@ -860,7 +860,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			// Audit specifications need a non-Azure server and the 2008 threshold.
 			if (IsSqlServer2008OrHigher(context))
 			{
-				DatabaseAuditSpecificationsReader auditSpecificationsReader = new DatabaseAuditSpecificationsReader();
+				AuditSpecificationsReader auditSpecificationsReader = new AuditSpecificationsReader();
 				auditSpecificationsReader.SetParent(databaseReader.Name);
 				context.AddReader(auditSpecificationsReader);
 				AuditSpecificationDetailsReader reader = new AuditSpecificationDetailsReader();
@@ -890,7 +890,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			PartitionSchemesReader partitionSchemesReader = new PartitionSchemesReader();
 			partitionSchemesReader.SetParent(databaseReader.Name);
 			context.AddReader(partitionSchemesReader);
-			PartitionSchemeFilegroupsReader partitionSchemeFilegroupsReader = new PartitionSchemeFilegroupsReader();
+			PartitionSchemeFileGroupsReader partitionSchemeFilegroupsReader = new PartitionSchemeFileGroupsReader();
 			partitionSchemeFilegroupsReader.SetParent(partitionSchemesReader.Name);
 			context.AddReader(partitionSchemeFilegroupsReader);
 		}
@@ -920,7 +920,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <summary>Fills context with a set of readers for a xml schema collection objects.</summary>
 		/// <param name="context">Context of reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		protected void FillXmlSchemaCollectionReaders(IServerReaderContext context, SchemaReader schemaReader)
+		protected void FillXmlSchemaCollectionReaders(IServerReaderContext context, SchemasReader schemaReader)
 		{
 			// XML schema collections are skipped on older servers and on Azure.
 			if (IsBeforeSqlServer2005(context) || IsSqlAzure(context))
@@ -936,14 +936,14 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <param name="context">Context of reader.</param>
 		/// <param name="usersReader">Users reader.</param>
 		/// <param name="databaseRolesReader">Database roles reader.</param>
-		protected void FillOwnedSchemaReaders(IServerReaderContext context, UsersReader usersReader, DatabaseRolesReader databaseRolesReader)
+		protected void FillOwnedSchemaReaders(IServerReaderContext context, DatabaseUsersReader usersReader, DatabaseRolesReader databaseRolesReader)
 		{
 			// Owned schemas are skipped on Azure.
 			if (IsSqlAzure(context))
 			{
 				return;
 			}
-			OwnedSchemasReader reader = new OwnedSchemasReader();
+			SchemaOwnersReader reader = new SchemaOwnersReader(false);
 			reader.SetParent(usersReader.Name);
 			reader.SetParent(databaseRolesReader.Name);
 			context.AddReader(reader);
@@ -953,7 +953,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// <param name="context">Context of reader.</param>
 		/// <param name="databaseReader">Database reader.</param>
 		/// <param name="schemaReader">Schema reader.</param>
-		protected void FillExtendedPropertyReaders(IServerReaderContext context, DatabaseReader databaseReader, SchemaReader schemaReader)
+		protected void FillExtendedPropertyReaders(IServerReaderContext context, DatabaseReader databaseReader, SchemasReader schemaReader)
 		{
 			// Extended-property readers are skipped entirely below the lowest version threshold.
 			if (IsBeforeSqlServer2005(context))
@@ -981,7 +981,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 				ConstraintExtendedPropertiesReader constraintExtendedPropertiesReader = new ConstraintExtendedPropertiesReader();
 				constraintExtendedPropertiesReader.SetParent(schemaReader.Name);
 				context.AddReader(constraintExtendedPropertiesReader);
-				TriggerExtendedPropertiesReader triggerExtendedPropertiesReader = new TriggerExtendedPropertiesReader();
+				ObjectTriggerExtendedPropertiesReader triggerExtendedPropertiesReader = new ObjectTriggerExtendedPropertiesReader();
 				triggerExtendedPropertiesReader.SetParent(schemaReader.Name);
 				context.AddReader(triggerExtendedPropertiesReader);
 			}
@@ -997,7 +997,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 				TableTypeColumnExtendedPropertiesReader tableTypeColumnExtendedPropertiesReader = new TableTypeColumnExtendedPropertiesReader();
 				// Only this instance's Name is used, as the parent of the column
 				// extended-properties reader. The instance is not added to the context here.
-				TableTypeDetailsReader tableTypeDetailsReader = new TableTypeDetailsReader();
+				TableTypeChecksReader tableTypeDetailsReader = new TableTypeChecksReader();
 				tableTypeColumnExtendedPropertiesReader.SetParent(tableTypeDetailsReader.Name);
 				context.AddReader(tableTypeColumnExtendedPropertiesReader);
 			}
@@ -1057,7 +1057,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			}
 			if (HasExtendedPropertyClass(4))
 			{
-				PrincipalExtendedPropertiesReader principalExtendedPropertiesReader = new PrincipalExtendedPropertiesReader();
+				DatabasePrincipalExtendedPropertiesReader principalExtendedPropertiesReader = new DatabasePrincipalExtendedPropertiesReader();
 				principalExtendedPropertiesReader.SetParent(databaseReader.Name);
 				context.AddReader(principalExtendedPropertiesReader);
 			}
@@ -1074,7 +1074,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 					tableTypeExtendedPropertiesReader.SetParent(databaseReader.Name);
 					context.AddReader(tableTypeExtendedPropertiesReader);
 				}
-				AliasTypeExtendedPropertiesReader aliasTypeExtendedPropertiesReader = new AliasTypeExtendedPropertiesReader();
+				TypeExtendedPropertiesReader aliasTypeExtendedPropertiesReader = new TypeExtendedPropertiesReader();
 				aliasTypeExtendedPropertiesReader.SetParent(databaseReader.Name);
 				context.AddReader(aliasTypeExtendedPropertiesReader);
 			}

@@ -7,6 +7,7 @@ using Devart.SytaTor.Data;
 using Devart.SytaTor.DbObjectModels.SqlServer;
 using Devart.SytaTor.Repository;
 using Devart.SytaTor.Repository.Describe;
+using Devart.SytaTor.Documenter.SqlServer.Readers;
 using Devart.SytaTor.Utils;
 using Devart.Shell;
 

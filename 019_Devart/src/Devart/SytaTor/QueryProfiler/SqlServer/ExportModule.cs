@@ -15,12 +15,11 @@ namespace Devart.SytaTor.QueryProfiler.SqlServer
 		/// <returns>The collection of the <see cref="Type"/> objects.</returns>
 		public IEnumerable<Type> GetExports()
 		{
-			// The option groups of the profiler (feature "QueryProfilerModule"); its pages and user
-			// settings providers are found in the loaded assembly. The registration of the
-			// profiler, its results control and the history serializer joins this list when they
-			// build (019_Devart.csproj).
+			// The registration of the profiler and the option groups (feature "QueryProfilerModule");
+			// the option pages and user settings providers are found in the loaded assembly.
 			return new List<Type>()
 			{
+				typeof(IocModuleRegistration),
 				typeof(MsSqlProfilerOptionGroup),
 				typeof(SqlProfilerPageOptionGroup)
 			};

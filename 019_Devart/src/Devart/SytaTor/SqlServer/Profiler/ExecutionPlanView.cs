@@ -9,6 +9,7 @@ using Devart.SytaTor.QueryProfiler;
 using Devart.Windows.Forms.Utils;
 using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.SqlServer.Profiler.Models;
+using Devart.SytaTor.SqlServer.Profiler.Statistics.TreeView.Virtual;
 
 namespace Devart.SytaTor.SqlServer.Profiler
 {
@@ -27,10 +28,10 @@ namespace Devart.SytaTor.SqlServer.Profiler
         public override void ShowInfo(ProfilerHistoryElement profilerResult, IQueryProfilerElement element, string headerText)
         {
 
-            List<s84U.d8hM> columns = ProfilerUtils.t8HX(element.Data as s84U.A89N);
+            List<AbstractCellTreeListData> columns = ProfilerUtils.GetOperations(element.Data as AbstractCellTreeListData);
             // The actual-value columns are shown only when the captured plan holds runtime data,
             // such as for an actual plan rather than an estimated one.
-            bool showActualColumns = ProfilerUtils.M8HO(columns);
+            bool showActualColumns = ProfilerUtils.HasActualRows(columns);
             ActualRows.Visible = showActualColumns;
             ActualExecutions.Visible = showActualColumns;
             ActualDataSize.Visible = showActualColumns;
@@ -272,7 +273,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
         /// </summary>
         private void toolTipController_GetActiveObjectInfo(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e)
         {
-            s84U.d8hM nodeData = null;
+            AbstractCellTreeListData nodeData = null;
             // When DevExpress gives no built-in cell info, the hit test makes one so that the
             // warning title can still be attached.
             if (e.Info == null)
@@ -281,7 +282,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
                 if (hitInfo.HitInfoType == HitInfoType.Cell && hitInfo.Column != Object && hitInfo.Column != Statement)
                 {
-                    nodeData = treeList.GetDataRecordByNode(hitInfo.Node) as s84U.d8hM;
+                    nodeData = treeList.GetDataRecordByNode(hitInfo.Node) as AbstractCellTreeListData;
                     e.Info = new ToolTipControlInfo(nodeData, string.Empty);
                 }
             }
@@ -290,13 +291,13 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 TreeListCellToolTipInfo objInfo = e.Info.Object as TreeListCellToolTipInfo;
                 if (objInfo != null && objInfo.Column != Object && objInfo.Column != Statement)
                 {
-                    nodeData = treeList.GetDataRecordByNode(objInfo.Node) as s84U.d8hM;
+                    nodeData = treeList.GetDataRecordByNode(objInfo.Node) as AbstractCellTreeListData;
                 }
             }
 
             // Nodes that pass U8Hf get a warning title and image; e.Info is always set on this
             // path, because nodeData is assigned only inside branches where e.Info is not null.
-            if (nodeData != null && ProfilerUtils.U8Hf(nodeData))
+            if (nodeData != null && ProfilerUtils.IsHeavyOperation(nodeData))
             {
                 e.Info.Title = MsSqlProfilerSR.ScanMore100Rows;
                 e.Info.ToolTipImage = Shell.ServiceManager.Images.GetImage(21);
@@ -325,7 +326,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
             // d8hM.
             if (e.Column != Statement && e.Column != Object)
             {
-                ProfilerUtils.U8HA(e.Appearance, e.Column.Name, (s84U.d8hM) treeList.GetDataRecordByNode(e.Node));
+                ProfilerUtils.SetCellAppearance(e.Appearance, e.Column.Name, (AbstractCellTreeListData) treeList.GetDataRecordByNode(e.Node));
             }
         }
     }

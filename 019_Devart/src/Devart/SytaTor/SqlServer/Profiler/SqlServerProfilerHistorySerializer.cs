@@ -7,6 +7,7 @@ using Devart.SytaTor.QueryProfiler;
 using Devart.SytaTor.SqlServer.Profiler.Models;
 using Devart.SytaTor.SqlServer.Profiler.Statistics;
 using Devart.Shell;
+using s84U;
 
 namespace Devart.SytaTor.SqlServer.Profiler
 {
@@ -48,7 +49,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
         {
             base.SaveProfilerHistoryElementProperties(writer, element);
 
-            ProfilerResultPropertiesTable properties = ((ProfilerElement)element).Data as ProfilerResultPropertiesTable;
+            StatisticsDataTable properties = ((ProfilerElement)element).Data as StatisticsDataTable;
             // Wait statistics are written only when the element's data is a properties table that
             // has them; otherwise nothing is written.
             if (properties != null && properties.WaitStats != null)
@@ -88,7 +89,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 throw new InvalidOperationException("Could not save a data of profiler element. The data is null.");
             }
 
-            StatementProfilerData statementData = element.Data as StatementProfilerData;
+            StatementPropertyData statementData = element.Data as StatementPropertyData;
             if (statementData == null)
             {
                 throw new NotSupportedException(string.Format("Could not save the profiler data of type '{0}'.", element.Data.GetType().FullName));
@@ -106,7 +107,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                     // kept.
                     if (plan == null)
                     {
-                        ExecutionPlanProfilerData planData = element.Elements[i].Data as ExecutionPlanProfilerData;
+                        ShowPlanXMLViewModel planData = element.Elements[i].Data as ShowPlanXMLViewModel;
                         if (planData != null)
                         {
                             plan = planData.Plan;
@@ -115,7 +116,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
                     if (statistics == null)
                     {
-                        QueryStatisticsProfilerData statisticsData = element.Elements[i].Data as QueryStatisticsProfilerData;
+                        QueryStatisticViewModel statisticsData = element.Elements[i].Data as QueryStatisticViewModel;
                         if (statisticsData != null)
                         {
                             statistics = statisticsData.Statistics;
@@ -161,7 +162,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                     // Rows are read from the WaitStatsRow child elements, mirroring the save
                     // format.
                     this.LoadDataTable(waitStats, waitStatsNode, "WaitStatsRow");
-                    ((ProfilerResultPropertiesTable)((ProfilerElement)result).Data).WaitStats = waitStats;
+                    ((StatisticsDataTable)((ProfilerElement)result).Data).WaitStats = waitStats;
                 }
             }
 
@@ -200,7 +201,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
             // When the node has no plan of its own, the plan loaded for an earlier element is
             // used.
-            return ProfilerElementFactory.CreateStatementElement(
+            return SqlServerQueryProfiler.CreateProfileElement(
                 this.currentPlan,
                 this.currentPlan.GetStatement(int.Parse(node.Attributes["StatementId"].Value)),
                 statistics);
@@ -211,7 +212,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
         /// </summary>
         protected override DataTable GetProfilerResultPropertiesTable(string tableName)
         {
-            ProfilerResultPropertiesTable table = new ProfilerResultPropertiesTable();
+            StatisticsDataTable table = new StatisticsDataTable();
             table.TableName = tableName;
             return table;
         }

@@ -1,7 +1,7 @@
 using System.Data;
 using DevExpress.XtraGrid.Views.Grid;
 using Devart.SytaTor.QueryProfiler;
-using Devart.Shell.ServiceManager;
+using static Devart.Shell.ServiceManager;
 
 namespace Devart.SytaTor.SqlServer.Profiler
 {
@@ -35,10 +35,9 @@ namespace Devart.SytaTor.SqlServer.Profiler
       dgPropertiesView.OptionsView.ColumnAutoWidth = true;
       dgPropertiesView.BestFitColumns();
 
-      // The sibling QueryStatistics element decides whether these counters came from a real
-      // execution.
-      SqlQueryStatistics stat = element.Parent.FindElement(ProfilerElementType.QueryStatistics).Data as SqlQueryStatistics;
-      dgProperties.Enabled = stat.Plan.Actual;
+      // The sibling plan decides whether these counters came from a real execution.
+      Models.ShowPlanXML plan = element.Parent.FindElement(ProfilerElementType.QueryPlanResultXml).Data as Models.ShowPlanXML;
+      dgProperties.Enabled = plan.Actual;
       dgPropertiesView.EndUpdate();
     }
 
@@ -57,7 +56,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
       table.Columns.Add(new DataColumn(MsSqlProfilerSR.LOBLogicalReads));
       table.Columns.Add(new DataColumn(MsSqlProfilerSR.LOBPhysicalReads));
       table.Columns.Add(new DataColumn(MsSqlProfilerSR.LOBReadAheadReads));
-      TableIOScanStatsItem elemIoData = element.Data as TableIOScanStatsItem;
+      Statistics.QueryStatisticViewModel elemIoData = element.Data as Statistics.QueryStatisticViewModel;
       foreach (object[] row in elemIoData.GetStatsTable())
         table.Rows.Add(row);
       return table;

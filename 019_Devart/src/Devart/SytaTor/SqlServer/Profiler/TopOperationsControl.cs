@@ -16,11 +16,12 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Devart.SytaTor.QueryProfiler;
 using Devart.Shell;
 using Devart.Shell.Core.Interfaces.PropertyBrowser;
-using Devart.Shell.ServiceManager;
+using static Devart.Shell.ServiceManager;
 using Devart.Windows.Forms.Utils;
 using DevExpress.Data;
 using DevExpress.Utils;
 using Devart.SytaTor.SqlServer.Profiler.Models;
+using Devart.SytaTor.SqlServer.Profiler.Statistics.TreeView.Virtual;
 
 namespace Devart.SytaTor.SqlServer.Profiler
 {
@@ -151,16 +152,16 @@ namespace Devart.SytaTor.SqlServer.Profiler
     /// </summary>
     protected override DataTable GetPropertyTable(IQueryProfilerElement element)
     {
-      SqlQueryPlanStatistics queryStat = element.Data as SqlQueryPlanStatistics;
+      AbstractCellTreeListData queryStat = element.Data as AbstractCellTreeListData;
       if (queryStat == null)
         return null;
 
-			List<ProfilerModel> items = ProfilerUtils.GetModels(queryStat);
+			List<AbstractCellTreeListData> items = ProfilerUtils.GetOperationsWithTotals(queryStat);
 			//remove the statement header element
 			if (items.Count > 1 && items[0].GetType().Equals(typeof(StatementViewModel)))
 				items.RemoveAt(0);
 
-			bool isActual = ProfilerUtils.GetIsActualPlan(items);
+			bool isActual = ProfilerUtils.HasActualRows(items);
       // The column list is rebuilt on every call because dgProperties_CustomDrawCell reads the
       // first two names from it.
       _dataTableColumns.Clear();
@@ -189,7 +190,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			_dataTableColumns.Add(new DataColumn("EstRewinds", typeof(double)) { Caption = MsSqlProfilerSR.EstimatedRewinds });
 			_dataTableColumns.Add(new DataColumn("Partitioned", typeof(bool)) { Caption = MsSqlProfilerSR.Partitioned });
 			_dataTableColumns.Add(new DataColumn("EstTotalCost", typeof(double)) { Caption = MsSqlProfilerSR.EstOperatorCost });
-      _dataTableColumns.Add(new DataColumn("Model", typeof(ProfilerModel)));
+      _dataTableColumns.Add(new DataColumn("Model", typeof(AbstractCellTreeListData)));
 
       var propertyTable = new DataTable();
       propertyTable.Columns.AddRange(_dataTableColumns.ToArray());
@@ -364,14 +365,14 @@ namespace Devart.SytaTor.SqlServer.Profiler
     /// </summary>
     private void objectTooltipController_GetActiveObjectInfo(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e)
     {
-      ProfilerModel model = null;
+      AbstractCellTreeListData model = null;
       if (e.Info != null)
       {
         var gridInfo = e.Info.Object as GridToolTipInfo;
         var cellInfo = gridInfo.Object as CellToolTipInfo;
         if (cellInfo != null && cellInfo.Column.FieldName != "Statement" && cellInfo.Column.FieldName != "Object")
         {
-          model = dgPropertiesView.GetRowCellValue(cellInfo.RowHandle, dgPropertiesView.Columns["Model"]) as ProfilerModel;
+          model = dgPropertiesView.GetRowCellValue(cellInfo.RowHandle, dgPropertiesView.Columns["Model"]) as AbstractCellTreeListData;
         }
       }
       else
@@ -379,14 +380,14 @@ namespace Devart.SytaTor.SqlServer.Profiler
         GridHitInfo hitInfo = dgPropertiesView.CalcHitInfo(e.ControlMousePosition);
         if (hitInfo.InRow && hitInfo.RowHandle >= 0 && hitInfo.Column.FieldName != "Statement" && hitInfo.Column.FieldName != "Object")
         {
-          model = dgPropertiesView.GetRowCellValue(hitInfo.RowHandle, dgPropertiesView.Columns["Model"]) as ProfilerModel;
+          model = dgPropertiesView.GetRowCellValue(hitInfo.RowHandle, dgPropertiesView.Columns["Model"]) as AbstractCellTreeListData;
           e.Info = new DevExpress.Utils.ToolTipControlInfo(model, string.Empty);
         }
       }
 
 
       // Rows with a warning get a warning icon and title in addition to the cell hint.
-      if (model != null && ProfilerUtils.GetHasWarning(model))
+      if (model != null && ProfilerUtils.IsHeavyOperation(model))
       {
         e.Info.Title = MsSqlProfilerSR.ScanMore100Rows;
         e.Info.IconType = ToolTipIconType.Warning;
@@ -398,7 +399,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
       // The first two columns, Statement and Object, keep their default appearance. Every other
       // cell is styled from the row's model.
       if ((e.Column.FieldName != _dataTableColumns[0].ColumnName) && (e.Column.FieldName != _dataTableColumns[1].ColumnName))
-        ProfilerUtils.SetOperationTextAppearance(e.Appearance, e.Column.FieldName, (ProfilerModel)dgPropertiesView.GetDataRow(e.RowHandle)["Model"]);
+        ProfilerUtils.SetCellAppearance(e.Appearance, e.Column.FieldName, (AbstractCellTreeListData)dgPropertiesView.GetDataRow(e.RowHandle)["Model"]);
     }
   }
 }

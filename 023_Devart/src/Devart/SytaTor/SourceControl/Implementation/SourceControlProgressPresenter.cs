@@ -149,8 +149,10 @@ namespace Devart.SytaTor.SourceControl.Implementation
                 // levels have rows.
                 if (rootTask.HTd().HTd() != null)
                     rootTask = task.HTd();
-                // The row is found by task identity; item stays null if no row matches.
+                // The row is found by task identity; a task without a row has nothing to show.
                 var item = DataSource.FirstOrDefault(m => ((SourceControlTaskViewModel)m).GetTask() == rootTask);
+                if (item == null)
+                    return;
                 if (task.MTI() == TaskState.Running)
                 {
                     item.Status = task.MTI();

@@ -52,7 +52,7 @@ LEFT JOIN
   ON p.principal_id = o.principal_id
 ORDER BY
   schema_name,
-  table_name";
+  view_name";
                 }
                 else if (IsSs2005Plus())
                 {

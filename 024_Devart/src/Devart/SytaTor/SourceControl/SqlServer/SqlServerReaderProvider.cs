@@ -3,6 +3,8 @@ using Devart.SytaTor.DbObjectModels;
 using Devart.SytaTor.DbObjectModels.SqlServer;
 using Devart.SytaTor.Repository;
 using Devart.Shell;
+using Devart.SytaTor.SourceControl.SqlServer.Readers;
+using Ks;
 
 namespace Devart.SytaTor.SourceControl.SqlServer
 {
@@ -348,7 +350,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer
       TableColumnReader tableColumnReader = new TableColumnReader();
       tableColumnReader.SetParent(tablesReader.Name);
       context.AddReader((IServerReader) tableColumnReader);
-      TableIndexReader tableIndexReader = new TableIndexReader();
+      TableIndexesReader tableIndexReader = new TableIndexesReader();
       tableIndexReader.SetParent(tablesReader.Name);
       context.AddReader((IServerReader) tableIndexReader);
       IndexColumnsReader indexColumnsReader = new IndexColumnsReader(DbObjectType.Table);
@@ -538,7 +540,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer
 
     protected void FillProcedureReaders(IServerReaderContext context, DatabaseContainer container)
     {
-      StoredProceduresReader proceduresReader = new StoredProceduresReader();
+      ProceduresReader proceduresReader = new ProceduresReader();
       proceduresReader.SetParent(container.Name);
       ProcedureParametersReader parametersReader = new ProcedureParametersReader();
       parametersReader.SetParent(proceduresReader.Name);

@@ -29,15 +29,15 @@ namespace Devart.SytaTor.SourceControl.SqlServer
     {
       IocContainerExtentions.Register<SqlSourceControlOptions, ISourceControlOptions>(builder);
       // One provider serves both keys. Consumers must resolve it by key.
-      // The reader provider and the repository are out of the build for now (see
-      // 024_Devart.csproj); their entries come back with them:
-      // IocContainerExtentions.Register<SqlServerReaderProvider, IServerReaderProvider>(builder, "SourceControlServerReaderProvider");
-      // IocContainerExtentions.Register<SqlServerReaderProvider, IServerReaderProvider>(builder, "ServerReaderProvider");
+      IocContainerExtentions.Register<SqlServerReaderProvider, IServerReaderProvider>(builder, "SourceControlServerReaderProvider");
+      IocContainerExtentions.Register<SqlServerReaderProvider, IServerReaderProvider>(builder, "ServerReaderProvider");
       IocContainerExtentions.Register<SqlLinkStaticDataViewModel, LinkStaticDataViewModel>(builder);
-      // IocContainerExtentions.Register<SqlSourceControlRepository, ISourceControlRepository>(builder);
+      IocContainerExtentions.Register<SqlSourceControlRepository, ISourceControlRepository>(builder);
       IocContainerExtentions.Register<SqlFileNameProvider, ILinksFileNameProvider>(builder);
       // The repository asks for the remover of system objects; it is the SQL Server one.
       IocContainerExtentions.Register<Ks.SqlSystemObjectRemover, ISystemObjectRemover>(builder);
+      // The source-control service of the engine (023): the links file and the document options.
+      builder.RegisterSingletone<IbJ, ISourceControlService>();
     }
   }
 }

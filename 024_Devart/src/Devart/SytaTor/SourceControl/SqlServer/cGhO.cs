@@ -634,7 +634,7 @@ using System.Data;
 
   // uses_native_compilation and is_schema_bound come only from the Azure query and the is_2014
   // part of the template. A null value gives false.
-  if( ( ( Devart.Shell.IPropertyProvider )GetCurrentEnvironment() ).IsPropertySupported( "SupportsNativeCompilation") )
+  if( ( ( Devart.SytaTor.IPropertyProvider )GetCurrentEnvironment() ).IsPropertySupported( "SupportsNativeCompilation") )
   {
    procedure.IsNativeCompilation = data.GetSafe( "uses_native_compilation", false );
    procedure.IsSchemaBound = data.GetSafe( "is_schema_bound", false );
@@ -717,7 +717,7 @@ using System.Data;
    {
     // activation_procedure is a multipart name. The first part is taken as the schema and the
     // second as the procedure, which is tied to the queue. An empty value adds no reference.
-    string[] values = Context.NameConverter.Split( activationProcedureName, true );
+    string[] values = Context.NameConverter.Split( activationProcedureName, true, false );
     queue.AddReference(CreateExpectedObjectReference(values[ 0 ], values[ 1 ],
        DbObjectType.Procedure, DbObjectReferenceType.TiedObject) );
    }

@@ -15,5 +15,15 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 		public GridColumn Column { get; private set; }
 
 		public int RowHandle { get; private set; }
+
+		private readonly GridCellViewInfo viewInfo = new GridCellViewInfo();
+
+		/// <summary>
+		/// How the cell's editor shows it (an error icon with its text).
+		/// </summary>
+		public GridCellViewInfo ViewInfo
+		{
+			get { return viewInfo; }
+		}
 	}
 }

@@ -14,6 +14,11 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
 		public int RowHandle { get; private set; }
 
+		/// <summary>
+		/// The point that was tested.
+		/// </summary>
+		public System.Drawing.Point HitPoint { get; internal set; }
+
 		public GridColumn Column { get; private set; }
 
 		public bool InRow

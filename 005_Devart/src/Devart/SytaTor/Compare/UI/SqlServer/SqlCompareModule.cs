@@ -3,6 +3,7 @@ using Devart.Shell;
 using Devart.Shell.Common;
 
 namespace Devart.SytaTor.Compare.UI.SqlServer {
+    [Module("5C1E2B7A-3F4D-4E8B-9A61-2D7C0F9B4E13", false, Feature = "ComparerBackup")]
     internal class SqlCompareModule : ModuleBase {
         private static readonly SqlBackupReaderAssemblyResolver BackupReaderAssemblyResolver;
 

@@ -141,7 +141,8 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
       // Identity seed and increment are read only for identity columns; the pre-2005 query returns
       // 0 for the others, which must not be mistaken for a real seed.
       sqlColumnModel.IsIdentity = reader.GetBoolean(reader.GetOrdinal("is_identity"));
-      ((ColumnModel) sqlColumnModel).IsPrimary = reader.GetBoolean(reader.GetOrdinal("is_primary_key"));
+      // is_primary_key is a count (an int), so it is converted rather than read as a bit.
+      ((ColumnModel) sqlColumnModel).IsPrimary = ReaderHelper.GetValue<bool>(reader, "is_primary_key", false);
       if (sqlColumnModel.IsIdentity)
       {
         sqlColumnModel.IdentityIncrement = (Decimal?) ReaderHelper.GetValue<long?>(reader, "identity_increment", new long?());
@@ -165,7 +166,8 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
         string str2 = reader.GetString(reader.GetOrdinal("default_name"));
         if (!string.IsNullOrEmpty(str2))
         {
-          if (reader.GetBoolean(reader.GetOrdinal("is_bound_default")))
+          // is_bound_default is a CASE result (an int), so it is converted rather than read as a bit.
+          if (ReaderHelper.GetValue<bool>(reader, "is_bound_default", false))
           {
             string str3 = reader.GetString(reader.GetOrdinal("default_schema_name"));
             sqlColumnModel.Default = CreateReference(str3, str2, DbObjectType.Default, (DbObjectReferenceType) 0);
@@ -222,14 +224,18 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
 
     /// <summary>
     /// For a table-valued function, columns are attached to the data type of its first
-    /// parameter-type member rather than to the function itself. This indexes [0] without a check,
-    /// so it assumes such a member exists.
+    /// parameter-type member (its return table) rather than to the function itself; a function
+    /// that has no such member yet (its parameters are read in the same pass) keeps them.
     /// </summary>
     protected override IDbObjectModel FindOwner(string paramName, string schemaName = null)
     {
       IDbObjectModel fromCache = base.FindOwner(paramName, schemaName);
       if (fromCache != null && fromCache.Type == DbObjectType.TableValuedFunction)
-        fromCache = ((SqlParameterModel)fromCache.Members.GetMembersOfType(DbObjectType.Parameter)[0]).DataType.Object;
+      {
+        SqlParameterModel returnTable = fromCache.Members.GetMembersOfType(DbObjectType.Parameter).OfType<SqlParameterModel>().FirstOrDefault();
+        if (returnTable != null && returnTable.DataType != null && returnTable.DataType.Object != null)
+          fromCache = returnTable.DataType.Object;
+      }
       return fromCache;
     }
   }

@@ -111,7 +111,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				{
 					throw new InvalidOperationException("The checked column must be specified.");
 				}
-				selected.Add(new ColumnInfo(column.Name, this.presenter.GetColumnNames().GetCaption(column.Name), new ColumnDataType(column.Type)));
+				selected.Add(new ColumnInfo(column.Name, this.presenter.GetColumnNames().GetCaption(column.Name), new zs0i(column.Type)));
 			}
 		}
 
@@ -205,7 +205,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 			select @as;
 			foreach (MyAction node in enumerable2)
 			{
-				TraceAction action = (TraceAction)node;
+				EventAction action = (EventAction)node;
 				bool flag2 = action != null;
 				if (flag2)
 				{
@@ -291,9 +291,9 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 						this.usedColumns.Remove(column);
 					}
 				}
-				TraceAction[] checkedActions = (from a in this.actions
+				EventAction[] checkedActions = (from a in this.actions
 				where a.Checked
-				select (TraceAction)a).ToArray<TraceAction>();
+				select (EventAction)a).ToArray<EventAction>();
 				for (int n = this.AvailableColumns.Count - 1; n >= 0; n--)
 				{
 					ActionData column = this.AvailableColumns[n];
@@ -409,7 +409,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				for (int i = this.AvailableColumns.Count - 1; i >= 0; i--)
 				{
 					ActionData column = this.AvailableColumns[i];
-					bool flag8 = column.IsAction() && checkedActions.Count(node => column.BelongsTo((TraceAction)node)) == 0;
+					bool flag8 = column.IsAction() && checkedActions.Count(node => column.BelongsTo((EventAction)node)) == 0;
 					if (flag8)
 					{
 						this.AvailableColumns.RemoveAt(i);
@@ -418,7 +418,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				for (int q = this.usedColumns.Count - 1; q >= 0; q--)
 				{
 					ActionData column = this.usedColumns[q];
-					bool flag9 = column.IsAction() && checkedActions.Count(node => column.BelongsTo((TraceAction)node)) == 0;
+					bool flag9 = column.IsAction() && checkedActions.Count(node => column.BelongsTo((EventAction)node)) == 0;
 					if (flag9)
 					{
 						this.usedColumns.RemoveAt(q);
@@ -426,7 +426,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				}
 				foreach (MyAction current4 in checkedActions)
 				{
-					TraceAction action = (TraceAction)current4;
+					EventAction action = (EventAction)current4;
 					// A checked action gets one column only when neither list holds a column for
 					// it yet.
 					bool flag10 = action != null && this.AvailableColumns.Count(c => c.BelongsTo(action)) == 0 && this.usedColumns.Count(c => c.BelongsTo(action)) == 0;
@@ -711,5 +711,117 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				}
 			}
 		}
+
+		#region As the Columns page and the wizard's loader name it
+
+		public IWizardActionPage GetSessionEditor()
+		{
+			return this.View;
+		}
+
+		public void SetSessionEditor(IWizardActionPage value)
+		{
+			this.View = value;
+		}
+
+		/// <summary>
+		/// Makes the view the one told when the columns are loaded; no view keeps the current one.
+		/// </summary>
+		public void AddObserver(IWizardActionPage observer)
+		{
+			if (observer != null)
+			{
+				this.View = observer;
+			}
+		}
+
+		public BindingList<ColumnInfo> TraceColumns
+		{
+			get { return this.SelectedColumns; }
+		}
+
+		public BindingList<ActionData> CustomColumns
+		{
+			get { return this.AvailableColumns; }
+		}
+
+		public BindingList<ColumnInfo> GetListColumns()
+		{
+			return this.SelectedColumns;
+		}
+
+		public BindingList<ActionData> GetSchemaTree()
+		{
+			return this.AvailableColumns;
+		}
+
+		internal bool HasDataColumns()
+		{
+			return this.HasColumns();
+		}
+
+		public void CheckColumns()
+		{
+			this.LoadColumns();
+		}
+
+		/// <summary>
+		/// Rebuilds the lists from the chosen template when it has changed.
+		/// </summary>
+		public void ResetColumnsDelayed()
+		{
+			this.LoadFromTemplate();
+		}
+
+		/// <summary>
+		/// Puts back the chosen template's columns.
+		/// </summary>
+		public void InitialListColumns()
+		{
+			this.Clear();
+			ProfilerTemplate template = (ProfilerTemplate)this.presenter.GetTemplateModel().GetTemplate();
+			if (template != null)
+			{
+				this.SetSelectedColumns(template.Columns);
+			}
+			this.FillColumns(this.presenter.GetConnectionSupport());
+		}
+
+		public void MoveRightOneColumn(ActionData column, bool withRelated)
+		{
+			this.SelectColumn(column, withRelated);
+		}
+
+		public void MoveRightAllColumns()
+		{
+			this.SelectAll();
+		}
+
+		public void MoveLeftOneColumn(ColumnInfo column)
+		{
+			this.DeselectColumn(column);
+		}
+
+		public void MoveLeftAllColumns()
+		{
+			this.DeselectAll();
+		}
+
+		public int GetMoveUpIndex(int index, int target)
+		{
+			return this.MoveUp(index, target);
+		}
+
+		public int GetMoveDownIndex(int index, int target)
+		{
+			return this.MoveDown(index, target);
+		}
+
+		public int MoveColumns(int index, int target)
+		{
+			return this.Move(index, target);
+		}
+
+		#endregion
 	}
 }

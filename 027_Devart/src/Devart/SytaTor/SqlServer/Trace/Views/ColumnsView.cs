@@ -10,7 +10,6 @@ using System.Windows.Forms.VisualStyles;
 using Devart.ComponentModel;
 using Devart.Shell;
 using Devart.Shell.Controls;
-using Devart.Shell.Interfaces;
 using Devart.SytaTor.SqlServer.Trace.Presenters;
 using Devart.Windows.Forms.Data;
 
@@ -198,6 +197,15 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
             FillGridEventFields();
         }
 
+        /// <summary>
+        /// Updates the move buttons after the columns were loaded.
+        /// </summary>
+        internal void UpdateVisibleColumns()
+        {
+            btnMove_EnabledChanged();
+            UpdateUpDownButtons(gridViewColumns.FocusedRowHandle);
+        }
+
         private void FillGridEventFields()
         {
             gridViewFields.ExpandAllGroups();
@@ -240,7 +248,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 
             // The group-row flag tells the editor whether the focused row is an event group row
             // rather than a single field row.
-            dataEditor.MoveRightOneColumn((EventClassBase)gridViewFields.GetRow(gridViewFields.FocusedRowHandle), gridViewFields.IsGroupRow(gridViewFields.FocusedRowHandle));
+            dataEditor.MoveRightOneColumn((ActionData)gridViewFields.GetRow(gridViewFields.FocusedRowHandle), gridViewFields.IsGroupRow(gridViewFields.FocusedRowHandle));
             filterControl.UpdateFilter();
             UpdateUpDownButtons(gridViewColumns.FocusedRowHandle);
         }
@@ -259,7 +267,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
                 return;
             }
 
-            dataEditor.MoveLeftOneColumn((ColumnAndInfo)gridViewColumns.GetRow(gridViewColumns.FocusedRowHandle));
+            dataEditor.MoveLeftOneColumn((ColumnInfo)gridViewColumns.GetRow(gridViewColumns.FocusedRowHandle));
             filterControl.UpdateFilter();
             UpdateUpDownButtons(gridViewColumns.FocusedRowHandle);
         }
@@ -302,7 +310,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
         {
             // Rows that are not EventClassBase clear the description. Group rows show the event
             // name, and field rows show the field description.
-            EventClassBase eventClassBase = gridViewFields.GetRow(e.FocusedRowHandle) as EventClassBase;
+            ActionData eventClassBase = gridViewFields.GetRow(e.FocusedRowHandle) as ActionData;
             if (eventClassBase == null)
             {
                 lbDescription.Text = string.Empty;

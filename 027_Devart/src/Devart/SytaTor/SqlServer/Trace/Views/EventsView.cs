@@ -9,7 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Devart.ComponentModel;
 using Devart.SytaTor.UI;
-using Devart.SytaTor.SqlServer.Trace.WizardModelInterfaces;
+using EventsModel = GDzv;
 using Devart.Shell;
 using Devart.Shell.Controls;
 using Devart.Shell.UI.XtraBars;

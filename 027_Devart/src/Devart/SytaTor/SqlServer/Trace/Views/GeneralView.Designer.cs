@@ -412,7 +412,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			this.connectionSelector.Name = "connectionSelector";
 			this.connectionSelector.Size = new System.Drawing.Size(334, 96);
 			this.connectionSelector.TabIndex = 2;
-			this.connectionSelector.BindablePropertyChanged += new System.EventHandler<Devart.SytaTor.PropertyChangedEventArgs<Devart.SytaTor.Controls.DestinationProperty>>(this.OnConnectionBindablePropertyChanged);
+			this.connectionSelector.BindablePropertyChanged += new System.EventHandler<Devart.SytaTor.Controls.PropertyChangedEventArgs<Devart.SytaTor.Controls.DestinationProperty>>(this.OnConnectionBindablePropertyChanged);
 			// 
 			// cbTemplates
 			// 

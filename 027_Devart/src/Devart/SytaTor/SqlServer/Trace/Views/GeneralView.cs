@@ -10,6 +10,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 	using Devart.ComponentModel;
 	using Devart.SytaTor.Controls;
 	using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
+	using Devart.SytaTor.UI;
 	using Devart.SytaTor.UI.Interfaces;
 	using Devart.Shell;
 	using Devart.Shell.Controls;

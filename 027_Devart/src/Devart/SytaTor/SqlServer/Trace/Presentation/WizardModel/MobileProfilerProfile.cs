@@ -34,7 +34,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel
 			this.SetTraceColumns(new Dictionary<string, Type>());
 			// Columns are keyed by name, so a later column with a duplicate name overwrites the
 			// earlier one's type.
-			foreach (TraceColumn column in wizardPresenter.ColumnsPresenter.TraceColumns)
+			foreach (ColumnInfo column in wizardPresenter.ColumnsPresenter.TraceColumns)
 			{
 				this.GetTraceColumns()[column.Name] = column.DataType;
 			}

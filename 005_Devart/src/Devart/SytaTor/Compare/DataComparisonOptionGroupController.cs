@@ -1,0 +1,9 @@
+namespace Devart.SytaTor.Compare
+{
+	/// <summary>
+	/// Base of the controllers of the data comparison options.
+	/// </summary>
+	public class DataComparisonOptionGroupController : DatabaseSynchronizationOptionGroupController
+	{
+	}
+}

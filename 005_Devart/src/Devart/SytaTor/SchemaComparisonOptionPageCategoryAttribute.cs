@@ -1,0 +1,12 @@
+using System;
+
+namespace Devart.SytaTor
+{
+	/// <summary>
+	/// Marks an option page of the Schema Compare branch of the Options dialog.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class)]
+	internal sealed class SchemaComparisonOptionPageCategoryAttribute : Attribute
+	{
+	}
+}

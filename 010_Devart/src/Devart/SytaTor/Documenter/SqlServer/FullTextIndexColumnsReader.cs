@@ -1,0 +1,18 @@
+namespace Devart.SytaTor.Documenter.SqlServer
+{
+	/// <summary>
+	/// The columns of the full-text indexes.
+	/// </summary>
+	internal class FullTextIndexColumnsReader : CatalogDetailsReader
+	{
+		public FullTextIndexColumnsReader()
+			: base("Full-Text Index Columns")
+		{
+		}
+
+		protected override string SelectQuery()
+		{
+			return IsSql2005() ? Queries.FulltextIndexColumns : Queries.FulltextIndexColumns2000;
+		}
+	}
+}

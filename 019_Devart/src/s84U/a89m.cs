@@ -1,0 +1,17 @@
+using System;
+using Devart.SytaTor.SqlServer.Profiler.Models;
+
+namespace s84U
+{
+	/// <summary>
+	/// The plan types the property view leaves out: an operator's child operators, which the plan
+	/// shows as nodes of their own.
+	/// </summary>
+	internal static class a89m
+	{
+		public static bool M89r(Type type)
+		{
+			return type != null && typeof(RelOpType).IsAssignableFrom(type);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace s84U
+{
+	/// <summary>
+	/// A plan component that gives the name its node is shown with.
+	/// </summary>
+	internal interface x89q
+	{
+		string S89J { get; }
+	}
+}

@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Devart.SytaTor.Controls;
+using Devart.SytaTor.SourceControl;
+using Devart.SytaTor.UI;
+
+/// <summary>
+/// The view of a source-control document: the header (DocumentTopPanel), the change list
+/// (local, remote and changed items, each with a check box) and other views in tabs, and the
+/// progress of the running operation over them.
+/// </summary>
+internal class UbQ : UserControl
+{
+    private readonly DocumentTopPanel topPanel;
+    private readonly TabControl tabs;
+    private readonly ListView changes;
+    private readonly ProgressControl progress;
+    private readonly List<ChangeItem> rows = new List<ChangeItem>();
+
+    public UbQ()
+    {
+        topPanel = new DocumentTopPanel { Name = "topPanel", Dock = DockStyle.Top };
+        changes = new ListView { Name = "changesList", Dock = DockStyle.Fill, View = View.Details, CheckBoxes = true, FullRowSelect = true };
+        changes.Columns.Add("Object", 260);
+        changes.Columns.Add("Type", 120);
+        changes.Columns.Add("Change", 100);
+        changes.ItemChecked += (sender, e) => ((ChangeItem)e.Item.Tag).Checked = e.Item.Checked;
+        TabPage changesPage = new TabPage(SourceControlSR.ChangesViewCaption) { Name = "changesPage" };
+        changesPage.Controls.Add(changes);
+        tabs = new TabControl { Name = "viewTabs", Dock = DockStyle.Fill };
+        tabs.TabPages.Add(changesPage);
+        progress = new ProgressControl { Name = "progress", Dock = DockStyle.Fill, Visible = false };
+        progress.OkClicked += delegate { progress.Visible = false; };
+        Controls.Add(progress);
+        Controls.Add(tabs);
+        Controls.Add(topPanel);
+    }
+
+    /// <summary>
+    /// The document the view shows.
+    /// </summary>
+    public tG Document { get; set; }
+
+    /// <summary>
+    /// The progress control.
+    /// </summary>
+    public ProgressControl zBz()
+    {
+        return progress;
+    }
+
+    /// <summary>
+    /// The header.
+    /// </summary>
+    public DocumentTopPanel QBI()
+    {
+        return topPanel;
+    }
+
+    /// <summary>
+    /// Adds a view of the document in a tab: a control of the view type made for the document.
+    /// </summary>
+    public void dBM(string caption, int imageId, Type viewType)
+    {
+        Control view = (Control)Activator.CreateInstance(viewType, Document);
+        view.Dock = DockStyle.Fill;
+        TabPage page = new TabPage(caption) { Name = viewType.Name + "Page" };
+        page.Controls.Add(view);
+        tabs.TabPages.Add(page);
+    }
+
+    /// <summary>
+    /// Shows the progress of an operation that started.
+    /// </summary>
+    public void nBx(bool showOkButton)
+    {
+        progress.Visible = true;
+        progress.BringToFront();
+    }
+
+    /// <summary>
+    /// The operation ended: the progress stays with its OK button when the operation shows
+    /// one, and goes away otherwise.
+    /// </summary>
+    public void VBa()
+    {
+        if (progress.Presenter != null && progress.Presenter.IsOkButtonEnabled())
+            progress.SetOkVisible();
+        else
+            progress.Visible = false;
+    }
+
+    /// <summary>
+    /// Refreshes the change list: the engine refreshes, then the list shows its items.
+    /// </summary>
+    public void aBJ()
+    {
+        if (Document == null || Document.Controller == null || Document.Controller.SourceControl == null)
+            return;
+        Nbk engine = Document.Controller.SourceControl;
+        engine.RefreshAsync().ContinueWith(t =>
+        {
+            if (IsDisposed)
+                return;
+            BeginInvoke((Action)(() =>
+            {
+                if (t.IsFaulted)
+                    Devart.Shell.ServiceManager.HandleException(this, t.Exception.InnerException);
+                FillChanges(engine.Changes);
+                Document.OnRefreshed();
+            }));
+        }, TaskScheduler.Default);
+    }
+
+    /// <summary>
+    /// The rows of the change list ("group: type schema.name change").
+    /// </summary>
+    public string[] ChangeRows
+    {
+        get { return changes.Items.Cast<ListViewItem>().Select(i => i.Group.Header + ": " + i.SubItems[1].Text + " " + i.Text + " " + i.SubItems[2].Text).ToArray(); }
+    }
+
+    /// <summary>
+    /// The checked rows' items.
+    /// </summary>
+    public IList<qP> CheckedItems
+    {
+        get { return rows.Where(r => r.Checked).Select(r => r.GetItem()).ToList(); }
+    }
+
+    /// <summary>
+    /// Checks the rows whose object ("schema.name") is given.
+    /// </summary>
+    public void Check(params string[] objects)
+    {
+        foreach (ListViewItem item in changes.Items)
+            item.Checked = objects.Contains(item.Text);
+    }
+
+    private void FillChanges(ChangeLists lists)
+    {
+        changes.BeginUpdate();
+        try
+        {
+            changes.Items.Clear();
+            changes.Groups.Clear();
+            rows.Clear();
+            Add(SourceControlSR.LocalChanges, lists.mgB());
+            Add(SourceControlSR.ChangedItems, lists.Lgh());
+            Add(SourceControlSR.RemoteChanges, lists.dgc());
+        }
+        finally
+        {
+            changes.EndUpdate();
+        }
+    }
+
+    private void Add(string caption, IEnumerable<qP> items)
+    {
+        ListViewGroup group = new ListViewGroup(caption, caption);
+        changes.Groups.Add(group);
+        foreach (qP item in items)
+        {
+            ChangeItem row = new ChangeItem(item);
+            rows.Add(row);
+            ListViewItem listItem = new ListViewItem(string.IsNullOrEmpty(row.Owner) ? row.ObjectName : row.Owner + "." + row.ObjectName, group) { Tag = row };
+            listItem.SubItems.Add(row.Type);
+            listItem.SubItems.Add(row.ChangeType);
+            changes.Items.Add(listItem);
+        }
+    }
+}

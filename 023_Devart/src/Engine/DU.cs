@@ -1,0 +1,11 @@
+/// <summary>
+/// The source-control operations.
+/// </summary>
+internal enum DU
+{
+    Refresh,
+    Commit,
+    GetLatest,
+    Undo,
+    Resolve
+}

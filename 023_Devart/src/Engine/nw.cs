@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Devart.SytaTor;
+using Devart.SytaTor.VersionControl;
+
+/// <summary>
+/// Synchronizes the data of the link's static-data tables: into the folder (a data script per
+/// table, added to the revision's files) or into the database (the folder's data scripts
+/// loaded with the document's data options).
+/// </summary>
+internal class nw : cv
+{
+    public nw(VbK session, tC host)
+        : base(session, host)
+    {
+    }
+
+    public jc TargetKind { get; set; }
+
+    /// <summary>
+    /// The tables to synchronize ("schema.table"); all the link's tables when null.
+    /// </summary>
+    public IList<string> Tables { get; set; }
+
+    protected override Task jvh(CancellationToken cancellationToken)
+    {
+        return Task.Run(() =>
+        {
+            VbK session = aDf();
+            IDataConnectionSupport connection = session.Link.ySn();
+            string folder = session.Link.SourceFolderFullPath;
+            foreach (string table in Tables ?? session.Link.StaticDataTables)
+            {
+                cancellationToken.ThrowIfCancellationRequested();
+                string relative = StaticDataScripts.GetRelativePath(table);
+                string path = Path.Combine(folder, relative);
+                if (TargetKind == jc.Database)
+                {
+                    if (!File.Exists(path))
+                        continue;
+                    var options = session.Options.DataComparisonOptions;
+                    IList<string> batches = StaticDataScripts.GetLoadBatches(table, File.ReadAllText(path, Encoding.UTF8), options.GetValue<bool>("DisableForeignKeys"), options.GetValue<bool>("DisableDmlTriggers"), options.GetValue<bool>("RestoreForeignKeyAsIs"));
+                    StaticDataScripts.Execute(connection, session.Link.Database, batches);
+                    foreach (string batch in batches)
+                        session.ExecutedBatches.Add(batch);
+                }
+                else
+                {
+                    bool existed = File.Exists(path);
+                    Directory.CreateDirectory(Path.GetDirectoryName(path));
+                    File.WriteAllText(path, StaticDataScripts.GetScript(connection, session.Link.Database, table), new UTF8Encoding(false));
+                    session.RevisionItems.Add(new RevisionItem(relative, existed ? RevisionItemChange.Modified : RevisionItemChange.Added));
+                }
+            }
+        }, cancellationToken);
+    }
+}

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Devart.SytaTor;
+using Devart.SytaTor.SourceControl;
+
+/// <summary>
+/// Compares the data of the link's static-data tables with the folder's data scripts: a table
+/// whose data script the folder lacks changed locally, one whose rows the database lacks
+/// changed remotely, and one whose rows differ changed on both sides (session data items).
+/// </summary>
+internal class re : cv
+{
+    public re(VbK session, tC host)
+        : base(session, host)
+    {
+    }
+
+    /// <summary>
+    /// The data change items found.
+    /// </summary>
+    public IList<qP> DataItems { get; private set; } = new List<qP>();
+
+    protected override Task jvh(CancellationToken cancellationToken)
+    {
+        return Task.Run(() =>
+        {
+            VbK session = aDf();
+            IDataConnectionSupport connection = session.Link.ySn();
+            DataItems.Clear();
+            foreach (string table in session.Link.StaticDataTables)
+            {
+                cancellationToken.ThrowIfCancellationRequested();
+                string path = Path.Combine(session.Link.SourceFolderFullPath, StaticDataScripts.GetRelativePath(table));
+                string local = StaticDataScripts.GetScript(connection, session.Link.Database, table).Trim();
+                string remote = File.Exists(path) ? File.ReadAllText(path, Encoding.UTF8).Trim() : null;
+                SourceControlComparisonState state;
+                if (remote == null)
+                    state = SourceControlComparisonState.LocalChangedRemoteUnlinked;
+                else if (local == remote)
+                    continue;
+                else if (local.Length == 0)
+                    state = SourceControlComparisonState.RemoteChangedLocalUnlinked;
+                else
+                    state = SourceControlComparisonState.BothChanged;
+                int dot = table.IndexOf('.');
+                DataItems.Add(new qP("Table", dot < 0 ? null : table.Substring(0, dot), dot < 0 ? table : table.Substring(dot + 1), ComparisonObjectType.Data, state));
+            }
+        }, cancellationToken);
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Data;
+using Devart.SytaTor;
+using Devart.SytaTor.DbObjectModels.SqlServer;
+
+namespace Devart.SytaTor.SourceControl.SqlServer
+{
+  /// <summary>
+  /// Reads the default constraints of the columns of the user table types.
+  /// </summary>
+  internal class ColumnDefaultReader : CatalogObjectReader
+  {
+    public ColumnDefaultReader()
+      : base("TableTypeColumnDefaults", DbObjectType.DefaultConstraint)
+    {
+      this.NameField = "name";
+      this.SchemaField = "schema_name";
+      this.ParentType = DbObjectType.UserTableType;
+      this.ParentField = "parent_name";
+    }
+
+    public override string GetQuery(string database)
+    {
+      return this.ApplyConditions(Queries.TableTypeDefaultConstraints);
+    }
+  }
+}

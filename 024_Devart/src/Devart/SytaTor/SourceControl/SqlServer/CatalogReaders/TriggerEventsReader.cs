@@ -1,0 +1,27 @@
+using System;
+using System.Data;
+using Devart.SytaTor;
+using Devart.SytaTor.DbObjectModels.SqlServer;
+
+namespace Devart.SytaTor.SourceControl.SqlServer
+{
+  /// <summary>
+  /// Reads the events of the DML triggers.
+  /// </summary>
+  internal class TriggerEventsReader : CatalogObjectReader
+  {
+    public TriggerEventsReader(DbObjectType ownerType)
+      : base("TriggerEvents" + ownerType.Name, DbObjectType.Trigger)
+    {
+      this.NameField = "event_type";
+      this.SchemaField = "schema_name";
+      this.ParentType = DbObjectType.Trigger;
+      this.ParentField = "trigger_name";
+    }
+
+    public override string GetQuery(string database)
+    {
+      return this.ApplyConditions(Queries.TriggerOrder2005);
+    }
+  }
+}

@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using Devart.SytaTor.Data;
+using Devart.SytaTor.Utils;
+
+namespace Devart.SytaTor.Compare
+{
+	/// <summary>
+	/// The synchronization of a schema comparison: the script that makes the changed side (the
+	/// target, or the source when SourceToTargetDirection is false) like the other. The script is
+	/// USE of the changed database, the before script, the DROPs of the objects only the changed
+	/// side holds (dependants first), the changes (DROP and CREATE for a table, ALTER for a module)
+	/// and CREATEs in dependency order, then the after script; each in its own GO batch.
+	/// </summary>
+	public class SchemaSynchronization : ISynchronizationRoutine
+	{
+		private static readonly Regex GoLine = new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+
+		public SchemaSynchronization()
+		{
+			SourceToTargetDirection = true;
+		}
+
+		public IMetadataProvider SourceProvider { get; set; }
+
+		public IMetadataProvider TargetProvider { get; set; }
+
+		/// <summary>
+		/// True when the target is changed to match the source; false for the other direction.
+		/// </summary>
+		public bool SourceToTargetDirection { get; set; }
+
+		/// <summary>
+		/// The synchronization options.
+		/// </summary>
+		public Devart.Shell.IOptionGroup Options { get; set; }
+
+		/// <summary>
+		/// The pairs to synchronize (those with Include set are scripted).
+		/// </summary>
+		public IList<SchemaComparisonObject> Objects { get; set; }
+
+		/// <summary>
+		/// Run first, after USE; empty or null: none.
+		/// </summary>
+		public string BeforeScript { get; set; }
+
+		/// <summary>
+		/// Run last; empty or null: none.
+		/// </summary>
+		public string AfterScript { get; set; }
+
+		/// <summary>
+		/// The side the script changes.
+		/// </summary>
+		public IMetadataProvider ChangedProvider
+		{
+			get { return SourceToTargetDirection ? TargetProvider : SourceProvider; }
+		}
+
+		public string GetScript()
+		{
+			StringBuilder script = new StringBuilder();
+			DatabaseMetadataProvider database = ChangedProvider as DatabaseMetadataProvider;
+			if (database != null && !string.IsNullOrEmpty(database.SchemaName))
+			{
+				SchemaDdl.AppendBatch(script, "USE " + SchemaObject.Quote(database.SchemaName));
+			}
+			if (!string.IsNullOrEmpty(BeforeScript) && BeforeScript.Trim().Length > 0)
+			{
+				SchemaDdl.AppendBatch(script, BeforeScript);
+			}
+			List<SchemaObject> drops = new List<SchemaObject>();
+			List<KeyValuePair<SchemaObject, SchemaObject>> changes = new List<KeyValuePair<SchemaObject, SchemaObject>>();
+			foreach (SchemaComparisonObject pair in Objects ?? new List<SchemaComparisonObject>())
+			{
+				if (!pair.Include || pair.State == ComparisonState.Equal)
+				{
+					continue;
+				}
+				SchemaObject wanted = SourceToTargetDirection ? pair.Source : pair.Target;
+				SchemaObject existing = SourceToTargetDirection ? pair.Target : pair.Source;
+				if (wanted == null)
+				{
+					drops.Add(existing);
+				}
+				else
+				{
+					changes.Add(new KeyValuePair<SchemaObject, SchemaObject>(wanted, existing));
+				}
+			}
+			List<SchemaObject> dropOrder = Order(drops);
+			dropOrder.Reverse();
+			foreach (SchemaObject existing in dropOrder)
+			{
+				SchemaDdl.AppendBatch(script, existing.GetDropText());
+			}
+			Dictionary<SchemaObject, SchemaObject> originals = new Dictionary<SchemaObject, SchemaObject>();
+			List<SchemaObject> wantedObjects = new List<SchemaObject>();
+			foreach (KeyValuePair<SchemaObject, SchemaObject> change in changes)
+			{
+				originals[change.Key] = change.Value;
+				wantedObjects.Add(change.Key);
+			}
+			foreach (SchemaObject wanted in Order(wantedObjects))
+			{
+				SchemaObject existing = originals[wanted];
+				if (existing != null && wanted.ObjectType == SchemaObjectTypes.Table)
+				{
+					SchemaDdl.AppendBatch(script, existing.GetDropText());
+					SchemaDdl.AppendBatch(script, wanted.Ddl);
+				}
+				else
+				{
+					SchemaDdl.AppendBatch(script, wanted.GetAlterText(existing));
+				}
+			}
+			if (!string.IsNullOrEmpty(AfterScript) && AfterScript.Trim().Length > 0)
+			{
+				SchemaDdl.AppendBatch(script, AfterScript);
+			}
+			return script.ToString();
+		}
+
+		/// <summary>
+		/// Writes the script to the file.
+		/// </summary>
+		public void WriteScript(string fileName)
+		{
+			File.WriteAllText(fileName, GetScript(), Encoding.UTF8);
+		}
+
+		/// <summary>
+		/// Runs the script on the changed database, one GO batch at a time.
+		/// </summary>
+		public void Execute()
+		{
+			DatabaseMetadataProvider database = ChangedProvider as DatabaseMetadataProvider;
+			if (database == null)
+			{
+				throw new InvalidOperationException("Only a database can be synchronized directly.");
+			}
+			IDataConnectionSupport connectionSupport = database.ConnectionSupport;
+			if (!connectionSupport.IsOpen)
+			{
+				connectionSupport.Open();
+			}
+			IDbConnectionExtension connection = connectionSupport.LockConnection(new LockConnectionContext().SetDatabase(database.SchemaName, connectionSupport));
+			try
+			{
+				foreach (string batch in GetBatches(GetScript()))
+				{
+					using (IDbCommand command = connection.CreateCommand())
+					{
+						QueryHelper.ExecuteNonQuery(command, batch);
+					}
+				}
+			}
+			finally
+			{
+				connectionSupport.UnlockConnection(connection);
+			}
+		}
+
+		/// <summary>
+		/// The batches of the script: the text between GO lines, empty ones left out.
+		/// </summary>
+		public static IList<string> GetBatches(string script)
+		{
+			List<string> batches = new List<string>();
+			foreach (string batch in GoLine.Split(script ?? string.Empty))
+			{
+				if (batch.Trim().Length > 0)
+				{
+					batches.Add(batch.Trim());
+				}
+			}
+			return batches;
+		}
+
+		/// <summary>
+		/// The objects with each one after the objects of the list it depends on; otherwise by
+		/// kind (tables, functions, views, procedures, triggers), then by name.
+		/// </summary>
+		private static List<SchemaObject> Order(List<SchemaObject> objects)
+		{
+			List<SchemaObject> sorted = new List<SchemaObject>(objects);
+			sorted.Sort((x, y) =>
+			{
+				int order = SchemaObjectTypes.CreateOrder(x.ObjectType).CompareTo(SchemaObjectTypes.CreateOrder(y.ObjectType));
+				return order != 0 ? order : string.Compare(x.FullName, y.FullName, StringComparison.OrdinalIgnoreCase);
+			});
+			Dictionary<string, SchemaObject> byName = new Dictionary<string, SchemaObject>(StringComparer.OrdinalIgnoreCase);
+			foreach (SchemaObject item in sorted)
+			{
+				byName[item.FullName] = item;
+			}
+			List<SchemaObject> ordered = new List<SchemaObject>();
+			HashSet<SchemaObject> visited = new HashSet<SchemaObject>();
+			foreach (SchemaObject item in sorted)
+			{
+				Visit(item, byName, visited, ordered);
+			}
+			return ordered;
+		}
+
+		private static void Visit(SchemaObject item, Dictionary<string, SchemaObject> byName, HashSet<SchemaObject> visited, List<SchemaObject> ordered)
+		{
+			if (!visited.Add(item))
+			{
+				return;
+			}
+			foreach (string dependency in item.Dependencies)
+			{
+				SchemaObject required;
+				if (byName.TryGetValue(dependency, out required))
+				{
+					Visit(required, byName, visited, ordered);
+				}
+			}
+			ordered.Add(item);
+		}
+	}
+}

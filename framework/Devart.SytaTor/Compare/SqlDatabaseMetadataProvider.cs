@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Text;
+using Devart.SytaTor.Utils;
+
+namespace Devart.SytaTor.Compare
+{
+	/// <summary>
+	/// A SQL Server database as a comparison side: it reads the user objects (sys.objects), their
+	/// module text (sys.sql_modules), the columns and keys of the tables (sys.columns,
+	/// sys.key_constraints) and the dependencies (sys.sql_expression_dependencies,
+	/// sys.foreign_keys) into SchemaObjects with their DDL.
+	/// </summary>
+	public class SqlDatabaseMetadataProvider : DatabaseMetadataProvider, ISchemaObjectSource
+	{
+		internal const string ObjectsQuery = "SELECT o.object_id, s.name AS schema_name, o.name, o.type, m.definition FROM sys.objects o JOIN sys.schemas s ON s.schema_id = o.schema_id LEFT JOIN sys.sql_modules m ON m.object_id = o.object_id WHERE o.is_ms_shipped = 0 AND o.type IN ('U', 'V', 'P', 'FN', 'IF', 'TF', 'TR') ORDER BY s.name, o.name";
+		internal const string ColumnsQuery = "SELECT c.object_id, c.name, t.name AS type_name, c.max_length, c.precision, c.scale, c.is_nullable, c.is_identity FROM sys.columns c JOIN sys.types t ON t.user_type_id = c.user_type_id JOIN sys.objects o ON o.object_id = c.object_id WHERE o.type = 'U' AND o.is_ms_shipped = 0 ORDER BY c.object_id, c.column_id";
+		internal const string KeysQuery = "SELECT k.parent_object_id, k.name, k.type, c.name AS column_name FROM sys.key_constraints k JOIN sys.index_columns ic ON ic.object_id = k.parent_object_id AND ic.index_id = k.unique_index_id JOIN sys.columns c ON c.object_id = ic.object_id AND c.column_id = ic.column_id ORDER BY k.parent_object_id, k.name, ic.key_ordinal";
+		internal const string DependenciesQuery = "SELECT d.referencing_id, d.referenced_id FROM sys.sql_expression_dependencies d WHERE d.referenced_id IS NOT NULL UNION SELECT f.parent_object_id, f.referenced_object_id FROM sys.foreign_keys f WHERE f.parent_object_id <> f.referenced_object_id";
+
+		public SqlDatabaseMetadataProvider(string schemaName, IDataConnectionSupport connectionSupport)
+			: base(connectionSupport)
+		{
+			if (!string.IsNullOrEmpty(schemaName))
+			{
+				SchemaName = schemaName;
+			}
+		}
+
+		public IList<SchemaObject> GetObjects()
+		{
+			if (!ConnectionSupport.IsOpen)
+			{
+				ConnectionSupport.Open();
+			}
+			string database = SchemaName;
+			Dictionary<int, SchemaObject> objects = new Dictionary<int, SchemaObject>();
+			List<SchemaObject> list = new List<SchemaObject>();
+			QueryHelper.ExecuteReader(ConnectionSupport, ObjectsQuery, null, reader =>
+			{
+				while (reader.Read())
+				{
+					string objectType = SchemaObjectTypes.FromTypeCode(GetString(reader, 3));
+					if (objectType == null)
+					{
+						continue;
+					}
+					SchemaObject schemaObject = new SchemaObject(objectType, GetString(reader, 1), GetString(reader, 2), GetString(reader, 4), ConnectionSupport);
+					schemaObject.ObjectId = Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture);
+					objects[schemaObject.ObjectId] = schemaObject;
+					list.Add(schemaObject);
+				}
+			}, database);
+			Dictionary<int, List<string>> columns = new Dictionary<int, List<string>>();
+			QueryHelper.ExecuteReader(ConnectionSupport, ColumnsQuery, null, reader =>
+			{
+				while (reader.Read())
+				{
+					int id = Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture);
+					List<string> tableColumns;
+					if (!columns.TryGetValue(id, out tableColumns))
+					{
+						columns[id] = tableColumns = new List<string>();
+					}
+					tableColumns.Add(GetColumnText(reader));
+				}
+			}, database);
+			Dictionary<int, List<string>> keys = new Dictionary<int, List<string>>();
+			QueryHelper.ExecuteReader(ConnectionSupport, KeysQuery, null, reader =>
+			{
+				string lastKey = null;
+				StringBuilder keyColumns = null;
+				int lastTable = 0;
+				string lastType = null;
+				while (reader.Read())
+				{
+					int table = Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture);
+					string name = GetString(reader, 1);
+					if (name != lastKey || table != lastTable)
+					{
+						AddKey(keys, lastTable, lastKey, lastType, keyColumns);
+						lastKey = name;
+						lastTable = table;
+						lastType = GetString(reader, 2);
+						keyColumns = new StringBuilder();
+					}
+					else
+					{
+						keyColumns.Append(", ");
+					}
+					keyColumns.Append(SchemaObject.Quote(GetString(reader, 3)));
+				}
+				AddKey(keys, lastTable, lastKey, lastType, keyColumns);
+			}, database);
+			QueryHelper.ExecuteReader(ConnectionSupport, DependenciesQuery, null, reader =>
+			{
+				while (reader.Read())
+				{
+					SchemaObject referencing;
+					SchemaObject referenced;
+					if (objects.TryGetValue(Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture), out referencing)
+						&& objects.TryGetValue(Convert.ToInt32(reader.GetValue(1), CultureInfo.InvariantCulture), out referenced)
+						&& !referencing.Dependencies.Contains(referenced.FullName))
+					{
+						referencing.Dependencies.Add(referenced.FullName);
+					}
+				}
+			}, database);
+			foreach (KeyValuePair<int, SchemaObject> pair in objects)
+			{
+				if (pair.Value.ObjectType != SchemaObjectTypes.Table)
+				{
+					continue;
+				}
+				List<string> lines;
+				List<string> tableKeys;
+				lines = columns.TryGetValue(pair.Key, out lines) ? new List<string>(lines) : new List<string>();
+				if (keys.TryGetValue(pair.Key, out tableKeys))
+				{
+					lines.AddRange(tableKeys);
+				}
+				pair.Value.Ddl = "CREATE TABLE " + pair.Value.QuotedName + " (\r\n  " + string.Join(",\r\n  ", lines) + "\r\n)";
+			}
+			return list;
+		}
+
+		private static void AddKey(Dictionary<int, List<string>> keys, int table, string name, string type, StringBuilder keyColumns)
+		{
+			if (name == null)
+			{
+				return;
+			}
+			List<string> tableKeys;
+			if (!keys.TryGetValue(table, out tableKeys))
+			{
+				keys[table] = tableKeys = new List<string>();
+			}
+			string kind = (type ?? string.Empty).Trim().ToUpperInvariant() == "PK" ? "PRIMARY KEY" : "UNIQUE";
+			tableKeys.Add("CONSTRAINT " + SchemaObject.Quote(name) + " " + kind + " (" + keyColumns + ")");
+		}
+
+		private static string GetColumnText(IDataReader reader)
+		{
+			string typeName = GetString(reader, 2);
+			int maxLength = ToInt(reader.GetValue(3));
+			int precision = ToInt(reader.GetValue(4));
+			int scale = ToInt(reader.GetValue(5));
+			StringBuilder text = new StringBuilder(SchemaObject.Quote(GetString(reader, 1))).Append(' ').Append(typeName);
+			switch (typeName.ToLowerInvariant())
+			{
+				case "varchar":
+				case "char":
+				case "varbinary":
+				case "binary":
+					text.Append('(').Append(maxLength < 0 ? "max" : maxLength.ToString(CultureInfo.InvariantCulture)).Append(')');
+					break;
+				case "nvarchar":
+				case "nchar":
+					text.Append('(').Append(maxLength < 0 ? "max" : (maxLength / 2).ToString(CultureInfo.InvariantCulture)).Append(')');
+					break;
+				case "decimal":
+				case "numeric":
+					text.Append('(').Append(precision.ToString(CultureInfo.InvariantCulture)).Append(", ").Append(scale.ToString(CultureInfo.InvariantCulture)).Append(')');
+					break;
+			}
+			if (ToBool(reader.GetValue(7)))
+			{
+				text.Append(" IDENTITY");
+			}
+			text.Append(ToBool(reader.GetValue(6)) ? " NULL" : " NOT NULL");
+			return text.ToString();
+		}
+
+		private static string GetString(IDataReader reader, int index)
+		{
+			return reader.IsDBNull(index) ? null : Convert.ToString(reader.GetValue(index), CultureInfo.InvariantCulture);
+		}
+
+		private static int ToInt(object value)
+		{
+			return value == null || value is DBNull ? 0 : Convert.ToInt32(value, CultureInfo.InvariantCulture);
+		}
+
+		private static bool ToBool(object value)
+		{
+			if (value == null || value is DBNull)
+			{
+				return false;
+			}
+			if (value is bool)
+			{
+				return (bool)value;
+			}
+			string text = Convert.ToString(value, CultureInfo.InvariantCulture);
+			return text == "1" || string.Equals(text, "true", StringComparison.OrdinalIgnoreCase);
+		}
+	}
+}

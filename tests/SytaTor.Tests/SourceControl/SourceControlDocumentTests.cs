@@ -1,0 +1,141 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Devart.Shell;
+using Devart.Shell.IDE;
+using Devart.SytaTor;
+using Devart.SytaTor.Controls;
+using Devart.SytaTor.DbObjects.SqlServer;
+using Devart.SytaTor.SourceControl;
+using Devart.SytaTor.VersionControl;
+using SytaTor.Tests.Data;
+using SytaTor.Tests.Gui;
+using Xunit;
+
+namespace SytaTor.Tests.SourceControl
+{
+	/// <summary>
+	/// The source-control document (job 2) in the GUI host: the source-control command on a
+	/// linked database opens the document, whose controller picks the engine of the link's
+	/// workflow, fills the header and refreshes the change list; the progress shows a row per
+	/// task; the options stop at the licence check of an unlicensed copy.
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class SourceControlDocumentTests : IDisposable
+	{
+		private readonly string directory;
+		private readonly string repository;
+		private readonly string folder;
+		private readonly string dataFile;
+
+		public SourceControlDocumentTests()
+		{
+			directory = Path.Combine(Path.GetTempPath(), "sytator-scdocument-" + Guid.NewGuid().ToString("N"));
+			repository = Path.Combine(directory, "repository");
+			folder = Path.Combine(repository, "Shop");
+			Directory.CreateDirectory(Path.Combine(folder, "Tables"));
+			File.WriteAllText(Path.Combine(folder, "Tables", "dbo.Legacy.sql"), "CREATE TABLE [dbo].[Legacy] (\r\n  [Code] int NOT NULL\r\n)\r\nGO\r\n");
+			dataFile = StandInFiles.Copy("shop.standin", "SourceControl");
+		}
+
+		public void Dispose()
+		{
+			try
+			{
+				Directory.Delete(directory, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+
+		private static CommandStatus Invoke(string name, string group, object instance)
+		{
+			ShellCommand command = (ShellCommand)ServiceManager.Commands.FindCommand(name, group);
+			Assert.NotNull(command);
+			FieldInfo field = ServiceManager.Commands.GetType().GetField("router", BindingFlags.Instance | BindingFlags.NonPublic);
+			CommandRouter router = ((Func<CommandRouter>)field.GetValue(ServiceManager.Commands))();
+			return router.Invoke(command, instance);
+		}
+
+		/// <summary>
+		/// Runs the window's messages until the condition holds or 30 seconds are up.
+		/// </summary>
+		private static void WaitFor(Func<bool> condition)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (!condition())
+			{
+				Assert.True(watch.Elapsed < TimeSpan.FromSeconds(30), "The document did not get there in time.");
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+		}
+
+		[Fact]
+		public void SourceControlCommandOpensTheDocumentThatRefreshesAndCommits()
+		{
+			string connectionString = "Data Source=standin:" + dataFile + ";Initial Catalog=Shop";
+			DatabaseToVersionControlLink link = new DatabaseToVersionControlLink(Guid.NewGuid(), new DataConnectionModel(Constants.SqlProviderId, connectionString), "Shop", new RepositoryInfo("Shop scripts", VersionControlType.WorkingFolder, repository), "Shop", DatabaseDevelopmentModelType.Dedicated);
+			string[] changeRows = null;
+			string[] progressRows = null;
+			string[] header = null;
+			string[] rowsAfterCommit = null;
+			string[] history = null;
+			Type engineType = null;
+			bool okShown = false;
+			Exception optionsError = null;
+
+			GuiHostRunner.Run(mainWindow =>
+			{
+				IbJ service = (IbJ)ServiceManager.Container.Resolve<ISourceControlService>();
+				service.LinksFolder = directory;
+				service.Link(link);
+				IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, connectionString)).ConnectionSupport;
+
+				Assert.Equal(CommandStatus.Success, Invoke("ShowSourceControl", "SourceControl", new SqlDatabase(null, "Shop", connection, null)));
+
+				tG document = (tG)ServiceManager.Documents.FindDocument("Source Control - Shop");
+				UbQ view = document.View;
+				WaitFor(() => view.ChangeRows.Length > 0 && !view.zBz().Visible);
+				engineType = document.Controller.SourceControl.GetType();
+				changeRows = view.ChangeRows;
+				progressRows = view.zBz().Rows;
+				header = new[] { view.QBI().SourceLine2, view.QBI().TargetLine1, view.QBI().TargetLine2 };
+
+				// Commit the table Sales.Orders from the document.
+				view.Check("Sales.Orders");
+				document.Controller.SourceControl.CommitAsync(view.CheckedItems, "Orders table");
+				WaitFor(() => view.zBz().OkVisible);
+				okShown = true;
+				WaitFor(() => !view.ChangeRows.Any(r => r.Contains("Sales.Orders")) && view.ChangeRows.Length > 0 && !document.Controller.IsBusy());
+				rowsAfterCommit = view.ChangeRows;
+				history = ((rbt)view.Controls.Find("historyView", true).Single()).Revisions;
+
+				optionsError = Record.Exception(() => document.Controller.ShowOptions());
+			});
+
+			Assert.Equal(typeof(HbP), engineType);
+			Assert.Contains("Local changes: Table Sales.Orders Added", changeRows);
+			Assert.Contains("Remote changes: Table dbo.Legacy Deleted", changeRows);
+			Assert.Contains("Local changes: View dbo.CustomerNames Added", changeRows);
+			Assert.Equal(new[] { "Loading the database: Success", "Preparing the linked folder: Success", "Reading the linked folder: Success", "Comparing the database with the linked folder: Success" }, progressRows);
+			Assert.Equal(new[] { "Shop", "Working Folder", folder }, header);
+			Assert.True(okShown);
+			Assert.DoesNotContain(rowsAfterCommit, r => r.Contains("Sales.Orders"));
+			Assert.Contains("Remote changes: Table dbo.Legacy Deleted", rowsAfterCommit);
+			Assert.Single(history);
+			Assert.Contains("| Orders table | A Tables/Sales.Orders.sql", history[0]);
+			// ShowOptions keeps the licence check: an unlicensed copy is refused and the options
+			// stay as saved.
+			Assert.IsType<LicenseException>(optionsError);
+			Assert.Null(XDocument.Load(Path.Combine(directory, "sclinks.xml")).Root.Element("Link").Element("Options"));
+		}
+	}
+}

@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using Devart.Shell;
+using Devart.Shell.IDE;
+using Devart.SytaTor;
+using Devart.SytaTor.Compare;
+using Devart.SytaTor.SourceControl;
+using Devart.SytaTor.VersionControl;
+using SytaTor.Tests.Data;
+using SytaTor.Tests.Shell;
+using Xunit;
+
+namespace SytaTor.Tests.SourceControl
+{
+	/// <summary>
+	/// The source-control engine (023) with the SQL Server plug-in (024) as the hosts load them:
+	/// a database of the stand-in (shop.standin) linked to a working folder; refresh (job 4),
+	/// commit (job 5), get latest and undo (job 6), static data (job 7).
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class SourceControlEngineTests : IDisposable
+	{
+		private readonly string directory;
+		private readonly string repository;
+		private readonly string folder;
+		private readonly string dataFile;
+
+		public SourceControlEngineTests()
+		{
+			directory = Path.Combine(Path.GetTempPath(), "sytator-sourcecontrol-" + Guid.NewGuid().ToString("N"));
+			repository = Path.Combine(directory, "repository");
+			folder = Path.Combine(repository, "Shop");
+			Directory.CreateDirectory(folder);
+			dataFile = StandInFiles.Copy("shop.standin", "SourceControl");
+		}
+
+		public void Dispose()
+		{
+			try
+			{
+				Directory.Delete(directory, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+
+		private void WriteScript(string relative, string text)
+		{
+			string path = Path.Combine(folder, relative);
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			File.WriteAllText(path, text + Environment.NewLine + "GO" + Environment.NewLine);
+		}
+
+		/// <summary>
+		/// The folder differs from the database: dbo.Customers has no Name column there, and
+		/// dbo.Legacy is only there.
+		/// </summary>
+		private void WriteDifferentFolder()
+		{
+			WriteScript(Path.Combine("Tables", "dbo.Customers.sql"), "CREATE TABLE [dbo].[Customers] (\r\n  [Id] int IDENTITY NOT NULL,\r\n  PRIMARY KEY ([Id])\r\n)");
+			WriteScript(Path.Combine("Tables", "dbo.Legacy.sql"), "CREATE TABLE [dbo].[Legacy] (\r\n  [Code] int NOT NULL\r\n)");
+		}
+
+		private DatabaseToVersionControlLink CreateLink(DatabaseDevelopmentModelType workflow)
+		{
+			return new DatabaseToVersionControlLink(Guid.NewGuid(), new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop"), "Shop", new RepositoryInfo("Shop scripts", VersionControlType.WorkingFolder, repository), "Shop", workflow);
+		}
+
+		/// <summary>
+		/// Starts the command-line host as the launcher does after a valid licence and runs the
+		/// steps with an engine of the link, as the source-control document makes it.
+		/// </summary>
+		private void RunEngine(DatabaseToVersionControlLink link, Action<Nbk> steps)
+		{
+			string output, error;
+			CommandLineRun.Run(new[] { "/?" }, out output, out error, host =>
+			{
+				IbJ service = (IbJ)ServiceManager.Container.Resolve<ISourceControlService>();
+				service.LinksFolder = directory;
+				service.Link(link);
+				VbK session = new VbK(new DocumentLink(link), service.GetOptions(link.Id, ServiceManager.Container));
+				using (Nbk engine = link.WorkflowType == DatabaseDevelopmentModelType.Dedicated ? (Nbk)new HbP(ServiceManager.Container, session) : new L7(ServiceManager.Container, session))
+				{
+					steps(engine);
+				}
+			});
+		}
+
+		private static string[] Names(IEnumerable<qP> items)
+		{
+			return items.Select(i => i.ObjectType + ":" + (string.IsNullOrEmpty(i.SchemaName) ? i.Name : i.SchemaName + "." + i.Name)).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+		}
+
+		private List<string> Log()
+		{
+			return StandInFiles.ReadLog(dataFile);
+		}
+
+		[Fact]
+		public void RefreshSortsTheDifferencesIntoLocalRemoteAndChangedItems()
+		{
+			WriteDifferentFolder();
+			ProgressRecorder progress = new ProgressRecorder();
+
+			RunEngine(CreateLink(DatabaseDevelopmentModelType.Dedicated), engine =>
+			{
+				engine.Gv9(progress);
+				engine.RefreshAsync().Wait();
+
+				Assert.Equal(new[] { "ApplicationRole:reporting", "DatabaseRole:auditors", "Procedure:Sales.AddOrder", "Schema:Sales", "Table:Sales.Orders", "User:clerk", "View:dbo.CustomerNames" }, Names(engine.Changes.mgB()));
+				Assert.Equal(new[] { "Table:dbo.Legacy" }, Names(engine.Changes.dgc()));
+				Assert.Equal(new[] { "Table:dbo.Customers" }, Names(engine.Changes.Lgh()));
+				Assert.Equal("Modified", engine.Changes.Lgh()[0].ChangeType);
+				// The comparison ran with the source-control options plus IgnoreObjectTypeFilter.
+				Assert.True(engine.Session.Options.SchemaComparisonOptions.GetValue<bool>("QuoteObjectNames"));
+			});
+
+			Assert.Equal(DU.Refresh, progress.Operation);
+			Assert.Equal(new[] { hj.RefreshRepository, hj.StartSourceFolderVerifying, hj.VerifySourceFolder, hj.Compare }, progress.Tasks);
+			Assert.Equal(Devart.SytaTor.Controls.TaskState.Success, progress.LastRootState);
+		}
+
+		[Fact]
+		public void SharedWorkflowRefreshesWithTheSharedComparison()
+		{
+			WriteDifferentFolder();
+			ProgressRecorder progress = new ProgressRecorder();
+
+			RunEngine(CreateLink(DatabaseDevelopmentModelType.Shared), engine =>
+			{
+				Assert.IsType<L7>(engine);
+				engine.Gv9(progress);
+				engine.RefreshAsync().Wait();
+				Assert.Equal(new[] { "Table:dbo.Legacy" }, Names(engine.Changes.dgc()));
+			});
+
+			Assert.Contains(hj.ThreeWayCompare, progress.Tasks);
+		}
+
+		[Fact]
+		public void CommitWritesAScriptPerObjectAndARevisionLine()
+		{
+			WriteDifferentFolder();
+			string revisions = Path.Combine(folder, WorkingFolderClient.RevisionLogName);
+
+			RunEngine(CreateLink(DatabaseDevelopmentModelType.Dedicated), engine =>
+			{
+				engine.RefreshAsync().Wait();
+				engine.Session.WorkItem.TaskString = "123 fix";
+				engine.CommitAsync(engine.Changes.All, "Orders and security").Wait();
+
+				Assert.Empty(engine.Changes.All);
+				engine.RefreshAsync().Wait();
+				Assert.Empty(engine.Changes.All);
+			});
+
+			Assert.True(File.Exists(Path.Combine(folder, "Tables", "Sales.Orders.sql")));
+			Assert.False(File.Exists(Path.Combine(folder, "Tables", "dbo.Legacy.sql")));
+			Assert.Contains("[Name] nvarchar(100) NOT NULL", File.ReadAllText(Path.Combine(folder, "Tables", "dbo.Customers.sql")));
+			Assert.StartsWith("CREATE VIEW dbo.CustomerNames", File.ReadAllText(Path.Combine(folder, "Views", "dbo.CustomerNames.sql")));
+			Assert.StartsWith("CREATE PROCEDURE Sales.AddOrder", File.ReadAllText(Path.Combine(folder, "Programmability", "Procedures", "Sales.AddOrder.sql")));
+			Assert.True(File.Exists(Path.Combine(folder, "Security", "Users", "clerk.sql")));
+			string[] lines = File.ReadAllLines(revisions);
+			Assert.Single(lines);
+			Assert.StartsWith("r1 | ", lines[0]);
+			Assert.Contains("| associate #123 | Orders and security | ", lines[0]);
+			Assert.Contains("A Tables/Sales.Orders.sql", lines[0]);
+			Assert.Contains("M Tables/dbo.Customers.sql", lines[0]);
+			Assert.Contains("D Tables/dbo.Legacy.sql", lines[0]);
+		}
+
+		[Fact]
+		public void GetLatestRunsTheFolderScriptsOnTheDatabaseAndUndoDropsALocalObject()
+		{
+			WriteDifferentFolder();
+			ICollection<ISchemaComparisonObject> result = null;
+
+			RunEngine(CreateLink(DatabaseDevelopmentModelType.Dedicated), engine =>
+			{
+				engine.RefreshAsync().Wait();
+				List<qP> remote = engine.Changes.dgc().Concat(engine.Changes.Lgh()).ToList();
+				result = engine.GetLatestAsync(remote, DU.GetLatest).Result;
+				Assert.Empty(engine.Changes.dgc());
+
+				qP view = engine.Changes.mgB().Single(i => i.ObjectType == "View");
+				engine.UndoAsync(new[] { view }).Wait();
+			});
+
+			Assert.Equal(new[] { "Table dbo.Customers: Different", "Table dbo.Legacy: SourceOnly" }, result.Select(r => r.ToString()).OrderBy(s => s).ToArray());
+			string log = string.Join("\n", Log());
+			Assert.Contains("USE [Shop]", log);
+			Assert.Contains("DROP TABLE [dbo].[Customers]", log);
+			Assert.Contains("CREATE TABLE [dbo].[Customers] (", log);
+			Assert.Contains("CREATE TABLE [dbo].[Legacy] (", log);
+			Assert.Contains("DROP VIEW [dbo].[CustomerNames]", log);
+			// The undo only drops the view; the other local objects stay.
+			Assert.DoesNotContain("DROP TABLE [Sales].[Orders]", log);
+		}
+
+		[Fact]
+		public void StaticDataTablesGetADataScriptOnCommitAndAreLoadedOnGetLatest()
+		{
+			DatabaseToVersionControlLink link = CreateLink(DatabaseDevelopmentModelType.Dedicated);
+			link.StaticDataTables.Add("dbo.Customers");
+
+			RunEngine(link, engine =>
+			{
+				engine.RefreshAsync().Wait();
+				qP data = engine.Changes.mgB().Single(i => i.bTS() == ComparisonObjectType.Data);
+				Assert.Equal(SourceControlComparisonState.LocalChangedRemoteUnlinked, data.GO());
+				engine.CommitAsync(new[] { data }, "Countries data").Wait();
+				engine.GetLatestAsync(new[] { data }, DU.GetLatest).Wait();
+			});
+
+			string script = File.ReadAllText(Path.Combine(folder, "Data", "dbo.Customers.sql"));
+			Assert.Equal("INSERT INTO [dbo].[Customers] ([Id], [Name]) VALUES (1, N'Alice');" + Environment.NewLine + "INSERT INTO [dbo].[Customers] ([Id], [Name]) VALUES (2, N'O''Brien');" + Environment.NewLine, script);
+			Assert.Contains("A Data/dbo.Customers.sql", File.ReadAllText(Path.Combine(folder, WorkingFolderClient.RevisionLogName)));
+			List<string> log = Log();
+			int delete = log.FindIndex(l => l.Contains("DELETE FROM [dbo].[Customers]"));
+			Assert.True(delete > 0);
+			Assert.Contains("ALTER TABLE [dbo].[Customers] NOCHECK CONSTRAINT ALL", string.Join("\n", log.Take(delete)));
+			Assert.Contains("DISABLE TRIGGER ALL ON [dbo].[Customers]", string.Join("\n", log.Take(delete)));
+			Assert.Contains("ALTER TABLE [dbo].[Customers] CHECK CONSTRAINT ALL", string.Join("\n", log.Skip(delete)));
+		}
+
+		/// <summary>
+		/// Records the progress the engine reports.
+		/// </summary>
+		private sealed class ProgressRecorder : EM
+		{
+			public DU Operation;
+			public hj[] Tasks = new hj[0];
+			public Devart.SytaTor.Controls.TaskState LastRootState;
+
+			public void OnPrepareTasks(DU sourceControlOperation, IEnumerable<v5> tasks)
+			{
+				Operation = sourceControlOperation;
+				Tasks = tasks.Select(t => t.Kind).ToArray();
+			}
+
+			public void OnTaskProgress(v5 task)
+			{
+				if (task.HTd() == null)
+				{
+					LastRootState = task.MTI();
+				}
+			}
+		}
+	}
+}
