@@ -1,21 +1,30 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
 using Devart.Shell;
+using Devart.SytaTor.Documenter.CommandLineSettingsEditor;
+using Devart.SytaTor.Documenter.ConsoleMode;
 using Devart.SytaTor.Documenter.GenerationManager;
+using Devart.SytaTor.Documenter.Html;
 using Devart.SytaTor.Documenter.ViewModel;
+using Devart.SytaTor.UI.CommandLineSettingsEditor;
 
 namespace Devart.SytaTor.Documenter
 {
 	/// <summary>
 	/// The documenter document: the loaded model tree of its connections, its options and the
 	/// loader that describes the databases before generation. Saving is blocked while a
-	/// generation runs. The view shows the tree (a checked database is documented), the
-	/// Generate button and the progress.
+	/// generation runs. The view shows the tree of the view models the provider's factory makes
+	/// (a checked database is documented), the preview of the selected node (its page in UI mode,
+	/// with the toggles of its sections to include), the Generate and Save Command Line buttons
+	/// and the progress.
 	/// </summary>
 	internal class DocumentControl : UserControl, IDocumentViewControl, IOutput
 	{
@@ -24,8 +33,15 @@ namespace Devart.SytaTor.Documenter
 		private readonly DocModelLoader describer;
 		private int savingBlocks;
 
+		private readonly IEventAggregator events = new EventAggregator();
+		private readonly IncludedSectionCollection includedSections = new IncludedSectionCollection();
+		private readonly DataBinding binding = new DataBinding();
+		private readonly IViewModelFactory viewModelFactory;
+
 		private readonly TreeView tree;
+		private readonly Control preview;
 		private readonly Button generateButton;
+		private readonly Button saveCommandLineButton;
 		private readonly Label statusLabel;
 		private bool filling;
 
@@ -35,17 +51,56 @@ namespace Devart.SytaTor.Documenter
 			this.properties = properties;
 			describer = new DocModelLoader(container, new TextCache(ServiceManager.Shell == null ? null : ServiceManager.Shell.ProductInfo));
 
+			viewModelFactory = container != null && container.IsRegistered<IViewModelFactory>() ? container.Resolve<IViewModelFactory>() : null;
+			if (viewModelFactory != null)
+				viewModelFactory.Events = events;
+			events.GetEvent<GenerateDocumentationEvent>().Subscribe(OnGenerateDocumentation);
+
 			tree = new TreeView { Name = "tvDocumentation", Dock = DockStyle.Fill, CheckBoxes = true, HideSelection = false };
 			tree.AfterCheck += OnAfterCheck;
+			tree.AfterSelect += OnAfterSelect;
+			preview = CreatePreviewControl();
 			generateButton = new Button { Name = "btnGenerate", Text = DocumenterSR.GenerateButtonText, Dock = DockStyle.Right, Enabled = false };
 			generateButton.Click += OnGenerateClick;
+			saveCommandLineButton = new Button { Name = "btnSaveCommandLine", Text = DocumenterSR.SaveCommandLineCommandText, Dock = DockStyle.Right, AutoSize = true };
+			saveCommandLineButton.Click += OnSaveCommandLineClick;
 			statusLabel = new Label { Name = "lblStatus", Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
 			var bar = new Panel { Dock = DockStyle.Top, Height = 28 };
 			bar.Controls.Add(statusLabel);
+			bar.Controls.Add(saveCommandLineButton);
 			bar.Controls.Add(generateButton);
-			Controls.Add(tree);
+			var split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 100 };
+			split.Panel1.Controls.Add(tree);
+			split.Panel2.Controls.Add(preview);
+			Controls.Add(split);
 			Controls.Add(bar);
 		}
+
+		/// <summary>
+		/// The events of the document (its view models publish on them).
+		/// </summary>
+		public IEventAggregator Events
+		{
+			get { return events; }
+		}
+
+		/// <summary>
+		/// The document's choice of sections to include.
+		/// </summary>
+		public IIncludedSection IncludedSections
+		{
+			get { return includedSections; }
+		}
+
+		/// <summary>
+		/// The view model of the selected node; null when none is selected.
+		/// </summary>
+		public INotifyPropertyChanged SelectedViewModel { get; private set; }
+
+		/// <summary>
+		/// The page the preview shows for the selected node.
+		/// </summary>
+		public string PreviewHtml { get; private set; }
 
 		/// <summary>
 		/// The view the document shows this control in.
@@ -86,7 +141,7 @@ namespace Devart.SytaTor.Documenter
 			try
 			{
 				var processor = new GenerationProcessor(container);
-				await processor.Process(this, new ModelDescriber(properties.CheckedNodes), new ProgressProvider(DocumenterSR.GeneratingDocumentation, this));
+				await processor.Process(this, new ModelDescriber(properties.CheckedNodes, includedSections), new ProgressProvider(DocumenterSR.GeneratingDocumentation, this));
 				FillTree();
 			}
 			catch (Exception ex)
@@ -100,8 +155,15 @@ namespace Devart.SytaTor.Documenter
 			}
 		}
 
-		private async void OnGenerateClick(object sender, EventArgs e)
+		private void OnGenerateClick(object sender, EventArgs e)
 		{
+			events.GetEvent<GenerateDocumentationEvent>().Publish(properties);
+		}
+
+		private async void OnGenerateDocumentation(DocumenterOptionsViewModel options)
+		{
+			if (options != properties)
+				return;
 			try
 			{
 				await GenerateAsync();
@@ -113,21 +175,75 @@ namespace Devart.SytaTor.Documenter
 		}
 
 		/// <summary>
-		/// One node per model and collection below the root's servers; a model's check box is its
-		/// Included state.
+		/// Opens the settings editor of the command line that documents what the document does:
+		/// its connection, checked databases, options and cover page.
+		/// </summary>
+		private void OnSaveCommandLineClick(object sender, EventArgs e)
+		{
+			DocumenterCommandLineParameters parameters = GetCommandLineParameters();
+			using (var form = new CmdSettingsEditorForm(new DocumenterCmdEditorBuilder(container, parameters).EditorModel, 0, DocumenterSR.DocumentationCaption))
+			{
+				parameters.Parent = form;
+				form.ShowDialog(this);
+			}
+		}
+
+		/// <summary>
+		/// The switches of the "document" command for the document's state.
+		/// </summary>
+		public DocumenterCommandLineParameters GetCommandLineParameters()
+		{
+			GenerationOptions options = properties.GetGenerationOptions();
+			var parameters = new DocumenterCommandLineParameters
+			{
+				ProviderId = Constants.SqlProviderId,
+				DocumentFormat = options.FileFormat,
+				Path = options.Path,
+				Output = options.Output,
+				Timestamp = options.AppendTimestamp ? true : (bool?)null
+			};
+			IDataConnection connection = properties.Connections.FirstOrDefault();
+			if (connection != null)
+			{
+				parameters.ProviderId = connection.Provider;
+				parameters.Connection = connection.ConnectionSupport.ConnectionString;
+			}
+			string[] databases = Model == null ? new string[0] : DocModelUtils.GetDatabasesForDocumentation(Model).Select(d => d.Name).ToArray();
+			if (databases.Length > 0)
+				parameters.Databases = string.Join(",", databases);
+			GenerationModel cover = Model != null ? Model.GetPropertyValue<GenerationModel>("CoverPage") : null;
+			if (cover != null && cover.Included)
+			{
+				parameters.DocTitle = cover.Title;
+				parameters.DocDescription = cover.Description;
+				parameters.Author = cover.Author;
+				parameters.Copyright = cover.Copyright;
+				parameters.Header = cover.Header;
+			}
+			return parameters;
+		}
+
+		/// <summary>
+		/// The cover page's node, then one node per model and collection below the root's servers,
+		/// each showing the view model the provider's factory makes for it; a model's check box is
+		/// its Included state. The selected node stays selected.
 		/// </summary>
 		private void FillTree()
 		{
+			string selectedPath = tree.SelectedNode != null ? tree.SelectedNode.FullPath : null;
 			filling = true;
 			tree.BeginUpdate();
 			try
 			{
 				tree.Nodes.Clear();
+				GenerationModel cover = Model != null ? Model.GetPropertyValue<GenerationModel>("CoverPage") : null;
+				if (cover != null)
+					tree.Nodes.Add(CreateNode(cover, null));
 				var servers = Model != null ? Model.GetMemberValue<DocModelCollection>("Servers") : null;
 				if (servers != null)
 				{
 					foreach (DocModel server in servers.OfType<DocModel>())
-						tree.Nodes.Add(CreateNode(server));
+						tree.Nodes.Add(CreateNode(server, null));
 				}
 				tree.ExpandAll();
 			}
@@ -136,31 +252,198 @@ namespace Devart.SytaTor.Documenter
 				tree.EndUpdate();
 				filling = false;
 			}
+			// The node shown before is selected again, so that the preview shows its new model.
+			TreeNode selected = selectedPath == null ? null : FindNode(tree.Nodes, selectedPath);
+			if (selected != null)
+				tree.SelectedNode = selected;
+			else
+				ShowPreview(null);
 		}
 
-		private static TreeNode CreateNode(DocModel model)
+		private static TreeNode FindNode(TreeNodeCollection nodes, string fullPath)
 		{
-			var node = new TreeNode(model.DisplayName ?? model.Name) { Tag = model, Checked = model.Included };
+			foreach (TreeNode node in nodes)
+			{
+				if (node.FullPath == fullPath)
+					return node;
+				if (fullPath.StartsWith(node.FullPath, StringComparison.Ordinal))
+				{
+					TreeNode found = FindNode(node.Nodes, fullPath);
+					if (found != null)
+						return found;
+				}
+			}
+			return null;
+		}
+
+		private TreeNode CreateNode(DocModel model, TreeNodeViewModel parent)
+		{
+			var viewModel = new TreeNodeViewModel(CreateViewModel(model), parent);
+			var node = new TreeNode(viewModel.Text) { Tag = viewModel, Checked = viewModel.IsChecked };
 			foreach (IProperty member in model.Members)
 			{
 				var collection = member.Value as DocModelCollection;
 				if (collection == null || collection.Owner != model)
 					continue;
-				var collectionNode = new TreeNode(collection.Name) { Tag = collection, Checked = true };
+				var collectionViewModel = new TreeNodeViewModel(CreateViewModel(collection), viewModel);
+				var collectionNode = new TreeNode(collection.Name) { Tag = collectionViewModel, Checked = true };
 				foreach (DocModel item in collection.OfType<DocModel>())
-					collectionNode.Nodes.Add(CreateNode(item));
+					collectionNode.Nodes.Add(CreateNode(item, collectionViewModel));
 				node.Nodes.Add(collectionNode);
 			}
 			return node;
 		}
 
+		/// <summary>
+		/// The view model of a model: the provider's factory makes it; without one, the generic
+		/// collection or object view model.
+		/// </summary>
+		private INotifyPropertyChanged CreateViewModel(DocModel model)
+		{
+			if (viewModelFactory != null)
+				return viewModelFactory.CreateViewModel(model, includedSections);
+			var collection = model as DocModelCollection;
+			if (collection != null)
+				return new CollectionViewModel(collection, includedSections, events);
+			return new ObjectViewModel(model, includedSections, events);
+		}
+
 		private void OnAfterCheck(object sender, TreeViewEventArgs e)
 		{
-			var model = e.Node.Tag as DocModel;
-			if (filling || model == null || model is DocModelCollection)
+			var viewModel = e.Node.Tag as TreeNodeViewModel;
+			if (filling || viewModel == null || viewModel.Model is IDocModelCollection)
 				return;
-			model.Included = e.Node.Checked;
-			properties.CheckedNodes.Add(UidHelper.CreateUid(model), e.Node.Checked);
+			viewModel.IsChecked = e.Node.Checked;
+			if (viewModel.Model is GenerationModel)
+				return;
+			properties.CheckedNodes.Add(UidHelper.CreateUid(viewModel.Model), e.Node.Checked);
+		}
+
+		private void OnAfterSelect(object sender, TreeViewEventArgs e)
+		{
+			ShowPreview(e.Node == null ? null : e.Node.Tag as TreeNodeViewModel);
+		}
+
+		/// <summary>
+		/// Shows the page of the node's view model in UI mode, its toggles bound to what they
+		/// include.
+		/// </summary>
+		private void ShowPreview(TreeNodeViewModel node)
+		{
+			binding.Clear();
+			SelectedViewModel = node == null ? null : node.ViewModel;
+			var objectViewModel = SelectedViewModel as ObjectViewModel;
+			if (objectViewModel == null)
+			{
+				PreviewHtml = string.Empty;
+				SetPreviewPage(PreviewHtml);
+				return;
+			}
+			try
+			{
+				objectViewModel.BindModel(binding);
+				PreviewHtml = BuildPreview(objectViewModel);
+			}
+			catch (Exception ex)
+			{
+				// A page that cannot be built shows the reason instead.
+				ServiceManager.TraceException(this, ex);
+				PreviewHtml = "<html><body><p>" + System.Net.WebUtility.HtmlEncode(ex.Message) + "</p></body></html>";
+			}
+			SetPreviewPage(PreviewHtml);
+		}
+
+		/// <summary>
+		/// The preview page of a view model: the cover page (HtmlForFilePageBuilder) for the
+		/// project's root, else the object's page (HtmlForObjectBuilder), both in UI mode.
+		/// </summary>
+		private string BuildPreview(ObjectViewModel viewModel)
+		{
+			GenerationModel cover = Model != null ? Model.GetPropertyValue<GenerationModel>("CoverPage") : null;
+			var uiModel = new GenerationModel { ApplicationMode = DocumenterApplicationMode.UI, ResourceProvider = new PreviewMediaResolver() };
+			if (cover != null)
+				uiModel.Style = cover.Style;
+			using (var writer = new StringWriter())
+			{
+				if (viewModel.Model is GenerationModel)
+				{
+					var page = (GenerationModel)viewModel.Model;
+					new HtmlForFilePageBuilder(uiModel)
+					{
+						Title = page.Title,
+						Description = page.Description,
+						TitleImage = page.TitleImage,
+						Author = page.Author,
+						Copyright = page.Copyright,
+						CreatedDateFormat = page.CreatedDateFormat,
+						Header = page.Header
+					}.Build(writer);
+					return writer.ToString();
+				}
+				using (var html = HtmlElementBuilderHelper.CreateWriter(writer))
+				{
+					HtmlPageBuilderHelper.WriteHtmlHeader(html, viewModel.DisplayName, null, uiModel.ResourceProvider, new[] { "binding.js" }, new[] { "main.css" }, null);
+					html.Flush();
+					new HtmlForObjectBuilder(container, uiModel)
+					{
+						Model = viewModel,
+						LinkOwner = new Builders.Html.HtmlBuilderBase(uiModel, null, null),
+						RenderMenu = true,
+						ScriptTextBoxHtmlBuilder = new ScriptElementBuilder(container, viewModel.Model, true)
+					}.Build(writer);
+					HtmlPageBuilderHelper.WriteHtmlFooter(html);
+				}
+				return writer.ToString();
+			}
+		}
+
+		/// <summary>
+		/// The control the preview page is shown in: a web browser whose page script reaches the
+		/// document through PreviewScripting. Mono's web browser has no engine to render with (and
+		/// leaves work behind at exit), so under Mono the page's HTML is shown as text.
+		/// </summary>
+		private Control CreatePreviewControl()
+		{
+			if (Type.GetType("Mono.Runtime") != null)
+				return new TextBox { Name = "wbPreview", Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = System.Windows.Forms.ScrollBars.Both, WordWrap = false };
+			return new WebBrowser { Name = "wbPreview", Dock = DockStyle.Fill, ObjectForScripting = new PreviewScripting(this) };
+		}
+
+		private void SetPreviewPage(string html)
+		{
+			var browser = preview as WebBrowser;
+			if (browser != null)
+				browser.DocumentText = html;
+			else
+				preview.Text = html;
+		}
+
+		/// <summary>
+		/// Sets the included state of the element a toggle of the preview is bound to (the
+		/// preview page calls it when a toggle changes); false when the id is not bound.
+		/// </summary>
+		public bool SetIncluded(string id, bool included)
+		{
+			return binding.SetIncluded(id, included);
+		}
+
+		/// <summary>
+		/// What the preview page's script sees as window.external.
+		/// </summary>
+		[ComVisible(true)]
+		public sealed class PreviewScripting
+		{
+			private readonly DocumentControl owner;
+
+			internal PreviewScripting(DocumentControl owner)
+			{
+				this.owner = owner;
+			}
+
+			public bool SetIncluded(string id, bool included)
+			{
+				return owner.SetIncluded(id, included);
+			}
 		}
 
 		bool IDocumentViewControl.HasDataToSerialize

@@ -17,5 +17,10 @@ namespace Devart.Shell
 		/// Shows the popup of a view (a PopupProvider) with the commands it has handlers for.
 		/// </summary>
 		void ShowPopup(Point position, object data, Devart.Shell.Core.Interfaces.Services.Command.IPopupProvider popupProvider);
+
+		/// <summary>
+		/// Whether the menu or toolbar of the name is shown now.
+		/// </summary>
+		bool IsCommandBarVisible(string name);
 	}
 }

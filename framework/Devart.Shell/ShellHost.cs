@@ -100,6 +100,16 @@ namespace Devart.Shell
 
 			loader = new ModuleLoader(AppDomain.CurrentDomain.BaseDirectory, options);
 			loader.Load();
+			// The shell's own Edit commands; the view that has the focus handles them.
+			loader.Commands.AddGroup("Standard");
+			if (!loader.Commands.Contains("Copy", "Standard"))
+			{
+				loader.Commands.Add("Copy", "Standard", ShellSR.EditMenu.Replace("&", string.Empty), ShellSR.CopyCommand, ShellSR.CopyCommandToolTip);
+			}
+			if (!loader.Commands.Contains("SelectAll", "Standard"))
+			{
+				loader.Commands.Add("SelectAll", "Standard", ShellSR.EditMenu.Replace("&", string.Empty), ShellSR.SelectAllCommand, ShellSR.SelectAllCommandToolTip);
+			}
 
 			mainForm.Text = ProductName;
 			if (ProductInfo != null && ProductInfo.Icon != null)

@@ -78,5 +78,15 @@ namespace Devart.Shell
 		public static string NoDocumentFactory { get { return "No document factory makes the document '{0}'."; } }
 
 		public static string OptionsForm_ProviderCategories { get { return "Connection Categories"; } }
+
+		public static string EditMenu { get { return "&Edit"; } }
+
+		public static string CopyCommand { get { return "&Copy"; } }
+
+		public static string CopyCommandToolTip { get { return "Copy the selection to the clipboard"; } }
+
+		public static string SelectAllCommand { get { return "Select &All"; } }
+
+		public static string SelectAllCommandToolTip { get { return "Select all"; } }
 	}
 }

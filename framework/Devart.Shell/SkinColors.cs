@@ -39,8 +39,21 @@ namespace Devart.Shell
 		FocusBorderColor,
 
 		/// <summary>
+		/// The splitter between panes; the diagram's background and its weak variant (plan diagrams).
+		/// </summary>
+		ControlSplitter,
+		DesignBackground,
+		DesignBackgroundWeak,
+
+		/// <summary>
 		/// The skin's normal colour (an image drawn as it is).
 		/// </summary>
-		Normal
+		Normal,
+
+		/// <summary>
+		/// The text of what cannot be used (TextDisabled).
+		/// </summary>
+		GrayTextColor = TextDisabled,
+		Disabled = TextDisabled
 	}
 }

@@ -19,6 +19,11 @@ namespace Devart.Shell
 			this.end = end;
 		}
 
+		public TextSpan(int startLine, int startColumn, int endLine, int endColumn)
+			: this(new Point(startColumn, startLine), new Point(endColumn, endLine))
+		{
+		}
+
 		public Point Start
 		{
 			get { return start; }

@@ -17,8 +17,28 @@ namespace Devart.SytaTor
 
 		public static string IncludeUseDatabase { get { return "Include USE <database>"; } }
 
+		public static string ScriptCreatingIndexes { get { return "Create keys of table {0}"; } }
+
+		public static string ScriptDroppingIndexes { get { return "Drop keys of table {0}"; } }
+
 		public static string FileFilterCSV { get { return "CSV files (*.csv)|*.csv|All files (*.*)|*.*"; } }
 	
+
+		public static string ComparisonSourceTargetPageCaption { get { return "Source and Target"; } }
+
+		public static string ComparisonSourceTargetPageDescription { get { return "Choose the source and the target of the comparison."; } }
+
+		public static string SchemaComparisonOptionsPageCaption { get { return "Options"; } }
+
+		public static string SchemaComparisonOptionsPageDescription { get { return "Choose how the objects are compared."; } }
+
+		public static string SchemaComparisonMappingPageCaption { get { return "Schema Mapping"; } }
+
+		public static string SchemaComparisonMappingPageDescription { get { return "Choose the target schema each source schema is compared with."; } }
+
+		public static string SchemaComparisonTableMappingPageCaption { get { return "Table Mapping"; } }
+
+		public static string SchemaComparisonTableMappingPageDescription { get { return "See which target table each source table is compared with."; } }
 
 		public static string TooltipProviderServer { get { return "Server: "; } }
 

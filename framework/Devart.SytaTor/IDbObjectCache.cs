@@ -16,5 +16,10 @@ namespace Devart.SytaTor
 		/// Forgets the database names of the connection, so the next GetDatabaseNames reads them.
 		/// </summary>
 		void ResetDatabaseNamesCache(IDataConnectionSupport connection);
+
+		/// <summary>
+		/// The shared objects of the connection (the same manager for the same connection).
+		/// </summary>
+		IDbObjectManager GetManager(IDataConnectionSupport connection);
 	}
 }

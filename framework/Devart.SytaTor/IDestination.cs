@@ -6,5 +6,16 @@ namespace Devart.SytaTor
 	public interface IDestination
 	{
 		bool IsValid { get; }
+
+		/// <summary>
+		/// The kind of storage the destination is.
+		/// </summary>
+		StorageTypes Type { get; }
+
+		bool IsPropertySupported(Controls.DestinationProperty property);
+
+		object GetProperty(Controls.DestinationProperty property);
+
+		void SetProperty(Controls.DestinationProperty property, object value);
 	}
 }

@@ -7,6 +7,8 @@ namespace Devart.SytaTor
 	{
 		public static string GenerateScriptOptionPage { get { return "Generate Scripts"; } }
 
+		public static string DumpingTableData { get { return "Dumping data for table {0}"; } }
+
 		public static string FinishPage_Caption { get { return "Finish"; } }
 
 		public static string Password { get { return "Password"; } }

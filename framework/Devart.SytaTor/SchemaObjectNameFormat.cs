@@ -18,6 +18,11 @@ namespace Devart.SytaTor
 		/// <summary>
 		/// The schema and the name (the last two parts), each in brackets.
 		/// </summary>
-		SchemaAndName
+		SchemaAndName,
+
+		/// <summary>
+		/// The parts trimmed, each in brackets only where it needs them, joined by dots.
+		/// </summary>
+		ValidateAndTrim
 	}
 }

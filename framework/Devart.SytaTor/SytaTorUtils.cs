@@ -109,5 +109,45 @@ namespace Devart.SytaTor
 					return typeName;
 			}
 		}
+
+		/// <summary>
+		/// The option's value in the group, or defaultValue when the group is null or has no
+		/// such option.
+		/// </summary>
+		public static T GetOptionValue<T>(IOptionGroup options, string name, T defaultValue)
+		{
+			if (options == null || !options.IsOptionSupported(name))
+			{
+				return defaultValue;
+			}
+			return options.GetValue<T>(name);
+		}
+
+		/// <summary>
+		/// The object's name without the brackets around its parts, e.g. "dbo.Orders" for
+		/// "[dbo].[Orders]", for a message.
+		/// </summary>
+		public static string TrimObjectName(string name)
+		{
+			if (string.IsNullOrEmpty(name))
+			{
+				return name;
+			}
+			StringBuilder text = new StringBuilder(name.Length);
+			for (int i = 0; i < name.Length; i++)
+			{
+				char c = name[i];
+				if (c == ']' && i + 1 < name.Length && name[i + 1] == ']')
+				{
+					text.Append(']');
+					i++;
+				}
+				else if (c != '[' && c != ']')
+				{
+					text.Append(c);
+				}
+			}
+			return text.ToString().Trim();
+		}
 	}
 }

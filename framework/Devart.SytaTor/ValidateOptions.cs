@@ -51,6 +51,18 @@ namespace Devart.SytaTor
 		/// </summary>
 		IgnoreCase = 512,
 		/// <summary>
+		/// The name is put in brackets when it is not a plain identifier or is a reserved word.
+		/// </summary>
+		ValidateQuotations = 1024,
+		/// <summary>
+		/// A name holding a qualifier separator (a dot) is put in brackets.
+		/// </summary>
+		ValidateQualifiers = 2048,
+		/// <summary>
+		/// The name is cut to the 128 characters an identifier may have.
+		/// </summary>
+		ValidateNameLength = 4096,
+		/// <summary>
 		/// The options names are compared with when objects are bound or dropped by name
 		/// (square braces checked, quoted identifiers not taken as such).
 		/// </summary>

@@ -86,10 +86,8 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 	{
 		public IEnumerable<Type> GetExports()
 		{
-			// SqlExecuteScriptModule and SqlSchemaToolsModule are not in the list: the first is left out
-			// of the build (its ExecuteScriptModule base is not written yet) and the second exists
-			// nowhere yet. d8xG, l8xm and o8xn match nothing.
-			return new Type[] {typeof(SqlGenerateScriptOptionsAsOptionProvider), typeof(SqlGenerateScriptOptionsProvider), typeof(IocModuleRegistration), typeof(SqlGenerateScriptsAsOptionsGroup), typeof(w8tq.SqlGenerateScriptsWizardOptionsGroup)};
+			// d8xG, l8xm and o8xn (in the first list) match nothing and are not in the list.
+			return new Type[] {typeof(SqlGenerateScriptOptionsAsOptionProvider), typeof(SqlGenerateScriptOptionsProvider), typeof(IocModuleRegistration), typeof(SqlExecuteScriptModule), typeof(SqlSchemaToolsModule), typeof(SqlGenerateScriptsAsOptionsGroup), typeof(w8tq.SqlGenerateScriptsWizardOptionsGroup)};
 		}
 	}
 
@@ -98,20 +96,18 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 	{
 		public void Register(IIocContainerBuilder builder)
 		{
-			// Not registered while their types are not written: SqlRestore (IRestore),
-			// SqlServerSchemaExport (ISchemaExport, left out of the build with its SchemaExport base),
-			// SchemaExportTemplate, SqlExecuteScriptWizard (ExecuteScriptWizard),
-			// ExecuteCmdEditorBuilder, ExecuteScriptConnectionViewModel (left out of the build),
-			// ExecuteCommandLineGenerator, ExecuteCommandLineParameters, RunScriptOnMultipleTargetView,
+			// Not registered, their types existing nowhere: SqlExecuteScriptWizard (the module opens
+			// ExecuteScriptWizard itself), ExecuteCmdEditorBuilder, ExecuteCommandLineGenerator,
+			// ExecuteCommandLineParameters, RunScriptOnMultipleTargetView,
 			// RunScriptViewPresenter, RunScriptViewModel, SchemaImportCommandLineGenerator,
-			// SchemaImportCmdEditorBuilder, SchemaImportCmdEditorModel and
-			// SchemaExportCommandLineGenerator.
-			//builder.Register<SqlRestore, Devart.SytaTor.Interfaces.SchemaTools.IRestore>();
-			//builder.Register<SqlServerSchemaExport, Devart.SytaTor.Interfaces.SchemaTools.ISchemaExport>();
-			//builder.Register<SchemaExportTemplate, Devart.SytaTor.Interfaces.SchemaTools.ISchemaExportTemplate>();
+			// SchemaImportCmdEditorBuilder and SchemaImportCmdEditorModel.
+			builder.Register<SqlRestore, Devart.SytaTor.Interfaces.SchemaTools.IRestore>();
+			builder.Register<SqlServerSchemaExport, Devart.SytaTor.Interfaces.SchemaTools.ISchemaExport>();
+			builder.Register<SchemaExportTemplate, Devart.SytaTor.Interfaces.SchemaTools.ISchemaExportTemplate>();
+			builder.Register<SqlEnableKeyRoutine, IEnableKeyRoutine>();
 			//builder.Register<Devart.SytaTor.SchemaTools.SqlServer.Wizards.SqlExecuteScriptWizard, ExecuteScriptWizard>();
 			//builder.Register<ExecuteCmdEditorBuilder, ExecuteCmdEditorBuilder>();
-			//builder.Register<Devart.SytaTor.SchemaTools.SqlServer.Wizards.ViewModels.ExecuteScriptConnectionViewModel, Devart.SytaTor.SchemaTools.Wizards.ViewModels.ExecuteScriptConnectionViewModelBase>();
+			builder.Register<Devart.SytaTor.SchemaTools.SqlServer.Wizards.ViewModels.ExecuteScriptConnectionViewModel, Devart.SytaTor.SchemaTools.Wizards.ViewModels.ExecuteScriptConnectionViewModelBase>();
 			// Named registrations let the execute generator and parameters be resolved by these
 			// exact keys, apart from other implementations of the same base types.
 			//builder.Register<ExecuteCommandLineGenerator, BaseCommandLineGenerator>("ExecuteCommandLineGenerator");
@@ -123,7 +119,7 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 			//builder.Register<SchemaImportCommandLineGenerator, SchemaImportCommandLineGenerator>();
 			//builder.Register<SchemaImportCmdEditorBuilder, SchemaImportCmdEditorBuilder>();
 			//builder.Register<SchemaImportCmdEditorModel, SchemaImportCmdEditorModel>();
-			//builder.Register<SchemaExportCommandLineGenerator, SchemaExportCommandLineGenerator>();
+			builder.Register<SchemaExportCommandLineGenerator, SchemaExportCommandLineGenerator>();
 		}
 	}
 

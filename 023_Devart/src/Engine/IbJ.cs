@@ -24,6 +24,14 @@ internal class IbJ : ISourceControlService
     }
 
     /// <summary>
+    /// The service as the container makes it when it is resolved with the container.
+    /// </summary>
+    public IbJ(IIocContainer container)
+        : this()
+    {
+    }
+
+    /// <summary>
     /// The folder of the links file.
     /// </summary>
     public string LinksFolder { get; set; }

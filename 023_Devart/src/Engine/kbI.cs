@@ -80,6 +80,8 @@ internal class kbI
         catch (Exception ex)
         {
             root.SetState(Devart.SytaTor.Controls.TaskState.Error, ex);
+            if (host.nQ9().IsRegistered<SourceControlErrorTarget>())
+                host.nQ9().Resolve<SourceControlErrorTarget>().Report(pb5.h51(kind), ex);
             throw;
         }
         finally

@@ -409,9 +409,15 @@ namespace GDzv
             }
         }
 
+        /// <summary>
+        /// Enumerates the items as the indexer gives them: the row indexes.
+        /// </summary>
         public IEnumerator GetEnumerator()
         {
-            return null;
+            for (int index = 0; index < Count; index++)
+            {
+                yield return index;
+            }
         }
 
         public void CopyTo(Array array, int index)

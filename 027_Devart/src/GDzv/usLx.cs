@@ -33,6 +33,7 @@ using Devart.Shell.Controls;
 using Devart.Shell.Core.Interfaces.Services.Command;
 using Devart.Shell.UI.XtraBars;
 using Devart.Windows.Forms.XtraBars;
+using DBarButtonItem = Devart.Windows.Forms.XtraBars.DBarButtonItem;
 
 
 namespace GDzv

@@ -47,5 +47,17 @@ namespace Devart.Shell.Common
 			}
 			Trace.WriteLine(message, "Info");
 		}
+
+		/// <summary>
+		/// Writes an information line made of a format and its arguments to the trace.
+		/// </summary>
+		public static void WriteInfoLine(string format, params object[] args)
+		{
+			if (level < TraceLevel.Info)
+			{
+				return;
+			}
+			WriteInfoLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, format, args));
+		}
 	}
 }

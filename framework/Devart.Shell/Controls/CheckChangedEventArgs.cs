@@ -17,6 +17,14 @@ namespace Devart.Shell.Controls
 
 		public int RowHandle { get; private set; }
 
+		/// <summary>
+		/// The row whose check box changed (RowHandle).
+		/// </summary>
+		public int RowIndex
+		{
+			get { return RowHandle; }
+		}
+
 		public GridColumn Column { get; private set; }
 
 		public bool Checked { get; private set; }

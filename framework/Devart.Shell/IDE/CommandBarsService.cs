@@ -23,6 +23,14 @@ namespace Devart.Shell.IDE
 		/// </summary>
 		public ContextMenuStrip LastPopup { get; private set; }
 
+		/// <summary>
+		/// The host has no toolbars of its own: true only while the popup shown last has that name.
+		/// </summary>
+		public bool IsCommandBarVisible(string name)
+		{
+			return LastPopup != null && !LastPopup.IsDisposed && LastPopup.Visible && string.Equals(LastPopup.Name, name, System.StringComparison.Ordinal);
+		}
+
 		public void ShowPopup(Point position, object data, Devart.Shell.Core.Interfaces.Services.Command.IPopupProvider popupProvider)
 		{
 			ShowPopup(position, data, popupProvider as CommandTarget);

@@ -107,6 +107,10 @@ namespace Devart.Shell.Wizards
 				wizardForm.ShowDialog(ServiceManager.MainWindow);
 			}
 			form = null;
+			if (wizardResult.State == WizardResultState.None && !finishedOnce)
+			{
+				wizardResult.State = WizardResultState.Cancel;
+			}
 			return wizardResult;
 		}
 
@@ -314,6 +318,17 @@ namespace Devart.Shell.Wizards
 		protected string CurrentPageId
 		{
 			get { return form != null ? form.CurrentPageKey : null; }
+		}
+
+		/// <summary>
+		/// Goes back to the page shown before the current one (e.g. when a page cannot load).
+		/// </summary>
+		public void PrevPage()
+		{
+			if (form != null)
+			{
+				form.ShowPreviousPage();
+			}
 		}
 
 		protected void SetButtonsState(WizardButtons buttons, bool enabled)

@@ -262,6 +262,14 @@ namespace Devart.Shell.Wizards
 			}
 		}
 
+		/// <summary>
+		/// Goes back to the page shown before the current one.
+		/// </summary>
+		internal void ShowPreviousPage()
+		{
+			GoBack();
+		}
+
 		private void GoBack()
 		{
 			if (history.Count == 0 || wizard.IsExecuting)

@@ -10,6 +10,11 @@ namespace Devart.Shell.Wizards
 		/// </summary>
 		None,
 		Successful,
-		Error
+		Error,
+
+		/// <summary>
+		/// The user closed the wizard before it executed.
+		/// </summary>
+		Cancel
 	}
 }

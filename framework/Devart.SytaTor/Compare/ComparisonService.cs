@@ -46,6 +46,15 @@ namespace Devart.SytaTor.Compare
 			return new StringBuilder("SET TRANSACTION ISOLATION LEVEL ").Append(GetLevelText(level)).Append(Environment.NewLine).Append("GO").Append(Environment.NewLine).Append(script).ToString();
 		}
 
+		public void WriteAlterScript(System.IO.TextWriter writer, IComparisonServiceParameters parameters)
+		{
+			if (writer == null)
+			{
+				throw new ArgumentNullException("writer");
+			}
+			writer.Write(GetAlterScript(parameters));
+		}
+
 		private static bool GetOption(IOptionGroup options, string name, bool defaultValue)
 		{
 			return options.IsOptionSupported(name) ? options.GetValue<bool>(name) : defaultValue;

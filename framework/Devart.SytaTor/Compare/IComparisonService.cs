@@ -17,5 +17,10 @@ namespace Devart.SytaTor.Compare
 		/// objects, with the parameters' Options.
 		/// </summary>
 		string GetAlterScript(IComparisonServiceParameters parameters);
+
+		/// <summary>
+		/// Writes the script of GetAlterScript for the parameters to writer.
+		/// </summary>
+		void WriteAlterScript(System.IO.TextWriter writer, IComparisonServiceParameters parameters);
 	}
 }

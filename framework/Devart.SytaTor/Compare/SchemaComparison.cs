@@ -10,25 +10,35 @@ namespace Devart.SytaTor.Compare
 	/// IgnoreComments, IgnoreWhiteSpace and IgnoreCase (when the options have them; white space
 	/// is ignored when they have no such option).
 	/// </summary>
-	public class SchemaComparison : IStorageRoutine
+	public class SchemaComparison : DatabaseComparison<SchemaComparisonObject>, IStorageRoutine
 	{
 		private readonly SchemaComparisonSettings options = new SchemaComparisonSettings();
 		private readonly SchemaMapping schemaMapping = new SchemaMapping();
-		private readonly List<SchemaComparisonObject> result = new List<SchemaComparisonObject>();
 
-		public SchemaComparisonSettings Options
+		public SchemaComparison()
+		{
+			schemaMapping.Comparison = this;
+		}
+
+		public new SchemaComparisonSettings Options
 		{
 			get { return options; }
 		}
 
-		public IMetadataProvider SourceProvider { get; set; }
+		public override IMetadataProvider SourceProvider { get; set; }
 
-		public IMetadataProvider TargetProvider { get; set; }
+		public override IMetadataProvider TargetProvider { get; set; }
 
 		/// <summary>
 		/// The options the objects are compared under; null: the defaults.
 		/// </summary>
-		public IOptionGroup ComparisonOptions { get; set; }
+		public IOptionGroup ComparisonOptions
+		{
+			get { return comparisonOptions ?? Options.ComparisonOptions; }
+			set { comparisonOptions = value; }
+		}
+
+		private IOptionGroup comparisonOptions;
 
 		/// <summary>
 		/// The comparison options (ComparisonOptions) as the routine's options.
@@ -49,13 +59,6 @@ namespace Devart.SytaTor.Compare
 		/// </summary>
 		public bool ExcludeUnmappedSchemas { get; set; }
 
-		/// <summary>
-		/// The pairs of the last Compare, in the order of kind and name.
-		/// </summary>
-		public IList<SchemaComparisonObject> Result
-		{
-			get { return result; }
-		}
 
 		/// <summary>
 		/// Reads both sides and compares them; the pairs go to Result.
@@ -68,6 +71,20 @@ namespace Devart.SytaTor.Compare
 			{
 				throw new InvalidOperationException("The comparison needs a source and a target that give their objects.");
 			}
+			IsCancelRequested = false;
+			IsRunning = true;
+			try
+			{
+				return CompareObjects(source, target);
+			}
+			finally
+			{
+				IsRunning = false;
+			}
+		}
+
+		private IList<SchemaComparisonObject> CompareObjects(ISchemaObjectSource source, ISchemaObjectSource target)
+		{
 			IOptionGroup comparisonOptions = ComparisonOptions;
 			bool ignoreComments = GetOption(comparisonOptions, "IgnoreComments", false);
 			bool ignoreWhiteSpace = GetOption(comparisonOptions, "IgnoreWhiteSpace", true);
@@ -78,7 +95,7 @@ namespace Devart.SytaTor.Compare
 			{
 				targets[Key(targetObject.ObjectType, targetObject.SchemaName, targetObject.Name)] = targetObject;
 			}
-			result.Clear();
+			Result.Clear();
 			HashSet<SchemaObject> paired = new HashSet<SchemaObject>();
 			foreach (SchemaObject sourceObject in source.GetObjects())
 			{
@@ -92,26 +109,63 @@ namespace Devart.SytaTor.Compare
 				{
 					paired.Add(targetObject);
 					bool equal = SchemaDdl.AreEqual(MappedDdl(sourceObject, targetObject), targetObject.Ddl, ignoreComments, ignoreWhiteSpace, ignoreCase);
-					result.Add(new SchemaComparisonObject(sourceObject, targetObject, equal ? ComparisonState.Equal : ComparisonState.Different));
+					Result.Add(CreateComparisonObject(sourceObject, targetObject, equal ? ComparisonState.Equal : ComparisonState.Different));
 				}
 				else
 				{
-					result.Add(new SchemaComparisonObject(sourceObject, null, ComparisonState.SourceOnly));
+					Result.Add(CreateComparisonObject(sourceObject, null, ComparisonState.SourceOnly));
 				}
 			}
 			foreach (SchemaObject targetObject in targets.Values)
 			{
 				if (!paired.Contains(targetObject))
 				{
-					result.Add(new SchemaComparisonObject(null, targetObject, ComparisonState.TargetOnly));
+					Result.Add(CreateComparisonObject(null, targetObject, ComparisonState.TargetOnly));
 				}
 			}
-			result.Sort((x, y) =>
+			Result.Sort((x, y) =>
 			{
 				int order = SchemaObjectTypes.CreateOrder(x.ObjectType).CompareTo(SchemaObjectTypes.CreateOrder(y.ObjectType));
 				return order != 0 ? order : string.Compare(x.Name, y.Name, StringComparison.OrdinalIgnoreCase);
 			});
-			return result;
+			return Result;
+		}
+
+		/// <summary>
+		/// The comparison options (ComparisonOptions).
+		/// </summary>
+		protected override IOptionGroup GetOptions()
+		{
+			return ComparisonOptions;
+		}
+
+		/// <summary>
+		/// Makes the pair of a source and a target object.
+		/// </summary>
+		protected virtual SchemaComparisonObject CreateComparisonObject(SchemaObject sourceObject, SchemaObject targetObject, ComparisonState state)
+		{
+			return new SchemaComparisonObject(sourceObject, targetObject, state);
+		}
+
+		/// <summary>
+		/// Copies the sides, the options, the schema mapping and ExcludeUnmappedSchemas.
+		/// </summary>
+		public override void CopyTo(DatabaseComparison<SchemaComparisonObject> comparison)
+		{
+			SchemaComparison schemaComparison = (SchemaComparison)comparison;
+			schemaComparison.SourceProvider = SourceProvider;
+			schemaComparison.TargetProvider = TargetProvider;
+			schemaComparison.ComparisonOptions = ComparisonOptions;
+			schemaComparison.Options.ComparisonOptions = Options.ComparisonOptions;
+			schemaComparison.ExcludeUnmappedSchemas = ExcludeUnmappedSchemas;
+			schemaComparison.SchemaMapping.Clear();
+			foreach (KeyValuePair<string, IList<SchemaMappingObject>> entry in SchemaMapping.MappingData.SchemasMap)
+			{
+				foreach (SchemaMappingObject mapping in entry.Value)
+				{
+					schemaComparison.SchemaMapping.Map(mapping.SourceSchema, mapping.TargetSchema);
+				}
+			}
 		}
 
 		/// <summary>

@@ -31,6 +31,40 @@ namespace Devart.SytaTor.Compare
 		/// </summary>
 		public bool Include { get; set; }
 
+		/// <summary>
+		/// Whether the synchronization scripts this pair (Include), as the result's check box
+		/// shows it.
+		/// </summary>
+		public bool IncludeInScript
+		{
+			get { return Include; }
+			set { Include = value; }
+		}
+
+		/// <summary>
+		/// Whether the pair may be included at all.
+		/// </summary>
+		public bool CanIncludeInScript
+		{
+			get { return canIncludeInScript; }
+			protected set { canIncludeInScript = value; }
+		}
+
+		private bool canIncludeInScript = true;
+
+		/// <summary>
+		/// Whether the pair is scripted because an included pair depends on it.
+		/// </summary>
+		public bool IncludedAsDependency { get; set; }
+
+		/// <summary>
+		/// What differs between the two objects; null unless the state is Different.
+		/// </summary>
+		public SchemaObjectDifference Difference
+		{
+			get { return State == ComparisonState.Different ? new SchemaObjectDifference(RebuildType.None) : null; }
+		}
+
 		public string ObjectType
 		{
 			get { return (Source ?? Target).ObjectType; }

@@ -142,6 +142,72 @@ namespace Devart.SytaTor.Compare
 		public bool SynchronizeAsmViaFiles { get; set; }
 
 		/// <summary>
+		/// The file a synchronization script is saved to.
+		/// </summary>
+		[DefaultValue(null)]
+		public string SynchronizationFileName { get; set; }
+
+		/// <summary>
+		/// The saved synchronization script is opened in an editor.
+		/// </summary>
+		[DefaultValue(true)]
+		public bool OpenScriptInEditor { get; set; } = true;
+
+		/// <summary>
+		/// Whether a script runs before the changes (Before), and which (embedded or a file).
+		/// </summary>
+		[DefaultValue(ExecuteCustomScriptType.None)]
+		public ExecuteCustomScriptType ExecuteCustomScriptTypeBefore { get; set; }
+
+		[DefaultValue(ExecuteCustomScriptType.None)]
+		public ExecuteCustomScriptType ExecuteCustomScriptTypeAfter { get; set; }
+
+		[DefaultValue(null)]
+		public string EmbeddedScriptBefore { get; set; }
+
+		[DefaultValue(null)]
+		public string EmbeddedScriptAfter { get; set; }
+
+		[DefaultValue(null)]
+		public string ExternalScriptBefore { get; set; }
+
+		[DefaultValue(null)]
+		public string ExternalScriptAfter { get; set; }
+
+		/// <summary>
+		/// The script before the changes starts with USE of the target database.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool IncludeStatementUSEBefore { get; set; }
+
+		[DefaultValue(false)]
+		public bool IncludeStatementUSEAfter { get; set; }
+
+		/// <summary>
+		/// The folder the target database is backed up to.
+		/// </summary>
+		[DefaultValue(null)]
+		public string BackupPathName { get; set; }
+
+		/// <summary>
+		/// The folder assembly files are copied to.
+		/// </summary>
+		[DefaultValue(null)]
+		public string AssembliesStoragePath { get; set; }
+
+		/// <summary>
+		/// The script checks that the target is as the comparison found it before it changes it.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool CheckInconsistency { get; set; }
+
+		/// <summary>
+		/// Modules are created WITH ENCRYPTION.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool AddWithEncryption { get; set; }
+
+		/// <summary>
 		/// The data of rebuilt tables is checked after the synchronization.
 		/// </summary>
 		[DefaultValue(false)]
@@ -164,6 +230,124 @@ namespace Devart.SytaTor.Compare
 		/// </summary>
 		[DefaultValue(false)]
 		public bool DropCreateOnly { get; set; }
+
+		// Options of generated scripts (schema export): set from the Generate Scripts options, not shown on the comparison pages.
+
+		/// <summary>
+		/// With IncludeUseDatabase: after the USE batch, SET NOEXEC ON when the session is in another database (a failed USE runs nothing more).
+		/// </summary>
+		[Browsable(false)]
+		public bool IncludeSetNoExec { get; set; }
+
+		[Browsable(false)]
+		[DefaultValue(true)]
+		public bool UseSubSchemaNamePrefix { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreCollations { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreDatabaseObjectExtendedProperties { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreStatistics { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreAuthorization { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreDefaultConstraints { get; set; }
+
+		/// <summary>
+		/// The script carries no comments.
+		/// </summary>
+		[Browsable(false)]
+		public bool ExcludeComments { get; set; }
+
+		/// <summary>
+		/// The script PRINTs what it does (e.g. the table whose data follows).
+		/// </summary>
+		[Browsable(false)]
+		public bool IncludePrintComments { get; set; }
+
+		/// <summary>
+		/// The script begins with USE of its database.
+		/// </summary>
+		[Browsable(false)]
+		[DefaultValue(true)]
+		public bool IncludeUseDatabase { get; set; }
+
+		/// <summary>
+		/// The script creates its database first (from master).
+		/// </summary>
+		[Browsable(false)]
+		public bool ScriptCreateDatabase { get; set; }
+
+		[Browsable(false)]
+		public bool CheckObjectExistence { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreCheckConstraints { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreChangeTracking { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreDataCompression { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreForeignKeys { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreFullTextSearch { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreIndexes { get; set; }
+
+		[Browsable(false)]
+		public bool IgnorePrimaryKeys { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreUniqueKeys { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreSensitivity { get; set; }
+
+		/// <summary>
+		/// Server-level objects (logins) are taken with the database's objects.
+		/// </summary>
+		[Browsable(false)]
+		public bool CompareServerObjects { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreUserDefaultSchema { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreDefaultCollations { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreReplicatedTables { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreReplicatedProcedures { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreReplicatedSchemas { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreReplicatedRoles { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreReplicationTriggers { get; set; }
+
+		[Browsable(false)]
+		public bool IgnoreLogins { get; set; }
+
+		/// <summary>
+		/// The script holds the statements only: no USE/NOEXEC guards around them.
+		/// </summary>
+		[Browsable(false)]
+		public bool PureScript { get; set; }
 
 		private readonly System.Collections.Generic.List<IOptionGroup> optionGroups = new System.Collections.Generic.List<IOptionGroup>();
 

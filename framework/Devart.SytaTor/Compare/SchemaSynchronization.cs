@@ -47,6 +47,36 @@ namespace Devart.SytaTor.Compare
 		/// <summary>
 		/// Run first, after USE; empty or null: none.
 		/// </summary>
+		/// <summary>
+		/// The pairs (Objects), as the result control names them.
+		/// </summary>
+		public IList<SchemaComparisonObject> ComparisonObjects
+		{
+			get { return Objects; }
+		}
+
+		/// <summary>
+		/// The warnings of the script: a table that is dropped loses its rows.
+		/// </summary>
+		public ICollection<WarningInfo> GetWarningList(TypesCompatibility typesCompatibility)
+		{
+			List<WarningInfo> warnings = new List<WarningInfo>();
+			if (Objects == null)
+			{
+				return warnings;
+			}
+			foreach (SchemaComparisonObject pair in Objects)
+			{
+				SchemaObject dropped = SourceToTargetDirection ? pair.Target : pair.Source;
+				SchemaObject kept = SourceToTargetDirection ? pair.Source : pair.Target;
+				if (pair.Include && dropped != null && kept == null && dropped.ObjectType == SchemaObjectTypes.Table)
+				{
+					warnings.Add(new WarningInfo(Devart.Shell.ErrorCategory.Warning, "The table " + dropped.FullName + " is dropped with its rows."));
+				}
+			}
+			return warnings;
+		}
+
 		public string BeforeScript { get; set; }
 
 		/// <summary>

@@ -29,6 +29,19 @@ namespace Devart.SytaTor.Compare
 			}
 		}
 
+		/// <param name="dataSource">The server the database is read on (for a backup read through
+		/// its own connection).</param>
+		public SqlDatabaseMetadataProvider(string schemaName, IDataConnectionSupport connectionSupport, object dataSource)
+			: this(schemaName, connectionSupport)
+		{
+			DataSource = dataSource;
+		}
+
+		/// <summary>
+		/// The server a backup is read on; null for a live database.
+		/// </summary>
+		public object DataSource { get; private set; }
+
 		public IList<SchemaObject> GetObjects()
 		{
 			if (!ConnectionSupport.IsOpen)
@@ -47,7 +60,9 @@ namespace Devart.SytaTor.Compare
 					{
 						continue;
 					}
-					SchemaObject schemaObject = new SchemaObject(objectType, GetString(reader, 1), GetString(reader, 2), GetString(reader, 4), ConnectionSupport);
+					SchemaObject schemaObject = objectType == SchemaObjectTypes.Table
+						? new DbObjects.SqlServer.SqlTable(GetString(reader, 1), GetString(reader, 2), GetString(reader, 4), ConnectionSupport)
+						: new SchemaObject(objectType, GetString(reader, 1), GetString(reader, 2), GetString(reader, 4), ConnectionSupport);
 					schemaObject.ObjectId = Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture);
 					objects[schemaObject.ObjectId] = schemaObject;
 					list.Add(schemaObject);

@@ -15,6 +15,11 @@ namespace Devart.SytaTor.Compare
 		ExecuteSql,
 
 		/// <summary>
+		/// The changes are run on the target (ExecuteSql).
+		/// </summary>
+		Sync = ExecuteSql,
+
+		/// <summary>
 		/// The synchronization script is written to a file.
 		/// </summary>
 		Sql,

@@ -18,6 +18,44 @@ namespace Devart.SytaTor.Controls
 		/// <summary>
 		/// The chosen database (string).
 		/// </summary>
-		Database
+		Database,
+
+		/// <summary>
+		/// The connection (IDataConnectionSupport) of a database destination.
+		/// </summary>
+		ConnectionInfo,
+
+		/// <summary>
+		/// The file of a snapshot destination.
+		/// </summary>
+		SnapshotPath,
+
+		BackupFiles,
+
+		BackupSet,
+
+		BackupVersion,
+
+		/// <summary>
+		/// The server a backup is read on.
+		/// </summary>
+		DataSource,
+
+		CommentsEncoding,
+
+		ServerVersion,
+
+		Collation,
+
+		SchemaName,
+
+		RepositoryInfo,
+
+		RevisionId,
+
+		/// <summary>
+		/// True when a scripts folder takes its server version and collation from the other side.
+		/// </summary>
+		UseLockedMetadataSource
 	}
 }

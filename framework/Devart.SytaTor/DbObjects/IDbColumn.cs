@@ -5,5 +5,11 @@ namespace Devart.SytaTor.DbObjects
 	/// </summary>
 	public interface IDbColumn : IDbObject
 	{
+		IDbColumnType DataType { get; }
+
+		/// <summary>
+		/// True for a column whose values the server computes.
+		/// </summary>
+		bool IsComputed { get; }
 	}
 }

@@ -8,7 +8,7 @@ namespace Devart.SytaTor.Documenter
 	/// A documentation node that groups models of one kind, e.g. the tables of a database; it has a
 	/// page of its own listing them.
 	/// </summary>
-	public class DocModelCollection : DocModel, IEnumerable<IDocModel>
+	public class DocModelCollection : DocModel, IDocModelCollection
 	{
 		private readonly List<IDocModel> items = new List<IDocModel>();
 

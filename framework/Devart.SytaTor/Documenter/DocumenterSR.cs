@@ -234,5 +234,15 @@ namespace Devart.SytaTor.Documenter
 		{
 			get { return "Documentation"; }
 		}
+
+		public static string SectionsToInclude
+		{
+			get { return "Sections to Include"; }
+		}
+
+		public static string SaveCommandLineCommandText
+		{
+			get { return "Save Command Line..."; }
+		}
 	}
 }

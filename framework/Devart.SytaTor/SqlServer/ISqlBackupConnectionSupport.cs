@@ -6,5 +6,19 @@ namespace Devart.SytaTor.SqlServer
 	/// </summary>
 	public interface ISqlBackupConnectionSupport : IDataConnectionSupport
 	{
+		/// <summary>
+		/// The backup files the database is read from.
+		/// </summary>
+		System.Collections.Generic.ICollection<string> BackupFiles { get; }
+
+		/// <summary>
+		/// The backup set of the files that is read.
+		/// </summary>
+		object BackupSet { get; }
+
+		/// <summary>
+		/// Sets the backup files and the backup set to read.
+		/// </summary>
+		void SetConnectionInfo(System.Collections.Generic.ICollection<string> backupFiles, object backupSet);
 	}
 }

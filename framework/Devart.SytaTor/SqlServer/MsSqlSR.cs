@@ -5,9 +5,13 @@ namespace Devart.SytaTor.SqlServer
 	/// </summary>
 	public static class MsSqlSR
 	{
+		public static string DacError { get { return "The source and the target are the same database: choose another one."; } }
+
 		public static string SchemaComparison_DecryptEncryptedObjects { get { return "Decrypt encrypted objects"; } }
 
 		public static string SqlGenerateScriptAsOptionPage { get { return "Generate Script As"; } }
+
+		public static string ForeignKeysNotEnforced { get { return "Foreign keys of table {0} are not enforced on this server."; } }
 
 		public static string SchemaExport_ScriptUseDatabaseShortDescription { get { return "Adds a USE statement for the database at the start of the script."; } }
 

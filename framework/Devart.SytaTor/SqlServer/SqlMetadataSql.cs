@@ -12,6 +12,15 @@ namespace Devart.SytaTor.SqlServer
 		private const int Sql2005 = 9000000;
 
 		/// <summary>
+		/// The transaction isolation level of the connection's session as SET TRANSACTION
+		/// ISOLATION LEVEL names it (one row, one column).
+		/// </summary>
+		public static string GetTransactionIsolationLevelSqlText(IDataConnectionSupport connectionSupport)
+		{
+			return "SELECT CASE transaction_isolation_level WHEN 1 THEN 'READ UNCOMMITTED' WHEN 2 THEN 'READ COMMITTED' WHEN 3 THEN 'REPEATABLE READ' WHEN 4 THEN 'SERIALIZABLE' WHEN 5 THEN 'SNAPSHOT' ELSE 'READ COMMITTED' END AS transaction_isolation_level FROM sys.dm_exec_sessions WHERE session_id = @@SPID";
+		}
+
+		/// <summary>
 		/// The user objects of sys.objects (sysobjects before SQL Server 2005) with their parent;
 		/// the text ends inside its WHERE clause, so a caller may add AND conditions on sysobj.
 		/// </summary>

@@ -36,6 +36,14 @@ namespace Devart.SytaTor.SqlServer
 			{
 				name = System.Text.RegularExpressions.Regex.Replace(name, @"\s{2,}", " ");
 			}
+			if ((options & ValidateOptions.ValidateNameLength) != 0 && name.Length > 128)
+			{
+				name = name.Substring(0, 128);
+			}
+			if ((options & (ValidateOptions.ValidateQuotations | ValidateOptions.ValidateQualifiers)) != 0)
+			{
+				options |= ValidateOptions.ValidateOnlyAlphabetAndNumeric | ValidateOptions.ValidateReservedDbObjects;
+			}
 			bool quote = (options & (ValidateOptions.Quoted | ValidateOptions.WithBrackets)) != 0
 				|| (options & ValidateOptions.ValidateOnlyAlphabetAndNumeric) != 0 && !IsPlain(name)
 				|| (options & (ValidateOptions.ValidateReservedDbObjects | ValidateOptions.CheckForReserved)) != 0 && ReservedWords.Contains(name)
@@ -70,6 +78,10 @@ namespace Devart.SytaTor.SqlServer
 		/// </summary>
 		public string Build(SchemaObjectNameFormat format, params string[] parts)
 		{
+			if (format == SchemaObjectNameFormat.ValidateAndTrim)
+			{
+				return Build(SchemaObjectNameFormat.Qualified, ValidateOptions.TrimEdge | ValidateOptions.ValidateQuotations, QuoteKind.None, parts);
+			}
 			if (format == SchemaObjectNameFormat.SchemaAndName)
 			{
 				string[] given = parts.Where(p => !string.IsNullOrEmpty(p)).ToArray();

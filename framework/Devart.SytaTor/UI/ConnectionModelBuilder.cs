@@ -45,6 +45,14 @@ namespace Devart.SytaTor.UI
 			connectionString = builder.ConnectionString;
 		}
 
+		/// <summary>
+		/// Sets a parameter from its invariant text (see SetParameter(string, string)).
+		/// </summary>
+		public void SetParameter(string name, object value)
+		{
+			SetParameter(name, Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+		}
+
 		public IDataConnectionModel Build()
 		{
 			return new DataConnectionModel(provider, connectionString ?? string.Empty, name);

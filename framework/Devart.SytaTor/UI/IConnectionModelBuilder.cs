@@ -11,6 +11,8 @@ namespace Devart.SytaTor.UI
 
 		void SetParameter(string name, string value);
 
+		void SetParameter(string name, object value);
+
 		IDataConnectionModel Build();
 	}
 }

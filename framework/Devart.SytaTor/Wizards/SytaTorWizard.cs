@@ -7,7 +7,7 @@ namespace Devart.SytaTor.Wizards
 	/// A wizard of the product: it resolves its parts from a provider's container and works on a
 	/// connection.
 	/// </summary>
-	public abstract class SytaTorWizard : WizardBase
+	public abstract class SytaTorWizard : Wizard
 	{
 		protected SytaTorWizard(IIocContainer container)
 		{

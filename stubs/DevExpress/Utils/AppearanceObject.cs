@@ -82,6 +82,14 @@ namespace DevExpress.Utils
 		public Font Font { get; set; }
 
 		/// <summary>
+		/// The font text is drawn with: Font, else the default font.
+		/// </summary>
+		public Font GetFont()
+		{
+			return Font ?? SystemFonts.DefaultFont;
+		}
+
+		/// <summary>
 		/// A brush of the fore colour (the window text colour when empty).
 		/// </summary>
 		public Brush GetForeBrush(DevExpress.Utils.Drawing.GraphicsCache cache)

@@ -4,13 +4,20 @@ namespace DevExpress.Utils
 {
 	public class ToolTipControlInfo
 	{
+		/// <summary>
+		/// An empty info: showing it hides the tool tip and forgets the active object.
+		/// </summary>
+		public ToolTipControlInfo()
+		{
+		}
+
 		public ToolTipControlInfo(object obj, string text)
 		{
 			Object = obj;
 			Text = text;
 		}
 
-		public object Object { get; private set; }
+		public object Object { get; set; }
 
 		public string Text { get; private set; }
 	
@@ -32,5 +39,22 @@ namespace DevExpress.Utils
 		public System.Drawing.Image ToolTipImage { get; set; }
 
 		public ToolTipIconType IconType { get; set; }
+
+		/// <summary>
+		/// Whether the tool tip shows Text or SuperTip.
+		/// </summary>
+		public ToolTipType ToolTipType { get; set; }
+
+		/// <summary>
+		/// Where the tool tip shows relative to the pointer.
+		/// </summary>
+		public ToolTipLocation ToolTipLocation { get; set; }
+
+		/// <summary>
+		/// The delay in milliseconds before the tool tip shows.
+		/// </summary>
+		public int Interval { get; set; }
+
+		public SuperToolTip SuperTip { get; set; }
 }
 }

@@ -1,8 +1,13 @@
 // Replaces DevExpress.Utils.ToolTipTitleItem (DevExpress, which cannot be had here).
 namespace DevExpress.Utils
 {
-	public class ToolTipTitleItem
+	public class ToolTipTitleItem : BaseToolTipItem
 	{
-		public string Text { get; set; }
+		private readonly AppearanceObject appearance = new AppearanceObject();
+
+		public AppearanceObject Appearance
+		{
+			get { return appearance; }
+		}
 	}
 }

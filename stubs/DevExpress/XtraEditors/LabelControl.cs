@@ -29,6 +29,15 @@ namespace DevExpress.XtraEditors
 		public bool AllowHtmlString { get; set; }
 
 		/// <summary>
+		/// The label's border (NoBorder and Default draw none, the others a single line).
+		/// </summary>
+		public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+		{
+			get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? DevExpress.XtraEditors.Controls.BorderStyles.NoBorder : DevExpress.XtraEditors.Controls.BorderStyles.Simple; }
+			set { base.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder || value == DevExpress.XtraEditors.Controls.BorderStyles.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+		}
+
+		/// <summary>
 		/// The label's image.
 		/// </summary>
 		public LabelControlImageOptions ImageOptions

@@ -118,5 +118,25 @@ namespace DevExpress.XtraEditors
 				settingText = false;
 			}
 		}
+
+		private ErrorProvider errorProvider;
+
+		/// <summary>
+		/// The error shown by an icon beside the editor; empty or null shows none.
+		/// </summary>
+		public string ErrorText
+		{
+			get { return errorProvider == null ? string.Empty : errorProvider.GetError(this); }
+			set
+			{
+				if (errorProvider == null)
+				{
+					if (string.IsNullOrEmpty(value))
+						return;
+					errorProvider = new ErrorProvider();
+				}
+				errorProvider.SetError(this, value ?? string.Empty);
+			}
+		}
 	}
 }

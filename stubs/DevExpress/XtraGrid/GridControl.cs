@@ -114,8 +114,46 @@ namespace DevExpress.XtraGrid
 			Invalidate();
 		}
 
+		private Timer listTimer;
+
+		/// <summary>
+		/// A list that tells no changes (no IBindingList) is read again when its count differs
+		/// from the rows shown, as DevExpress reads such a list's count each time: a timer checks
+		/// it between messages, never while the grid paints.
+		/// </summary>
+		private void SyncListRows()
+		{
+			System.Collections.IList list = DataSource as System.Collections.IList;
+			if (list == null || list is System.ComponentModel.IBindingList || BindingContext == null || IsCurrentCellInEditMode)
+				return;
+			if (list.Count != Rows.Count - (AllowUserToAddRows ? 1 : 0))
+				RefreshDataSource();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && listTimer != null)
+			{
+				listTimer.Dispose();
+				listTimer = null;
+			}
+			base.Dispose(disposing);
+		}
+
 		protected override void OnDataSourceChanged(EventArgs e)
 		{
+			bool plainList = DataSource is System.Collections.IList && !(DataSource is System.ComponentModel.IBindingList);
+			if (plainList && listTimer == null)
+			{
+				listTimer = new Timer { Interval = 200 };
+				listTimer.Tick += delegate { SyncListRows(); };
+				listTimer.Start();
+			}
+			else if (!plainList && listTimer != null)
+			{
+				listTimer.Dispose();
+				listTimer = null;
+			}
 			base.OnDataSourceChanged(e);
 			MainView.OnDataSourceChanged();
 		}

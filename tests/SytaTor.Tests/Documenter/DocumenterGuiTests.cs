@@ -22,8 +22,10 @@ namespace SytaTor.Tests.Documenter
 	/// <summary>
 	/// The documenter document (009) in the GUI host started as the launcher starts it: the New
 	/// Documentation command opens it on a stand-in connection (shopcatalog.standin), its tree
-	/// shows the server and databases, Generate writes the HTML of the checked database, and the
-	/// document saves as a .ddoc project.
+	/// shows the view models of the server and databases (the provider's factory), the preview
+	/// shows the selected node's page with its sections to include, Generate writes the HTML of
+	/// the checked database, the document saves as a .ddoc project and Save Command Line shows
+	/// the "document" command line.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class DocumenterGuiTests
@@ -58,6 +60,39 @@ namespace SytaTor.Tests.Documenter
 			field.SetValue(null, control);
 		}
 
+		/// <summary>
+		/// Opens the document on the stand-in and returns its tree; the Shop database is checked.
+		/// </summary>
+		private static TreeView OpenDocument(Form mainWindow, string dataFile, out DocumentControl document)
+		{
+			PostToThisThread();
+			var connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop"));
+			Invoke("NewDocumentation", "Documenter", connection);
+			TreeView tree = (TreeView)mainWindow.Controls.Find("tvDocumentation", true).Single();
+			WaitFor(() => tree.Nodes.Count > 0);
+			Control parent = tree;
+			while (!(parent is DocumentControl))
+				parent = parent.Parent;
+			document = (DocumentControl)parent;
+			FindShop(tree).Checked = true;
+			document.Properties.Options.Path = Path.GetDirectoryName(dataFile);
+			document.Properties.Options.Output = "Docs";
+			return tree;
+		}
+
+		private static TreeNode FindShop(TreeView tree)
+		{
+			return tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == "Shop");
+		}
+
+		private static void Generate(Form mainWindow, DocumentControl document)
+		{
+			System.Threading.Tasks.Task previous = document.Generation;
+			((Button)mainWindow.Controls.Find("btnGenerate", true).Single()).PerformClick();
+			WaitFor(() => document.Generation != null && document.Generation != previous && document.Generation.IsCompleted);
+			Assert.True(document.Generation.Status == System.Threading.Tasks.TaskStatus.RanToCompletion, document.Generation.Exception?.ToString());
+		}
+
 		private static void WaitFor(Func<bool> condition, int seconds = 30)
 		{
 			Stopwatch watch = Stopwatch.StartNew();
@@ -75,27 +110,25 @@ namespace SytaTor.Tests.Documenter
 			string folder = Path.GetDirectoryName(dataFile);
 			GuiHostRunner.Run(mainWindow =>
 			{
-				PostToThisThread();
-				var connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop"));
+				DocumentControl document;
+				TreeView tree = OpenDocument(mainWindow, dataFile, out document);
+				Assert.Equal("Cover Page", tree.Nodes[0].Text);
+				Assert.Contains(tree.Nodes[1].Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == "master");
+				Generate(mainWindow, document);
 
-				Invoke("NewDocumentation", "Documenter", connection);
-				TreeView tree = (TreeView)mainWindow.Controls.Find("tvDocumentation", true).Single();
-				WaitFor(() => tree.Nodes.Count > 0);
-				Func<TreeNode> findShop = () => tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == "Shop");
-				TreeNode shop = findShop();
-				Assert.Contains(tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == "master");
-				shop.Checked = true;
-				var document = (DocumentControl)tree.Parent;
-				document.Properties.Options.Path = folder;
-				document.Properties.Options.Output = "Docs";
-				((Button)mainWindow.Controls.Find("btnGenerate", true).Single()).PerformClick();
-				WaitFor(() => document.Generation != null && document.Generation.IsCompleted);
-
-				Assert.True(document.Generation.Status == System.Threading.Tasks.TaskStatus.RanToCompletion, document.Generation.Exception?.ToString());
 				Assert.True(File.Exists(Path.Combine(folder, "Docs", "main.html")));
 				Assert.Contains("customer", SqlDocumenterCommandLineTests.Page(folder, "Orders.html"));
-				// The described database shows its objects in the tree.
-				Assert.Contains(findShop().Nodes.Cast<TreeNode>(), n => n.Text == "Schemas");
+				// The described database shows its objects in the tree; its view model (the SQL
+				// Server factory's) offers the sections of its objects' pages, and the preview shows
+				// them with their toggles.
+				TreeNode shop = FindShop(tree);
+				Assert.Contains(shop.Nodes.Cast<TreeNode>(), n => n.Text == "Schemas");
+				tree.SelectedNode = shop;
+				Assert.Equal("DatabaseViewModel", document.SelectedViewModel.GetType().Name);
+				Assert.Contains("Sections to Include", document.PreviewHtml);
+				Assert.Contains("id=\"Tables.Permissions\"", document.PreviewHtml);
+				tree.SelectedNode = tree.Nodes[0];
+				Assert.Contains("id=\"TitleImage\"", document.PreviewHtml);
 
 				// Saved as a project, the document reads back with its connection, output and check.
 				string project = Path.Combine(folder, "saved.ddoc");
@@ -108,6 +141,51 @@ namespace SytaTor.Tests.Documenter
 				Assert.Contains(dataFile, saved.Connections.Single().ConnectionSupport.ConnectionString);
 				Assert.Equal("Docs", saved.Options.Output);
 				Assert.Contains(nodes, n => n.Key.EndsWith("Database[Shop]", StringComparison.Ordinal) && n.Value);
+
+				// Save Command Line shows the "document" command line of the document.
+				string commandText = null;
+				using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+				{
+					timer.Tick += delegate
+					{
+						foreach (var editor in Application.OpenForms.OfType<Devart.SytaTor.UI.CommandLineSettingsEditor.CmdSettingsEditorForm>().ToList())
+						{
+							commandText = editor.CommandText;
+							editor.Close();
+						}
+					};
+					timer.Start();
+					((Button)mainWindow.Controls.Find("btnSaveCommandLine", true).Single()).PerformClick();
+				}
+				Assert.Contains("sytatorsqlcmd.exe\" /document /connection:\"Data Source=standin:" + dataFile + ";Initial Catalog=Shop\"", commandText);
+				Assert.Contains(" /database:Shop", commandText);
+				Assert.Contains(" /format:Html", commandText);
+				Assert.Contains(" /output:Docs", commandText);
+			});
+		}
+
+		/// <summary>
+		/// A section unticked in the preview (the permissions of the tables) is left out of the
+		/// pages the next generation writes, though the database is described anew.
+		/// </summary>
+		[Fact]
+		public void UntickedSectionIsLeftOutOfTheGeneratedHtml()
+		{
+			string dataFile = StandInFiles.Copy("shopcatalog.standin", "Documenter");
+			string folder = Path.GetDirectoryName(dataFile);
+			GuiHostRunner.Run(mainWindow =>
+			{
+				DocumentControl document;
+				TreeView tree = OpenDocument(mainWindow, dataFile, out document);
+				Generate(mainWindow, document);
+				Assert.Contains("reporting", SqlDocumenterCommandLineTests.Page(folder, "Orders.html"));
+
+				tree.SelectedNode = FindShop(tree);
+				Assert.True(document.SetIncluded("Tables.Permissions", false));
+				Generate(mainWindow, document);
+
+				Assert.DoesNotContain("reporting", SqlDocumenterCommandLineTests.Page(folder, "Orders.html"));
+				Assert.Contains("customer", SqlDocumenterCommandLineTests.Page(folder, "Orders.html"));
 			});
 		}
 	}

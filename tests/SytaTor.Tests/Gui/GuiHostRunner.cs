@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Devart.Shell;
@@ -53,7 +54,7 @@ namespace SytaTor.Tests.Gui
 					{
 						stop.Stop();
 						failure = failure ?? new TimeoutException("The GUI host did not stop.");
-						foreach (Form form in Application.OpenForms)
+						foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
 						{
 							form.Close();
 						}

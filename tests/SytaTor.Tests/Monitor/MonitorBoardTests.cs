@@ -32,8 +32,6 @@ namespace SytaTor.Tests.Monitor
 			string dataFile = MonitorFiles.CopyStandIn("monitor.standin");
 			MonitorGuiHost.Run(main =>
 			{
-				IIocContainerBuilder sqlContainer = (IIocContainerBuilder)ServiceManager.GetContainer(Constants.SqlProviderId);
-				sqlContainer.Register<ProfilerControlStandIn, IQueryProfilerControl>();
 
 				IDataConnectionSupport connection = MonitorFiles.Connect(dataFile);
 				connection.Open();
@@ -43,7 +41,7 @@ namespace SytaTor.Tests.Monitor
 				controller.Events.GetEvent<Devart.SytaTor.Monitor.Client.MetricDataMonitorEvent>().Subscribe(e => { if (e.Value.MetricId == "PMID_WAIT_TASKS") published++; });
 				document.Initialize(controller);
 				var monitorControl = (MonitorControl)document.CreateViewControl(document.Views[0]);
-				using (Form form = new Form { Size = new Size(1600, 1000), Text = document.Moniker })
+				using (Form form = new Form { Size = new Size(1600, 1000), Text = document.Moniker, StartPosition = FormStartPosition.Manual, Location = Point.Empty })
 				{
 					monitorControl.Dock = DockStyle.Fill;
 					form.Controls.Add(monitorControl);
@@ -95,8 +93,13 @@ namespace SytaTor.Tests.Monitor
 						GridControl topQueries = MonitorGuiHost.Find<GridControl>(monitorControl, "gcMain_topQueriesGrid");
 						Assert.True(MonitorGuiHost.WaitFor(() => topQueries.Rows.Count == 2));
 						((GridView)topQueries.MainView).FocusedRowHandle = 1;
-						// 019's profiler reads the row's plan; the control shows its statement.
-						Assert.True(MonitorGuiHost.WaitFor(() => ProfilerControlStandIn.LastShown != null && ProfilerControlStandIn.LastShown.Contains("UPDATE dbo.Customers")));
+						// 019's profiler reads the row's plan; its results control (the one the SQL Server
+						// container gives) shows the statement and draws the plan's operators.
+						Devart.SytaTor.QueryProfiler.SqlProfilerControl profilerControl = MonitorGuiHost.FindAll<Devart.SytaTor.QueryProfiler.SqlProfilerControl>(monitorControl).Single();
+						TextBox statement = (TextBox)profilerControl.Controls.Find("queryText", true).Single();
+						Assert.True(MonitorGuiHost.WaitFor(() => statement.Text.Contains("UPDATE dbo.Customers")), statement.Text);
+						Devart.Diagram.DiagramControl plan = MonitorGuiHost.FindAll<Devart.Diagram.DiagramControl>(profilerControl).First();
+						Assert.Contains(plan.Diagram.ModelService.RootModel.Children, m => m is Devart.Diagram.LinkableModelBase);
 					}
 					finally
 					{
@@ -113,8 +116,6 @@ namespace SytaTor.Tests.Monitor
 			string dataFile = MonitorFiles.CopyStandIn("azure.standin");
 			MonitorGuiHost.Run(main =>
 			{
-				IIocContainerBuilder sqlContainer = (IIocContainerBuilder)ServiceManager.GetContainer(Constants.SqlProviderId);
-				sqlContainer.Register<ProfilerControlStandIn, IQueryProfilerControl>();
 
 				IDataConnectionSupport connection = MonitorFiles.Connect(dataFile);
 				connection.Open();

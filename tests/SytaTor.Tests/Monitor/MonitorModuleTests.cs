@@ -25,8 +25,6 @@ namespace SytaTor.Tests.Monitor
 			string dataFile = MonitorFiles.CopyStandIn("monitor.standin");
 			MonitorGuiHost.Run(main =>
 			{
-				IIocContainerBuilder sqlContainer = (IIocContainerBuilder)ServiceManager.GetContainer(Constants.SqlProviderId);
-				sqlContainer.Register<ProfilerControlStandIn, IQueryProfilerControl>();
 				IDataConnection connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, MonitorFiles.ConnectionString(dataFile)));
 				connection.ConnectionSupport.Open();
 				ExplorerStandIn.Current = connection;

@@ -228,6 +228,45 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Contains("ALTER TABLE [dbo].[Customers] CHECK CONSTRAINT ALL", string.Join("\n", log.Skip(delete)));
 		}
 
+		[Fact]
+		public void RefreshFailsOnAScriptThatCreatesNothingAndReportsTheError()
+		{
+			WriteScript(Path.Combine("Tables", "dbo.Broken.sql"), "ALTER TABLE [dbo].[Broken] ADD [Code] int");
+			ProgressRecorder progress = new ProgressRecorder();
+			Exception error = null;
+
+			RunEngine(CreateLink(DatabaseDevelopmentModelType.Dedicated), engine =>
+			{
+				engine.Gv9(progress);
+				error = Record.Exception(() => engine.RefreshAsync().Wait());
+				Assert.Empty(engine.Changes.All);
+			});
+
+			Assert.IsType<InvalidDataException>(error.InnerException);
+			Assert.Contains("dbo.Broken", error.InnerException.Message);
+			Assert.Equal(Devart.SytaTor.Controls.TaskState.Error, progress.LastRootState);
+		}
+
+		[Fact]
+		public void ACommitMessageWhoseWorkItemIsNoNumberKeepsNoWorkItem()
+		{
+			string revisions = Path.Combine(folder, WorkingFolderClient.RevisionLogName);
+
+			RunEngine(CreateLink(DatabaseDevelopmentModelType.Dedicated), engine =>
+			{
+				engine.RefreshAsync().Wait();
+				// Only a leading number names a work item; "Fix 123" leaves the task as it was.
+				engine.Session.WorkItem.TaskString = "Fix 123";
+				Assert.Equal(0, engine.Session.WorkItem.TaskId);
+				engine.CommitAsync(engine.Changes.mgB().Where(i => i.ObjectType == "Table").ToList(), "Tables").Wait();
+			});
+
+			string line = File.ReadAllLines(revisions).Single();
+			Assert.Contains("| - | Tables | ", line);
+			Assert.Contains("A Tables/dbo.Customers.sql", line);
+			Assert.DoesNotContain("Views/", line);
+		}
+
 		/// <summary>
 		/// Records the progress the engine reports.
 		/// </summary>

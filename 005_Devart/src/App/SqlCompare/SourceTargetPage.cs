@@ -11,6 +11,7 @@ using Devart.SytaTor.Wizards;
 
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.Wizards;
+using Devart.SytaTor.UI;
 
 namespace App.SqlCompare
 {

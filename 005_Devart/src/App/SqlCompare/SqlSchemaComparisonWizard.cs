@@ -11,6 +11,7 @@ using Devart.Shell;
 using Devart.Shell.Common;
 using Devart.Shell.Common.Utils;
 using Devart.Shell.UI;
+using Devart.Shell.Wizards;
 using Devart.SytaTor.SqlServer;
 
 namespace App.SqlCompare

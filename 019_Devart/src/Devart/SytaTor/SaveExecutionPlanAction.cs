@@ -12,11 +12,11 @@ namespace Devart.SytaTor
     internal class SaveExecutionPlanAction : Devart.Diagram.Action
     {
 
-        private s84U.F8QD executionPlanProvider;
+        private SqlServer.Profiler.SqlProfilerControl executionPlanProvider;
 
         public SaveExecutionPlanAction(ControllerService controllerService) : base(controllerService)
         {
-            executionPlanProvider = controllerService.GetService<s84U.F8QD>();
+            executionPlanProvider = controllerService.GetService<SqlServer.Profiler.SqlProfilerControl>();
         }
 
         public override string Name
@@ -40,7 +40,7 @@ namespace Devart.SytaTor
         /// </summary>
         protected override bool InternalExecute()
         {
-            IEnumerable<ShowPlanXML> plans = executionPlanProvider.w8Qs();
+            IEnumerable<ShowPlanXML> plans = executionPlanProvider.GetSelectedExecutionPlanXmls();
             string filePath;
             using (SaveFileDialog saveFileDialog = new SaveFileDialog())
             {

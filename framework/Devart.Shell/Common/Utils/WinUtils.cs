@@ -10,6 +10,22 @@ namespace Devart.Shell.Common.Utils
 	{
 		private static double? scaleFactor;
 
+		[System.Runtime.InteropServices.DllImport("msvcrt.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+		private static extern int _controlfp(int newControl, int mask);
+
+		/// <summary>
+		/// Puts the floating point unit back to the .NET defaults (drawing libraries and printer drivers
+		/// may change it); only Windows has such a control word to reset.
+		/// </summary>
+		public static void FixFPU()
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+			{
+				// _CW_DEFAULT under the _MCW_EM | _MCW_RC | _MCW_PC masks.
+				_controlfp(0x9001F, 0xFFFFF);
+			}
+		}
+
 		/// <summary>
 		/// True when the screen uses large fonts (more than 96 DPI).
 		/// </summary>

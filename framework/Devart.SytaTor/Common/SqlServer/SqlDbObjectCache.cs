@@ -36,6 +36,13 @@ namespace Devart.SytaTor.Common.SqlServer
 			}
 		}
 
+		private static readonly ConditionalWeakTable<IDataConnectionSupport, SqlDbObjectManager> managers = new ConditionalWeakTable<IDataConnectionSupport, SqlDbObjectManager>();
+
+		public IDbObjectManager GetManager(IDataConnectionSupport connection)
+		{
+			return managers.GetValue(connection, c => new SqlDbObjectManager(c));
+		}
+
 		public void ResetDatabaseNamesCache(IDataConnectionSupport connection)
 		{
 			lock (databaseNames)

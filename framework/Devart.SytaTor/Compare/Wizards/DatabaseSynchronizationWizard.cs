@@ -29,9 +29,10 @@ namespace Devart.SytaTor.Compare.Wizards
 		/// <summary>
 		/// Marks the synchronization sequence to be built again before it is used.
 		/// </summary>
-		public void ChangeSequence()
+		public override void ChangeSequence()
 		{
 			IsSequenceChanged = true;
+			base.ChangeSequence();
 		}
 	}
 }

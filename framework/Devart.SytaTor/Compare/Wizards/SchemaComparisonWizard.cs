@@ -19,12 +19,17 @@ namespace Devart.SytaTor.Compare.Wizards
 		/// </summary>
 		public const string SourceTargetPageKey = "PageSchemaComparisonSourceTarget";
 
-		private readonly SchemaComparison schemaComparison;
+		private SchemaComparison schemaComparison;
+		private SchemaComparisonWizardController controller;
 
 		protected SchemaComparisonWizard(IIocContainer container)
 			: base(container)
 		{
 			schemaComparison = CreateSchemaComparison();
+			if (schemaComparison.Options.ComparisonOptions == null)
+			{
+				schemaComparison.Options.ComparisonOptions = new SchemaComparisonOptions();
+			}
 		}
 
 		/// <summary>
@@ -33,6 +38,37 @@ namespace Devart.SytaTor.Compare.Wizards
 		public SchemaComparison SchemaComparison
 		{
 			get { return schemaComparison; }
+			set { schemaComparison = value; }
+		}
+
+		/// <summary>
+		/// The comparison document the result is shown in; null: a new one is opened.
+		/// </summary>
+		public Devart.Shell.Common.Document.Document Document { get; set; }
+
+		/// <summary>
+		/// Tells what a run again does afresh: the container's SchemaComparisonWizardController.
+		/// </summary>
+		public SchemaComparisonWizardController Controller
+		{
+			get
+			{
+				if (controller == null)
+				{
+					controller = Container != null && Container.IsRegistered<SchemaComparisonWizardController>()
+						? Container.Resolve<SchemaComparisonWizardController>(Container)
+						: new SchemaComparisonWizardController(Container);
+				}
+				return controller;
+			}
+		}
+
+		/// <summary>
+		/// Enables or disables buttons of the wizard's form (for its pages).
+		/// </summary>
+		public new void SetButtonsState(WizardButtons buttons, bool enabled)
+		{
+			base.SetButtonsState(buttons, enabled);
 		}
 
 		/// <summary>
@@ -93,19 +129,37 @@ namespace Devart.SytaTor.Compare.Wizards
 		/// </summary>
 		protected override void DoExecuteInternal()
 		{
+			Controller.UpdateCompareChanges(schemaComparison);
 			schemaComparison.Compare();
+			Controller.ComparisonSettingsStorage.StoreSettings(schemaComparison);
+			Controller.CompareOperations = CompareOperationType.None;
 			wizardResult.State = WizardResultState.Successful;
 			OnComparisonDone();
 			OnExecutionDone(new WizardExecutionDoneEventArgs(null, true));
 		}
 
 		/// <summary>
-		/// Called once the comparison is done; raises ComparisonDone.
+		/// Called once the comparison is done: a new comparison document (the container's
+		/// "SchemaCompare" document factory) shows the result when the wizard has no document yet;
+		/// raises ComparisonDone.
 		/// </summary>
 		protected virtual void OnComparisonDone()
 		{
+			if (Document == null && Container != null && ServiceManager.Windows != null)
+			{
+				IDocumentFactory factory = Container.Resolve<IDocumentFactory>("SchemaCompare");
+				string moniker = "SchemaComparison" + (++documentCount).ToString(System.Globalization.CultureInfo.InvariantCulture) + ".scomp";
+				Document = factory.CreateDocument(moniker, new SchemaComparisonDocumentData(schemaComparison)) as Devart.Shell.Common.Document.Document;
+				if (Document != null)
+				{
+					Document.IsNew = true;
+					ServiceManager.Windows.CreateDocumentWindow(Document);
+				}
+			}
 			ComparisonDone?.Invoke(this, System.EventArgs.Empty);
 		}
+
+		private static int documentCount;
 
 		/// <summary>
 		/// Writes the command-line arguments that run the comparison as set up to a file, one

@@ -138,6 +138,20 @@ namespace Devart.SytaTor.Security.Sql
 
 		private readonly List<IDbPrincipal> filledPrincipals = new List<IDbPrincipal>();
 
+		private SqlPrincipalCollection<SqlUser> users;
+		private SqlPrincipalCollection<SqlRole> roles;
+
+		/// <summary>
+		/// The users of the database whose objects are scripted (kept among the principals).
+		/// </summary>
+		public SqlPrincipalCollection<SqlUser> Users => users ?? (users = new SqlPrincipalCollection<SqlUser>(filledPrincipals));
+
+		/// <summary>
+		/// The database and application roles of the database whose objects are scripted (kept
+		/// among the principals).
+		/// </summary>
+		public SqlPrincipalCollection<SqlRole> Roles => roles ?? (roles = new SqlPrincipalCollection<SqlRole>(filledPrincipals));
+
 		/// <summary>
 		/// The users and roles given with Fill.
 		/// </summary>

@@ -31,6 +31,11 @@ namespace Devart.SytaTor.UI.CommandLineSettingsEditor
 			InitializeDescriptions();
 		}
 
+		/// <summary>
+		/// Raised when a value of the parameters is changed through the editor.
+		/// </summary>
+		public event EventHandler ModelDataChanged;
+
 		public IIocContainer Container { get; private set; }
 
 		public BaseCommandLineParameters Parameters { get; private set; }
@@ -97,6 +102,18 @@ namespace Devart.SytaTor.UI.CommandLineSettingsEditor
 			if (IsEnabled("errorcode"))
 			{
 				sb.AppendLine().Append("if errorlevel 1 exit /b %errorlevel%");
+			}
+		}
+
+		/// <summary>
+		/// Tells the editor's attributes that a value of the parameters has changed.
+		/// </summary>
+		public void OnModelDataChanged()
+		{
+			EventHandler handler = ModelDataChanged;
+			if (handler != null)
+			{
+				handler(this, EventArgs.Empty);
 			}
 		}
 

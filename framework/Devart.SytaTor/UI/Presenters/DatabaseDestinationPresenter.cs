@@ -38,6 +38,44 @@ namespace Devart.SytaTor.UI.Presenters
 			get { return connectionSupport != null; }
 		}
 
+		/// <summary>
+		/// A database.
+		/// </summary>
+		public StorageTypes Type
+		{
+			get { return StorageTypes.Database; }
+		}
+
+		/// <summary>
+		/// The connection (Connection, DataConnectionSupport, ConnectionInfo) and its database.
+		/// </summary>
+		public bool IsPropertySupported(Controls.DestinationProperty property)
+		{
+			return property == Controls.DestinationProperty.Connection || property == Controls.DestinationProperty.DataConnectionSupport
+				|| property == Controls.DestinationProperty.ConnectionInfo || property == Controls.DestinationProperty.Database;
+		}
+
+		public object GetProperty(Controls.DestinationProperty property)
+		{
+			if (!IsPropertySupported(property))
+			{
+				return null;
+			}
+			if (property == Controls.DestinationProperty.Database)
+			{
+				return connectionSupport != null ? connectionSupport.Database : null;
+			}
+			return connectionSupport;
+		}
+
+		public void SetProperty(Controls.DestinationProperty property, object value)
+		{
+			if (property != Controls.DestinationProperty.Database && IsPropertySupported(property))
+			{
+				ConnectionSupport = (IDataConnectionSupport)value;
+			}
+		}
+
 		public IList<IDataConnectionSupport> GetConnections()
 		{
 			List<IDataConnectionSupport> connections = new List<IDataConnectionSupport>();

@@ -128,6 +128,21 @@ namespace DevExpress.XtraEditors.Repository
 	
 		public DevExpress.Utils.DefaultBoolean AllowHtmlDraw { get; set; }
 
+		/// <summary>
+		/// Raised when a link (&lt;href&gt;) of an HTML-drawn caption is clicked.
+		/// </summary>
+		public event DevExpress.Utils.HyperlinkClickEventHandler HyperlinkClick;
+
+		/// <summary>
+		/// Raises HyperlinkClick for the link of the caption.
+		/// </summary>
+		public void RaiseHyperlinkClick(DevExpress.Utils.HyperlinkClickEventArgs e)
+		{
+			DevExpress.Utils.HyperlinkClickEventHandler handler = HyperlinkClick;
+			if (handler != null)
+				handler(this, e);
+		}
+
 		public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();
 
 		/// <summary>

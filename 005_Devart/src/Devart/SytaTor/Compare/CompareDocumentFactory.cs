@@ -16,9 +16,21 @@ namespace Devart.SytaTor.Compare
 
 		public Guid ProviderId { get; private set; }
 
+		/// <summary>
+		/// A comparison document for a moniker with the extension of the factory
+		/// ([DocumentFactoryExtension]); null for any other.
+		/// </summary>
 		public Type GetDocumentType(string moniker)
 		{
-			return typeof(ComparisonDocument);
+			string extension = System.IO.Path.GetExtension(moniker ?? string.Empty).TrimStart('.');
+			foreach (DocumentFactoryExtensionAttribute attribute in Attribute.GetCustomAttributes(GetType(), typeof(DocumentFactoryExtensionAttribute), true))
+			{
+				if (string.Equals(attribute.Extension, extension, StringComparison.OrdinalIgnoreCase))
+				{
+					return typeof(ComparisonDocument);
+				}
+			}
+			return null;
 		}
 
 		public IDocument CreateDocument(string moniker, IDocumentData documentData)

@@ -1,5 +1,5 @@
 using Devart.SytaTor.Compare;
-using Wizards;
+//PENDING using Wizards;
 using Devart.SytaTor.Controls;
 using Devart.SytaTor.Compare.CommandLineSettingsEditor;
 using Devart.SytaTor;
@@ -34,25 +34,25 @@ namespace Devart.SytaTor.SqlServer
 
 			if (hasDataComparer || hasSchemaComparer)
 			{
-				comparisonContainer.Register<MappedDataObjectsViewControl, DataObjectsViewControl>();
-				comparisonContainer.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>();
-				comparisonContainer.Register<ScriptsFolderCmdEditorBuilderImpl, ScriptsFolderCmdEditorBuilder>();
-				comparisonContainer.Register<ScriptsFolderCmdEditorModelImpl, ScriptsFolderCmdEditorModel>();
+				//PENDING comparisonContainer.Register<MappedDataObjectsViewControl, DataObjectsViewControl>();
+				//PENDING comparisonContainer.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>();
+				//PENDING comparisonContainer.Register<ScriptsFolderCmdEditorBuilderImpl, ScriptsFolderCmdEditorBuilder>();
+				//PENDING comparisonContainer.Register<ScriptsFolderCmdEditorModelImpl, ScriptsFolderCmdEditorModel>();
 				comparisonContainer.Register<SnapshotCmdEditorBuilderImpl, SnapshotCmdEditorBuilder>();
 				comparisonContainer.Register<SnapshotCmdEditorModelImpl, SnapshotCmdEditorModel>();
 
 				if (ServiceManager.Features.IsAvailable("ComparerScriptsFolder"))
 				{
-					comparisonContainer.Register<SqlScriptsFolderDestinationControl, ScriptsFolderDestinationControl>();
+					//PENDING comparisonContainer.Register<SqlScriptsFolderDestinationControl, ScriptsFolderDestinationControl>();
 					// The source control destination control is registered only when the scripts
 					// folder feature is available.
-					comparisonContainer.Register<SqlSourceControlDestinationControl, SourceControlDestinationControl>();
-					comparisonContainer.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
+					//PENDING comparisonContainer.Register<SqlSourceControlDestinationControl, SourceControlDestinationControl>();
+					// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
 				}
 
 				if (ServiceManager.Features.IsAvailable("ComparerBackup"))
 				{
-					comparisonContainer.Register<BackupDestinationControlImpl, IBackupDestinationControl>();
+					//PENDING comparisonContainer.Register<BackupDestinationControlImpl, IBackupDestinationControl>();
 				}
 
 				// The export form and its view model are needed when either the snapshot feature
@@ -60,8 +60,8 @@ namespace Devart.SytaTor.SqlServer
 				if (ServiceManager.Features.IsAvailable("SchemaComparerSnapshot") ||
 					ServiceManager.Features.IsAvailable("ComparerScriptsFolder"))
 				{
-					comparisonContainer.Register<DataSourceExportForm, IDataSourceExportForm>();
-					comparisonContainer.Register<SqlDataExportViewModel, DataSourceExportViewModel>();
+					//PENDING comparisonContainer.Register<DataSourceExportForm, IDataSourceExportForm>();
+					//PENDING comparisonContainer.Register<SqlDataExportViewModel, DataSourceExportViewModel>();
 				}
 			}
 
@@ -69,20 +69,20 @@ namespace Devart.SytaTor.SqlServer
 			{
 				if (hasDataComparerUI)
 				{
-					comparisonContainer.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
-					comparisonContainer.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
-					comparisonContainer.Register<CustomDataComparisonController, DataComparisonWizardController>();
-					comparisonContainer.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
-					comparisonContainer.Register<ConflictCompareControllerImpl, ConflictCompareController>();
-					comparisonContainer.Register<CompareController, CompareController>();
-					comparisonContainer.Register<SqlCustomColumnMappingForm, DataComparisonCustomColumnMappingForm>();
-					comparisonContainer.Register<MappingOwnersForm, MappingOwnersForm>();
-					comparisonContainer.Register<FilterForm, FilterForm>();
+					//PENDING comparisonContainer.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
+					//PENDING comparisonContainer.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
+					//PENDING comparisonContainer.Register<CustomDataComparisonController, DataComparisonWizardController>();
+					//PENDING comparisonContainer.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
+					//PENDING comparisonContainer.Register<ConflictCompareControllerImpl, ConflictCompareController>();
+					// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<CompareController, CompareController>();
+					//PENDING comparisonContainer.Register<SqlCustomColumnMappingForm, DataComparisonCustomColumnMappingForm>();
+					// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<MappingOwnersForm, MappingOwnersForm>();
+					// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<FilterForm, FilterForm>();
 
 					// One control type is registered under both the generic and the specific base
 					// type, so either lookup resolves it.
-					comparisonContainer.Register<SqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
-                    comparisonContainer.Register<SqlDataComparisonControl, DataComparisonControl>();
+					//PENDING comparisonContainer.Register<SqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
+                    //PENDING comparisonContainer.Register<SqlDataComparisonControl, DataComparisonControl>();
                 }
 
                 // Option group controllers are registered even without the UI, using fixed names
@@ -90,28 +90,28 @@ namespace Devart.SytaTor.SqlServer
                 comparisonContainer.Register<SqlDataComparisonOptionGroupController, Shell.IOptionGroupController>("DataComparisonOptionGroupController");
                 comparisonContainer.Register<SqlDataSynchronizationOptionGroupController, Shell.IOptionGroupController>("DataSynchronizationOptionGroupController");
 
-				comparisonContainer.Register<CustomQueryEditControl, CustomQueryEditControl>();
+				// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<CustomQueryEditControl, CustomQueryEditControl>();
 			}
 
 			if (hasDataComparerUI || hasSchemaComparerUI)
 			{
-				comparisonContainer.Register<CustomQueriesMappingForm, CustomQueriesMappingForm>();
+				// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<CustomQueriesMappingForm, CustomQueriesMappingForm>();
 				// Comparison destination form for SQL Server, shared by both the data and the
 				// schema UI.
-				comparisonContainer.Register<global::Wizards.SqlDatabaseComparisonDestinationForm, DatabaseComparisonDestinationForm>();
+				//PENDING comparisonContainer.Register<global::Wizards.SqlDatabaseComparisonDestinationForm, DatabaseComparisonDestinationForm>();
 			}
 
 			if (hasSchemaComparer)
 			{
 				if (hasSchemaComparerUI)
 				{
-					comparisonContainer.Register<ColumnCompatibilityMappingForm, SchemaComparisonCustomColumnMappingForm>();
+					//PENDING comparisonContainer.Register<ColumnCompatibilityMappingForm, SchemaComparisonCustomColumnMappingForm>();
 					// The wizard is registered under both the interface and its base class.
 					comparisonContainer.Register<SqlSchemaComparisonWizard, ISchemaComparisonWizard>();
 					comparisonContainer.Register<SqlSchemaComparisonWizard, SchemaComparisonWizard>();
 					comparisonContainer.Register<SqlSchemaComparisonWizardController, SchemaComparisonWizardController>();
 					comparisonContainer.Register<SqlSynchronizationWizard, SchemaSynchronizationWizard>();
-					comparisonContainer.Register<CustomMappingPageController, SchemaComparisonTableMappingPageController>();
+					//PENDING comparisonContainer.Register<CustomMappingPageController, SchemaComparisonTableMappingPageController>();
 					comparisonContainer.Register<SqlSchemaCompareControl, ComparisonControl<SchemaComparisonObject>>();
 					comparisonContainer.Register<SqlSchemaCompareControl, SchemaComparisonControl>();
 				}

@@ -5,6 +5,24 @@ namespace Devart.SytaTor.SqlServer
 	/// </summary>
 	public static class SqlCompareSR
 	{
+		public static string AssembliesFolderEmpty { get { return "Choose the folder the assembly files are copied to."; } }
+
+		public static string AssembliesFolderInvalid { get { return "The folder the assembly files are copied to is not valid."; } }
+
+		public static string TheInternalEditor { get { return "the internal editor"; } }
+
+		public static string MSSMS2012_Name { get { return "SQL Server Management Studio 2012"; } }
+
+		public static string MSSMS2014_Name { get { return "SQL Server Management Studio 2014"; } }
+
+		public static string MSSMS2016_Name { get { return "SQL Server Management Studio 2016"; } }
+
+		public static string MSSMS2017_Name { get { return "SQL Server Management Studio 17"; } }
+
+		public static string MSSMS2018_Name { get { return "SQL Server Management Studio 18"; } }
+
+		public static string MSSMS19_Name { get { return "SQL Server Management Studio 19"; } }
+
 		public static string DataComparisonOptionDesc_RoundFloatTypes { get { return "Float and real values are rounded before they are compared."; } }
 
 		public static string DataComparisonOptionDesc_IgnoreCase { get { return "Text values are compared without case."; } }

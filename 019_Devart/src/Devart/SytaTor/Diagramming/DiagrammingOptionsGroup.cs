@@ -20,5 +20,21 @@ namespace Devart.SytaTor.Diagramming
         /// </summary>
         [DefaultValue(false)]
         public bool PrintGrid;
+
+        /// <summary>
+        /// The page options of a diagram these settings give.
+        /// </summary>
+        public Devart.Diagram.PageOptions PageOptions
+        {
+            get { return new Devart.Diagram.PageOptions { Landscape = Landscape }; }
+        }
+
+        /// <summary>
+        /// The print options of a diagram these settings give.
+        /// </summary>
+        public Devart.Diagram.PrintOptions PrintOptions
+        {
+            get { return new Devart.Diagram.PrintOptions { PrintGrid = PrintGrid }; }
+        }
     }
 }

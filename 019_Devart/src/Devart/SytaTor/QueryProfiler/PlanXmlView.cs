@@ -36,5 +36,13 @@ namespace Devart.SytaTor.QueryProfiler
 			xmlText.Text = element == null ? string.Empty : GetPlanXml(element);
 			xmlText.Select(0, 0);
 		}
+
+		/// <summary>
+		/// Select All on the view: selects the whole plan XML.
+		/// </summary>
+		public void SelectAll(Devart.Shell.ICommand command, object data)
+		{
+			xmlText.SelectAll();
+		}
 	}
 }

@@ -23,6 +23,8 @@ namespace Devart.SytaTor.QueryProfiler
 
 		protected readonly CustomGridView dgPropertiesView;
 
+		private IQueryProfilerElement shownElement;
+
 		protected ProfilerPropertiesControl(SqlProfilerControl profilerControl)
 			: this(profilerControl, null)
 		{
@@ -83,6 +85,8 @@ namespace Devart.SytaTor.QueryProfiler
 		{
 			ProfilerResult = profilerResult;
 			HeaderText = headerText;
+			IsCompare = false;
+			shownElement = element;
 
 			DataTable table = GetPropertyTable(element);
 			dgPropertiesView.BeginUpdate();
@@ -97,6 +101,105 @@ namespace Devart.SytaTor.QueryProfiler
 		/// The table the item is shown as.
 		/// </summary>
 		protected abstract DataTable GetPropertyTable(IQueryProfilerElement element);
+
+		/// <summary>
+		/// Raised when another item is picked inside the view (a compared item's column).
+		/// </summary>
+		public event System.EventHandler SelectedResultChanged;
+
+		/// <summary>
+		/// The item shown, or while comparing the item of the focused column.
+		/// </summary>
+		public IQueryProfilerElement GetSelectedElement()
+		{
+			if (IsCompare && dgPropertiesView.FocusedColumn != null && dgPropertiesView.FocusedColumn.Tag is IQueryProfilerElement)
+			{
+				return (IQueryProfilerElement)dgPropertiesView.FocusedColumn.Tag;
+			}
+			return shownElement;
+		}
+
+		/// <summary>
+		/// Shows the items' properties side by side: a Name column, a column per item, and a
+		/// Different column that is true where two values differ by more than delta percent (or, for
+		/// text, at all).
+		/// </summary>
+		public void CompareElements(IList<IQueryProfilerElement> elements, string headerText, float delta)
+		{
+			IsCompare = true;
+			HeaderText = headerText;
+			var table = new DataTable("Comparison");
+			table.Columns.Add("Name");
+			var values = new List<Dictionary<string, object>>();
+			var names = new List<string>();
+			for (int i = 0; i < elements.Count; i++)
+			{
+				table.Columns.Add("Value" + (i + 1), typeof(string)).Caption = elements[i].Name;
+				var byName = new Dictionary<string, object>();
+				DataTable source = GetPropertyTable(elements[i]);
+				if (source != null && source.Columns.Count >= 2)
+				{
+					foreach (DataRow row in source.Rows)
+					{
+						string name = System.Convert.ToString(row[0]);
+						if (!byName.ContainsKey(name))
+						{
+							byName.Add(name, row[1]);
+							if (!names.Contains(name))
+								names.Add(name);
+						}
+					}
+				}
+				values.Add(byName);
+			}
+			table.Columns.Add("Different", typeof(bool));
+			foreach (string name in names)
+			{
+				DataRow row = table.NewRow();
+				row[0] = name;
+				object first = null;
+				bool different = false;
+				for (int i = 0; i < values.Count; i++)
+				{
+					object value;
+					values[i].TryGetValue(name, out value);
+					row[i + 1] = System.Convert.ToString(value);
+					if (i == 0)
+						first = value;
+					else if (Differ(first, value, delta))
+						different = true;
+				}
+				row[table.Columns.Count - 1] = different;
+				table.Rows.Add(row);
+			}
+			dgPropertiesView.BeginUpdate();
+			dgProperties.DataSource = table;
+			dgPropertiesView.Columns.Clear();
+			dgPropertiesView.PopulateColumns();
+			for (int i = 0; i < elements.Count && i + 1 < dgPropertiesView.Columns.Count; i++)
+			{
+				dgPropertiesView.Columns[i + 1].Tag = elements[i];
+			}
+			dgPropertiesView.EndUpdate();
+			dgPropertiesView.BestFitColumns();
+		}
+
+		protected void OnSelectedResultChanged()
+		{
+			SelectedResultChanged?.Invoke(this, System.EventArgs.Empty);
+		}
+
+		private static bool Differ(object left, object right, float delta)
+		{
+			double a, b;
+			if (double.TryParse(System.Convert.ToString(left), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out a)
+				&& double.TryParse(System.Convert.ToString(right), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out b))
+			{
+				double scale = System.Math.Max(System.Math.Abs(a), System.Math.Abs(b));
+				return scale > 0 && System.Math.Abs(a - b) * 100 / scale > delta;
+			}
+			return !string.Equals(System.Convert.ToString(left), System.Convert.ToString(right), System.StringComparison.Ordinal);
+		}
 
 		protected override void Dispose(bool disposing)
 		{

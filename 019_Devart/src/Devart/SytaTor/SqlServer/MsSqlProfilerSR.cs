@@ -195,6 +195,21 @@ namespace Devart.SytaTor.SqlServer
 			get { return ResourceManager.GetString("EstCPUCost", Culture); }
 		}
 
+		public static string TableIO
+		{
+			get { return ResourceManager.GetString("TableIO", Culture); }
+		}
+
+		public static string BatchCost
+		{
+			get { return ResourceManager.GetString("BatchCost", Culture); }
+		}
+
+		public static string QueryPlanCostTooltip
+		{
+			get { return ResourceManager.GetString("QueryPlanCostTooltip", Culture); }
+		}
+
 		public static string EstCost
 		{
 			get { return ResourceManager.GetString("EstCost", Culture); }

@@ -23,6 +23,14 @@ namespace Devart.SytaTor.UI.CommandLineSettingsEditor.Models
 			model.AttributesToEnabledStatus[key] = enabled;
 		}
 
+		/// <summary>
+		/// The model of the editor the attribute belongs to.
+		/// </summary>
+		public CmdEditorBuilderModel Model
+		{
+			get { return model; }
+		}
+
 		public string Key { get; private set; }
 
 		public string Name { get; private set; }

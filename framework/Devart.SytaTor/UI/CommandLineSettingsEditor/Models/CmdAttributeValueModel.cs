@@ -21,7 +21,11 @@ namespace Devart.SytaTor.UI.CommandLineSettingsEditor.Models
 		public object Value
 		{
 			get { return Converter.GetValueFromModel(Model); }
-			set { Converter.SetValueToModel(Model, value); }
+			set
+			{
+				Converter.SetValueToModel(Model, value);
+				Model.OnModelDataChanged();
+			}
 		}
 	}
 }

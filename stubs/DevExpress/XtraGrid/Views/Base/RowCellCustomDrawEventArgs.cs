@@ -27,6 +27,11 @@ namespace DevExpress.XtraGrid.Views.Base
 		public bool Handled { get; set; }
 
 		/// <summary>
+		/// The text the cell shows; a handler may set another.
+		/// </summary>
+		public string DisplayText { get; set; }
+
+		/// <summary>
 		/// The cell's look: the back and fore colour a handler sets are the cell's.
 		/// </summary>
 		public DevExpress.Utils.AppearanceObject Appearance { get; } = new DevExpress.Utils.AppearanceObject();

@@ -270,7 +270,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 		/// </summary>
 		public int RowCount
 		{
-			get { return GridControl == null ? 0 : GridControl.Rows.Count - (GridControl.AllowUserToAddRows ? 1 : 0); }
+			get
+			{
+				if (GridControl == null)
+					return 0;
+				return GridControl.Rows.Count - (GridControl.AllowUserToAddRows ? 1 : 0);
+			}
 		}
 
 		public int FocusedRowHandle
@@ -340,6 +345,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 		}
 
 		/// <summary>
+		/// The DataRow of the focused row when the data source is a table, or null.
+		/// </summary>
+		public DataRow GetFocusedDataRow()
+		{
+			return GetDataRow(FocusedRowHandle);
+		}
+
+		/// <summary>
 		/// The DataRow shown in the row when the data source is a table, or null.
 		/// </summary>
 		public DataRow GetDataRow(int rowHandle)
@@ -358,7 +371,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 			object row = GetRow(rowHandle);
 			if (row == null || string.IsNullOrEmpty(fieldName))
 				return null;
-			PropertyDescriptor property = TypeDescriptor.GetProperties(row).Find(fieldName, false);
+			// A typed list (ITypedList) describes its rows' members itself.
+			ITypedList typedList = GridControl.DataSource as ITypedList;
+			PropertyDescriptorCollection properties = typedList != null ? typedList.GetItemProperties(null) : TypeDescriptor.GetProperties(row);
+			PropertyDescriptor property = properties.Find(fieldName, false);
 			return property != null ? property.GetValue(row) : null;
 		}
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Devart.SytaTor.Documenter.Serialization;
 using Devart.SytaTor.Documenter.SqlServer.Serialization;
+using Devart.SytaTor.Documenter.ViewModel;
 using Devart.SytaTor.Repository;
 using Devart.SytaTor.SqlServer.Builders;
 using Devart.Shell;
@@ -25,7 +26,8 @@ namespace Devart.SytaTor.Documenter.SqlServer
 	/// <summary>
 	/// The SQL Server documenter's services, in the SQL Server provider's container: the catalog
 	/// reader provider, the model rules, the dependencies builder, the project connection
-	/// serializer and a model builder per documented object kind (under the kind's name).
+	/// serializer, the document's view-model factory and a model builder per documented object
+	/// kind (under the kind's name).
 	/// </summary>
 	[IocRegistration]
 	internal class IocModuleRegistration : IIocModuleRegistration
@@ -33,12 +35,11 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		public void Register(IIocContainerBuilder builder)
 		{
 			IIocContainerBuilder sql = builder.CreateContainer(Constants.SqlProviderId);
-			// The document's view-model factory is out of the build for now (see
-			// 010_Devart.csproj): its view-model framework is still missing.
 			sql.Register<SqlServerReaderProvider, IServerReaderProvider>();
 			sql.Register<SqlServerDocModelUtils, DocModelUtils>();
 			sql.Register<SqlServerDependenciesBuilder, DependeciesBuilder>();
 			sql.Register<SqlServerDocConnectionSerializer, DocConnectionSerializer>();
+			sql.Register<SqlServerViewModelFactory, IViewModelFactory>();
 			sql.Register<SqlServerModelBuilder, IModelBuilder>(DbObjectType.Server.ToString());
 			sql.Register<SqlDatabaseModelBuilder, IModelBuilder>(DbObjectType.Database.ToString());
 			sql.Register<SqlSchemaModelBuilder, IModelBuilder>(DbObjectType.Schema.ToString());

@@ -22,6 +22,14 @@ namespace Devart.SytaTor.SqlServer.Profiler
 		/// <summary>
 		/// The statement's id and query hash, e.g. "2:0x1111".
 		/// </summary>
+		/// <summary>
+		/// The statement's properties: a Name and a Value column.
+		/// </summary>
+		public System.Data.DataTable GetInfoTable()
+		{
+			return PropertyTable;
+		}
+
 		public string GetUniqueID()
 		{
 			return StatementId + ":" + QueryHash;

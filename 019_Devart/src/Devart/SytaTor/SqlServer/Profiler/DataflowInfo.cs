@@ -2,6 +2,7 @@ using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using Devart.SytaTor.SqlServer.Profiler.Models;
+using Devart.SytaTor.SqlServer.Profiler.Statistics.TreeView.Virtual;
 
 namespace Devart.SytaTor.SqlServer.Profiler
 {
@@ -9,7 +10,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
     [XmlType(Namespace = "http://schemas.microsoft.com/sqlserver/2004/07/showplan")]
     internal class DataflowInfo
     {
-        public DataflowInfo(PlanElementViewModel element)
+        public DataflowInfo(AbstractCellTreeListData element)
         {
             object component = PlanDescriptor.GetDescribedComponent(element);
             if (component == null)

@@ -20,7 +20,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
         /// The tooltip controller is created after the base constructor, so treeList already exists
         /// when it is attached.
         /// </summary>
-        public ExecutionPlanView(SqlProfilerControl profilerControl) : base(profilerControl)
+        public ExecutionPlanView(QueryProfiler.SqlProfilerControl profilerControl) : base(profilerControl)
         {
             InitializeToolTipController();
         }

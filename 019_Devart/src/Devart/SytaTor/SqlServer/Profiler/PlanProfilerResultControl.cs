@@ -13,6 +13,7 @@ using Devart.SytaTor.Diagram.Actions;
 using Devart.SytaTor.Diagramming;
 using Devart.SytaTor.QueryProfiler;
 using Devart.SytaTor.SqlServer.Profiler.Models;
+using Devart.SytaTor.SqlServer.Profiler.Statistics.TreeView.Virtual;
 
 using Devart.Diagram;
 using Devart.Diagram.Overview;
@@ -26,7 +27,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
     /// <summary>
     /// The representation of the data of executed query profiling data in plan format.
     /// </summary>
-    internal class PlanProfilerResultControl : ProfilerResultBaseControl, IProfilerElementView, IClipboardUser, IPropertyBrowserItemsSource
+    internal partial class PlanProfilerResultControl : ProfilerResultBaseControl, IProfilerElementView, IClipboardUser, IPropertyBrowserItemsSource
     {
         #region Private fields
 
@@ -41,9 +42,9 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
         private ProfilerSuperToolTip _superToolTip;
 
-        private readonly Profiler _profiler;
+        private readonly QueryProfiler.SqlProfilerControl _profiler;
         private PlanImageCache _imageCache;
-        private MsSqlProfilerFormState _formState;
+        private ShowPlanXMLViewModel _formState;
         private readonly ProfilerCommandTargetHandler _cmdTargetHandler;
 
         private bool _landscapeView;
@@ -65,7 +66,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
         /// Initializes a new instance of the PlanProfilerResultControl class.
         /// </summary>
         /// <param name="profiler"></param>
-        public PlanProfilerResultControl(Profiler profiler)
+        public PlanProfilerResultControl(QueryProfiler.SqlProfilerControl profiler)
         {
             // WinUtils.FixFPU runs before the diagram is created.
             WinUtils.FixFPU();
@@ -160,11 +161,11 @@ namespace Devart.SytaTor.SqlServer.Profiler
                     return null;
                 }
 
-                return _formState.SelectedPlan;
+                return _formState.SelectedPlan as StatementViewModel;
             }
         }
 
-        public MsSqlProfilerFormState MsFormState
+        public ShowPlanXMLViewModel MsFormState
         {
             get
             {
@@ -248,7 +249,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
             // with InvariantCulture. The two label texts can therefore show different decimal
             // separators.
             _lblQueryCost.Text = string.Format("{0}: <b>{1:#0.##}%</b> {2}: <b>{3:R}</b>",
-                MsSqlProfilerSR.BatchCost, batchCost, MsSqlProfilerSR.EstCost, _formState.SelectedPlan.EstimatedTotalCost);
+                MsSqlProfilerSR.BatchCost, batchCost, MsSqlProfilerSR.EstCost, SelectedPlan.EstimatedTotalCost);
 
             ProfilerResultControlPlan_DiagramService drawService = _diagram.ViewService.GetService<ProfilerResultControlPlan_DiagramService>();
 
@@ -317,7 +318,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
         {
             if (element == null)
                 throw new ArgumentNullException("element");
-            var newFormState = element.Data as MsSqlProfilerFormState;
+            var newFormState = element.Data as ShowPlanXMLViewModel;
             if (newFormState == null)
                 throw new InvalidOperationException("Unknown the data of profiler element.");
 
@@ -555,7 +556,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
             _diagram.ViewService.Options.ViewOptions.WheelScale = false;
 
             ControllerService controllerService = _diagram.ControllerService;
-            controllerService.AddService(typeof(Profiler), _profiler);
+            controllerService.AddService(typeof(QueryProfiler.SqlProfilerControl), _profiler);
 
             ActionCollection actionTypes = Devart.Diagram.Diagram.GetDefaultActionTypes();
             actionTypes.Add(typeof(ExportToImageAction));
@@ -570,7 +571,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
             _diagram.ViewService.DrawService.MouseUp += PlanProfilerResultControl_Diagram_MouseUp;
 
-            controllerService.InteractionService.RegisterKeyboardHandler(new ProfilerResultControlKeyboardHandler(_diagram.ControllerService));
+            controllerService.InteractionService.RegisterKeyboardHandler(new ProfilerDiagramKeyboardHandler(_diagram.ControllerService));
 
             controllerService.InteractionService.ProducerService.SetActiveProducer(new ProfilerResultControl_LockProducer(controllerService));
 
@@ -586,7 +587,6 @@ namespace Devart.SytaTor.SqlServer.Profiler
             registry.Add(typeof(OperationLinkModel), typeof(OperationLinkModelController));
             registry.Add(typeof(OperationLinkCommentModel), typeof(OperationLinkCommentModelController));
             registry.Add(typeof(OperationTextCommentModel), typeof(OperationTextCommentModelController));
-            registry.Add(typeof(OracleOperationTextCommentModel), typeof(OperationTextCommentModelController));
             _diagram.ControllerFactoryRegistry = registry;
             
             _diagram.ViewService.DrawService.DiagramControl.Dock = DockStyle.Fill;
@@ -722,13 +722,13 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 builder.HasLiveStatistics = _formState.Plan.HasLiveStatistics;
                 builder.LiveCanceled = _formState.Plan.LiveCanceled;
                 builder.Live = IsExecutionPlanLive;
-                builder.Build(_formState.SelectedPlan, _diagram.ModelService.RootModel);
+                builder.Build(SelectedPlan, _diagram.ModelService.RootModel);
 
                 // Example: a diagram height of 520 gives SizeMultiplier 550.
                 SizeMultiplier = (int)builder.DiagramHeight + 30;
 
                 _lblQueryCost.Text = string.Format("{0}: <b>{1}</b>", MsSqlProfilerSR.EstCost,
-                    _formState.SelectedPlan.EstimatedTotalCost.ToString("R", CultureInfo.InvariantCulture));
+                    SelectedPlan.EstimatedTotalCost.ToString("R", CultureInfo.InvariantCulture));
                 ProfilerResultControl_MenuService menuService = _diagram.ControllerService.GetService<ProfilerResultControl_MenuService>();
                 menuService.UpdateMenu();
             }
@@ -843,7 +843,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 PlanProfilerResultControl_HidePlanHint();
             }
 
-            if (ProfilerHintLogic.CanShowHint(obj))
+            if (PlanHintsUtils.CanBuildToolTip(obj))
             {
                 ToolTipControlInfo info = new ToolTipControlInfo();
                 info.ToolTipType = ToolTipType.SuperTip;
@@ -853,7 +853,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 info.Object = obj;
 
                 _hintShown = true;
-                ProfilerHintLogic.UpdateSuperToolTip(obj, _superToolTip);
+                PlanHintsUtils.BuildToolTip(obj, _superToolTip);
 
                 _toolTipController.ShowHint(info);
             }
@@ -896,7 +896,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
         private class PlanLayoutBuilder
         {
             private readonly Dictionary<string, LinkableModelBase> _cells;
-            private Dictionary<OperationViewModelBase, int> _branchLengths;
+            private Dictionary<AbstractCellTreeListData, int> _branchLengths;
             private double _totalCost;
             private double _totalSubtreeCost;
             private readonly PlanImageCache _imageCache;
@@ -984,7 +984,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 // The cost totals have to exist before any node is created, because
                 // ApplyCostTotals uses them for every node.
                 ProfilerUtils.GetCostTotals(plan, out _totalCost, out _totalSubtreeCost);
-                _branchLengths = new Dictionary<OperationViewModelBase, int>();
+                _branchLengths = new Dictionary<AbstractCellTreeListData, int>();
                 // Branch lengths have to be collected before any node is placed, because
                 // PlaceModel reads them to avoid collisions.
                 CollectBranchLengths(plan, null, _branchLengths, true);
@@ -1117,7 +1117,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 }
             }
 
-            private void CreateRootNode(OperationViewModelBase node, IRootModel rootModel)
+            private void CreateRootNode(AbstractCellTreeListData node, IRootModel rootModel)
             {
                 ProfilerUtils.ApplyCostTotals(node, _totalCost, _totalSubtreeCost);
                 OperationModel rootOperation = CreateOperationModel(node, rootModel, true);
@@ -1131,7 +1131,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 }
             }
 
-            private List<OperationModel> CreateChildren(IList<OperationViewModelBase> nodes, OperationModel parent, IRootModel rootModel)
+            private List<OperationModel> CreateChildren(IList<AbstractCellTreeListData> nodes, OperationModel parent, IRootModel rootModel)
             {
                 if (nodes == null || nodes.Count == 0)
                 {
@@ -1145,7 +1145,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
                 for (int i = 0; i < nodes.Count; i++)
                 {
-                    OperationViewModelBase node = nodes[i];
+                    AbstractCellTreeListData node = nodes[i];
                     ProfilerUtils.ApplyCostTotals(node, _totalCost, _totalSubtreeCost);
 
                     OperationModel operation = CreateOperationModel(node, rootModel, false);
@@ -1162,7 +1162,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 return result;
             }
 
-            private OperationModel CreateOperationModel(OperationViewModelBase node, IRootModel rootModel, bool isRoot)
+            private OperationModel CreateOperationModel(AbstractCellTreeListData node, IRootModel rootModel, bool isRoot)
             {
                 OperationModel operation = new OperationModel(node, isRoot, HasLiveStatistics, LiveCanceled);
                 operation.Size = new SizeD(NodeSize, NodeSize);
@@ -1183,18 +1183,18 @@ namespace Devart.SytaTor.SqlServer.Profiler
             /// parent's branch. Example: for a chain A -&gt; B -&gt; C the lengths are A = 2, B =
             /// 1, C = 0.
             /// </summary>
-            private void CollectBranchLengths(OperationViewModelBase node, Queue<OperationViewModelBase> branch,
-                Dictionary<OperationViewModelBase, int> lengths, bool startsBranch)
+            private void CollectBranchLengths(AbstractCellTreeListData node, Queue<AbstractCellTreeListData> branch,
+                Dictionary<AbstractCellTreeListData, int> lengths, bool startsBranch)
             {
                 if (startsBranch)
                 {
-                    branch = new Queue<OperationViewModelBase>();
+                    branch = new Queue<AbstractCellTreeListData>();
                 }
 
                 branch.Enqueue(node);
                 try
                 {
-                    IList<OperationViewModelBase> children = node.Children;
+                    IList<AbstractCellTreeListData> children = node.Children;
                     if (children == null)
                     {
                         return;

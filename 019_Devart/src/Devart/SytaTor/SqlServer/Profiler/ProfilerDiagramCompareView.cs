@@ -8,7 +8,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using Devart.ComponentModel;
 using Devart.SytaTor.QueryProfiler;
-using Devart.SytaTor.SqlServer.QueryProfiler;
+using Devart.SytaTor.SqlServer.Profiler.Models;
 using Devart.Shell;
 using Devart.Shell.Controls;
 
@@ -21,7 +21,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 	[SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
 	public class ProfilerDiagramCompareView : ScalableControl, IProfilerElementView, IClipboardUser
 	{
-		private readonly ProfilerControl _profilerControl;
+		private readonly QueryProfiler.SqlProfilerControl _profilerControl;
 
 		public ProfilerDiagramCompareView()
 		{
@@ -32,7 +32,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 		/// This is the constructor that sets the profiler control, which every created diagram
 		/// receives. The parameterless constructor leaves it null.
 		/// </summary>
-		internal ProfilerDiagramCompareView(ProfilerControl profilerControl)
+		internal ProfilerDiagramCompareView(QueryProfiler.SqlProfilerControl profilerControl)
 			: this()
 		{
 			Argument.VerifyNotNull(profilerControl, nameof(profilerControl));
@@ -73,12 +73,12 @@ namespace Devart.SytaTor.SqlServer.Profiler
 		/// This returns the diagram that currently has keyboard focus, not the one with an active
 		/// child control (see GetActiveDiagram).
 		/// </summary>
-		internal bool TryGetDiagram(out ProfilerDiagram diagram)
+		internal bool TryGetDiagram(out PlanProfilerResultControl diagram)
 		{
 			for (int i = 0; i < _diagramLayout.Items.Count; i++)
 			{
 				if (!(_diagramLayout.Items[i] is LayoutControlItem item)) continue;
-				if (!(item.Control is ProfilerDiagram profilerDiagram)) continue;
+				if (!(item.Control is PlanProfilerResultControl profilerDiagram)) continue;
 				if (!profilerDiagram.IsFocused) continue;
 				diagram = profilerDiagram;
 				return true;
@@ -190,9 +190,9 @@ namespace Devart.SytaTor.SqlServer.Profiler
 				for (int i = 0; i < this._diagramLayout.Items.Count; i++)
 				{
 					if (!(this._diagramLayout.Items[i] is LayoutControlItem item)) continue;
-					if (!(item.Control is ProfilerDiagram profilerDiagram)) continue;
+					if (!(item.Control is PlanProfilerResultControl profilerDiagram)) continue;
 					if (!e.MoveNext()) continue;
-					if (!(e.Current.Data is SqlProfilerHistoryElement profilerElement)) continue;
+					if (!(e.Current.Data is ShowPlanXMLViewModel profilerElement)) continue;
 					if (profilerDiagram.LayoutHolder == profilerElement.Root)
 						continue;
 					profilerDiagram.ShowInfo(null, e.Current, string.Empty);
@@ -236,7 +236,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 				}
 				else
 				{
-					List<ProfilerDiagram> diagrams;
+					List<PlanProfilerResultControl> diagrams;
 					if (this._diagramLayout.Items.Count == 0)
 					{
 						diagrams = SetupInitialItems(elements.Count());
@@ -268,7 +268,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			double batchCost = 0;
 			foreach (var item in elements)
 			{
-				if (item.Data is SqlProfilerHistoryElement historyElement)
+				if (item.Data is ShowPlanXMLViewModel historyElement)
 				{
 					var root = historyElement.Root;
 					if (root != null && !double.IsNaN(root.TotalCost))
@@ -285,7 +285,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 					if (_diagramLayout.Items[i] is LayoutControlItem item
 						&& item.Control != null)
 					{
-						if (item.Control is ProfilerDiagram profilerDiagram)
+						if (item.Control is PlanProfilerResultControl profilerDiagram)
 						{
 							var itemCost = profilerDiagram.LayoutHolder.TotalCost;
 							if (!double.IsNaN(itemCost))
@@ -298,7 +298,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			}
 		}
 
-		internal ProfilerDiagram GetActiveDiagram()
+		internal PlanProfilerResultControl GetActiveDiagram()
 		{
 			if (this._diagramLayout.Items.Count == 0)
 			{
@@ -307,7 +307,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
 			foreach (LayoutControlItem item in this._diagramLayout.Items)
 			{
-				if (item.Control is ProfilerDiagram profilerDiagram
+				if (item.Control is PlanProfilerResultControl profilerDiagram
 					&& profilerDiagram.ActiveControl != null)
 				{
 					return profilerDiagram;
@@ -348,14 +348,14 @@ namespace Devart.SytaTor.SqlServer.Profiler
 				if (!(this._diagramLayout.Items[i] is LayoutControlItem item)) continue;
 				if (item.Control == null)
 					continue;
-				if (!(item.Control is ProfilerDiagram profilerDiagram)) continue;
+				if (!(item.Control is PlanProfilerResultControl profilerDiagram)) continue;
 				// count diagram which exists in elements.
 				// so if no such exists, we can remove it.
 				bool removeIt = true;
 				{
 					foreach (var element in elements)
 					{
-						if (!(element.Data is SqlProfilerHistoryElement historyElement)) continue;
+						if (!(element.Data is ShowPlanXMLViewModel historyElement)) continue;
 						if (historyElement.Root == profilerDiagram.LayoutHolder)
 						{
 							removeIt = false;
@@ -441,7 +441,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 				for (int i = 0; i < (idx); i++)
 				{
 					if (!(this._diagramLayout.Items[i] is LayoutControlItem item)) continue;
-					if (!(item.Control is ProfilerDiagram diagram))
+					if (!(item.Control is PlanProfilerResultControl diagram))
 					{
 						// sizer
 						item.Location = location;
@@ -474,7 +474,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 						continue;
 					}
 
-					if (!(item.Control is ProfilerDiagram diagram)) continue;
+					if (!(item.Control is PlanProfilerResultControl diagram)) continue;
 					item.BeginInit();
 					item.Location = location;
 					item.Size = new Size(visibleSize.Width, diagram.RequiredSize);
@@ -494,7 +494,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 		/// Elements and diagrams are paired in order. Extra elements beyond the number of diagrams
 		/// are ignored.
 		/// </summary>
-		private static void ShowProfilerInfo(IEnumerable<IQueryProfilerElement> elements, List<ProfilerDiagram> diagrams)
+		private static void ShowProfilerInfo(IEnumerable<IQueryProfilerElement> elements, List<PlanProfilerResultControl> diagrams)
 		{
 			var e = elements.GetEnumerator();
 			var d = diagrams.GetEnumerator();
@@ -502,7 +502,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			{
 				if (d.MoveNext())
 				{
-					ProfilerDiagram diagnosticDiagram = d.Current;
+					PlanProfilerResultControl diagnosticDiagram = d.Current;
 					diagnosticDiagram.ShowInfo(null, e.Current, string.Empty);
 				}
 			}
@@ -520,7 +520,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			foreach (object item1 in this._diagramLayout.Items)
 			{
 				if (!(item1 is LayoutControlItem item)) continue;
-				if (!(item.Control is ProfilerDiagram diagram))
+				if (!(item.Control is PlanProfilerResultControl diagram))
 				{
 					height += item.Height;
 				}
@@ -554,8 +554,8 @@ namespace Devart.SytaTor.SqlServer.Profiler
 					if (!(this._diagramLayout.Items[i] is LayoutControlItem layoutControlItem)) continue;
 					if (layoutControlItem.Control == null)
 						continue;
-					if (!(layoutControlItem.Control is ProfilerDiagram layoutHolder)) continue;
-					if (!(item.Data is SqlProfilerHistoryElement profilerElement)) continue;
+					if (!(layoutControlItem.Control is PlanProfilerResultControl layoutHolder)) continue;
+					if (!(item.Data is ShowPlanXMLViewModel profilerElement)) continue;
 					if (profilerElement.Root != layoutHolder.LayoutHolder) continue;
 					exist = true;
 					break;
@@ -574,9 +574,9 @@ namespace Devart.SytaTor.SqlServer.Profiler
 		/// ones. New items are placed at twice the element's position in the order, so each diagram
 		/// lands before its splitter.
 		/// </summary>
-		private List<ProfilerDiagram> AddDiagramsInExecutionOrder(IEnumerable<IQueryProfilerElement> newElements, IEnumerable<IQueryProfilerElement> orders)
+		private List<PlanProfilerResultControl> AddDiagramsInExecutionOrder(IEnumerable<IQueryProfilerElement> newElements, IEnumerable<IQueryProfilerElement> orders)
 		{
-			var result = new List<ProfilerDiagram>();
+			var result = new List<PlanProfilerResultControl>();
 			var items = new List<BaseLayoutItem>();
 
 			for (int i = 0; i < this._diagramLayout.Items.Count; i++)
@@ -603,7 +603,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
 				if (layoutInsertIdx >= 0)
 				{
-					ProfilerDiagram diag;
+					PlanProfilerResultControl diag;
 					if (layoutInsertIdx < items.Count)
 					{
 						items.Insert(layoutInsertIdx, CreateDiagramItem(out diag));
@@ -629,13 +629,13 @@ namespace Devart.SytaTor.SqlServer.Profiler
 		/// This builds count diagrams with one splitter between each pair, for example 3 diagrams
 		/// with 2 splitters.
 		/// </summary>
-		private List<ProfilerDiagram> SetupInitialItems(int count)
+		private List<PlanProfilerResultControl> SetupInitialItems(int count)
 		{
 			List<BaseLayoutItem> items = new List<BaseLayoutItem>();
-			List<ProfilerDiagram> result = new List<ProfilerDiagram>();
+			List<PlanProfilerResultControl> result = new List<PlanProfilerResultControl>();
 			for (int i = 0; i < count; i++)
 			{
-				ProfilerDiagram diag;
+				PlanProfilerResultControl diag;
 				LayoutControlItem item = CreateDiagramItem(out diag);
 				items.Add(item);
 				result.Add(diag);
@@ -657,7 +657,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			this._diagramLayout.Items.AddRange(baseLayoutItems.ToArray());
 		}
 
-		private LayoutControlItem CreateDiagramItem(out ProfilerDiagram diagram)
+		private LayoutControlItem CreateDiagramItem(out PlanProfilerResultControl diagram)
 		{
 			var diagramItem = new LayoutControlItem();
 			diagramItem.Spacing = new DevExpress.XtraLayout.Utils.Padding(0);
@@ -671,7 +671,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			diagramItem.SizeConstraintsType = SizeConstraintsType.Custom;
 			diagramItem.TextVisible = false;
 
-			diagram = new ProfilerDiagram(_profilerControl);
+			diagram = new PlanProfilerResultControl(_profilerControl);
 			diagram.MakeReadOnly(true);
 			diagramItem.Control = diagram;
 

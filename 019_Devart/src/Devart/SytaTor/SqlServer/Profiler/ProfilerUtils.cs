@@ -70,6 +70,28 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			}
 		}
 
+		/// <summary>
+		/// The CPU and I/O cost totals of the plan's operations, which ApplyCostTotals gives each
+		/// operation before the plan diagram draws it.
+		/// </summary>
+		internal static void GetCostTotals(AbstractCellTreeListData plan, out double totalCpuCost, out double totalIoCost)
+		{
+			GetOperations(plan, out totalCpuCost, out totalIoCost);
+		}
+
+		internal static void ApplyCostTotals(AbstractCellTreeListData operation, double totalCpuCost, double totalIoCost)
+		{
+			UpdateTotalValues(operation, totalCpuCost, totalIoCost);
+		}
+
+		/// <summary>
+		/// The colour of a statement's share (in percent) of its batch's cost; Color.Empty under 1 %.
+		/// </summary>
+		internal static Color GetCPUTimeColor(double percent)
+		{
+			return GetCostColorByPercent(percent);
+		}
+
 		internal static bool TryGetRowsMismatchColor(AbstractCellTreeListData operation, out Color color)
 		{
 			RelOperationViewModel relOperationViewModel = operation as RelOperationViewModel;

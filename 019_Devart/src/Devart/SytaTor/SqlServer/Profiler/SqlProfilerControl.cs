@@ -6,6 +6,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
     using Devart.SytaTor.SqlServer;
     using Devart.SytaTor.SqlServer.Profiler.Models;
     using Devart.SytaTor.SqlServer.Profiler.Statistics;
+    using Devart.SytaTor.SqlServer.Profiler.Statistics.TreeView.Virtual;
     using Devart.Shell;
     using Devart.Windows.Forms.Utils;
     using System;
@@ -22,13 +23,13 @@ namespace Devart.SytaTor.SqlServer.Profiler
     internal class SqlProfilerControl : QueryProfiler.SqlProfilerControl
     {
         private readonly ExecutionPlanView statisticTextView;
-        private readonly GraficalExecutionPlanView graficalExecutionPlanView;
+        private readonly MsSqlProfilerPropertiesControl graficalExecutionPlanView;
         private readonly TopOperationsControl topOperationsView;
         private readonly TableIOControl tableIOView;
-        private readonly XmlViewer xmlViewer;
-        private readonly ProfilerDiagramView profilerDiagramView;
+        private readonly s84U.PlanXmlView xmlViewer;
+        private readonly PlanProfilerResultControl profilerDiagramView;
         private readonly ProfilerDiagramCompareView diagramCompareControl;
-        private readonly ShowPlanXMLViewer shpwPlanXMLControl;
+        private readonly MsSqlProfilerPropertiesControl shpwPlanXMLControl;
         /// <summary>
         /// Set only while UpdateLiveElement refreshes the history, and reset in its finally block.
         /// While it is set, ShowCompareInfo updates the existing diagrams instead of laying them
@@ -43,15 +44,15 @@ namespace Devart.SytaTor.SqlServer.Profiler
         public SqlProfilerControl(IIocContainer container)
             : base(container)
         {
-            shpwPlanXMLControl = new ShowPlanXMLViewer(this, new Dictionary<string, string>());
+            shpwPlanXMLControl = new MsSqlProfilerPropertiesControl(this, new Dictionary<string, string>());
             shpwPlanXMLControl.SelectedResultChanged += ShpwPlanXMLControl_SelectedResultChanged;
 
-            graficalExecutionPlanView = new GraficalExecutionPlanView(this, new Dictionary<string, string>());
+            graficalExecutionPlanView = new MsSqlProfilerPropertiesControl(this, new Dictionary<string, string>());
             graficalExecutionPlanView.SelectedResultChanged += GraficalExecutionPlanView_SelectedResultChanged;
 
             statisticTextView = new ExecutionPlanView(this);
-            xmlViewer = new XmlViewer();
-            profilerDiagramView = new ProfilerDiagramView(this);
+            xmlViewer = new s84U.PlanXmlView();
+            profilerDiagramView = new PlanProfilerResultControl(this);
             diagramCompareControl = new ProfilerDiagramCompareView(this);
             topOperationsView = new TopOperationsControl(this);
             tableIOView = new TableIOControl(this);
@@ -61,15 +62,15 @@ namespace Devart.SytaTor.SqlServer.Profiler
         {
             // Statistic and generic reports get no description text. Other data shows a
             // description only when it implements IElementData.
-            if (data == null || data is StatisticReport || data is GenericReport)
+            if (data == null || data is StatementViewModel || data is ShowPlanXML)
                 return null;
-            var elementData = data as IElementData;
+            var elementData = data as AbstractCellTreeListData;
             return elementData == null ? null : elementData.Description;
         }
 
         public override int GetImageIndex(ProfilerElementType type, object data)
         {
-            var elementData = data as IElementData;
+            var elementData = data as AbstractCellTreeListData;
             // -1 means no image for data that does not implement IElementData.
             return elementData == null
                 ? -1
@@ -89,7 +90,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
         public override void AddItem(IQueryProfilerElement element)
         {
-            var planXML = element as ExecutionPlanElement;
+            var planXML = element as OperatorsProfilerElement;
             if (planXML != null)
             {
                 // A new plan element is added to the diagram already on screen. If neither the
@@ -101,9 +102,9 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 }
                 else
                 {
-                    ProfilerDiagramView diagramView;
+                    PlanProfilerResultControl diagramView;
                     if (CurrentElementView == diagramCompareControl &&
-                        diagramCompareControl.TryGetCurrentDiagramView(out diagramView))
+                        diagramCompareControl.TryGetDiagram(out diagramView))
                     {
                         diagramView.Add(planXML);
                     }
@@ -149,7 +150,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 var executionPlanXmls = new List<ShowPlanXML>(selectedElements.Count);
                 // Only selected elements whose data is ExecutionPlanData add a plan. The list
                 // capacity is an upper bound on its size.
-                foreach (ExecutionPlanData executionPlanData in GetElementsData<ExecutionPlanData>(selectedElements))
+                foreach (ShowPlanXMLViewModel executionPlanData in GetElementsData<ShowPlanXMLViewModel>(selectedElements))
                 {
                     executionPlanXmls.Add(executionPlanData.Plan);
                 }
@@ -159,10 +160,10 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
             if (diagramCompareControl.ActiveControl != null)
             {
-                ProfilerDiagramView diagramView = diagramCompareControl.GetDiagramView();
+                PlanProfilerResultControl diagramView = diagramCompareControl.GetActiveDiagram();
                 if (diagramView != null)
                 {
-                    ExecutionPlanData graphData = diagramView.GetGraphData();
+                    ShowPlanXMLViewModel graphData = diagramView.GetGraphData();
                     if (graphData != null)
                     {
                         return new[] { graphData.Plan };
@@ -288,7 +289,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 case ProfilerElementType.ExecutionPlanXml:
                     return QueryProfilerSR.PlanXml;
                 case ProfilerElementType.GraficalExecutionPlan:
-                    var executionPlanData = (ExecutionPlanData)element.Data;
+                    var executionPlanData = (ShowPlanXMLViewModel)element.Data;
                     // A NaN cost leaves the cost suffix off the label.
                     if (!double.IsNaN(executionPlanData.GetStatisticReport().GetCost()))
                     {
@@ -299,7 +300,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 case ProfilerElementType.TopOperations:
                     return QueryProfilerSR.TopOperations;
                 case ProfilerElementType.TableIO:
-                    var tableIOReport = (TableIOReport)element.Data;
+                    var tableIOReport = (QueryStatisticViewModel)element.Data;
                     return String.Format("{0} : {1}", MsSqlProfilerSR.TableIO, tableIOReport.GetTableName());
                 case ProfilerElementType.Query:
                     var name = base.GetElementNodeName(element, tag);
@@ -362,7 +363,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
             sb.Append(element.Name);
             var toolTipModel = new ToolTipModel
             {
-                Title = (element.Data as QueryDataRow)?.GetInfoTable().Select("Name = 'Type'")?.FirstOrDefault()?["Value"].ToString(),
+                Title = (element.Data as BatchProperties)?.GetInfoTable().Select("Name = 'Type'")?.FirstOrDefault()?["Value"].ToString(),
                 Text = sb.ToString(),
                 MaxWidth = 1000
             };
@@ -409,13 +410,13 @@ namespace Devart.SytaTor.SqlServer.Profiler
             if (left is ProfilerHistoryElement && right is ProfilerHistoryElement)
                 return true;
 
-            var leftData = left.Data as QueryDataRow;
+            var leftData = left.Data as BatchProperties;
             // Statistic reports never compare. Row data compares only when one type is the same
             // as, or derives from, the other.
-            if (left.Data is StatisticReport || leftData == null)
+            if (left.Data is StatementViewModel || leftData == null)
                 return false;
-            var rightData = right.Data as QueryDataRow;
-            if (right.Data is StatisticReport || rightData == null)
+            var rightData = right.Data as BatchProperties;
+            if (right.Data is StatementViewModel || rightData == null)
                 return false;
 
             var leftType = leftData.GetType();
@@ -481,7 +482,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 {
                     foreach (IQueryProfilerElement queryElement in execPlanElement.Elements)
                     {
-                        var queryData = queryElement.Data as TableIOReport;
+                        var queryData = queryElement.Data as QueryStatisticViewModel;
                         if (queryData != null)
                         {
                             time += queryData.ElapsedTime;
@@ -496,7 +497,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
         private static string GetQueryText(IQueryProfilerElement element)
         {
-            if (element.Data is QueryDataRow)
+            if (element.Data is BatchProperties)
             {
                 // A query row's own name is its SQL text. Only when the name is empty does the
                 // first plan child supply the text.
@@ -544,7 +545,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
             // Uses the first TableIOReport child. element.Elements must not be null here.
             foreach (IQueryProfilerElement certainElement in element.Elements)
             {
-                var report = certainElement.Data as TableIOReport;
+                var report = certainElement.Data as QueryStatisticViewModel;
                 if (report != null)
                     return report.GetStatistics();
             }
@@ -558,7 +559,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
             // report adds nothing to the total.
             foreach (IQueryProfilerElement certainElement in element.Elements)
             {
-                var report = certainElement.Data as StatisticReport;
+                var report = certainElement.Data as StatementViewModel;
                 if (report != null)
                     return report.GetCost();
             }

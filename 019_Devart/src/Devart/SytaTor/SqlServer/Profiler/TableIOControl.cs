@@ -11,7 +11,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
   /// </summary>
   public class TableIOControl : ProfilerPropertiesControl
   {
-    public TableIOControl(SqlProfilerControl profilerControl)
+    public TableIOControl(QueryProfiler.SqlProfilerControl profilerControl)
       : base(profilerControl)
     {
       dgPropertiesView.Images = Images.ImageList;

@@ -36,7 +36,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
     private IQueryProfilerElement _element;
     private readonly List<DataColumn> _dataTableColumns = new List<DataColumn>();
 
-    public TopOperationsControl(SqlProfilerControl profilerControl)
+    public TopOperationsControl(QueryProfiler.SqlProfilerControl profilerControl)
       : base(profilerControl)
     {
       InitializeComponent();

@@ -1,6 +1,6 @@
-using Devart.Common;
-using Devart.SytaTor.Shell.Contracts;
-using Devart.SytaTor.Shell.Utils.Parameters;
+// using Devart.Common;  (no type of it is used here, and no assembly of the build has it)
+// using Devart.SytaTor.Shell.Contracts;  (no type of it is used here, and no assembly of the build has it)
+// using Devart.SytaTor.Shell.Utils.Parameters;  (no type of it is used here, and no assembly of the build has it)
 using Devart.Shell;
 using System.Runtime.InteropServices;
 

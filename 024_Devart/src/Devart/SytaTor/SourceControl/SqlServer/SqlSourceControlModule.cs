@@ -34,8 +34,11 @@ namespace Devart.SytaTor.SourceControl.SqlServer
       IocContainerExtentions.Register<SqlLinkStaticDataViewModel, LinkStaticDataViewModel>(builder);
       IocContainerExtentions.Register<SqlSourceControlRepository, ISourceControlRepository>(builder);
       IocContainerExtentions.Register<SqlFileNameProvider, ILinksFileNameProvider>(builder);
+      IocContainerExtentions.Register<SourceControlErrorTarget, SourceControlErrorTarget>(builder);
       // The repository asks for the remover of system objects; it is the SQL Server one.
       IocContainerExtentions.Register<Ks.SqlSystemObjectRemover, ISystemObjectRemover>(builder);
+      // The repository checks objects with the remover's predicate.
+      IocContainerExtentions.Register<SqlSystemObjectChecker, ISystemObjectChecker>(builder);
       // The source-control service of the engine (023): the links file and the document options.
       builder.RegisterSingletone<IbJ, ISourceControlService>();
     }

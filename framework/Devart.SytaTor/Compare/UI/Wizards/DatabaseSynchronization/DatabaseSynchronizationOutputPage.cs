@@ -12,8 +12,8 @@ namespace Devart.SytaTor.Compare.UI.Wizards.DatabaseSynchronization
 	public class DatabaseSynchronizationOutputPage<TComparisonObject> : WizardPage
 		where TComparisonObject : class, Devart.SytaTor.Compare.IComparisonObject
 	{
-		private readonly RadioButton rbExecute;
-		private readonly RadioButton rbSaveToFile;
+		protected readonly RadioButton rbExecute;
+		protected readonly RadioButton rbSaveToFile;
 		private readonly CheckBox chkSwapDirection;
 		private readonly CheckBox chkScriptsFolderStructure;
 

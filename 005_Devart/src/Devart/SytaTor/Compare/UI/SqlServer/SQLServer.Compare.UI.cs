@@ -15,18 +15,20 @@ public class ExportModule : IExportModule
 		// is not registered.
 		return new global::System.Type[]
 		  {
-				typeof (global::MgNG.lgyu),
-				typeof (global::MgNG.sgy9),
-				typeof (global::MgNG.ogro),
-				typeof (IocModuleRegistration),
+				typeof (global::App.SqlCompare.SchemaComparerDocumentFactory),
+				typeof (global::App.SqlCompare.DataComparerDocumentFactory),
+				typeof (global::App.SqlCompare.SnapshotDocumentFactory),
+				typeof (global::Devart.SytaTor.SqlServer.IocModuleRegistration),
 				typeof (global::Devart.SytaTor.SqlServer.SqlDataCompareModule),
 				typeof (global::Devart.SytaTor.SqlServer.SqlSchemaCompareModule),
 				typeof (global::Devart.SytaTor.SqlSchemaCompareDocumentOptionGroup),
 				typeof (global::Devart.SytaTor.SqlDataCompareDocumentOptionGroup),
-				typeof (global::MgNG.xgr2),
-				typeof (global::MgNG.egrY),
-				typeof (global::MgNG.hgNk),
-				typeof (global::MgNG.GgN4)
+				typeof (global::App.SqlCompare.SchemaComparisonSyncOptionsPage),
+				typeof (global::App.SqlCompare.DataComparisonSyncOptionsPage),
+				typeof (global::App.SqlCompare.SchemaComparisonSettingsProvider),
+				typeof (global::App.SqlCompare.DataComparisonSettingsProvider),
+				typeof (global::App.SqlCompare.ScriptsFolderSynchronizationSettings),
+				typeof (SqlCompareModule)
 		  };
 	}
 }

@@ -236,6 +236,30 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
             get { return statement.StatementSubTreeCostSpecified ? statement.StatementSubTreeCost : double.NaN; }
         }
 
+        /// <summary>
+        /// The statement's estimated cost (its subtree cost; NaN when the plan gives none).
+        /// </summary>
+        public double EstimatedTotalCost
+        {
+            get { return StatementSubTreeCost; }
+        }
+
+        /// <summary>
+        /// The statement's cost as the compare view sums it (the subtree cost).
+        /// </summary>
+        public double TotalCost
+        {
+            get { return StatementSubTreeCost; }
+        }
+
+        /// <summary>
+        /// The statement's cost as the history shows it (the subtree cost).
+        /// </summary>
+        public double GetCost()
+        {
+            return StatementSubTreeCost;
+        }
+
         public override object StatementValue
         {
             get

@@ -7,7 +7,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
         internal OperationLinkModel(OperationModel parent, OperationModel child, bool realTime) : base(parent, null, child, null)
         {
             // Flow figures come from the parent side of the link.
-            this.DataFlowInfo = new DataFlowInfoModel(((OperationModel)base.InModel).BaseModel);
+            this.DataFlowInfo = new DataflowInfo(((OperationModel)base.InModel).BaseModel);
             // Line width follows rows by default.
             this.LineWidthState = LineWidthTypeState.LineWidthRows;
             this.RealTime = realTime;
@@ -15,7 +15,7 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
 
         public LineWidthTypeState LineWidthState { get; set; }
         
-        public DataFlowInfoModel DataFlowInfo { get; }
+        public DataflowInfo DataFlowInfo { get; }
 
         public bool RealTime { get; private set; }
     }

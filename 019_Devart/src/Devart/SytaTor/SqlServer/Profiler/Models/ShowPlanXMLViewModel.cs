@@ -25,6 +25,22 @@ namespace Devart.SytaTor.SqlServer.Profiler.Models
 		/// </summary>
 		public AbstractCellTreeListData SelectedPlan { get; private set; }
 
+		/// <summary>
+		/// The statement's view model as the diagram and the history read it (its cost), or null.
+		/// </summary>
+		public StatementViewModel GetStatisticReport()
+		{
+			return SelectedPlan as StatementViewModel;
+		}
+
+		/// <summary>
+		/// The statement a diagram of this plan lays out (its LayoutHolder).
+		/// </summary>
+		public StatementViewModel Root
+		{
+			get { return GetStatisticReport(); }
+		}
+
 		public override int ImageIndex
 		{
 			get { return SelectedPlan == null ? 0 : SelectedPlan.ImageIndex; }

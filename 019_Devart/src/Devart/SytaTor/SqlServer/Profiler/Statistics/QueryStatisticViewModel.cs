@@ -15,6 +15,29 @@ namespace Devart.SytaTor.SqlServer.Profiler.Statistics
 		public QueryStatistics Statistics { get; private set; }
 
 		/// <summary>
+		/// The statement's elapsed time in milliseconds (0 when not measured).
+		/// </summary>
+		public int ElapsedTime
+		{
+			get { return Statistics == null ? 0 : Statistics.ExecutionTimeStatistic.ElapsedTime; }
+		}
+
+		public QueryStatistics GetStatistics()
+		{
+			return Statistics;
+		}
+
+		/// <summary>
+		/// The tables read, comma separated.
+		/// </summary>
+		public string GetTableName()
+		{
+			if (Statistics == null || Statistics.InputOutputStatistics == null)
+				return string.Empty;
+			return string.Join(", ", System.Linq.Enumerable.Select(Statistics.InputOutputStatistics, r => r.TableName));
+		}
+
+		/// <summary>
 		/// A row per table: its name, scan count, logical, physical and read-ahead reads, and the
 		/// same three for LOB pages.
 		/// </summary>

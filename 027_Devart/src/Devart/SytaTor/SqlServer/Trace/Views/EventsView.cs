@@ -15,6 +15,7 @@ using Devart.Shell.Controls;
 using Devart.Shell.UI.XtraBars;
 using Devart.Windows.Forms.Data;
 using Devart.Windows.Forms.XtraBars;
+using DBar = Devart.Windows.Forms.XtraBars.DBar;
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.XtraBars;

@@ -124,7 +124,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			AddRow();
 			FilterItem item = FocusedItem;
 			item.Operator = wizardModel.Filters.GetOperators()[operatorIndex];
-			item.Event = eventName == null ? EventsListItem.All : wizardModel.Filters.GetFilterEvents().FirstOrDefault(e => string.Equals(((SessionEvent)e).Name, eventName, StringComparison.OrdinalIgnoreCase));
+			item.Event = eventName == null ? EventsListItem.All : wizardModel.Filters.GetFilterEvents().FirstOrDefault(e => !ReferenceEquals(e, EventsListItem.All) && string.Equals(((SessionEvent)e).Name, eventName, StringComparison.OrdinalIgnoreCase));
 			item.Source = GetSources(item.Event).FirstOrDefault(s => string.Equals(s.Name, sourceName, StringComparison.OrdinalIgnoreCase) || string.Equals(SourceName(s), sourceName, StringComparison.OrdinalIgnoreCase));
 			item.Comparator = GetComparators(item.Source).FirstOrDefault(c => string.Equals(c.Name, comparatorName, StringComparison.OrdinalIgnoreCase) || string.Equals(((PredicateComparator)c).Name, comparatorName, StringComparison.OrdinalIgnoreCase))
 				?? GetComparators(item.Source).FirstOrDefault();

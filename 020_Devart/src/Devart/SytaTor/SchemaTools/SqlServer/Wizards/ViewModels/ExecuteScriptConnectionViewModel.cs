@@ -1,19 +1,19 @@
 using System;
 using System.Windows.Forms;
 using System.Threading.Tasks;
-using Devart.Common;
-using Devart.Common.LightFramework;
-using Devart.SytaTor.IntelliSense.Context;
+// using Devart.Common;  (no type of it is used here, and no assembly of the build has it)
+// using Devart.Common.LightFramework;  (no type of it is used here, and no assembly of the build has it)
+// using Devart.SytaTor.IntelliSense.Context;  (no type of it is used here, and no assembly of the build has it)
 using Devart.SytaTor.SchemaTools.Wizards.ViewModels;
-using Devart.Data;
+// using Devart.Data;  (no type of it is used here, and no assembly of the build has it)
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjects.SqlServer;
-using Devart.SytaTor.DbObjects.SqlServer.CommandBuilders;
-using Devart.SytaTor.SqlServer.ServerExplorer;
-using Devart.SytaTor.SchemaTools.Projects;
+// using Devart.SytaTor.DbObjects.SqlServer.CommandBuilders;  (no type of it is used here, and no assembly of the build has it)
+// using Devart.SytaTor.SqlServer.ServerExplorer;  (no type of it is used here, and no assembly of the build has it)
+// using Devart.SytaTor.SchemaTools.Projects;  (no type of it is used here, and no assembly of the build has it)
 using System.Threading;
 using Devart.SytaTor.Wizards;
-using Devart.SytaTor.SchemaTools.SqlServer.Services;
+// using Devart.SytaTor.SchemaTools.SqlServer.Services;  (no type of it is used here, and no assembly of the build has it)
 using Environment = System.Environment;
 
 namespace Devart.SytaTor.SchemaTools.SqlServer.Wizards.ViewModels
@@ -29,7 +29,7 @@ namespace Devart.SytaTor.SchemaTools.SqlServer.Wizards.ViewModels
         public ExecuteScriptConnectionViewModel(ExecuteScriptWizard wizard) 
             : base(wizard)
         {
-            DatabaseComboBoxPresenter = new DefaultDatabaseComboBoxPresenter(false) {ConnectionSupport = ConnectionSupport};
+            DatabaseComboBoxPresenter = new w8tq.ScriptDatabaseComboBoxPresenter(false) {ConnectionSupport = ConnectionSupport};
         }
 
 

@@ -60,6 +60,14 @@ namespace Devart.SytaTor.SqlServer.Profiler.Statistics.TreeView.Virtual
         #endregion
 
 
+        /// <summary>
+        /// The visible child nodes (null when there are none); the plan diagram lays them out.
+        /// </summary>
+        public IList<AbstractCellTreeListData> Children
+        {
+            get { return GetChildren(); }
+        }
+
         public List<AbstractCellTreeListData> GetChildren()
         {
             if (this.children != null)

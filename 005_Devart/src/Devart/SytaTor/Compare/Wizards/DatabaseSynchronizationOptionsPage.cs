@@ -1,0 +1,56 @@
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.Shell.Wizards;
+using Devart.SytaTor.Compare.UI.CompareOptions;
+
+namespace Devart.SytaTor.Compare.Wizards
+{
+	/// <summary>
+	/// The options page of a synchronization wizard: it edits the wizard's synchronization
+	/// options.
+	/// </summary>
+	/// <typeparam name="TComparisonObject">The type of the comparison's objects.</typeparam>
+	public class DatabaseSynchronizationOptionsPage<TComparisonObject> : WizardPage
+		where TComparisonObject : class, IComparisonObject
+	{
+		protected readonly OptionsEditControl optionsEditControl;
+
+		public DatabaseSynchronizationOptionsPage(IWizard wizard)
+			: base(wizard)
+		{
+			optionsEditControl = new OptionsEditControl { Name = "optionsEditControl", Dock = DockStyle.Fill };
+			Controls.Add(optionsEditControl);
+		}
+
+		/// <summary>
+		/// The name of the option set the page edits.
+		/// </summary>
+		protected virtual string OptionsId
+		{
+			get { return null; }
+		}
+
+		/// <summary>
+		/// Whether the description of the selected option is shown.
+		/// </summary>
+		protected virtual bool ShowDescription
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Whether the options are shown in a grid (else in a list of check boxes).
+		/// </summary>
+		protected virtual bool ShowInGrid
+		{
+			get { return true; }
+		}
+
+		protected override void LoadStateInternal(bool forward)
+		{
+			base.LoadStateInternal(forward);
+			optionsEditControl.ShowDescription = ShowDescription;
+			optionsEditControl.Options = ((DatabaseSynchronizationWizard<TComparisonObject>)Wizard).Options;
+		}
+	}
+}

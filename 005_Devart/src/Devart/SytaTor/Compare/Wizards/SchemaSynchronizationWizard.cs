@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using Devart.Shell;
+using Devart.Shell.Wizards;
+
+namespace Devart.SytaTor.Compare.Wizards
+{
+	/// <summary>
+	/// The wizard that synchronizes a schema comparison: its pages are the options page
+	/// (GeneralPageType), the before and after scripts and the output page (OutputPageType);
+	/// executing it writes the script of the included pairs to the file or runs it on the target.
+	/// </summary>
+	public abstract class SchemaSynchronizationWizard : DatabaseSynchronizationWizard<SchemaComparisonObject>
+	{
+		private SchemaSynchronization synchronization;
+
+		protected SchemaSynchronizationWizard(IIocContainer container)
+			: base(container)
+		{
+			Caption = "Schema Synchronization Wizard";
+			actionText = "Synchronize";
+		}
+
+		/// <summary>
+		/// The type of the options page.
+		/// </summary>
+		protected abstract Type GeneralPageType { get; }
+
+		/// <summary>
+		/// The type of the output page.
+		/// </summary>
+		protected abstract Type OutputPageType { get; }
+
+		/// <summary>
+		/// The synchronization the wizard runs; setting it takes its options as the wizard's.
+		/// </summary>
+		public SchemaSynchronization Synchronization
+		{
+			get { return synchronization; }
+			set
+			{
+				synchronization = value;
+				Options = value != null ? value.Options : null;
+				OnOptionsSet();
+			}
+		}
+
+		public IMetadataProvider SourceProvider
+		{
+			get { return synchronization != null ? synchronization.SourceProvider : null; }
+		}
+
+		/// <summary>
+		/// The side the script changes.
+		/// </summary>
+		public IMetadataProvider TargetProvider
+		{
+			get { return synchronization != null ? synchronization.ChangedProvider : null; }
+		}
+
+		/// <summary>
+		/// Called once Options is set; derived wizards fill options from the target.
+		/// </summary>
+		protected virtual void OnOptionsSet()
+		{
+		}
+
+		protected override void RegisterPages()
+		{
+			RegisterPage(GeneralPageType, "PageSchemaSynchronizationOptions", "Options", "Choose how the target is synchronized.", null);
+			RegisterPage(typeof(DatabaseSynchronizationAdditionalScriptsPage<SchemaComparisonObject>), "PageSchemaSynchronizationAdditionalScripts", "Additional Scripts", "Choose the scripts run before and after the changes.", null);
+			RegisterPage(OutputPageType, "PageSchemaSynchronizationOutput", "Output", "Choose where the synchronization script goes.", null);
+		}
+
+		/// <summary>
+		/// Writes the script (before script, changes, after script) to the file, or runs it on the
+		/// target, as the options say.
+		/// </summary>
+		protected override void DoExecuteInternal()
+		{
+			synchronization.Options = Options;
+			synchronization.BeforeScript = GetCustomScript("Before");
+			synchronization.AfterScript = GetCustomScript("After");
+			if (Options.GetValue<SynchronizeType>("SynchronizeType") == SynchronizeType.Sync)
+			{
+				synchronization.Execute();
+			}
+			else
+			{
+				synchronization.WriteScript(Options.GetValue<string>("SynchronizationFileName"));
+			}
+			wizardResult.State = WizardResultState.Successful;
+			OnExecutionDone(new WizardExecutionDoneEventArgs(null, true));
+		}
+
+		/// <summary>
+		/// The script the additional scripts page set for before or after the changes: the
+		/// embedded text or the external file's text; null when none runs.
+		/// </summary>
+		private string GetCustomScript(string place)
+		{
+			ExecuteCustomScriptType type = Options.GetValue<ExecuteCustomScriptType>("ExecuteCustomScriptType" + place);
+			if ((type & ExecuteCustomScriptType.Before) != ExecuteCustomScriptType.Before)
+			{
+				return null;
+			}
+			string script = (type & ExecuteCustomScriptType.UseExternalScript) == ExecuteCustomScriptType.UseExternalScript
+				? File.ReadAllText(Options.GetValue<string>("ExternalScript" + place))
+				: Options.GetValue<string>("EmbeddedScript" + place);
+			DatabaseMetadataProvider database = TargetProvider as DatabaseMetadataProvider;
+			if (database != null && Options.IsOptionSupported("IncludeStatementUSE" + place) && Options.GetValue<bool>("IncludeStatementUSE" + place))
+			{
+				script = "USE [" + database.SchemaName.Replace("]", "]]") + "]" + Environment.NewLine + "GO" + Environment.NewLine + script;
+			}
+			return script;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Devart.SytaTor.SqlServer.Profiler
+{
+	/// <summary>
+	/// Which label of an operator a comment is.
+	/// </summary>
+	internal enum PlanCommentKind
+	{
+		Operation,
+		Cost,
+		Statistics
+	}
+}

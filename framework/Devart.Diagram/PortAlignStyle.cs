@@ -1,0 +1,11 @@
+namespace Devart.Diagram
+{
+	public enum PortAlignStyle
+	{
+		Center,
+		Left,
+		Top,
+		Right,
+		Bottom
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+
+namespace Devart.SytaTor.Compare
+{
+	/// <summary>
+	/// What a schema comparison run again has to do afresh.
+	/// </summary>
+	[Flags]
+	public enum CompareOperationType
+	{
+		None = 0,
+
+		/// <summary>
+		/// Read the source (and the target) again.
+		/// </summary>
+		Source = 1,
+
+		/// <summary>
+		/// Pair and compare the objects again.
+		/// </summary>
+		SchemaObjects = 2,
+
+		/// <summary>
+		/// Run the reading queries again.
+		/// </summary>
+		ExecuteQueries = 4,
+
+		/// <summary>
+		/// Compare the objects found equal again.
+		/// </summary>
+		Equal = 8
+	}
+}

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using Devart.SytaTor.Compare;
+
+namespace Devart.SytaTor.DbObjects.SqlServer
+{
+	/// <summary>
+	/// A SQL Server table read for a script: its CREATE script, its columns, and its primary
+	/// and unique keys (name and definition) for scripts that drop and re-create them.
+	/// </summary>
+	public class SqlTable : SchemaObject, IDbTable
+	{
+		private readonly List<IDbColumn> columns = new List<IDbColumn>();
+		private readonly List<KeyValuePair<string, string>> keyConstraints = new List<KeyValuePair<string, string>>();
+
+		public SqlTable(string schemaName, string name, string ddl, IDataConnectionSupport connectionSupport)
+			: base(SchemaObjectTypes.Table, schemaName, name, ddl, connectionSupport)
+		{
+		}
+
+		public IList<IDbColumn> Columns
+		{
+			get { return columns; }
+		}
+
+		/// <summary>
+		/// Key name and definition, e.g. PK_Orders and PRIMARY KEY ([id]).
+		/// </summary>
+		public IList<KeyValuePair<string, string>> KeyConstraints
+		{
+			get { return keyConstraints; }
+		}
+
+		public VersionedTemporalTableType TemporalType { get; set; }
+
+		/// <summary>
+		/// True for a system-versioned temporal table.
+		/// </summary>
+		public bool IsSystemVersioning
+		{
+			get { return TemporalType == VersionedTemporalTableType.SystemVersionedTemporalTable; }
+		}
+
+		/// <summary>
+		/// The history table of a system-versioned table; null otherwise.
+		/// </summary>
+		public SqlTable HistoryTable { get; set; }
+
+		long IDbTable.ObjectId
+		{
+			get { return ObjectId; }
+		}
+	}
+}

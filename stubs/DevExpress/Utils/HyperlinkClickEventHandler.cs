@@ -1,0 +1,5 @@
+// Replaces DevExpress.Utils.HyperlinkClickEventHandler (DevExpress, which cannot be had here).
+namespace DevExpress.Utils
+{
+	public delegate void HyperlinkClickEventHandler(object sender, HyperlinkClickEventArgs e);
+}

@@ -1,0 +1,10 @@
+// Replaces DevExpress.XtraLayout.SizeConstraintsType (DevExpress, which cannot be had here).
+namespace DevExpress.XtraLayout
+{
+	public enum SizeConstraintsType
+	{
+		Default,
+		SupportHorzAlignment,
+		Custom
+	}
+}

@@ -1,0 +1,475 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.Shell.IDE;
+using Devart.Shell.Wizards;
+using Devart.SytaTor;
+using Devart.SytaTor.SqlServer.Trace;
+using Devart.SytaTor.SqlServer.Trace.Views;
+using GDzv;
+using SytaTor.Tests.Data;
+using SytaTor.Tests.Gui;
+using Xunit;
+
+namespace SytaTor.Tests.EventsProfiler
+{
+	/// <summary>
+	/// The events profiler (027) in the GUI host started as the launcher starts it (Enterprise
+	/// edition), on the SQL Server stand-in: its commands and wizard, the wizard's pages filled
+	/// from the server, the session run by the trace commands, events read into the trace window
+	/// and the .ssp document saved and opened again.
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class EventsProfilerGuiTests
+	{
+		private static readonly string[] TraceCommands = { "StartTrace", "StopTrace", "ExtractEventDataTo", "ChangeTraceProperties", "ClearTraceWindow", "AutoScrollWindow" };
+
+		// Job 1: the module's export list gives the host its commands, document factory and wizard;
+		// Profile Server Events is disabled for an open server without Extended Events.
+		[Fact]
+		public void ModuleGivesCommandsDocumentFactoryAndWizard()
+		{
+			string server = StandInFiles.Copy("eventsprofiler-server.standin");
+			string sql2005 = StandInFiles.Copy("eventsprofiler-sql2005.standin");
+			GuiHostRunner.Run(mainWindow =>
+			{
+				ICommand profile = ServiceManager.Commands.FindCommand("ProfileServerEvents", "ServerEventProfiler");
+				Assert.NotNull(profile);
+				Assert.All(TraceCommands, name => Assert.NotNull(ServiceManager.Commands.FindCommand(name, "ServerEventProfiler")));
+				Assert.NotNull(((MainForm)mainWindow).FindMenuItem("ServerEventProfiler", "Profile Server Events"));
+				Assert.IsType<SqlServerProfilerDocumentFactory>(ServiceManager.Documents.GetFactory(new Guid("BC8D980D-7B02-493A-B551-F9D4EBD5FFC0")));
+
+				IIocContainer container = ServiceManager.GetContainer(Constants.SqlProviderId);
+				using (TraceProfilerWizard wizard = Assert.IsType<TraceProfilerWizard>(container.Resolve<IWizard>("ServerTraceWizard", new object[] { container, null, null })))
+				{
+					Assert.Same(wizard, wizard.Presenter.Engine);
+					Assert.Null(wizard.Presenter.Connection);
+				}
+
+				Assert.True(IsEnabledFor(profile, server));
+				Assert.False(IsEnabledFor(profile, sql2005));
+			});
+		}
+
+		/// <summary>
+		/// The state the module's status handler gives the command for an open connection.
+		/// </summary>
+		private static bool IsEnabledFor(ICommand command, string dataFile)
+		{
+			DataConnection connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile));
+			connection.ConnectionSupport.Open();
+			try
+			{
+				CommandStatus status = CommandStatus.NotHandled;
+				Devart.SytaTor.SqlServer.Trace.Module.CanShowWizard(command, ref status, connection);
+				Assert.Equal(CommandStatus.Handled, status);
+				return command.Enabled;
+			}
+			finally
+			{
+				connection.ConnectionSupport.Close();
+			}
+		}
+
+		// Job 2: Profile Server Events opens the wizard; its pages fill from the server, and
+		// executing creates the session and opens a tracing .ssp window.
+		[Fact]
+		public void WizardPagesFillFromTheServerAndExecuteOpensTheTraceWindow()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				string[] actions = null;
+				string[] fields = null;
+				RunWizard(mainWindow, (form, wizard) =>
+				{
+					TraceModel model = wizard.Presenter;
+					NextToEvents(form, model);
+					CheckEvent(model, "sql_batch_completed");
+
+					Click(form, "btNext");
+					ActionsView actionsView = Assert.IsType<ActionsView>(wizard.GetPageView("Actions"));
+					WaitFor(() => model.Actions.Actions.Count == 2 && !model.Actions.IsBusy() && !actionsView.IsWaiting);
+					actions = model.Actions.Actions.Select(a => a.Name).ToArray();
+					Assert.True(actionsView.CheckAction("sql_text", true));
+
+					Click(form, "btNext");
+					FiltersView filtersView = Assert.IsType<FiltersView>(wizard.GetPageView("Filters"));
+					WaitFor(() => model.Filters.GetSources().Count > 0 && !model.Filters.IsBusy() && !filtersView.IsWaiting);
+					filtersView.AddFilter(0, "sql_batch_completed", "duration", ">=", "1000");
+					fields = model.Filters.GetEventColumns().Values.SelectMany(c => c).Select(c => c.Name).ToArray();
+					Assert.True(model.Filters.AreFiltersValid());
+
+					Click(form, "btNext");
+					Assert.IsType<Devart.SytaTor.SqlServer.Trace.Views.ColumnsView>(wizard.GetPageView("Columns"));
+					Execute(form, wizard);
+				});
+
+				Assert.Equal(new[] { "Collect SQL text", "Collect the user name" }.Length, actions.Length);
+				Assert.Contains("Duration", fields);
+				SqlServerProfilerDocument document = ServiceManager.Documents.OfType<SqlServerProfilerDocument>().Single();
+				try
+				{
+					Assert.EndsWith(".ssp", document.Moniker);
+					Assert.NotNull(document.Window);
+					Assert.True(document.IsSessionDefined());
+					List<string> log = StandInFiles.ReadLog(dataFile);
+					string create = log.Single(c => c.StartsWith("CREATE EVENT SESSION", StringComparison.Ordinal));
+					Assert.Contains("ADD EVENT sqlserver.sql_batch_completed(ACTION(sqlserver.sql_text) WHERE ", create);
+					Assert.Contains("AND (duration >= (1000))", create);
+					Assert.Contains("ADD TARGET package0.event_file(SET filename=N'/var/opt/mssql/log/devart_", create);
+					Assert.True(log.FindIndex(c => c.EndsWith("STATE = START", StringComparison.Ordinal)) > log.IndexOf(create));
+				}
+				finally
+				{
+					ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
+				}
+			});
+		}
+
+		// Job 3: the Stop Trace command of the trace window stops the session; closing the window
+		// drops it. The statements reach the server in order.
+		[Fact]
+		public void TraceCommandsRunTheSessionLifecycle()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				SqlServerProfilerDocument document = OpenTraceWindow(mainWindow);
+				ToolStripMenuItem stop = mainWindow.FindMenuItem("ServerEventProfiler", "Stop Trace");
+				stop.PerformClick();
+				ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
+			});
+
+			List<string> log = StandInFiles.ReadLog(dataFile);
+			string create = log.Single(c => c.StartsWith("CREATE EVENT SESSION", StringComparison.Ordinal));
+			string name = create.Substring("CREATE EVENT SESSION [".Length, "devart_".Length + 32);
+			Assert.Matches("^devart_[0-9a-f]{32}$", name);
+			int start = log.FindIndex(c => c == "ALTER EVENT SESSION [" + name + "] ON SERVER STATE = START");
+			int stop = log.FindIndex(c => c == "ALTER EVENT SESSION [" + name + "] ON SERVER STATE = STOP");
+			int reset = log.FindIndex(c => c.Contains("ON SERVER DROP TARGET package0.event_file"));
+			int drop = log.FindIndex(c => c == "DROP EVENT SESSION [" + name + "] ON SERVER");
+			Assert.True(log.IndexOf(create) < start && start < stop && stop < reset && reset < drop, string.Join(Environment.NewLine, log));
+		}
+
+		// Job 4: the reader of the running session puts the event read from its file into the
+		// trace window's grid; its statement goes to the clipboard.
+		[Fact]
+		public void EventsReadShowInTheGridAndScriptToTheClipboard()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				SqlServerProfilerDocument document = OpenTraceWindow(mainWindow);
+				try
+				{
+					usLx view = Assert.IsType<usLx>(((ToolWindowHost)document.Window).Control);
+					ActionsGridView grid = Field<ActionsGridView>(view, "gridView");
+					WaitFor(() => Enumerable.Range(0, grid.RowCount).Any(r => Equals(grid.GetRowCellValue(r, "Name"), "SQL Batch Completed")),
+						() => "rows: " + string.Join(", ", Enumerable.Range(0, grid.RowCount).Select(r => grid.GetRowCellValue(r, "Name"))) + "; log: " + string.Join(" / ", StandInFiles.ReadLog(dataFile).Select(c => c.Length > 60 ? c.Substring(0, 60) : c)));
+					int row = Enumerable.Range(0, grid.RowCount).First(r => Equals(grid.GetRowCellValue(r, "Name"), "SQL Batch Completed"));
+					Assert.Equal("SELECT 1", grid.GetRowCellValue(row, "TextData"));
+
+					// Tracing stops first, so that no more rows arrive while one is selected.
+					mainWindow.FindMenuItem("ServerEventProfiler", "Stop Trace").PerformClick();
+					TraceDataSource traceData = Field<TraceDataSource>(document, "traceData");
+					WaitFor(() => grid.RowCount == traceData.Count);
+					row = Enumerable.Range(0, grid.RowCount).First(r => Equals(grid.GetRowCellValue(r, "Name"), "SQL Batch Completed"));
+					grid.ClearSelection();
+					grid.SelectRow(row);
+					CommandTarget popup = Field<CommandTarget>(view, "popupProvider");
+					Assert.Equal(CommandStatus.Success, popup.InvokeCommand(new TestCommand("ScriptChangesToClipboard", "Document"), grid.GetSelectedRows()));
+					Assert.Equal("SELECT 1", Clipboard.GetText().Trim());
+				}
+				finally
+				{
+					ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
+				}
+			});
+			Assert.Contains(StandInFiles.ReadLog(dataFile), c => c.Contains("fn_xe_file_target_read_file"));
+		}
+
+		// Job 5: the trace document saves as .ssp and opens again through its factory: the
+		// session's events, filters and columns come back and the session is created anew.
+		[Fact]
+		public void DocumentSavesAsSspAndLoadsAgain()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			string fileName = Path.Combine(Path.GetDirectoryName(dataFile), "trace.ssp");
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				SqlServerProfilerDocument document = OpenTraceWindow(mainWindow);
+				((IPersistFileFormat)document).Save(fileName, 0, false);
+				ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
+
+				IDocumentFactory factory = ServiceManager.Documents.GetFactory(new Guid("BC8D980D-7B02-493A-B551-F9D4EBD5FFC0"));
+				Assert.Equal(typeof(SqlServerProfilerDocument), factory.GetDocumentType(fileName));
+				SqlServerProfilerDocument loaded = (SqlServerProfilerDocument)ServiceManager.Documents.CreateDocument(fileName, new Devart.Shell.Common.Document.DocumentData { View = "Design" }, new Guid("BC8D980D-7B02-493A-B551-F9D4EBD5FFC0"));
+				try
+				{
+					loaded.Load(fileName);
+					ServiceManager.Windows.CreateDocumentWindow(loaded);
+					Assert.False(loaded.IsNew);
+					Assert.True(loaded.IsSessionDefined());
+					Assert.Equal(fileName, loaded.FileName);
+				}
+				finally
+				{
+					ServiceManager.Documents.CloseDocument(loaded, SaveOptions.NoSave);
+				}
+			});
+
+			System.Xml.Linq.XElement saved = System.Xml.Linq.XDocument.Load(fileName).Root;
+			Assert.Equal("SerializationModel", saved.Name.LocalName);
+			Assert.Equal("1.0", (string)saved.Attribute("Version"));
+			Assert.Equal(new[] { "connection", "document" }, saved.Elements().Select(e => e.Name.LocalName).Take(2).ToArray());
+			Assert.Contains("sql_batch_completed", saved.ToString());
+			List<string> log = StandInFiles.ReadLog(dataFile);
+			string[] creates = log.Where(c => c.StartsWith("CREATE EVENT SESSION", StringComparison.Ordinal)).ToArray();
+			Assert.True(creates.Length == 2, string.Join(Environment.NewLine, creates));
+			Assert.All(creates, c => Assert.Contains("sqlserver.sql_batch_completed", c));
+		}
+
+		/// <summary>
+		/// Runs the wizard from Profile Server Events with the sql_batch_completed event ticked,
+		/// executes it and returns the trace document it opened.
+		/// </summary>
+		private static SqlServerProfilerDocument OpenTraceWindow(MainForm mainWindow)
+		{
+			RunWizard(mainWindow, (form, wizard) =>
+			{
+				NextToEvents(form, wizard.Presenter);
+				CheckEvent(wizard.Presenter, "sql_batch_completed");
+				Execute(form, wizard);
+			});
+			SqlServerProfilerDocument document = ServiceManager.Documents.OfType<SqlServerProfilerDocument>().Single();
+			Assert.NotNull(document.Window);
+			return document;
+		}
+
+		/// <summary>
+		/// Clicks Profile Server Events and runs the steps once the wizard's form shows; returns
+		/// when the form has closed.
+		/// </summary>
+		private static void RunWizard(MainForm mainWindow, Action<WizardForm, TraceProfilerWizard> steps)
+		{
+			Exception failure = null;
+			SytaTor.Tests.DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+			{
+				try
+				{
+					steps(form, (TraceProfilerWizard)Field<WizardBase>(form, "wizard"));
+				}
+				catch (Exception ex)
+				{
+					failure = ex;
+				}
+				finally
+				{
+					if (!form.IsDisposed && form.Visible)
+					{
+						form.Close();
+					}
+				}
+			});
+			ToolStripMenuItem profile = mainWindow.FindMenuItem("ServerEventProfiler", "Profile Server Events");
+			Assert.True(profile.Enabled);
+			profile.PerformClick();
+			if (failure != null)
+			{
+				throw new Exception("The wizard failed: " + failure.Message, failure);
+			}
+		}
+
+		/// <summary>
+		/// Waits for the General page to take the connection (opened, with Extended Events) and
+		/// moves to the Events page, which reads the server's events.
+		/// </summary>
+		private static void NextToEvents(WizardForm form, TraceModel model)
+		{
+			Button next = Field<Button>(form, "nextButton");
+			GeneralView general = Assert.IsType<GeneralView>(model.Engine.GetPageView("General"));
+			WaitFor(() => model.Connection != null && model.Connection.IsOpen && !general.IsWaiting && Field<GeneralPageModel>(general, "model") != null && next.Enabled);
+			next.PerformClick();
+			WaitFor(() => model.Events.Events.Count == 2 && !model.Events.IsWorkerBusy());
+		}
+
+		/// <summary>
+		/// Ticks the event as the Events page's check box does.
+		/// </summary>
+		private static void CheckEvent(TraceModel model, string name)
+		{
+			EventsListItem item = model.Events.Events.Single(e => ((SessionEvent)e).Name == name);
+			item.Checked = true;
+			model.Events.RefreshStatsOnAction();
+		}
+
+		/// <summary>
+		/// Clicks Finish: the session is created on a worker, then the trace window opens; the
+		/// wizard's Close button ends it.
+		/// </summary>
+		private static void Execute(WizardForm form, TraceProfilerWizard wizard)
+		{
+			Button finish = Field<Button>(form, "finishButton");
+			WaitFor(() => finish.Enabled);
+			finish.PerformClick();
+			WaitFor(() => wizard.TraceDocument != null && !wizard.IsExecuting && finish.Text == "Close",
+				() => string.Format("session {0}, document {1}, executing {2}, button {3}, result {4}", wizard.TraceSession != null, wizard.TraceDocument != null, wizard.IsExecuting, finish.Text, Field<WizardResult>(wizard, "wizardResult").Description));
+			WizardResult result = Field<WizardResult>(wizard, "wizardResult");
+			Assert.True(result.State != WizardResultState.Error, result.Description);
+			finish.PerformClick();
+		}
+
+		private static void Click(WizardForm form, string name)
+		{
+			Button button = Field<Button>(form, name == "btNext" ? "nextButton" : "finishButton");
+			WaitFor(() => button.Enabled);
+			button.PerformClick();
+		}
+
+		/// <summary>
+		/// Adds the stand-in connection to the connection list (the wizard's current connection)
+		/// and runs the steps in the GUI host, the awaits of the wizard continuing on its thread.
+		/// </summary>
+		private static void RunWithConnection(string dataFile, Action<MainForm> steps)
+		{
+			GuiHostRunner.Run(mainWindow =>
+			{
+				DataConnectionService connections = (DataConnectionService)ServiceManager.GetService<IDataConnectionService>();
+				DataConnection connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile));
+				connections.AddConnection(connection);
+				SynchronizationContext saved = SynchronizationContext.Current;
+				bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+				WindowsFormsSynchronizationContext.AutoInstall = false;
+				SynchronizationContext.SetSynchronizationContext(new ThreadSynchronizationContext(mainWindow));
+				try
+				{
+					steps((MainForm)mainWindow);
+				}
+				finally
+				{
+					// A trace window a failed step left open is closed first, so that removing the
+					// connection does not ask about it.
+					foreach (SqlServerProfilerDocument document in ServiceManager.Documents.OfType<SqlServerProfilerDocument>())
+					{
+						ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
+					}
+					SynchronizationContext.SetSynchronizationContext(saved);
+					WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
+					connections.RemoveConnection(connection);
+				}
+			});
+		}
+
+		private static T Field<T>(object owner, string name)
+		{
+			for (Type type = owner.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+				{
+					return (T)field.GetValue(owner);
+				}
+			}
+			throw new MissingFieldException(owner.GetType().Name, name);
+		}
+
+		/// <summary>
+		/// Pumps the GUI thread's messages (the wizard's loads finish there) until the condition
+		/// holds, for at most 20 seconds.
+		/// </summary>
+		private static void WaitFor(Func<bool> condition, Func<string> state = null)
+		{
+			DateTime until = DateTime.Now.AddSeconds(20);
+			while (!condition())
+			{
+				Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("MessageBox") && f.Visible);
+				if (message != null)
+				{
+					string text = string.Join(" | ", message.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(message)));
+					message.Close();
+					throw new InvalidOperationException("A message was shown: " + text);
+				}
+				if (DateTime.Now > until)
+				{
+					throw new TimeoutException("The events profiler did not get there in time" + (state != null ? " (" + state() + ")." : "."));
+				}
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+		}
+
+		/// <summary>
+		/// A command as the shell hands it to a handler.
+		/// </summary>
+		private sealed class TestCommand : ICommand
+		{
+			public TestCommand(string name, string group)
+			{
+				Name = name;
+				Group = group;
+				Enabled = true;
+				Visible = true;
+			}
+
+			public string Name { get; private set; }
+
+			public string Group { get; private set; }
+
+			public bool Enabled { get; set; }
+
+			public bool Visible { get; set; }
+
+			public bool Checked { get; set; }
+
+			public string Text
+			{
+				get { return Name; }
+			}
+
+			public string ToolTip
+			{
+				get { return Name; }
+			}
+
+			public int ImageId
+			{
+				get { return -1; }
+			}
+		}
+
+		/// <summary>
+		/// Runs the continuations of the wizard's awaits on the thread of this test's GUI host
+		/// (Mono's WindowsFormsSynchronizationContext posts to the first GUI thread).
+		/// </summary>
+		private sealed class ThreadSynchronizationContext : SynchronizationContext
+		{
+			private readonly Control control;
+
+			public ThreadSynchronizationContext(Control control)
+			{
+				this.control = control;
+			}
+
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				control.BeginInvoke(d, state);
+			}
+
+			public override void Send(SendOrPostCallback d, object state)
+			{
+				control.Invoke(d, state);
+			}
+
+			public override SynchronizationContext CreateCopy()
+			{
+				return new ThreadSynchronizationContext(control);
+			}
+		}
+	}
+}

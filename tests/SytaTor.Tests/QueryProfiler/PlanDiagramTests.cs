@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
+using Devart.Diagram;
+using Devart.Shell;
+using Devart.SytaTor;
+using Devart.SytaTor.QueryProfiler;
+using SytaTor.Tests.Data;
+using SytaTor.Tests.Gui;
+using SytaTor.Tests.Monitor;
+using Xunit;
+
+namespace SytaTor.Tests.QueryProfiler
+{
+	/// <summary>
+	/// Jobs 6 and 7 in the GUI host (under xvfb-run): the results control the SQL Server container
+	/// gives (019's SqlProfilerControl) draws a profiled statement's plan as a diagram of its
+	/// operators with their hints, and compares two runs' plans one above the other.
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class PlanDiagramTests
+	{
+		public static readonly string Screenshot = Path.Combine(Path.GetTempPath(), "sytator-plan-diagram.png");
+
+		[Fact]
+		public void PlanOfAProfiledStatementShowsItsOperatorsLinksAndHints()
+		{
+			string dataFile = StandInFiles.Copy("profile.standin", "QueryProfiler");
+			GuiHostRunner.Run(main =>
+			{
+				ProfilerHistoryElement result = Profile(dataFile);
+				WithControl(main, control =>
+				{
+					((IQueryProfilerDocumentView)control).ShowItem(result, ProfilerElementType.Plan);
+					Application.DoEvents();
+
+					DiagramControl diagramControl = MonitorGuiHost.FindAll<DiagramControl>(control).Single();
+					IList<IModel> models = diagramControl.Diagram.ModelService.RootModel.Children;
+					// The statement over Nested Loops over two Index Scans: four boxes, three links.
+					string[] operators = models.Where(m => m.GetType().Name == "OperationModel").Select(m => (string)ProfilerHost.Get(m, "Name")).ToArray();
+					Assert.Equal(4, operators.Length);
+					Assert.Equal(new[] { "Index Scan", "Index Scan", "Nested Loops" }, operators.Skip(1).OrderBy(n => n).ToArray());
+					Assert.Equal(3, models.Count(m => m is LinkModel));
+					// Each operator box is labelled with its name and its cost share.
+					Assert.Contains(models.OfType<CommentModel>(), c => c.Text == "Nested Loops");
+					Assert.Contains(models.OfType<CommentModel>(), c => c.Text != null && c.Text.StartsWith("Cost: "));
+					// The root sits left of its inputs (the plan reads right to left).
+					IModel nestedLoops = models.First(m => m.GetType().Name == "OperationModel" && (string)ProfilerHost.Get(m, "Name") == "Nested Loops");
+					IModel indexScan = models.First(m => m.GetType().Name == "OperationModel" && (string)ProfilerHost.Get(m, "Name") == "Index Scan");
+					Assert.True(indexScan.Location.XValue > nestedLoops.Location.XValue);
+
+					// Pointing at an Index Scan shows its hint, which names the object it reads.
+					diagramControl.Diagram.ControllerService.GetControllerForModel(indexScan).OnMouseEnter();
+					DevExpress.Utils.SuperToolTip hint = (DevExpress.Utils.SuperToolTip)Field(diagramControl.Parent, "_superToolTip");
+					Assert.Contains("Index Scan", hint.ToString());
+					Assert.Contains("[T]", hint.ToString());
+
+					using (Bitmap picture = diagramControl.Diagram.CreateImage())
+					{
+						picture.Save(Screenshot);
+					}
+				});
+			});
+			Assert.True(File.Exists(Screenshot));
+		}
+
+		[Fact]
+		public void TwoRunsComparedGiveTwoStackedDiagrams()
+		{
+			string dataFile = StandInFiles.Copy("profile.standin", "QueryProfiler");
+			GuiHostRunner.Run(main =>
+			{
+				ProfilerHistoryElement first = Profile(dataFile);
+				ProfilerHistoryElement second = Profile(dataFile);
+				WithControl(main, control =>
+				{
+					control.AddItem(first);
+					control.AddItem(second);
+					IQueryProfilerElement[] plans = { first.Elements[0].FindElement(ProfilerElementType.Plan), second.Elements[0].FindElement(ProfilerElementType.Plan) };
+					Assert.All(plans, p => Assert.Equal("ShowPlanXMLViewModel", p.Data.GetType().Name));
+					Assert.True(control.CompareElements(plans));
+					Application.DoEvents();
+
+					Control compareView = MonitorGuiHost.FindAll<Control>(control).Single(c => c.Name == "DiagramCompareControl");
+					DiagramControl[] diagrams = MonitorGuiHost.FindAll<DiagramControl>(compareView).ToArray();
+					Assert.Equal(2, diagrams.Length);
+					Assert.All(diagrams, d => Assert.Equal(4, d.Diagram.ModelService.RootModel.Children.Count(m => m.GetType().Name == "OperationModel")));
+					Control upper = diagrams[0].Parent;
+					Control lower = diagrams[1].Parent;
+					Assert.NotEqual(upper.Top, lower.Top);
+					Assert.True(Math.Abs(upper.Top - lower.Top) >= Math.Min(upper.Height, lower.Height));
+
+					// Two whole runs are compared by their properties instead (no diagrams for them);
+					// a plan and a run cannot be compared at all.
+					Assert.True(control.CompareElements(new IQueryProfilerElement[] { first, second }));
+					Assert.Empty(MonitorGuiHost.FindAll<DiagramControl>(control));
+					Assert.False(control.CompareElements(new IQueryProfilerElement[] { plans[0], first }));
+				});
+			});
+		}
+
+		[Fact]
+		public void SaveExecutionPlanWritesTheShownPlanToOneSqlplanFile()
+		{
+			string dataFile = StandInFiles.Copy("profile.standin", "QueryProfiler");
+			string planFile = Path.Combine(Path.GetTempPath(), "sytator-saved-" + Guid.NewGuid().ToString("N") + ".sqlplan");
+			GuiHostRunner.Run(main =>
+			{
+				ProfilerHistoryElement result = Profile(dataFile);
+				WithControl(main, control =>
+				{
+					((IQueryProfilerDocumentView)control).ShowItem(result, ProfilerElementType.Plan);
+					Application.DoEvents();
+					DiagramControl diagramControl = MonitorGuiHost.FindAll<DiagramControl>(control).Single();
+					diagramControl.Focus();
+
+					// The action asks for the file in a save dialog: the timer answers it.
+					Timer answer = new Timer { Interval = 200 };
+					answer.Tick += delegate
+					{
+						Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+						if (dialog == null)
+							return;
+						answer.Stop();
+						ComboBox fileName = MonitorGuiHost.FindAll<ComboBox>(dialog).First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+						fileName.Text = planFile;
+						MonitorGuiHost.FindAll<Button>(dialog).First(b => b.Text.Replace("&", string.Empty) == "Save").PerformClick();
+					};
+					answer.Start();
+					Type actionType = typeof(ProfilerHistoryElement).Assembly.GetType("Devart.SytaTor.SaveExecutionPlanAction", true);
+					var action = (Devart.Diagram.Action)Activator.CreateInstance(actionType, diagramControl.Diagram.ControllerService);
+					Assert.Equal("Save Execution Plan As...", action.Name);
+					Assert.True(action.Execute());
+					answer.Dispose();
+				});
+			});
+			try
+			{
+				var plan = new System.Xml.XmlDocument();
+				plan.Load(planFile);
+				var ns = new System.Xml.XmlNamespaceManager(plan.NameTable);
+				ns.AddNamespace("p", "http://schemas.microsoft.com/sqlserver/2004/07/showplan");
+				Assert.Equal("ShowPlanXML", plan.DocumentElement.LocalName);
+				System.Xml.XmlNodeList statements = plan.SelectNodes("//p:BatchSequence/p:Batch/p:Statements/*", ns);
+				Assert.Equal(1, statements.Count);
+				Assert.Contains("Nested Loops", plan.OuterXml);
+			}
+			finally
+			{
+				File.Delete(planFile);
+			}
+		}
+
+		private static ProfilerHistoryElement Profile(string dataFile)
+		{
+			IQueryProfiler profiler = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IQueryProfiler>();
+			IDataConnectionSupport connection = ProfileQueryTests.Connect(dataFile);
+			try
+			{
+				return (ProfilerHistoryElement)profiler.Start(connection, ProfileQueryTests.Batch, false);
+			}
+			finally
+			{
+				connection.Close();
+			}
+		}
+
+		private static void WithControl(Form main, Action<SqlProfilerControl> steps)
+		{
+			var control = (SqlProfilerControl)ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IQueryProfilerControl>();
+			using (Form form = new Form { Size = new Size(1200, 800), Text = "Query Profiler", StartPosition = FormStartPosition.Manual, Location = Point.Empty })
+			{
+				control.Dock = DockStyle.Fill;
+				form.Controls.Add(control);
+				form.Show(main);
+				steps(control);
+			}
+		}
+
+		private static object Field(object instance, string name)
+		{
+			return instance.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(instance);
+		}
+	}
+}

@@ -1,0 +1,122 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Devart.Shell;
+using Devart.Shell.IDE;
+using Devart.Shell.Wizards;
+using Devart.SytaTor.Compare;
+using Devart.SytaTor.Compare.Report;
+using SytaTor.Tests.Data;
+using Xunit;
+
+namespace SytaTor.Tests.SchemaCompare
+{
+	/// <summary>
+	/// Job 2: New Schema Comparison in the GUI host opens the SQL Server schema comparison wizard;
+	/// the source and the target are typed in as connections to two stand-in databases, the pages
+	/// are gone through and Finish opens a .scomp document whose result control shows each
+	/// object's state; the document saves as .scomp and the result writes an HTML report.
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class SchemaComparisonWizardGuiTests
+	{
+		private static T Field<T>(object instance, string name)
+		{
+			for (Type type = instance.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+				{
+					return (T)field.GetValue(instance);
+				}
+			}
+			throw new MissingFieldException(instance.GetType().Name, name);
+		}
+
+		private static Control Find(Control parent, string name)
+		{
+			return parent.Controls.Find(name, true).First();
+		}
+
+		private static T FindOfType<T>(Control parent) where T : Control
+		{
+			foreach (Control child in parent.Controls)
+			{
+				T found = child as T ?? FindOfType<T>(child);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
+
+		[Fact]
+		public void WizardComparesTwoDatabasesIntoAScompDocument()
+		{
+			string sourceFile = StandInFiles.Copy("shopdev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("shop.standin", "SchemaCompare");
+			string scompFile = Path.Combine(Path.GetDirectoryName(sourceFile), "shop.scomp");
+			string reportFile = Path.Combine(Path.GetDirectoryName(sourceFile), "shop.html");
+			string[] pagesSeen = new string[4];
+			string[] rows = null;
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				Exception failure = null;
+				DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+				{
+					try
+					{
+					Button next = Field<Button>(form, "nextButton");
+					Button finish = Field<Button>(form, "finishButton");
+					pagesSeen[0] = form.CurrentPage.GetType().Name;
+					Find(Find(form, "sourceDestination"), "edConnection").Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev";
+					Find(Find(form, "targetDestination"), "edConnection").Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
+					Assert.True(next.Enabled);
+					next.PerformClick();
+					pagesSeen[1] = form.CurrentPage.GetType().Name;
+					next.PerformClick();
+					pagesSeen[2] = form.CurrentPage.GetType().Name;
+					Assert.Equal("dbo", FindOfType<Devart.SytaTor.Compare.UI.SchemaMappingOwnersControl>(form.CurrentPage).Rows["dbo"]);
+					next.PerformClick();
+					pagesSeen[3] = form.CurrentPage.GetType().Name;
+					Assert.True(finish.Enabled);
+					finish.PerformClick();
+					}
+					catch (Exception ex)
+					{
+						failure = ex;
+						form.Close();
+					}
+				});
+				MainForm main = (MainForm)mainWindow;
+				ToolStripMenuItem command = main.Menu.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == "New Schema Comparison...");
+				command.PerformClick();
+				if (failure != null)
+				{
+					throw new Exception("The wizard failed: " + failure, failure);
+				}
+
+				ComparisonDocument document = ServiceManager.Documents.OfType<ComparisonDocument>().Single();
+				Assert.EndsWith(".scomp", document.Moniker);
+				Assert.Equal("SqlSchemaCompareControl", document.ComparisonControl.GetType().Name);
+				rows = document.ComparisonControl.GridContent.Rows.Cast<System.Data.DataRow>()
+					.Select(r => r["ObjectType"] + " " + r["SourceObject"] + "|" + r["TargetObject"] + " " + r["State"]).ToArray();
+				((IPersistFileFormat)document).Save(scompFile, 0, false);
+				document.ComparisonControl.GenerateReport(ReportType.Html, reportFile);
+			});
+
+			Assert.Equal(new[] { "SourceTargetPage", "SchemaOptionsPage", "SqlSchemaMappingPage", "SchemaComparisonTableMappingPage" }, pagesSeen);
+			Assert.Contains("Table Orders|Orders Different", rows);
+			Assert.Contains("Procedure |OldProc TargetOnly", rows);
+			XElement scomp = XElement.Load(scompFile);
+			Assert.Equal("ShopDev", (string)scomp.Attribute("Source"));
+			Assert.Contains(scomp.Elements("Object"), e => (string)e.Attribute("Name") == "dbo.Orders" && (string)e.Attribute("State") == "Different");
+			Assert.Contains("<td>TargetOnly</td>", File.ReadAllText(reportFile));
+		}
+	}
+}
