@@ -14,10 +14,7 @@ namespace Devart.Shell
 		/// </summary>
 		public static void ForEach<T>(IEnumerable<T> items, Action<T> action)
 		{
-			foreach (T item in items)
-			{
-				action(item);
-			}
+			CollectionExtensions.ForEach(items, action);
 		}
 	}
 }

@@ -24,6 +24,8 @@ namespace Devart.SytaTor
 		public static string FileFilterCSV { get { return "CSV files (*.csv)|*.csv|All files (*.*)|*.*"; } }
 	
 
+		public static string DataSourceExportForm_Snapshot_Text { get { return "Create Snapshot"; } }
+
 		public static string ComparisonSourceTargetPageCaption { get { return "Source and Target"; } }
 
 		public static string ComparisonSourceTargetPageDescription { get { return "Choose the source and the target of the comparison."; } }

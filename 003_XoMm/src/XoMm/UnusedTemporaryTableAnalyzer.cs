@@ -1,6 +1,7 @@
 using System.Linq;
 using Antlr4.Runtime.Misc;
 using Antlr4.Runtime.Tree;
+using Devart.Shell;
 
 namespace XoMm
 {

@@ -6,7 +6,6 @@ using Devart.Shell.Common.Utils;
 using System;
 using System.Text;
 using System.Windows.Forms;
-using Devart.SytaTor.Compare.MetadataProviders;
 using Devart.SytaTor.Compare.UI.Wizards;
 using Devart.SytaTor.Compare.UI.Wizards.DatabaseSynchronization;
 using Devart.SytaTor.Compare.Wizards;
@@ -34,7 +33,7 @@ internal class SchemaSynchronizationWizard : Devart.SytaTor.Compare.Wizards.Sche
 {
 	protected override Type GeneralPageType => typeof(SqlDBSynchronizationPageBase<SchemaComparisonObject>);
 
-	protected override Type OutputPageType => typeof(SynchronizationOutputPage);
+	protected override Type OutputPageType => typeof(App.SqlCompare.SqlSynchronizationOutputPage);
 
 	public SchemaSynchronizationWizard(IIocContainer container)
 		: base(container)

@@ -16,8 +16,8 @@ namespace MgNG
         }
         protected override string WizardCaption => CompareSR.DataSynchronizationWizardCaption;
         protected override bool AllowSaveToCommandLine => ServiceManager.Features.IsAvailable("DataComparerCommandLine");
-        protected override Type OutputPage => typeof(ngrL);
-        protected override Type OptionsPage => typeof(TgrT);
+        protected override Type OutputPage => typeof(App.SqlCompare.DataSyncOutputPage);
+        protected override Type OptionsPage => typeof(App.SqlCompare.DataSyncOptionsPage);
 
         /// <summary>
         /// Any page check returns false while ImmediateExecution is set; otherwise only three named

@@ -29,8 +29,7 @@ internal class Da : kbI
         SchemaSynchronizeTask synchronize = AddTask<SchemaSynchronizeTask>(root, hj.Synchronize);
         synchronize.SourceKind = operation.Source;
         synchronize.TargetKind = operation.Target;
-        IList<string> tables = GetDataTables(request);
-        nw data = tables.Count > 0 ? AddTask<nw>(root, hj.SynchronizeData) : null;
+        nw data = AddDataTask(root, request, operation);
         xF checkin = AddTask<xF>(root, hj.Checkin);
         checkin.Message = request.Message;
         List<Func<CancellationToken, Task>> steps = new List<Func<CancellationToken, Task>>
@@ -38,12 +37,7 @@ internal class Da : kbI
             load.RunAsync,
             start.RunAsync,
             verify.RunAsync,
-            ct =>
-            {
-                compare.SourceObjects = Session.DatabaseObjects;
-                compare.TargetObjects = Session.FolderObjects;
-                return compare.RunAsync(ct);
-            },
+            CompareStep(compare, false),
             ct =>
             {
                 Select(compare.ComparisonResult, request);
@@ -54,11 +48,7 @@ internal class Da : kbI
             }
         };
         if (data != null)
-        {
-            data.TargetKind = operation.Target;
-            data.Tables = tables;
             steps.Add(data.RunAsync);
-        }
         steps.Add(checkin.RunAsync);
         return steps;
     }

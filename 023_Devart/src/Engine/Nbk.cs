@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Devart.Shell;
 using Devart.SytaTor.Compare;
@@ -86,14 +87,25 @@ internal abstract class Nbk : IDisposable
         return rva(new Ui { Operation = DU.Refresh });
     }
 
+    /// <summary>
+    /// Commits the items; changed items among them are resolved in favour of the database
+    /// first (evN).
+    /// </summary>
     public Task CommitAsync(IEnumerable<qP> selectedItems, string commitMessage)
     {
-        return Wv6(new Ui(selectedItems) { Operation = DU.Commit, Message = commitMessage, WorkItem = Session.WorkItem });
+        Ui request = new Ui(selectedItems) { Operation = DU.Commit, Message = commitMessage, WorkItem = Session.WorkItem };
+        evN(request.Items.Where(i => changes.Lgh().Contains(i)).ToList());
+        return Wv6(request);
     }
 
+    /// <summary>
+    /// Brings the items from the folder (target Undo: reverts them); changed items among them
+    /// are resolved in favour of the folder first (PvJ).
+    /// </summary>
     public async Task<ICollection<ISchemaComparisonObject>> GetLatestAsync(IEnumerable<qP> selectedItems, DU target)
     {
         Ui request = new Ui(selectedItems) { Operation = target == DU.Undo ? DU.Undo : DU.GetLatest };
+        PvJ(request.Items.Where(i => changes.Lgh().Contains(i)).ToList());
         await WvK(request).ConfigureAwait(false);
         return request.Result;
     }

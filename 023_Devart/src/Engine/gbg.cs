@@ -37,12 +37,7 @@ internal class gbg : kbI
             load.RunAsync,
             start.RunAsync,
             verify.RunAsync,
-            ct =>
-            {
-                compare.SourceObjects = Session.DatabaseObjects;
-                compare.TargetObjects = Session.FolderObjects;
-                return compare.RunAsync(ct);
-            }
+            CompareStep(compare, false)
         };
         if (data != null)
             steps.Add(data.RunAsync);

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.SourceControl;
+using ib;
 
 /// <summary>
 /// Runs the operations of an engine as task trees and keeps what they share: the change lists
@@ -105,6 +106,35 @@ internal class kbI
     /// </summary>
     protected virtual void Complete(Ui request, GbN operation)
     {
+    }
+
+    /// <summary>
+    /// The step that compares the sides as the earlier steps loaded them: the database with the
+    /// folder, or the folder with the database.
+    /// </summary>
+    protected Func<CancellationToken, Task> CompareStep(SchemaCompareTask compare, bool folderToDatabase)
+    {
+        return ct =>
+        {
+            compare.SourceObjects = folderToDatabase ? Session.FolderObjects : Session.DatabaseObjects;
+            compare.TargetObjects = folderToDatabase ? Session.DatabaseObjects : Session.FolderObjects;
+            return compare.RunAsync(ct);
+        };
+    }
+
+    /// <summary>
+    /// The task that synchronizes the data of the chosen static-data tables into the operation's
+    /// target; null when the request chooses none.
+    /// </summary>
+    protected nw AddDataTask(cv root, Ui request, GbN operation)
+    {
+        IList<string> tables = GetDataTables(request);
+        if (tables.Count == 0)
+            return null;
+        nw data = AddTask<nw>(root, hj.SynchronizeData);
+        data.TargetKind = operation.Target;
+        data.Tables = tables;
+        return data;
     }
 
     /// <summary>

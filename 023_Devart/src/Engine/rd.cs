@@ -33,19 +33,13 @@ internal class rd : kbI
         SchemaSynchronizeTask synchronize = request.Operation == DU.Undo ? AddTask<zL>(root, hj.Revert) : AddTask<SchemaSynchronizeTask>(root, hj.Synchronize);
         synchronize.SourceKind = operation.Source;
         synchronize.TargetKind = operation.Target;
-        IList<string> tables = GetDataTables(request);
-        nw data = tables.Count > 0 ? AddTask<nw>(root, hj.SynchronizeData) : null;
+        nw data = AddDataTask(root, request, operation);
         List<Func<CancellationToken, Task>> steps = new List<Func<CancellationToken, Task>>
         {
             checkout.RunAsync,
             verify.RunAsync,
             load.RunAsync,
-            ct =>
-            {
-                compare.SourceObjects = Session.FolderObjects;
-                compare.TargetObjects = Session.DatabaseObjects;
-                return compare.RunAsync(ct);
-            },
+            CompareStep(compare, true),
             ct =>
             {
                 Select(compare.ComparisonResult, request);
@@ -56,11 +50,7 @@ internal class rd : kbI
             }
         };
         if (data != null)
-        {
-            data.TargetKind = operation.Target;
-            data.Tables = tables;
             steps.Add(data.RunAsync);
-        }
         return steps;
     }
 

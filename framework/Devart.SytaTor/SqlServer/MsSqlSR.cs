@@ -5,6 +5,10 @@ namespace Devart.SytaTor.SqlServer
 	/// </summary>
 	public static class MsSqlSR
 	{
+		public static string CannotCreateScriptsFolderOnSingleUserDatabase { get { return "The database is in single-user mode: a snapshot or scripts folder cannot be made of it."; } }
+
+		public static string UnsupportedSqlServerVersionForScriptFolder { get { return "A snapshot or scripts folder can be made only of a database on SQL Server 2005 or later."; } }
+
 		public static string DacError { get { return "The source and the target are the same database: choose another one."; } }
 
 		public static string SchemaComparison_DecryptEncryptedObjects { get { return "Decrypt encrypted objects"; } }

@@ -10,6 +10,7 @@ using Devart.SytaTor.CodeAnalysis;
 using Devart.SytaTor.CodeAnalysis.OptionsProfileDialog;
 using Devart.SytaTor.Utils.Profiles;
 using SytaTor.Tests.FindInvalidObjects;
+using SytaTor.Tests.Gui;
 using Xunit;
 
 namespace SytaTor.Tests.CodeAnalysis
@@ -177,7 +178,7 @@ namespace SytaTor.Tests.CodeAnalysis
 				ICodeAnalysisService service = container.Resolve<ICodeAnalysisService>();
 				before = CodeAnalysisHost.UserProfileCodes(service, container, NakedDelete);
 
-				WithOptionsDialog((MainForm)mainWindow, dialog =>
+				GuiSteps.WithOptionsDialog((MainForm)mainWindow, dialog =>
 				{
 					TreeNode category = dialog.Tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Code Analysis");
 					dialog.Tree.SelectedNode = category.Nodes.Cast<TreeNode>().Single(n => n.Text == "Profiles");
@@ -249,46 +250,6 @@ namespace SytaTor.Tests.CodeAnalysis
 				.Single(t => t.IsDefined(typeof(UserSettingsProviderAttribute), false)
 					&& ((UserSettingsOptionAttribute)Attribute.GetCustomAttribute(t, typeof(UserSettingsOptionAttribute))).Id == id);
 			return (UserSettingsProvider)Activator.CreateInstance(type, true);
-		}
-
-		/// <summary>
-		/// Opens Tools > Options and runs the steps on the dialog once it shows.
-		/// </summary>
-		private static void WithOptionsDialog(MainForm mainForm, Action<OptionsDialog> steps)
-		{
-			Exception failure = null;
-			EventHandler idle = null;
-			idle = delegate
-			{
-				OptionsDialog dialog = Application.OpenForms.OfType<OptionsDialog>().FirstOrDefault();
-				if (dialog == null || !dialog.Visible)
-				{
-					return;
-				}
-				Application.Idle -= idle;
-				try
-				{
-					steps(dialog);
-				}
-				catch (Exception ex)
-				{
-					failure = ex;
-				}
-				finally
-				{
-					if (dialog.Visible)
-					{
-						dialog.Close();
-					}
-				}
-			};
-			Application.Idle += idle;
-			mainForm.FindMenuItem("&Tools", "&Options...").PerformClick();
-			Application.Idle -= idle;
-			if (failure != null)
-			{
-				throw new Exception(failure.Message, failure);
-			}
 		}
 	}
 }

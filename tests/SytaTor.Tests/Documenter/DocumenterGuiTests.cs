@@ -15,6 +15,7 @@ using Devart.SytaTor.Documenter.Model;
 using Devart.SytaTor.Documenter.ViewModel;
 using SytaTor.Tests.Data;
 using SytaTor.Tests.Gui;
+using SytaTor.Tests.Shell;
 using Xunit;
 
 namespace SytaTor.Tests.Documenter
@@ -31,45 +32,15 @@ namespace SytaTor.Tests.Documenter
 	public class DocumenterGuiTests
 	{
 		/// <summary>
-		/// Invokes the command through the shell's command router, as a menu does.
-		/// </summary>
-		private static CommandStatus Invoke(string name, string group, object instance)
-		{
-			ShellCommand command = (ShellCommand)ServiceManager.Commands.FindCommand(name, group);
-			Assert.NotNull(command);
-			FieldInfo field = ServiceManager.Commands.GetType().GetField("router", BindingFlags.Instance | BindingFlags.NonPublic);
-			CommandRouter router = ((Func<CommandRouter>)field.GetValue(ServiceManager.Commands))();
-			return router.Invoke(command, instance);
-		}
-
-		/// <summary>
-		/// Mono's WindowsFormsSynchronizationContext posts through one control made by the first
-		/// UI thread of the process; it is made again on this host's UI thread so that the
-		/// document's continuations run here.
-		/// </summary>
-		private static void PostToThisThread()
-		{
-			FieldInfo field = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
-			if (field == null)
-			{
-				return;
-			}
-			Control control = new Control();
-			control.CreateControl();
-			IntPtr handle = control.Handle;
-			field.SetValue(null, control);
-		}
-
-		/// <summary>
 		/// Opens the document on the stand-in and returns its tree; the Shop database is checked.
 		/// </summary>
 		private static TreeView OpenDocument(Form mainWindow, string dataFile, out DocumentControl document)
 		{
-			PostToThisThread();
+			GuiSteps.PostToThisThread();
 			var connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop"));
-			Invoke("NewDocumentation", "Documenter", connection);
+			GuiSteps.Invoke("NewDocumentation", "Documenter", connection);
 			TreeView tree = (TreeView)mainWindow.Controls.Find("tvDocumentation", true).Single();
-			WaitFor(() => tree.Nodes.Count > 0);
+			GuiSteps.WaitFor(() => tree.Nodes.Count > 0, 30);
 			Control parent = tree;
 			while (!(parent is DocumentControl))
 				parent = parent.Parent;
@@ -89,18 +60,8 @@ namespace SytaTor.Tests.Documenter
 		{
 			System.Threading.Tasks.Task previous = document.Generation;
 			((Button)mainWindow.Controls.Find("btnGenerate", true).Single()).PerformClick();
-			WaitFor(() => document.Generation != null && document.Generation != previous && document.Generation.IsCompleted);
+			GuiSteps.WaitFor(() => document.Generation != null && document.Generation != previous && document.Generation.IsCompleted, 30);
 			Assert.True(document.Generation.Status == System.Threading.Tasks.TaskStatus.RanToCompletion, document.Generation.Exception?.ToString());
-		}
-
-		private static void WaitFor(Func<bool> condition, int seconds = 30)
-		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(seconds))
-			{
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
 		}
 
 		[Fact]
@@ -108,6 +69,7 @@ namespace SytaTor.Tests.Documenter
 		{
 			string dataFile = StandInFiles.Copy("shopcatalog.standin", "Documenter");
 			string folder = Path.GetDirectoryName(dataFile);
+			string commandText = null;
 			GuiHostRunner.Run(mainWindow =>
 			{
 				DocumentControl document;
@@ -143,7 +105,6 @@ namespace SytaTor.Tests.Documenter
 				Assert.Contains(nodes, n => n.Key.EndsWith("Database[Shop]", StringComparison.Ordinal) && n.Value);
 
 				// Save Command Line shows the "document" command line of the document.
-				string commandText = null;
 				using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
 				{
 					timer.Tick += delegate
@@ -162,6 +123,14 @@ namespace SytaTor.Tests.Documenter
 				Assert.Contains(" /format:Html", commandText);
 				Assert.Contains(" /output:Docs", commandText);
 			});
+
+			// The command line, split as Windows splits it, documents the database again through
+			// the command-line host.
+			Directory.Delete(Path.Combine(folder, "Docs"), true);
+			string[] args = System.Text.RegularExpressions.Regex.Matches(commandText, "(?:\"[^\"]*\"|[^\\s\"])+").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value.Replace("\"", string.Empty)).ToArray();
+			string output, error;
+			Assert.True(CommandLineRun.Run(args.Skip(1).ToArray(), out output, out error) == 0, output + error);
+			Assert.Contains("customer", SqlDocumenterCommandLineTests.Page(folder, "Orders.html"));
 		}
 
 		/// <summary>

@@ -110,7 +110,9 @@ namespace SytaTor.Tests.EventsProfiler
 					Execute(form, wizard);
 				});
 
-				Assert.Equal(new[] { "Collect SQL text", "Collect the user name" }.Length, actions.Length);
+				// The Actions page listed the server's two actions; the Filters page the fields of the
+				// ticked event.
+				Assert.Equal(2, actions.Length);
 				Assert.Contains("Duration", fields);
 				SqlServerProfilerDocument document = ServiceManager.Documents.OfType<SqlServerProfilerDocument>().Single();
 				try

@@ -30,46 +30,6 @@ namespace SytaTor.Tests.Gui
 			File.Delete(settingsFile);
 		}
 
-		/// <summary>
-		/// Opens Tools > Options and runs the steps on the dialog once it shows.
-		/// </summary>
-		private static void WithOptionsDialog(MainForm mainForm, Action<OptionsDialog> steps)
-		{
-			Exception failure = null;
-			EventHandler idle = null;
-			idle = delegate
-			{
-				OptionsDialog dialog = Application.OpenForms.OfType<OptionsDialog>().FirstOrDefault();
-				if (dialog == null || !dialog.Visible)
-				{
-					return;
-				}
-				Application.Idle -= idle;
-				try
-				{
-					steps(dialog);
-				}
-				catch (Exception ex)
-				{
-					failure = ex;
-				}
-				finally
-				{
-					if (dialog.Visible)
-					{
-						dialog.Close();
-					}
-				}
-			};
-			Application.Idle += idle;
-			mainForm.FindMenuItem("&Tools", "&Options...").PerformClick();
-			Application.Idle -= idle;
-			if (failure != null)
-			{
-				throw new Exception(failure.Message, failure);
-			}
-		}
-
 		private static TabsAndWindowsOptionsPage SelectTabsAndWindows(OptionsDialog dialog)
 		{
 			TreeNode environment = dialog.Tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Environment");
@@ -84,7 +44,7 @@ namespace SytaTor.Tests.Gui
 			GuiHostRunner.Run(mainWindow =>
 			{
 				MainForm mainForm = (MainForm)mainWindow;
-				WithOptionsDialog(mainForm, dialog =>
+				GuiSteps.WithOptionsDialog(mainForm, dialog =>
 				{
 					TabsAndWindowsOptionsPage page = SelectTabsAndWindows(dialog);
 					// The defaults of the product's Shell group.
@@ -104,7 +64,7 @@ namespace SytaTor.Tests.Gui
 				Assert.Equal('+', shell.GetValue<char>("DirtyIndicator"));
 				Assert.True(File.Exists(settingsFile));
 
-				WithOptionsDialog(mainForm, dialog =>
+				GuiSteps.WithOptionsDialog(mainForm, dialog =>
 				{
 					TabsAndWindowsOptionsPage page = SelectTabsAndWindows(dialog);
 					Assert.Equal(TabHeaderLocation.Left, page.ViewModel.TabLayout);

@@ -48,38 +48,6 @@ namespace SytaTor.Tests.IndexManagement
 			}
 		}
 
-		/// <summary>
-		/// Invokes the command through the shell's command router, with the object the command
-		/// works on, as a menu of the Database Explorer does.
-		/// </summary>
-		private static CommandStatus Invoke(string name, string group, object instance)
-		{
-			ShellCommand command = (ShellCommand)ServiceManager.Commands.FindCommand(name, group);
-			Assert.NotNull(command);
-			FieldInfo field = ServiceManager.Commands.GetType().GetField("router", BindingFlags.Instance | BindingFlags.NonPublic);
-			CommandRouter router = ((Func<CommandRouter>)field.GetValue(ServiceManager.Commands))();
-			return router.Invoke(command, instance);
-		}
-
-		/// <summary>
-		/// Mono's WindowsFormsSynchronizationContext posts through one control, made by the first
-		/// UI thread of the process; the presenter's continuations (posted to the UI thread) would
-		/// go to an ended thread when an earlier test started a GUI host. The control is made again
-		/// on this host's UI thread.
-		/// </summary>
-		private static void PostToThisThread()
-		{
-			FieldInfo field = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.Static | BindingFlags.NonPublic);
-			if (field == null)
-			{
-				return;
-			}
-			Control control = new Control();
-			control.CreateControl();
-			IntPtr handle = control.Handle;
-			field.SetValue(null, control);
-		}
-
 		private static T FindControl<T>(Control parent, string name) where T : Control
 		{
 			return (T)parent.Controls.Find(name, true).Single();
@@ -87,30 +55,17 @@ namespace SytaTor.Tests.IndexManagement
 
 
 		/// <summary>
-		/// Runs the window's messages until the condition holds or the time is up.
-		/// </summary>
-		private static void WaitFor(Func<bool> condition, int seconds = 20)
-		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(seconds))
-			{
-				Application.DoEvents();
-				Thread.Sleep(20);
-			}
-		}
-
-		/// <summary>
 		/// Opens the document on the stand-in's Shop database through the command and waits for
 		/// the analysis; returns the document's view.
 		/// </summary>
 		private Control OpenAnalysedDocument(Form mainWindow)
 		{
-			PostToThisThread();
+			GuiSteps.PostToThisThread();
 			IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop")).ConnectionSupport;
-			Invoke("ShowIndexManager", "IndexManager", new SelectedSubObjects(connection, "Shop", null, null));
+			GuiSteps.Invoke("ShowIndexManager", "IndexManager", new SelectedSubObjects(connection, "Shop", null, null));
 			GridView actionView = (GridView)FindControl<GridControl>(mainWindow, "gcAction").MainView;
 			GridView noActionView = (GridView)FindControl<GridControl>(mainWindow, "gcNoAction").MainView;
-			WaitFor(() => actionView.RowCount + noActionView.RowCount >= 3);
+			GuiSteps.WaitFor(() => actionView.RowCount + noActionView.RowCount >= 3, 20);
 			Assert.Equal(2, actionView.RowCount);
 			Control view = FindControl<GridControl>(mainWindow, "gcAction");
 			while (view.GetType().Name != "IndexManagerView")
@@ -162,10 +117,10 @@ namespace SytaTor.Tests.IndexManagement
 		{
 			GuiHostRunner.Run(mainWindow =>
 			{
-				PostToThisThread();
+				GuiSteps.PostToThisThread();
 				IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop")).ConnectionSupport;
 
-				Invoke("ShowIndexManager", "IndexManager", new SelectedSubObjects(connection, "Shop", null, null));
+				GuiSteps.Invoke("ShowIndexManager", "IndexManager", new SelectedSubObjects(connection, "Shop", null, null));
 
 				GridControl actionGrid = FindControl<GridControl>(mainWindow, "gcAction");
 				GridControl noActionGrid = FindControl<GridControl>(mainWindow, "gcNoAction");
@@ -195,7 +150,7 @@ namespace SytaTor.Tests.IndexManagement
 
 
 				// The same target again brings the open document forward instead of a second one.
-				Invoke("ShowIndexManager", "IndexManager", new SelectedSubObjects(connection, "Shop", null, null));
+				GuiSteps.Invoke("ShowIndexManager", "IndexManager", new SelectedSubObjects(connection, "Shop", null, null));
 				Assert.Single(mainWindow.Controls.Find("gcAction", true));
 			});
 		}
@@ -220,7 +175,7 @@ namespace SytaTor.Tests.IndexManagement
 				using (HandleModalForms(mainWindow, form => { messages.Add(form.GetType().Name); form.Close(); }))
 				{
 					fix.PerformClick();
-					WaitFor(() => messages.Count > 0);
+					GuiSteps.WaitFor(() => messages.Count > 0, 20);
 				}
 
 				object presenter = view.GetType().GetMethod("GetPresenter").Invoke(view, null);
@@ -234,7 +189,7 @@ namespace SytaTor.Tests.IndexManagement
 				object runner = Field<object>(presenter, "manager");
 				object items = presenter.GetType().GetMethod("GetSelectedIndexes", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(presenter, null);
 				System.Threading.Tasks.Task update = System.Threading.Tasks.Task.Run(() => runner.GetType().GetMethod("UpdateDatabases").Invoke(runner, new object[] { items, CancellationToken.None }));
-				WaitFor(() => update.IsCompleted && Enumerable.Range(0, actionView.RowCount).All(row => result(row) == "Fixed"));
+				GuiSteps.WaitFor(() => update.IsCompleted && Enumerable.Range(0, actionView.RowCount).All(row => result(row) == "Fixed"), 20);
 				update.Wait();
 				Assert.All(Enumerable.Range(0, actionView.RowCount), row => Assert.Equal("Fixed", result(row)));
 			});
@@ -260,7 +215,7 @@ namespace SytaTor.Tests.IndexManagement
 				using (HandleModalForms(mainWindow, form => { messages.Add(form.GetType().Name); form.Close(); }))
 				{
 					Field<DevExpress.XtraBars.BarItem>(view, "pbtScriptToClipboard").PerformClick();
-					WaitFor(() => messages.Count > 0);
+					GuiSteps.WaitFor(() => messages.Count > 0, 20);
 				}
 				hasText = Clipboard.ContainsText();
 			});
@@ -320,7 +275,7 @@ namespace SytaTor.Tests.IndexManagement
 				}))
 				{
 					Field<DevExpress.XtraBars.BarItem>(view, "pbtExportAll").PerformClick();
-					WaitFor(() => forms.Contains("MessageBoxForm"), 10);
+					GuiSteps.WaitFor(() => forms.Contains("MessageBoxForm"), 10);
 				}
 			});
 			Assert.Equal(2, forms.Count);

@@ -19,43 +19,6 @@ namespace SytaTor.Tests.IndexManagement
 	[Collection("ServiceManager")]
 	public class IndexManagerOptionsTests
 	{
-		private static void WithOptionsDialog(MainForm mainForm, Action<OptionsDialog> steps)
-		{
-			Exception failure = null;
-			EventHandler idle = null;
-			idle = delegate
-			{
-				OptionsDialog dialog = Application.OpenForms.OfType<OptionsDialog>().FirstOrDefault();
-				if (dialog == null || !dialog.Visible)
-				{
-					return;
-				}
-				Application.Idle -= idle;
-				try
-				{
-					steps(dialog);
-				}
-				catch (Exception ex)
-				{
-					failure = ex;
-				}
-				finally
-				{
-					if (dialog.Visible)
-					{
-						dialog.Close();
-					}
-				}
-			};
-			Application.Idle += idle;
-			mainForm.FindMenuItem("&Tools", "&Options...").PerformClick();
-			Application.Idle -= idle;
-			if (failure != null)
-			{
-				throw new Exception(failure.Message, failure);
-			}
-		}
-
 		/// <summary>
 		/// The GUI host adds no edition features, so the "IndexManager" options are not in its
 		/// Options dialog; the page is made here the way the dialog makes it, once the command-line
@@ -137,7 +100,7 @@ namespace SytaTor.Tests.IndexManagement
 		{
 			GuiHostRunner.Run(mainWindow =>
 			{
-				WithOptionsDialog((MainForm)mainWindow, dialog =>
+				GuiSteps.WithOptionsDialog((MainForm)mainWindow, dialog =>
 				{
 					TreeNode general = dialog.Tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Notifications");
 					TreeNode documents = dialog.Tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Documents");

@@ -128,6 +128,7 @@ namespace SytaTor.Tests.SchemaCompare
 				finally
 				{
 					connections.RemoveConnection(connection);
+					connection.ConnectionSupport.Close();
 				}
 			});
 			Assert.Null(failure);

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
 using Devart.Shell;
 using Devart.SytaTor;
+using Devart.SytaTor.Compare;
 using Devart.SytaTor.Interfaces.SchemaTools;
 using SytaTor.Tests.Data;
+using SytaTor.Tests.Gui;
 using SytaTor.Tests.Shell;
 using Xunit;
 
@@ -115,6 +118,35 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.DoesNotContain("NOEXEC", script);
 			Assert.DoesNotContain("INSERT", script);
 			Assert.DoesNotContain("NOCHECK", script);
+		}
+
+		// Generate Script As, the schema-tools module's command in the GUI host, puts the script of
+		// the selected object (and of no other) on the clipboard; Generate Scripts is on the menu.
+		[Fact]
+		public void GenerateScriptAsCommandPutsTheObjectsScriptOnTheClipboard()
+		{
+			string dataFile = StandInFiles.Copy("sales.standin", "SchemaCompare");
+			string script = null;
+			GuiHostRunner.Run(mainWindow =>
+			{
+				Assert.NotNull(((Devart.Shell.IDE.MainForm)mainWindow).FindMenuItem("SchemaTools", "Generate Scripts..."));
+				IDataConnectionSupport support = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Sales")).ConnectionSupport;
+				try
+				{
+					SchemaObject view = new SchemaObject("View", "dbo", "OrderTotals", null, support);
+					Assert.Equal(CommandStatus.Success, GuiSteps.Invoke("GenerateScriptAs", "SchemaTools", view));
+					script = Clipboard.GetText();
+				}
+				finally
+				{
+					support.Close();
+				}
+			});
+
+			Assert.Contains("CREATE VIEW dbo.OrderTotals", script);
+			Assert.Contains("USE Sales", script);
+			Assert.DoesNotContain("CREATE TABLE", script);
+			Assert.DoesNotContain("GetCustomer", script);
 		}
 	}
 }

@@ -55,15 +55,6 @@ namespace SytaTor.Tests.SourceControl
 			}
 		}
 
-		private static CommandStatus Invoke(string name, string group, object instance)
-		{
-			ShellCommand command = (ShellCommand)ServiceManager.Commands.FindCommand(name, group);
-			Assert.NotNull(command);
-			FieldInfo field = ServiceManager.Commands.GetType().GetField("router", BindingFlags.Instance | BindingFlags.NonPublic);
-			CommandRouter router = ((Func<CommandRouter>)field.GetValue(ServiceManager.Commands))();
-			return router.Invoke(command, instance);
-		}
-
 		/// <summary>
 		/// Runs the window's messages until the condition holds or 30 seconds are up.
 		/// </summary>
@@ -99,7 +90,7 @@ namespace SytaTor.Tests.SourceControl
 				service.Link(link);
 				IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, connectionString)).ConnectionSupport;
 
-				Assert.Equal(CommandStatus.Success, Invoke("ShowSourceControl", "SourceControl", new SqlDatabase(null, "Shop", connection, null)));
+				Assert.Equal(CommandStatus.Success, GuiSteps.Invoke("ShowSourceControl", "SourceControl", new SqlDatabase(null, "Shop", connection, null)));
 
 				tG document = (tG)ServiceManager.Documents.FindDocument("Source Control - Shop");
 				UbQ view = document.View;

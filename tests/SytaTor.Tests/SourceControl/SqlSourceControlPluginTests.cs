@@ -11,6 +11,8 @@ using Devart.Shell;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.SourceControl;
+using SytaTor.Tests.Gui;
+using SytaTor.Tests.Shell;
 using Xunit;
 
 namespace SytaTor.Tests.SourceControl
@@ -25,23 +27,7 @@ namespace SytaTor.Tests.SourceControl
 	{
 		private static void RunHost(Action afterStart)
 		{
-			TextWriter savedOut = Console.Out, savedError = Console.Error;
-			Console.SetOut(new StringWriter());
-			Console.SetError(new StringWriter());
-			try
-			{
-				using (var host = new global::CommandLine.CommandLineHost(new ShellInitParameters(new global::Products.SytaTorStudioProductInfo())))
-				{
-					host.Start(new[] { "/?" });
-					afterStart();
-				}
-			}
-			finally
-			{
-				Console.SetOut(savedOut);
-				Console.SetError(savedError);
-				Environment.ExitCode = 0;
-			}
+			CommandLineRun.Run(new[] { "/?" }, out _, out _, host => afterStart());
 		}
 
 		[Fact]
@@ -132,10 +118,7 @@ namespace SytaTor.Tests.SourceControl
 					service.LinksFolder = folder;
 					linksFile = service.LinksFile;
 					provider = ServiceManager.Container.Resolve<IServerReaderProvider>("ServerReaderProvider");
-					ShellCommand command = (ShellCommand)ServiceManager.Commands.FindCommand("LinkDatabaseToSourceControl", "SourceControl");
-					FieldInfo field = ServiceManager.Commands.GetType().GetField("router", BindingFlags.Instance | BindingFlags.NonPublic);
-					CommandRouter router = ((Func<CommandRouter>)field.GetValue(ServiceManager.Commands))();
-					status = router.Invoke(command, link);
+					status = GuiSteps.Invoke("LinkDatabaseToSourceControl", "SourceControl", link);
 				});
 
 				Assert.Equal(CommandStatus.Success, status);

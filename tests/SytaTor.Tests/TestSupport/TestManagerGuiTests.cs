@@ -146,14 +146,16 @@ namespace SytaTor.Tests.TestSupport
 			Assert.Equal("SampleDb", database.GetModel().Name);
 
 			// Expanding the database loads its classes; selecting the class lists its tests.
+			// The tree may raise BeforeExpand more than once; the loads it starts settle first.
 			database.Expanded = true;
 			WaitFor(() => database.Nodes.Count == 1);
+			Settle();
 			var testClass = (TestTreeNode)database.Nodes[0];
 			Assert.Equal("SampleTests", testClass.GetModel().Name);
 			tree.FocusedNode = testClass;
 			var grid = Field<CustomGridControl>(view, "gridControl");
 			WaitFor(() => grid.Rows.Count == 2);
-			Application.DoEvents();
+			Settle();
 
 			return (view, tree, database, testClass);
 		}
@@ -243,6 +245,19 @@ namespace SytaTor.Tests.TestSupport
 		}
 
 		/// <summary>
+		/// Pumps the GUI thread's messages for a moment, so that loads still under way finish.
+		/// </summary>
+		private static void Settle()
+		{
+			DateTime until = DateTime.Now.AddMilliseconds(400);
+			while (DateTime.Now < until)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+		}
+
+		/// <summary>
 		/// Pumps the GUI thread's messages (the presenter's loads finish there) until the condition
 		/// holds, for at most 20 seconds.
 		/// </summary>
@@ -257,35 +272,6 @@ namespace SytaTor.Tests.TestSupport
 				}
 				Application.DoEvents();
 				Thread.Sleep(20);
-			}
-		}
-
-		/// <summary>
-		/// Runs the continuations of the presenter's awaits on the thread of this test's GUI host
-		/// (Mono's WindowsFormsSynchronizationContext posts to the first GUI thread).
-		/// </summary>
-		private sealed class ThreadSynchronizationContext : SynchronizationContext
-		{
-			private readonly Control control;
-
-			public ThreadSynchronizationContext(Control control)
-			{
-				this.control = control;
-			}
-
-			public override void Post(SendOrPostCallback d, object state)
-			{
-				control.BeginInvoke(d, state);
-			}
-
-			public override void Send(SendOrPostCallback d, object state)
-			{
-				control.Invoke(d, state);
-			}
-
-			public override SynchronizationContext CreateCopy()
-			{
-				return new ThreadSynchronizationContext(control);
 			}
 		}
 	}

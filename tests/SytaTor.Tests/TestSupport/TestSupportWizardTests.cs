@@ -111,36 +111,6 @@ namespace SytaTor.Tests.TestSupport
 			}
 		}
 
-		/// <summary>
-		/// Runs the continuations of the wizards' awaits on the thread of this test's GUI host.
-		/// Mono's WindowsFormsSynchronizationContext posts to a control of the first thread that
-		/// made one, and each test's host runs on a thread of its own.
-		/// </summary>
-		private sealed class ThreadSynchronizationContext : SynchronizationContext
-		{
-			private readonly Control control;
-
-			public ThreadSynchronizationContext(Control control)
-			{
-				this.control = control;
-			}
-
-			public override void Post(SendOrPostCallback d, object state)
-			{
-				control.BeginInvoke(d, state);
-			}
-
-			public override void Send(SendOrPostCallback d, object state)
-			{
-				control.Invoke(d, state);
-			}
-
-			public override SynchronizationContext CreateCopy()
-			{
-				return new ThreadSynchronizationContext(control);
-			}
-		}
-
 		private static T Create<T>(params object[] args)
 		{
 			return (T)Activator.CreateInstance(typeof(T), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, args, null);

@@ -131,7 +131,7 @@ internal class SqlDataComparisonControl : DataComparisonControl
         var opennInEditor = Synchronization.Options.GetValue<SynchronizeType>("SynchronizeType") == SynchronizeType.Script &&
                             Synchronization.Options.GetValue<bool>("OpenScriptInEditor");
 
-        if (synchronizeType == SynchronizeType.Synchronize || !opennInEditor ||  options.EditorType == ScriptEditor.None)
+        if (synchronizeType == SynchronizeType.Synchronize || !opennInEditor ||  options.EditorType == EditorType.Internal)
         {
             //we should not try to open Script file in editor in next cases
             // 1. We performed synchronization - temporary file is already deleted by SAC

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
-using Devart.SytaTor.Compare.Cache;
 using Devart.SytaTor.Compare.Report;
 using Devart.SytaTor.SqlServer;
 using Devart.Shell;

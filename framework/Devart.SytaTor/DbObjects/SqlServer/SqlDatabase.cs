@@ -14,7 +14,10 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 	{
 		public const string ContainmentQuery = "SELECT d.containment FROM sys.databases d WHERE d.name = @name";
 
+		public const string UserAccessQuery = "SELECT d.user_access_desc FROM sys.databases d WHERE d.name = @name";
+
 		private bool? containment;
+		private DbObjectModels.SqlServer.RestrictAccess? userAccess;
 
 		public SqlDatabase(IIocContainer container, string name, IDataConnectionSupport connectionSupport, IServerInformation serverInformation)
 			: base(container, name, null, connectionSupport, serverInformation)
@@ -28,6 +31,38 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 		/// The database's edition (Azure SQL Database: Basic, Standard, ...); null elsewhere.
 		/// </summary>
 		public string Edition { get; set; }
+
+		/// <summary>
+		/// Who may connect to the database (read from sys.databases the first time; multi-user when
+		/// the server does not say).
+		/// </summary>
+		public DbObjectModels.SqlServer.RestrictAccess UserAccess
+		{
+			get
+			{
+				if (userAccess == null)
+				{
+					DbObjectModels.SqlServer.RestrictAccess access = DbObjectModels.SqlServer.RestrictAccess.MULTI_USER;
+					if (ConnectionSupport != null)
+					{
+						QueryHelper.ExecuteReader(ConnectionSupport, UserAccessQuery, new Hashtable { { "@name", Name } }, delegate(IDataReader reader)
+						{
+							DbObjectModels.SqlServer.RestrictAccess value;
+							if (reader.Read() && !reader.IsDBNull(0) && Enum.TryParse(Convert.ToString(reader.GetValue(0)), true, out value))
+							{
+								access = value;
+							}
+						}, null);
+					}
+					userAccess = access;
+				}
+				return userAccess.Value;
+			}
+			set
+			{
+				userAccess = value;
+			}
+		}
 
 		/// <summary>
 		/// The principals and permissions of the database, where they were read with it.

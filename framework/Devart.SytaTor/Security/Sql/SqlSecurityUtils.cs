@@ -57,7 +57,7 @@ namespace Devart.SytaTor.Security.Sql
 				IDbObjectReference target = permission.Target;
 				string objectName = target != null ? target.Name : null;
 				string objectOwner = target != null && target.Parent != null && target.Parent.ObjectType == DbObjectType.Schema ? target.Parent.Name : null;
-				privileges.Add(new SqlPrivilege(permission.Permission, objectName, objectOwner, ToState(permission.State)));
+				privileges.Add(new SqlPrivilege(permission.Permission, objectName, objectOwner, SqlCatalogReader.GetPrivilegeState(permission.State)));
 			}
 		}
 
@@ -75,24 +75,6 @@ namespace Devart.SytaTor.Security.Sql
 				}
 			}
 			return true;
-		}
-
-		private static SqlPrivilegeState ToState(string state)
-		{
-			switch ((state ?? string.Empty).Trim().ToUpperInvariant())
-			{
-				case "G":
-				case "GRANT":
-					return SqlPrivilegeState.Granted;
-				case "W":
-				case "GRANT_WITH_GRANT_OPTION":
-					return SqlPrivilegeState.GrantedWithOption;
-				case "D":
-				case "DENY":
-					return SqlPrivilegeState.Denied;
-				default:
-					return SqlPrivilegeState.None;
-			}
 		}
 	}
 }

@@ -40,6 +40,27 @@ namespace Devart.SytaTor.Compare
 		protected void RegisterSchemaCompare(bool vsExtensionEnvironment, string commandGroupName)
 		{
 			Register(CompareUI.NewSchemaComparisonCommand, commandGroupName, () => Container.Resolve<ISchemaComparisonWizard>());
+			CommandTarget target = commandTarget as CommandTarget;
+			if (target != null && Container.IsRegistered<IDataSourceExportForm>())
+			{
+				target.RegisterCommandHandlers(CompareUI.NewSnapshotCommand, commandGroupName, delegate(ICommand command, ref CommandStatus status, object instance)
+				{
+					IDataSourceExportForm form = Container.Resolve<IDataSourceExportForm>(Container);
+					try
+					{
+						form.ShowDialog(ServiceManager.MainWindow);
+					}
+					finally
+					{
+						((IDisposable)form).Dispose();
+					}
+					status = CommandStatus.Success;
+				}, delegate(ICommand command, ref CommandStatus status, object instance)
+				{
+					command.Enabled = true;
+					status = CommandStatus.Handled;
+				});
+			}
 		}
 
 		private void Register(string name, string group, Func<IWizard> createWizard)

@@ -19,6 +19,11 @@ namespace Devart.SytaTor.Compare
 		public const string NewDataComparisonCommand = "NewDataComparison";
 
 		/// <summary>
+		/// The command that makes a snapshot or a scripts folder of a database.
+		/// </summary>
+		public const string NewSnapshotCommand = "NewSnapshot";
+
+		/// <summary>
 		/// The menu command that holds the compare commands, and its group.
 		/// </summary>
 		public const string ComparisonMenuCommand = "DataComparison";
@@ -27,6 +32,10 @@ namespace Devart.SytaTor.Compare
 		public static void AddSchemaCompareCommands(CompareUIConsts uiConsts, bool isStandalone, ICommandsIntegration commands, bool addComparisonMenu)
 		{
 			AddCommand(uiConsts, commands, NewSchemaComparisonCommand, "New Schema Comparison...", "Compares the schemas of two databases", addComparisonMenu);
+			if (Devart.Shell.ServiceManager.Features.IsAvailable("SchemaComparerSnapshot") || Devart.Shell.ServiceManager.Features.IsAvailable("ComparerScriptsFolder"))
+			{
+				AddCommand(uiConsts, commands, NewSnapshotCommand, "New Snapshot...", "Makes a snapshot or a scripts folder of a database", addComparisonMenu);
+			}
 		}
 
 		public static void AddDataCompareCommands(CompareUIConsts uiConsts, bool isStandalone, ICommandsIntegration commands, bool addComparisonMenu)

@@ -33,6 +33,28 @@ namespace Devart.SytaTor.Compare
 			get { return null; }
 		}
 
+		/// <summary>
+		/// Writes objects as a snapshot of the database.
+		/// </summary>
+		public static void Save(string snapshotPath, string database, IEnumerable<SchemaObject> objects)
+		{
+			using (XmlWriter writer = XmlWriter.Create(snapshotPath, new XmlWriterSettings { Indent = true }))
+			{
+				writer.WriteStartElement("Snapshot");
+				writer.WriteAttributeString("Database", database ?? string.Empty);
+				foreach (SchemaObject schemaObject in objects)
+				{
+					writer.WriteStartElement("Object");
+					writer.WriteAttributeString("Type", schemaObject.ObjectType);
+					writer.WriteAttributeString("Schema", schemaObject.SchemaName ?? string.Empty);
+					writer.WriteAttributeString("Name", schemaObject.Name);
+					writer.WriteString(schemaObject.Ddl);
+					writer.WriteEndElement();
+				}
+				writer.WriteEndElement();
+			}
+		}
+
 		/// <exception cref="InvalidSnapshotException">The file is no snapshot.</exception>
 		public IList<SchemaObject> GetObjects()
 		{

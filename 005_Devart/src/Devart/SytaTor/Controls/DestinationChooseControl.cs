@@ -21,8 +21,10 @@ namespace Devart.SytaTor.Controls
 		private readonly Panel detailPanel;
 		private readonly TextBox connectionEdit;
 		private readonly TextBox databaseEdit;
-		private readonly TextBox folderEdit;
 		private SnapshotDestinationControl snapshotControl;
+		private ScriptsFolderDestinationControl folderControl;
+		private SourceControlDestinationControl repositoryControl;
+		private IBackupDestinationControl backupControl;
 		private StorageTypes supportedTypes = StorageTypes.Database;
 		private StorageTypes type = StorageTypes.Database;
 		private bool updating;
@@ -41,10 +43,8 @@ namespace Devart.SytaTor.Controls
 			detailPanel = new Panel { Name = "pnDetails", Dock = DockStyle.Fill };
 			connectionEdit = new TextBox { Name = "edConnection", Dock = DockStyle.Top };
 			databaseEdit = new TextBox { Name = "edDatabase", Dock = DockStyle.Top };
-			folderEdit = new TextBox { Name = "edFolder", Dock = DockStyle.Top };
 			connectionEdit.TextChanged += delegate { OnConnectionChanged(); };
 			databaseEdit.TextChanged += delegate { SetValue(DestinationProperty.Database, databaseEdit.Text); };
-			folderEdit.TextChanged += delegate { SetValue(DestinationProperty.SchemaName, folderEdit.Text); };
 			Controls.Add(detailPanel);
 			Controls.Add(typeEdit);
 			properties[DestinationProperty.CommentsEncoding] = "utf-8";
@@ -198,7 +198,34 @@ namespace Devart.SytaTor.Controls
 						databaseEdit.Text = value as string ?? string.Empty;
 						break;
 					case DestinationProperty.SchemaName:
-						folderEdit.Text = value as string ?? string.Empty;
+						if (folderControl != null)
+						{
+							folderControl.FolderPath = value as string;
+						}
+						break;
+					case DestinationProperty.RepositoryInfo:
+						if (repositoryControl != null)
+						{
+							repositoryControl.RepositoryInfo = value as VersionControl.IRepositoryInfo;
+						}
+						break;
+					case DestinationProperty.RevisionId:
+						if (repositoryControl != null)
+						{
+							repositoryControl.RevisionId = value as string;
+						}
+						break;
+					case DestinationProperty.BackupFiles:
+						if (backupControl != null)
+						{
+							backupControl.BackupFiles = value as ICollection<string>;
+						}
+						break;
+					case DestinationProperty.BackupSet:
+						if (backupControl != null)
+						{
+							backupControl.BackupSet = value;
+						}
 						break;
 					case DestinationProperty.SnapshotPath:
 						if (snapshotControl != null)
@@ -221,6 +248,15 @@ namespace Devart.SytaTor.Controls
 		protected virtual SnapshotDestinationControl CreateSnapshotDestinationControl()
 		{
 			return new SnapshotDestinationControl(Container);
+		}
+
+		/// <summary>
+		/// The provider's control of a kind of storage (registered in the container); null when
+		/// it has none.
+		/// </summary>
+		private T Resolve<T>() where T : class
+		{
+			return Container != null && Container.IsRegistered<T>() ? Container.Resolve<T>(Container) : null;
 		}
 
 		private void SetValue(DestinationProperty property, object value)
@@ -281,7 +317,45 @@ namespace Devart.SytaTor.Controls
 					detailPanel.Controls.Add(snapshotControl);
 					break;
 				case StorageTypes.ScriptsFolder:
-					detailPanel.Controls.Add(folderEdit);
+					if (folderControl == null)
+					{
+						folderControl = Resolve<ScriptsFolderDestinationControl>() ?? new ScriptsFolderDestinationControl(Container);
+						folderControl.Dock = DockStyle.Top;
+						folderControl.Changed += delegate { SetValue(DestinationProperty.SchemaName, folderControl.FolderPath); };
+					}
+					detailPanel.Controls.Add(folderControl);
+					break;
+				case StorageTypes.Repository:
+					if (repositoryControl == null)
+					{
+						repositoryControl = Resolve<SourceControlDestinationControl>() ?? new SourceControlDestinationControl(Container);
+						repositoryControl.Dock = DockStyle.Top;
+						repositoryControl.Changed += delegate
+						{
+							properties[DestinationProperty.RepositoryInfo] = repositoryControl.RepositoryInfo;
+							SetValue(DestinationProperty.RevisionId, repositoryControl.RevisionId);
+						};
+					}
+					detailPanel.Controls.Add(repositoryControl);
+					break;
+				case StorageTypes.Backup:
+					if (backupControl == null)
+					{
+						backupControl = Resolve<IBackupDestinationControl>();
+						if (backupControl != null)
+						{
+							((Control)backupControl).Dock = DockStyle.Fill;
+							backupControl.Changed += delegate
+							{
+								properties[DestinationProperty.BackupSet] = backupControl.BackupSet;
+								SetValue(DestinationProperty.BackupFiles, backupControl.BackupFiles);
+							};
+						}
+					}
+					if (backupControl != null)
+					{
+						detailPanel.Controls.Add((Control)backupControl);
+					}
 					break;
 			}
 			detailPanel.ResumeLayout();

@@ -1,5 +1,5 @@
 using Devart.SytaTor.Compare;
-//PENDING using Wizards;
+// Not in the build yet (its classes are left out, see the csproj): using Wizards;
 using Devart.SytaTor.Controls;
 using Devart.SytaTor.Compare.CommandLineSettingsEditor;
 using Devart.SytaTor;
@@ -34,25 +34,25 @@ namespace Devart.SytaTor.SqlServer
 
 			if (hasDataComparer || hasSchemaComparer)
 			{
-				//PENDING comparisonContainer.Register<MappedDataObjectsViewControl, DataObjectsViewControl>();
-				//PENDING comparisonContainer.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>();
-				//PENDING comparisonContainer.Register<ScriptsFolderCmdEditorBuilderImpl, ScriptsFolderCmdEditorBuilder>();
-				//PENDING comparisonContainer.Register<ScriptsFolderCmdEditorModelImpl, ScriptsFolderCmdEditorModel>();
+				// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<MappedDataObjectsViewControl, DataObjectsViewControl>();
+				// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>();
+				// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<ScriptsFolderCmdEditorBuilderImpl, ScriptsFolderCmdEditorBuilder>();
+				// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<ScriptsFolderCmdEditorModelImpl, ScriptsFolderCmdEditorModel>();
 				comparisonContainer.Register<SnapshotCmdEditorBuilderImpl, SnapshotCmdEditorBuilder>();
 				comparisonContainer.Register<SnapshotCmdEditorModelImpl, SnapshotCmdEditorModel>();
 
 				if (ServiceManager.Features.IsAvailable("ComparerScriptsFolder"))
 				{
-					//PENDING comparisonContainer.Register<SqlScriptsFolderDestinationControl, ScriptsFolderDestinationControl>();
+					comparisonContainer.Register<SqlScriptsFolderDestinationControl, ScriptsFolderDestinationControl>();
 					// The source control destination control is registered only when the scripts
 					// folder feature is available.
-					//PENDING comparisonContainer.Register<SqlSourceControlDestinationControl, SourceControlDestinationControl>();
+					comparisonContainer.Register<SqlSourceControlDestinationControl, SourceControlDestinationControl>();
 					// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
 				}
 
 				if (ServiceManager.Features.IsAvailable("ComparerBackup"))
 				{
-					//PENDING comparisonContainer.Register<BackupDestinationControlImpl, IBackupDestinationControl>();
+					comparisonContainer.Register<BackupDestinationControlImpl, IBackupDestinationControl>();
 				}
 
 				// The export form and its view model are needed when either the snapshot feature
@@ -60,8 +60,8 @@ namespace Devart.SytaTor.SqlServer
 				if (ServiceManager.Features.IsAvailable("SchemaComparerSnapshot") ||
 					ServiceManager.Features.IsAvailable("ComparerScriptsFolder"))
 				{
-					//PENDING comparisonContainer.Register<DataSourceExportForm, IDataSourceExportForm>();
-					//PENDING comparisonContainer.Register<SqlDataExportViewModel, DataSourceExportViewModel>();
+					comparisonContainer.Register<DataSourceExportForm, IDataSourceExportForm>();
+					comparisonContainer.Register<SqlDataExportViewModel, DataSourceExportViewModel>();
 				}
 			}
 
@@ -69,20 +69,20 @@ namespace Devart.SytaTor.SqlServer
 			{
 				if (hasDataComparerUI)
 				{
-					//PENDING comparisonContainer.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
-					//PENDING comparisonContainer.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
-					//PENDING comparisonContainer.Register<CustomDataComparisonController, DataComparisonWizardController>();
-					//PENDING comparisonContainer.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
-					//PENDING comparisonContainer.Register<ConflictCompareControllerImpl, ConflictCompareController>();
-					// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<CompareController, CompareController>();
-					//PENDING comparisonContainer.Register<SqlCustomColumnMappingForm, DataComparisonCustomColumnMappingForm>();
-					// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<MappingOwnersForm, MappingOwnersForm>();
+					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
+					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
+					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CustomDataComparisonController, DataComparisonWizardController>();
+					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
+					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<ConflictCompareControllerImpl, ConflictCompareController>();
+					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CompareController, CompareController>();
+					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlCustomColumnMappingForm, DataComparisonCustomColumnMappingForm>();
+					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<MappingOwnersForm, MappingOwnersForm>();
 					// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<FilterForm, FilterForm>();
 
 					// One control type is registered under both the generic and the specific base
 					// type, so either lookup resolves it.
-					//PENDING comparisonContainer.Register<SqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
-                    //PENDING comparisonContainer.Register<SqlDataComparisonControl, DataComparisonControl>();
+					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
+                    // Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlDataComparisonControl, DataComparisonControl>();
                 }
 
                 // Option group controllers are registered even without the UI, using fixed names
@@ -95,23 +95,23 @@ namespace Devart.SytaTor.SqlServer
 
 			if (hasDataComparerUI || hasSchemaComparerUI)
 			{
-				// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<CustomQueriesMappingForm, CustomQueriesMappingForm>();
+				// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CustomQueriesMappingForm, CustomQueriesMappingForm>();
 				// Comparison destination form for SQL Server, shared by both the data and the
 				// schema UI.
-				//PENDING comparisonContainer.Register<global::Wizards.SqlDatabaseComparisonDestinationForm, DatabaseComparisonDestinationForm>();
+				// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<global::Wizards.SqlDatabaseComparisonDestinationForm, DatabaseComparisonDestinationForm>();
 			}
 
 			if (hasSchemaComparer)
 			{
 				if (hasSchemaComparerUI)
 				{
-					//PENDING comparisonContainer.Register<ColumnCompatibilityMappingForm, SchemaComparisonCustomColumnMappingForm>();
+					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<ColumnCompatibilityMappingForm, SchemaComparisonCustomColumnMappingForm>();
 					// The wizard is registered under both the interface and its base class.
 					comparisonContainer.Register<SqlSchemaComparisonWizard, ISchemaComparisonWizard>();
 					comparisonContainer.Register<SqlSchemaComparisonWizard, SchemaComparisonWizard>();
 					comparisonContainer.Register<SqlSchemaComparisonWizardController, SchemaComparisonWizardController>();
 					comparisonContainer.Register<SqlSynchronizationWizard, SchemaSynchronizationWizard>();
-					//PENDING comparisonContainer.Register<CustomMappingPageController, SchemaComparisonTableMappingPageController>();
+					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CustomMappingPageController, SchemaComparisonTableMappingPageController>();
 					comparisonContainer.Register<SqlSchemaCompareControl, ComparisonControl<SchemaComparisonObject>>();
 					comparisonContainer.Register<SqlSchemaCompareControl, SchemaComparisonControl>();
 				}

@@ -5,6 +5,10 @@ namespace Devart.SytaTor.SqlServer
 	/// </summary>
 	public static class SqlCompareSR
 	{
+		public static string ComparisonOperation_Decrypting { get { return "Decrypting encrypted objects"; } }
+
+		public static string ScriptsfolderCommandLineSettingsEditor_Decrypt { get { return "Decrypt encrypted objects"; } }
+
 		public static string AssembliesFolderEmpty { get { return "Choose the folder the assembly files are copied to."; } }
 
 		public static string AssembliesFolderInvalid { get { return "The folder the assembly files are copied to is not valid."; } }

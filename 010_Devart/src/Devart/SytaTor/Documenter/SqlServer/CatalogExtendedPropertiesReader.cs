@@ -51,16 +51,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 				return;
 			}
 			DbObjectType ownerType = BaseObjectType.ParseTypeCode(reader.GetValue<string>("type", null), false) ?? OwnerKind;
-			string member = null;
-			if (memberType != null)
-			{
-				foreach (string column in MemberColumns)
-				{
-					member = reader.GetValue<string>(column, null);
-					if (member != null)
-						break;
-				}
-			}
+			string member = memberType != null ? reader.GetFirstValue(MemberColumns) : null;
 			model.Parent = CreateParentReference(reader.GetValue<string>("schema_name", null), objectName, member, ownerType, member != null ? memberType : null);
 			AddExtendedProperty(model, null);
 		}

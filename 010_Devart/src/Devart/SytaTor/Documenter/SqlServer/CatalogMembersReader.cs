@@ -39,24 +39,13 @@ namespace Devart.SytaTor.Documenter.SqlServer
 
 		public override void Read(IDataReader reader)
 		{
-			string owner = First(reader, OwnerColumns);
-			string name = First(reader, MemberColumns);
+			string owner = reader.GetFirstValue(OwnerColumns);
+			string name = reader.GetFirstValue(MemberColumns);
 			if (owner == null || string.IsNullOrEmpty(name))
 				return;
 			var model = new DbObjectModel(new ObjectModelName(Context.NameConverter, null), MemberType, CreateModelContext());
 			model.Name = name;
 			AddToOwner(model, reader.GetValue<string>("schema_name", null), owner);
-		}
-
-		private static string First(IDataReader reader, string[] columns)
-		{
-			foreach (string column in columns)
-			{
-				string value = reader.GetValue<string>(column, null);
-				if (value != null)
-					return value;
-			}
-			return null;
 		}
 	}
 }

@@ -45,7 +45,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 
 		public override void Read(IDataReader reader)
 		{
-			string name = ReadName(reader);
+			string name = reader.GetFirstValue(NameColumns);
 			if (string.IsNullOrEmpty(name) || !Accepts(reader))
 				return;
 			var model = new DbObjectModel(new ObjectModelName(Context.NameConverter, null), ObjectType, GetModelOwner());
@@ -69,20 +69,6 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		protected virtual bool Accepts(IDataReader reader)
 		{
 			return true;
-		}
-
-		/// <summary>
-		/// The object's name: the first of the usual name columns the row has.
-		/// </summary>
-		protected static string ReadName(IDataReader reader)
-		{
-			foreach (string column in NameColumns)
-			{
-				string value = reader.GetValue<string>(column, null);
-				if (value != null)
-					return value;
-			}
-			return null;
 		}
 	}
 }

@@ -223,7 +223,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			Context.AddModel(model);
 		}
 
-		private int ServerVersion
+		protected int ServerVersion
 		{
 			get
 			{
@@ -232,7 +232,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			}
 		}
 
-		private IDbObjectReference DatabaseReference()
+		protected IDbObjectReference DatabaseReference()
 		{
 			string database = Context.GetDatabaseName();
 			return database != null ? new DbObjectReference { Name = database, ObjectType = DbObjectType.Database } : null;

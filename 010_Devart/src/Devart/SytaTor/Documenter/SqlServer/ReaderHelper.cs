@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Globalization;
 using Devart.SytaTor.Repository;
 
 namespace Devart.SytaTor.Documenter.SqlServer
@@ -16,24 +15,21 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		/// </summary>
 		public static T GetValue<T>(this IDataReader reader, string column, T defaultValue)
 		{
-			int ordinal;
-			try
+			return DataUtils.GetValueOrDef(reader, column, defaultValue);
+		}
+
+		/// <summary>
+		/// The text of the first of the columns that has a value in the row; null when none has.
+		/// </summary>
+		public static string GetFirstValue(this IDataReader reader, string[] columns)
+		{
+			foreach (string column in columns)
 			{
-				ordinal = reader.GetOrdinal(column);
+				string value = reader.GetValue<string>(column, null);
+				if (value != null)
+					return value;
 			}
-			catch (Exception ex) when (ex is IndexOutOfRangeException || ex is ArgumentException)
-			{
-				return defaultValue;
-			}
-			if (ordinal < 0 || reader.IsDBNull(ordinal))
-				return defaultValue;
-			object value = reader.GetValue(ordinal);
-			if (value is T)
-				return (T)value;
-			Type type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
-			if (type == typeof(bool) && value is string)
-				value = ((string)value) == "1" || string.Equals((string)value, "true", StringComparison.OrdinalIgnoreCase);
-			return (T)Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+			return null;
 		}
 
 		/// <summary>

@@ -1,8 +1,9 @@
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.CommandLineSettingsEditor;
-using Devart.SytaTor.Compare.UI.DataComparison.Controllers;
-using Devart.SytaTor.Compare.UI.SqlServer.Wizards;
+// Not in the build yet (its classes are left out, see the csproj): using Devart.SytaTor.Compare.UI.DataComparison.Controllers;
+// Not in the build yet (its classes are left out, see the csproj): using Devart.SytaTor.Compare.UI.SqlServer.Wizards;
 using Devart.SytaTor.Compare.UI.Wizards.DatabaseSynchronization;
+using App.SqlCompare;
 using Devart.SytaTor.Compare.Wizards;
 using Devart.SytaTor.Controls;
 using Devart.Shell;
@@ -19,67 +20,67 @@ namespace Devart.SytaTor.Compare.UI.SqlServer {
             // comparison resolve these types ahead of the shared ones.
             var container = parent.CreateContainer(typeof(SqlServerComparisonService).GUID);
 
-            container.Register<SqlDataObjectsViewControl, DataObjectsViewControl>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<SqlDataObjectsViewControl, DataObjectsViewControl>();
 
             // Registration for CommandLineSettingsEditor
-            container.Register<DataComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>(nameof(ComparisonType.DataCompare));
+            // Not in the build yet (the class is left out, see the csproj): container.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>(nameof(ComparisonType.DataCompare));
             // The data and schema editor builders share one service type and differ only by the
             // ComparisonType name, which callers must pass to resolve the right one.
-            container.Register<SchemaComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>(nameof(ComparisonType.SchemaCompare));
-            container.Register<SqlScriptsFolderCmdEditorBuilder, ScriptsFolderCmdEditorBuilder>();
-            container.Register<SqlScriptsFolderCmdEditorModel, ScriptsFolderCmdEditorModel>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>(nameof(ComparisonType.SchemaCompare));
+            // Not in the build yet (the class is left out, see the csproj): container.Register<SqlScriptsFolderCmdEditorBuilder, ScriptsFolderCmdEditorBuilder>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<SqlScriptsFolderCmdEditorModel, ScriptsFolderCmdEditorModel>();
             container.Register<SqlSnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
             container.Register<SqlSnapshotCmdEditorModel, SnapshotCmdEditorModel>();
 
-            container.Register<SqlScriptsFolderDestinationControl, ScriptsFolderDestinationControl>();
-            container.Register<SqlServerSourceControlDestinationControl, SourceControlDestinationControl>();
-            container.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
+            container.Register<App.SqlCompare.SqlScriptsFolderDestinationControl, ScriptsFolderDestinationControl>();
+            container.Register<SqlSourceControlDestinationControl, SourceControlDestinationControl>();
+            // Left out (the type exists nowhere and no job needs it): container.Register<ScriptsFolderStructureOptionsForm, ScriptsFolderStructureOptionsForm>();
 
             // Registration for DataComparison objects
             container.Register<DataSourceExportForm, IDataSourceExportForm>();
-            container.Register<SqlDataSourceExportViewModel, DataSourceExportViewModel>();
+            container.Register<SqlDataExportViewModel, DataSourceExportViewModel>();
 
-            container.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
-            container.Register<SqlDataSynchronizationWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
-            container.Register<SqlDataComparisonWizardController, DataComparisonWizardController>();
-            container.Register<SqlDataComparisonMappingPageController, DataComparisonMappingPageController>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<CustomDataComparisonController, DataComparisonWizardController>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
 
-            container.Register<SqlConflictCompareController, ConflictCompareController>();
-            container.Register<SqlCompareController, CompareController>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<ConflictCompareControllerImpl, ConflictCompareController>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<SqlCompareController, CompareController>();
 
-            container.Register<SqlDatabaseComparisonDestinationForm, DatabaseComparisonDestinationForm>();
-            container.Register<SqlCustomColumnMappingForm, DataComparisonCustomColumnMappingForm>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<global::Wizards.SqlDatabaseComparisonDestinationForm, DatabaseComparisonDestinationForm>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<SqlCustomColumnMappingForm, DataComparisonCustomColumnMappingForm>();
 
-            container.Register<MappingOwnersForm, MappingOwnersForm>();
-            container.Register<FilterForm, FilterForm>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<MappingOwnersForm, MappingOwnersForm>();
+            // Left out (the type exists nowhere and no job needs it): container.Register<FilterForm, FilterForm>();
 
-            container.Register<SqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<App.SqlCompare.SqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
             // One control type is registered under both the generic base and the data-specific
             // type, so either request yields a SqlDataComparisonControl.
-            container.Register<SqlDataComparisonControl, DataComparisonControl>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<App.SqlCompare.SqlDataComparisonControl, DataComparisonControl>();
 
             // The option group controllers are told apart only by these string names; a caller
             // asking under a different name will not get them.
             container.Register<SqlDataComparisonOptionGroupController, IOptionGroupController>("DataComparisonOptionGroupController");
             container.Register<SqlDataSynchronizationOptionGroupController, IOptionGroupController>("DataSynchronizationOptionGroupController");
 
-            container.Register<CustomQueryEditControl, CustomQueryEditControl>();
-            container.Register<CustomQueriesMappingForm, CustomQueriesMappingForm>();
+            // Left out (the type exists nowhere and no job needs it): container.Register<CustomQueryEditControl, CustomQueryEditControl>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<CustomQueriesMappingForm, CustomQueriesMappingForm>();
 
             // Registration for SchemaComparison objects
-            container.Register<SqlSchemaComparisonCustomColumnMappingForm, SchemaComparisonCustomColumnMappingForm>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<ColumnCompatibilityMappingForm, SchemaComparisonCustomColumnMappingForm>();
 
-            container.Register<SqlSchemaComparisonWizard, ISchemaComparisonWizard>();
+            container.Register<App.SqlCompare.SqlSchemaComparisonWizard, ISchemaComparisonWizard>();
             // The schema wizard is reachable both through the interface and the base class.
-            container.Register<SqlSchemaComparisonWizard, SchemaComparisonWizard>();
+            container.Register<App.SqlCompare.SqlSchemaComparisonWizard, SchemaComparisonWizard>();
             container.Register<SqlSchemaComparisonWizardController, SchemaComparisonWizardController>();
 
-            container.Register<SqlSchemaSynchronizationWizard, SchemaSynchronizationWizard>();
+            container.Register<SqlSynchronizationWizard, SchemaSynchronizationWizard>();
 
-            container.Register<SqlSchemaComparisonTableMappingPageController, SchemaComparisonTableMappingPageController>();
+            // Not in the build yet (the class is left out, see the csproj): container.Register<CustomMappingPageController, SchemaComparisonTableMappingPageController>();
 
-            container.Register<SqlSchemaComparisonControl, ComparisonControl<SchemaComparisonObject>>();
-            container.Register<SqlSchemaComparisonControl, SchemaComparisonControl>();
+            container.Register<SqlSchemaCompareControl, ComparisonControl<SchemaComparisonObject>>();
+            container.Register<SqlSchemaCompareControl, SchemaComparisonControl>();
 
             container.Register<SqlSchemaComparisonOptionGroupController, IOptionGroupController>("SchemaComparisonOptionGroupController");
             container.Register<SqlSchemaSynchronizationOptionGroupController, IOptionGroupController>("SchemaSynchronizationOptionGroupController");
@@ -87,7 +88,7 @@ namespace Devart.SytaTor.Compare.UI.SqlServer {
             container.Register<SqlSchemaComparisonSettingsStorage, SchemaComparisonSettingsStorage>();
 
             // Registration for result grid
-            container.Register<CompareGridValueFormatter, CompareGridValueFormatter>();
+            // Left out (the type exists nowhere and no job needs it): container.Register<CompareGridValueFormatter, CompareGridValueFormatter>();
         }
     }
 }

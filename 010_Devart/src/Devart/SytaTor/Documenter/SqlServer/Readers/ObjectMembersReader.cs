@@ -56,7 +56,7 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
 
 		protected bool IsSql2016OrHigher()
 		{
-			return VersionNumber >= Sql2016;
+			return ServerVersion >= Sql2016;
 		}
 
 		/// <summary>
@@ -86,7 +86,7 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
 
 		protected KeyValuePair<string, object> GetSql2008Condition()
 		{
-			return new KeyValuePair<string, object>("is_2008", IsSql2008());
+			return Sql2008Parameter();
 		}
 
 		protected KeyValuePair<string, object> GetSql2016Condition()
@@ -96,7 +96,7 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
 
 		protected KeyValuePair<string, object> GetSql2019Condition()
 		{
-			return new KeyValuePair<string, object>("is_2019", VersionNumber >= Sql2019);
+			return new KeyValuePair<string, object>("is_2019", ServerVersion >= Sql2019);
 		}
 
 		protected KeyValuePair<string, object> GetAzureCondition()
@@ -177,21 +177,6 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
 			var schema = owner.Parent ?? new DbObjectReference { Name = schemaName, ObjectType = DbObjectType.Schema, Parent = DatabaseReference() };
 			model.Parent = new DbObjectReference { Name = owner.Name, ObjectType = owner.Type, Parent = schema, Object = owner };
 			Context.AddModel(model);
-		}
-
-		private int VersionNumber
-		{
-			get
-			{
-				IServerInformation info = GetServerController();
-				return info != null ? info.ServerVersionNumber : 0;
-			}
-		}
-
-		private IDbObjectReference DatabaseReference()
-		{
-			string database = Context.GetDatabaseName();
-			return database != null ? new DbObjectReference { Name = database, ObjectType = DbObjectType.Database } : null;
 		}
 	}
 }

@@ -1,0 +1,178 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.Shell.Wizards;
+using Devart.SytaTor;
+using Devart.SytaTor.Compare;
+using SytaTor.Tests.Data;
+using Xunit;
+
+namespace SytaTor.Tests.SchemaCompare
+{
+	/// <summary>
+	/// Job 3: Synchronize on a schema comparison document in the GUI host runs the SQL Server
+	/// synchronization wizard (options, the before/after scripts page, the output page); saving
+	/// to a file writes USE, the before script, the changes and the after script, and the script
+	/// opens in a SQL document.
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class SchemaSynchronizationWizardGuiTests
+	{
+		private static T Field<T>(object instance, string name)
+		{
+			for (Type type = instance.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+				{
+					return (T)field.GetValue(instance);
+				}
+			}
+			throw new MissingFieldException(instance.GetType().Name, name);
+		}
+
+		private static IDataConnectionSupport Connect(string dataFile, string database)
+		{
+			return new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=" + database)).ConnectionSupport;
+		}
+
+		private static ComparisonDocument OpenComparison(string sourceFile, string targetFile)
+		{
+			IIocContainer container = ServiceManager.GetContainer(Constants.SqlProviderId);
+			SqlSchemaComparison comparison = new SqlSchemaComparison
+			{
+				SourceProvider = new SqlDatabaseMetadataProvider(string.Empty, Connect(sourceFile, "ShopDev")),
+				TargetProvider = new SqlDatabaseMetadataProvider(string.Empty, Connect(targetFile, "Shop"))
+			};
+			comparison.Options.ComparisonOptions = new SchemaComparisonOptions();
+			comparison.Compare();
+			ComparisonDocument document = (ComparisonDocument)container.Resolve<IDocumentFactory>("SchemaCompare").CreateDocument("shop.scomp", new SchemaComparisonDocumentData(comparison));
+			ServiceManager.Windows.CreateDocumentWindow(document);
+			return document;
+		}
+
+		/// <summary>
+		/// Goes through the wizard's pages to Finish with the script saved to the file.
+		/// </summary>
+		private static void WhenWizardOpens(string scriptFile, string[] pagesSeen, Action<Exception> failed)
+		{
+			DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+			{
+				try
+				{
+					Button next = Field<Button>(form, "nextButton");
+					Button finish = Field<Button>(form, "finishButton");
+					pagesSeen[0] = form.CurrentPage.Name;
+					next.PerformClick();
+					pagesSeen[1] = form.CurrentPage.GetType().Name;
+					next.PerformClick();
+					pagesSeen[2] = form.CurrentPage.GetType().Name;
+					form.CurrentPage.Controls.Find("edFileName", true).Single().Text = scriptFile;
+					finish.PerformClick();
+				}
+				catch (Exception ex)
+				{
+					failed(ex);
+					form.Close();
+				}
+			});
+		}
+
+		[Fact]
+		public void WizardWritesTheScriptWithTheAdditionalScriptsAndOpensIt()
+		{
+			string sourceFile = StandInFiles.Copy("shopdev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("shop.standin", "SchemaCompare");
+			string scriptFile = Path.Combine(Path.GetDirectoryName(sourceFile), "sync.sql");
+			string[] pagesSeen = new string[3];
+			WizardResultState state = WizardResultState.None;
+			string openedText = null;
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				ComparisonDocument document = OpenComparison(sourceFile, targetFile);
+				IOptionGroup options = document.ComparisonControl.Comparison.Options;
+				options.SetValue("ExecuteCustomScriptTypeBefore", ExecuteCustomScriptType.Before | ExecuteCustomScriptType.UseEmbeddedScript);
+				options.SetValue("EmbeddedScriptBefore", "PRINT 'before'");
+				options.SetValue("ExecuteCustomScriptTypeAfter", ExecuteCustomScriptType.Before | ExecuteCustomScriptType.UseEmbeddedScript);
+				options.SetValue("EmbeddedScriptAfter", "PRINT 'after'");
+				Exception failure = null;
+				WhenWizardOpens(scriptFile, pagesSeen, ex => failure = ex);
+				state = document.ComparisonControl.Synchronize().State;
+				if (failure != null)
+				{
+					throw new Exception("The wizard failed: " + failure, failure);
+				}
+				ISqlDocument script = ServiceManager.Documents.OfType<ISqlDocument>().Single(d => d.Moniker == scriptFile);
+				openedText = script.Sql;
+				document.SetModified(false);
+			});
+
+			Assert.Equal(new[] { "SqlSchemaSynchronizationOptionsPage", "DatabaseSynchronizationAdditionalScriptsPage`1", "SqlSynchronizationOutputPage" }, pagesSeen);
+			Assert.Equal(WizardResultState.Successful, state);
+			string text = File.ReadAllText(scriptFile);
+			Assert.Equal(text, openedText);
+			int use = text.IndexOf("USE [Shop]", StringComparison.Ordinal);
+			int before = text.IndexOf("PRINT 'before'", StringComparison.Ordinal);
+			int drop = text.IndexOf("DROP PROCEDURE [dbo].[OldProc]", StringComparison.Ordinal);
+			int after = text.IndexOf("PRINT 'after'", StringComparison.Ordinal);
+			Assert.True(use >= 0 && use < before && before < drop && drop < after, text);
+			Assert.Contains("NewProc", text);
+		}
+
+		/// <summary>
+		/// With an SQL Server Management Studio chosen as the synchronization editor, the saved
+		/// script is opened in the program registered at its StubExePath (the stand-in, which logs
+		/// its arguments): the script, -S with the target's server and -d with its database.
+		/// </summary>
+		[Fact]
+		public void ScriptOpensInTheManagementStudioChosen()
+		{
+			const string key = @"Software\Microsoft\AppEnv\15.0\Apps\ssms_16.0";
+			string sourceFile = StandInFiles.Copy("shopdev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("shop.standin", "SchemaCompare");
+			string scriptFile = Path.Combine(Path.GetDirectoryName(sourceFile), "sync.sql");
+			string log = Path.Combine(Path.GetDirectoryName(sourceFile), "ssms.log");
+			Environment.SetEnvironmentVariable("SSMS_STANDIN_LOG", log);
+			using (Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key))
+			{
+				registryKey.SetValue("StubExePath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Ssms.StandIn.exe"));
+			}
+			try
+			{
+				Gui.GuiHostRunner.Run(mainWindow =>
+				{
+					IOptionGroup editorOptions = ServiceManager.Options.GetOptionGroup("SqlServerSchemaCompareDocument");
+					editorOptions.SetValue("SynchronizationEditorType", Devart.SytaTor.Compare.EditorType.MSSMS19);
+					try
+					{
+						ComparisonDocument document = OpenComparison(sourceFile, targetFile);
+						Exception failure = null;
+						WhenWizardOpens(scriptFile, new string[3], ex => failure = ex);
+						Assert.Equal(WizardResultState.Successful, document.ComparisonControl.Synchronize().State);
+						Assert.Null(failure);
+						Assert.Empty(ServiceManager.Documents.OfType<ISqlDocument>());
+						document.SetModified(false);
+					}
+					finally
+					{
+						editorOptions.SetValue("SynchronizationEditorType", Devart.SytaTor.Compare.EditorType.Internal);
+					}
+				});
+				for (int i = 0; i < 100 && !File.Exists(log); i++)
+				{
+					System.Threading.Thread.Sleep(100);
+				}
+				Assert.Equal(scriptFile + " | -S | standin:" + targetFile + " | -d | Shop | -Nosplash", File.ReadAllText(log).Trim());
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("SSMS_STANDIN_LOG", null);
+				Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(key, false);
+			}
+		}
+	}
+}
