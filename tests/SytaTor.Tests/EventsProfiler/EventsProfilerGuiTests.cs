@@ -86,6 +86,7 @@ namespace SytaTor.Tests.EventsProfiler
 			{
 				string[] actions = null;
 				string[] fields = null;
+				string[] columns = null;
 				RunWizard(mainWindow, (form, wizard) =>
 				{
 					TraceModel model = wizard.Presenter;
@@ -106,14 +107,17 @@ namespace SytaTor.Tests.EventsProfiler
 					Assert.True(model.Filters.AreFiltersValid());
 
 					Click(form, "btNext");
-					Assert.IsType<Devart.SytaTor.SqlServer.Trace.Views.ColumnsView>(wizard.GetPageView("Columns"));
+					Devart.SytaTor.SqlServer.Trace.Views.ColumnsView columnsView = Assert.IsType<Devart.SytaTor.SqlServer.Trace.Views.ColumnsView>(wizard.GetPageView("Columns"));
+					WaitFor(() => model.Columns.AvailableColumns.Count > 0 && !model.Columns.IsLoading() && !columnsView.IsWaiting);
+					columns = model.Columns.AvailableColumns.Select(c => c.Column).ToArray();
 					Execute(form, wizard);
 				});
 
-				// The Actions page listed the server's two actions; the Filters page the fields of the
-				// ticked event.
+				// The Actions page listed the server's two actions; the Filters and Columns pages the
+				// fields of the ticked event.
 				Assert.Equal(2, actions.Length);
 				Assert.Contains("Duration", fields);
+				Assert.Contains("Duration", columns);
 				SqlServerProfilerDocument document = ServiceManager.Documents.OfType<SqlServerProfilerDocument>().Single();
 				try
 				{
@@ -442,35 +446,6 @@ namespace SytaTor.Tests.EventsProfiler
 			public int ImageId
 			{
 				get { return -1; }
-			}
-		}
-
-		/// <summary>
-		/// Runs the continuations of the wizard's awaits on the thread of this test's GUI host
-		/// (Mono's WindowsFormsSynchronizationContext posts to the first GUI thread).
-		/// </summary>
-		private sealed class ThreadSynchronizationContext : SynchronizationContext
-		{
-			private readonly Control control;
-
-			public ThreadSynchronizationContext(Control control)
-			{
-				this.control = control;
-			}
-
-			public override void Post(SendOrPostCallback d, object state)
-			{
-				control.BeginInvoke(d, state);
-			}
-
-			public override void Send(SendOrPostCallback d, object state)
-			{
-				control.Invoke(d, state);
-			}
-
-			public override SynchronizationContext CreateCopy()
-			{
-				return new ThreadSynchronizationContext(control);
 			}
 		}
 	}

@@ -132,6 +132,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
             {
                 wizardPresenter.GetDataEditor().ResetColumnsDelayed();
             }
+            wizardPresenter.GetDataEditor().LoadColumns();
         }
 
         internal void ResetToDefaultDelayed()
