@@ -189,7 +189,7 @@ namespace SytaTor.Tests.EventsProfiler
 					grid.ClearSelection();
 					grid.SelectRow(row);
 					CommandTarget popup = Field<CommandTarget>(view, "popupProvider");
-					Assert.Equal(CommandStatus.Success, popup.InvokeCommand(new TestCommand("ScriptChangesToClipboard", "Document"), grid.GetSelectedRows()));
+					Assert.Equal(CommandStatus.Success, popup.InvokeCommand(ServiceManager.Commands.FindCommand("ScriptChangesToClipboard", "Document"), grid.GetSelectedRows()));
 					Assert.Equal("SELECT 1", Clipboard.GetText().Trim());
 				}
 				finally
@@ -407,45 +407,6 @@ namespace SytaTor.Tests.EventsProfiler
 				}
 				Application.DoEvents();
 				Thread.Sleep(20);
-			}
-		}
-
-		/// <summary>
-		/// A command as the shell hands it to a handler.
-		/// </summary>
-		private sealed class TestCommand : ICommand
-		{
-			public TestCommand(string name, string group)
-			{
-				Name = name;
-				Group = group;
-				Enabled = true;
-				Visible = true;
-			}
-
-			public string Name { get; private set; }
-
-			public string Group { get; private set; }
-
-			public bool Enabled { get; set; }
-
-			public bool Visible { get; set; }
-
-			public bool Checked { get; set; }
-
-			public string Text
-			{
-				get { return Name; }
-			}
-
-			public string ToolTip
-			{
-				get { return Name; }
-			}
-
-			public int ImageId
-			{
-				get { return -1; }
 			}
 		}
 	}
