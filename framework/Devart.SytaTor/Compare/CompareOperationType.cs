@@ -28,6 +28,16 @@ namespace Devart.SytaTor.Compare
 		/// <summary>
 		/// Compare the objects found equal again.
 		/// </summary>
-		Equal = 8
+		Equal = 8,
+
+		/// <summary>
+		/// Work out the compared columns and the row conditions of the data comparison again.
+		/// </summary>
+		GetConditions = 16,
+
+		/// <summary>
+		/// Compare the rows of the data comparison again.
+		/// </summary>
+		Compare = 32
 	}
 }

@@ -1,7 +1,15 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+
 namespace Devart.SytaTor.Compare
 {
 	/// <summary>
 	/// The synchronization of a data comparison: it makes the rows of one side like the other's.
+	/// GetScript writes, after USE of the changed database, per table the DELETEs of the rows only
+	/// the changed side has, the UPDATEs of the rows that differ and the INSERTs of the rows it
+	/// lacks; every statement finds its row by the table's key.
 	/// </summary>
 	public class DataSynchronization : ISynchronizationRoutine
 	{
@@ -18,5 +26,78 @@ namespace Devart.SytaTor.Compare
 		/// True when the target is changed to match the source; false for the other direction.
 		/// </summary>
 		public bool SourceToTargetDirection { get; set; }
+
+		/// <summary>
+		/// The comparison whose rows are synchronized.
+		/// </summary>
+		public DataComparison ComparisonResult { get; set; }
+
+		/// <summary>
+		/// Writes the statements; null: the SQL Server DmlGenerator.
+		/// </summary>
+		public IDmlGenerator Generator { get; set; }
+
+		/// <summary>
+		/// The side the script changes.
+		/// </summary>
+		public IMetadataProvider ChangedProvider
+		{
+			get { return SourceToTargetDirection ? TargetProvider : SourceProvider; }
+		}
+
+		public string GetScript()
+		{
+			IDmlGenerator generator = Generator ?? new DmlGenerator();
+			StringBuilder script = new StringBuilder();
+			DatabaseMetadataProvider database = ChangedProvider as DatabaseMetadataProvider;
+			if (database != null && !string.IsNullOrEmpty(database.SchemaName))
+			{
+				SchemaDdl.AppendBatch(script, "USE " + SchemaObject.Quote(database.SchemaName));
+			}
+			foreach (DataComparisonObject pair in ComparisonResult != null ? ComparisonResult.Objects : new List<DataComparisonObject>())
+			{
+				string table = SourceToTargetDirection ? pair.TargetQuotedName : pair.SourceQuotedName;
+				int[] keyIndexes = pair.KeyColumns.Select(k => pair.Columns.IndexOf(pair.Columns.First(c => string.Equals(c, k, System.StringComparison.OrdinalIgnoreCase)))).ToArray();
+				List<string> deletes = new List<string>();
+				List<string> updates = new List<string>();
+				List<string> inserts = new List<string>();
+				foreach (DataComparisonRow row in pair.Rows)
+				{
+					object[] wanted = SourceToTargetDirection ? row.SourceValues : row.TargetValues;
+					object[] existing = SourceToTargetDirection ? row.TargetValues : row.SourceValues;
+					if (row.State == ComparisonState.Equal)
+					{
+						continue;
+					}
+					if (wanted == null)
+					{
+						deletes.Add(generator.GetDelete(table, pair.KeyColumns, keyIndexes.Select(i => existing[i]).ToArray()));
+					}
+					else if (existing == null)
+					{
+						inserts.Add(generator.GetInsert(table, pair.Columns, wanted));
+					}
+					else
+					{
+						// Only the columns that differ are set.
+						int[] changed = Enumerable.Range(0, wanted.Length).Where(i => !DataComparison.ValuesEqual(wanted[i], existing[i])).ToArray();
+						updates.Add(generator.GetUpdate(table, changed.Select(i => pair.Columns[i]).ToList(), changed.Select(i => wanted[i]).ToArray(), pair.KeyColumns, keyIndexes.Select(i => existing[i]).ToArray()));
+					}
+				}
+				if (deletes.Count + updates.Count + inserts.Count > 0)
+				{
+					SchemaDdl.AppendBatch(script, string.Join("\r\n", deletes.Concat(updates).Concat(inserts)));
+				}
+			}
+			return script.ToString();
+		}
+
+		/// <summary>
+		/// Writes the script to the file.
+		/// </summary>
+		public void WriteScript(string fileName)
+		{
+			File.WriteAllText(fileName, GetScript(), Encoding.UTF8);
+		}
 	}
 }

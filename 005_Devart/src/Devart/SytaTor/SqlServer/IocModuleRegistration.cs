@@ -71,7 +71,7 @@ namespace Devart.SytaTor.SqlServer
 				{
 					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
 					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
-					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CustomDataComparisonController, DataComparisonWizardController>();
+					comparisonContainer.Register<CustomDataComparisonController, DataComparisonWizardController>();
 					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
 					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<ConflictCompareControllerImpl, ConflictCompareController>();
 					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CompareController, CompareController>();

@@ -42,7 +42,7 @@ namespace Devart.SytaTor.Compare.UI.SqlServer {
 
             // Not in the build yet (the class is left out, see the csproj): container.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
             // Not in the build yet (the class is left out, see the csproj): container.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
-            // Not in the build yet (the class is left out, see the csproj): container.Register<CustomDataComparisonController, DataComparisonWizardController>();
+            container.Register<CustomDataComparisonController, DataComparisonWizardController>();
             // Not in the build yet (the class is left out, see the csproj): container.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
 
             // Not in the build yet (the class is left out, see the csproj): container.Register<ConflictCompareControllerImpl, ConflictCompareController>();

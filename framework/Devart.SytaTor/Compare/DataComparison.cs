@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using Devart.Shell;
+using Devart.SytaTor.Utils;
+
+namespace Devart.SytaTor.Compare
+{
+	/// <summary>
+	/// A data comparison between a source and a target database: Compare reads the rows of each
+	/// table pair from both sides (ordered by the pair's key), pairs them by their key values and
+	/// gives each row its state (Equal, Different, SourceOnly, TargetOnly).
+	/// </summary>
+	public class DataComparison : IStorageRoutine
+	{
+		internal const string RowsQuery = "SELECT * FROM {0} ORDER BY {1}";
+
+		private readonly List<DataComparisonObject> objects = new List<DataComparisonObject>();
+
+		public IMetadataProvider SourceProvider { get; set; }
+
+		public IMetadataProvider TargetProvider { get; set; }
+
+		/// <summary>
+		/// The comparison options.
+		/// </summary>
+		public IOptionGroup Options { get; set; }
+
+		/// <summary>
+		/// The table pairs compared (the mapping).
+		/// </summary>
+		public IList<DataComparisonObject> Objects
+		{
+			get { return objects; }
+		}
+
+		/// <summary>
+		/// Reads both sides of every table pair and pairs their rows by key.
+		/// </summary>
+		public IList<DataComparisonObject> Compare()
+		{
+			DatabaseMetadataProvider source = SourceProvider as DatabaseMetadataProvider;
+			DatabaseMetadataProvider target = TargetProvider as DatabaseMetadataProvider;
+			if (source == null || target == null || source.ConnectionSupport == null || target.ConnectionSupport == null)
+			{
+				throw new InvalidOperationException("The data comparison needs a source and a target database.");
+			}
+			foreach (DataComparisonObject pair in objects)
+			{
+				CompareRows(pair, source, target);
+			}
+			return objects;
+		}
+
+		private static void CompareRows(DataComparisonObject pair, DatabaseMetadataProvider source, DatabaseMetadataProvider target)
+		{
+			string[] sourceColumns;
+			string[] targetColumns;
+			List<object[]> sourceRows = ReadRows(source, pair.SourceQuotedName, pair.KeyColumns, out sourceColumns);
+			List<object[]> targetRows = ReadRows(target, pair.TargetQuotedName, pair.KeyColumns, out targetColumns);
+			// Only the columns both sides have are compared, in the source's order.
+			string[] columns = sourceColumns.Where(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)).ToArray();
+			int[] sourceIndexes = columns.Select(c => IndexOf(sourceColumns, c)).ToArray();
+			int[] targetIndexes = columns.Select(c => IndexOf(targetColumns, c)).ToArray();
+			int[] keyIndexes = pair.KeyColumns.Select(c => IndexOf(columns, c)).ToArray();
+			if (keyIndexes.Length == 0 || keyIndexes.Any(i => i < 0))
+			{
+				throw new InvalidOperationException("The key columns of " + pair.SourceQuotedName + " are not in both tables.");
+			}
+			pair.Columns.Clear();
+			foreach (string column in columns)
+			{
+				pair.Columns.Add(column);
+			}
+			pair.Rows.Clear();
+
+			Dictionary<string, object[]> targetsByKey = new Dictionary<string, object[]>();
+			foreach (object[] row in targetRows)
+			{
+				object[] values = Project(row, targetIndexes);
+				targetsByKey[Key(values, keyIndexes)] = values;
+			}
+			HashSet<string> paired = new HashSet<string>();
+			foreach (object[] row in sourceRows)
+			{
+				object[] values = Project(row, sourceIndexes);
+				string key = Key(values, keyIndexes);
+				object[] targetValues;
+				if (targetsByKey.TryGetValue(key, out targetValues))
+				{
+					paired.Add(key);
+					pair.Rows.Add(new DataComparisonRow(values, targetValues, AreEqual(values, targetValues) ? ComparisonState.Equal : ComparisonState.Different));
+				}
+				else
+				{
+					pair.Rows.Add(new DataComparisonRow(values, null, ComparisonState.SourceOnly));
+				}
+			}
+			foreach (KeyValuePair<string, object[]> entry in targetsByKey)
+			{
+				if (!paired.Contains(entry.Key))
+				{
+					pair.Rows.Add(new DataComparisonRow(null, entry.Value, ComparisonState.TargetOnly));
+				}
+			}
+		}
+
+		private static List<object[]> ReadRows(DatabaseMetadataProvider provider, string quotedName, IList<string> keyColumns, out string[] columns)
+		{
+			IDataConnectionSupport connectionSupport = provider.ConnectionSupport;
+			if (!connectionSupport.IsOpen)
+			{
+				connectionSupport.Open();
+			}
+			List<object[]> rows = new List<object[]>();
+			string[] names = null;
+			string query = string.Format(CultureInfo.InvariantCulture, RowsQuery, quotedName, string.Join(", ", keyColumns.Select(SchemaObject.Quote)));
+			QueryHelper.ExecuteReader(connectionSupport, query, null, reader =>
+			{
+				names = new string[reader.FieldCount];
+				for (int i = 0; i < names.Length; i++)
+				{
+					names[i] = reader.GetName(i);
+				}
+				while (reader.Read())
+				{
+					object[] values = new object[reader.FieldCount];
+					reader.GetValues(values);
+					rows.Add(values);
+				}
+			}, provider.SchemaName);
+			columns = names ?? new string[0];
+			return rows;
+		}
+
+		private static int IndexOf(string[] columns, string column)
+		{
+			return Array.FindIndex(columns, c => string.Equals(c, column, StringComparison.OrdinalIgnoreCase));
+		}
+
+		private static object[] Project(object[] row, int[] indexes)
+		{
+			return indexes.Select(i => row[i]).ToArray();
+		}
+
+		private static string Key(object[] values, int[] keyIndexes)
+		{
+			return string.Join("\u0001", keyIndexes.Select(i => Text(values[i])));
+		}
+
+		private static bool AreEqual(object[] sourceValues, object[] targetValues)
+		{
+			for (int i = 0; i < sourceValues.Length; i++)
+			{
+				if (!ValuesEqual(sourceValues[i], targetValues[i]))
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Two values are equal when both are NULL or both read the same (so an int and a bigint of
+		/// the same value are equal).
+		/// </summary>
+		internal static bool ValuesEqual(object sourceValue, object targetValue)
+		{
+			bool sourceNull = sourceValue == null || sourceValue is DBNull;
+			bool targetNull = targetValue == null || targetValue is DBNull;
+			if (sourceNull || targetNull)
+			{
+				return sourceNull == targetNull;
+			}
+			return string.Equals(Text(sourceValue), Text(targetValue), StringComparison.Ordinal);
+		}
+
+		private static string Text(object value)
+		{
+			if (value == null || value is DBNull)
+			{
+				return "\u0000";
+			}
+			byte[] bytes = value as byte[];
+			return bytes != null ? Convert.ToBase64String(bytes) : Convert.ToString(value, CultureInfo.InvariantCulture);
+		}
+	}
+}
