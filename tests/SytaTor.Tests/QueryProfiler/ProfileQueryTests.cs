@@ -72,8 +72,8 @@ namespace SytaTor.Tests.QueryProfiler
 				.Select(text => log.FindIndex(command => command.Contains(text))).ToArray();
 			Assert.DoesNotContain(-1, order);
 			Assert.Equal(order.OrderBy(i => i), order);
-			// The wait tracker's session is created as given.
-			Assert.Contains(log, command => command.StartsWith("CREATE EVENT SESSION [SQLSentryWaitTracker"));
+			// The wait tracker watches this connection's session.
+			Assert.Contains(log, command => command.Contains("CREATE EVENT SESSION") && command.Contains("CAST(@@SPID AS nvarchar(10))"));
 			// With the options off the buffers and the plan cache are left alone.
 			Assert.DoesNotContain(log, command => command.StartsWith("DBCC"));
 		}
