@@ -85,14 +85,6 @@ namespace Devart.SytaTor.Documenter
 		}
 
 		/// <summary>
-		/// The document's choice of sections to include.
-		/// </summary>
-		public IIncludedSection IncludedSections
-		{
-			get { return includedSections; }
-		}
-
-		/// <summary>
 		/// The view model of the selected node; null when none is selected.
 		/// </summary>
 		public INotifyPropertyChanged SelectedViewModel { get; private set; }
@@ -211,7 +203,7 @@ namespace Devart.SytaTor.Documenter
 			string[] databases = Model == null ? new string[0] : DocModelUtils.GetDatabasesForDocumentation(Model).Select(d => d.Name).ToArray();
 			if (databases.Length > 0)
 				parameters.Databases = string.Join(",", databases);
-			GenerationModel cover = Model != null ? Model.GetPropertyValue<GenerationModel>("CoverPage") : null;
+			GenerationModel cover = CoverPage;
 			if (cover != null && cover.Included)
 			{
 				parameters.DocTitle = cover.Title;
@@ -236,14 +228,14 @@ namespace Devart.SytaTor.Documenter
 			try
 			{
 				tree.Nodes.Clear();
-				GenerationModel cover = Model != null ? Model.GetPropertyValue<GenerationModel>("CoverPage") : null;
+				GenerationModel cover = CoverPage;
 				if (cover != null)
-					tree.Nodes.Add(CreateNode(cover, null));
+					tree.Nodes.Add(CreateNode(cover));
 				var servers = Model != null ? Model.GetMemberValue<DocModelCollection>("Servers") : null;
 				if (servers != null)
 				{
 					foreach (DocModel server in servers.OfType<DocModel>())
-						tree.Nodes.Add(CreateNode(server, null));
+						tree.Nodes.Add(CreateNode(server));
 				}
 				tree.ExpandAll();
 			}
@@ -276,19 +268,19 @@ namespace Devart.SytaTor.Documenter
 			return null;
 		}
 
-		private TreeNode CreateNode(DocModel model, TreeNodeViewModel parent)
+		private TreeNode CreateNode(DocModel model)
 		{
-			var viewModel = new TreeNodeViewModel(CreateViewModel(model), parent);
+			var viewModel = new TreeNodeViewModel(CreateViewModel(model));
 			var node = new TreeNode(viewModel.Text) { Tag = viewModel, Checked = viewModel.IsChecked };
 			foreach (IProperty member in model.Members)
 			{
 				var collection = member.Value as DocModelCollection;
 				if (collection == null || collection.Owner != model)
 					continue;
-				var collectionViewModel = new TreeNodeViewModel(CreateViewModel(collection), viewModel);
+				var collectionViewModel = new TreeNodeViewModel(CreateViewModel(collection));
 				var collectionNode = new TreeNode(collection.Name) { Tag = collectionViewModel, Checked = true };
 				foreach (DocModel item in collection.OfType<DocModel>())
-					collectionNode.Nodes.Add(CreateNode(item, collectionViewModel));
+					collectionNode.Nodes.Add(CreateNode(item));
 				node.Nodes.Add(collectionNode);
 			}
 			return node;
@@ -359,7 +351,7 @@ namespace Devart.SytaTor.Documenter
 		/// </summary>
 		private string BuildPreview(ObjectViewModel viewModel)
 		{
-			GenerationModel cover = Model != null ? Model.GetPropertyValue<GenerationModel>("CoverPage") : null;
+			GenerationModel cover = CoverPage;
 			var uiModel = new GenerationModel { ApplicationMode = DocumenterApplicationMode.UI, ResourceProvider = new PreviewMediaResolver() };
 			if (cover != null)
 				uiModel.Style = cover.Style;
@@ -496,7 +488,7 @@ namespace Devart.SytaTor.Documenter
 				writer.WriteElementString("Output", options.Output);
 			writer.WriteElementString("AppendTimestamp", options.AppendTimestamp ? "true" : "false");
 			writer.WriteEndElement();
-			GenerationModel cover = Model != null ? Model.GetPropertyValue<GenerationModel>("CoverPage") : null;
+			GenerationModel cover = CoverPage;
 			if (cover != null)
 			{
 				writer.WriteStartElement("CoverPage");
@@ -570,6 +562,14 @@ namespace Devart.SytaTor.Documenter
 		/// The root of the loaded model tree.
 		/// </summary>
 		public DocModel Model { get; set; }
+
+		/// <summary>
+		/// The cover page of the loaded model tree; null before a model is loaded.
+		/// </summary>
+		private GenerationModel CoverPage
+		{
+			get { return Model != null ? Model.GetPropertyValue<GenerationModel>("CoverPage") : null; }
+		}
 
 		public DocumenterOptionsViewModel Properties
 		{

@@ -99,7 +99,9 @@ namespace Devart.Diagram
 			if (observedRoot == null || RootController == null)
 				return;
 			IList<IModel> models = observedRoot.Children;
-			foreach (IModel removed in controllers.Keys.Where(m => !models.Contains(m)).ToList())
+			// Runs on every GetControllerForModel call: a set finds the removed elements in one pass.
+			HashSet<IModel> present = new HashSet<IModel>(models);
+			foreach (IModel removed in controllers.Keys.Where(m => !present.Contains(m)).ToList())
 			{
 				RootController.Children.Remove(controllers[removed]);
 				controllers.Remove(removed);

@@ -1,22 +1,16 @@
-using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace Devart.SytaTor.Documenter.ViewModel
 {
 	/// <summary>
 	/// A node of the document's tree: the view model the provider's factory made for a model of
-	/// the documentation tree, and the nodes below it.
+	/// the documentation tree.
 	/// </summary>
 	internal class TreeNodeViewModel
 	{
-		private readonly List<TreeNodeViewModel> children = new List<TreeNodeViewModel>();
-
-		public TreeNodeViewModel(INotifyPropertyChanged viewModel, TreeNodeViewModel parent)
+		public TreeNodeViewModel(INotifyPropertyChanged viewModel)
 		{
 			ViewModel = viewModel;
-			Parent = parent;
-			if (parent != null)
-				parent.children.Add(this);
 		}
 
 		public INotifyPropertyChanged ViewModel { get; private set; }
@@ -27,13 +21,6 @@ namespace Devart.SytaTor.Documenter.ViewModel
 		public IDocModel Model
 		{
 			get { return ViewModel as IDocModel; }
-		}
-
-		public TreeNodeViewModel Parent { get; private set; }
-
-		public IList<TreeNodeViewModel> Children
-		{
-			get { return children; }
 		}
 
 		public string Text

@@ -33,7 +33,7 @@ namespace Devart.SytaTor.Compare
 				Options = options
 			};
 			IList<string> batches = SchemaSynchronization.GetBatches(synchronization.GetScript());
-			synchronization.Execute();
+			synchronization.Execute(batches);
 			return batches;
 		}
 	}

@@ -86,9 +86,9 @@ namespace Devart.SytaTor.Compare
 		private IList<SchemaComparisonObject> CompareObjects(ISchemaObjectSource source, ISchemaObjectSource target)
 		{
 			IOptionGroup comparisonOptions = ComparisonOptions;
-			bool ignoreComments = GetOption(comparisonOptions, "IgnoreComments", false);
-			bool ignoreWhiteSpace = GetOption(comparisonOptions, "IgnoreWhiteSpace", true);
-			bool ignoreCase = GetOption(comparisonOptions, "IgnoreCase", false);
+			bool ignoreComments = SytaTorUtils.GetOptionValue(comparisonOptions, "IgnoreComments", false);
+			bool ignoreWhiteSpace = SytaTorUtils.GetOptionValue(comparisonOptions, "IgnoreWhiteSpace", true);
+			bool ignoreCase = SytaTorUtils.GetOptionValue(comparisonOptions, "IgnoreCase", false);
 
 			Dictionary<string, SchemaObject> targets = new Dictionary<string, SchemaObject>(StringComparer.OrdinalIgnoreCase);
 			foreach (SchemaObject targetObject in target.GetObjects())
@@ -184,11 +184,6 @@ namespace Devart.SytaTor.Compare
 		private static string Key(string objectType, string schemaName, string name)
 		{
 			return objectType + "|" + schemaName + "|" + name;
-		}
-
-		private static bool GetOption(IOptionGroup options, string name, bool defaultValue)
-		{
-			return options != null && options.IsOptionSupported(name) ? options.GetValue<bool>(name) : defaultValue;
 		}
 	}
 }

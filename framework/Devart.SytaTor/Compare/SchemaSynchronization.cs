@@ -45,9 +45,6 @@ namespace Devart.SytaTor.Compare
 		public IList<SchemaComparisonObject> Objects { get; set; }
 
 		/// <summary>
-		/// Run first, after USE; empty or null: none.
-		/// </summary>
-		/// <summary>
 		/// The pairs (Objects), as the result control names them.
 		/// </summary>
 		public IList<SchemaComparisonObject> ComparisonObjects
@@ -77,6 +74,9 @@ namespace Devart.SytaTor.Compare
 			return warnings;
 		}
 
+		/// <summary>
+		/// Run first, after USE; empty or null: none.
+		/// </summary>
 		public string BeforeScript { get; set; }
 
 		/// <summary>
@@ -169,6 +169,15 @@ namespace Devart.SytaTor.Compare
 		/// </summary>
 		public void Execute()
 		{
+			Execute(null);
+		}
+
+		/// <summary>
+		/// Runs the batches (null: those of GetScript) on the changed database, for a caller that
+		/// has the script's batches already.
+		/// </summary>
+		internal void Execute(IList<string> batches)
+		{
 			DatabaseMetadataProvider database = ChangedProvider as DatabaseMetadataProvider;
 			if (database == null)
 			{
@@ -182,7 +191,7 @@ namespace Devart.SytaTor.Compare
 			IDbConnectionExtension connection = connectionSupport.LockConnection(new LockConnectionContext().SetDatabase(database.SchemaName, connectionSupport));
 			try
 			{
-				foreach (string batch in GetBatches(GetScript()))
+				foreach (string batch in batches ?? GetBatches(GetScript()))
 				{
 					using (IDbCommand command = connection.CreateCommand())
 					{
@@ -238,7 +247,11 @@ namespace Devart.SytaTor.Compare
 			return ordered;
 		}
 
-		private static void Visit(SchemaObject item, Dictionary<string, SchemaObject> byName, HashSet<SchemaObject> visited, List<SchemaObject> ordered)
+		/// <summary>
+		/// Adds item to ordered after the objects of byName it depends on (depth first; the
+		/// generate-scripts engine orders its objects by it too).
+		/// </summary>
+		internal static void Visit(SchemaObject item, Dictionary<string, SchemaObject> byName, HashSet<SchemaObject> visited, List<SchemaObject> ordered)
 		{
 			if (!visited.Add(item))
 			{

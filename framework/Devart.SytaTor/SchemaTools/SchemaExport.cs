@@ -484,12 +484,7 @@ namespace Devart.SytaTor.SchemaTools
 					result.Add(schemaObject);
 					continue;
 				}
-				SqlTable table = new SqlTable(schemaObject.SchemaName, schemaObject.Name, schemaObject.Ddl, ConnectionSupport);
-				table.ObjectId = schemaObject.ObjectId;
-				foreach (string dependency in schemaObject.Dependencies)
-				{
-					table.Dependencies.Add(dependency);
-				}
+				SqlTable table = (SqlTable)schemaObject;
 				tables[table.ObjectId] = table;
 				tableColumns[table] = table.Columns;
 				result.Add(table);
@@ -557,17 +552,17 @@ namespace Devart.SytaTor.SchemaTools
 
 		private void WriteObjects()
 		{
-			List<IDbObject> ordered = new List<IDbObject>();
-			HashSet<IDbObject> visited = new HashSet<IDbObject>();
-			List<IDbObject> described = describedGroups.SelectMany(g => describedObjects[g]).Where(o => o is SchemaObject).ToList();
-			Dictionary<string, IDbObject> byName = new Dictionary<string, IDbObject>(StringComparer.OrdinalIgnoreCase);
-			foreach (IDbObject dbObject in described)
+			List<SchemaObject> ordered = new List<SchemaObject>();
+			HashSet<SchemaObject> visited = new HashSet<SchemaObject>();
+			List<SchemaObject> described = describedGroups.SelectMany(g => describedObjects[g]).OfType<SchemaObject>().ToList();
+			Dictionary<string, SchemaObject> byName = new Dictionary<string, SchemaObject>(StringComparer.OrdinalIgnoreCase);
+			foreach (SchemaObject dbObject in described)
 			{
 				byName[dbObject.FullName] = dbObject;
 			}
-			foreach (IDbObject dbObject in described)
+			foreach (SchemaObject dbObject in described)
 			{
-				AddInDependencyOrder(dbObject, byName, visited, ordered);
+				SchemaSynchronization.Visit(dbObject, byName, visited, ordered);
 			}
 			List<IDbObject> serverObjects = describedGroups.SelectMany(g => describedObjects[g]).Where(o => !(o is SchemaObject)).ToList();
 			if (serverObjects.Count != 0 && Container.IsRegistered<IComparisonService>())
@@ -600,23 +595,6 @@ namespace Devart.SytaTor.SchemaTools
 			{
 				SchemaExportTablesData(tables);
 			}
-		}
-
-		private static void AddInDependencyOrder(IDbObject dbObject, Dictionary<string, IDbObject> byName, HashSet<IDbObject> visited, List<IDbObject> ordered)
-		{
-			if (!visited.Add(dbObject))
-			{
-				return;
-			}
-			foreach (string dependency in ((SchemaObject)dbObject).Dependencies)
-			{
-				IDbObject referenced;
-				if (byName.TryGetValue(dependency, out referenced))
-				{
-					AddInDependencyOrder(referenced, byName, visited, ordered);
-				}
-			}
-			ordered.Add(dbObject);
 		}
 
 		private void WriteObjectScript(IDbObject dbObject)

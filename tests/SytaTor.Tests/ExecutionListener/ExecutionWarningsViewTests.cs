@@ -6,6 +6,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using Devart.SytaTor.ExecutionListener.ExecutionWarnings;
 using ExecutionWarningsOptions;
+using SytaTor.Tests.Monitor;
 using Xunit;
 
 namespace SytaTor.Tests.ExecutionListener
@@ -29,7 +30,7 @@ namespace SytaTor.Tests.ExecutionListener
 				form.Controls.Add(view);
 				form.Show();
 				view.LoadWarnings(options, providerId);
-				GridView grid = (GridView)Find<GridControl>(view).MainView;
+				GridView grid = (GridView)MonitorGuiHost.FindAll<GridControl>(view).First().MainView;
 
 				Assert.Equal(1, grid.RowCount);
 				Assert.Equal(new[] { "CategoryName", "TestRule" }, grid.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(column => column.FieldName).ToArray());
@@ -41,22 +42,9 @@ namespace SytaTor.Tests.ExecutionListener
 				grid.SetRowCellValue(0, grid.Columns["TestRule"], false);
 				Assert.Empty(options.GetActiveDefinitions(providerId, Guid.Empty));
 
-				Find<SpinEdit>(view).EditValue = 2048m;
+				MonitorGuiHost.FindAll<SpinEdit>(view).First().EditValue = 2048m;
 				Assert.Equal(2048, options.MaxScriptSize);
 			}
-		}
-
-		private static T Find<T>(Control parent) where T : Control
-		{
-			foreach (Control control in parent.Controls)
-			{
-				T found = control as T ?? Find<T>(control);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
 		}
 	}
 }

@@ -10,6 +10,7 @@ using Devart.Shell.Wizards;
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.Report;
 using SytaTor.Tests.Data;
+using SytaTor.Tests.Monitor;
 using Xunit;
 
 namespace SytaTor.Tests.SchemaCompare
@@ -41,19 +42,6 @@ namespace SytaTor.Tests.SchemaCompare
 			return parent.Controls.Find(name, true).First();
 		}
 
-		private static T FindOfType<T>(Control parent) where T : Control
-		{
-			foreach (Control child in parent.Controls)
-			{
-				T found = child as T ?? FindOfType<T>(child);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
-		}
-
 		[Fact]
 		public void WizardComparesTwoDatabasesIntoAScompDocument()
 		{
@@ -81,7 +69,7 @@ namespace SytaTor.Tests.SchemaCompare
 					pagesSeen[1] = form.CurrentPage.GetType().Name;
 					next.PerformClick();
 					pagesSeen[2] = form.CurrentPage.GetType().Name;
-					Assert.Equal("dbo", FindOfType<Devart.SytaTor.Compare.UI.SchemaMappingOwnersControl>(form.CurrentPage).Rows["dbo"]);
+					Assert.Equal("dbo", MonitorGuiHost.FindAll<Devart.SytaTor.Compare.UI.SchemaMappingOwnersControl>(form.CurrentPage).First().Rows["dbo"]);
 					next.PerformClick();
 					pagesSeen[3] = form.CurrentPage.GetType().Name;
 					Assert.True(finish.Enabled);

@@ -51,8 +51,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer
       if (string.IsNullOrEmpty(name))
         return;
       SqlObjectModel model = new SqlObjectModel(this.CreateName(name), this.ObjectType, this.CreateModelPath());
-      for (int i = 0; i < reader.FieldCount; i++)
-        model.Values[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
+      CopyRow(model, reader);
       string schema = this.SchemaField != null ? ReaderHelper.GetValueOrDefault<string>(reader, this.SchemaField, null) : null;
       string parent = this.ParentField != null ? ReaderHelper.GetValueOrDefault<string>(reader, this.ParentField, null) : null;
       string owner = this.OwnerField != null ? ReaderHelper.GetValueOrDefault<string>(reader, this.OwnerField, null) : null;

@@ -76,13 +76,13 @@ namespace Devart.SytaTor.SourceControl.SqlServer
           break;
         case 1:
           SqlObjectModel user = new SqlObjectModel(this.CreateName(name), DbObjectType.User, this.CreateModelPath());
-          this.Fill(user, reader);
+          CopyRow(user, reader);
           model = user;
           break;
         default:
           bool application = ReaderHelper.GetValueOrDefault<bool>(reader, "is_application", false);
           SqlObjectModel role = new SqlObjectModel(this.CreateName(name), application ? DbObjectType.ApplicationRole : DbObjectType.DatabaseRole, this.CreateModelPath());
-          this.Fill(role, reader);
+          CopyRow(role, reader);
           model = role;
           break;
       }
@@ -108,12 +108,6 @@ namespace Devart.SytaTor.SourceControl.SqlServer
         default:
           return name.StartsWith("db_", StringComparison.Ordinal);
       }
-    }
-
-    private void Fill(SqlObjectModel model, IDataReader reader)
-    {
-      for (int i = 0; i < reader.FieldCount; i++)
-        model.Values[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
     }
   }
 }

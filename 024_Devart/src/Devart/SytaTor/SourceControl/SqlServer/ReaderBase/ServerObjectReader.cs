@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using Devart.SytaTor;
 using Devart.SytaTor.DbObjectModels;
+using Devart.SytaTor.DbObjectModels.SqlServer;
 using Devart.SytaTor.Repository;
 using Devart.SytaTor.StringTemplate;
 
@@ -360,6 +361,15 @@ namespace Devart.SytaTor.SourceControl.SqlServer
           reference.Parent = this.CreateReference(schema, DbObjectType.Schema);
       }
       return reference;
+    }
+
+    /// <summary>
+    /// Keeps every field of the row in the model's values (null for a null field).
+    /// </summary>
+    protected static void CopyRow(SqlObjectModel model, IDataReader reader)
+    {
+      for (int i = 0; i < reader.FieldCount; i++)
+        model.Values[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
     }
 
     /// <summary>

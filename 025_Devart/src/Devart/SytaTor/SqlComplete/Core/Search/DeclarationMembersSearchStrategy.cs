@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Devart.Shell;
+using Devart.Shell.Common;
 using Devart.SytaTor.DeclarationRepository;
 
 namespace Devart.SytaTor.SqlComplete.Core.Search
@@ -102,7 +103,8 @@ namespace Devart.SytaTor.SqlComplete.Core.Search
 			{
 				return false;
 			}
-			if (Parameters.CodeContext.DirectOwnersTypeFilter != null && !owner.Type.Intersects(Parameters.CodeContext.DirectOwnersTypeFilter))
+			BitSet directOwnerTypes = Parameters.CodeContext.DirectOwnersTypeFilter;
+			if (directOwnerTypes != null && !owner.Type.Intersects(directOwnerTypes))
 			{
 				return false;
 			}
