@@ -46,10 +46,13 @@ namespace VaultServer.StandIn
 		private readonly string _folder;
 		private readonly int _port;
 		private readonly RSACryptoServiceProvider _rsa = new RSACryptoServiceProvider(1024);
+		/// <summary>
+		/// Each login's password hash (VaultUserCrypt.HashPassword), as ChangePassword sends it.
+		/// </summary>
 		private readonly Dictionary<string, string> _users = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		private readonly Dictionary<string, string> _sessions = new Dictionary<string, string>();
 		private readonly Dictionary<string, string> _cookieTokens = new Dictionary<string, string>();
-		private readonly Dictionary<string, List<string>> _downloads = new Dictionary<string, List<string>>();
+		private readonly Dictionary<string, List<byte[]>> _downloads = new Dictionary<string, List<byte[]>>();
 		private readonly object _lock = new object();
 		private readonly Dictionary<string, XmlSerializer> _serializers = new Dictionary<string, XmlSerializer>();
 		private long _revision = 1;
@@ -61,7 +64,10 @@ namespace VaultServer.StandIn
 		private readonly List<VaultHistoryItem> _history = new List<VaultHistoryItem>();
 		private readonly Dictionary<string, List<VaultHistoryItem>> _historyQueries = new Dictionary<string, List<VaultHistoryItem>>();
 		private readonly List<VaultLabelItem> _labels = new List<VaultLabelItem>();
-		private readonly List<string> _cloaked = new List<string>();
+		/// <summary>
+		/// Cloaked items: the path and the login of the user who cloaked it.
+		/// </summary>
+		private readonly List<KeyValuePair<string, string>> _cloaked = new List<KeyValuePair<string, string>>();
 		private readonly List<Transaction> _shelvesets = new List<Transaction>();
 		private readonly Dictionary<string, byte[]> _attachments = new Dictionary<string, byte[]>();
 		private static readonly string[] _statusNames = { "Open", "In Progress", "Closed" };
@@ -186,7 +192,8 @@ namespace VaultServer.StandIn
 				int colon = line.IndexOf(':');
 				if (colon > 0)
 				{
-					_users[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Trim();
+					string login = line.Substring(0, colon).Trim();
+					_users[login] = VaultUserCrypt.HashPassword(login, line.Substring(colon + 1).Trim());
 				}
 			}
 		}
@@ -753,17 +760,24 @@ namespace VaultServer.StandIn
 					VaultUser u = call.Arg<VaultUser>("vUser");
 					lock (_lock)
 					{
-						if (u == null || string.IsNullOrEmpty(u.Login) || _users.ContainsKey(u.Login))
+						if (u == null || string.IsNullOrEmpty(u.Login))
 						{
-							throw new Fault(1102, "FailUserExists");
+							throw new Fault(1102, "FailInvalidUser");
 						}
-						_users[u.Login] = u.Password ?? string.Empty;
+						if (_users.ContainsKey(u.Login))
+						{
+							// VaultConnection.AddUser reads 2207 as "the user already exists".
+							Log("  user exists " + u.Login);
+							call.Result("AddUserResult", 2207);
+							call.Result("vUser", u);
+							return;
+						}
+						_users[u.Login] = VaultUserCrypt.HashPassword(u.Login, u.Password);
 						u.UserID = _users.Count;
 						u.Password = string.Empty;
 					}
 					Log("  add user " + u.Login);
-					// VaultConnection.AddUser reads 2207 as "user added".
-					call.Result("AddUserResult", 2207);
+					call.Result("AddUserResult", 0);
 					call.Result("vUser", u);
 					return;
 				}
@@ -875,31 +889,62 @@ namespace VaultServer.StandIn
 					return;
 				}
 				case "CloakObject":
+				case "CloakObjects":
+				case "UnCloakObject":
+				case "UnCloakObjects":
 				{
-					string path = call.Arg<string>("ItemPath");
+					string[] paths = op.EndsWith("s") ? call.Arg<string[]>("ItemPaths") ?? new string[0] : new string[] { call.Arg<string>("ItemPath") };
+					bool cloak = op.StartsWith("Cloak");
 					lock (_lock)
 					{
-						if (!_cloaked.Contains(path))
+						foreach (string path in paths)
 						{
-							_cloaked.Add(path);
+							KeyValuePair<string, string> entry = new KeyValuePair<string, string>(path, user);
+							_cloaked.Remove(entry);
+							if (cloak)
+							{
+								_cloaked.Add(entry);
+							}
+							Log((cloak ? "  cloak " : "  uncloak ") + path);
 						}
 					}
-					Log("  cloak " + path);
-					call.Result("CloakObjectResult", 0);
+					call.Result(op + "Result", 0);
 					return;
 				}
 				case "ListCloakedObjects":
 				{
+					// The caller's own cloaks: path and object id.
 					List<string[]> pairs = new List<string[]>();
 					lock (_lock)
 					{
-						foreach (string path in _cloaked)
+						foreach (KeyValuePair<string, string> c in _cloaked)
 						{
-							pairs.Add(new string[] { path, Math.Abs(path.GetHashCode()).ToString() });
+							if (c.Value == user)
+							{
+								pairs.Add(new string[] { c.Key, ObjectId(c.Key).ToString() });
+							}
 						}
 					}
 					call.Result("ListCloakedObjectsResult", 0);
 					call.Result("CloakedObjectsArray", pairs.ToArray());
+					return;
+				}
+				case "ListCloakedFoldersFiles":
+				{
+					// Every user's cloaks, folders and files apart: path and the login that cloaked it.
+					List<string[]> folders = new List<string[]>();
+					List<string[]> files = new List<string[]>();
+					lock (_lock)
+					{
+						foreach (KeyValuePair<string, string> c in _cloaked)
+						{
+							string rel = c.Key.TrimStart('$', '/').Replace('/', Path.DirectorySeparatorChar);
+							(Directory.Exists(Path.Combine(RepositoryFolder, rel)) ? folders : files).Add(new string[] { c.Key, c.Value });
+						}
+					}
+					call.Result("ListCloakedFoldersFilesResult", 0);
+					call.Result("CloakedFoldersArray", folders.ToArray());
+					call.Result("CloakedFilesArray", files.ToArray());
 					return;
 				}
 				case "BeginSaveShelveSet":
@@ -1103,7 +1148,7 @@ namespace VaultServer.StandIn
 				throw new Fault(1101, "FailInvalidPassword");
 			}
 			string expected;
-			if (login == null || !_users.TryGetValue(login, out expected) || expected != password)
+			if (login == null || !_users.TryGetValue(login, out expected) || expected != VaultUserCrypt.HashPassword(login, password))
 			{
 				Log(call.Service + ".Login " + login + " refused");
 				throw new Fault(1101, "FailInvalidPassword");
@@ -1130,14 +1175,13 @@ namespace VaultServer.StandIn
 			{
 				_users.TryGetValue(user, out current);
 			}
-			if (oldHash != VaultUserCrypt.HashPassword(user, current))
+			if (oldHash != current)
 			{
 				throw new Fault(1101, "FailInvalidPassword");
 			}
 			lock (_lock)
 			{
-				// The stand-in keeps the hash as the new password's stand-in value.
-				_users[user] = "#" + newHash;
+				_users[user] = newHash;
 			}
 			call.Result("ChangePasswordResult", 0);
 		}
@@ -1199,20 +1243,30 @@ namespace VaultServer.StandIn
 		{
 			VaultRequestGetFile[] requests = call.Arg<VaultRequestGetFile[]>("requests") ?? new VaultRequestGetFile[0];
 			string id = Guid.NewGuid().ToString("N");
-			List<string> paths = new List<string>();
-			foreach (VaultRequestGetFile r in requests)
-			{
-				string disk = DiskPath(r.ItemPath);
-				paths.Add(disk);
-				VaultResponseGetFile resp = new VaultResponseGetFile();
-				resp.FileToken = (paths.Count - 1).ToString();
-				resp.FileLength = new FileInfo(disk).Length;
-				r.Response = resp;
-				Log("  get " + r.ItemPath);
-			}
+			List<byte[]> files = new List<byte[]>();
 			lock (_lock)
 			{
-				_downloads[id] = paths;
+				foreach (VaultRequestGetFile r in requests)
+				{
+					// Version 0 is the file as it is now; another, that version as it was checked in.
+					byte[] data = File.ReadAllBytes(DiskPath(r.ItemPath));
+					if (r.Version > 0)
+					{
+						Revision rev = Revisions(r.ItemPath).Find(v => v.Version == r.Version);
+						if (rev == null)
+						{
+							throw new Fault(1200, "FailInvalidVersion " + r.ItemPath + " " + r.Version);
+						}
+						data = rev.Data;
+					}
+					files.Add(data);
+					VaultResponseGetFile resp = new VaultResponseGetFile();
+					resp.FileToken = (files.Count - 1).ToString();
+					resp.FileLength = data.Length;
+					r.Response = resp;
+					Log("  get " + r.ItemPath + (r.Version > 0 ? " version " + r.Version : string.Empty));
+				}
+				_downloads[id] = files;
 			}
 			call.Result("BeginDownloadFilesResult", 0);
 			call.Result("requests", requests);
@@ -1238,10 +1292,10 @@ namespace VaultServer.StandIn
 			}
 			string id = ctx.Request.QueryString["DownloadToken"];
 			string fileToken = ctx.Request.QueryString["FileToken"];
-			List<string> paths;
+			List<byte[]> files;
 			lock (_lock)
 			{
-				if (id == null || !_downloads.TryGetValue(id, out paths))
+				if (id == null || !_downloads.TryGetValue(id, out files))
 				{
 					WriteBytes(ctx, 404, "text/plain", Encoding.UTF8.GetBytes("unknown download"));
 					return;
@@ -1250,14 +1304,14 @@ namespace VaultServer.StandIn
 			Log("Download " + (fileToken ?? "stream"));
 			if (fileToken != null)
 			{
-				WriteBytes(ctx, 200, "application/octet-stream", File.ReadAllBytes(paths[int.Parse(fileToken)]));
+				WriteBytes(ctx, 200, "application/octet-stream", files[int.Parse(fileToken)]);
 				return;
 			}
 			MemoryStream ms = new MemoryStream();
 			BinaryWriter bw = new BinaryWriter(ms, Encoding.UTF8);
-			for (int i = 0; i < paths.Count; i++)
+			for (int i = 0; i < files.Count; i++)
 			{
-				byte[] data = File.ReadAllBytes(paths[i]);
+				byte[] data = files[i];
 				bw.Write(1);
 				bw.Write(1);
 				bw.Write((long)data.Length);
@@ -1513,8 +1567,8 @@ namespace VaultServer.StandIn
 		#region Compressed delta
 
 		/// <summary>
-		/// The tree written as the client reads a downloaded delta, VCDIFF-encoded into a file of
-		/// the folder that a download named by the returned root streams.
+		/// The tree written as the client reads a downloaded delta, VCDIFF-encoded, kept in a file of
+		/// the folder and streamed by a download named by the returned root.
 		/// </summary>
 		private VaultFolderDelta CompressedDelta(VaultFolderDelta root)
 		{
@@ -1530,7 +1584,7 @@ namespace VaultServer.StandIn
 			File.WriteAllBytes(file, delta);
 			lock (_lock)
 			{
-				_downloads[id] = new List<string> { file };
+				_downloads[id] = new List<byte[]> { delta };
 			}
 			Log("  compressed delta " + raw.Length + " -> " + delta.Length + " bytes");
 			VaultFolderDelta named = new VaultFolderDelta();
@@ -1814,6 +1868,8 @@ namespace VaultServer.StandIn
 					throw new Fault(1210, "FailInvalidTransaction");
 				}
 				_transactions.Remove(id);
+				// The transaction commits whole or not at all: an item never uploaded fails it.
+				bool complete = Array.TrueForAll(tx.Items, i => tx.Uploads.ContainsKey(i.Response.FileToken));
 				List<VaultResponseItem> responses = new List<VaultResponseItem>();
 				foreach (VaultRequestItem item in tx.Items)
 				{
@@ -1823,7 +1879,7 @@ namespace VaultServer.StandIn
 					{
 						resp.Status = 1211;
 					}
-					else
+					else if (complete)
 					{
 						List<Revision> revisions = Revisions(item.ItemPath);
 						Revision rev = new Revision();
@@ -1836,7 +1892,7 @@ namespace VaultServer.StandIn
 						File.WriteAllBytes(DiskPath(item.ItemPath), data);
 						VaultHistoryItem h = new VaultHistoryItem();
 						h.ItemPath = item.ItemPath;
-						h.Version = _revision + 1;
+						h.Version = rev.Version;
 						h.TxID = _revision + 1;
 						h.UserLogin = user;
 						h.Comment = tx.Comment;
@@ -1850,9 +1906,12 @@ namespace VaultServer.StandIn
 					}
 					responses.Add(resp);
 				}
-				_revision++;
-				Log("  end tx revision " + _revision);
-				call.Result("EndTxResult", 0);
+				if (complete)
+				{
+					_revision++;
+				}
+				Log(complete ? "  end tx revision " + _revision : "  end tx failed");
+				call.Result("EndTxResult", complete ? 0 : 1211);
 				call.Result("dtTxBegin", new VaultDateTime(tx.Begin));
 				call.Result("nNewRevision", _revision);
 				call.Result("responses", responses.ToArray());

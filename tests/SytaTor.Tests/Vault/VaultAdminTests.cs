@@ -46,7 +46,12 @@ namespace SytaTor.Tests.Vault
 			VaultUser newUser = new VaultUser();
 			newUser.Login = "jane";
 			newUser.Password = "pw";
-			Assert.True(conn.AddUser(ref newUser));
+			// AddUser answers true when the login already exists.
+			Assert.False(conn.AddUser(ref newUser));
+			VaultUser again = new VaultUser();
+			again.Login = "JANE";
+			again.Password = "other";
+			Assert.True(conn.AddUser(ref again));
 			VaultUser[] users = null;
 			conn.ListUsers(ref users);
 			VaultGroup[] groups = null;

@@ -82,6 +82,22 @@ namespace SytaTor.Tests.Vault
 		}
 
 		[Fact]
+		public void ChangePassword_ThenLogsInWithTheNewOne()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			Assert.Throws<SoapException>(() => conn.ChangePassword("wrong", "n3w"));
+			conn.ChangePassword("secret", "n3w");
+			conn.ChangePassword("n3w", "newer");
+			conn.Logout();
+
+			VaultConnection again = new VaultConnection();
+			_connections.Add(again);
+			again.InitService(AccessLevelType.Client);
+			Assert.Throws<SoapException>(() => again.Login(_server.UrlBase, "admin", "secret"));
+			Assert.Equal(0, again.Login(_server.UrlBase, "admin", "newer"));
+		}
+
+		[Fact]
 		public void Browse_RepositoriesAndTree()
 		{
 			VaultConnection conn = Connect(AccessLevelType.Client);
@@ -197,34 +213,44 @@ namespace SytaTor.Tests.Vault
 			Assert.Equal(2, newRevision);
 			Assert.Equal(0, Assert.Single(responses).Status);
 
-			VaultRequestGetFile[] get = { new VaultRequestGetFile("$/a.txt", 0, 0) };
+			VaultRequestGetFile[] get = { new VaultRequestGetFile("$/a.txt", 0, 0), new VaultRequestGetFile("$/a.txt", 0, 1) };
 			string downloadId = null;
 			conn.BeginDownloadFiles(1, ref get, ref downloadId);
 			string local = Path.Combine(_dir, "after.txt");
+			string first = Path.Combine(_dir, "first.txt");
 			long read = 0;
 			conn.DownloadFile(downloadId, get[0], ref local, newText.Length, ref read, null);
+			conn.DownloadFile(downloadId, get[1], ref first, get[1].Response.FileLength, ref read, null);
 			conn.EndDownloadFiles(downloadId);
 			Assert.Equal(newText, File.ReadAllBytes(local));
+			Assert.Equal("alpha\nbeta\n", File.ReadAllText(first));
+		}
+
+		[Fact]
+		public void EndTx_WithAnItemNeverUploaded_MakesNoRevision()
+		{
+			VaultConnection conn = Connect(AccessLevelType.Client);
+			VaultRequestItem[] items = { new VaultRequestItem("$/a.txt", VaultRequestItem.CheckIn) };
+			string txId = null;
+			conn.BeginTx(1, ref items, ref txId, "nothing sent");
+			long newRevision = 0;
+			VaultResponseItem[] responses = null;
+			VaultDateTime begin = VaultDate.EmptyDate();
+
+			Assert.NotEqual(0, conn.EndTx(txId, ref newRevision, ref responses, 0, ref begin));
+			Assert.Equal(1211, Assert.Single(responses).Status);
+			Assert.Equal(1, newRevision);
+			VaultObjectVersionInfo[] versions = null;
+			conn.GetObjectVersionList(Assert.Single(Structure(conn, false).Root.Files).ID, ref versions, false);
+			Assert.Single(versions);
 		}
 		[Fact]
 		public void History_Label_Cloak_ComeBackTyped()
 		{
+			File.WriteAllText(Path.Combine(_dir, "repo", "b.txt"), "bravo\n");
 			VaultConnection conn = Connect(AccessLevelType.Client);
-			byte[] text = System.Text.Encoding.UTF8.GetBytes("v2\n");
-			VaultRequestItem[] items = { new VaultRequestItem("$/a.txt", VaultRequestItem.CheckIn) };
-			string txId = null;
-			conn.BeginTx(1, ref items, ref txId, "second version");
-			HttpWebRequest post = conn.UploadFile(txId, items[0].Response.FileToken);
-			post.ContentLength = text.Length;
-			using (Stream s = post.GetRequestStream())
-			{
-				s.Write(text, 0, text.Length);
-			}
-			post.GetResponse().Close();
-			long rev = 0;
-			VaultResponseItem[] responses = null;
-			VaultDateTime begin = VaultDate.EmptyDate();
-			conn.EndTx(txId, ref rev, ref responses, 0, ref begin);
+			CheckIn(conn, "$/b.txt", "b2\n", "other file");
+			Assert.Equal(3, CheckIn(conn, "$/a.txt", "v2\n", "second version"));
 
 			VaultHistoryQueryRequest q = new VaultHistoryQueryRequest();
 			q.RepID = 1;
@@ -251,6 +277,17 @@ namespace SytaTor.Tests.Vault
 			VaultNameValueCollection cloaked = null;
 			conn.ListCloakedObjects(1, ref cloaked);
 			Assert.Equal("$/a.txt", cloaked.GetKey(0));
+
+			conn.CloakObjects(1, new[] { "$/b.txt" });
+			VaultNameValueCollection folders = null, files = null;
+			conn.ListCloakedObjects(1, ref folders, ref files);
+			Assert.Empty(folders);
+			Assert.Equal(new[] { "$/a.txt", "$/b.txt" }, files.AllKeys);
+			Assert.Equal("admin", files["$/b.txt"]);
+			conn.UnCloakObject(1, "$/a.txt");
+			conn.UnCloakObjects(1, new[] { "$/b.txt" });
+			conn.ListCloakedObjects(1, ref cloaked);
+			Assert.Empty(cloaked);
 		}
 		[Fact]
 		public void Shelve_StoresTheFileWithoutANewRevision()

@@ -63,6 +63,7 @@ namespace SytaTor.Tests.Vault
 			Assert.Equal(Path.Combine(root, "x.txt"), FilePathUtil.CombineWithParentPaths(Path.Combine(root, "sub"), ".." + Path.DirectorySeparatorChar + "x.txt"));
 			Assert.Throws<FilePathUtil.FilePathUtilException>(() => FilePathUtil.CombineWithParentPaths("relative", "x.txt"));
 			Assert.Equal("1 KB", FilePathUtil.GetFilePropertiesString(1024));
+			Assert.Equal("The file's properties cannot be read.", FilePathUtil.GetFilePropertiesString(Path.Combine(_dir, "missing.txt")));
 		}
 
 		[Fact]
