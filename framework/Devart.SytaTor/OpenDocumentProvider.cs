@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Devart.Shell;
@@ -32,11 +33,36 @@ namespace Devart.SytaTor
 		}
 
 		/// <summary>
-		/// Scripting an object is the work of the module that shows it; this provider opens text.
+		/// Opens the object's script: a model-built object's own (its definition read with it or on
+		/// its connection), else its DDL as the database reader reads it on the object's connection;
+		/// a module's CREATE becomes ALTER.
 		/// </summary>
 		public Task<IDocument> OpenSqlDocumentAsync(DbObjects.IDbObject dbObject, IDataConnectionModel connection, string database)
 		{
-			throw new NotSupportedException();
+			return OpenSqlDocumentAsync(GetScript(dbObject, database), connection, database);
+		}
+
+		private static string GetScript(DbObjects.IDbObject dbObject, string database)
+		{
+			DbObjects.SqlServer.SqlSchemaObject modelObject = dbObject as DbObjects.SqlServer.SqlSchemaObject;
+			string script = modelObject != null ? modelObject.GetCreateScript() : null;
+			if (string.IsNullOrEmpty(script) && dbObject.ConnectionSupport != null)
+			{
+				Compare.SchemaObject found = new Compare.SqlDatabaseMetadataProvider(database, dbObject.ConnectionSupport).GetObjects().FirstOrDefault(o => IsSameObject(o, dbObject));
+				script = found != null ? found.Ddl : null;
+			}
+			return dbObject.ObjectType == Compare.SchemaObjectTypes.Table ? script : Compare.SchemaDdl.CreateToAlter(script);
+		}
+
+		/// <summary>
+		/// The same schema and name, and the same kind (the reader's Function stands for every kind
+		/// of function).
+		/// </summary>
+		private static bool IsSameObject(Compare.SchemaObject schemaObject, DbObjects.IDbObject dbObject)
+		{
+			return string.Equals(schemaObject.SchemaName, dbObject.SchemaName, StringComparison.OrdinalIgnoreCase)
+				&& string.Equals(schemaObject.Name, dbObject.Name, StringComparison.OrdinalIgnoreCase)
+				&& (schemaObject.ObjectType == dbObject.ObjectType || schemaObject.ObjectType == Compare.SchemaObjectTypes.Function && dbObject.ObjectType.EndsWith(Compare.SchemaObjectTypes.Function, StringComparison.Ordinal));
 		}
 
 		private IDocument Open(string moniker, string text, IDataConnectionModel connection, string database)

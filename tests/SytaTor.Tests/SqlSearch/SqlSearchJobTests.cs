@@ -38,7 +38,8 @@ namespace SytaTor.Tests.SqlSearch
 			List<string> rows = new List<string>();
 			List<int> images = new List<int>();
 			string status = null;
-			IDbObject navigated = null;
+			ISqlDocument opened = null;
+			string script = null;
 
 			EditionGuiHost.Run(mainWindow =>
 			{
@@ -63,6 +64,12 @@ namespace SytaTor.Tests.SqlSearch
 					images.Add(name.ImageID);
 				}
 				status = window.StatusText;
+
+				// A double click on the view's row opens its script in a SQL document of its database.
+				window.ResultsView.FocusedRowHandle = 1;
+				typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(window.ResultsView.GridControl, new object[] { EventArgs.Empty });
+				opened = ServiceManager.Documents.OfType<ISqlDocument>().Single();
+				script = opened.Sql;
 			});
 
 			Assert.Equal(new[]
@@ -76,6 +83,9 @@ namespace SytaTor.Tests.SqlSearch
 			Assert.Equal("4 object(s) found.", status);
 			// The catalog was read once per database.
 			Assert.Equal(2, StandInFiles.ReadLog(dataFile).Count(c => c.Contains("FROM sys.objects sysobj")));
+			Assert.Equal("ALTER VIEW dbo.vOrders AS SELECT id, total FROM dbo.Orders", script);
+			Assert.Equal("Shop", opened.Database);
+			Assert.Contains("Initial Catalog=Shop", opened.Connection.ConnectionSupport.ConnectionString);
 		}
 	}
 }
