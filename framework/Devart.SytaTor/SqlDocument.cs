@@ -9,9 +9,10 @@ namespace Devart.SytaTor
 	/// <summary>
 	/// A SQL document: its text is the SQL, run on its connection and database. It is the code
 	/// editor of its window, so the language service (when the host has one) attaches its source
-	/// to it when it is made.
+	/// to it when it is made. The errors it reports go to the shell's error list, each at its span
+	/// of the text.
 	/// </summary>
-	public class SqlDocument : TextDocument, ISqlDocument, ICodeEditor
+	public class SqlDocument : TextDocument, ISqlDocument, ICodeEditor, IErrorProvider
 	{
 		public SqlDocument(string moniker, IDocumentData documentData)
 			: base(moniker, documentData)
@@ -99,6 +100,51 @@ namespace Devart.SytaTor
 			return CommandStatus.NotHandled;
 		}
 
+		/// <summary>
+		/// Puts an entry for the document on the shell's error list; data is the entry's span of
+		/// the text (a TextSpan, lines and columns from 0), the file the document's moniker.
+		/// </summary>
+		public IError AddError(ErrorCategory category, string description, string fixSuggestion, object data)
+		{
+			Error error = new Error(this, category, description, Moniker, data is TextSpan ? (TextSpan)data : TextSpan.Empty);
+			IErrorListService errorList = ServiceManager.ErrorList;
+			if (errorList != null)
+			{
+				errorList.Add(error);
+			}
+			return error;
+		}
+
+		public bool CanNavigate(IError error)
+		{
+			return error != null && !error.Span.IsEmpty && !IsDisposed;
+		}
+
+		/// <summary>
+		/// Shows the document's window and selects the entry's span in the text.
+		/// </summary>
+		public void NavigateToError(IError error)
+		{
+			if (Window != null)
+			{
+				Window.Show();
+			}
+			int start = GetCharIndex(error.Span.Start);
+			Select(start, Math.Max(0, GetCharIndex(error.Span.End) - start));
+			ScrollToCaret();
+			Focus();
+		}
+
+		public void OnRemoveError(IError error)
+		{
+		}
+
+		private int GetCharIndex(Point position)
+		{
+			int index = GetFirstCharIndexFromLine(position.Y);
+			return index < 0 ? TextLength : Math.Min(TextLength, index + position.X);
+		}
+
 		protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
@@ -111,13 +157,17 @@ namespace Devart.SytaTor
 
 		/// <summary>
 		/// The document's connection is its own (not in the connection list): it closes with the
-		/// document.
+		/// document, and so do its entries on the error list.
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && Connection != null)
 			{
 				Connection.ConnectionSupport.Close();
+			}
+			if (disposing && ServiceManager.ErrorList != null)
+			{
+				ServiceManager.ErrorList.RemoveErrors(this);
 			}
 			base.Dispose(disposing);
 		}

@@ -7,9 +7,9 @@ namespace Devart.Shell.IDE
 	/// <summary>
 	/// The error list: a list of the errors the providers add (category, description, file,
 	/// line) on a page of the main window's bottom area; a double click asks the error's provider
-	/// to navigate to it.
+	/// to navigate to it. Spans count lines and columns from 0 (the line shown is one more).
 	/// </summary>
-	internal sealed class ErrorListService : IErrorListService
+	internal sealed class ErrorListService : IErrorListService, ITextNavigable
 	{
 		private readonly ListView list = new ListView();
 		private readonly ToolWindowHost window;
@@ -29,6 +29,11 @@ namespace Devart.Shell.IDE
 		public IToolWindow Window
 		{
 			get { return window; }
+		}
+
+		public bool IsZeroBased
+		{
+			get { return true; }
 		}
 
 		/// <summary>

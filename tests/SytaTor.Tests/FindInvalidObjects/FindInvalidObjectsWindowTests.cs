@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -14,7 +15,8 @@ namespace SytaTor.Tests.FindInvalidObjects
 {
 	/// <summary>
 	/// The Find Invalid Objects window in the GUI host (run under xvfb-run), opened by its command
-	/// from the main menu, analysing two databases of the SQL Server stand-in.
+	/// from the main menu, analysing two databases of the SQL Server stand-in; its fix script goes to
+	/// a new document with the invalid references on the Error List.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class FindInvalidObjectsWindowTests
@@ -26,6 +28,8 @@ namespace SytaTor.Tests.FindInvalidObjects
 			List<string> rows = null;
 			int databaseGroupIndex = -2;
 			List<string> checkedObjects = null;
+			List<string> errors = null;
+			string selected = null;
 
 			EditionGuiHost.Run(mainWindow =>
 			{
@@ -49,6 +53,20 @@ namespace SytaTor.Tests.FindInvalidObjects
 				databaseGroupIndex = window.GridView.Columns["Database"].GroupIndex;
 				window.GridView.SetRowCellValue(2, window.GridView.Columns["Checked"], true);
 				checkedObjects = window.GetCheckedObjects().Select(o => o.FullName).ToList();
+
+				// Fix in New Document on vBroken and vOld: each invalid reference goes on the Error
+				// List, and opening an entry selects its place in the script.
+				window.GridView.SetRowCellValue(0, window.GridView.Columns["Checked"], true);
+				EditionGuiHost.Descendants(window).OfType<Button>().Single(b => b.Text == "Fix in New Document").PerformClick();
+				Devart.SytaTor.ISqlDocument document = ServiceManager.Documents.OfType<Devart.SytaTor.ISqlDocument>().Single();
+				Devart.Shell.IDE.ErrorListService errorList = (Devart.Shell.IDE.ErrorListService)ServiceManager.ErrorList;
+				errors = errorList.Errors.Select(e => e.Description + " in " + (e.File == document.Moniker ? "the document" : e.File)).ToList();
+				ListView list = (ListView)typeof(Devart.Shell.IDE.ErrorListService).GetField("list", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(errorList);
+				errorList.Window.Show();
+				Application.DoEvents();
+				list.Items[0].Selected = true;
+				typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
+				selected = ((TextBox)document).SelectedText;
 			});
 
 			Assert.Equal(new[]
@@ -59,6 +77,8 @@ namespace SytaTor.Tests.FindInvalidObjects
 			}, rows);
 			Assert.Equal(0, databaseGroupIndex);
 			Assert.Equal(new[] { "[Db2].[dbo].[vOld]" }, checkedObjects);
+			Assert.Equal(new[] { "Invalid object name 'dbo.Missing'. in the document", "Invalid object name 'dbo.Archive'. in the document" }, errors);
+			Assert.Equal("dbo.Missing", selected);
 		}
 	}
 }
