@@ -102,12 +102,13 @@ namespace Devart.SytaTor.Trial
 				{
 					return false;
 				}
-				// A stored value that is no day counts as the earliest day: the evaluation is over
-				// rather than started again.
+				// A stored value that is no day counts as a start one evaluation before today (a
+				// day that can still be counted back from today): the evaluation is over rather
+				// than started again.
 				string text = File.ReadAllText(StorePath).Trim();
 				if (!DateTime.TryParseExact(text, DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out start))
 				{
-					start = DateTime.MinValue;
+					start = DateTime.Today.AddDays(-TrialDays);
 				}
 				return true;
 			}

@@ -141,6 +141,18 @@ namespace SytaTor.Tests.Licensing
 			Assert.Throws<System.ComponentModel.LicenseException>(() => ProductLicense.ValidateLicense(null, false));
 		}
 
+		[Fact]
+		public void UnreadableStoreShowsAnExpiredTrial()
+		{
+			File.WriteAllText(storePath, "not a day");
+			TrialDialogViewModel viewModel = new TrialDialogViewModel(new SytaTorStudioProductInfo());
+
+			Assert.True(viewModel.TrialExpiredVisible);
+			Assert.False(viewModel.DaysVisible);
+			Assert.Equal(0, ProductLicense.EvaluationDaysLeft);
+			Assert.Throws<System.ComponentModel.LicenseException>(() => ProductLicense.ValidateLicense(null, false));
+		}
+
 		private sealed class TestVisualStyle : IVisualStyleService
 		{
 			public event System.EventHandler StyleChanged;
