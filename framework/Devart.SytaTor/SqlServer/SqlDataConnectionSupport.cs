@@ -63,6 +63,14 @@ namespace Devart.SytaTor.SqlServer
 
 		public string ServerIdentity { get; }
 
+		/// <summary>
+		/// The connection's display name (its connection's name, else the server).
+		/// </summary>
+		public override string ToString()
+		{
+			return DataConnection != null && !string.IsNullOrEmpty(DataConnection.Name) ? DataConnection.Name : ServerIdentity;
+		}
+
 		public IDbObjectHierarchy Hierarchy
 		{
 			get { return hierarchy ?? (hierarchy = new SqlDbObjectHierarchy(this)); }

@@ -98,7 +98,7 @@ namespace SytaTor.Tests.SourceControl
 				engineType = document.Controller.SourceControl.GetType();
 				changeRows = view.ChangeRows;
 				progressRows = view.zBz().Rows;
-				header = new[] { view.QBI().SourceLine2, view.QBI().TargetLine1, view.QBI().TargetLine2 };
+				header = new[] { view.QBI().SourceLine1, view.QBI().SourceLine2, view.QBI().TargetLine1, view.QBI().TargetLine2 };
 
 				// Commit the table Sales.Orders from the document.
 				view.Check("Sales.Orders");
@@ -117,7 +117,8 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Contains("Remote changes: Table dbo.Legacy Deleted", changeRows);
 			Assert.Contains("Local changes: View dbo.CustomerNames Added", changeRows);
 			Assert.Equal(new[] { "Loading the database: Success", "Preparing the linked folder: Success", "Reading the linked folder: Success", "Comparing the database with the linked folder: Success" }, progressRows);
-			Assert.Equal(new[] { "Shop", "Working Folder", folder }, header);
+			// The server line is the connection's display name (a connection without a name: its server).
+			Assert.Equal(new[] { "standin:" + dataFile, "Shop", "Working Folder", folder }, header);
 			Assert.True(okShown);
 			Assert.DoesNotContain(rowsAfterCommit, r => r.Contains("Sales.Orders"));
 			Assert.Contains("Remote changes: Table dbo.Legacy Deleted", rowsAfterCommit);
