@@ -8,9 +8,9 @@ namespace Commands
 		public IDocument Open(string filepath, string folder, IDataConnectionSupport connectionSupport, string fileName)
 		{
 			var documentActivator = ServiceManager.GetContainer(connectionSupport.Provider).Resolve<IOpenDocumentProvider>();
-			// Opens the file at "folder" directly and leaves it on disk; Result blocks until the
+			// Opens the file at "filepath" directly and leaves it on disk; Result blocks until the
 			// document opens.
-			return documentActivator.OpenDocumentFromFileAsync(folder, connectionSupport.DataConnectionModel, fileName).Result;
+			return documentActivator.OpenDocumentFromFileAsync(filepath, connectionSupport.DataConnectionModel, fileName).Result;
 		}
 	}
 }
