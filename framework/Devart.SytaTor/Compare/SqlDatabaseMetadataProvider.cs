@@ -49,6 +49,7 @@ namespace Devart.SytaTor.Compare
 				ConnectionSupport.Open();
 			}
 			string database = SchemaName;
+			DbObjects.SqlServer.SqlDatabase databaseObject = new DbObjects.SqlServer.SqlDatabase(null, database, ConnectionSupport, null);
 			Dictionary<int, SchemaObject> objects = new Dictionary<int, SchemaObject>();
 			List<SchemaObject> list = new List<SchemaObject>();
 			QueryHelper.ExecuteReader(ConnectionSupport, ObjectsQuery, null, reader =>
@@ -64,6 +65,7 @@ namespace Devart.SytaTor.Compare
 						? new DbObjects.SqlServer.SqlTable(GetString(reader, 1), GetString(reader, 2), GetString(reader, 4), ConnectionSupport)
 						: new SchemaObject(objectType, GetString(reader, 1), GetString(reader, 2), GetString(reader, 4), ConnectionSupport);
 					schemaObject.ObjectId = Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture);
+					schemaObject.Database = databaseObject;
 					objects[schemaObject.ObjectId] = schemaObject;
 					list.Add(schemaObject);
 				}

@@ -624,7 +624,7 @@ namespace Devart.SytaTor.SchemaTools
 			{
 				return;
 			}
-			string tableName = NameConverter.Build(SchemaObjectNameFormat.SchemaAndName, table.Owner, table.Name);
+			string tableName = NameConverter.Build(SchemaObjectNameFormat.SchemaAndName, ((IDbObject)table).SchemaName, ((IDbObject)table).Name);
 			CommentTableData(GetObjectFullName((IDbObject)table));
 			PrepareDmlColumnInfos(columns);
 			long rowSize = AnalyzeRowSize(columns);

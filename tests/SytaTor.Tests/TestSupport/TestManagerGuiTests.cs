@@ -12,6 +12,7 @@ using Devart.Shell.Controls;
 using Devart.Shell.IDE;
 using Devart.SytaTor;
 using Devart.SytaTor.DbObjectModels;
+using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.TestSupport.SqlServer;
 using Devart.SytaTor.TestSupport.SqlServer.UI.Models;
@@ -91,6 +92,55 @@ namespace SytaTor.Tests.TestSupport
 				Assert.True(failed.IsChecked);
 				Assert.Equal(TestStatus.Succeeded, view.DataSource.Single(test => test != failed).Status);
 			});
+		}
+
+		/// <summary>
+		/// Run Test on a test procedure as this build's objects give it (made from the model read
+		/// by the project's transformer): the command reads the procedure's database, class and
+		/// name and schedules it; the runner's licence check refuses the run, and nothing is sent.
+		/// </summary>
+		[Fact]
+		public void RunTestOnAProcedureObjectStopsAtTheRunnersLicenceCheck()
+		{
+			string dataFile = TestSupportFiles.Copy("testsupport.standin");
+			IDbProcedure procedure = null;
+			CommandStatus status = CommandStatus.NotHandled;
+			Exception refusal = null;
+			RunWithConnection(dataFile, (mainWindow, connection) =>
+			{
+				IDbObjectModel test = ServiceManager.GetService<ITestSupportService>().GetTestObjects(connection.ConnectionSupport, "SampleDb")[0];
+				procedure = (IDbProcedure)ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IDbObjectTransformer>().ToDbObjectFromModel(test, connection.ConnectionSupport.ServerInformation);
+				var refusals = new RefusalContext();
+				SynchronizationContext.SetSynchronizationContext(refusals);
+				status = GuiSteps.Invoke("RunTest", "SqlUnitTest", procedure);
+				refusal = refusals.Refusal;
+			});
+
+			Assert.Equal(CommandStatus.Success, status);
+			Assert.Equal(new[] { "SampleDb", "SampleTests", "test AddNumbers adds two numbers" }, new[] { procedure.Owner, procedure.SchemaName, procedure.Name });
+			Assert.IsType<System.ComponentModel.LicenseException>(refusal);
+			Assert.DoesNotContain(TestSupportFiles.ReadLog(dataFile), c => c.Contains("RunWithXmlResults"));
+		}
+
+		/// <summary>
+		/// Keeps what an async void method raises (posted to the context) instead of throwing it on
+		/// the window's thread.
+		/// </summary>
+		private sealed class RefusalContext : SynchronizationContext
+		{
+			public Exception Refusal;
+
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				try
+				{
+					d(state);
+				}
+				catch (Exception ex)
+				{
+					Refusal = ex;
+				}
+			}
 		}
 
 		/// <summary>

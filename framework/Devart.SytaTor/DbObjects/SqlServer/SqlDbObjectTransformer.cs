@@ -6,7 +6,8 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 {
 	/// <summary>
 	/// Makes the objects of SQL Server from the models its readers read: the database, schemas,
-	/// users and roles as the security objects, every other kind as a SqlSchemaObject.
+	/// users and roles as the security objects, a procedure as a SqlProcedure, every other kind as
+	/// a SqlSchemaObject in its database.
 	/// </summary>
 	public class SqlDbObjectTransformer : IDbObjectTransformer
 	{
@@ -49,7 +50,8 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 			}
 			else
 			{
-				dbObject = new SqlSchemaObject(container, model, connection, serverInformation);
+				dbObject = model.ObjectType == DbObjectType.Procedure ? new SqlProcedure(container, model, connection, serverInformation) : new SqlSchemaObject(container, model, connection, serverInformation);
+				dbObject.Database = database != null ? new SqlDatabase(container, database, connection, serverInformation) : null;
 			}
 			dbObject.IsSystem = dbObject.IsSystem || model.IsSystem;
 			return dbObject;

@@ -5,7 +5,9 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 {
 	/// <summary>
 	/// A SQL Server table read for a script: its CREATE script, its columns, and its primary
-	/// and unique keys (name and definition) for scripts that drop and re-create them.
+	/// and unique keys (name and definition) for scripts that drop and re-create them. As an
+	/// IDbTable it answers its database and schema-qualified name; as an object its schema (Owner)
+	/// and bare name.
 	/// </summary>
 	public class SqlTable : SchemaObject, IDbTable
 	{
@@ -48,6 +50,23 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 		long IDbTable.ObjectId
 		{
 			get { return ObjectId; }
+		}
+
+		/// <summary>
+		/// The data tools read the table's name as qualified by its schema: [schema].[name].
+		/// </summary>
+		string IDbTable.Name
+		{
+			get { return QuotedName; }
+		}
+
+		/// <summary>
+		/// The data tools read the owner as the database that holds the table (the one it was read
+		/// from, else its connection's).
+		/// </summary>
+		string IDbTable.Owner
+		{
+			get { return Database != null ? Database.Name : ConnectionSupport != null ? ConnectionSupport.Database : null; }
 		}
 	}
 }

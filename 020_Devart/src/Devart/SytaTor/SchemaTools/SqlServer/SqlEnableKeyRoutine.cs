@@ -68,10 +68,15 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 			return result;
 		}
 
+		/// <summary>
+		/// [schema].[name] of the table, from the object's own schema and name (as an IDbTable it
+		/// answers its database and qualified name).
+		/// </summary>
 		private static string GetTableName(IDbTable table)
 		{
-			string name = "[" + table.Name.Replace("]", "]]") + "]";
-			return string.IsNullOrEmpty(table.Owner) ? name : "[" + table.Owner.Replace("]", "]]") + "]." + name;
+			IDbObject dbObject = (IDbObject)table;
+			string name = "[" + dbObject.Name.Replace("]", "]]") + "]";
+			return string.IsNullOrEmpty(dbObject.SchemaName) ? name : "[" + dbObject.SchemaName.Replace("]", "]]") + "]." + name;
 		}
 	}
 }
