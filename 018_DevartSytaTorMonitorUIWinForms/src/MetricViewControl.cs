@@ -104,6 +104,9 @@ namespace Devart.SytaTor.Monitor.UI.WinForms {
          return;
       if (subscribe)
       {
+         // Drops a handler attached before, so a view rebuilt into the control again is handled once.
+         view.Changed -= HandleViewChanged;
+         view.DataUpdated -= HandleDataUpdated;
          view.Changed += HandleViewChanged;
          view.DataUpdated += HandleDataUpdated;
       }

@@ -110,6 +110,57 @@ namespace SytaTor.Tests.Monitor
 			Assert.True(File.Exists(Screenshot));
 		}
 
+		/// <summary>
+		/// Issue 25 items 2 and 3: the I/O latency tile divides the stall's step by the reads' and
+		/// writes' steps of the drive chosen; each CPU pool's series takes one point per sample.
+		/// </summary>
+		[Fact]
+		public void OverviewShowsEachDrivesLatencyAndOnePointPerSample()
+		{
+			string dataFile = MonitorFiles.CopyStandIn("latency.standin");
+			MonitorGuiHost.Run(main =>
+			{
+				IDataConnectionSupport connection = MonitorFiles.Connect(dataFile);
+				connection.Open();
+				var document = new SqlMonitorDocument("Monitor - standin");
+				document.Initialize(new PerformanceMonitorController(ServiceManager.GetContainer(Constants.SqlProviderId), connection));
+				var monitorControl = (MonitorControl)document.CreateViewControl(document.Views[0]);
+				using (Form form = new Form { Size = new Size(1600, 1000) })
+				{
+					monitorControl.Dock = DockStyle.Fill;
+					form.Controls.Add(monitorControl);
+					form.Show(main);
+					try
+					{
+						// Read in the same step as the wait ends, before a further sample is handled.
+						ChartControl cpuChart = MonitorGuiHost.Find<ChartControl>(monitorControl, "chartControl_cpuUtilChartGroup");
+						double[][] points = null;
+						Assert.True(MonitorGuiHost.WaitFor(() =>
+						{
+							points = cpuChart.Series.Select(s => s.Points.Select(p => p.Values[0]).Where(v => v != 0).ToArray()).ToArray();
+							return points.Length == 2 && points[0].LastOrDefault() == 30;
+						}));
+						// The first sample builds a series per pool (it may not be drawn); each later one is drawn once.
+						Assert.Equal(new[] { 20d, 30 }, points[0].Where(v => v >= 20));
+						Assert.Equal(new[] { 2d, 3 }, points[1].Where(v => v >= 2));
+
+						ComboBox drives = MonitorGuiHost.Find<ComboBox>(monitorControl, "cbSelector_hddChartGroup");
+						Assert.True(MonitorGuiHost.WaitFor(() => drives.Items.Count == 3));
+						Assert.Equal(new object[] { "All disks", "F:", "E:" }, drives.Items.Cast<object>().ToArray());
+						Label latency = MonitorGuiHost.Find<Label>(monitorControl, "lbValue_overviewLatency");
+						drives.SelectedIndex = 2;
+						Assert.True(MonitorGuiHost.WaitFor(() => latency.Text == 2.2.ToString()), latency.Text);
+						drives.SelectedIndex = 1;
+						Assert.True(MonitorGuiHost.WaitFor(() => latency.Text == "6"), latency.Text);
+					}
+					finally
+					{
+						document.Dispose();
+					}
+				}
+			});
+		}
+
 		[Fact]
 		public void AzureServerGetsThreeBoardsAndAnErrorListEntry()
 		{

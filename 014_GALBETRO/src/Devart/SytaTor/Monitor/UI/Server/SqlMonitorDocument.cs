@@ -783,12 +783,19 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Column = 7,
 				Operation = CalculateMetricOperation.Minus
 			};
-			// The same column 3 and column 5 binder instances are reused as the divisor sum.
 			CalculatedDataBinder rightHandOperand = new CalculatedDataBinder
 			{
-				LeftHandOperand = left,
+				LeftHandOperand = new TransposableCalculatedDataBinder
+				{
+					Column = 3,
+					Operation = CalculateMetricOperation.Minus
+				},
 				Operation = CalculateMetricOperation.Plus,
-				RightHandOperand = right2
+				RightHandOperand = new TransposableCalculatedDataBinder
+				{
+					Column = 5,
+					Operation = CalculateMetricOperation.Minus
+				}
 			};
 			metricDataBinderGroup.Add(new CalculatedDataBinder
 			{
