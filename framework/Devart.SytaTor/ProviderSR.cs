@@ -14,6 +14,8 @@ namespace Devart.SytaTor
 
 		public static string SaveExecutionPlanCmdText { get { return "Save Execution Plan As..."; } }
 
+		public static string ProfileQueryCmdText { get { return "Profile Query"; } }
+
 		/// <summary>
 		/// The SQL Server part of the results control's hint.
 		/// </summary>

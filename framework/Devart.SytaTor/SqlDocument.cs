@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Reflection;
 using Devart.Shell;
 using Devart.Shell.Common.Document;
+using Devart.SytaTor.QueryProfiler;
 
 namespace Devart.SytaTor
 {
@@ -13,9 +14,19 @@ namespace Devart.SytaTor
 	/// </summary>
 	public class SqlDocument : TextDocument, ISqlDocument, ICodeEditor
 	{
+		private readonly CommandTarget commandTarget = new CommandTarget();
+		private System.Windows.Forms.Control profilerControl;
+
 		public SqlDocument(string moniker, IDocumentData documentData)
 			: base(moniker, documentData)
 		{
+			// The query profiler's command (QueryProfilerModule registers it).
+			commandTarget.RegisterCommandHandlers("ProfileQuery", "QueryProfiler", delegate { ProfileQuery(); }, delegate(ICommand command, ref CommandStatus status, object instance)
+			{
+				command.Visible = true;
+				command.Enabled = Connection != null;
+				status = CommandStatus.Handled;
+			});
 			ILanguageService languageService = ServiceManager.GetService<ILanguageService>();
 			if (languageService != null)
 			{
@@ -87,16 +98,41 @@ namespace Devart.SytaTor
 		}
 
 		/// <summary>
-		/// The document handles no commands itself.
+		/// The document handles its own commands (Profile Query) while it is the active one.
 		/// </summary>
 		public CommandStatus UpdateCommand(ICommand command, object instance)
 		{
-			return CommandStatus.NotHandled;
+			return commandTarget.UpdateCommand(command, instance);
 		}
 
 		public CommandStatus InvokeCommand(ICommand command, object instance)
 		{
-			return CommandStatus.NotHandled;
+			return commandTarget.InvokeCommand(command, instance);
+		}
+
+		/// <summary>
+		/// Profiles the document's SQL on its connection with the query profiler of the
+		/// connection's provider and shows the result in the profiler's results control below the
+		/// text; the control's history keeps the document's earlier runs.
+		/// </summary>
+		public void ProfileQuery()
+		{
+			IDataConnectionSupport connectionSupport = Connection.ConnectionSupport;
+			if (!connectionSupport.IsOpen)
+			{
+				connectionSupport.Open();
+			}
+			IIocContainer container = ServiceManager.GetContainer(connectionSupport.Provider);
+			IQueryProfilerElement result = container.Resolve<IQueryProfiler>().Start(connectionSupport, Sql, false);
+			if (profilerControl == null)
+			{
+				profilerControl = (System.Windows.Forms.Control)container.Resolve<IQueryProfilerControl>();
+				profilerControl.Dock = System.Windows.Forms.DockStyle.Bottom;
+				profilerControl.Height = Parent.Height * 2 / 3;
+				// Docked before the text, which fills what is left of the window.
+				Parent.Controls.Add(profilerControl);
+			}
+			((IQueryProfilerDocumentView)profilerControl).ShowItem(result, ProfilerElementType.Plan);
 		}
 
 		protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
@@ -118,6 +154,10 @@ namespace Devart.SytaTor
 			if (disposing && Connection != null)
 			{
 				Connection.ConnectionSupport.Close();
+			}
+			if (disposing && profilerControl != null)
+			{
+				profilerControl.Dispose();
 			}
 			base.Dispose(disposing);
 		}

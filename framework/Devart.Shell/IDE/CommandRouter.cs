@@ -32,11 +32,18 @@ namespace Devart.Shell.IDE
 		public Func<System.Windows.Forms.Control> ActiveWindow { get; set; }
 
 		/// <summary>
-		/// The active window when it has handlers of the command.
+		/// The active window when it has handlers of the command: a tool window that registered
+		/// them, or a document that is a command target itself (a code editor) and updates it.
 		/// </summary>
-		private Controls.ToolWindowControl FindWindowTarget(ShellCommand command)
+		private ICommandTarget FindWindowTarget(ShellCommand command)
 		{
 			Controls.ToolWindowControl window = ActiveWindow != null ? ActiveWindow() as Controls.ToolWindowControl : null;
+			ICommandTarget document = window == null && ActiveWindow != null ? ActiveWindow() as ICommandTarget : null;
+			if (document != null)
+			{
+				CommandStatus status = document.UpdateCommand(command, null);
+				return status != CommandStatus.NotHandled && status != CommandStatus.NotSupported ? document : null;
+			}
 			return window != null && window.ContainsCommand(command.Name, command.Group) ? window : null;
 		}
 
@@ -53,7 +60,7 @@ namespace Devart.Shell.IDE
 		public void Update(ShellCommand command, object instance)
 		{
 			command.Reset();
-			Controls.ToolWindowControl window = FindWindowTarget(command);
+			ICommandTarget window = FindWindowTarget(command);
 			if (window != null)
 			{
 				try
@@ -97,7 +104,7 @@ namespace Devart.Shell.IDE
 			{
 				command.Checked = !command.Checked;
 			}
-			Controls.ToolWindowControl window = FindWindowTarget(command);
+			ICommandTarget window = FindWindowTarget(command);
 			if (window != null)
 			{
 				try

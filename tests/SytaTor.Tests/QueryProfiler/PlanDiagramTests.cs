@@ -57,7 +57,7 @@ namespace SytaTor.Tests.QueryProfiler
 					// Pointing at an Index Scan shows its hint, which names the object it reads.
 					diagramControl.Diagram.ControllerService.GetControllerForModel(indexScan).OnMouseEnter();
 					DevExpress.Utils.SuperToolTip hint = (DevExpress.Utils.SuperToolTip)Field(diagramControl.Parent, "_superToolTip");
-					Assert.Contains("Index Scan", hint.ToString());
+					Assert.Contains("Physical Operation: Index Scan\n", hint.ToString());
 					Assert.Contains("[T]", hint.ToString());
 
 					using (Bitmap picture = diagramControl.Diagram.CreateImage())
@@ -119,24 +119,13 @@ namespace SytaTor.Tests.QueryProfiler
 					DiagramControl diagramControl = MonitorGuiHost.FindAll<DiagramControl>(control).Single();
 					diagramControl.Focus();
 
-					// The action asks for the file in a save dialog: the timer answers it.
-					Timer answer = new Timer { Interval = 200 };
-					answer.Tick += delegate
-					{
-						Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-						if (dialog == null)
-							return;
-						answer.Stop();
-						ComboBox fileName = MonitorGuiHost.FindAll<ComboBox>(dialog).First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-						fileName.Text = planFile;
-						MonitorGuiHost.FindAll<Button>(dialog).First(b => b.Text.Replace("&", string.Empty) == "Save").PerformClick();
-					};
-					answer.Start();
 					Type actionType = typeof(ProfilerHistoryElement).Assembly.GetType("Devart.SytaTor.SaveExecutionPlanAction", true);
 					var action = (Devart.Diagram.Action)Activator.CreateInstance(actionType, diagramControl.Diagram.ControllerService);
 					Assert.Equal("Save Execution Plan As...", action.Name);
-					Assert.True(action.Execute());
-					answer.Dispose();
+					using (AnswerSaveDialog(planFile))
+					{
+						Assert.True(action.Execute());
+					}
 				});
 			});
 			try
@@ -154,6 +143,89 @@ namespace SytaTor.Tests.QueryProfiler
 			{
 				File.Delete(planFile);
 			}
+		}
+
+		/// <summary>
+		/// Issue 25 item 4: Query > Profile Query profiles the active SQL document's text on its
+		/// connection and shows the results control below the text; a second run joins the history,
+		/// checking both runs compares them, and the plan diagram's popup saves the shown plan.
+		/// </summary>
+		[Fact]
+		public void SqlDocumentProfilesItsQueryComparesTwoRunsAndSavesAPlan()
+		{
+			string dataFile = StandInFiles.Copy("profile.standin", "QueryProfiler");
+			string planFile = Path.Combine(Path.GetTempPath(), "sytator-document-" + Guid.NewGuid().ToString("N") + ".sqlplan");
+			GuiHostRunner.Run(main =>
+			{
+				IOpenDocumentProvider documents = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IOpenDocumentProvider>();
+				var model = new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=master");
+				var document = (SqlDocument)documents.OpenSqlDocumentAsync(ProfileQueryTests.Batch, model, null).Result;
+				ToolStripMenuItem profile = ((Devart.Shell.IDE.MainForm)main).FindMenuItem("Query", "Profile Query");
+				profile.PerformClick();
+				Application.DoEvents();
+
+				// The first statement's plan is drawn below the text.
+				SqlProfilerControl control = MonitorGuiHost.FindAll<SqlProfilerControl>(document.Parent).Single();
+				DiagramControl diagramControl = MonitorGuiHost.FindAll<DiagramControl>(control).Single();
+				Assert.Equal(4, diagramControl.Diagram.ModelService.RootModel.Children.Count(m => m.GetType().Name == "OperationModel"));
+
+				profile.PerformClick();
+				TreeView history = (TreeView)control.Controls.Find("historyTree", true).Single();
+				Assert.Equal(2, history.Nodes.Count);
+				history.Nodes[0].Checked = true;
+				history.Nodes[1].Checked = true;
+				Assert.StartsWith("Properties comparison", control.Controls.Find("descriptionText", true).Single().Text);
+
+				// The first run's plan, then the diagram's popup: Save Execution Plan As...
+				IQueryProfilerElement plan = ((ProfilerHistoryElement)history.Nodes[0].Tag).Elements[0].FindElement(ProfilerElementType.Plan);
+				history.SelectedNode = Nodes(history.Nodes).Single(n => n.Tag == plan);
+				diagramControl = MonitorGuiHost.FindAll<DiagramControl>(control).Single();
+				diagramControl.Focus();
+				typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(diagramControl, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0) });
+				var popup = (ContextMenuStrip)ServiceManager.CommandBars.GetType().GetProperty("LastPopup").GetValue(ServiceManager.CommandBars);
+				using (AnswerSaveDialog(planFile))
+				{
+					popup.Items.Cast<ToolStripItem>().Single(i => i.Text == "Save Execution Plan As...").PerformClick();
+				}
+				popup.Close();
+			});
+			List<string> log = StandInFiles.ReadLog(dataFile);
+			Assert.Equal(2, log.Count(c => c.Contains("SET STATISTICS XML ON")));
+			Assert.Equal(2, log.Count(c => c.Contains("SELECT * FROM dbo.T JOIN dbo.U")));
+			Assert.Equal(2, log.Count(c => c.Contains("RingBufferTarget/event")));
+			try
+			{
+				Assert.Contains("StatementText=\"SELECT * FROM dbo.T JOIN dbo.U ON T.Id = U.Id\"", File.ReadAllText(planFile));
+			}
+			finally
+			{
+				File.Delete(planFile);
+			}
+		}
+
+		private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+		{
+			return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
+		}
+
+		/// <summary>
+		/// Answers the save dialog that shows next with the file (a timer; dispose it afterwards).
+		/// </summary>
+		private static Timer AnswerSaveDialog(string file)
+		{
+			Timer answer = new Timer { Interval = 200 };
+			answer.Tick += delegate
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+				if (dialog == null)
+					return;
+				answer.Stop();
+				ComboBox fileName = MonitorGuiHost.FindAll<ComboBox>(dialog).First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+				fileName.Text = file;
+				MonitorGuiHost.FindAll<Button>(dialog).First(b => b.Text.Replace("&", string.Empty) == "Save").PerformClick();
+			};
+			answer.Start();
+			return answer;
 		}
 
 		private static ProfilerHistoryElement Profile(string dataFile)

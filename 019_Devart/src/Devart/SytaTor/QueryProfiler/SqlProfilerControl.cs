@@ -27,8 +27,9 @@ namespace Devart.SytaTor.QueryProfiler
 			Container = container;
 
 			splitContainer = new SplitContainer { Name = "splitContainer", Dock = DockStyle.Fill, SplitterDistance = 250 };
-			historyTree = new TreeView { Name = "historyTree", Dock = DockStyle.Fill, HideSelection = false };
+			historyTree = new TreeView { Name = "historyTree", Dock = DockStyle.Fill, HideSelection = false, CheckBoxes = true };
 			historyTree.AfterSelect += HistoryTree_AfterSelect;
+			historyTree.AfterCheck += HistoryTree_AfterCheck;
 			queryText = new TextBox { Name = "queryText", Dock = DockStyle.Bottom, Multiline = true, ReadOnly = true, Height = 80, ScrollBars = System.Windows.Forms.ScrollBars.Vertical };
 			descriptionText = new Label { Name = "descriptionText", Dock = DockStyle.Top, AutoSize = false, Height = 20, Visible = false };
 			historyTree.ShowNodeToolTips = true;
@@ -433,7 +434,7 @@ namespace Devart.SytaTor.QueryProfiler
 
 		protected virtual string GetHintInfoText()
 		{
-			return "Select a result or one of its items in the history to see it; select two to compare them.";
+			return "Select a result or one of its items in the history to see it; check two to compare them.";
 		}
 
 		/// <summary>
@@ -549,6 +550,31 @@ namespace Devart.SytaTor.QueryProfiler
 			if (history.Count > maxHistoryCapacity)
 			{
 				history.RemoveRange(0, history.Count - maxHistoryCapacity);
+			}
+		}
+
+		/// <summary>
+		/// Compares the checked items once two or more are checked.
+		/// </summary>
+		private void HistoryTree_AfterCheck(object sender, TreeViewEventArgs e)
+		{
+			var checkedElements = new List<IQueryProfilerElement>();
+			CollectChecked(historyTree.Nodes, checkedElements);
+			if (checkedElements.Count >= 2)
+			{
+				CompareElements(checkedElements);
+			}
+		}
+
+		private static void CollectChecked(TreeNodeCollection nodes, List<IQueryProfilerElement> elements)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				if (node.Checked)
+				{
+					elements.Add((IQueryProfilerElement)node.Tag);
+				}
+				CollectChecked(node.Nodes, elements);
 			}
 		}
 

@@ -15,11 +15,12 @@ namespace Devart.SytaTor.QueryProfiler.SqlServer
 		/// <returns>The collection of the <see cref="Type"/> objects.</returns>
 		public IEnumerable<Type> GetExports()
 		{
-			// The registration of the profiler and the option groups (feature "QueryProfilerModule");
+			// The registration of the profiler, its commands and the option groups (feature "QueryProfilerModule");
 			// the option pages and user settings providers are found in the loaded assembly.
 			return new List<Type>()
 			{
 				typeof(IocModuleRegistration),
+				typeof(QueryProfilerModule),
 				typeof(MsSqlProfilerOptionGroup),
 				typeof(SqlProfilerPageOptionGroup)
 			};
