@@ -1,7 +1,13 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Devart.Shell;
 using Devart.Shell.IDE;
+using Devart.SytaTor;
+using Devart.SytaTor.Copilot.Data;
 using Devart.SytaTor.Copilot.SqlServer.View;
 using SytaTor.Tests.Gui;
 using Xunit;
@@ -14,21 +20,57 @@ namespace SytaTor.Tests.Copilot
 	[Collection("ServiceManager")]
 	public class CopilotToolWindowGuiTests
 	{
+		/// <summary>
+		/// The window shows the licence notice; shown, it takes the current connection (issue 25
+		/// item 5), so behind its check the conversation's tool call reads that connection's catalogue.
+		/// The current connection is made through the program's IDataConnectionService.
+		/// </summary>
 		[Fact]
-		public void UnlicensedCopyShowsTheLicenceNotice()
+		public void UnlicensedCopyShowsTheLicenceNoticeAndTheChatAsksAboutTheCurrentConnection()
 		{
-			GuiHostRunner.Run(mainWindow =>
+			string dataFile = CopilotFiles.Copy("copilot.standin");
+			string chatFile = CopilotFiles.Copy("chat.copilot");
+			string savedAddress = Environment.GetEnvironmentVariable(AiAssistantClientFactory.AddressVariable);
+			using (var service = new global::CopilotService.StandIn.CopilotServiceStandIn(chatFile))
 			{
-				ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("View", Devart.SytaTor.CopilotSR.CopilotWindowCaption);
-				Assert.NotNull(command);
-				command.PerformClick();
-				Application.DoEvents();
-				var host = (ToolWindowHost)ServiceManager.Windows.FindToolWindow(new System.Guid("24807753-6BA9-4D2C-817C-B960D91B4B30"));
-				var window = Assert.IsType<SqlServerCopilotToolWindow>(host.Control);
+				Environment.SetEnvironmentVariable(AiAssistantClientFactory.AddressVariable, service.Address);
+				try
+				{
+					GuiHostRunner.Run(mainWindow =>
+					{
+						DataConnectionService connections = (DataConnectionService)ServiceManager.GetService<IDataConnectionService>();
+						IDataConnection connection = CopilotFiles.Connect(dataFile);
+						connections.AddConnection(connection);
+						try
+						{
+							ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("View", Devart.SytaTor.CopilotSR.CopilotWindowCaption);
+							Assert.NotNull(command);
+							command.PerformClick();
+							Application.DoEvents();
+							var host = (ToolWindowHost)ServiceManager.Windows.FindToolWindow(new System.Guid("24807753-6BA9-4D2C-817C-B960D91B4B30"));
+							var window = Assert.IsType<SqlServerCopilotToolWindow>(host.Control);
 
-				Assert.Equal(new Devart.SytaTor.Copilot.Resources.UiResources().NotLicensed, window.Notice);
-				Assert.False(window.Controls.Find("sendButton", true).Single().Enabled);
-			});
+							Assert.Equal(new Devart.SytaTor.Copilot.Resources.UiResources().NotLicensed, window.Notice);
+							Assert.False(window.Controls.Find("sendButton", true).Single().Enabled);
+
+							// Behind the window's check: the message the window would send.
+							CopilotModel model = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<CopilotModel>();
+							model.Clear();
+							Assert.Equal("T has the columns id and name.", Task.Run(() => model.SendAsync("columns of T?", CancellationToken.None)).Result);
+						}
+						finally
+						{
+							connections.RemoveConnection(connection);
+							connection.ConnectionSupport.Close();
+						}
+					});
+				}
+				finally
+				{
+					Environment.SetEnvironmentVariable(AiAssistantClientFactory.AddressVariable, savedAddress);
+				}
+				Assert.Contains("dbo.T.id", File.ReadAllLines(service.LogFile)[1]);
+			}
 		}
 	}
 }

@@ -45,8 +45,8 @@ namespace Devart.SytaTor.Copilot.View
 		}
 
 		/// <summary>
-		/// The connection the conversation asks about (set by the host when the active connection
-		/// changes).
+		/// The connection the conversation asks about: the current connection, taken when the
+		/// window shows and before each message (TakeCurrentConnection).
 		/// </summary>
 		public CopilotContext Context
 		{
@@ -88,6 +88,24 @@ namespace Devart.SytaTor.Copilot.View
 			}
 		}
 
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (Visible)
+			{
+				TakeCurrentConnection();
+			}
+		}
+
+		/// <summary>
+		/// Makes the current connection (DataConnectionUtils.GetCurrentConnection) the context.
+		/// </summary>
+		private void TakeCurrentConnection()
+		{
+			IDataConnection connection = DataConnectionUtils.GetCurrentConnection();
+			Context = connection == null ? null : new CopilotContext(container, connection, null);
+		}
+
 		private void UpdateState()
 		{
 			string notice = !IsLicensed ? resources.NotLicensed : Context == null ? resources.NoConnection : string.Empty;
@@ -105,6 +123,7 @@ namespace Devart.SytaTor.Copilot.View
 			{
 				return;
 			}
+			TakeCurrentConnection();
 			container.Resolve<PromptStorage>().Add(prompt);
 			promptBox.Clear();
 			Append(resources.UserName, prompt);
