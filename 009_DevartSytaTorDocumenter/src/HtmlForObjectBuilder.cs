@@ -109,6 +109,16 @@ namespace Devart.SytaTor.Documenter
 					}
 					writer.WriteLine();
 				}
+				// A collection's page lists its objects with their descriptions.
+				if (Model is IDocModelCollection)
+				{
+					IElementBuilder builder = BuildHtmlForProperty(new Property(Model.Name, Model, PresentationType.TableNameDescription, Model.DisplayName));
+					if (builder != null)
+					{
+						builder.Build(textWriter);
+						writer.WriteLine();
+					}
+				}
 				foreach (IProperty property in Model.Members)
 				{
 					if (property.Visible && IsVisibleElement(property) && property.Name != "Description")

@@ -236,9 +236,13 @@ namespace Devart.Data.SqlServer
 			return inner.GetValue(ordinal);
 		}
 
-		public override bool GetBoolean(int ordinal) => Inner().GetBoolean(ordinal);
+		/// <summary>
+		/// The value converted to bool, as the callers read flags of any integer type (a tinyint, a
+		/// CASE result); the other numeric getters convert the same way.
+		/// </summary>
+		public override bool GetBoolean(int ordinal) => Convert.ToBoolean(Inner().GetValue(ordinal), System.Globalization.CultureInfo.InvariantCulture);
 
-		public override byte GetByte(int ordinal) => Inner().GetByte(ordinal);
+		public override byte GetByte(int ordinal) => Convert.ToByte(Inner().GetValue(ordinal), System.Globalization.CultureInfo.InvariantCulture);
 
 		public override long GetBytes(int ordinal, long dataOffset, byte[] buffer, int bufferOffset, int length) => Inner().GetBytes(ordinal, dataOffset, buffer, bufferOffset, length);
 
@@ -253,19 +257,19 @@ namespace Devart.Data.SqlServer
 		/// </summary>
 		public DateTime GetDateTime(string name) => GetDateTime(GetOrdinal(name));
 
-		public override decimal GetDecimal(int ordinal) => Inner().GetDecimal(ordinal);
+		public override decimal GetDecimal(int ordinal) => Convert.ToDecimal(Inner().GetValue(ordinal), System.Globalization.CultureInfo.InvariantCulture);
 
-		public override double GetDouble(int ordinal) => Inner().GetDouble(ordinal);
+		public override double GetDouble(int ordinal) => Convert.ToDouble(Inner().GetValue(ordinal), System.Globalization.CultureInfo.InvariantCulture);
 
-		public override float GetFloat(int ordinal) => Inner().GetFloat(ordinal);
+		public override float GetFloat(int ordinal) => Convert.ToSingle(Inner().GetValue(ordinal), System.Globalization.CultureInfo.InvariantCulture);
 
 		public override Guid GetGuid(int ordinal) => Inner().GetGuid(ordinal);
 
-		public override short GetInt16(int ordinal) => Inner().GetInt16(ordinal);
+		public override short GetInt16(int ordinal) => Convert.ToInt16(Inner().GetValue(ordinal), System.Globalization.CultureInfo.InvariantCulture);
 
-		public override int GetInt32(int ordinal) => Inner().GetInt32(ordinal);
+		public override int GetInt32(int ordinal) => Convert.ToInt32(Inner().GetValue(ordinal), System.Globalization.CultureInfo.InvariantCulture);
 
-		public override long GetInt64(int ordinal) => Inner().GetInt64(ordinal);
+		public override long GetInt64(int ordinal) => Convert.ToInt64(Inner().GetValue(ordinal), System.Globalization.CultureInfo.InvariantCulture);
 
 		/// <summary>
 		/// The value as text, as the provider gives it whatever the column's type: null for a null

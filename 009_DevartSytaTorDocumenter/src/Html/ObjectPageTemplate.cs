@@ -43,9 +43,8 @@ namespace Devart.SytaTor.Documenter.Html
 
 		protected override void Write(HtmlTextWriter writer)
 		{
-			IMediaResolverPaths paths = new IMediaResolverPaths(manager);
 			HtmlPageBuilderHelper.WriteHtmlHeader(writer, Title, null, manager.MediaResolver,
-				new[] { paths.Root + "main.js" }, new[] { (Style ?? "main") + ".css" }, HasWatermark ? "watermark" : null);
+				new[] { "main.js" }, new[] { (Style ?? "main") + ".css" }, HasWatermark ? "watermark" : null);
 			HtmlElementBuilderHelper.WriteBeginTag(writer, "div", "page-wrap");
 			writer.Indent++;
 			if (!string.IsNullOrEmpty(Header))
@@ -106,20 +105,6 @@ namespace Devart.SytaTor.Documenter.Html
 			}
 			writer.WriteEndTag("ol");
 			writer.WriteLine();
-		}
-
-		/// <summary>
-		/// The root folder as the page sees it.
-		/// </summary>
-		private struct IMediaResolverPaths
-		{
-			public IMediaResolverPaths(HtmlFileGenerationManager manager)
-			{
-				string relative = manager.PageNameManager.RelativePath;
-				Root = string.IsNullOrEmpty(relative) ? string.Empty : relative + "/";
-			}
-
-			public string Root;
 		}
 	}
 }

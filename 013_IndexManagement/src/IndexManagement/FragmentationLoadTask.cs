@@ -58,7 +58,9 @@ namespace IndexManagement
             // Both lists are cleared first so a rescan never keeps results from an earlier run.
             GetContext().GetModel().GetFragmentedIndexes().Clear();
             GetContext().GetModel().GetSkippedIndexes().Clear();
-            Hashtable hashtable = new Hashtable(1) { { "@table_name", GetTableName() } };
+            // The query SETs @table_id and @db_id before it reads them, so they come as int
+            // parameters whose values it replaces.
+            Hashtable hashtable = new Hashtable(3) { { "@table_name", GetTableName() }, { "@table_id", 0 }, { "@db_id", 0 } };
             // The query runs under the read-uncommitted locker on the chosen database.
             LockConnectionContext lockConnectionContext = ServiceManager.GetContainer(GetContext().GetModel().GetConnection().GetDataConnection().Provider).Resolve<LockConnectionContext>().SetDatabase(DatabaseName, GetContext().GetModel().GetConnection().GetDataConnection()).AddLockers("ReadUncommitedConnectionLocker");
             QueryHelper.ExecuteReader(GetContext().GetModel().GetConnection().GetDataConnection(), FragmentationQuery, lockConnectionContext, hashtable, delegate (IDataReader reader)

@@ -618,7 +618,8 @@ namespace IndexManagement
 
         private void ControllerThread_OnFailed(Task task)
         {
-            ServiceManager.HandleException(this, task.Exception);
+            // The job's own exception (e.g. the licence refusal), not the task's wrapper.
+            ServiceManager.HandleException(this, task.Exception.GetBaseException());
         }
 
         private void ControllerThread_OnProcessControllerThreadCompletedEvent(Task task)

@@ -128,7 +128,13 @@ namespace Devart.SytaTor.Repository
 					return;
 				}
 				string database = reader.Database ?? context.GetDatabaseName() ?? connection.Database;
-				QueryHelper.ExecuteReader(ConnectionSupport, reader.GetQuery(database), null, delegate (IDataReader dataReader)
+				string query = reader.GetQuery(database);
+				// A reader with no query for this server reads nothing.
+				if (string.IsNullOrEmpty(query))
+				{
+					return;
+				}
+				QueryHelper.ExecuteReader(ConnectionSupport, query, null, delegate (IDataReader dataReader)
 				{
 					while (dataReader.Read())
 					{

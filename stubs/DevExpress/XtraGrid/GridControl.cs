@@ -253,7 +253,7 @@ namespace DevExpress.XtraGrid
 
 		/// <summary>
 		/// A check column bound to values other than bool or CheckState shows the check state its
-		/// repository item reads from the value.
+		/// repository item reads from the value; an image combo box column shows its item's text.
 		/// </summary>
 		protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
 		{
@@ -264,6 +264,12 @@ namespace DevExpress.XtraGrid
 			{
 				DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit item = (DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)((DevExpress.XtraGrid.Columns.GridColumn)Columns[e.ColumnIndex].Tag).ColumnEdit;
 				e.Value = item.GetCheckState(e.Value);
+				e.FormattingApplied = true;
+			}
+			DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox comboItem = e.RowIndex >= 0 && e.ColumnIndex >= 0 && Columns[e.ColumnIndex].Tag is DevExpress.XtraGrid.Columns.GridColumn ? ((DevExpress.XtraGrid.Columns.GridColumn)Columns[e.ColumnIndex].Tag).ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox : null;
+			if (comboItem != null)
+			{
+				e.Value = comboItem.GetDisplayText(e.Value);
 				e.FormattingApplied = true;
 			}
 			base.OnCellFormatting(e);

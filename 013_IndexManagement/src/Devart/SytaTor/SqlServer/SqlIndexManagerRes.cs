@@ -23,7 +23,7 @@ namespace Devart.SytaTor.SqlServer
 
 		public static string IndexManagerView_btScriptChanges_ToolTip { get { return "Script the fixes of the checked indexes"; } }
 
-		public static string IndexManagerView_chkIncludeAllAction_Properties_Caption { get { return "Fix all"; } }
+		public static string IndexManagerView_chkIncludeAllAction_Properties_Caption { get { return "Fix all ({0}/{1})"; } }
 
 		public static string IndexManagerView_lbNoActionRequired_Text { get { return "No action required"; } }
 

@@ -10,9 +10,14 @@ namespace Devart.SytaTor.Documenter.SqlServer
 	/// </summary>
 	internal abstract class CatalogDetailsReader : ServerReaderBase
 	{
-		protected CatalogDetailsReader(string name)
+		private readonly DbObjectType objectKind;
+
+		/// <param name="objectKind">The kind of the objects whose details are read: its sys.objects
+		/// type codes fill the query's {0}.</param>
+		protected CatalogDetailsReader(string name, DbObjectType objectKind = null)
 			: base(name)
 		{
+			this.objectKind = objectKind;
 		}
 
 		/// <summary>
@@ -28,7 +33,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 
 		public override string GetQuery(string contextDB)
 		{
-			return CatalogQuery.Prepare(SelectQuery(), GetServerController(), null);
+			return CatalogQuery.Prepare(SelectQuery(), GetServerController(), objectKind);
 		}
 
 		public override void Read(IDataReader reader)

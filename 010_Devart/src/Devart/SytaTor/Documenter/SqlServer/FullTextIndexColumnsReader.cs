@@ -1,12 +1,12 @@
 namespace Devart.SytaTor.Documenter.SqlServer
 {
 	/// <summary>
-	/// The columns of the full-text indexes.
+	/// The columns of the full-text indexes (of tables and indexed views).
 	/// </summary>
 	internal class FullTextIndexColumnsReader : CatalogDetailsReader
 	{
 		public FullTextIndexColumnsReader()
-			: base("Full-Text Index Columns")
+			: base("Full-Text Index Columns", DbObjectType.Table | DbObjectType.View)
 		{
 		}
 

@@ -6,7 +6,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 	internal class IndexColumnsReader : CatalogDetailsReader
 	{
 		public IndexColumnsReader(DbObjectType objectType)
-			: base("Index Columns of " + objectType)
+			: base("Index Columns of " + objectType, objectType)
 		{
 		}
 

@@ -39,10 +39,11 @@ namespace Devart.SytaTor.Documenter.SqlServer
             Dictionary<IDocModelCollection, Section> sections = new Dictionary<IDocModelCollection, Section>();
             foreach (IProperty propItem in this.Members)
             {
-                if (propItem.Name == "SystemDatabases" || propItem.Name == "UserDatabases")
+                // The documenter's loader names the one collection of a server's databases "Databases".
+                if (propItem.Name == "SystemDatabases" || propItem.Name == "UserDatabases" || propItem.Name == "Databases")
                 {
-                    // The cast assumes these two members always hold a DocModelCollection; any
-                    // other value throws.
+                    // The cast assumes these members always hold a DocModelCollection; any other
+                    // value throws.
                     foreach (IDocModel dbItem in (DocModelCollection)propItem.Value)
                     {
                         foreach (IProperty objItem in dbItem.Members)

@@ -24,7 +24,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
                 {
                     return new ServersCollectionViewModel(_collection, includedSection, Events);
                 }
-                if (_collection.Name == "UserDatabases" || _collection.Name == "SystemDatabases")
+                if (_collection.Name == "UserDatabases" || _collection.Name == "SystemDatabases" || _collection.Name == "Databases")
                 {
                     return new DatabasesCollectionViewModel(_collection, includedSection, Events);
                 }

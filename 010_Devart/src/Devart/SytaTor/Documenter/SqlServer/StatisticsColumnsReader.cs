@@ -6,7 +6,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 	internal class StatisticsColumnsReader : CatalogDetailsReader
 	{
 		public StatisticsColumnsReader(DbObjectType objectType)
-			: base("Statistics Columns of " + objectType)
+			: base("Statistics Columns of " + objectType, objectType)
 		{
 		}
 
