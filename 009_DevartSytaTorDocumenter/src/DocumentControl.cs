@@ -13,6 +13,7 @@ using Devart.SytaTor.Documenter.CommandLineSettingsEditor;
 using Devart.SytaTor.Documenter.ConsoleMode;
 using Devart.SytaTor.Documenter.GenerationManager;
 using Devart.SytaTor.Documenter.Html;
+using Devart.SytaTor.Documenter.Model;
 using Devart.SytaTor.Documenter.ViewModel;
 using Devart.SytaTor.UI.CommandLineSettingsEditor;
 
@@ -107,12 +108,40 @@ namespace Devart.SytaTor.Documenter
 		/// <summary>
 		/// Loads the servers and databases of the connection into the tree.
 		/// </summary>
-		public async Task OpenConnectionAsync(IDataConnection connection)
+		public Task OpenConnectionAsync(IDataConnection connection)
 		{
 			properties.Connections.Add(connection);
+			return LoadConnectionsAsync(null);
+		}
+
+		/// <summary>
+		/// Reads a .ddoc project (its connections, options, cover page and checked nodes) and
+		/// loads its connections' servers and databases into the tree; a file that cannot be read
+		/// throws here.
+		/// </summary>
+		public Task OpenProject(string fileName)
+		{
+			DocumenterProject project = null;
+			GenerationModel cover = null;
+			DocumenterOptionsViewModel.LoadProject(fileName, container, false, Path.GetFileNameWithoutExtension(fileName), properties.CheckedNodes, ref project, ref cover, null);
+			properties.Options = project.Options;
+			foreach (IDataConnection connection in project.Connections)
+				properties.Connections.Add(connection);
+			return LoadConnectionsAsync(cover);
+		}
+
+		/// <summary>
+		/// Loads the servers and databases of the document's connections into the tree, with the
+		/// project's cover page when one is given.
+		/// </summary>
+		private async Task LoadConnectionsAsync(GenerationModel cover)
+		{
+			IDataConnection connection = properties.Connections.First();
 			statusLabel.Text = string.Format(DocumenterSR.LoadingConnection, connection.Name);
 			var progress = new ProgressProvider(connection.Name, this);
 			Model = await describer.LoadAsync(properties.Connections.Select(c => new ConnectionLoadItem(c, progress)).ToArray(), properties.CheckedNodes);
+			if (cover != null && CoverPage != null)
+				DocumenterOptionsViewModel.CopyCoverPage(CoverPage, cover);
 			FillTree();
 			generateButton.Enabled = true;
 		}

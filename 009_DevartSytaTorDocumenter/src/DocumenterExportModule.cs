@@ -12,7 +12,7 @@ namespace Devart.SytaTor.Documenter
 	{
 		public IEnumerable<Type> GetExports()
 		{
-			return new[] { typeof(DocumenterIocRegistration), typeof(DocumenterModule) };
+			return new[] { typeof(DocumenterIocRegistration), typeof(DocumenterModule), typeof(DocumenterDocumentFactory) };
 		}
 	}
 

@@ -3,16 +3,12 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml;
 using Devart.Shell;
 using Devart.Shell.IDE;
 using Devart.SytaTor;
 using Devart.SytaTor.Documenter;
-using Devart.SytaTor.Documenter.Model;
-using Devart.SytaTor.Documenter.ViewModel;
 using SytaTor.Tests.Data;
 using SytaTor.Tests.Gui;
 using SytaTor.Tests.Shell;
@@ -25,8 +21,8 @@ namespace SytaTor.Tests.Documenter
 	/// Documentation command opens it on a stand-in connection (shopcatalog.standin), its tree
 	/// shows the view models of the server and databases (the provider's factory), the preview
 	/// shows the selected node's page with its sections to include, Generate writes the HTML of
-	/// the checked database, the document saves as a .ddoc project and Save Command Line shows
-	/// the "document" command line.
+	/// the checked database, the document saves as a .ddoc project that opens again and documents
+	/// the same through /projfile, and Save Command Line shows the "document" command line.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class DocumenterGuiTests
@@ -70,6 +66,8 @@ namespace SytaTor.Tests.Documenter
 			string dataFile = StandInFiles.Copy("shopcatalog.standin", "Documenter");
 			string folder = Path.GetDirectoryName(dataFile);
 			string commandText = null;
+			string project = Path.Combine(folder, "saved.ddoc");
+			string[] written = null;
 			GuiHostRunner.Run(mainWindow =>
 			{
 				DocumentControl document;
@@ -77,6 +75,7 @@ namespace SytaTor.Tests.Documenter
 				Assert.Equal("Cover Page", tree.Nodes[0].Text);
 				Assert.Contains(tree.Nodes[1].Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == "master");
 				Generate(mainWindow, document);
+				written = Directory.GetFiles(Path.Combine(folder, "Docs"), "*", SearchOption.AllDirectories);
 
 				Assert.True(File.Exists(Path.Combine(folder, "Docs", "main.html")));
 				Assert.Contains("customer", SqlDocumenterCommandLineTests.Page(folder, "Orders.html"));
@@ -89,20 +88,28 @@ namespace SytaTor.Tests.Documenter
 				Assert.Equal("DatabaseViewModel", document.SelectedViewModel.GetType().Name);
 				Assert.Contains("Sections to Include", document.PreviewHtml);
 				Assert.Contains("id=\"Tables.Permissions\"", document.PreviewHtml);
+				// The server's view model offers the sections of its databases' objects too.
+				tree.SelectedNode = tree.Nodes[1];
+				Assert.Equal("ServerViewModel", document.SelectedViewModel.GetType().Name);
+				Assert.Contains("id=\"Tables.Permissions\"", document.PreviewHtml);
 				tree.SelectedNode = tree.Nodes[0];
 				Assert.Contains("id=\"TitleImage\"", document.PreviewHtml);
 
-				// Saved as a project, the document reads back with its connection, output and check.
-				string project = Path.Combine(folder, "saved.ddoc");
-				using (var writer = new XmlTextWriter(project, Encoding.UTF8))
-					((IDocumentViewControl)document).SaveToXml(writer, false);
-				var nodes = new UidStateCollection();
-				DocumenterProject saved = null;
-				GenerationModel cover = null;
-				DocumenterOptionsViewModel.LoadProject(project, document.Container, false, "saved", nodes, ref saved, ref cover, null);
-				Assert.Contains(dataFile, saved.Connections.Single().ConnectionSupport.ConnectionString);
-				Assert.Equal("Docs", saved.Options.Output);
-				Assert.Contains(nodes, n => n.Key.EndsWith("Database[Shop]", StringComparison.Ordinal) && n.Value);
+				// Saved as File > Save does (IPersistFileFormat), the project opens as File > Open
+				// does (the documents service's factory for the file, then Load) into a documenter
+				// window with its connection, output and checked database.
+				DocumenterDocument documenter = ServiceManager.Documents.OfType<DocumenterDocument>().Single();
+				((IPersistFileFormat)documenter).Save(project, -1, false);
+				Assert.Equal(project, documenter.Moniker);
+				var opened = (DocumenterDocument)ServiceManager.Documents.CreateDocument(project, new Devart.Shell.Common.Document.DocumentData());
+				opened.Load(project);
+				ServiceManager.Windows.CreateDocumentWindow(opened);
+				TreeView openedTree = (TreeView)opened.Control.Controls.Find("tvDocumentation", true).Single();
+				GuiSteps.WaitFor(() => openedTree.Nodes.Count > 1, 30);
+				Assert.True(FindShop(openedTree).Checked);
+				Assert.Equal("Docs", opened.Control.Properties.Options.Output);
+				Assert.Contains(dataFile, opened.Control.Properties.Connections.Single().ConnectionSupport.ConnectionString);
+				ServiceManager.Documents.CloseDocument(opened, SaveOptions.NoSave);
 
 				// Save Command Line shows the "document" command line of the document.
 				using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
@@ -124,11 +131,16 @@ namespace SytaTor.Tests.Documenter
 				Assert.Contains(" /output:Docs", commandText);
 			});
 
+			// The saved project documents the same pages through the command-line host.
+			Directory.Delete(Path.Combine(folder, "Docs"), true);
+			string output, error;
+			Assert.True(CommandLineRun.Run(new[] { "/document", "/projfile:" + project }, out output, out error) == 0, output + error);
+			Assert.Equal(written.OrderBy(f => f), Directory.GetFiles(Path.Combine(folder, "Docs"), "*", SearchOption.AllDirectories).OrderBy(f => f));
+
 			// The command line, split as Windows splits it, documents the database again through
 			// the command-line host.
 			Directory.Delete(Path.Combine(folder, "Docs"), true);
 			string[] args = System.Text.RegularExpressions.Regex.Matches(commandText, "(?:\"[^\"]*\"|[^\\s\"])+").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Value.Replace("\"", string.Empty)).ToArray();
-			string output, error;
 			Assert.True(CommandLineRun.Run(args.Skip(1).ToArray(), out output, out error) == 0, output + error);
 			Assert.Contains("customer", SqlDocumenterCommandLineTests.Page(folder, "Orders.html"));
 		}

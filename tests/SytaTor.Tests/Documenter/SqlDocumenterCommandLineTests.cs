@@ -64,7 +64,19 @@ namespace SytaTor.Tests.Documenter
 			string view = Page(folder, "OrderTotals.html");
 			Assert.Contains("GROUP BY customer", Text(view));
 			Assert.Contains("orders", view);
-			Assert.Contains("SELECT id, customer FROM dbo.Orders", Text(Page(folder, "ListOrders.html")));
+			string procedure = Page(folder, "ListOrders.html");
+			Assert.Contains("SELECT id, customer FROM dbo.Orders", Text(procedure));
+			Assert.Contains("<td>@customer</td>", procedure);
+			Assert.Contains("<td>EXECUTE</td>", procedure);
+			// A collection's page lists its objects; every page loads main.js from the root.
+			Assert.Contains("Orders.html", Page(folder, "Tables.html"));
+			foreach (string page in Directory.GetFiles(Path.Combine(folder, "Docs"), "*.html", SearchOption.AllDirectories))
+			{
+				foreach (Match script in Regex.Matches(File.ReadAllText(page), "src=\"([^\"]*main\\.js)\""))
+					Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(page), script.Groups[1].Value)), page + " -> " + script.Groups[1].Value);
+			}
+			// No query goes with its object kind unfilled, and no reader without a query runs.
+			Assert.DoesNotContain(StandInFiles.ReadLog(dataFile), c => c.Contains("{0}") || c.Length == 0);
 			string log = string.Join("\n", StandInFiles.ReadLog(dataFile));
 			Assert.Contains("FROM sys.databases AS db", log);
 			Assert.Contains("FROM sys.schemas s, sys.database_principals p", log);

@@ -81,6 +81,11 @@ namespace SytaTor.Tests.IndexManagement
 			// 90% of 50 pages is below the minimum size of 100 pages.
 			Assert.DoesNotContain("PK_Customers", output);
 			Assert.Empty(AlterCommands());
+			// The fragmentation query gets every variable it uses as a parameter.
+			string query = StandInFiles.ReadLog(dataFile).Single(c => c.Contains("sys.dm_db_index_physical_stats"));
+			Assert.Contains("@table_name = NULL", query);
+			Assert.Contains("@table_id = 0", query);
+			Assert.Contains("@db_id = 0", query);
 		}
 
 		[Fact]

@@ -141,6 +141,9 @@ namespace SytaTor.Tests.IndexManagement
 				Assert.Equal(new[] { "IX_Orders_Customer", "PK_Orders" }, actions.Keys.OrderBy(k => k));
 				Assert.Equal(2, actions["IX_Orders_Customer"]);
 				Assert.Equal(1, actions["PK_Orders"]);
+				// The Fix column shows its image combo box's texts.
+				DataGridViewColumn fixColumn = actionGrid.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "ActionType");
+				Assert.Equal(new[] { "Rebuild", "Reorganize" }, actionGrid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[fixColumn.Index].FormattedValue)).OrderBy(t => t));
 				for (int row = 0; row < actionView.RowCount; row++)
 				{
 					Assert.False(string.IsNullOrEmpty(Convert.ToString(actionView.GetRowCellValue(row, "Reason"))));
@@ -158,21 +161,26 @@ namespace SytaTor.Tests.IndexManagement
 		/// <summary>
 		/// ProductLicense.Licensed is false in this build (no licence owner can exist), so the
 		/// presenter's CheckLicense stops Fix before any ALTER runs and the shell shows the licence
-		/// message; the rows are not marked Fixed. Behind the check, the runner's ALTERs mark them.
+		/// refusal's own message (Mono's message box keeps it in msgbox_text); the rows are not
+		/// marked Fixed. Behind the check, the runner's ALTERs mark them.
 		/// </summary>
 		[Fact]
 		public void FixIsStoppedByTheLicenceCheckBeforeAnyAlterRuns()
 		{
 			var messages = new System.Collections.Generic.List<string>();
+			string refusal = null;
 			GuiHostRunner.Run(mainWindow =>
 			{
+				refusal = Assert.Throws<System.ComponentModel.LicenseException>(() => ((ILicenseInfo)ServiceManager.Shell.ProductInfo).ValidateLicense(true)).Message;
 				Control view = OpenAnalysedDocument(mainWindow);
 				GridView actionView = (GridView)FindControl<GridControl>(mainWindow, "gcAction").MainView;
+				Assert.Equal("Fix all (0/2)", Field<CheckEdit>(view, "chkIncludeAllAction").Text);
 				CheckAllRows(view);
+				Assert.Equal("Fix all (2/2)", Field<CheckEdit>(view, "chkIncludeAllAction").Text);
 				SimpleButton fix = Field<SimpleButton>(view, "btFix");
 				Assert.True(fix.Enabled);
 
-				using (HandleModalForms(mainWindow, form => { messages.Add(form.GetType().Name); form.Close(); }))
+				using (HandleModalForms(mainWindow, form => { messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)); form.Close(); }))
 				{
 					fix.PerformClick();
 					GuiSteps.WaitFor(() => messages.Count > 0, 20);
@@ -193,7 +201,7 @@ namespace SytaTor.Tests.IndexManagement
 				update.Wait();
 				Assert.All(Enumerable.Range(0, actionView.RowCount), row => Assert.Equal("Fixed", result(row)));
 			});
-			Assert.Equal(new[] { "MessageBoxForm" }, messages);
+			Assert.Equal(new[] { refusal }, messages);
 			Assert.Equal(2, File.ReadAllLines(dataFile + ".log").Count(line => line.Contains("ALTER INDEX")));
 		}
 

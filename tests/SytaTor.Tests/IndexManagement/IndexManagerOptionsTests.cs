@@ -13,8 +13,8 @@ namespace SytaTor.Tests.IndexManagement
 {
 	/// <summary>
 	/// The options of 013 and 011: Index Manager > General edits the "SqlIndexManagerOptions"
-	/// group (defaults 10/30/100/true/false); the two 011 notification pages are listed in the
-	/// GUI host's Options dialog.
+	/// group (defaults 10/30/100/true/false) and is listed once in the GUI host's Options dialog,
+	/// where the two 011 notification pages are listed too.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class IndexManagerOptionsTests
@@ -96,7 +96,7 @@ namespace SytaTor.Tests.IndexManagement
 		}
 
 		[Fact]
-		public void NotificationsPagesAreListedInBothPlaces()
+		public void NotificationsPagesAreListedInBothPlacesAndIndexManagerGeneralOnce()
 		{
 			GuiHostRunner.Run(mainWindow =>
 			{
@@ -110,6 +110,10 @@ namespace SytaTor.Tests.IndexManagement
 					Assert.Equal("ExecutionWarningsOptions.NotificationsOptionsPage", dialog.SelectedPage.GetType().FullName);
 					dialog.Tree.SelectedNode = inDocuments;
 					Assert.Equal("ExecutionWarningsOptions.DocumentsOptionsPage", dialog.SelectedPage.GetType().FullName);
+
+					TreeNode indexManager = dialog.Tree.Nodes.Cast<TreeNode>().Single(n => n.Text.Replace(" ", string.Empty) == "IndexManager");
+					dialog.Tree.SelectedNode = indexManager.Nodes.Cast<TreeNode>().Single(n => n.Text == "General");
+					Assert.Equal("IndexManagement.IndexManagerOptionPage", dialog.SelectedPage.GetType().FullName);
 				});
 			});
 		}
