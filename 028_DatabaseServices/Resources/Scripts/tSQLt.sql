@@ -75,6 +75,8 @@ CREATE PROCEDURE tSQLt.RenameClass
 AS
 BEGIN
   SET NOCOUNT ON;
+  -- The names may come quoted ([name]), as the Test Manager sends them.
+  SELECT @SchemaName = PARSENAME(@SchemaName, 1), @NewSchemaName = PARSENAME(@NewSchemaName, 1);
   DECLARE @SchemaId INT = SCHEMA_ID(@SchemaName);
   IF @SchemaId IS NULL
   BEGIN

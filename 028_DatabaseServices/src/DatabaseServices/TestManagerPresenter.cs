@@ -487,6 +487,14 @@ namespace DatabaseServices
             // Runs on every path past the early return, so the node always shows the name without
             // quotes.
             e.Model.Name = service.ClearQuotes(e.Model.Name);
+
+            // Each test keeps its class's name in its parent reference, so after a rename the tests
+            // take the new name too.
+            if (success)
+            {
+                foreach (var test in e.Model.Model.Members.GetMembers())
+                    test.Parent.Name = e.Model.Name;
+            }
         }
 
         private async void OnDatabaseChecked(object sender, TestNodeCheckedEventArgs e)

@@ -40,6 +40,10 @@ namespace Devart.SytaTor.SqlServer
 			{
 				name = name.Substring(0, 128);
 			}
+			if (name.Length == 0)
+			{
+				return name;
+			}
 			if ((options & (ValidateOptions.ValidateQuotations | ValidateOptions.ValidateQualifiers)) != 0)
 			{
 				options |= ValidateOptions.ValidateOnlyAlphabetAndNumeric | ValidateOptions.ValidateReservedDbObjects;

@@ -90,6 +90,8 @@ namespace SytaTor.Tests.TestSupport
 				Assert.Equal("AddNumbers(5, 3) is not 2.", failed.ErrorMessage);
 				Assert.True(failed.IsChecked);
 				Assert.Equal(TestStatus.Succeeded, view.DataSource.Single(test => test != failed).Status);
+				Assert.Equal("2 ms", failed.ExecutionTime);
+				Assert.Equal("3 ms", view.DataSource.Single(test => test != failed).ExecutionTime);
 			});
 		}
 
@@ -161,23 +163,30 @@ namespace SytaTor.Tests.TestSupport
 		}
 
 		/// <summary>
-		/// In the Test Manager: deleting a test (confirmed with Yes), renaming the class (its tree
-		/// editor) and deleting the class send DROP PROCEDURE, tSQLt.RenameClass and tSQLt.DropClass;
+		/// In the Test Manager: renaming the class (its tree editor) to nothing is refused with an
+		/// error box; renaming it sends tSQLt.RenameClass, and then deleting a test (confirmed with
+		/// Yes) and running the other take the new name; deleting the class sends tSQLt.DropClass;
 		/// Open Test stops at its licence check.
 		/// </summary>
 		[Fact]
 		public void DeleteAndRenameSendTheirStatementsAndOpenTestChecksTheLicence()
 		{
 			string dataFile = TestSupportFiles.Copy("testsupport.standin");
-			string deleted = null;
+			string deleted = null, kept = null;
+			var pressed = new List<string>();
 			RunWithConnection(dataFile, (mainWindow, connection) =>
 			{
 				var (view, tree, database, testClass) = ShowClassTests(mainWindow, connection);
 
 				Assert.Throws<System.ComponentModel.LicenseException>(() => Field<DevExpress.XtraBars.BarItem>(view, "btOpenTest").PerformClick());
 
-				using (AnswerYes(mainWindow))
+				using (Answer(mainWindow, pressed))
 				{
+					Rename(view, tree, testClass, "");
+					Assert.Equal(new[] { "OK" }, pressed);
+					Assert.Equal("SampleTests", testClass.GetModel().Name);
+					Rename(view, tree, testClass, "RenamedTests");
+
 					var grid = Field<CustomGridControl>(view, "gridControl");
 					var gridView = (DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView;
 					grid.Focus();
@@ -187,13 +196,14 @@ namespace SytaTor.Tests.TestSupport
 					Field<DevExpress.XtraBars.BarItem>(view, "btDeleteTest").PerformClick();
 					WaitFor(() => view.DataSource.GridModel.Count() == 1);
 
-					tree.Focus();
-					tree.FocusedNode = testClass;
-					Field<DevExpress.XtraBars.BarItem>(view, "btRenameClass").PerformClick();
-					TextBox editor = tree.Controls.OfType<TextBox>().Single(box => box.Visible);
-					editor.Text = "RenamedTests";
-					testClass.EndEdit(false);
-					Application.DoEvents();
+					// The run as the runner makes it once its licence check has passed.
+					IDbObjectModel test = view.DataSource.GridModel.Single().Model;
+					kept = test.Name;
+					ITestRunner runner = ServiceManager.GetService<ITestRunner>();
+					BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+					runner.GetType().GetField("_cancellationTokenSource", flags).SetValue(runner, new CancellationTokenSource());
+					runner.GetType().GetMethod("Execute", flags, null, new[] { typeof(IEnumerable<IDbObjectModel>) }, null).Invoke(runner, new object[] { new[] { test } });
+					runner.GetType().GetField("_cancellationTokenSource", flags).SetValue(runner, null);
 
 					Field<DevExpress.XtraBars.BarItem>(view, "btDeleteTestClass").PerformClick();
 					WaitFor(() => database.Nodes.Count == 0);
@@ -201,25 +211,42 @@ namespace SytaTor.Tests.TestSupport
 			});
 
 			List<string> log = TestSupportFiles.ReadLog(dataFile);
-			Assert.Contains(log, line => line.Contains("tSQLt.RenameClass") && line.Contains("RenamedTests"));
-			Assert.Contains(log, line => line.Contains("DROP PROCEDURE [SampleTests].[" + deleted + "];"));
+			Assert.Single(log, line => line.Contains("tSQLt.RenameClass"));
+			Assert.Contains("EXEC tSQLt.RenameClass N'[SampleTests]', N'[RenamedTests]';", log);
+			Assert.Contains(log, line => line.Contains("DROP PROCEDURE [RenamedTests].[" + deleted + "];"));
+			Assert.Contains(log, line => line.Contains("RunWithXmlResults N'[RenamedTests].[" + kept + "]'"));
 			Assert.Contains(log, line => line.Contains("EXEC tSQLt.DropClass N'RenamedTests';"));
 		}
 
 		/// <summary>
-		/// Presses Yes on each question box that opens while the steps run.
+		/// Renames the class in the tree's editor (Rename Test Class), as a user types the name.
 		/// </summary>
-		private static IDisposable AnswerYes(Form mainWindow)
+		private static void Rename(TestManagerView view, DTreeList tree, TestTreeNode testClass, string name)
+		{
+			tree.Focus();
+			tree.FocusedNode = testClass;
+			Field<DevExpress.XtraBars.BarItem>(view, "btRenameClass").PerformClick();
+			TextBox editor = tree.Controls.OfType<TextBox>().Single(box => box.Visible);
+			editor.Text = name;
+			testClass.EndEdit(false);
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Presses Yes (or OK) on each message box that opens while the steps run, and notes which.
+		/// </summary>
+		private static IDisposable Answer(Form mainWindow, List<string> pressed)
 		{
 			var timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += delegate
 			{
 				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
 				{
-					Button yes = form != mainWindow && form.Visible && !form.Disposing ? Descendants(form).OfType<Button>().FirstOrDefault(button => button.Text.Replace("&", "") == "Yes") : null;
-					if (yes != null)
+					Button button = form != mainWindow && form.Visible && !form.Disposing ? Descendants(form).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes" || b.Text == "OK") : null;
+					if (button != null)
 					{
-						form.BeginInvoke(new MethodInvoker(yes.PerformClick));
+						pressed.Add(button.Text.Replace("&", ""));
+						form.BeginInvoke(new MethodInvoker(button.PerformClick));
 					}
 				}
 			};

@@ -259,6 +259,8 @@ namespace SytaTor.Tests.TestSupport
 			Assert.Equal("RECONFIGURE;", log[first + 1]);
 			Assert.Contains("SET TRUSTWORTHY ON", log[first + 2]);
 			Assert.Contains(log, c => c.StartsWith("CREATE FUNCTION tSQLt.Info()", StringComparison.Ordinal));
+			// The Test Manager sends RenameClass quoted names ([name]); the shipped procedure unquotes them.
+			Assert.Contains(log, c => c.StartsWith("CREATE PROCEDURE tSQLt.RenameClass", StringComparison.Ordinal) && c.Contains("@SchemaName = PARSENAME(@SchemaName, 1), @NewSchemaName = PARSENAME(@NewSchemaName, 1)"));
 			Assert.True(log.FindIndex(c => c.StartsWith("CREATE PROCEDURE tSQLt.RunWithXmlResults", StringComparison.Ordinal)) > first);
 			Assert.Contains("IF SCHEMA_ID(N'NewTests') IS NULL EXEC tSQLt.NewTestClass @ClassName=N'NewTests';", log);
 			Assert.Contains(log, c => c.Contains("CREATE PROCEDURE [NewTests].[test it works]"));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using DatabaseServices;
@@ -56,6 +57,11 @@ namespace Devart.SytaTor.TestSupport.SqlServer.UI.Presenters {
         Action action = () => {
           test.Status = e.GetTestCase().Status;
           test.ErrorMessage = e.GetTestCase().Message;
+          // tSQLt gives the time in seconds; a case without one (an error) keeps 0.
+          double time;
+          if (double.TryParse(e.GetTestCase().Time, NumberStyles.Float, CultureInfo.InvariantCulture, out time)) {
+            test.SetExecutingTime(time);
+          }
           // Any status other than Succeeded counts as failed and checks the row, so the failures
           // can be rerun as a selection.
           if (test.Status != TestStatus.Succeeded) {
