@@ -285,12 +285,12 @@ using Devart.SytaTor.SqlServer.Trace;
 		public IWizardActionPage View => ActionsView;
 
 		/// <summary>
-		/// Makes the view the one told when the actions are loaded; no view keeps the current one.
+		/// Makes the view the one told when the actions are loaded; with none, the Actions page
+		/// takes the part when it is made.
 		/// </summary>
 		public void AddObserver(IWizardActionPage observer)
 		{
-			if (observer != null)
-				ActionsView = observer;
+			ActionsView = observer;
 		}
 
 		/// <summary>

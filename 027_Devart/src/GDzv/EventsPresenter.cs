@@ -230,14 +230,12 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
         public IWizardActionPage View => this.GetBrowser();
 
         /// <summary>
-        /// Makes the view the one told when the events are loaded; no view keeps the current one.
+        /// Makes the view the one told when the events are loaded; with none, the Events page
+        /// takes the part when it is made.
         /// </summary>
         public void AddObserver(IWizardActionPage observer)
         {
-            if (observer != null)
-            {
-                this.SetBrowser(observer);
-            }
+            this.SetBrowser(observer);
         }
 
         /// <summary>

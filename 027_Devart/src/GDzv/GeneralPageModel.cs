@@ -301,9 +301,13 @@ namespace GDzv
             return this.templates;
         }
 
+        /// <summary>
+        /// A relative folder is taken from the program's folder.
+        /// </summary>
         internal static string GetTemplatesFolder()
         {
-            return ConfigurationManager.AppSettings[TemplatesFolderSetting];
+            string folder = ConfigurationManager.AppSettings[TemplatesFolderSetting];
+            return string.IsNullOrEmpty(folder) ? folder : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder);
         }
 
         /// <summary>
@@ -316,13 +320,16 @@ namespace GDzv
         }
 
         /// <summary>
-        /// Commits the page: the connection's string becomes the one logins are compared with.
+        /// Commits the page: the connection's string becomes the one logins are compared with, and
+        /// the wizard model loads its parts for the chosen connection and template (applying the
+        /// template once they are loaded).
         /// </summary>
         public void Apply()
         {
             if (this.connection != null)
             {
                 this.connectionString = this.connection.ConnectionString;
+                this.owner.StartLoading();
             }
         }
 

@@ -457,12 +457,12 @@ using Devart.SytaTor.SqlServer.Trace;
     public BindingList<FilterItem> Filters => this.GetFilters();
 
     /// <summary>
-    /// Makes the view the one told when the lists are loaded; no view keeps the current one.
+    /// Makes the view the one told when the lists are loaded; with none, the Filters page takes
+    /// the part when it is made.
     /// </summary>
     public void AddObserver(IWizardActionPage observer)
     {
-      if (observer != null)
-        this.SetView(observer);
+      this.SetView(observer);
     }
 
     /// <summary>

@@ -49,6 +49,13 @@ namespace GDzv
             this.Actions = new ActionsPageHandler(this);
             this.Filters = new TraceFilterModel(this);
             this.Columns = new EditColumnsPresenterHelper(this);
+            // A wizard opened for a session (Change Trace Properties) starts from that session, not
+            // from a template.
+            if (sessionTemplate != null)
+            {
+                this.Properties.UseTemplate = false;
+                this.FillFromSessionTemplate(sessionTemplate);
+            }
         }
 
         /// <summary>

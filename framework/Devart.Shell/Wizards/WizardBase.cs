@@ -430,11 +430,12 @@ namespace Devart.Shell.Wizards
 		}
 
 		/// <summary>
-		/// Shows the progress page and runs DoExecuteInternal (when CanExecuteNow holds).
+		/// Shows the progress page and runs DoExecuteInternal (when CanExecuteNow holds, or, for a
+		/// wizard that decides apart, IsWizardValid: it may note a request it cannot run yet).
 		/// </summary>
 		internal void StartExecution()
 		{
-			if (IsExecuting || !CanExecuteNow() || (ChecksValidityApart && !IsWizardValid()) || !PreExecute())
+			if (IsExecuting || (ChecksValidityApart ? !IsWizardValid() : !CanExecuteNow()) || !PreExecute())
 			{
 				return;
 			}

@@ -14,6 +14,8 @@ namespace DevExpress.XtraEditors
 		private readonly RepositoryItemComboBox properties = new RepositoryItemComboBox();
 		private object lastValue;
 		private string lastText = string.Empty;
+		private object pendingItem;
+		private bool hasPendingItem;
 
 		public ComboBoxEdit()
 		{
@@ -28,6 +30,25 @@ namespace DevExpress.XtraEditors
 		public RepositoryItemComboBox Properties
 		{
 			get { return properties; }
+		}
+
+		/// <summary>
+		/// An item selected while Properties are in an update (BeginUpdate) is kept and selected
+		/// when the update ends and the list holds the new items.
+		/// </summary>
+		public new object SelectedItem
+		{
+			get { return hasPendingItem ? pendingItem : base.SelectedItem; }
+			set
+			{
+				if (properties.IsUpdating)
+				{
+					pendingItem = value;
+					hasPendingItem = true;
+					return;
+				}
+				base.SelectedItem = value;
+			}
 		}
 
 		[Bindable(true)]
@@ -133,6 +154,8 @@ namespace DevExpress.XtraEditors
 		private void ApplyProperties()
 		{
 			object selected = SelectedItem;
+			hasPendingItem = false;
+			pendingItem = null;
 			BeginUpdate();
 			try
 			{
@@ -148,7 +171,7 @@ namespace DevExpress.XtraEditors
 			DropDownStyle = properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
 			Enabled = Enabled;
 			if (selected != null && Items.Contains(selected))
-				SelectedItem = selected;
+				base.SelectedItem = selected;
 		}
 	
 		/// <summary>

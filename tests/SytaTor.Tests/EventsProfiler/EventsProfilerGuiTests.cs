@@ -90,12 +90,12 @@ namespace SytaTor.Tests.EventsProfiler
 				RunWizard(mainWindow, (form, wizard) =>
 				{
 					TraceModel model = wizard.Presenter;
-					NextToEvents(form, model);
+					NextToEvents(form, model, false);
 					CheckEvent(model, "sql_batch_completed");
 
 					Click(form, "btNext");
 					ActionsView actionsView = Assert.IsType<ActionsView>(wizard.GetPageView("Actions"));
-					WaitFor(() => model.Actions.Actions.Count == 2 && !model.Actions.IsBusy() && !actionsView.IsWaiting);
+					WaitFor(() => Field<ActionsGridView>(actionsView, "gridView").RowCount == 2 && !model.Actions.IsBusy() && !actionsView.IsWaiting);
 					actions = model.Actions.Actions.Select(a => a.Name).ToArray();
 					Assert.True(actionsView.CheckAction("sql_text", true));
 
@@ -241,9 +241,68 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.All(creates, c => Assert.Contains("sqlserver.sql_batch_completed", c));
 		}
 
+		// Job 6: the template the General page preselects is applied once the wizard has read the
+		// server: its events, actions, filters and columns are chosen, and Finish sends them.
+		[Fact]
+		public void TemplateChosenOnTheGeneralPageGivesTheSession()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				RunWizard(mainWindow, (form, wizard) =>
+				{
+					TraceModel model = wizard.Presenter;
+					NextToEvents(form, model);
+					Assert.Equal("Slow batches", model.Properties.GetTemplate().Name);
+					EventsView eventsView = Assert.IsType<EventsView>(wizard.GetPageView("Events"));
+					DevExpress.XtraGrid.GridControl grid = Field<DevExpress.XtraGrid.GridControl>(eventsView, "grvwAvailableEvents");
+					WaitFor(() => !model.IsBusy && grid.DataSource == model.Events.Events);
+					Assert.Empty(((Control)wizard.GetPageView("General")).Controls.Find("waitOverlay", false));
+					Assert.Equal(new[] { "sql_batch_completed" }, model.Events.Events.Where(e => e.Checked).Select(e => ((SessionEvent)e).Name).ToArray());
+					Assert.Equal(new[] { "sql_text", "username" }, model.Actions.Actions.Where(a => a.Checked).Select(a => ((EventAction)a).Name).ToArray());
+					Assert.Equal(2, model.Filters.GetFilters().Count);
+					Assert.Equal(new[] { "batch_text", "duration" }, model.Columns.SelectedColumns.Select(c => c.Name).ToArray());
+					Execute(form, wizard);
+				});
+			});
+
+			string create = StandInFiles.ReadLog(dataFile).Single(c => c.StartsWith("CREATE EVENT SESSION", StringComparison.Ordinal));
+			Assert.Contains("ADD EVENT sqlserver.sql_batch_completed(ACTION(sqlserver.sql_text,sqlserver.username) WHERE ", create);
+			Assert.Contains(" AND (duration >= (1000) AND [CE79811F-1A80-40E1-8F5D-7445A3F375E7].sqlserver.database_name = N'db'))", create);
+		}
+
+		// Job 8: Change Trace Properties opens the wizard on the running session (its events,
+		// actions and filters, no template); Finish, pressed on the General page at once, creates
+		// the session anew once the wizard has read the server.
+		[Fact]
+		public void ChangeTracePropertiesOpensTheWizardFilledFromTheSession()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				OpenTraceWindow(mainWindow);
+				RunWizard(mainWindow, (form, wizard) =>
+				{
+					TraceModel model = wizard.Presenter;
+					Assert.False(model.UseTemplate);
+					Assert.Equal(new[] { "sql_batch_completed" }, model.Events.Events.Where(e => e.Checked).Select(e => ((SessionEvent)e).Name).ToArray());
+					Assert.Equal(new[] { "sql_text", "username" }, model.Actions.Actions.Where(a => a.Checked).Select(a => ((EventAction)a).Name).ToArray());
+					Assert.Equal(2, model.Filters.GetFilters().Count);
+					Execute(form, wizard);
+				}, "Change Trace Properties");
+			});
+
+			// The session is made again with its event, actions and both filters.
+			string[] creates = StandInFiles.ReadLog(dataFile).Where(c => c.StartsWith("CREATE EVENT SESSION", StringComparison.Ordinal)).ToArray();
+			Assert.Equal(2, creates.Length);
+			Assert.Contains("ADD EVENT sqlserver.sql_batch_completed(ACTION(sqlserver.sql_text,sqlserver.username) WHERE ", creates[1]);
+			Assert.Contains(" AND (duration >= (1000) AND ", creates[1]);
+			Assert.Contains("sqlserver.database_name = N'db'))", creates[1]);
+		}
+
 		/// <summary>
-		/// Runs the wizard from Profile Server Events with the sql_batch_completed event ticked,
-		/// executes it and returns the trace document it opened.
+		/// Runs the wizard from Profile Server Events with its template and the sql_batch_completed
+		/// event ticked, executes it and returns the trace document it opened.
 		/// </summary>
 		private static SqlServerProfilerDocument OpenTraceWindow(MainForm mainWindow)
 		{
@@ -259,10 +318,10 @@ namespace SytaTor.Tests.EventsProfiler
 		}
 
 		/// <summary>
-		/// Clicks Profile Server Events and runs the steps once the wizard's form shows; returns
-		/// when the form has closed.
+		/// Clicks Profile Server Events (or the command named) and runs the steps once the wizard's
+		/// form shows; returns when the form has closed.
 		/// </summary>
-		private static void RunWizard(MainForm mainWindow, Action<WizardForm, TraceProfilerWizard> steps)
+		private static void RunWizard(MainForm mainWindow, Action<WizardForm, TraceProfilerWizard> steps, string command = "Profile Server Events")
 		{
 			Exception failure = null;
 			SytaTor.Tests.DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
@@ -283,7 +342,7 @@ namespace SytaTor.Tests.EventsProfiler
 					}
 				}
 			});
-			ToolStripMenuItem profile = mainWindow.FindMenuItem("ServerEventProfiler", "Profile Server Events");
+			ToolStripMenuItem profile = mainWindow.FindMenuItem("ServerEventProfiler", command);
 			Assert.True(profile.Enabled);
 			profile.PerformClick();
 			if (failure != null)
@@ -294,13 +353,18 @@ namespace SytaTor.Tests.EventsProfiler
 
 		/// <summary>
 		/// Waits for the General page to take the connection (opened, with Extended Events) and
-		/// moves to the Events page, which reads the server's events.
+		/// moves to the Events page, which reads the server's events; without a template the user
+		/// unticks Use template first.
 		/// </summary>
-		private static void NextToEvents(WizardForm form, TraceModel model)
+		private static void NextToEvents(WizardForm form, TraceModel model, bool useTemplate = true)
 		{
 			Button next = Field<Button>(form, "nextButton");
 			GeneralView general = Assert.IsType<GeneralView>(model.Engine.GetPageView("General"));
 			WaitFor(() => model.Connection != null && model.Connection.IsOpen && !general.IsWaiting && Field<GeneralPageModel>(general, "model") != null && next.Enabled);
+			if (!useTemplate)
+			{
+				Field<DevExpress.XtraEditors.CheckEdit>(general, "checkEditUseTemplate").Checked = false;
+			}
 			next.PerformClick();
 			WaitFor(() => model.Events.Events.Count == 2 && !model.Events.IsWorkerBusy());
 		}

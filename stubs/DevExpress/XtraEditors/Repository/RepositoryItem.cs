@@ -68,6 +68,14 @@ namespace DevExpress.XtraEditors.Repository
 		}
 
 		/// <summary>
+		/// True between BeginUpdate (or BeginInit) and the matching end.
+		/// </summary>
+		public bool IsUpdating
+		{
+			get { return initCount > 0; }
+		}
+
+		/// <summary>
 		/// Until the matching UnLockEvents, the owning editor raises no events.
 		/// </summary>
 		public void LockEvents()

@@ -725,14 +725,12 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 		}
 
 		/// <summary>
-		/// Makes the view the one told when the columns are loaded; no view keeps the current one.
+		/// Makes the view the one told when the columns are loaded; with none, the Columns page
+		/// takes the part when it is made.
 		/// </summary>
 		public void AddObserver(IWizardActionPage observer)
 		{
-			if (observer != null)
-			{
-				this.View = observer;
-			}
+			this.View = observer;
 		}
 
 		public BindingList<ColumnInfo> TraceColumns

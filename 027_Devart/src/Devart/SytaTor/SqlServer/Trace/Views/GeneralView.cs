@@ -49,9 +49,14 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			get { return waitHandle != null; }
 		}
 
+		/// <summary>
+		/// The wizard model's loading and the part it loads both wait on this page; one overlay
+		/// shows until the wait ends.
+		/// </summary>
 		public void BeginWait()
 		{
-			waitHandle = WaitOverlayControl.Show(this, 0);
+			if (waitHandle == null)
+				waitHandle = WaitOverlayControl.Show(this, 0);
 		}
 
 		public void EndWait()
