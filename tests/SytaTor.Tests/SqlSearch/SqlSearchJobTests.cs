@@ -31,6 +31,22 @@ namespace SytaTor.Tests.SqlSearch
 			return connection;
 		}
 
+		private static void Search(SqlSearchToolWindow window)
+		{
+			Task search = window.SearchAsync();
+			while (!search.IsCompleted)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			search.GetAwaiter().GetResult();
+		}
+
+		private static List<string> Names(SqlSearchToolWindow window)
+		{
+			return Enumerable.Range(0, window.ResultsView.RowCount).Select(row => (((ImagedValue)window.ResultsView.GetRowCellValue(row, "Name")).Value + " " + window.ResultsView.GetRowCellValue(row, "FoundIn")).Trim()).ToList();
+		}
+
 		[Fact]
 		public void OrdersIsFoundInBothDatabases()
 		{
@@ -48,13 +64,7 @@ namespace SytaTor.Tests.SqlSearch
 				window.Connection = Connect(dataFile);
 				window.SelectDatabases(new[] { "Shop", "Shop2" });
 				window.SearchText = "Orders";
-				Task search = window.SearchAsync();
-				while (!search.IsCompleted)
-				{
-					Application.DoEvents();
-					Thread.Sleep(10);
-				}
-				search.GetAwaiter().GetResult();
+				Search(window);
 
 				for (int row = 0; row < window.ResultsView.RowCount; row++)
 				{
@@ -76,6 +86,34 @@ namespace SytaTor.Tests.SqlSearch
 			Assert.Equal("4 object(s) found.", status);
 			// The catalog was read once per database.
 			Assert.Equal(2, StandInFiles.ReadLog(dataFile).Count(c => c.Contains("FROM sys.objects sysobj")));
+		}
+
+		[Fact]
+		public void DefinitionsAndDataAreSearchedWhateverTheObjectsAreNamed()
+		{
+			string dataFile = StandInFiles.Copy("sqlsearch.standin");
+			List<string> definitions = null;
+			List<string> data = null;
+
+			EditionGuiHost.Run(mainWindow =>
+			{
+				ServiceManager.Windows.FindToolWindow(SqlSearchWindowId).Show();
+				Application.DoEvents();
+				SqlSearchToolWindow window = EditionGuiHost.Descendants(mainWindow).OfType<SqlSearchToolWindow>().Single();
+				window.Connection = Connect(dataFile);
+				window.SelectDatabases(new[] { "Shop" });
+				window.SearchText = "Borrowers";
+				window.SearchMode = ObjectSearchMode.Attributes;
+				Search(window);
+				definitions = Names(window);
+				window.SearchMode = ObjectSearchMode.DataSearch;
+				Search(window);
+				data = Names(window);
+			});
+
+			Assert.Equal(new[] { "GetCustomers", "vOrders" }, definitions);
+			// The value is in the column Segment of dbo.Customers.
+			Assert.Equal(new[] { "Customers Segment" }, data);
 		}
 	}
 }

@@ -32,9 +32,14 @@ namespace Devart.SytaTor
 		protected DbObjectFindOperation operation;
 
 		/// <summary>
-		/// The text to find, as given.
+		/// The object-name filter of the search by name (Metadata); null in the other modes.
 		/// </summary>
 		protected string objectSearchPattern;
+
+		/// <summary>
+		/// The text to find, as given.
+		/// </summary>
+		private string searchPattern;
 
 		/// <summary>
 		/// The text to find as a LIKE pattern: * and ? made % and _ (% and _ stay wildcards), the
@@ -126,8 +131,10 @@ namespace Devart.SytaTor
 				FindOptions = new DbObjectFindOptions { MatchCase = parameters.MatchCase, MatchWholeWord = parameters.MatchWholeWord };
 				FindTypes = new List<string>(parameters.ObjectTypes);
 				OwnerObjects = new List<string>(parameters.Databases);
-				objectSearchPattern = parameters.Pattern;
-				operation = new DbObjectFindOperation(ConnectionSupport, ObjectSearchModes.GetProviderMode(parameters.SearchMode), SearchOperation, found);
+				ObjectSearchMode searchMode = ObjectSearchModes.GetProviderMode(parameters.SearchMode);
+				searchPattern = parameters.Pattern;
+				objectSearchPattern = searchMode == ObjectSearchMode.Metadata ? parameters.Pattern : null;
+				operation = new DbObjectFindOperation(ConnectionSupport, searchMode, SearchOperation, found);
 				try
 				{
 					using (cancellationToken.Register(operation.Cancel))
@@ -147,7 +154,7 @@ namespace Devart.SytaTor
 		/// </summary>
 		protected virtual void SearchOperation()
 		{
-			dataSearchPatternConverted = ConvertToLikePattern(objectSearchPattern ?? string.Empty);
+			dataSearchPatternConverted = ConvertToLikePattern(searchPattern ?? string.Empty);
 		}
 
 		/// <summary>
@@ -249,7 +256,7 @@ namespace Devart.SytaTor
 				}
 			}
 			string pattern = FindOptions.MatchCase ? dataSearchPatternConverted : dataSearchPatternConverted.ToUpperInvariant();
-			string regex = ToRegex(objectSearchPattern ?? string.Empty);
+			string regex = ToRegex(searchPattern ?? string.Empty);
 			foreach (KeyValuePair<string, int> column in columns)
 			{
 				if (operation.CancelRequested)

@@ -141,9 +141,9 @@ namespace Search.ViewModels
    // instance, as is deleting.
    lock (this)
    {
-    // Attribute modes add object result items and Objects mode adds simple items; any other mode
-    // adds nothing and raises no event.
-    if (searchContext.ObjectSearchMode == Devart.SytaTor.ObjectSearchMode.Attributes || searchContext.ObjectSearchMode == Devart.SytaTor.ObjectSearchMode.Attributes_AbsoluteMatch)
+    // Attribute modes and the data search add object result items and Objects mode adds simple
+    // items; any other mode adds nothing and raises no event.
+    if (searchContext.ObjectSearchMode == Devart.SytaTor.ObjectSearchMode.Attributes || searchContext.ObjectSearchMode == Devart.SytaTor.ObjectSearchMode.Attributes_AbsoluteMatch || searchContext.ObjectSearchMode == Devart.SytaTor.ObjectSearchMode.DataSearch)
     {
      ObjectResultItem objectItem = new ObjectResultItem(result, searchContext.ObjectSearchMode);
      Items.Add(objectItem);
@@ -235,7 +235,7 @@ namespace Search.ViewModels
   /// </summary>
   public void Clear()
   {
-   if (searchContext.ObjectSearchMode == Devart.SytaTor.ObjectSearchMode.Attributes || searchContext.ObjectSearchMode == Devart.SytaTor.ObjectSearchMode.Attributes_AbsoluteMatch)
+   if (searchContext.ObjectSearchMode == Devart.SytaTor.ObjectSearchMode.Attributes || searchContext.ObjectSearchMode == Devart.SytaTor.ObjectSearchMode.Attributes_AbsoluteMatch || searchContext.ObjectSearchMode == Devart.SytaTor.ObjectSearchMode.DataSearch)
    {
     if (Items is BindingList<ObjectResultItem>)
     {
