@@ -207,6 +207,17 @@ namespace DevExpress.XtraGrid
 		}
 
 		/// <summary>
+		/// A click on a check box takes its new value at once too: Mono's check box cell changes
+		/// its edited value without making the cell dirty.
+		/// </summary>
+		protected override void OnCellContentClick(DataGridViewCellEventArgs e)
+		{
+			base.OnCellContentClick(e);
+			if (IsCurrentCellInEditMode && CurrentCell is DataGridViewCheckBoxCell)
+				EndEdit();
+		}
+
+		/// <summary>
 		/// A changed cell of a column edited by a check repository item raises the item's
 		/// EditValueChanged, with a check editor holding the new state as sender; without
 		/// AllowGrayed the grayed state is skipped.

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Devart.Shell;
+using Devart.SytaTor;
 using Devart.SytaTor.FindInvalidObjects;
 using Devart.SytaTor.FindInvalidObjects.ViewModel;
 using SytaTor.Tests.Data;
@@ -14,7 +17,8 @@ namespace SytaTor.Tests.FindInvalidObjects
 {
 	/// <summary>
 	/// The Find Invalid Objects window in the GUI host (run under xvfb-run), opened by its command
-	/// from the main menu, analysing two databases of the SQL Server stand-in.
+	/// from the main menu, analysing two databases of the SQL Server stand-in; a row ticked and a
+	/// row opened with the mouse.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class FindInvalidObjectsWindowTests
@@ -26,6 +30,9 @@ namespace SytaTor.Tests.FindInvalidObjects
 			List<string> rows = null;
 			int databaseGroupIndex = -2;
 			List<string> checkedObjects = null;
+			List<string> buttonsCut = null;
+			int caret = -1;
+			int error = -2;
 
 			EditionGuiHost.Run(mainWindow =>
 			{
@@ -47,8 +54,24 @@ namespace SytaTor.Tests.FindInvalidObjects
 
 				rows = window.Results.Items.Cast<ResultViewModelItem>().Select(i => i.Database + " " + i.Type + " " + i.Name + ": " + i.InvalidReason).ToList();
 				databaseGroupIndex = window.GridView.Columns["Database"].GroupIndex;
-				window.GridView.SetRowCellValue(2, window.GridView.Columns["Checked"], true);
+				// A click on the check box of the second row ticks it.
+				DataGridView grid = window.GridView.GridControl;
+				Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["Checked"].Index, 1, false);
+				var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+				Raise(grid, "OnMouseDown", click);
+				Raise(grid, "OnMouseUp", click);
+				Raise(grid, "OnMouseClick", click);
 				checkedObjects = window.GetCheckedObjects().Select(o => o.FullName).ToList();
+				buttonsCut = EditionGuiHost.Descendants(window).OfType<Button>().Where(b => b.Text.Contains("Document") || b.Text.Contains("Clipboard"))
+					.Where(b => !IsWhollyShown(b, window)).Select(b => b.Text).ToList();
+
+				// A double-click on the first row opens vBroken with the caret at dbo.Missing.
+				window.GridView.FocusedRowHandle = 0;
+				Raise(grid, "OnDoubleClick", EventArgs.Empty);
+				Application.DoEvents();
+				SqlDocument document = EditionGuiHost.Descendants(mainWindow).OfType<SqlDocument>().Single();
+				caret = document.SelectionStart;
+				error = document.Text.IndexOf("dbo.Missing", StringComparison.Ordinal);
 			});
 
 			Assert.Equal(new[]
@@ -58,7 +81,30 @@ namespace SytaTor.Tests.FindInvalidObjects
 				"Db2 View vOld: Invalid object name 'dbo.Archive'."
 			}, rows);
 			Assert.Equal(0, databaseGroupIndex);
-			Assert.Equal(new[] { "[Db2].[dbo].[vOld]" }, checkedObjects);
+			Assert.Equal(new[] { "[Db].[dbo].[sBroken]" }, checkedObjects);
+			Assert.Empty(buttonsCut);
+			Assert.Equal(error, caret);
+		}
+
+		private static void Raise(Control control, string method, EventArgs e)
+		{
+			typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+		}
+
+		/// <summary>
+		/// True when no control between the button and the window clips it.
+		/// </summary>
+		private static bool IsWhollyShown(Control button, Control window)
+		{
+			Rectangle bounds = button.RectangleToScreen(button.ClientRectangle);
+			for (Control parent = button.Parent; parent != null && parent != window.Parent; parent = parent.Parent)
+			{
+				if (!parent.RectangleToScreen(parent.ClientRectangle).Contains(bounds))
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 	}
 }

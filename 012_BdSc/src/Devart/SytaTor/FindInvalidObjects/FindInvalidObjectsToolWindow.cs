@@ -194,21 +194,27 @@ namespace Devart.SytaTor.FindInvalidObjects
 		}
 
 		/// <summary>
-		/// Opens the source of the row's object in a new document of its database.
+		/// Opens the source of the row's object in a new document of its database, the caret at the
+		/// row's error.
 		/// </summary>
-		public void NavigateTo(ResultViewModelItem item)
+		public async Task NavigateTo(ResultViewModelItem item)
 		{
 			IOpenDocumentProvider documents = container.IsRegistered<IOpenDocumentProvider>() ? container.Resolve<IOpenDocumentProvider>() : null;
 			if (documents == null || item == null || Connection == null)
 			{
 				return;
 			}
-			documents.OpenSqlDocumentAsync(item.Model.SourceText, Connection.DataConnectionModel, item.Model.FullNameParts["database"]);
+			IDocument document = await documents.OpenSqlDocumentAsync(item.Model.SourceText, Connection.DataConnectionModel, item.Model.FullNameParts["database"]);
+			TextBoxBase editor = document as TextBoxBase;
+			if (editor != null && !item.Error.Position.IsEmpty)
+			{
+				editor.Select(editor.GetFirstCharIndexFromLine(item.Error.Position.Start.Y) + item.Error.Position.Start.X, 0);
+			}
 		}
 
-		private void OnGridDoubleClick(object sender, EventArgs e)
+		private async void OnGridDoubleClick(object sender, EventArgs e)
 		{
-			NavigateTo(gridView.GetFocusedRow() as ResultViewModelItem);
+			await NavigateTo(gridView.GetFocusedRow() as ResultViewModelItem);
 		}
 
 		private void OnFix(Action<IFixScriptGenerator, IDataConnectionSupport, IEnumerable<InvalidObjectModel>> action)
@@ -243,9 +249,10 @@ namespace Devart.SytaTor.FindInvalidObjects
 		private void InitializeComponent()
 		{
 			SuspendLayout();
-			var options = new TableLayoutPanel { Dock = DockStyle.Top, Height = 140, ColumnCount = 3 };
+			var options = new TableLayoutPanel { Dock = DockStyle.Top, Height = 140, ColumnCount = 4 };
 			options.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
 			options.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+			options.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
 			options.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
 			databasesList.Dock = DockStyle.Fill;
 			databasesList.CheckOnClick = true;
@@ -254,6 +261,7 @@ namespace Devart.SytaTor.FindInvalidObjects
 			typesList.CheckOnClick = true;
 			typesList.ItemCheck += delegate { BeginInvokeIfCreated(UpdateButtons); };
 			var buttons = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoSize = true };
+			var fixButtons = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoSize = true };
 			analyzeButton.Text = "Analyze";
 			analyzeButton.Click += async delegate { await AnalyzeAsync(); };
 			cancelButton.Text = "Cancel";
@@ -271,10 +279,12 @@ namespace Devart.SytaTor.FindInvalidObjects
 			dropToClipboardButton.Text = "Drop to Clipboard";
 			dropToClipboardButton.AutoSize = true;
 			dropToClipboardButton.Click += delegate { OnFix((g, c, o) => g.DropScriptToClipboard(c, o)); };
-			buttons.Controls.AddRange(new Control[] { analyzeButton, cancelButton, alterToDocumentButton, alterToClipboardButton, dropToDocumentButton, dropToClipboardButton });
+			buttons.Controls.AddRange(new Control[] { analyzeButton, cancelButton });
+			fixButtons.Controls.AddRange(new Control[] { alterToDocumentButton, alterToClipboardButton, dropToDocumentButton, dropToClipboardButton });
 			options.Controls.Add(databasesList, 0, 0);
 			options.Controls.Add(typesList, 1, 0);
 			options.Controls.Add(buttons, 2, 0);
+			options.Controls.Add(fixButtons, 3, 0);
 			progressBar.Dock = DockStyle.Top;
 			statusLabel.Dock = DockStyle.Bottom;
 			grid.Dock = DockStyle.Fill;

@@ -40,6 +40,7 @@ namespace Devart.SytaTor.FindInvalidObjects.ViewModel
 		public virtual void SetupGridView(CheckColumnGridView gridView)
 		{
 			gridView.SetDataSource(items);
+			gridView.Columns["Checked"].ColumnEdit = new RepositoryItemCheckEdit();
 			gridView.Columns["Database"].ColumnEdit = new RepositoryItemImageComboBox();
 			gridView.Columns["Type"].ColumnEdit = new RepositoryItemImageComboBox();
 		}
