@@ -1,24 +1,82 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Devart.Shell;
+using Devart.SytaTor;
 using Devart.SytaTor.DeclarationRepository;
 using Devart.SytaTor.LanguageService;
 using Devart.SytaTor.SqlComplete.Core;
 using Devart.SytaTor.SqlComplete.Core.Contexts;
 using Devart.SytaTor.SqlComplete.Core.Features.Common.Generators;
+using Devart.SytaTor.SqlComplete.Core.Features.Highlight;
+using Devart.SytaTor.SqlComplete.Core.Features.ParameterInfo;
+using Devart.SytaTor.SqlComplete.Core.Features.SmartTag;
 using Devart.SytaTor.SqlComplete.Core.SqlServer.Features;
 using Devart.SytaTor.SqlServer;
+using SytaTor.Tests.Data;
+using SytaTor.Tests.FindInvalidObjects;
+using SytaTor.Tests.Gui;
 using Xunit;
 
 namespace SytaTor.Tests.SqlComplete
 {
 	/// <summary>
-	/// 025: the SQL Server parts of the editor assists (parameter info's result text, the blocks
-	/// highlighted together).
+	/// 025: the editor assists of a SQL document on the SQL Server stand-in, and their SQL Server
+	/// parts (parameter info's result text, the blocks highlighted together, the smart tag's script).
 	/// </summary>
+	[Collection("ServiceManager")]
 	public class EditorAssistsTests
 	{
 		private const string Script = "IF @a = 1 BEGIN SELECT 1 END ELSE BEGIN TRY SELECT 2 END TRY BEGIN CATCH SELECT 3 END CATCH";
+
+		[Fact]
+		public void ADocumentShowsParameterInfoHighlightsBlocksAndOffersTheSmartTag()
+		{
+			string dataFile = StandInFiles.Copy("sqlcomplete.standin", "SqlComplete");
+			var connection = new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Db");
+			string tip = null;
+			int tipsAfterClose = -1;
+			List<string> marks = null;
+			string script = null;
+			int caret = -1;
+
+			GuiHostRunner.Run(mainWindow =>
+			{
+				IOpenDocumentProvider documents = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IOpenDocumentProvider>();
+				var document = (SqlDocument)documents.OpenSqlDocumentAsync("IF @a = 1 BEGIN SELECT dbo.fnDue", connection, "Db").Result;
+				Application.DoEvents();
+				document.Select(document.TextLength, 0);
+				Raise(document, "OnKeyPress", new KeyPressEventArgs('('));
+				tip = EditionGuiHost.Descendants(mainWindow).OfType<ParameterInfoTip>().Single().Text;
+				Raise(document, "OnKeyPress", new KeyPressEventArgs(')'));
+				tipsAfterClose = EditionGuiHost.Descendants(mainWindow).OfType<ParameterInfoTip>().Count();
+
+				document.AppendText("(1, NULL) END");
+				document.Select("IF @a = 1 BEG".Length, 0);
+				Raise(document, "OnKeyUp", new KeyEventArgs(Keys.Right));
+				marks = EditionGuiHost.Descendants(document).OfType<HighlightMark>().Select(m => m.Text).ToList();
+
+				var alter = (SqlDocument)documents.OpenSqlDocumentAsync("ALTER PROCEDURE dbo.GetCustomers", connection, "Db").Result;
+				Application.DoEvents();
+				alter.Select(alter.TextLength, 0);
+				Raise(alter, "OnKeyUp", new KeyEventArgs(Keys.End));
+				EditionGuiHost.Descendants(mainWindow).OfType<SmartTagButton>().Single().PerformClick();
+				script = alter.Text;
+				caret = alter.SelectionStart;
+			});
+
+			Assert.Equal("dbo.fnDue(@LoanId int, @AsOf date) returns int", tip);
+			Assert.Equal(0, tipsAfterClose);
+			Assert.Equal(new[] { "BEGIN", "END" }, marks);
+			Assert.StartsWith("ALTER PROCEDURE [dbo].[GetCustomers] AS SELECT * FROM dbo.Customers", script);
+			Assert.Equal("ALTER PROCEDURE [dbo].[GetCustomers]".Length, caret);
+		}
+
+		private static void Raise(Control control, string method, System.EventArgs e)
+		{
+			typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+		}
 
 		[Fact]
 		public void TableValuedFunctionsAndTheirSynonymsReturnTable()

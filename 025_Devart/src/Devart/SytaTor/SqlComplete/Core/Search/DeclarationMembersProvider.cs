@@ -10,18 +10,20 @@ namespace Devart.SytaTor.SqlComplete.Core.Search
 {
 	/// <summary>
 	/// Reads the declarations of a SQL Server database's catalogue: the databases, the schemas and
-	/// the tables, views, routines, sequences and synonyms (with the names of their base objects).
+	/// the tables, views, routines, sequences and synonyms (with the names of their base objects);
+	/// a scalar function has its result's data type.
 	/// </summary>
 	internal class DeclarationMembersProvider : IDeclarationMembersProvider
 	{
 		private const string DatabasesQuery = "SELECT name FROM sys.databases ORDER BY name";
 
 		private const string ObjectsQuery =
-			"SELECT s.name AS schema_name, o.name AS object_name, o.type AS object_type, sn.base_object_name\r\n" +
+			"SELECT s.name AS schema_name, o.name AS object_name, o.type AS object_type, sn.base_object_name, TYPE_NAME(r.user_type_id) AS return_type\r\n" +
 			"FROM sys.schemas s\r\n" +
 			"  LEFT JOIN sys.objects o ON o.schema_id = s.schema_id AND o.is_ms_shipped = 0\r\n" +
 			"    AND o.type IN ('U', 'V', 'P', 'PC', 'FN', 'FS', 'IF', 'TF', 'FT', 'SN', 'SO')\r\n" +
 			"  LEFT JOIN sys.synonyms sn ON sn.object_id = o.object_id\r\n" +
+			"  LEFT JOIN sys.parameters r ON r.object_id = o.object_id AND r.parameter_id = 0\r\n" +
 			"ORDER BY s.name, o.name";
 
 		public IncompletesStorage GetDeclarations(IDataConnectionSupport connectionSupport, string database)
@@ -63,9 +65,10 @@ namespace Devart.SytaTor.SqlComplete.Core.Search
 						continue;
 					}
 					BitSet type = GetDeclarationType(GetString(reader, 2));
+					string returnType = GetString(reader, 4);
 					storage.Add(type == DeclarationType.Synonym
 						? new ReferenceDeclaration(name, type, schema, GetString(reader, 3), CodeContext.TypesTree.TableSourceTypes | DeclarationType.Routine | DeclarationType.Sequence)
-						: new Declaration(name, type, schema));
+						: returnType != null ? new TypedDeclaration(name, type, schema, new DataTypeInfo(returnType)) : new Declaration(name, type, schema));
 				}
 			}, database);
 			return storage;

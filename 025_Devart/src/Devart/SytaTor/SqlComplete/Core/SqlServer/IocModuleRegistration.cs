@@ -60,7 +60,11 @@ namespace Devart.SytaTor.SqlComplete.Core.SqlServer
             // builder.RegisterSingletone<RankingItemComparer, IComparer<ICompletionItem>>();  (exists nowhere, no job needs it)
             // builder.RegisterSingletone<DeclarationsPriorityManager, IDeclarationsPriorityManager>();  (exists nowhere, no job needs it)
             // builder.RegisterSingletone<ContextHelperFactory, IContextHelperFactory>();  (exists nowhere, no job needs it)
-            // The editors' SQL language support: the member list on Ctrl+Space.
+            // The keyword numbers and the token source the editor assists read scripts with.
+            builder.RegisterSingletone<SyntaxSchemaWrapper, SyntaxSchemaWrapper>();
+            builder.Register<TokenSourceProvider, Devart.SytaTor.LanguageService.ITokenSourceProvider>();
+            // The editors' SQL language support: the member list on Ctrl+Space, the parameter
+            // info, the block highlighting and the smart tag.
             builder.RegisterSingletone<SqlCompleteLanguageService, ILanguageService>();
         }
     }

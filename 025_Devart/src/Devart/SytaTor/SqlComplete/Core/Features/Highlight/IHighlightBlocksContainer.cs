@@ -8,5 +8,11 @@ namespace Devart.SytaTor.SqlComplete.Core.Features.Highlight
 	internal interface IHighlightBlocksContainer
 	{
 		IEnumerable<HighlightItem> GetHighlightBlocks(int groupId);
+
+		/// <summary>
+		/// The indexes of the tokens that make up the block whose part stands at tokenIndex; empty
+		/// when no part stands there.
+		/// </summary>
+		IList<int> FindBlock(IList<int> tokenTypes, int tokenIndex);
 	}
 }

@@ -1,6 +1,6 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
+using Devart.SytaTor.SqlComplete.Core.Features.Common;
 
 namespace Devart.SytaTor.SqlComplete.Core.Features.MemberList
 {
@@ -38,12 +38,7 @@ namespace Devart.SytaTor.SqlComplete.Core.Features.MemberList
 		/// </summary>
 		public void ShowAtCaret()
 		{
-			Control host = editor.Parent ?? editor;
-			Point caret = editor.GetPositionFromCharIndex(Math.Max(0, Math.Min(editor.SelectionStart, editor.TextLength - 1)));
-			Point location = host == editor ? caret : host.PointToClient(editor.PointToScreen(caret));
-			Location = new Point(location.X, location.Y + editor.Font.Height + 2);
-			host.Controls.Add(this);
-			BringToFront();
+			CaretPopup.Show(this, editor);
 			Focus();
 		}
 
@@ -63,12 +58,8 @@ namespace Devart.SytaTor.SqlComplete.Core.Features.MemberList
 
 		public void Close()
 		{
-			if (Parent != null)
-			{
-				Parent.Controls.Remove(this);
-			}
 			editor.Focus();
-			Dispose();
+			CaretPopup.Close(this);
 		}
 
 		protected override bool IsInputKey(Keys keyData)

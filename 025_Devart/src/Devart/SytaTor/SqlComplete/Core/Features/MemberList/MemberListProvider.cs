@@ -19,8 +19,6 @@ namespace Devart.SytaTor.SqlComplete.Core.Features.MemberList
 	/// </summary>
 	internal class MemberListProvider
 	{
-		private const string DefaultSchema = "dbo";
-
 		private static readonly Regex RegularIdentifier = new Regex(@"^[\p{L}_][\p{L}\p{Nd}_@#$]*$");
 
 		private readonly IIocContainer container;
@@ -44,17 +42,9 @@ namespace Devart.SytaTor.SqlComplete.Core.Features.MemberList
 				return null;
 			}
 			ICodeContext codeContext = container.Resolve<ICodeContextsFactory>().CreateContext(detection.Context);
-			IncompletesStorage storage = container.Resolve<IDeclarationMembersProvider>().GetDeclarations(connectionSupport, database);
-			var defaultOwners = new DefaultNameMap();
-			defaultOwners.SetCurrentOwner(DeclarationType.Database, database);
-			defaultOwners.SetCurrentOwner(DeclarationType.Schema, DefaultSchema);
-			IDeclarationResolver resolver = container.Resolve<IDeclarationResolver>(container, new ScriptEnvironmentDescriptor());
-			foreach (IDeclarationReference reference in storage.Declarations.OfType<IDeclarationReference>().ToList())
-			{
-				resolver.Resolve(reference, defaultOwners, storage);
-			}
-			var parameters = new SearchStrategyParameters(codeContext, SearchTreeNode.Build(detection.Qualifier), detection.Prefix, defaultOwners, GetLocation(text, caret));
-			IList<IDeclaration> found = container.Resolve<DeclarationMembersSearchStrategy>(container, parameters).Search(storage);
+			var catalogue = new CatalogueDeclarations(container, connectionSupport, database);
+			var parameters = new SearchStrategyParameters(codeContext, SearchTreeNode.Build(detection.Qualifier), detection.Prefix, catalogue.DefaultOwners, GetLocation(text, caret));
+			IList<IDeclaration> found = container.Resolve<DeclarationMembersSearchStrategy>(container, parameters).Search(catalogue.Storage);
 			List<MemberListItem> items = found
 				.Select(d => new MemberListItem(d, GetText(d), GetInsertText(d, detection.Qualifier.Count > 0, includeDefaultSchema)))
 				.OrderBy(i => i.Text, StringComparer.OrdinalIgnoreCase)
@@ -81,7 +71,7 @@ namespace Devart.SytaTor.SqlComplete.Core.Features.MemberList
 			{
 				return name;
 			}
-			bool defaultSchema = string.Equals(declaration.Parent.Name, DefaultSchema, StringComparison.OrdinalIgnoreCase);
+			bool defaultSchema = string.Equals(declaration.Parent.Name, CatalogueDeclarations.DefaultSchema, StringComparison.OrdinalIgnoreCase);
 			return defaultSchema && !includeDefaultSchema ? name : Quote(declaration.Parent.Name) + "." + name;
 		}
 
