@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Devart.Shell;
+using Devart.SytaTor;
 using Devart.SytaTor.FindInvalidObjects;
 using Devart.SytaTor.FindInvalidObjects.ViewModel;
 using SytaTor.Tests.Data;
@@ -15,8 +17,9 @@ namespace SytaTor.Tests.FindInvalidObjects
 {
 	/// <summary>
 	/// The Find Invalid Objects window in the GUI host (run under xvfb-run), opened by its command
-	/// from the main menu, analysing two databases of the SQL Server stand-in; its fix script goes to
-	/// a new document with the invalid references on the Error List.
+	/// from the main menu, analysing two databases of the SQL Server stand-in; a row ticked and a
+	/// row opened with the mouse; its fix script goes to a new document with the invalid references
+	/// on the Error List.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class FindInvalidObjectsWindowTests
@@ -30,6 +33,9 @@ namespace SytaTor.Tests.FindInvalidObjects
 			List<string> checkedObjects = null;
 			List<string> errors = null;
 			string selected = null;
+			List<string> buttonsCut = null;
+			int caret = -1;
+			int error = -2;
 
 			EditionGuiHost.Run(mainWindow =>
 			{
@@ -51,22 +57,40 @@ namespace SytaTor.Tests.FindInvalidObjects
 
 				rows = window.Results.Items.Cast<ResultViewModelItem>().Select(i => i.Database + " " + i.Type + " " + i.Name + ": " + i.InvalidReason).ToList();
 				databaseGroupIndex = window.GridView.Columns["Database"].GroupIndex;
-				window.GridView.SetRowCellValue(2, window.GridView.Columns["Checked"], true);
+				// A click on the check box of the second row ticks it.
+				DataGridView grid = window.GridView.GridControl;
+				Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["Checked"].Index, 1, false);
+				var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+				Raise(grid, "OnMouseDown", click);
+				Raise(grid, "OnMouseUp", click);
+				Raise(grid, "OnMouseClick", click);
 				checkedObjects = window.GetCheckedObjects().Select(o => o.FullName).ToList();
+				buttonsCut = EditionGuiHost.Descendants(window).OfType<Button>().Where(b => b.Text.Contains("Document") || b.Text.Contains("Clipboard"))
+					.Where(b => !IsWhollyShown(b, window)).Select(b => b.Text).ToList();
+
+				// A double-click on the first row opens vBroken with the caret at dbo.Missing.
+				window.GridView.FocusedRowHandle = 0;
+				Raise(grid, "OnDoubleClick", EventArgs.Empty);
+				Application.DoEvents();
+				SqlDocument document = EditionGuiHost.Descendants(mainWindow).OfType<SqlDocument>().Single();
+				caret = document.SelectionStart;
+				error = document.Text.IndexOf("dbo.Missing", StringComparison.Ordinal);
 
 				// Fix in New Document on vBroken and vOld: each invalid reference goes on the Error
 				// List, and opening an entry selects its place in the script.
+				window.GridView.SetRowCellValue(1, window.GridView.Columns["Checked"], false);
+				window.GridView.SetRowCellValue(2, window.GridView.Columns["Checked"], true);
 				window.GridView.SetRowCellValue(0, window.GridView.Columns["Checked"], true);
 				EditionGuiHost.Descendants(window).OfType<Button>().Single(b => b.Text == "Fix in New Document").PerformClick();
-				Devart.SytaTor.ISqlDocument document = ServiceManager.Documents.OfType<Devart.SytaTor.ISqlDocument>().Single();
+				Devart.SytaTor.ISqlDocument fixDocument = ServiceManager.Documents.OfType<Devart.SytaTor.ISqlDocument>().Last();
 				Devart.Shell.IDE.ErrorListService errorList = (Devart.Shell.IDE.ErrorListService)ServiceManager.ErrorList;
-				errors = errorList.Errors.Select(e => e.Description + " in " + (e.File == document.Moniker ? "the document" : e.File)).ToList();
+				errors = errorList.Errors.Select(e => e.Description + " in " + (e.File == fixDocument.Moniker ? "the document" : e.File)).ToList();
 				ListView list = (ListView)typeof(Devart.Shell.IDE.ErrorListService).GetField("list", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(errorList);
 				errorList.Window.Show();
 				Application.DoEvents();
 				list.Items[0].Selected = true;
 				typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
-				selected = ((TextBox)document).SelectedText;
+				selected = ((TextBox)fixDocument).SelectedText;
 			});
 
 			Assert.Equal(new[]
@@ -76,9 +100,32 @@ namespace SytaTor.Tests.FindInvalidObjects
 				"Db2 View vOld: Invalid object name 'dbo.Archive'."
 			}, rows);
 			Assert.Equal(0, databaseGroupIndex);
-			Assert.Equal(new[] { "[Db2].[dbo].[vOld]" }, checkedObjects);
+			Assert.Equal(new[] { "[Db].[dbo].[sBroken]" }, checkedObjects);
+			Assert.Empty(buttonsCut);
+			Assert.Equal(error, caret);
 			Assert.Equal(new[] { "Invalid object name 'dbo.Missing'. in the document", "Invalid object name 'dbo.Archive'. in the document" }, errors);
 			Assert.Equal("dbo.Missing", selected);
+		}
+
+		private static void Raise(Control control, string method, EventArgs e)
+		{
+			typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
+		}
+
+		/// <summary>
+		/// True when no control between the button and the window clips it.
+		/// </summary>
+		private static bool IsWhollyShown(Control button, Control window)
+		{
+			Rectangle bounds = button.RectangleToScreen(button.ClientRectangle);
+			for (Control parent = button.Parent; parent != null && parent != window.Parent; parent = parent.Parent)
+			{
+				if (!parent.RectangleToScreen(parent.ClientRectangle).Contains(bounds))
+				{
+					return false;
+				}
+			}
+			return true;
 		}
 	}
 }
