@@ -76,6 +76,7 @@ namespace tNkA
 			base.btnCreate.Width = base.btnCreate.CalcBestSize().Width + base.SpacerWidth;
 			base.btnDelete.Left = base.btnCreate.Right + base.SpacerWidth;
 			base.btnCreate.Text = createText;
+			UpdateControls();
 		}
 
 		public override string DatabaseName

@@ -8,9 +8,10 @@ using Devart.SytaTor.SourceControl;
 using Devart.SytaTor.UI;
 
 /// <summary>
-/// The view of a source-control document: the header (DocumentTopPanel), the change list
-/// (local, remote and changed items, each with a check box) and other views in tabs, and the
-/// progress of the running operation over them.
+/// The view of a source-control document: the header (DocumentTopPanel), the actions (Commit
+/// with its comment, Get Latest, Undo, Refresh), the change list (local, remote and changed
+/// items, each with a check box) and other views in tabs, and the progress of the running
+/// operation over them.
 /// </summary>
 internal class UbQ : UserControl
 {
@@ -19,6 +20,13 @@ internal class UbQ : UserControl
     private readonly ListView changes;
     private readonly ProgressControl progress;
     private readonly List<ChangeItem> rows = new List<ChangeItem>();
+    private readonly ToolStrip actions;
+    private readonly ToolStripTextBox comment;
+    private readonly ToolStripButton commitButton;
+    private readonly ToolStripButton getLatestButton;
+    private readonly ToolStripButton undoButton;
+    private readonly ToolStripButton refreshButton;
+    private bool busy;
 
     public UbQ()
     {
@@ -27,16 +35,28 @@ internal class UbQ : UserControl
         changes.Columns.Add("Object", 260);
         changes.Columns.Add("Type", 120);
         changes.Columns.Add("Change", 100);
-        changes.ItemChecked += (sender, e) => ((ChangeItem)e.Item.Tag).Checked = e.Item.Checked;
+        changes.ItemChecked += (sender, e) =>
+        {
+            ((ChangeItem)e.Item.Tag).Checked = e.Item.Checked;
+            UpdateActions();
+        };
         TabPage changesPage = new TabPage(SourceControlSR.ChangesViewCaption) { Name = "changesPage" };
         changesPage.Controls.Add(changes);
         tabs = new TabControl { Name = "viewTabs", Dock = DockStyle.Fill };
         tabs.TabPages.Add(changesPage);
         progress = new ProgressControl { Name = "progress", Dock = DockStyle.Fill, Visible = false };
         progress.OkClicked += delegate { progress.Visible = false; };
+        comment = new ToolStripTextBox { Name = "commentBox", Width = 200 };
+        commitButton = new ToolStripButton("Commit", null, delegate { Document.Controller.SourceControl.CommitAsync(CheckedItems, comment.Text); }) { Name = "commitButton" };
+        getLatestButton = new ToolStripButton("Get Latest", null, delegate { Document.Controller.SourceControl.GetLatestAsync(CheckedItems, DU.GetLatest); }) { Name = "getLatestButton" };
+        undoButton = new ToolStripButton("Undo", null, delegate { Document.Controller.SourceControl.UndoAsync(CheckedItems); }) { Name = "undoButton" };
+        refreshButton = new ToolStripButton("Refresh", null, delegate { Document.Controller.Refresh(); }) { Name = "refreshButton" };
+        actions = new ToolStrip(commitButton, new ToolStripLabel("Comment:"), comment, new ToolStripSeparator(), getLatestButton, undoButton, new ToolStripSeparator(), refreshButton) { Name = "actions", Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
         Controls.Add(progress);
         Controls.Add(tabs);
+        Controls.Add(actions);
         Controls.Add(topPanel);
+        UpdateActions();
     }
 
     /// <summary>
@@ -70,6 +90,15 @@ internal class UbQ : UserControl
         TabPage page = new TabPage(caption) { Name = viewType.Name + "Page" };
         page.Controls.Add(view);
         tabs.TabPages.Add(page);
+    }
+
+    /// <summary>
+    /// The document is busy (an operation runs) or not: no action starts while it is.
+    /// </summary>
+    public void SetBusy(bool value)
+    {
+        busy = value;
+        UpdateActions();
     }
 
     /// <summary>
@@ -156,6 +185,17 @@ internal class UbQ : UserControl
         {
             changes.EndUpdate();
         }
+        UpdateActions();
+    }
+
+    /// <summary>
+    /// Refresh while the document is not busy; Commit, Get Latest and Undo take the checked
+    /// rows, so they need one too.
+    /// </summary>
+    private void UpdateActions()
+    {
+        refreshButton.Enabled = !busy;
+        commitButton.Enabled = getLatestButton.Enabled = undoButton.Enabled = !busy && rows.Any(r => r.Checked);
     }
 
     private void Add(string caption, IEnumerable<qP> items)

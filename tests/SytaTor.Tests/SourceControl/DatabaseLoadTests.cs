@@ -83,6 +83,8 @@ namespace SytaTor.Tests.SourceControl
 			string log = string.Join("\n", StandInFiles.ReadLog(dataFile));
 			Assert.Contains("o.name AS table_name", log);
 			Assert.Contains("FROM sys.check_constraints", log);
+			// Every catalogue query went out formatted: type codes in, #if blocks resolved.
+			Assert.DoesNotContain(StandInFiles.ReadLog(dataFile), c => c.Contains("{0}") || c.Contains("#if"));
 		}
 
 		[Fact]

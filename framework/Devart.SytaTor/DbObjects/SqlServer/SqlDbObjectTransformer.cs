@@ -1,12 +1,17 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Devart.Shell;
 using Devart.SytaTor.DbObjectModels.SqlServer;
+using Devart.SytaTor.Security;
+using Devart.SytaTor.Security.Sql;
 
 namespace Devart.SytaTor.DbObjects.SqlServer
 {
 	/// <summary>
 	/// Makes the objects of SQL Server from the models its readers read: the database, schemas,
-	/// users and roles as the security objects, every other kind as a SqlSchemaObject.
+	/// users and roles (with the permissions their database grants them) as the security objects,
+	/// every other kind as a SqlSchemaObject.
 	/// </summary>
 	public class SqlDbObjectTransformer : IDbObjectTransformer
 	{
@@ -15,7 +20,8 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 			IIocContainer container = ServiceManager.Container;
 			ServerLocation location = model.Location as ServerLocation;
 			IDataConnectionSupport connection = location != null ? location.ConnectionSupport : null;
-			string database = FindDatabase(model);
+			IDbObjectReference databaseReference = FindDatabase(model);
+			string database = databaseReference != null ? databaseReference.Name : null;
 			SqlObjectModel row = model as SqlObjectModel;
 			DbObject dbObject;
 			if (model.ObjectType == DbObjectType.Database)
@@ -51,17 +57,39 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 			{
 				dbObject = new SqlSchemaObject(container, model, connection, serverInformation);
 			}
+			if (dbObject is DbPrincipal && databaseReference != null && databaseReference.Object != null)
+			{
+				AddPermissions((DbPrincipal)dbObject, model, databaseReference.Object);
+			}
 			dbObject.IsSystem = dbObject.IsSystem || model.IsSystem;
 			return dbObject;
 		}
 
-		private static string FindDatabase(IDbObjectModel model)
+		/// <summary>
+		/// Gives the user or role the permissions of the database whose grantee it is, as the
+		/// Security Manager reads them: a database permission as a system privilege (CONNECT,
+		/// which creating the user gives, left out), any other as an object privilege.
+		/// </summary>
+		private static void AddPermissions(DbPrincipal principal, IDbObjectModel model, IDbObjectModel database)
+		{
+			List<SqlPermissionModel> permissions = database.Members.GetMembersOfType(DbObjectType.Permission).OfType<SqlPermissionModel>().Where(p => p.Grantee != null && p.Grantee.Object == model).ToList();
+			foreach (SqlPermissionModel permission in permissions.Where(p => p.Target == null || p.Target.ObjectType == DbObjectType.Database))
+			{
+				if (!string.Equals(permission.Permission, "CONNECT", StringComparison.OrdinalIgnoreCase))
+				{
+					principal.SystemPrivileges.Add(new SqlPrivilege(permission.Permission, null, null, SqlCatalogReader.GetPrivilegeState(permission.State)));
+				}
+			}
+			SqlSecurityUtils.FillPrivilegesByModel(principal.ObjectPrivileges, permissions.Where(p => p.Target != null && p.Target.ObjectType != DbObjectType.Database));
+		}
+
+		private static IDbObjectReference FindDatabase(IDbObjectModel model)
 		{
 			for (IDbObjectReference reference = model.Parent; reference != null; reference = reference.Parent ?? (reference.Object != null ? reference.Object.Parent : null))
 			{
 				if (reference.ObjectType == DbObjectType.Database)
 				{
-					return reference.Name;
+					return reference;
 				}
 			}
 			return null;

@@ -205,8 +205,9 @@ namespace Devart.SytaTor.Security.Sql
 			{
 				Add(statements, DropPhase, original.Owner, "DROP USER " + Quote(original.Name));
 			}
-			else if (original is SqlRole)
+			else if (original is SqlRole && !original.IsSystem)
 			{
+				// A fixed role is in every database: it is neither dropped nor created.
 				Add(statements, DropPhase, original.Owner, (((SqlRole)original).IsApplicationRole ? "DROP APPLICATION ROLE " : "DROP ROLE ") + Quote(original.Name));
 			}
 			else if (original is SqlSchema)
@@ -455,7 +456,7 @@ namespace Devart.SytaTor.Security.Sql
 					}
 					Add(statements, PrincipalPhase, database, "CREATE APPLICATION ROLE " + Quote(role.Name) + " WITH " + string.Join(", ", options));
 				}
-				else
+				else if (!role.IsSystem)
 				{
 					Add(statements, PrincipalPhase, database, "CREATE ROLE " + Quote(role.Name) + (string.IsNullOrEmpty(role.PrincipalName) ? string.Empty : " AUTHORIZATION " + Quote(role.PrincipalName)));
 				}

@@ -35,7 +35,7 @@ namespace Devart.SytaTor.Security.Sql
 
 		/// <summary>
 		/// Adds a privilege per permission model (state G, W, D or R of the catalogue; the target
-		/// named with its schema).
+		/// named with its schema, with its column for a column's permission).
 		/// </summary>
 		public static void FillPrivilegesByModel(PrivilegeCollection privileges, IEnumerable<DbObjectModels.SqlServer.SqlPermissionModel> permissions)
 		{
@@ -57,7 +57,7 @@ namespace Devart.SytaTor.Security.Sql
 				IDbObjectReference target = permission.Target;
 				string objectName = target != null ? target.Name : null;
 				string objectOwner = target != null && target.Parent != null && target.Parent.ObjectType == DbObjectType.Schema ? target.Parent.Name : null;
-				privileges.Add(new SqlPrivilege(permission.Permission, objectName, objectOwner, SqlCatalogReader.GetPrivilegeState(permission.State)));
+				privileges.Add(new SqlPrivilege(permission.Permission, objectName, objectOwner, SqlCatalogReader.GetPrivilegeState(permission.State)) { Column = permission.ColumnName, ObjectType = target != null && target.ObjectType == DbObjectType.Schema ? "Schema" : null });
 			}
 		}
 

@@ -73,9 +73,10 @@ namespace Devart.SytaTor.Security.Sql
 		public IEnumerable<string> ServerRoleNames => ServerRoles.Select(r => r.Name);
 
 		/// <summary>
-		/// The fixed server roles, whose membership of "sa" cannot change.
+		/// The server roles (lower case) whose membership of a login cannot change: public, which
+		/// every login is a member of.
 		/// </summary>
-		public IList<string> NoChangableServerRoles => ServerRoles.Where(r => r.IsSystem).Select(r => r.Name).ToList();
+		public IList<string> NoChangableServerRoles => new List<string> { "public" };
 
 		/// <summary>
 		/// Name (the value logins and users hold) to alias (the text shown) of each language

@@ -5,7 +5,8 @@ namespace Devart.SytaTor.Controls
 {
 	/// <summary>
 	/// A tool window that works over a connection: ConnectionSupport is the connection it shows;
-	/// setting it calls SetConnectionSupport.
+	/// setting it calls SetConnectionSupport. Shown without one, it takes the current connection
+	/// (the one selected in the Database Explorer).
 	/// </summary>
 	public class ConnectableToolWindowControl : ToolWindowControl
 	{
@@ -23,6 +24,16 @@ namespace Devart.SytaTor.Controls
 		protected virtual void SetConnectionSupport(IDataConnectionSupport dataConnectionSupport, bool canDisconnect)
 		{
 			connectionSupport = dataConnectionSupport;
+		}
+
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			IDataConnection current = Visible && connectionSupport == null ? DataConnectionUtils.GetCurrentConnection() : null;
+			if (current != null)
+			{
+				SetConnectionSupport(current.ConnectionSupport, true);
+			}
 		}
 	}
 }

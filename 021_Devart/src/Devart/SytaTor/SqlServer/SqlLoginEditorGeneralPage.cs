@@ -549,7 +549,7 @@ namespace Devart.SytaTor.SqlServer
 			cbDefaultLang.Properties.DisplayMember = "Value";
 			cbDefaultLang.Properties.NullText = string.Empty;
 			cbDefaultLang.Properties.TextEditStyle = TextEditStyles.Standard;
-			cbDefaultLang.Properties.ValueMember = "Value";
+			cbDefaultLang.Properties.ValueMember = "Key";
 			cbDefaultLang.Properties.ShowFooter = false;
 			cbDefaultLang.Properties.ShowHeader = false;
 			cbDefaultLang.Size = new Size(350, 20);

@@ -234,13 +234,15 @@ namespace Devart.SytaTor.Security.SqlServer
 		private IEnumerable<IDbObject> GetModifiedObjects(IDbObject user, IDictionary<string, IList<string>> roles)
 		{
 			Dictionary<string, IDbObject> dictionary = new Dictionary<string, IDbObject>();
+			// A fixed role keeps its system flag, so that its script changes only its members.
+			SqlDatabaseSecurity dbSecurity = ((SqlSecurity)ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<ISecurityManager>().GetSecurityObject(((IConnectionProvider)user).ConnectionSupport)).GetDbSecurity(user.Owner);
 			foreach (string key in roles.Keys)
 			{
 				foreach (string item in roles[key])
 				{
 					if (!dictionary.ContainsKey(item))
 					{
-						dictionary[item] = new SqlRole(IocContainer, item, user.Owner, false, ((IConnectionProvider)user).ConnectionSupport, user.ServerInformation);
+						dictionary[item] = new SqlRole(IocContainer, item, user.Owner, false, ((IConnectionProvider)user).ConnectionSupport, user.ServerInformation) { IsSystem = System.Linq.Enumerable.Any(dbSecurity.Roles, r => r.IsSystem && r.Name == item) };
 					}
 					List<RoleMember> members = ((SqlRole)dictionary[item]).RoleMembers;
 					// For a single SqlUser the member name is that user's own name; otherwise it

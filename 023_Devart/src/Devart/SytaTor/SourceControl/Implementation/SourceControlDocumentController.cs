@@ -93,6 +93,7 @@ namespace Devart.SytaTor.SourceControl.Implementation
         private void SetBusy(bool value)
         {
             isBusy = value;
+            GetView().SetBusy(value);
         }
 
         private UbQ GetView()

@@ -138,6 +138,7 @@ namespace Devart.SytaTor.SourceControl.Implementation
                             return;
                         case TaskState.Success:
                         case TaskState.Error:
+                        case TaskState.Canceled:
                             if (IsOkButtonEnabled())
                                 progressControl.SetOkVisible();
                             Shell.ServiceManager.StatusBar.SetText(Devart.Shell.GlossaryRes.Ready);

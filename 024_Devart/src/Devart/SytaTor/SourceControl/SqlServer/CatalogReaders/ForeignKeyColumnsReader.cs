@@ -23,7 +23,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer
 
     public override string GetQuery(string database)
     {
-      return Queries.ForeignKeyColumns;
+      return this.ApplyConditions(Queries.ForeignKeyColumns);
     }
   }
 }

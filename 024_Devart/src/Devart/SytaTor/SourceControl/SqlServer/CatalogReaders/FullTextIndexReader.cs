@@ -21,7 +21,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer
 
     public override string GetQuery(string database)
     {
-      return this.ApplyConditions(Queries.FulltextIndexes);
+      return string.Format(this.ApplyConditions(Queries.FulltextIndexes), GetTypeCodes(this.ParentType));
     }
   }
 }

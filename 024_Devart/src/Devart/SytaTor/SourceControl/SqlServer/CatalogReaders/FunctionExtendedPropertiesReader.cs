@@ -21,7 +21,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer
 
     public override string GetQuery(string database)
     {
-      return Queries.ExtendedPropertiesForObject2005;
+      return string.Format(Queries.ExtendedPropertiesForObject2005, GetTypeCodes(this.ParentType));
     }
   }
 }

@@ -23,7 +23,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer
 
     public override string GetQuery(string database)
     {
-      return this.ApplyConditions(Queries.IndexColumns2005);
+      return string.Format(this.ApplyConditions(Queries.IndexColumns2005), GetTypeCodes(this.OwnerType));
     }
   }
 }

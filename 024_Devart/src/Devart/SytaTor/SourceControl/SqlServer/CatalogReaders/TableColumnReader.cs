@@ -21,7 +21,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer
 
     public override string GetQuery(string database)
     {
-      return this.ApplyConditions(Queries.Columns);
+      return string.Format(this.ApplyConditions(Queries.Columns), GetTypeCodes(this.ParentType));
     }
   }
 }

@@ -19,7 +19,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer
 
     public override string GetQuery(string database)
     {
-      return Queries.UserTableType;
+      return this.ApplyConditions(Queries.UserTableType);
     }
   }
 }

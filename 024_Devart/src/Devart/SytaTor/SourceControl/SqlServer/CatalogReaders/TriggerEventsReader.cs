@@ -10,6 +10,8 @@ namespace Devart.SytaTor.SourceControl.SqlServer
   /// </summary>
   internal class TriggerEventsReader : CatalogObjectReader
   {
+    private readonly DbObjectType ownerType;
+
     public TriggerEventsReader(DbObjectType ownerType)
       : base("TriggerEvents" + ownerType.Name, DbObjectType.Trigger)
     {
@@ -17,11 +19,12 @@ namespace Devart.SytaTor.SourceControl.SqlServer
       this.SchemaField = "schema_name";
       this.ParentType = DbObjectType.Trigger;
       this.ParentField = "trigger_name";
+      this.ownerType = ownerType;
     }
 
     public override string GetQuery(string database)
     {
-      return this.ApplyConditions(Queries.TriggerOrder2005);
+      return string.Format(this.ApplyConditions(Queries.TriggerOrder2005), GetTypeCodes(this.ownerType));
     }
   }
 }

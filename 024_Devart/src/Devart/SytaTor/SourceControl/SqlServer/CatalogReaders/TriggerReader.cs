@@ -21,7 +21,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer
 
     public override string GetQuery(string database)
     {
-      return this.ApplyConditions(this.IsAzureSqlDB() ? Queries.TableTriggersAzure : Queries.TableTriggers2005);
+      return string.Format(this.ApplyConditions(this.IsAzureSqlDB() ? Queries.TableTriggersAzure : Queries.TableTriggers2005), GetTypeCodes(this.ParentType));
     }
   }
 }

@@ -1,13 +1,18 @@
+using System;
+using System.IO;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using Devart.Shell;
 using Devart.Shell.Integration.Interfaces;
+using Devart.SytaTor.VersionControl;
 
 namespace Devart.SytaTor.SourceControl.SqlServer
 {
   /// <summary>
   /// The SQL Server plug-in of source control; the module loads only when the SourceControl
-  /// feature is available. It adds the source-control commands for SQL: the link command hands
-  /// the link the link page made (IDatabaseToVersionControlLink) to ISourceControlService.
+  /// feature is available. It adds the source-control commands for SQL, both on the database
+  /// selected in the explorer: the link command hands the link (IDatabaseToVersionControlLink) to
+  /// ISourceControlService.
   /// </summary>
   [Module("3B131E1D-6D07-4E51-96CB-95FCAF2C62B5", false, Feature = "SourceControl")]
   [Guid("3B131E1D-6D07-4E51-96CB-95FCAF2C62B5")]
@@ -34,9 +39,9 @@ namespace Devart.SytaTor.SourceControl.SqlServer
       if (!commands.ContainsGroup(CommandGroup))
         commands.AddGroup(CommandGroup);
       if (!commands.Contains(LinkCommand, CommandGroup))
-        commands.Add(LinkCommand, CommandGroup, CommandGroup, "Link Database to Source Control...", "Links the database to a folder of a repository");
+        commands.Add(LinkCommand, CommandGroup, CommandGroup, "Link Database to Source Control...", "Links the database to a folder of a repository", -1, CommandBehaviour.RequiresDatabase);
       if (!commands.Contains(ShowCommand, CommandGroup))
-        commands.Add(ShowCommand, CommandGroup, CommandGroup, "Source Control", "Shows the changes of the linked database");
+        commands.Add(ShowCommand, CommandGroup, CommandGroup, "Source Control", "Shows the changes of the linked database", -1, CommandBehaviour.RequiresDatabase);
     }
 
     public override void Attach(IShellIntegration shellIntegration)
@@ -46,9 +51,13 @@ namespace Devart.SytaTor.SourceControl.SqlServer
       this.CommandTarget.RegisterCommandHandlers(ShowCommand, CommandGroup, this.OnShow, this.OnShowStatus);
     }
 
+    /// <summary>
+    /// The command's object is a link made elsewhere, or the database (an IDatabase with its
+    /// connection) to link: a form then asks the working folder and the workflow.
+    /// </summary>
     private void OnLink(ICommand command, ref CommandStatus status, object instance)
     {
-      IDatabaseToVersionControlLink link = instance as IDatabaseToVersionControlLink;
+      IDatabaseToVersionControlLink link = instance as IDatabaseToVersionControlLink ?? this.AskLink(instance as IDatabase);
       if (link == null)
       {
         status = CommandStatus.Handled;
@@ -89,6 +98,33 @@ namespace Devart.SytaTor.SourceControl.SqlServer
       if (database == null || database.ConnectionSupport == null)
         return null;
       return IocContainerExtentions.Resolve<ISourceControlService>(ServiceManager.Container).FindLink(database.ConnectionSupport, database.Name);
+    }
+
+    /// <summary>
+    /// The link of the database the user gives in the form; null when the form is cancelled or
+    /// the working-folder client refuses the folder (its error is shown).
+    /// </summary>
+    private IDatabaseToVersionControlLink AskLink(IDatabase database)
+    {
+      if (database == null || database.ConnectionSupport == null)
+        return null;
+      using (LinkDatabaseForm form = new LinkDatabaseForm(database.Name))
+      {
+        if (form.ShowDialog(ServiceManager.MainWindow) != DialogResult.OK)
+          return null;
+        RepositoryInfo repository = new RepositoryInfo(Path.GetFileName((form.Folder ?? string.Empty).TrimEnd('/', '\\')), VersionControlType.WorkingFolder, form.Folder);
+        try
+        {
+          using (IVersionControlClient client = VersionControlFactory.CreateClient(repository))
+            client.ConnectAsync().Wait();
+        }
+        catch (AggregateException ex)
+        {
+          ServiceManager.HandleException(this, ex.InnerException);
+          return null;
+        }
+        return new DatabaseToVersionControlLink(Guid.NewGuid(), new DataConnectionModel(database.ConnectionSupport.Provider, database.ConnectionSupport.ConnectionString), database.Name, repository, null, form.Workflow);
+      }
     }
 
     private void OnLinkStatus(ICommand command, ref CommandStatus status, object instance)

@@ -203,6 +203,27 @@ namespace Devart.SytaTor.SourceControl.SqlServer
       return new TemplateProcessor().Format(template, this.GetConditions(conditions));
     }
 
+    /// <summary>
+    /// The quoted sys.objects type codes of a kind for the {0} of a catalogue template ('U' for
+    /// tables); NULL, which no object has, for a kind that is not in sys.objects.
+    /// </summary>
+    protected static string GetTypeCodes(DbObjectType objectType)
+    {
+      string codes;
+      return objectType != null && TypeCodes.TryGetValue(objectType, out codes) ? codes : "NULL";
+    }
+
+    private static readonly Dictionary<DbObjectType, string> TypeCodes = new Dictionary<DbObjectType, string>
+    {
+      { DbObjectType.Table, "'U'" },
+      { DbObjectType.View, "'V'" },
+      { DbObjectType.Procedure, "'P', 'PC', 'X'" },
+      { DbObjectType.Function, "'FN', 'FS', 'AF', 'TF', 'IF', 'FT'" },
+      { DbObjectType.TableValuedFunction, "'TF', 'IF', 'FT'" },
+      { DbObjectType.UserTableType, "'TT'" },
+      { DbObjectType.Synonym, "'SN'" }
+    };
+
     protected string GetQueryFromCache(string template, params KeyValuePair<string, object>[] conditions)
     {
       return this.ApplyConditions(template, conditions);
