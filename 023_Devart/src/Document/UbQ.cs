@@ -20,12 +20,12 @@ internal class UbQ : UserControl
     private readonly ListView changes;
     private readonly ProgressControl progress;
     private readonly List<ChangeItem> rows = new List<ChangeItem>();
-    private readonly ToolStrip actions;
-    private readonly ToolStripTextBox comment;
-    private readonly ToolStripButton commitButton;
-    private readonly ToolStripButton getLatestButton;
-    private readonly ToolStripButton undoButton;
-    private readonly ToolStripButton refreshButton;
+    private readonly FlowLayoutPanel actions;
+    private readonly TextBox comment;
+    private readonly Button commitButton;
+    private readonly Button getLatestButton;
+    private readonly Button undoButton;
+    private readonly Button refreshButton;
     private bool busy;
 
     public UbQ()
@@ -46,12 +46,17 @@ internal class UbQ : UserControl
         tabs.TabPages.Add(changesPage);
         progress = new ProgressControl { Name = "progress", Dock = DockStyle.Fill, Visible = false };
         progress.OkClicked += delegate { progress.Visible = false; };
-        comment = new ToolStripTextBox { Name = "commentBox", Width = 200 };
-        commitButton = new ToolStripButton("Commit", null, delegate { Document.Controller.SourceControl.CommitAsync(CheckedItems, comment.Text); }) { Name = "commitButton" };
-        getLatestButton = new ToolStripButton("Get Latest", null, delegate { Document.Controller.SourceControl.GetLatestAsync(CheckedItems, DU.GetLatest); }) { Name = "getLatestButton" };
-        undoButton = new ToolStripButton("Undo", null, delegate { Document.Controller.SourceControl.UndoAsync(CheckedItems); }) { Name = "undoButton" };
-        refreshButton = new ToolStripButton("Refresh", null, delegate { Document.Controller.Refresh(); }) { Name = "refreshButton" };
-        actions = new ToolStrip(commitButton, new ToolStripLabel("Comment:"), comment, new ToolStripSeparator(), getLatestButton, undoButton, new ToolStripSeparator(), refreshButton) { Name = "actions", Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
+        comment = new TextBox { Name = "commentBox", Width = 240 };
+        commitButton = new Button { Name = "commitButton", Text = "Commit" };
+        commitButton.Click += delegate { Document.Controller.SourceControl.CommitAsync(CheckedItems, comment.Text); };
+        getLatestButton = new Button { Name = "getLatestButton", Text = "Get Latest" };
+        getLatestButton.Click += delegate { Document.Controller.SourceControl.GetLatestAsync(CheckedItems, DU.GetLatest); };
+        undoButton = new Button { Name = "undoButton", Text = "Undo" };
+        undoButton.Click += delegate { Document.Controller.SourceControl.UndoAsync(CheckedItems); };
+        refreshButton = new Button { Name = "refreshButton", Text = "Refresh" };
+        refreshButton.Click += delegate { Document.Controller.Refresh(); };
+        actions = new FlowLayoutPanel { Name = "actions", Dock = DockStyle.Top, Height = 30 };
+        actions.Controls.AddRange(new Control[] { new Label { Text = "Comment:", AutoSize = true, Margin = new Padding(3, 8, 0, 0) }, comment, commitButton, getLatestButton, undoButton, refreshButton });
         Controls.Add(progress);
         Controls.Add(tabs);
         Controls.Add(actions);

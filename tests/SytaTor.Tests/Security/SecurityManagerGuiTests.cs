@@ -27,17 +27,19 @@ namespace SytaTor.Tests.Security
 	public class SecurityManagerGuiTests
 	{
 		/// <summary>
-		/// Shows the Security Manager through its command (View > Security Manager) and connects
-		/// it to a copy of the data file.
+		/// Makes a connection to a copy of the data file the current one (through the program's
+		/// connection list) and shows the Security Manager through its command (View > Security
+		/// Manager): the window connects to it.
 		/// </summary>
 		private static tNkA.SqlDbSecurityManager OpenWindow(Form mainWindow, string dataFile)
 		{
+			IDataConnection connection = ServiceManager.GetService<IDataConnectionService>().CreateConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop"), true, null, true);
 			ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("View", DbStringsRes.SecurityManager);
 			Assert.NotNull(command);
 			command.PerformClick();
 			var host = (ToolWindowHost)ServiceManager.Windows.FindToolWindow(Constants.SqlSecurityManagerToolWindow);
 			var window = Assert.IsType<tNkA.SqlDbSecurityManager>(host.Control);
-			window.ConnectionSupport = SecurityFiles.Connect(dataFile);
+			Assert.Same(connection.ConnectionSupport, window.ConnectionSupport);
 			return window;
 		}
 
@@ -83,8 +85,11 @@ namespace SytaTor.Tests.Security
 				((MainForm)mainWindow).FindMenuItem("View", DbStringsRes.SecurityManager).PerformClick();
 
 				var host = (ToolWindowHost)ServiceManager.Windows.FindToolWindow(Constants.SqlSecurityManagerToolWindow);
-				Assert.IsType<tNkA.SqlDbSecurityManager>(host.Control);
+				var window = Assert.IsType<tNkA.SqlDbSecurityManager>(host.Control);
 				Assert.True(host.Control.Visible);
+				// With no connection nothing can be created.
+				Assert.Null(window.ConnectionSupport);
+				Assert.False(FindControl<Control>(window, "btnCreate").Enabled);
 			});
 		}
 
@@ -110,7 +115,7 @@ namespace SytaTor.Tests.Security
 		}
 
 		[Fact]
-		public void UserEditorShowsLoginSchemaRoleAndObjectPermissionAndLoginEditorTheServerPermissions()
+		public void UserEditorShowsLoginSchemaRoleAndObjectPermissionAndLoginEditorLanguageServerPermissionsAndRoles()
 		{
 			string dataFile = SecurityFiles.Copy("security.standin");
 			GuiHostRunner.Run(mainWindow =>
@@ -142,10 +147,32 @@ namespace SytaTor.Tests.Security
 				Select(window, "Logins", "l1");
 				editor = window.CurrentEditorControl;
 				Assert.IsType<SqlLoginSecurityEditorControl>(editor);
+				Assert.Equal("English", FindControl<Control>((Control)ShowPage(editor, "General"), "cbDefaultLang").Text);
 				IEditorPage permissions = ShowPage(editor, "ServerPermissions");
 				DataTable permissionRows = (DataTable)FindControl<DevExpress.XtraGrid.GridControl>((Control)permissions, "dgPrivileges").DataSource;
 				Assert.Equal(new[] { "ALTER ANY LOGIN", "CONNECT SQL", "VIEW SERVER STATE" }, permissionRows.Rows.Cast<DataRow>().Select(r => (string)r[0]));
 				Assert.Equal(CheckState.Checked, ((Devart.Shell.Controls.ICheckable)permissionRows.Rows[2][1]).CheckState);
+
+				// Any server role but public can be ticked.
+				var serverRoles = FindControl<DevExpress.XtraGrid.GridControl>((Control)ShowPage(editor, "ServerRoles"), "gridControl");
+				var tickable = new List<string>();
+				foreach (DataGridViewRow row in serverRoles.Rows)
+				{
+					serverRoles.CurrentCell = row.Cells[0];
+					if (serverRoles.BeginEdit(false))
+					{
+						tickable.Add((string)((DataTable)serverRoles.DataSource).Rows[row.Index]["NameColumn"]);
+						serverRoles.CancelEdit();
+						serverRoles.EndEdit();
+					}
+				}
+				Assert.Equal(new[] { "auditing", "sysadmin" }, tickable.OrderBy(n => n));
+				DataGridViewRow auditing = serverRoles.Rows.Cast<DataGridViewRow>().Single(r => (string)((DataTable)serverRoles.DataSource).Rows[r.Index]["NameColumn"] == "auditing");
+				serverRoles.CurrentCell = auditing.Cells[0];
+				auditing.Cells[0].Value = CheckState.Checked;
+				// Selecting another login saves the tick.
+				Select(window, "Logins", "l2");
+				Assert.Contains("ALTER SERVER ROLE [auditing] ADD MEMBER [l1]", SecurityFiles.ReadLog(dataFile));
 
 			});
 		}
@@ -242,6 +269,14 @@ namespace SytaTor.Tests.Security
 				Assert.Contains("<Objects>", xml);
 				Assert.Contains("<Object type=\"User\">", xml);
 				Assert.Contains("<Name>u3</Name>", xml);
+
+				// With its roles page shown, a user exports its roles too; a fixed role is neither
+				// created nor dropped, only the membership is scripted.
+				Select(window, "Shop", "Users", "u1");
+				ShowPage(window.CurrentEditorControl, "PageRoles");
+				sql = Export(window, "DDL script");
+				Assert.Contains("ALTER ROLE [db_datareader] ADD MEMBER [u1]", sql);
+				Assert.DoesNotContain("ROLE [db_datareader]" + Environment.NewLine, sql);
 			});
 		}
 

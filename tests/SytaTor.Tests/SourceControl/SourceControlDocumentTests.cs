@@ -24,7 +24,8 @@ namespace SytaTor.Tests.SourceControl
 	/// The source-control document (job 2) in the GUI host: the source-control command on a
 	/// linked database opens the document, whose controller picks the engine of the link's
 	/// workflow, fills the header and refreshes the change list; the progress shows a row per
-	/// task; the options stop at the licence check of an unlicensed copy.
+	/// task; the view's actions commit, get latest, undo and refresh the checked rows, and Cancel
+	/// ends a refresh; the options stop at the licence check of an unlicensed copy.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class SourceControlDocumentTests : IDisposable
@@ -70,7 +71,7 @@ namespace SytaTor.Tests.SourceControl
 		}
 
 		[Fact]
-		public void SourceControlCommandOpensTheDocumentThatRefreshesAndCommits()
+		public void SourceControlCommandOpensTheDocumentWhoseActionsCommitGetLatestUndoRefreshAndCancel()
 		{
 			string connectionString = "Data Source=standin:" + dataFile + ";Initial Catalog=Shop";
 			DatabaseToVersionControlLink link = new DatabaseToVersionControlLink(Guid.NewGuid(), new DataConnectionModel(Constants.SqlProviderId, connectionString), "Shop", new RepositoryInfo("Shop scripts", VersionControlType.WorkingFolder, repository), "Shop", DatabaseDevelopmentModelType.Dedicated);
@@ -81,6 +82,10 @@ namespace SytaTor.Tests.SourceControl
 			string[] history = null;
 			Type engineType = null;
 			bool okShown = false;
+			bool[] enabledUnchecked = null;
+			bool busyWhileCommitting = false;
+			string statusAfterCancel = null;
+			int cancelledRows = 0;
 			Exception optionsError = null;
 
 			GuiHostRunner.Run(mainWindow =>
@@ -100,14 +105,40 @@ namespace SytaTor.Tests.SourceControl
 				progressRows = view.zBz().Rows;
 				header = new[] { view.QBI().SourceLine2, view.QBI().TargetLine1, view.QBI().TargetLine2 };
 
-				// Commit the table Sales.Orders from the document.
+				// Commit the table Sales.Orders from the document's actions.
+				Control actions = view.Controls.Find("actions", true).Single();
+				enabledUnchecked = new[] { "commitButton", "getLatestButton", "undoButton", "refreshButton" }.Select(b => actions.Controls[b].Enabled).ToArray();
 				view.Check("Sales.Orders");
-				document.Controller.SourceControl.CommitAsync(view.CheckedItems, "Orders table");
+				actions.Controls["commentBox"].Text = "Orders table";
+				((Button)actions.Controls["commitButton"]).PerformClick();
+				busyWhileCommitting = !actions.Controls["commitButton"].Enabled && !actions.Controls["refreshButton"].Enabled;
 				WaitFor(() => view.zBz().OkVisible);
 				okShown = true;
 				WaitFor(() => !view.ChangeRows.Any(r => r.Contains("Sales.Orders")) && view.ChangeRows.Length > 0 && !document.Controller.IsBusy());
 				rowsAfterCommit = view.ChangeRows;
 				history = ((rbt)view.Controls.Find("historyView", true).Single()).Revisions;
+
+				// Get Latest brings dbo.Legacy from the folder, Undo drops the local view.
+				view.Check("dbo.Legacy");
+				((Button)actions.Controls["getLatestButton"]).PerformClick();
+				WaitFor(() => !document.Controller.IsBusy() && StandInFiles.ReadLog(dataFile).Any(c => c.Contains("CREATE TABLE [dbo].[Legacy]")));
+				view.Check("dbo.CustomerNames");
+				((Button)actions.Controls["undoButton"]).PerformClick();
+				WaitFor(() => !document.Controller.IsBusy() && StandInFiles.ReadLog(dataFile).Any(c => c.Contains("DROP VIEW [dbo].[CustomerNames]")));
+
+				// Refresh, cancelled as soon as its first task runs.
+				IProgressControlPresenter presenter = view.zBz().Presenter;
+				presenter.DataSource.ListChanged += delegate
+				{
+					if (cancelledRows == 0 && presenter.DataSource.Any(t => t.Status == Devart.SytaTor.Controls.TaskState.Running))
+					{
+						cancelledRows = presenter.DataSource.Count;
+						((Button)view.zBz().Controls.Find("cancelButton", true).Single()).PerformClick();
+					}
+				};
+				((Button)actions.Controls["refreshButton"]).PerformClick();
+				WaitFor(() => cancelledRows > 0 && !document.Controller.IsBusy());
+				statusAfterCancel = ((MainForm)mainWindow).StatusText;
 
 				optionsError = Record.Exception(() => document.Controller.ShowOptions());
 			});
@@ -123,6 +154,14 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Contains("Remote changes: Table dbo.Legacy Deleted", rowsAfterCommit);
 			Assert.Single(history);
 			Assert.Contains("| Orders table | A Tables/Sales.Orders.sql", history[0]);
+			// With no row checked only Refresh is offered; while an operation runs, nothing.
+			Assert.Equal(new[] { false, false, false, true }, enabledUnchecked);
+			Assert.True(busyWhileCommitting);
+			// Undo took the checked view only.
+			Assert.DoesNotContain(StandInFiles.ReadLog(dataFile), c => c.Contains("DROP TABLE [Sales].[Orders]"));
+			// A cancelled refresh ends as the others do: no error, the status bar ready.
+			Assert.Equal(4, cancelledRows);
+			Assert.Equal("Ready", statusAfterCancel);
 			// ShowOptions keeps the licence check: an unlicensed copy is refused and the options
 			// stay as saved.
 			Assert.IsType<LicenseException>(optionsError);

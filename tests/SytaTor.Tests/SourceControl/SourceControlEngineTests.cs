@@ -164,7 +164,12 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Contains("[Name] nvarchar(100) NOT NULL", File.ReadAllText(Path.Combine(folder, "Tables", "dbo.Customers.sql")));
 			Assert.StartsWith("CREATE VIEW dbo.CustomerNames", File.ReadAllText(Path.Combine(folder, "Views", "dbo.CustomerNames.sql")));
 			Assert.StartsWith("CREATE PROCEDURE Sales.AddOrder", File.ReadAllText(Path.Combine(folder, "Programmability", "Procedures", "Sales.AddOrder.sql")));
-			Assert.True(File.Exists(Path.Combine(folder, "Security", "Users", "clerk.sql")));
+			// The principals' scripts hold the permissions read (CONNECT comes with the user).
+			string clerk = File.ReadAllText(Path.Combine(folder, "Security", "Users", "clerk.sql"));
+			Assert.Contains("GRANT SELECT ON [dbo].[Customers] TO [clerk]", clerk);
+			Assert.Contains("DENY UPDATE ([Total]) ON [Sales].[Orders] TO [clerk]", clerk);
+			Assert.DoesNotContain("CONNECT", clerk);
+			Assert.Contains("GRANT EXECUTE ON [Sales].[AddOrder] TO [auditors]", File.ReadAllText(Path.Combine(folder, "Security", "Roles", "auditors.sql")));
 			string[] lines = File.ReadAllLines(revisions);
 			Assert.Single(lines);
 			Assert.StartsWith("r1 | ", lines[0]);

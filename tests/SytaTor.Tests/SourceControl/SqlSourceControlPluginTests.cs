@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Devart.Shell.IDE;
 using Devart.SytaTor;
@@ -11,6 +12,7 @@ using Devart.Shell;
 using Devart.SytaTor.DbObjects;
 using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.SourceControl;
+using SytaTor.Tests.Data;
 using SytaTor.Tests.Gui;
 using SytaTor.Tests.Shell;
 using Xunit;
@@ -100,15 +102,49 @@ namespace SytaTor.Tests.SourceControl
 		}
 	
 
+		/// <summary>
+		/// Runs the link command on the database as the menu does, answering the link form with
+		/// the folder and workflow; an error box the command shows is closed and reported.
+		/// </summary>
+		private static CommandStatus Link(IDatabase database, string folder, DatabaseDevelopmentModelType workflow, out bool errorShown)
+		{
+			bool error = false;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f != ServiceManager.MainWindow).ToList())
+				{
+					if (form.Controls.Find("folder", true).Length == 0)
+					{
+						error = true;
+						form.Close();
+						continue;
+					}
+					form.Controls.Find("folder", true).Single().Text = folder;
+					((ComboBox)form.Controls.Find("workflow", true).Single()).SelectedItem = workflow;
+					form.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+				}
+			};
+			timer.Start();
+			CommandStatus status = GuiSteps.Invoke("LinkDatabaseToSourceControl", "SourceControl", database);
+			timer.Dispose();
+			errorShown = error;
+			return status;
+		}
+
 		[Fact]
-		public void LinkCommandKeepsTheLinkInTheLinksFile()
+		public void LinkCommandAsksFolderAndWorkflowOfTheDatabaseAndKeepsTheLink()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "sytator-links-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
+			string repository = Path.Combine(folder, "repository");
+			Directory.CreateDirectory(repository);
+			string connectionString = "Data Source=standin:" + StandInFiles.Copy("shop.standin", "SourceControl") + ";Initial Catalog=Shop";
 			try
 			{
-				DatabaseToVersionControlLink link = new DatabaseToVersionControlLink(Guid.NewGuid(), new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:shop.standin;Initial Catalog=Shop"), "Shop", new RepositoryInfo("Shop scripts", VersionControlType.WorkingFolder, Path.Combine(folder, "repository")), "Shop", DatabaseDevelopmentModelType.Shared);
-				CommandStatus status = CommandStatus.NotHandled;
+				CommandStatus refused = CommandStatus.NotHandled;
+				CommandStatus linked = CommandStatus.NotHandled;
+				bool refusalShown = false;
+				bool linkedWithoutFolder = true;
 				IServerReaderProvider provider = null;
 				string linksFile = null;
 
@@ -118,18 +154,30 @@ namespace SytaTor.Tests.SourceControl
 					service.LinksFolder = folder;
 					linksFile = service.LinksFile;
 					provider = ServiceManager.Container.Resolve<IServerReaderProvider>("ServerReaderProvider");
-					status = GuiSteps.Invoke("LinkDatabaseToSourceControl", "SourceControl", link);
+					// The database selected in the explorer, on a connection of the connection list.
+					IDataConnection connection = ServiceManager.GetService<IDataConnectionService>().CreateConnection(new DataConnectionModel(Constants.SqlProviderId, connectionString), true, null, true);
+					SqlDatabase database = new SqlDatabase(null, "Shop", connection.ConnectionSupport, null);
+
+					// No folder: the working-folder client refuses it and nothing is linked.
+					refused = Link(database, string.Empty, DatabaseDevelopmentModelType.Dedicated, out refusalShown);
+					linkedWithoutFolder = File.Exists(linksFile);
+					bool errorShown;
+					linked = Link(database, repository, DatabaseDevelopmentModelType.Shared, out errorShown);
+					Assert.False(errorShown);
 				});
 
-				Assert.Equal(CommandStatus.Success, status);
+				Assert.Equal(CommandStatus.Handled, refused);
+				Assert.True(refusalShown);
+				Assert.False(linkedWithoutFolder);
+				Assert.Equal(CommandStatus.Success, linked);
 				Assert.NotNull(provider);
 				Assert.Equal(Path.Combine(folder, "sclinks.xml"), linksFile);
 				XElement saved = XDocument.Load(linksFile).Root.Elements("Link").Single();
 				Assert.Equal("Shop", (string)saved.Attribute("Database"));
 				Assert.Equal("Shared", (string)saved.Attribute("WorkflowType"));
-				Assert.Equal(Path.Combine(folder, "repository"), (string)saved.Element("Repository").Attribute("Url"));
+				Assert.Equal(connectionString, (string)saved.Element("Connection").Attribute("ConnectionString"));
+				Assert.Equal(repository, (string)saved.Element("Repository").Attribute("Url"));
 				Assert.Equal("WorkingFolder", (string)saved.Element("Repository").Attribute("Type"));
-				Assert.Equal("Shop", (string)saved.Element("SourceFolder"));
 			}
 			finally
 			{
