@@ -8,9 +8,10 @@ using Devart.SytaTor.SourceControl;
 using Devart.SytaTor.UI;
 
 /// <summary>
-/// The view of a source-control document: the header (DocumentTopPanel), the change list
-/// (local, remote and changed items, each with a check box) and other views in tabs, and the
-/// progress of the running operation over them.
+/// The view of a source-control document: the header (DocumentTopPanel), the actions (Commit
+/// with its comment, Get Latest, Undo, Refresh), the change list (local, remote and changed
+/// items, each with a check box) and other views in tabs, and the progress of the running
+/// operation over them.
 /// </summary>
 internal class UbQ : UserControl
 {
@@ -19,6 +20,13 @@ internal class UbQ : UserControl
     private readonly ListView changes;
     private readonly ProgressControl progress;
     private readonly List<ChangeItem> rows = new List<ChangeItem>();
+    private readonly FlowLayoutPanel actions;
+    private readonly TextBox comment;
+    private readonly Button commitButton;
+    private readonly Button getLatestButton;
+    private readonly Button undoButton;
+    private readonly Button refreshButton;
+    private bool busy;
 
     public UbQ()
     {
@@ -27,16 +35,33 @@ internal class UbQ : UserControl
         changes.Columns.Add("Object", 260);
         changes.Columns.Add("Type", 120);
         changes.Columns.Add("Change", 100);
-        changes.ItemChecked += (sender, e) => ((ChangeItem)e.Item.Tag).Checked = e.Item.Checked;
+        changes.ItemChecked += (sender, e) =>
+        {
+            ((ChangeItem)e.Item.Tag).Checked = e.Item.Checked;
+            UpdateActions();
+        };
         TabPage changesPage = new TabPage(SourceControlSR.ChangesViewCaption) { Name = "changesPage" };
         changesPage.Controls.Add(changes);
         tabs = new TabControl { Name = "viewTabs", Dock = DockStyle.Fill };
         tabs.TabPages.Add(changesPage);
         progress = new ProgressControl { Name = "progress", Dock = DockStyle.Fill, Visible = false };
         progress.OkClicked += delegate { progress.Visible = false; };
+        comment = new TextBox { Name = "commentBox", Width = 240 };
+        commitButton = new Button { Name = "commitButton", Text = "Commit" };
+        commitButton.Click += delegate { Document.Controller.SourceControl.CommitAsync(CheckedItems, comment.Text); };
+        getLatestButton = new Button { Name = "getLatestButton", Text = "Get Latest" };
+        getLatestButton.Click += delegate { Document.Controller.SourceControl.GetLatestAsync(CheckedItems, DU.GetLatest); };
+        undoButton = new Button { Name = "undoButton", Text = "Undo" };
+        undoButton.Click += delegate { Document.Controller.SourceControl.UndoAsync(CheckedItems); };
+        refreshButton = new Button { Name = "refreshButton", Text = "Refresh" };
+        refreshButton.Click += delegate { Document.Controller.Refresh(); };
+        actions = new FlowLayoutPanel { Name = "actions", Dock = DockStyle.Top, Height = 30 };
+        actions.Controls.AddRange(new Control[] { new Label { Text = "Comment:", AutoSize = true, Margin = new Padding(3, 8, 0, 0) }, comment, commitButton, getLatestButton, undoButton, refreshButton });
         Controls.Add(progress);
         Controls.Add(tabs);
+        Controls.Add(actions);
         Controls.Add(topPanel);
+        UpdateActions();
     }
 
     /// <summary>
@@ -70,6 +95,15 @@ internal class UbQ : UserControl
         TabPage page = new TabPage(caption) { Name = viewType.Name + "Page" };
         page.Controls.Add(view);
         tabs.TabPages.Add(page);
+    }
+
+    /// <summary>
+    /// The document is busy (an operation runs) or not: no action starts while it is.
+    /// </summary>
+    public void SetBusy(bool value)
+    {
+        busy = value;
+        UpdateActions();
     }
 
     /// <summary>
@@ -156,6 +190,17 @@ internal class UbQ : UserControl
         {
             changes.EndUpdate();
         }
+        UpdateActions();
+    }
+
+    /// <summary>
+    /// Refresh while the document is not busy; Commit, Get Latest and Undo take the checked
+    /// rows, so they need one too.
+    /// </summary>
+    private void UpdateActions()
+    {
+        refreshButton.Enabled = !busy;
+        commitButton.Enabled = getLatestButton.Enabled = undoButton.Enabled = !busy && rows.Any(r => r.Checked);
     }
 
     private void Add(string caption, IEnumerable<qP> items)
