@@ -17,6 +17,14 @@ namespace Devart.SytaTor.Compare.Wizards
 			}
 		}
 
+		protected override string OptionsControllerName
+		{
+			get
+			{
+				return "SchemaComparisonOptionGroupController";
+			}
+		}
+
 		protected override string ArgsFileName
 		{
 			get

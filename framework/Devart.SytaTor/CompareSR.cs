@@ -42,6 +42,14 @@ namespace Devart.SytaTor
 
 		public static string SchemaComparisonTableMappingPageDescription { get { return "See which target table each source table is compared with."; } }
 
+		public static string DataComparisonOptionsPage_Caption { get { return "Options"; } }
+
+		public static string DataComparisonOptionsPage_Description { get { return "Choose how the rows are compared."; } }
+
+		public static string DataComparisonMappingPage_Caption { get { return "Mapping"; } }
+
+		public static string DataComparisonMappingPage_Description { get { return "Choose the tables whose rows are compared and the key they are paired by."; } }
+
 		public static string TooltipProviderServer { get { return "Server: "; } }
 
 		public static string TooltipProviderVersion { get { return "Version: "; } }

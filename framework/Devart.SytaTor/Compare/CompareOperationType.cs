@@ -38,6 +38,16 @@ namespace Devart.SytaTor.Compare
 		/// <summary>
 		/// Compare the rows of the data comparison again.
 		/// </summary>
-		Compare = 32
+		Compare = 32,
+
+		/// <summary>
+		/// Pair the tables of the data comparison again (the sides or their places changed).
+		/// </summary>
+		GenerateXmlMappings = 64,
+
+		/// <summary>
+		/// The schema mapping dialog was shown: the tables are paired again under its mapping.
+		/// </summary>
+		ShowSchemaMappingDialog = 128
 	}
 }

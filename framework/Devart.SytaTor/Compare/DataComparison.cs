@@ -11,22 +11,23 @@ namespace Devart.SytaTor.Compare
 	/// <summary>
 	/// A data comparison between a source and a target database: Compare reads the rows of each
 	/// table pair from both sides (ordered by the pair's key), pairs them by their key values and
-	/// gives each row its state (Equal, Different, SourceOnly, TargetOnly).
+	/// gives each row its state (Equal, Different, SourceOnly, TargetOnly); the compared pairs go
+	/// to Result.
 	/// </summary>
-	public class DataComparison : IStorageRoutine
+	public class DataComparison : DatabaseComparison<DataComparisonObject>, IStorageRoutine
 	{
 		internal const string RowsQuery = "SELECT * FROM {0} ORDER BY {1}";
 
 		private readonly List<DataComparisonObject> objects = new List<DataComparisonObject>();
 
-		public IMetadataProvider SourceProvider { get; set; }
+		public override IMetadataProvider SourceProvider { get; set; }
 
-		public IMetadataProvider TargetProvider { get; set; }
+		public override IMetadataProvider TargetProvider { get; set; }
 
 		/// <summary>
 		/// The comparison options.
 		/// </summary>
-		public IOptionGroup Options { get; set; }
+		public new IOptionGroup Options { get; set; }
 
 		/// <summary>
 		/// The table pairs compared (the mapping).
@@ -47,11 +48,80 @@ namespace Devart.SytaTor.Compare
 			{
 				throw new InvalidOperationException("The data comparison needs a source and a target database.");
 			}
-			foreach (DataComparisonObject pair in objects)
+			IsCancelRequested = false;
+			IsRunning = true;
+			try
 			{
-				CompareRows(pair, source, target);
+				Result.Clear();
+				foreach (DataComparisonObject pair in objects)
+				{
+					CompareRows(pair, source, target);
+					Result.Add(pair);
+				}
+			}
+			finally
+			{
+				IsRunning = false;
 			}
 			return objects;
+		}
+
+		/// <summary>
+		/// Pairs the tables of the two sides: each source table that has a primary key with the
+		/// target table of its name in the target schema its schema is mapped to
+		/// (GetTargetSchema), keyed by the source's primary key columns. The pairs are returned,
+		/// not put in Objects.
+		/// </summary>
+		public IList<DataComparisonObject> MapTables()
+		{
+			ISchemaObjectSource source = SourceProvider as ISchemaObjectSource;
+			ISchemaObjectSource target = TargetProvider as ISchemaObjectSource;
+			if (source == null || target == null)
+			{
+				throw new InvalidOperationException("The tables are paired between a source and a target that give their objects.");
+			}
+			Dictionary<string, DbObjects.SqlServer.SqlTable> targetTables = new Dictionary<string, DbObjects.SqlServer.SqlTable>(StringComparer.OrdinalIgnoreCase);
+			foreach (DbObjects.SqlServer.SqlTable table in target.GetObjects().OfType<DbObjects.SqlServer.SqlTable>())
+			{
+				targetTables[table.SchemaName + "." + table.Name] = table;
+			}
+			List<DataComparisonObject> pairs = new List<DataComparisonObject>();
+			foreach (DbObjects.SqlServer.SqlTable table in source.GetObjects().OfType<DbObjects.SqlServer.SqlTable>())
+			{
+				DbObjects.SqlServer.SqlTable targetTable;
+				if (table.PrimaryKeyColumns.Count > 0 && targetTables.TryGetValue(GetTargetSchema(table.SchemaName) + "." + table.Name, out targetTable))
+				{
+					pairs.Add(new DataComparisonObject(table.SchemaName, table.Name, targetTable.SchemaName, targetTable.Name, table.PrimaryKeyColumns) { Source = table, Target = targetTable });
+				}
+			}
+			return pairs;
+		}
+
+		/// <summary>
+		/// The target schema whose tables the tables of the source schema are compared with: the
+		/// schema of the same name.
+		/// </summary>
+		protected virtual string GetTargetSchema(string sourceSchema)
+		{
+			return sourceSchema;
+		}
+
+		protected override IOptionGroup GetOptions()
+		{
+			return Options;
+		}
+
+		/// <summary>
+		/// Copies the sides, the options and the table pairs to the other comparison.
+		/// </summary>
+		public override void CopyTo(DatabaseComparison<DataComparisonObject> comparison)
+		{
+			DataComparison dataComparison = (DataComparison)comparison;
+			dataComparison.SourceProvider = SourceProvider;
+			dataComparison.TargetProvider = TargetProvider;
+			dataComparison.Options = Options;
+			dataComparison.objects.Clear();
+			dataComparison.objects.AddRange(objects);
 		}
 
 		private static void CompareRows(DataComparisonObject pair, DatabaseMetadataProvider source, DatabaseMetadataProvider target)

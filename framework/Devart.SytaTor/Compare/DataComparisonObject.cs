@@ -30,6 +30,16 @@ namespace Devart.SytaTor.Compare
 		public string TargetName { get; private set; }
 
 		/// <summary>
+		/// The source table the pair was mapped from; null when the pair was not made by a mapping.
+		/// </summary>
+		public SchemaObject Source { get; set; }
+
+		/// <summary>
+		/// The target table the pair was mapped from; null when the pair was not made by a mapping.
+		/// </summary>
+		public SchemaObject Target { get; set; }
+
+		/// <summary>
 		/// The columns the rows are paired by.
 		/// </summary>
 		public IList<string> KeyColumns

@@ -1,9 +1,11 @@
+using System.ComponentModel;
 using Devart.Shell;
 
 namespace Devart.SytaTor.Compare
 {
 	/// <summary>
-	/// The data comparison options that source control sets.
+	/// The data comparison options that source control sets and the data comparison wizard
+	/// edits.
 	/// </summary>
 	public class DataComparisonOptions : OptionGroup, IDataComparisonOptions
 	{
@@ -26,5 +28,30 @@ namespace Devart.SytaTor.Compare
 		public bool IgnoreTemporalTableSysColumns { get; set; }
 
 		public bool IgnoreTimestampColumns { get; set; }
+
+		[DefaultValue(true)]
+		public bool CompareTables { get; set; }
+
+		public bool CompareViews { get; set; }
+
+		public bool CompareColumnStoreTables { get; set; }
+
+		public bool CompareMemoryOptimizedTables { get; set; }
+
+		public bool CompareTemporalHistoryTable { get; set; }
+
+		public bool IgnoreIdentityColumns { get; set; }
+
+		public bool IgnoreRowguidColumns { get; set; }
+
+		public bool IgnoreComputedColumns { get; set; }
+
+		public bool IgnoreCase { get; set; }
+
+		public bool IgnoreWhiteSpace { get; set; }
+
+		public bool RoundFloatTypes { get; set; }
+
+		public bool IsIgnoreTime { get; set; }
 	}
 }

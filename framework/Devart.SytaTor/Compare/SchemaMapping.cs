@@ -28,9 +28,9 @@ namespace Devart.SytaTor.Compare
 		public event EventHandler<System.IO.ErrorEventArgs> DescribeFailed;
 
 		/// <summary>
-		/// The comparison whose sides the schemas are read from.
+		/// The comparison (schema or data) whose sides the schemas are read from.
 		/// </summary>
-		public SchemaComparison Comparison { get; set; }
+		public IStorageRoutine Comparison { get; set; }
 
 		/// <summary>
 		/// True while DescribeSchemas reads the schemas.
@@ -65,7 +65,7 @@ namespace Devart.SytaTor.Compare
 				{
 					schemasMap.Add(pair.Key, new List<SchemaMappingObject> { new SchemaMappingObject(pair.Key, pair.Value) });
 				}
-				return new SchemaMappingData(schemasMap);
+				return new SchemaMappingData(schemasMap, sourceSchemas, targetSchemas);
 			}
 		}
 

@@ -106,6 +106,11 @@ namespace Devart.SytaTor.Compare
 						keyColumns.Append(", ");
 					}
 					keyColumns.Append(SchemaObject.Quote(GetString(reader, 3)));
+					SchemaObject keyTable;
+					if ((lastType ?? string.Empty).Trim().ToUpperInvariant() == "PK" && objects.TryGetValue(table, out keyTable) && keyTable is DbObjects.SqlServer.SqlTable)
+					{
+						((DbObjects.SqlServer.SqlTable)keyTable).PrimaryKeyColumns.Add(GetString(reader, 3));
+					}
 				}
 				AddKey(keys, lastTable, lastKey, lastType, keyColumns);
 			}, database);

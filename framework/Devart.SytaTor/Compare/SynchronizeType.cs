@@ -18,6 +18,8 @@ namespace Devart.SytaTor.Compare
 		/// The changes are run on the target (ExecuteSql).
 		/// </summary>
 		Sync = ExecuteSql,
+		Execute = ExecuteSql,
+		Synchronize = ExecuteSql,
 
 		/// <summary>
 		/// The synchronization script is written to a file.

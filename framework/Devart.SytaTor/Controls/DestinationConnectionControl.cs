@@ -147,6 +147,14 @@ namespace Devart.SytaTor.Controls
 			BindablePropertyChanged?.Invoke(this, new PropertyChangedEventArgs<DestinationProperty>(propertyId));
 		}
 
+		/// <summary>
+		/// The control holds the connection only.
+		/// </summary>
+		public virtual bool IsPropertySupported(DestinationProperty propertyId)
+		{
+			return propertyId == DestinationProperty.Connection || propertyId == DestinationProperty.DataConnectionSupport;
+		}
+
 		public virtual object GetProperty(DestinationProperty propertyId)
 		{
 			switch (propertyId)

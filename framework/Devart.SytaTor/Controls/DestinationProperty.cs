@@ -56,6 +56,29 @@ namespace Devart.SytaTor.Controls
 		/// <summary>
 		/// True when a scripts folder takes its server version and collation from the other side.
 		/// </summary>
-		UseLockedMetadataSource
+		UseLockedMetadataSource,
+
+		/// <summary>
+		/// True when the side takes its server version and collation from the other side (the
+		/// data comparison's name of UseLockedMetadataSource).
+		/// </summary>
+		Reverse = UseLockedMetadataSource,
+
+		/// <summary>
+		/// The backup files of a backup destination (the data comparison's name of BackupFiles).
+		/// </summary>
+		BackupFileNames = BackupFiles,
+
+		/// <summary>
+		/// The backup set as the destination stored it.
+		/// </summary>
+		BackupSetBackStore = BackupSet,
+
+		/// <summary>
+		/// The folder of a scripts folder destination (the data comparison's names of SchemaName,
+		/// which holds the folder).
+		/// </summary>
+		FolderPath = SchemaName,
+		Schema = SchemaName
 	}
 }

@@ -9,6 +9,11 @@ namespace Devart.SytaTor.Controls
 	{
 		event EventHandler<PropertyChangedEventArgs<T>> BindablePropertyChanged;
 
+		/// <summary>
+		/// Whether the control holds the value.
+		/// </summary>
+		bool IsPropertySupported(T propertyId);
+
 		object GetProperty(T propertyId);
 
 		void SetProperty(T propertyId, object value);

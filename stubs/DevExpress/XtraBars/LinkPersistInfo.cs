@@ -17,6 +17,6 @@ namespace DevExpress.XtraBars
 
 		public BarItem Item { get; private set; }
 
-		public bool BeginGroup { get; private set; }
+		public bool BeginGroup { get; set; }
 	}
 }

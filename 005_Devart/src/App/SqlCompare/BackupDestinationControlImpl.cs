@@ -21,8 +21,8 @@ namespace App.SqlCompare
 			Container = container;
 			filesEdit = new TextBox { Name = "edBackupFiles", Dock = DockStyle.Fill, Multiline = true };
 			setEdit = new NumericUpDown { Name = "edBackupSet", Dock = DockStyle.Bottom, Minimum = 1, Maximum = 1000 };
-			filesEdit.TextChanged += delegate { Changed?.Invoke(this, EventArgs.Empty); };
-			setEdit.ValueChanged += delegate { Changed?.Invoke(this, EventArgs.Empty); };
+			filesEdit.TextChanged += delegate { OnChanged(); };
+			setEdit.ValueChanged += delegate { OnChanged(); };
 			Controls.Add(filesEdit);
 			Controls.Add(setEdit);
 		}
@@ -44,6 +44,47 @@ namespace App.SqlCompare
 		{
 			get { return (int)setEdit.Value; }
 			set { setEdit.Value = value is int ? Math.Max(1, (int)value) : 1; }
+		}
+
+		/// <summary>
+		/// Starts setting several values; Changed is raised once, by EndUpdate.
+		/// </summary>
+		public void BeginUpdate()
+		{
+			updateCount++;
+		}
+
+		public void EndUpdate()
+		{
+			if (--updateCount == 0)
+			{
+				Changed?.Invoke(this, EventArgs.Empty);
+			}
+		}
+
+		/// <summary>
+		/// Sets the backup files or the backup set; the control holds no other value.
+		/// </summary>
+		public void SetProperty(DestinationProperty property, object value)
+		{
+			if (property == DestinationProperty.BackupFiles)
+			{
+				BackupFiles = value as ICollection<string>;
+			}
+			else if (property == DestinationProperty.BackupSet)
+			{
+				BackupSet = value;
+			}
+		}
+
+		private int updateCount;
+
+		private void OnChanged()
+		{
+			if (updateCount == 0)
+			{
+				Changed?.Invoke(this, EventArgs.Empty);
+			}
 		}
 	}
 }

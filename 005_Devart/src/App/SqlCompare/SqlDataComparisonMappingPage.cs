@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Devart.Controls;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.Wizards;
@@ -8,7 +7,6 @@ using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.Wizards;
 using Devart.Shell;
 using Devart.Shell.UI;
-using Devart.Shell.UI.Bars;
 using Devart.Shell.UI.XtraBars;
 using Devart.Shell.Common;
 using DevExpress.XtraBars;
@@ -28,7 +26,7 @@ namespace App.SqlCompare
 		/// </summary>
 		public static string MapOwnersButtonName = "biMapOwners";
 
-		private Devart.Shell.UI.XtraBars.DBarButtonItem mapOwnersButton;
+		private Devart.Windows.Forms.XtraBars.DBarButtonItem mapOwnersButton;
 		private IContainer components = null;
 
 		public OwnersMappingPage(IWizard wizard)
@@ -75,7 +73,7 @@ namespace App.SqlCompare
 		{
 			base.InitializeComponent();
 
-			this.mapOwnersButton = new Devart.Shell.UI.XtraBars.DBarButtonItem();
+			this.mapOwnersButton = new Devart.Windows.Forms.XtraBars.DBarButtonItem();
 
 			this.SuspendLayout();
 
@@ -135,7 +133,7 @@ namespace App.SqlCompare
 		}
 
 		public override void Initialize(SytaTorWizard wizard, DatabaseComparisonMappingPage page, Devart.SytaTor.Compare.DataComparison comparison,
-			IMessageService messageService)
+			IMessagesService messageService)
 		{
 			base.Initialize(wizard, page, comparison, messageService);
 			((OwnersMappingPage)page).AddMapOwnersHandler(new EventHandler(this.OnMapOwners));

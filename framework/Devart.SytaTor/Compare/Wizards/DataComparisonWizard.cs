@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using Devart.Shell;
 using Devart.Shell.Wizards;
 using Devart.SytaTor.Wizards;
@@ -54,17 +57,66 @@ namespace Devart.SytaTor.Compare.Wizards
 		}
 
 		/// <summary>
-		/// Compares the rows of the two sides.
+		/// The comparison document the result is shown in; null: a new one is opened.
+		/// </summary>
+		public Devart.Shell.Common.Document.Document Document { get; set; }
+
+		/// <summary>
+		/// Compares the rows of the two sides; when the sides changed since the tables were paired
+		/// (GenerateXmlMappings), every pair of MapTables is compared.
 		/// </summary>
 		protected override void DoExecuteInternal()
 		{
 			DataComparison dataComparison = Controller.DataComparison;
+			if ((Controller.CompareOperations & CompareOperationType.GenerateXmlMappings) != 0)
+			{
+				IList<DataComparisonObject> pairs = dataComparison.MapTables();
+				dataComparison.Objects.Clear();
+				foreach (DataComparisonObject pair in pairs)
+				{
+					dataComparison.Objects.Add(pair);
+				}
+			}
 			Controller.UpdateCompareChanges(dataComparison);
 			dataComparison.Compare();
 			Controller.ComparisonSettingsStorage.StoreSettings(dataComparison);
 			Controller.CompareOperations = CompareOperationType.None;
 			wizardResult.State = WizardResultState.Successful;
+			OnComparisonDone();
 			OnExecutionDone(new WizardExecutionDoneEventArgs(null, true));
+		}
+
+		/// <summary>
+		/// Called once the comparison is done: a new comparison document (the container's
+		/// "DataCompare" document factory) shows the result when the wizard has no document yet.
+		/// </summary>
+		protected virtual void OnComparisonDone()
+		{
+			if (Document == null && Container != null && ServiceManager.Windows != null)
+			{
+				IDocumentFactory factory = Container.Resolve<IDocumentFactory>("DataCompare");
+				string moniker = "DataComparison" + (++documentCount).ToString(System.Globalization.CultureInfo.InvariantCulture) + ".dcomp";
+				Document = factory.CreateDocument(moniker, new DataComparisonDocumentData(Controller.DataComparison)) as Devart.Shell.Common.Document.Document;
+				if (Document != null)
+				{
+					Document.IsNew = true;
+					ServiceManager.Windows.CreateDocumentWindow(Document);
+				}
+			}
+		}
+
+		private static int documentCount;
+
+		/// <summary>
+		/// Writes the command-line arguments that run the comparison as set up to a file, one
+		/// argument a line: /datacompare, then each side's connection and database.
+		/// </summary>
+		public virtual void SaveArgumentsFile(string fileName)
+		{
+			List<string> lines = new List<string> { "/datacompare" };
+			SchemaComparisonWizard.AddSide(lines, "source", Controller.DataComparison.SourceProvider);
+			SchemaComparisonWizard.AddSide(lines, "target", Controller.DataComparison.TargetProvider);
+			File.WriteAllLines(fileName, lines, Encoding.UTF8);
 		}
 	}
 }

@@ -20,7 +20,8 @@ namespace Devart.SytaTor.Compare.Wizards
 		public DataComparisonWizardController(IIocContainer container)
 		{
 			Container = container;
-			DataComparison = new DataComparison();
+			DataComparison = new SqlDataComparison { Options = new DataComparisonOptions() };
+			AllowEditConnections = true;
 		}
 
 		protected IIocContainer Container { get; private set; }
@@ -47,6 +48,11 @@ namespace Devart.SytaTor.Compare.Wizards
 		{
 			get { return ServiceManager.Messages; }
 		}
+
+		/// <summary>
+		/// Whether the connections page lets the user make and edit connections.
+		/// </summary>
+		public bool AllowEditConnections { get; set; }
 
 		/// <summary>
 		/// What the next run does afresh.

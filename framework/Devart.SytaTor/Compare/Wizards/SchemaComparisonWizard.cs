@@ -173,7 +173,7 @@ namespace Devart.SytaTor.Compare.Wizards
 			File.WriteAllLines(fileName, lines, Encoding.UTF8);
 		}
 
-		private static void AddSide(List<string> lines, string side, IMetadataProvider provider)
+		internal static void AddSide(List<string> lines, string side, IMetadataProvider provider)
 		{
 			DatabaseMetadataProvider database = provider as DatabaseMetadataProvider;
 			if (database != null && database.ConnectionSupport != null)

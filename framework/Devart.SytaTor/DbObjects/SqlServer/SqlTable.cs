@@ -11,6 +11,7 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 	{
 		private readonly List<IDbColumn> columns = new List<IDbColumn>();
 		private readonly List<KeyValuePair<string, string>> keyConstraints = new List<KeyValuePair<string, string>>();
+		private readonly List<string> primaryKeyColumns = new List<string>();
 
 		public SqlTable(string schemaName, string name, string ddl, IDataConnectionSupport connectionSupport)
 			: base(SchemaObjectTypes.Table, schemaName, name, ddl, connectionSupport)
@@ -28,6 +29,15 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 		public IList<KeyValuePair<string, string>> KeyConstraints
 		{
 			get { return keyConstraints; }
+		}
+
+		/// <summary>
+		/// The columns of the primary key in key order, as the comparison side read them (a data
+		/// comparison pairs the rows by them).
+		/// </summary>
+		public IList<string> PrimaryKeyColumns
+		{
+			get { return primaryKeyColumns; }
 		}
 
 		public VersionedTemporalTableType TemporalType { get; set; }

@@ -36,6 +36,14 @@ namespace Devart.SytaTor.Compare
 			set { FolderPath = value; }
 		}
 
+		/// <summary>
+		/// True when the folder is given.
+		/// </summary>
+		public bool IsValid
+		{
+			get { return !string.IsNullOrEmpty(FolderPath); }
+		}
+
 		public string ServerVersion { get; set; }
 
 		public string Collation { get; set; }

@@ -12,7 +12,7 @@ namespace Devart.SytaTor.Controls
 	/// the destination's properties. A database is given by its connection string (and database),
 	/// a snapshot by its file, a scripts folder by its folder (SchemaName).
 	/// </summary>
-	public class DestinationChooseControl : UserControl, IDestination
+	public class DestinationChooseControl : UserControl, IDestination, IBindablePropertyProvider<DestinationProperty>
 	{
 		private static readonly StorageTypes[] Kinds = { StorageTypes.Database, StorageTypes.Snapshot, StorageTypes.ScriptsFolder, StorageTypes.Backup, StorageTypes.Repository };
 
@@ -61,6 +61,11 @@ namespace Devart.SytaTor.Controls
 		/// Raised when the kind or a setting of the destination changes.
 		/// </summary>
 		public event EventHandler DestinationChanged;
+
+		/// <summary>
+		/// Raised when a setting is set (SetProperty).
+		/// </summary>
+		public event EventHandler<PropertyChangedEventArgs<DestinationProperty>> BindablePropertyChanged;
 
 		/// <summary>
 		/// The kinds of storage offered.
@@ -239,6 +244,7 @@ namespace Devart.SytaTor.Controls
 			{
 				updating = false;
 			}
+			BindablePropertyChanged?.Invoke(this, new PropertyChangedEventArgs<DestinationProperty>(property));
 			OnDestinationChanged();
 		}
 

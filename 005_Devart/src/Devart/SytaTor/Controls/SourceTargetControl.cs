@@ -14,8 +14,17 @@ namespace Devart.SytaTor.Controls
 		private readonly DestinationChooseControl targetControl;
 
 		public SourceTargetControl(StorageTypes types, IIocContainer container)
+			: this(types, container, true, false)
+		{
+		}
+
+		/// <param name="allowEditConnections">Whether the user may type and edit the connections.</param>
+		/// <param name="isProjectsSupported">Whether a database project can be a side.</param>
+		public SourceTargetControl(StorageTypes types, IIocContainer container, bool allowEditConnections, bool isProjectsSupported)
 		{
 			Container = container;
+			AllowEditConnections = allowEditConnections;
+			IsProjectsSupported = isProjectsSupported;
 			TableLayoutPanel layout = new TableLayoutPanel { Name = "tlpSourceTarget", Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 1 };
 			layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
 			layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
@@ -25,6 +34,16 @@ namespace Devart.SytaTor.Controls
 		}
 
 		public new IIocContainer Container { get; private set; }
+
+		public bool AllowEditConnections { get; private set; }
+
+		public bool IsProjectsSupported { get; private set; }
+
+		/// <summary>
+		/// True once the source or the target changed (so the tables are to be paired again);
+		/// the page clears it.
+		/// </summary>
+		public bool MappingChanged { get; set; }
 
 		/// <summary>
 		/// Raised when the source or the target changes.
@@ -56,7 +75,11 @@ namespace Devart.SytaTor.Controls
 			control.Name = name;
 			control.Dock = DockStyle.Fill;
 			control.SupportedTypes = types;
-			control.DestinationChanged += delegate { DestinationChanged?.Invoke(this, EventArgs.Empty); };
+			control.DestinationChanged += delegate
+			{
+				MappingChanged = true;
+				DestinationChanged?.Invoke(this, EventArgs.Empty);
+			};
 			group.Controls.Add(control);
 			layout.Controls.Add(group, column, 0);
 			return control;

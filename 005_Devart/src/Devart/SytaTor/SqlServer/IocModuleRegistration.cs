@@ -69,14 +69,14 @@ namespace Devart.SytaTor.SqlServer
 			{
 				if (hasDataComparerUI)
 				{
-					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
+					comparisonContainer.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
 					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
 					comparisonContainer.Register<CustomDataComparisonController, DataComparisonWizardController>();
-					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
+					comparisonContainer.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
 					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<ConflictCompareControllerImpl, ConflictCompareController>();
 					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CompareController, CompareController>();
 					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlCustomColumnMappingForm, DataComparisonCustomColumnMappingForm>();
-					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<MappingOwnersForm, MappingOwnersForm>();
+					comparisonContainer.Register<MappingOwnersForm, MappingOwnersForm>();
 					// Left out (the type exists nowhere and no job needs it): comparisonContainer.Register<FilterForm, FilterForm>();
 
 					// One control type is registered under both the generic and the specific base

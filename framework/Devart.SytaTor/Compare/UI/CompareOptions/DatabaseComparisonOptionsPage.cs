@@ -35,6 +35,15 @@ namespace Devart.SytaTor.Compare.UI.CompareOptions
 		}
 
 		/// <summary>
+		/// The name of the option controller (registered in the wizard's container) whose rules
+		/// the grid follows; null: the options' own [OptionGroupController].
+		/// </summary>
+		protected virtual string OptionsControllerName
+		{
+			get { return null; }
+		}
+
+		/// <summary>
 		/// The file name offered when the command-line arguments are saved.
 		/// </summary>
 		protected abstract string ArgsFileName { get; }
@@ -77,6 +86,11 @@ namespace Devart.SytaTor.Compare.UI.CompareOptions
 			base.LoadStateInternal(forward);
 			if (!initialized)
 			{
+				Devart.SytaTor.Wizards.SytaTorWizard wizard = Wizard as Devart.SytaTor.Wizards.SytaTorWizard;
+				if (OptionsControllerName != null && wizard != null && wizard.Container != null)
+				{
+					optionsEditControl.SetController(wizard.Container.Resolve<IOptionGroupController>(OptionsControllerName), Comparison);
+				}
 				InitializeComparisonOptions();
 				initialized = true;
 			}

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 using Devart.Shell;
@@ -6,14 +9,21 @@ namespace Devart.SytaTor.Compare.UI.CompareOptions
 {
 	/// <summary>
 	/// Edits the options of an option group, one row per option, with the description of the
-	/// selected option below when ShowDescription is set.
+	/// selected option below when ShowDescription is set. The rules of the group (which options
+	/// are enabled, what they show, what else a change sets) come from the controller the page
+	/// sets (SetController), else from the group's [OptionGroupController].
 	/// </summary>
 	public class OptionsEditControl : PropertyGrid
 	{
+		private IOptionGroup options;
+		private IOptionGroupController controller;
+		private object context;
+
 		public OptionsEditControl()
 		{
 			ToolbarVisible = false;
 			PropertySort = PropertySort.Categorized;
+			PropertyValueChanged += delegate { Refresh(); };
 		}
 
 		/// <summary>
@@ -21,8 +31,24 @@ namespace Devart.SytaTor.Compare.UI.CompareOptions
 		/// </summary>
 		public IOptionGroup Options
 		{
-			get { return SelectedObject as IOptionGroup; }
-			set { SelectedObject = value; }
+			get { return options; }
+			set
+			{
+				options = value;
+				IOptionGroupController rules = controller ?? (value != null ? OptionGroupControllerAttribute.CreateController(value.GetType()) : null);
+				SelectedObject = value == null || rules == null ? (object)value : new ControlledOptions(value, rules, context);
+			}
+		}
+
+		/// <summary>
+		/// Sets the rules of the options and what they are asked in (the comparison or the
+		/// synchronization); the options are shown again under them.
+		/// </summary>
+		public void SetController(IOptionGroupController optionsController, object optionsContext)
+		{
+			controller = optionsController;
+			context = optionsContext;
+			Options = options;
 		}
 
 		/// <summary>
@@ -40,6 +66,118 @@ namespace Devart.SytaTor.Compare.UI.CompareOptions
 		public void UpdateOptions()
 		{
 			Refresh();
+		}
+
+		/// <summary>
+		/// The options as the grid sees them: each row asks the controller.
+		/// </summary>
+		private sealed class ControlledOptions : CustomTypeDescriptor
+		{
+			private readonly IOptionGroup group;
+			private readonly IOptionGroupController controller;
+			private readonly object context;
+
+			public ControlledOptions(IOptionGroup group, IOptionGroupController controller, object context)
+				: base(TypeDescriptor.GetProvider(group).GetTypeDescriptor(group))
+			{
+				this.group = group;
+				this.controller = controller;
+				this.context = context;
+			}
+
+			public override PropertyDescriptorCollection GetProperties()
+			{
+				return GetProperties(null);
+			}
+
+			public override PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+			{
+				List<PropertyDescriptor> rows = new List<PropertyDescriptor>();
+				foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(group, attributes))
+				{
+					rows.Add(new ControlledOption(property, this));
+				}
+				return new PropertyDescriptorCollection(rows.ToArray());
+			}
+
+			public override object GetPropertyOwner(PropertyDescriptor pd)
+			{
+				return this;
+			}
+
+			private sealed class ControlledOption : PropertyDescriptor
+			{
+				private readonly PropertyDescriptor property;
+				private readonly ControlledOptions owner;
+
+				public ControlledOption(PropertyDescriptor property, ControlledOptions owner)
+					: base(property)
+				{
+					this.property = property;
+					this.owner = owner;
+				}
+
+				public override Type ComponentType
+				{
+					get { return typeof(ControlledOptions); }
+				}
+
+				public override Type PropertyType
+				{
+					get { return property.PropertyType; }
+				}
+
+				public override bool IsReadOnly
+				{
+					get { return property.IsReadOnly || !owner.controller.IsEnabled(owner.context, owner.group, Name); }
+				}
+
+				public override string Description
+				{
+					get { return owner.controller.GetDescription(owner.context, owner.group, Name) ?? property.Description; }
+				}
+
+				public override string DisplayName
+				{
+					get { return owner.controller.GetName(owner.context, owner.group, Name) ?? property.DisplayName; }
+				}
+
+				public override object GetValue(object component)
+				{
+					return owner.controller.GetValue(owner.context, owner.group, Name);
+				}
+
+				/// <summary>
+				/// A check box option goes through the controller (its rules are those of check
+				/// boxes); any other is set on the group.
+				/// </summary>
+				public override void SetValue(object component, object value)
+				{
+					if (property.PropertyType != typeof(bool))
+					{
+						property.SetValue(owner.group, value);
+					}
+					else if (owner.controller.OnValueChanging(owner.context, owner.group, Name, value, new List<string>()))
+					{
+						owner.controller.SetValue(owner.context, owner.group, Name, value, new List<string>());
+					}
+					OnValueChanged(component, EventArgs.Empty);
+				}
+
+				public override bool CanResetValue(object component)
+				{
+					return false;
+				}
+
+				public override void ResetValue(object component)
+				{
+				}
+
+				public override bool ShouldSerializeValue(object component)
+				{
+					return false;
+				}
+			}
 		}
 	}
 }

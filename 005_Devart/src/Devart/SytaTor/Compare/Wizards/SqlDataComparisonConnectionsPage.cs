@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Devart.Common;
-using Devart.Controls;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.Wizards;
@@ -11,6 +9,7 @@ using Devart.SytaTor.Controls;
 using Devart.SytaTor.Data;
 using Devart.SytaTor.SqlServer;
 using Devart.SytaTor.Wizards;
+using Devart.SytaTor.UI;
 using Devart.Shell;
 using Devart.Shell.Common;
 using App.SqlCompare;

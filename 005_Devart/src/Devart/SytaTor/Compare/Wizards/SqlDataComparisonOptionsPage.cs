@@ -1,6 +1,4 @@
 using DevExpress.XtraLayout;
-using Devart.Common;
-using Devart.Controls;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare.Wizards;
 using Devart.SytaTor.Utils;

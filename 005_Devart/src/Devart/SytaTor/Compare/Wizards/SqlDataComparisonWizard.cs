@@ -1,4 +1,3 @@
-using Devart.Controls;
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.Wizards;
 using Devart.SytaTor.Utils;
