@@ -50,6 +50,12 @@ namespace Devart.SytaTor
 
 		public static string DataComparisonMappingPage_Description { get { return "Choose the tables whose rows are compared and the key they are paired by."; } }
 
+		public static string DataSynchronizationWizardCaption { get { return "Data Synchronization Wizard"; } }
+
+		public static string DataSynchronizationWizardConfirmation { get { return "The changes will be made in the database {0} now. Continue?"; } }
+
+		public static string BlobsFolderNotExist { get { return "The folder {0} does not exist. Create it?"; } }
+
 		public static string TooltipProviderServer { get { return "Server: "; } }
 
 		public static string TooltipProviderVersion { get { return "Version: "; } }

@@ -6,5 +6,7 @@ namespace Devart.SytaTor
 	public static class DbErrorsRes
 	{
 		public static string InvalidConnectionString { get { return "The connection string '{0}' is not valid: {1}"; } }
+
+		public static string DataSynchronizationWizard_EmptyDirectory { get { return "Enter the folder the large values are synchronized through."; } }
 	}
 }

@@ -12,6 +12,8 @@ namespace Devart.SytaTor
 	/// </summary>
 	public class DmlGenerator : IDmlGenerator
 	{
+		public Devart.Shell.IOptionGroup Options { get; set; }
+
 		public string GetInsert(string quotedTable, IList<string> columns, object[] values)
 		{
 			return "INSERT INTO " + quotedTable + " (" + string.Join(", ", columns.Select(SchemaObject.Quote)) + ") VALUES (" + string.Join(", ", values.Select(FormatValue)) + ")";

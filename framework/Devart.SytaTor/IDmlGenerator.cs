@@ -7,6 +7,12 @@ namespace Devart.SytaTor
 	/// </summary>
 	public interface IDmlGenerator
 	{
+		/// <summary>
+		/// The options the statements are written under (a report's generator wraps its strings in
+		/// quotes: WrapStringsWithQuates, as every literal here is).
+		/// </summary>
+		Devart.Shell.IOptionGroup Options { get; set; }
+
 		string GetInsert(string quotedTable, IList<string> columns, object[] values);
 
 		/// <summary>

@@ -12,5 +12,7 @@ namespace Devart.SytaTor
 		public static string ConnectionIsUsedInDocument { get { return "The connection is used in the document '{0}'."; } }
 
 		public static string ContinueRemovingConnection { get { return "The document will be closed. Continue removing the connection?"; } }
+
+		public static string DataComparison { get { return "Data Comparison"; } }
 	}
 }

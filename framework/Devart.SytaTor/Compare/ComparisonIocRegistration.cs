@@ -14,6 +14,8 @@ namespace Devart.SytaTor.Compare
 			builder.Register<ComparisonServiceParameters, IComparisonServiceParameters>();
 			builder.Register<SchemaComparisonOptions, ISchemaComparisonOptions>();
 			builder.Register<DataComparisonOptions, IDataComparisonOptions>();
+			builder.Register<DmlGenerator, IDmlGenerator>();
+			builder.Register<DataSynchronization, IDataSynchronization>();
 			builder.RegisterSingletone<Snapshot.SerializersFactory, Snapshot.ISerializersFactory>();
 		}
 	}

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Devart.SytaTor.Compare
 {
@@ -40,6 +41,11 @@ namespace Devart.SytaTor.Compare
 		public SchemaObject Target { get; set; }
 
 		/// <summary>
+		/// Whether the synchronization changes the pair's rows.
+		/// </summary>
+		public bool IncludeInScript { get; set; } = true;
+
+		/// <summary>
 		/// The columns the rows are paired by.
 		/// </summary>
 		public IList<string> KeyColumns
@@ -62,6 +68,14 @@ namespace Devart.SytaTor.Compare
 		public IList<DataComparisonRow> Rows
 		{
 			get { return rows; }
+		}
+
+		/// <summary>
+		/// The places of the key columns among the compared Columns.
+		/// </summary>
+		public int[] GetKeyIndexes()
+		{
+			return keyColumns.Select(k => columns.FindIndex(c => string.Equals(c, k, System.StringComparison.OrdinalIgnoreCase))).ToArray();
 		}
 
 		public string SourceQuotedName

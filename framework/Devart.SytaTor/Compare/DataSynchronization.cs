@@ -9,9 +9,11 @@ namespace Devart.SytaTor.Compare
 	/// The synchronization of a data comparison: it makes the rows of one side like the other's.
 	/// GetScript writes, after USE of the changed database, per table the DELETEs of the rows only
 	/// the changed side has, the UPDATEs of the rows that differ and the INSERTs of the rows it
-	/// lacks; every statement finds its row by the table's key.
+	/// lacks; every statement finds its row by the table's key. Pairs left out of the script
+	/// (IncludeInScript off) are not synchronized; the before and after scripts stand after USE and
+	/// at the end.
 	/// </summary>
-	public class DataSynchronization : ISynchronizationRoutine
+	public class DataSynchronization : IDataSynchronization
 	{
 		public IMetadataProvider SourceProvider { get; set; }
 
@@ -37,6 +39,30 @@ namespace Devart.SytaTor.Compare
 		/// </summary>
 		public IDmlGenerator Generator { get; set; }
 
+		public string DocumentBaseName { get; set; }
+
+		/// <summary>
+		/// The script run before the changes; null for none.
+		/// </summary>
+		public string BeforeScript { get; set; }
+
+		/// <summary>
+		/// The script run after the changes; null for none.
+		/// </summary>
+		public string AfterScript { get; set; }
+
+		/// <summary>
+		/// Sets the comparison, its options and its sides, from source to target.
+		/// </summary>
+		public void Initialize(DataComparison comparison, Devart.Shell.IOptionGroup options, IMetadataProvider sourceProvider, IMetadataProvider targetProvider)
+		{
+			ComparisonResult = comparison;
+			Options = options;
+			SourceProvider = sourceProvider;
+			TargetProvider = targetProvider;
+			SourceToTargetDirection = true;
+		}
+
 		/// <summary>
 		/// The side the script changes.
 		/// </summary>
@@ -54,10 +80,18 @@ namespace Devart.SytaTor.Compare
 			{
 				SchemaDdl.AppendBatch(script, "USE " + SchemaObject.Quote(database.SchemaName));
 			}
+			if (!string.IsNullOrEmpty(BeforeScript) && BeforeScript.Trim().Length > 0)
+			{
+				SchemaDdl.AppendBatch(script, BeforeScript);
+			}
 			foreach (DataComparisonObject pair in ComparisonResult != null ? ComparisonResult.Objects : new List<DataComparisonObject>())
 			{
+				if (!pair.IncludeInScript)
+				{
+					continue;
+				}
 				string table = SourceToTargetDirection ? pair.TargetQuotedName : pair.SourceQuotedName;
-				int[] keyIndexes = pair.KeyColumns.Select(k => pair.Columns.IndexOf(pair.Columns.First(c => string.Equals(c, k, System.StringComparison.OrdinalIgnoreCase)))).ToArray();
+				int[] keyIndexes = pair.GetKeyIndexes();
 				List<string> deletes = new List<string>();
 				List<string> updates = new List<string>();
 				List<string> inserts = new List<string>();
@@ -89,6 +123,10 @@ namespace Devart.SytaTor.Compare
 					SchemaDdl.AppendBatch(script, string.Join("\r\n", deletes.Concat(updates).Concat(inserts)));
 				}
 			}
+			if (!string.IsNullOrEmpty(AfterScript) && AfterScript.Trim().Length > 0)
+			{
+				SchemaDdl.AppendBatch(script, AfterScript);
+			}
 			return script.ToString();
 		}
 
@@ -98,6 +136,14 @@ namespace Devart.SytaTor.Compare
 		public void WriteScript(string fileName)
 		{
 			File.WriteAllText(fileName, GetScript(), Encoding.UTF8);
+		}
+
+		/// <summary>
+		/// Runs the script on the changed database, one GO batch at a time.
+		/// </summary>
+		public void Execute()
+		{
+			SchemaSynchronization.Execute(ChangedProvider, SchemaSynchronization.GetBatches(GetScript()));
 		}
 	}
 }

@@ -41,6 +41,25 @@ namespace Devart.SytaTor.Compare
 		}
 
 		/// <summary>
+		/// The database.
+		/// </summary>
+		public string Name
+		{
+			get { return SchemaName; }
+		}
+
+		/// <summary>
+		/// Closes the connection.
+		/// </summary>
+		public void Close()
+		{
+			if (ConnectionSupport != null && ConnectionSupport.IsOpen)
+			{
+				ConnectionSupport.Close();
+			}
+		}
+
+		/// <summary>
 		/// True when connectionSupport goes to the same server and database as this side.
 		/// </summary>
 		public bool IsSameConnection(IDataConnectionSupport connectionSupport)

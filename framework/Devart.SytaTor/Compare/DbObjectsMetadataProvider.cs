@@ -23,6 +23,15 @@ namespace Devart.SytaTor.Compare
 
 		public IServerInformation ServerInformation { get; private set; }
 
+		public string Name
+		{
+			get { return Type.ToString(); }
+		}
+
+		public void Close()
+		{
+		}
+
 		public IList<IDbObject> Objects
 		{
 			get { return objects; }

@@ -94,6 +94,15 @@ namespace Devart.SytaTor.Compare
 				get { return null; }
 			}
 
+			public string Name
+			{
+				get { return string.Empty; }
+			}
+
+			public void Close()
+			{
+			}
+
 			public IList<SchemaObject> GetObjects()
 			{
 				List<SchemaObject> list = new List<SchemaObject>();

@@ -178,7 +178,15 @@ namespace Devart.SytaTor.Compare
 		/// </summary>
 		internal void Execute(IList<string> batches)
 		{
-			DatabaseMetadataProvider database = ChangedProvider as DatabaseMetadataProvider;
+			Execute(ChangedProvider, batches ?? GetBatches(GetScript()));
+		}
+
+		/// <summary>
+		/// Runs the batches on the database of the changed side (a schema or data synchronization's).
+		/// </summary>
+		internal static void Execute(IMetadataProvider changedProvider, IList<string> batches)
+		{
+			DatabaseMetadataProvider database = changedProvider as DatabaseMetadataProvider;
 			if (database == null)
 			{
 				throw new InvalidOperationException("Only a database can be synchronized directly.");
@@ -191,7 +199,7 @@ namespace Devart.SytaTor.Compare
 			IDbConnectionExtension connection = connectionSupport.LockConnection(new LockConnectionContext().SetDatabase(database.SchemaName, connectionSupport));
 			try
 			{
-				foreach (string batch in batches ?? GetBatches(GetScript()))
+				foreach (string batch in batches)
 				{
 					using (IDbCommand command = connection.CreateCommand())
 					{

@@ -38,6 +38,18 @@ namespace Devart.SytaTor.Compare
 		public IServerInformation ServerInformation { get; private set; }
 
 		/// <summary>
+		/// The folder.
+		/// </summary>
+		public string Name
+		{
+			get { return FolderPath; }
+		}
+
+		public void Close()
+		{
+		}
+
+		/// <summary>
 		/// The objects of the scripts, read the first time.
 		/// </summary>
 		public IList<IDbObject> Objects

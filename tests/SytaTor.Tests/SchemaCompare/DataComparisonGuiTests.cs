@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -6,6 +8,7 @@ using System.Windows.Forms;
 using Devart.Shell;
 using Devart.Shell.IDE;
 using Devart.Shell.Wizards;
+using Devart.SytaTor;
 using Devart.SytaTor.Compare;
 using SytaTor.Tests.Data;
 using Xunit;
@@ -14,8 +17,10 @@ namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
 	/// Jobs 4 and 5 in the GUI host, on two stand-in databases whose tables Customers and Orders
-	/// differ in rows: New Data Comparison runs the SQL Server data comparison wizard into a .dcomp
-	/// document.
+	/// differ in rows (equal, different, source-only, target-only): New Data Comparison runs the
+	/// SQL Server data comparison wizard into a .dcomp document; Synchronize on it runs the data
+	/// synchronization wizard; Synchronize on a schema comparison runs the schema one. The option
+	/// rules hold in the wizards' grids.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class DataComparisonGuiTests
@@ -38,13 +43,65 @@ namespace SytaTor.Tests.SchemaCompare
 			return parent.Controls.Find(name, true).First();
 		}
 
+		private static void ClickMenu(Form mainWindow, string text)
+		{
+			((MainForm)mainWindow).Menu.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == text).PerformClick();
+		}
+
+		/// <summary>
+		/// Sets an option through the options grid of the page, as the user does; tells whether
+		/// the other option is then read only.
+		/// </summary>
+		private static bool SetInGrid(Control page, string option, object value, string other)
+		{
+			object shown = ((PropertyGrid)Find(page, "optionsEditControl")).SelectedObject;
+			PropertyDescriptorCollection rows = TypeDescriptor.GetProperties(shown);
+			rows[option].SetValue(shown, value);
+			return rows[other].IsReadOnly;
+		}
+
+		/// <summary>
+		/// Runs action on the first idle moment that a message box is open; hands it the box's
+		/// text and the box.
+		/// </summary>
+		private static void WhenMessage(Action<string, Form> action)
+		{
+			EventHandler idle = null;
+			idle = delegate
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+				if (form != null)
+				{
+					Application.Idle -= idle;
+					string text = string.Join(" | ", form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form)));
+					action(text, form);
+				}
+			};
+			Application.Idle += idle;
+		}
+
+		private static void Click(Form form, string button)
+		{
+			form.Controls.OfType<Button>().First(b => b.Text.Replace("&", string.Empty) == button).PerformClick();
+		}
+
+		private static string[] GridRows(DataTable table, params string[] columns)
+		{
+			return table.Rows.Cast<DataRow>().Select(r => string.Join(" ", columns.Select(c => r[c]))).ToArray();
+		}
+
 		[Fact]
-		public void WizardComparesTheRowsIntoADcompDocument()
+		public void WizardComparesTheRowsIntoADcompDocumentThatSavesAndReopens()
 		{
 			string sourceFile = StandInFiles.Copy("shopdata-dev.standin", "SchemaCompare");
 			string targetFile = StandInFiles.Copy("shopdata.standin", "SchemaCompare");
+			string dcompFile = Path.Combine(Path.GetDirectoryName(sourceFile), "shop.dcomp");
 			string[] pagesSeen = new string[3];
+			bool[] rules = new bool[2];
 			string[] pairs = null;
+			string[] tables = null;
+			string[] orderRows = null;
+			ComparisonDocument reopened = null;
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
@@ -59,10 +116,12 @@ namespace SytaTor.Tests.SchemaCompare
 						Find(Find(form, "targetDestination"), "edConnection").Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
 						next.PerformClick();
 						pagesSeen[1] = form.CurrentPage.GetType().Name;
+						// Tables not compared: the column store tables cannot be either.
+						rules[0] = SetInGrid(form.CurrentPage, "CompareTables", false, "CompareColumnStoreTables");
+						rules[1] = SetInGrid(form.CurrentPage, "CompareTables", true, "CompareColumnStoreTables");
 						next.PerformClick();
 						pagesSeen[2] = form.CurrentPage.GetType().Name;
-						pairs = ((Devart.SytaTor.Compare.Wizards.DatabaseComparisonMappingPage)form.CurrentPage).PairsTable.Rows.Cast<System.Data.DataRow>()
-							.Select(r => r["SourceTable"] + "|" + r["TargetTable"] + " " + r["KeyColumns"]).ToArray();
+						pairs = GridRows(((Devart.SytaTor.Compare.Wizards.DatabaseComparisonMappingPage)form.CurrentPage).PairsTable, "SourceTable", "TargetTable", "KeyColumns");
 						Field<Button>(form, "finishButton").PerformClick();
 					}
 					catch (Exception ex)
@@ -71,8 +130,7 @@ namespace SytaTor.Tests.SchemaCompare
 						form.Close();
 					}
 				});
-				MainForm main = (MainForm)mainWindow;
-				main.Menu.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == "New Data Comparison...").PerformClick();
+				ClickMenu(mainWindow, "New Data Comparison...");
 				if (failure != null)
 				{
 					throw new Exception("The wizard failed: " + failure, failure);
@@ -80,11 +138,25 @@ namespace SytaTor.Tests.SchemaCompare
 
 				ComparisonDocument document = ServiceManager.Documents.OfType<ComparisonDocument>().Single();
 				Assert.EndsWith(".dcomp", document.Moniker);
+				Assert.Equal("SqlDataComparisonControl", document.DataComparisonControl.GetType().Name);
+				tables = GridRows(document.DataComparisonControl.GridContent, "SourceTable", "Equal", "Different", "SourceOnly", "TargetOnly");
+				Field<DevExpress.XtraGrid.Views.Grid.GridView>(document.DataComparisonControl, "mainView").FocusedRowHandle = 1;
+				orderRows = GridRows(document.DataComparisonControl.ConflictController.Rows, "State", "Source.id", "Source.total", "Target.total");
+				((IPersistFileFormat)document).Save(dcompFile, 0, true);
+				reopened = (ComparisonDocument)ServiceManager.Documents.CreateDocument(dcompFile, null);
+				reopened.Load(dcompFile);
+				document.SetModified(false);
 			});
 
 			Assert.Equal(new[] { "SqlDataComparisonConnectionsPage", "SqlDataComparisonOptionsPage", "OwnersMappingPage" }, pagesSeen);
-			Assert.Equal(new[] { "[dbo].[Customers]|[dbo].[Customers] id", "[dbo].[Orders]|[dbo].[Orders] id" }, pairs);
-			Assert.Contains(StandInFiles.ReadLog(targetFile), c => c.Contains("SELECT * FROM [dbo].[Orders] ORDER BY [id]"));
+			Assert.Equal(new[] { true, false }, rules);
+			Assert.Equal(new[] { "[dbo].[Customers] [dbo].[Customers] id", "[dbo].[Orders] [dbo].[Orders] id" }, pairs);
+			Assert.Equal(new[] { "[dbo].[Customers] 1 1 1 1", "[dbo].[Orders] 1 1 0 1" }, tables);
+			Assert.Equal(new[] { "Equal 10 5 5", "Different 11 7 8", "TargetOnly   1" }, orderRows);
+			Assert.Equal("ShopDev", reopened.Source);
+			ComparisonDocumentObject orders = reopened.Objects.Single(o => o.Name == "dbo.Orders");
+			Assert.Equal("Different", orders.State);
+			Assert.Equal(new[] { "10 Equal", "11 Different", "12 TargetOnly" }, orders.Rows.Select(r => r.Name + " " + r.State).ToArray());
 		}
 	}
 }

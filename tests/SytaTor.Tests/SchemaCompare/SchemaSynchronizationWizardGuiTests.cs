@@ -39,7 +39,7 @@ namespace SytaTor.Tests.SchemaCompare
 			return new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=" + database)).ConnectionSupport;
 		}
 
-		private static ComparisonDocument OpenComparison(string sourceFile, string targetFile)
+		internal static ComparisonDocument OpenComparison(string sourceFile, string targetFile)
 		{
 			IIocContainer container = ServiceManager.GetContainer(Constants.SqlProviderId);
 			SqlSchemaComparison comparison = new SqlSchemaComparison

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.CommandLineSettingsEditor;
-using Devart.SytaTor.Compare.ConsoleMode;
 using Devart.SytaTor.Compare.Wizards;
 using Devart.SytaTor.Utils;
 using Devart.SytaTor.UI;

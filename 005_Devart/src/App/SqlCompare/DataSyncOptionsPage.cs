@@ -1,3 +1,4 @@
+using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.Wizards;
 using Devart.SytaTor.SqlServer;
 using DevExpress.XtraEditors;

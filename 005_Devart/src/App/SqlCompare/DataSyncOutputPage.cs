@@ -2,6 +2,7 @@ using System;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using Devart.SytaTor;
+using Devart.SytaTor.Compare;
 using Devart.SytaTor.Compare.Wizards;
 using Devart.SytaTor.SqlServer;
 using Devart.Shell;

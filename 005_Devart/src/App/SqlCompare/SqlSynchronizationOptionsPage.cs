@@ -34,6 +34,14 @@ namespace App.SqlCompare
 			}
 		}
 
+		protected override string OptionsControllerName
+		{
+			get
+			{
+				return "SchemaSynchronizationOptionGroupController";
+			}
+		}
+
 		protected override bool ShowDescription
 		{
 			get

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using Devart.Shell;
 using Devart.SytaTor.Wizards;
 
@@ -22,9 +24,77 @@ namespace Devart.SytaTor.Compare.Wizards
 		public IOptionGroup Options { get; set; }
 
 		/// <summary>
+		/// The synchronization the wizard runs (what its option rules are asked in).
+		/// </summary>
+		public abstract ISynchronizationRoutine SynchronizationRoutine { get; }
+
+		public virtual IMetadataProvider SourceProvider
+		{
+			get { return SynchronizationRoutine != null ? SynchronizationRoutine.SourceProvider : null; }
+		}
+
+		public virtual IMetadataProvider TargetProvider
+		{
+			get { return SynchronizationRoutine != null ? SynchronizationRoutine.TargetProvider : null; }
+		}
+
+		/// <summary>
+		/// True when the target is changed to match the source.
+		/// </summary>
+		public bool SourceToTargetDirection
+		{
+			get { return SynchronizationRoutine == null || SynchronizationRoutine.SourceToTargetDirection; }
+		}
+
+		/// <summary>
+		/// The side the script changes.
+		/// </summary>
+		protected IMetadataProvider ChangedProvider
+		{
+			get { return SourceToTargetDirection ? TargetProvider : SourceProvider; }
+		}
+
+		/// <summary>
+		/// The script the additional scripts page set for before or after the changes (place
+		/// "Before" or "After"): the embedded text or the external file's text, after USE of the
+		/// changed database when the page asks for it; null when none runs.
+		/// </summary>
+		protected string GetCustomScript(string place)
+		{
+			ExecuteCustomScriptType type = Options.GetValue<ExecuteCustomScriptType>("ExecuteCustomScriptType" + place);
+			if ((type & ExecuteCustomScriptType.Before) != ExecuteCustomScriptType.Before)
+			{
+				return null;
+			}
+			string script = (type & ExecuteCustomScriptType.UseExternalScript) == ExecuteCustomScriptType.UseExternalScript
+				? File.ReadAllText(Options.GetValue<string>("ExternalScript" + place))
+				: Options.GetValue<string>("EmbeddedScript" + place);
+			DatabaseMetadataProvider database = ChangedProvider as DatabaseMetadataProvider;
+			if (database != null && Options.IsOptionSupported("IncludeStatementUSE" + place) && Options.GetValue<bool>("IncludeStatementUSE" + place))
+			{
+				script = "USE [" + database.SchemaName.Replace("]", "]]") + "]" + Environment.NewLine + "GO" + Environment.NewLine + script;
+			}
+			return script;
+		}
+
+		/// <summary>
 		/// True when the pages changed something since the synchronization sequence was built.
 		/// </summary>
 		protected bool IsSequenceChanged { get; set; }
+
+		/// <summary>
+		/// A script saved to a file needs the file's name: without one the error is shown and the
+		/// wizard stays on its pages.
+		/// </summary>
+		protected override bool PreExecute()
+		{
+			if (Options.GetValue<SynchronizeType>("SynchronizeType") != SynchronizeType.Sync && string.IsNullOrWhiteSpace(Options.GetValue<string>("SynchronizationFileName")))
+			{
+				ServiceManager.Messages.ShowError(Window, "Empty path name is not legal: enter the name of the file the script is saved to.");
+				return false;
+			}
+			return base.PreExecute();
+		}
 
 		/// <summary>
 		/// Marks the synchronization sequence to be built again before it is used.

@@ -11,12 +11,20 @@ namespace Devart.SytaTor.UI.CommandLineSettingsEditor
 	/// </summary>
 	public class CmdSettingsEditorForm : Form
 	{
-		private readonly CmdEditorBuilderModel model;
+		private CmdEditorBuilderModel model;
 		private readonly TextBox textBox;
 
 		public CmdSettingsEditorForm(CmdEditorBuilderModel model, int imageId, string caption)
+			: this((Devart.Shell.IIocContainer)null, imageId, caption)
 		{
-			this.model = model;
+			Initialize(model);
+		}
+
+		/// <summary>
+		/// A form whose model a builder gives later (Initialize).
+		/// </summary>
+		public CmdSettingsEditorForm(Devart.Shell.IIocContainer container, int imageId, string caption)
+		{
 			Text = caption;
 			StartPosition = FormStartPosition.CenterParent;
 			ShowInTaskbar = false;
@@ -37,8 +45,31 @@ namespace Devart.SytaTor.UI.CommandLineSettingsEditor
 			Controls.Add(textBox);
 			Controls.Add(buttons);
 			CancelButton = closeButton;
+		}
+
+		/// <summary>
+		/// Shows the command line of the builder's model.
+		/// </summary>
+		public void Initialize(CmdEditorBuilder builder)
+		{
+			Initialize(builder.EditorModel);
+		}
+
+		private void Initialize(CmdEditorBuilderModel editorModel)
+		{
+			model = editorModel;
 			RefreshCommandText();
 		}
+
+		/// <summary>
+		/// The help topic of the form.
+		/// </summary>
+		public void SetHelpKeyword(string helpKeyword)
+		{
+			HelpKeyword = helpKeyword;
+		}
+
+		public string HelpKeyword { get; private set; }
 
 		/// <summary>
 		/// The command line as shown.

@@ -23,8 +23,8 @@ namespace Devart.SytaTor.Compare
 		protected readonly BaseCompareGridView mainView;
 		protected readonly DataTable gridContent;
 		protected bool isChangingProprties;
-		private readonly TextBox sourceDdlEdit;
-		private readonly TextBox targetDdlEdit;
+		private TextBox sourceDdlEdit;
+		private TextBox targetDdlEdit;
 		private readonly Label emptyLabel;
 		private bool loading;
 
@@ -40,14 +40,9 @@ namespace Devart.SytaTor.Compare
 			mainView.CellValueChanged += OnCellValueChanged;
 			mainView.FocusedRowChanged += delegate { ShowDdl(); };
 
-			sourceDdlEdit = new TextBox { Name = "edSourceDdl", Multiline = true, ReadOnly = true, ScrollBars = System.Windows.Forms.ScrollBars.Both, Dock = DockStyle.Fill, WordWrap = false };
-			targetDdlEdit = new TextBox { Name = "edTargetDdl", Multiline = true, ReadOnly = true, ScrollBars = System.Windows.Forms.ScrollBars.Both, Dock = DockStyle.Fill, WordWrap = false };
-			SplitContainer ddlSplit = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Vertical };
-			ddlSplit.Panel1.Controls.Add(sourceDdlEdit);
-			ddlSplit.Panel2.Controls.Add(targetDdlEdit);
 			SplitContainer mainSplit = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
 			mainSplit.Panel1.Controls.Add(gridControl);
-			mainSplit.Panel2.Controls.Add(ddlSplit);
+			mainSplit.Panel2.Controls.Add(CreateDetailsControl());
 			emptyLabel = new Label { Name = "lbEmpty", Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter, Text = "No objects to show.", Visible = false };
 			Controls.Add(mainSplit);
 			Controls.Add(emptyLabel);
@@ -87,6 +82,20 @@ namespace Devart.SytaTor.Compare
 		protected virtual Type MainViewType
 		{
 			get { return typeof(BaseCompareGridView); }
+		}
+
+		/// <summary>
+		/// Makes the view below the grid (made by the constructor): the DDL of the focused pair on
+		/// each side.
+		/// </summary>
+		protected virtual Control CreateDetailsControl()
+		{
+			sourceDdlEdit = new TextBox { Name = "edSourceDdl", Multiline = true, ReadOnly = true, ScrollBars = System.Windows.Forms.ScrollBars.Both, Dock = DockStyle.Fill, WordWrap = false };
+			targetDdlEdit = new TextBox { Name = "edTargetDdl", Multiline = true, ReadOnly = true, ScrollBars = System.Windows.Forms.ScrollBars.Both, Dock = DockStyle.Fill, WordWrap = false };
+			SplitContainer ddlSplit = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Vertical };
+			ddlSplit.Panel1.Controls.Add(sourceDdlEdit);
+			ddlSplit.Panel2.Controls.Add(targetDdlEdit);
+			return ddlSplit;
 		}
 
 		/// <summary>
@@ -188,10 +197,15 @@ namespace Devart.SytaTor.Compare
 		}
 
 		/// <summary>
-		/// Shows the DDL of the focused pair on each side.
+		/// Shows the DDL of the focused pair on each side (when the view below the grid is the DDL
+		/// one).
 		/// </summary>
 		private void ShowDdl()
 		{
+			if (sourceDdlEdit == null)
+			{
+				return;
+			}
 			DataRow row = mainView.GetFocusedDataRow();
 			TComparisonObject comparisonObject = row != null ? row["Object"] as TComparisonObject : null;
 			sourceDdlEdit.Text = comparisonObject != null ? GetDdlText(comparisonObject, true) : string.Empty;
@@ -254,10 +268,33 @@ namespace Devart.SytaTor.Compare
 		}
 
 		/// <summary>
-		/// Registers the result's command handlers (the base has none of its own).
+		/// Registers the result's command handlers: Synchronize (group DocumentCompare).
 		/// </summary>
 		protected virtual void RegisterCommandHandlers()
 		{
+			RegisterCommandHandlers("Synchronize", "DocumentCompare", OnSynchronize, OnSynchronizeStatus);
+		}
+
+		/// <summary>
+		/// True when the shown comparison can be synchronized.
+		/// </summary>
+		protected abstract bool CanSynchronize { get; }
+
+		/// <summary>
+		/// Runs the provider's synchronization wizard on the included pairs.
+		/// </summary>
+		public abstract Devart.Shell.Wizards.WizardResult Synchronize();
+
+		private void OnSynchronize(ICommand command, ref CommandStatus status, object instance)
+		{
+			Synchronize();
+			status = CommandStatus.Success;
+		}
+
+		private void OnSynchronizeStatus(ICommand command, ref CommandStatus status, object instance)
+		{
+			command.Enabled = CanSynchronize;
+			status = CommandStatus.Handled;
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 using Devart.Shell;
 using Devart.Shell.Common.Document;
@@ -8,8 +9,10 @@ namespace Devart.SytaTor.Compare
 	/// <summary>
 	/// A comparison document (.scomp, .dcomp): an XML file with a Comparison element that holds
 	/// the Source and Target of the comparison and an Object element for each compared object
-	/// (Type, Name, State). A document made for a schema comparison that a wizard has run
-	/// (SchemaComparisonDocumentData) shows it in the provider's SchemaComparisonControl.
+	/// (Type, Name, State); a table of a data comparison holds a Row element (Name: its key values,
+	/// State) for each of its rows. A document made for a schema comparison that a wizard has run
+	/// (SchemaComparisonDocumentData) shows it in the provider's SchemaComparisonControl, one made
+	/// for a data comparison (DataComparisonDocumentData) in its DataComparisonControl.
 	/// </summary>
 	public class ComparisonDocument : Document, IPersistFileFormat
 	{
@@ -26,6 +29,48 @@ namespace Devart.SytaTor.Compare
 			{
 				ShowComparison(schemaData.Comparison);
 			}
+			DataComparisonDocumentData data = documentData as DataComparisonDocumentData;
+			if (data != null && data.Comparison != null)
+			{
+				ShowComparison(data.Comparison);
+			}
+		}
+
+		/// <summary>
+		/// The control that shows the data comparison; null for a schema comparison and for a
+		/// document loaded from its file.
+		/// </summary>
+		public DataComparisonControl DataComparisonControl { get; private set; }
+
+		/// <summary>
+		/// Shows a data comparison in the container's DataComparisonControl (the document's view)
+		/// and takes its table pairs, with their rows, as the document's objects.
+		/// </summary>
+		public void ShowComparison(DataComparison comparison)
+		{
+			if (DataComparisonControl == null)
+			{
+				DataComparisonControl = Container.Resolve<DataComparisonControl>(Container);
+				DataComparisonControl.Document = this;
+				RegisterView(new DocumentView(this, "Result") { Control = DataComparisonControl });
+			}
+			DataComparisonControl.ShowComparison(comparison);
+			Source = ComparisonControlSide(comparison.SourceProvider);
+			Target = ComparisonControlSide(comparison.TargetProvider);
+			objects.Clear();
+			foreach (DataComparisonObject pair in comparison.Result)
+			{
+				ComparisonDocumentObject table = new ComparisonDocumentObject(SchemaObjectTypes.Table, pair.SchemaName + "." + pair.Name,
+					(pair.Rows.All(r => r.State == ComparisonState.Equal) ? ComparisonState.Equal : ComparisonState.Different).ToString());
+				int[] keyIndexes = pair.GetKeyIndexes();
+				foreach (DataComparisonRow row in pair.Rows)
+				{
+					object[] values = row.SourceValues ?? row.TargetValues;
+					table.Rows.Add(new ComparisonDocumentObject("Row", string.Join(", ", keyIndexes.Select(i => System.Convert.ToString(values[i], System.Globalization.CultureInfo.InvariantCulture))), row.State.ToString()));
+				}
+				objects.Add(table);
+			}
+			SetModified(true);
 		}
 
 		/// <summary>
@@ -80,6 +125,13 @@ namespace Devart.SytaTor.Compare
 					writer.WriteAttributeString("Type", item.ObjectType);
 					writer.WriteAttributeString("Name", item.Name);
 					writer.WriteAttributeString("State", item.State);
+					foreach (ComparisonDocumentObject row in item.Rows)
+					{
+						writer.WriteStartElement("Row");
+						writer.WriteAttributeString("Name", row.Name);
+						writer.WriteAttributeString("State", row.State);
+						writer.WriteEndElement();
+					}
 					writer.WriteEndElement();
 				}
 				writer.WriteEndElement();
@@ -95,7 +147,9 @@ namespace Devart.SytaTor.Compare
 
 		public string[] GetFormatList()
 		{
-			return new[] { "Schema Comparison (*.scomp)|*.scomp" };
+			return DataComparisonControl != null || string.Equals(System.IO.Path.GetExtension(Moniker), ".dcomp", System.StringComparison.OrdinalIgnoreCase)
+				? new[] { "Data Comparison (*.dcomp)|*.dcomp" }
+				: new[] { "Schema Comparison (*.scomp)|*.scomp" };
 		}
 
 		public IIocContainer Container { get; private set; }
@@ -119,7 +173,12 @@ namespace Devart.SytaTor.Compare
 			objects.Clear();
 			foreach (XmlElement element in root.SelectNodes("Object"))
 			{
-				objects.Add(new ComparisonDocumentObject(element.GetAttribute("Type"), element.GetAttribute("Name"), element.GetAttribute("State")));
+				ComparisonDocumentObject item = new ComparisonDocumentObject(element.GetAttribute("Type"), element.GetAttribute("Name"), element.GetAttribute("State"));
+				foreach (XmlElement row in element.SelectNodes("Row"))
+				{
+					item.Rows.Add(new ComparisonDocumentObject("Row", row.GetAttribute("Name"), row.GetAttribute("State")));
+				}
+				objects.Add(item);
 			}
 			IsNew = false;
 		}

@@ -1,10 +1,13 @@
 namespace Devart.SytaTor.Compare
 {
 	/// <summary>
-	/// An object row of a comparison document.
+	/// An object row of a comparison document; a table of a data comparison holds its rows
+	/// (ObjectType Row, Name the key values, State).
 	/// </summary>
 	public class ComparisonDocumentObject
 	{
+		private readonly System.Collections.Generic.List<ComparisonDocumentObject> rows = new System.Collections.Generic.List<ComparisonDocumentObject>();
+
 		public ComparisonDocumentObject(string objectType, string name, string state)
 		{
 			ObjectType = objectType;
@@ -17,5 +20,10 @@ namespace Devart.SytaTor.Compare
 		public string Name { get; private set; }
 
 		public string State { get; private set; }
+
+		public System.Collections.Generic.IList<ComparisonDocumentObject> Rows
+		{
+			get { return rows; }
+		}
 	}
 }

@@ -40,32 +40,16 @@ namespace Devart.SytaTor.Compare
 			base.ShowComparison(comparison);
 		}
 
-		/// <summary>
-		/// Registers Synchronize (group DocumentCompare).
-		/// </summary>
-		protected override void RegisterCommandHandlers()
+		protected override bool CanSynchronize
 		{
-			base.RegisterCommandHandlers();
-			RegisterCommandHandlers("Synchronize", "DocumentCompare", OnSynchronize, OnSynchronizeStatus);
-		}
-
-		private void OnSynchronize(ICommand command, ref CommandStatus status, object instance)
-		{
-			Synchronize();
-			status = CommandStatus.Success;
-		}
-
-		private void OnSynchronizeStatus(ICommand command, ref CommandStatus status, object instance)
-		{
-			command.Enabled = Synchronization != null;
-			status = CommandStatus.Handled;
+			get { return Synchronization != null; }
 		}
 
 		/// <summary>
 		/// Runs the container's SchemaSynchronizationWizard on the included pairs under the
 		/// comparison's options; once it has run, the script is opened as the options say.
 		/// </summary>
-		public WizardResult Synchronize()
+		public override WizardResult Synchronize()
 		{
 			SchemaSynchronizationWizard wizard = Container.Resolve<SchemaSynchronizationWizard>(Container);
 			Synchronization.Options = Comparison.Options;

@@ -60,6 +60,18 @@ namespace Devart.SytaTor.Compare
 			get { return null; }
 		}
 
+		/// <summary>
+		/// The folder.
+		/// </summary>
+		public string Name
+		{
+			get { return FolderPath; }
+		}
+
+		public void Close()
+		{
+		}
+
 		public virtual IList<SchemaObject> GetObjects()
 		{
 			List<SchemaObject> objects = new List<SchemaObject>();

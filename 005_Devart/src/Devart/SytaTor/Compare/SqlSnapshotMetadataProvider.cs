@@ -34,6 +34,18 @@ namespace Devart.SytaTor.Compare
 		}
 
 		/// <summary>
+		/// The snapshot file.
+		/// </summary>
+		public string Name
+		{
+			get { return SnapshotPath; }
+		}
+
+		public void Close()
+		{
+		}
+
+		/// <summary>
 		/// Writes objects as a snapshot of the database.
 		/// </summary>
 		public static void Save(string snapshotPath, string database, IEnumerable<SchemaObject> objects)

@@ -4,6 +4,7 @@ using Devart.SytaTor.Controls;
 using Devart.SytaTor.Compare.CommandLineSettingsEditor;
 using Devart.SytaTor;
 using Devart.SytaTor.Compare.Wizards;
+using Devart.SytaTor.Compare.UI.DataComparison;
 using Devart.Shell;
 using Devart.Shell.Common;
 using App.SqlCompare;
@@ -35,7 +36,7 @@ namespace Devart.SytaTor.SqlServer
 			if (hasDataComparer || hasSchemaComparer)
 			{
 				// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<MappedDataObjectsViewControl, DataObjectsViewControl>();
-				// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>();
+				comparisonContainer.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>();
 				// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<ScriptsFolderCmdEditorBuilderImpl, ScriptsFolderCmdEditorBuilder>();
 				// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<ScriptsFolderCmdEditorModelImpl, ScriptsFolderCmdEditorModel>();
 				comparisonContainer.Register<SnapshotCmdEditorBuilderImpl, SnapshotCmdEditorBuilder>();
@@ -70,10 +71,11 @@ namespace Devart.SytaTor.SqlServer
 				if (hasDataComparerUI)
 				{
 					comparisonContainer.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
-					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
+					comparisonContainer.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
 					comparisonContainer.Register<CustomDataComparisonController, DataComparisonWizardController>();
+					comparisonContainer.Register<Compare.Cache.DataSerializer, Compare.Cache.IDataSerializer>();
 					comparisonContainer.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
-					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<ConflictCompareControllerImpl, ConflictCompareController>();
+					comparisonContainer.Register<ConflictCompareControllerImpl, ConflictCompareController>();
 					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<CompareController, CompareController>();
 					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlCustomColumnMappingForm, DataComparisonCustomColumnMappingForm>();
 					comparisonContainer.Register<MappingOwnersForm, MappingOwnersForm>();
@@ -81,8 +83,8 @@ namespace Devart.SytaTor.SqlServer
 
 					// One control type is registered under both the generic and the specific base
 					// type, so either lookup resolves it.
-					// Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
-                    // Not in the build yet (the class is left out, see the csproj): comparisonContainer.Register<SqlDataComparisonControl, DataComparisonControl>();
+					comparisonContainer.Register<SqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
+                    comparisonContainer.Register<SqlDataComparisonControl, DataComparisonControl>();
                 }
 
                 // Option group controllers are registered even without the UI, using fixed names

@@ -48,5 +48,7 @@ namespace Devart.SytaTor.SqlServer
 		public static string SchemaSynchronizationOption_AddBackupType { get { return "Backup type: {0}"; } }
 
 		public static string SchemaSynchronizationOption_BackupTypeValue { get { return "Backup type"; } }
+
+		public static string TooLargeValueError { get { return "A value is too large to be compared in memory."; } }
 	}
 }

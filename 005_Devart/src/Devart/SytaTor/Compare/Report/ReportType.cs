@@ -22,6 +22,14 @@ namespace Devart.SytaTor.Compare.Report
 		/// <summary>
 		/// An Excel XML spreadsheet (SpreadsheetML).
 		/// </summary>
-		XmlForExcel = 8
+		XmlForExcel = 8,
+
+		/// <summary>
+		/// Comma-separated values.
+		/// </summary>
+		CSV = 16,
+
+		HTML = Html,
+		XLS = Xls
 	}
 }

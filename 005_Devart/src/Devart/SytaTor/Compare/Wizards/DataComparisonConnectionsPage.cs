@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Devart.Shell;
 using Devart.Shell.Wizards;
@@ -91,10 +92,21 @@ namespace Devart.SytaTor.Compare.Wizards
 			Show(control.TargetDestination, dataComparison.TargetProvider);
 		}
 
+		/// <summary>
+		/// Makes the providers of the sides and connects the databases, so that the next pages
+		/// know their servers.
+		/// </summary>
 		public override void SaveState()
 		{
 			base.SaveState();
 			ApplyDestinations(true);
+			foreach (DatabaseMetadataProvider database in new[] { dataComparison.SourceProvider, dataComparison.TargetProvider }.OfType<DatabaseMetadataProvider>())
+			{
+				if (database.ConnectionSupport != null && !database.ConnectionSupport.IsOpen)
+				{
+					database.ConnectionSupport.Open();
+				}
+			}
 		}
 
 		private void Show(IDestination destination, IMetadataProvider provider)

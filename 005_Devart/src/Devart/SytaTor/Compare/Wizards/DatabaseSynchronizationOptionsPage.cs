@@ -46,11 +46,25 @@ namespace Devart.SytaTor.Compare.Wizards
 			get { return true; }
 		}
 
+		/// <summary>
+		/// The name of the option controller (registered in the wizard's container) whose rules
+		/// the grid follows; null: the options' own [OptionGroupController].
+		/// </summary>
+		protected virtual string OptionsControllerName
+		{
+			get { return null; }
+		}
+
 		protected override void LoadStateInternal(bool forward)
 		{
 			base.LoadStateInternal(forward);
+			DatabaseSynchronizationWizard<TComparisonObject> wizard = (DatabaseSynchronizationWizard<TComparisonObject>)Wizard;
 			optionsEditControl.ShowDescription = ShowDescription;
-			optionsEditControl.Options = ((DatabaseSynchronizationWizard<TComparisonObject>)Wizard).Options;
+			if (OptionsControllerName != null && wizard.Container != null)
+			{
+				optionsEditControl.SetController(wizard.Container.Resolve<IOptionGroupController>(OptionsControllerName), wizard.SynchronizationRoutine);
+			}
+			optionsEditControl.Options = wizard.Options;
 		}
 	}
 }

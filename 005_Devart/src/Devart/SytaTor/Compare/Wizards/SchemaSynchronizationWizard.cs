@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Devart.Shell;
 using Devart.Shell.Wizards;
 
@@ -45,15 +44,15 @@ namespace Devart.SytaTor.Compare.Wizards
 			}
 		}
 
-		public IMetadataProvider SourceProvider
+		public override ISynchronizationRoutine SynchronizationRoutine
 		{
-			get { return synchronization != null ? synchronization.SourceProvider : null; }
+			get { return synchronization; }
 		}
 
 		/// <summary>
 		/// The side the script changes.
 		/// </summary>
-		public IMetadataProvider TargetProvider
+		public override IMetadataProvider TargetProvider
 		{
 			get { return synchronization != null ? synchronization.ChangedProvider : null; }
 		}
@@ -91,28 +90,6 @@ namespace Devart.SytaTor.Compare.Wizards
 			}
 			wizardResult.State = WizardResultState.Successful;
 			OnExecutionDone(new WizardExecutionDoneEventArgs(null, true));
-		}
-
-		/// <summary>
-		/// The script the additional scripts page set for before or after the changes: the
-		/// embedded text or the external file's text; null when none runs.
-		/// </summary>
-		private string GetCustomScript(string place)
-		{
-			ExecuteCustomScriptType type = Options.GetValue<ExecuteCustomScriptType>("ExecuteCustomScriptType" + place);
-			if ((type & ExecuteCustomScriptType.Before) != ExecuteCustomScriptType.Before)
-			{
-				return null;
-			}
-			string script = (type & ExecuteCustomScriptType.UseExternalScript) == ExecuteCustomScriptType.UseExternalScript
-				? File.ReadAllText(Options.GetValue<string>("ExternalScript" + place))
-				: Options.GetValue<string>("EmbeddedScript" + place);
-			DatabaseMetadataProvider database = TargetProvider as DatabaseMetadataProvider;
-			if (database != null && Options.IsOptionSupported("IncludeStatementUSE" + place) && Options.GetValue<bool>("IncludeStatementUSE" + place))
-			{
-				script = "USE [" + database.SchemaName.Replace("]", "]]") + "]" + Environment.NewLine + "GO" + Environment.NewLine + script;
-			}
-			return script;
 		}
 	}
 }

@@ -3,6 +3,7 @@ using Devart.SytaTor.Compare.CommandLineSettingsEditor;
 // Not in the build yet (its classes are left out, see the csproj): using Devart.SytaTor.Compare.UI.DataComparison.Controllers;
 // Not in the build yet (its classes are left out, see the csproj): using Devart.SytaTor.Compare.UI.SqlServer.Wizards;
 using Devart.SytaTor.Compare.UI.Wizards.DatabaseSynchronization;
+using Devart.SytaTor.Compare.UI.DataComparison;
 using App.SqlCompare;
 using Devart.SytaTor.Compare.Wizards;
 using Devart.SytaTor.Controls;
@@ -23,10 +24,10 @@ namespace Devart.SytaTor.Compare.UI.SqlServer {
             // Not in the build yet (the class is left out, see the csproj): container.Register<SqlDataObjectsViewControl, DataObjectsViewControl>();
 
             // Registration for CommandLineSettingsEditor
-            // Not in the build yet (the class is left out, see the csproj): container.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>(nameof(ComparisonType.DataCompare));
+            container.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>(nameof(ComparisonType.DataCompare));
             // The data and schema editor builders share one service type and differ only by the
             // ComparisonType name, which callers must pass to resolve the right one.
-            // Not in the build yet (the class is left out, see the csproj): container.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>(nameof(ComparisonType.SchemaCompare));
+            container.Register<ComparisonCmdEditorBuilder, ComparisonCmdEditorBuilder>(nameof(ComparisonType.SchemaCompare));
             // Not in the build yet (the class is left out, see the csproj): container.Register<SqlScriptsFolderCmdEditorBuilder, ScriptsFolderCmdEditorBuilder>();
             // Not in the build yet (the class is left out, see the csproj): container.Register<SqlScriptsFolderCmdEditorModel, ScriptsFolderCmdEditorModel>();
             container.Register<SqlSnapshotCmdEditorBuilder, SnapshotCmdEditorBuilder>();
@@ -40,24 +41,24 @@ namespace Devart.SytaTor.Compare.UI.SqlServer {
             container.Register<DataSourceExportForm, IDataSourceExportForm>();
             container.Register<SqlDataExportViewModel, DataSourceExportViewModel>();
 
-            // Not in the build yet (the class is left out, see the csproj): container.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
-            // Not in the build yet (the class is left out, see the csproj): container.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
+            container.Register<SqlDataComparisonWizard, IDataComparisonWizard>();
+            container.Register<CustomDataSyncWizard, DatabaseSynchronizationWizard<DataComparisonObject>>();
             container.Register<CustomDataComparisonController, DataComparisonWizardController>();
-            // Not in the build yet (the class is left out, see the csproj): container.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
+            container.Register<SqlDataMappingPageController, DataComparisonMappingPageController>();
 
-            // Not in the build yet (the class is left out, see the csproj): container.Register<ConflictCompareControllerImpl, ConflictCompareController>();
+            container.Register<ConflictCompareControllerImpl, ConflictCompareController>();
             // Not in the build yet (the class is left out, see the csproj): container.Register<SqlCompareController, CompareController>();
 
             // Not in the build yet (the class is left out, see the csproj): container.Register<global::Wizards.SqlDatabaseComparisonDestinationForm, DatabaseComparisonDestinationForm>();
             // Not in the build yet (the class is left out, see the csproj): container.Register<SqlCustomColumnMappingForm, DataComparisonCustomColumnMappingForm>();
 
-            // Not in the build yet (the class is left out, see the csproj): container.Register<MappingOwnersForm, MappingOwnersForm>();
+            container.Register<MappingOwnersForm, MappingOwnersForm>();
             // Left out (the type exists nowhere and no job needs it): container.Register<FilterForm, FilterForm>();
 
-            // Not in the build yet (the class is left out, see the csproj): container.Register<App.SqlCompare.SqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
+            container.Register<App.SqlCompare.SqlDataComparisonControl, ComparisonControl<DataComparisonObject>>();
             // One control type is registered under both the generic base and the data-specific
             // type, so either request yields a SqlDataComparisonControl.
-            // Not in the build yet (the class is left out, see the csproj): container.Register<App.SqlCompare.SqlDataComparisonControl, DataComparisonControl>();
+            container.Register<App.SqlCompare.SqlDataComparisonControl, DataComparisonControl>();
 
             // The option group controllers are told apart only by these string names; a caller
             // asking under a different name will not get them.
