@@ -130,10 +130,22 @@ namespace Devart.SytaTor.Compare
 		public bool AddBackupType { get; set; }
 
 		/// <summary>
+		/// The kind of backup made when AddBackupType is set.
+		/// </summary>
+		[DefaultValue(SyncBackupType.Full)]
+		public SyncBackupType BackupType { get; set; }
+
+		/// <summary>
 		/// The backup file name gets a suffix.
 		/// </summary>
 		[DefaultValue(false)]
 		public bool BackupExtension { get; set; }
+
+		/// <summary>
+		/// The suffix of the backup file name (BackupExtension).
+		/// </summary>
+		[DefaultValue(null)]
+		public string BackupExtensionName { get; set; }
 
 		/// <summary>
 		/// CLR assemblies are synchronized through copies of their files.

@@ -158,5 +158,158 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal("Different", orders.State);
 			Assert.Equal(new[] { "10 Equal", "11 Different", "12 TargetOnly" }, orders.Rows.Select(r => r.Name + " " + r.State).ToArray());
 		}
+		/// <summary>
+		/// A .dcomp document of the two stand-in databases, as the wizard opens it.
+		/// </summary>
+		private static ComparisonDocument OpenDataComparison(string sourceFile, string targetFile)
+		{
+			IIocContainer container = ServiceManager.GetContainer(Constants.SqlProviderId);
+			var comparison = new SqlDataComparison
+			{
+				SourceProvider = new SqlDatabaseMetadataProvider(string.Empty, new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev")).ConnectionSupport),
+				TargetProvider = new SqlDatabaseMetadataProvider(string.Empty, new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + targetFile + ";Initial Catalog=Shop")).ConnectionSupport)
+			};
+			foreach (DataComparisonObject pair in comparison.MapTables())
+			{
+				comparison.Objects.Add(pair);
+			}
+			comparison.Compare();
+			var document = (ComparisonDocument)container.Resolve<IDocumentFactory>("DataCompare").CreateDocument("shop.dcomp", new DataComparisonDocumentData(comparison));
+			ServiceManager.Windows.CreateDocumentWindow(document);
+			return document;
+		}
+
+		/// <summary>
+		/// Synchronize (Comparison menu) on the active document; the wizard's last page gets the
+		/// file name, or execution when it is null, and Finish.
+		/// </summary>
+		private static void Synchronize(Form mainWindow, string scriptFile, string[] pagesSeen)
+		{
+			Exception failure = null;
+			DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+			{
+				try
+				{
+					Button next = Field<Button>(form, "nextButton");
+					pagesSeen[0] = form.CurrentPage.Name;
+					next.PerformClick();
+					pagesSeen[1] = form.CurrentPage.GetType().Name;
+					next.PerformClick();
+					pagesSeen[2] = form.CurrentPage.GetType().Name;
+					((RadioButton)Find(form.CurrentPage, scriptFile != null ? "rbSaveToFile" : "rbExecute")).Checked = true;
+					Find(form.CurrentPage, "edFileName").Text = scriptFile ?? string.Empty;
+					Field<Button>(form, "finishButton").PerformClick();
+				}
+				catch (Exception ex)
+				{
+					failure = ex;
+					form.Close();
+				}
+			});
+			ClickMenu(mainWindow, "Synchronize...");
+			if (failure != null)
+			{
+				throw new Exception("The wizard failed: " + failure, failure);
+			}
+		}
+
+		[Fact]
+		public void SynchronizeWritesTheDmlScriptOrExecutesItOnTheTarget()
+		{
+			string sourceFile = StandInFiles.Copy("shopdata-dev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("shopdata.standin", "SchemaCompare");
+			string scriptFile = Path.Combine(Path.GetDirectoryName(sourceFile), "datasync.sql");
+			string[] pagesSeen = new string[3];
+			string question = null;
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				ComparisonDocument document = OpenDataComparison(sourceFile, targetFile);
+				Synchronize(mainWindow, scriptFile, pagesSeen);
+				ISqlDocument script = ServiceManager.Documents.OfType<ISqlDocument>().Single(d => d.Moniker == scriptFile);
+				Assert.Equal(File.ReadAllText(scriptFile), script.Sql);
+				ServiceManager.Documents.CloseDocument(script, SaveOptions.NoSave);
+				WhenMessage((text, box) =>
+				{
+					question = text;
+					Click(box, "Yes");
+				});
+				Synchronize(mainWindow, null, new string[3]);
+				document.SetModified(false);
+			});
+
+			Assert.Equal(new[] { "SqlDataSynchronizationOptionsPage", "DataSynchronizationAdditionalScriptsPage", "DataSyncOutputPage" }, pagesSeen);
+			string[] statements =
+			{
+				"DELETE FROM [dbo].[Customers] WHERE [id] = 4",
+				"UPDATE [dbo].[Customers] SET [email] = N'bob@new.example.com' WHERE [id] = 2",
+				"INSERT INTO [dbo].[Customers] ([id], [name], [email]) VALUES (3, N'Cid', N'cid@example.com')",
+				"DELETE FROM [dbo].[Orders] WHERE [id] = 12",
+				"UPDATE [dbo].[Orders] SET [total] = 7 WHERE [id] = 11"
+			};
+			Assert.Equal(new[] { "USE [Shop]", "GO" }.Concat(statements.Take(3)).Concat(new[] { "GO" }).Concat(statements.Skip(3)).Concat(new[] { "GO" }), File.ReadAllLines(scriptFile));
+			Assert.Contains("Shop", question);
+			string log = string.Join("\n", StandInFiles.ReadLog(targetFile));
+			Assert.All(statements, statement => Assert.Contains(statement, log));
+		}
+		/// <summary>
+		/// The schema side: Synchronize on a .scomp document opens the schema synchronization
+		/// wizard, whose options grid follows the rules (no error handling inside a single
+		/// transaction); Finish with no file name shows the error and stays; executing directly
+		/// sends the batches to the target.
+		/// </summary>
+		[Fact]
+		public void SynchronizeOnASchemaComparisonExecutesItsBatches()
+		{
+			string sourceFile = StandInFiles.Copy("shopdev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("shop.standin", "SchemaCompare");
+			bool[] rules = new bool[2];
+			string error = null;
+			bool stayed = false;
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				ComparisonDocument document = SchemaSynchronizationWizardGuiTests.OpenComparison(sourceFile, targetFile);
+				Exception failure = null;
+				DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+				{
+					try
+					{
+						Button next = Field<Button>(form, "nextButton");
+						Button finish = Field<Button>(form, "finishButton");
+						rules[0] = SetInGrid(form.CurrentPage, "ExecuteAsSingleTransaction", true, "AddingErrorHandling");
+						rules[1] = SetInGrid(form.CurrentPage, "ExecuteAsSingleTransaction", false, "AddingErrorHandling");
+						next.PerformClick();
+						next.PerformClick();
+						Find(form.CurrentPage, "edFileName").Text = string.Empty;
+						WhenMessage((text, box) =>
+						{
+							error = text;
+							box.Close();
+						});
+						finish.PerformClick();
+						stayed = form.CurrentPage.GetType().Name == "SqlSynchronizationOutputPage";
+						((RadioButton)Find(form.CurrentPage, "rbExecute")).Checked = true;
+						finish.PerformClick();
+					}
+					catch (Exception ex)
+					{
+						failure = ex;
+						form.Close();
+					}
+				});
+				ClickMenu(mainWindow, "Synchronize...");
+				if (failure != null)
+				{
+					throw new Exception("The wizard failed: " + failure, failure);
+				}
+				document.SetModified(false);
+			});
+
+			Assert.Equal(new[] { true, false }, rules);
+			Assert.Contains("Empty path name", error);
+			Assert.True(stayed);
+			Assert.Contains(StandInFiles.ReadLog(targetFile), c => c.Contains("DROP PROCEDURE [dbo].[OldProc]"));
+		}
 	}
 }

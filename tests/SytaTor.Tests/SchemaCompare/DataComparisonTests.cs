@@ -14,9 +14,8 @@ namespace SytaTor.Tests.SchemaCompare
 	/// <summary>
 	/// Jobs 4 and 5 (engine part): a data comparison of one table between two stand-in databases,
 	/// its rows read through the data layer and paired by key, and the DML script that makes the
-	/// target's rows like the source's. The data comparison wizards are not in the build yet; the
-	/// SQL Server controller (CustomDataComparisonController) is, and is built as the host's
-	/// IoC registration builds it (the "DataComparer" gate that registers it is granted by no edition).
+	/// target's rows like the source's, and the SQL Server controller (CustomDataComparisonController)
+	/// built as the host's IoC registration builds it. The wizards run in DataComparisonGuiTests.
 	/// </summary>
 	public class DataComparisonTests
 	{

@@ -31,7 +31,7 @@ namespace Devart.SytaTor.Compare
 
 		public override void ShowComparison(DatabaseComparison<SchemaComparisonObject> comparison)
 		{
-			Synchronization = new SchemaSynchronization
+			Synchronization = new SqlSchemaSynchronization
 			{
 				SourceProvider = comparison.SourceProvider,
 				TargetProvider = comparison.TargetProvider,
