@@ -99,6 +99,7 @@ namespace SytaTor.Tests.SchemaCompare
 			string[] pagesSeen = new string[3];
 			bool[] rules = new bool[2];
 			string[] pairs = null;
+			string schemas = null;
 			string[] tables = null;
 			string[] orderRows = null;
 			ComparisonDocument reopened = null;
@@ -121,7 +122,14 @@ namespace SytaTor.Tests.SchemaCompare
 						rules[1] = SetInGrid(form.CurrentPage, "CompareTables", true, "CompareColumnStoreTables");
 						next.PerformClick();
 						pagesSeen[2] = form.CurrentPage.GetType().Name;
-						pairs = GridRows(((Devart.SytaTor.Compare.Wizards.DatabaseComparisonMappingPage)form.CurrentPage).PairsTable, "SourceTable", "TargetTable", "KeyColumns");
+						var mappingPage = (Devart.SytaTor.Compare.Wizards.DatabaseComparisonMappingPage)form.CurrentPage;
+						pairs = GridRows(mappingPage.PairsTable, "SourceTable", "TargetTable", "KeyColumns");
+						DataExportImport.GuiHostRun.WhenOpen<Devart.SytaTor.Compare.Wizards.MappingOwnersForm>(dialog =>
+						{
+							schemas = string.Join(",", ((Devart.SytaTor.Compare.UI.SchemaMappingOwnersControl)Find(dialog, "mappingControl")).Rows.Select(r => r.Key + ">" + r.Value));
+							((Button)Find(dialog, "btOK")).PerformClick();
+						});
+						mappingPage.BarManager.Items.First(i => i.Name == "biMapOwners").PerformClick();
 						Field<Button>(form, "finishButton").PerformClick();
 					}
 					catch (Exception ex)
@@ -151,6 +159,7 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal(new[] { "SqlDataComparisonConnectionsPage", "SqlDataComparisonOptionsPage", "OwnersMappingPage" }, pagesSeen);
 			Assert.Equal(new[] { true, false }, rules);
 			Assert.Equal(new[] { "[dbo].[Customers] [dbo].[Customers] id", "[dbo].[Orders] [dbo].[Orders] id" }, pairs);
+			Assert.Equal("dbo>dbo", schemas);
 			Assert.Equal(new[] { "[dbo].[Customers] 1 1 1 1", "[dbo].[Orders] 1 1 0 1" }, tables);
 			Assert.Equal(new[] { "Equal 10 5 5", "Different 11 7 8", "TargetOnly   1" }, orderRows);
 			Assert.Equal("ShopDev", reopened.Source);
