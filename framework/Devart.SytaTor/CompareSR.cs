@@ -42,6 +42,20 @@ namespace Devart.SytaTor
 
 		public static string SchemaComparisonTableMappingPageDescription { get { return "See which target table each source table is compared with."; } }
 
+		public static string DataComparisonOptionsPage_Caption { get { return "Options"; } }
+
+		public static string DataComparisonOptionsPage_Description { get { return "Choose how the rows are compared."; } }
+
+		public static string DataComparisonMappingPage_Caption { get { return "Mapping"; } }
+
+		public static string DataComparisonMappingPage_Description { get { return "Choose the tables whose rows are compared and the key they are paired by."; } }
+
+		public static string DataSynchronizationWizardCaption { get { return "Data Synchronization Wizard"; } }
+
+		public static string DataSynchronizationWizardConfirmation { get { return "The changes will be made in the database {0} now. Continue?"; } }
+
+		public static string BlobsFolderNotExist { get { return "The folder {0} does not exist. Create it?"; } }
+
 		public static string TooltipProviderServer { get { return "Server: "; } }
 
 		public static string TooltipProviderVersion { get { return "Version: "; } }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Devart.SytaTor.Compare
 {
@@ -30,6 +31,21 @@ namespace Devart.SytaTor.Compare
 		public string TargetName { get; private set; }
 
 		/// <summary>
+		/// The source table the pair was mapped from; null when the pair was not made by a mapping.
+		/// </summary>
+		public SchemaObject Source { get; set; }
+
+		/// <summary>
+		/// The target table the pair was mapped from; null when the pair was not made by a mapping.
+		/// </summary>
+		public SchemaObject Target { get; set; }
+
+		/// <summary>
+		/// Whether the synchronization changes the pair's rows.
+		/// </summary>
+		public bool IncludeInScript { get; set; } = true;
+
+		/// <summary>
 		/// The columns the rows are paired by.
 		/// </summary>
 		public IList<string> KeyColumns
@@ -52,6 +68,14 @@ namespace Devart.SytaTor.Compare
 		public IList<DataComparisonRow> Rows
 		{
 			get { return rows; }
+		}
+
+		/// <summary>
+		/// The places of the key columns among the compared Columns.
+		/// </summary>
+		public int[] GetKeyIndexes()
+		{
+			return keyColumns.Select(k => columns.FindIndex(c => string.Equals(c, k, System.StringComparison.OrdinalIgnoreCase))).ToArray();
 		}
 
 		public string SourceQuotedName

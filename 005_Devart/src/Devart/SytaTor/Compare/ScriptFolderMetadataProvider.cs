@@ -36,6 +36,14 @@ namespace Devart.SytaTor.Compare
 			set { FolderPath = value; }
 		}
 
+		/// <summary>
+		/// True when the folder is given.
+		/// </summary>
+		public bool IsValid
+		{
+			get { return !string.IsNullOrEmpty(FolderPath); }
+		}
+
 		public string ServerVersion { get; set; }
 
 		public string Collation { get; set; }
@@ -50,6 +58,18 @@ namespace Devart.SytaTor.Compare
 		public IServerInformation ServerInformation
 		{
 			get { return null; }
+		}
+
+		/// <summary>
+		/// The folder.
+		/// </summary>
+		public string Name
+		{
+			get { return FolderPath; }
+		}
+
+		public void Close()
+		{
 		}
 
 		public virtual IList<SchemaObject> GetObjects()

@@ -1,0 +1,324 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Devart.Shell;
+using Devart.Shell.IDE;
+using Devart.Shell.Wizards;
+using Devart.SytaTor;
+using Devart.SytaTor.Compare;
+using SytaTor.Tests.Data;
+using Xunit;
+
+namespace SytaTor.Tests.SchemaCompare
+{
+	/// <summary>
+	/// Jobs 4 and 5 in the GUI host, on two stand-in databases whose tables Customers and Orders
+	/// differ in rows (equal, different, source-only, target-only): New Data Comparison runs the
+	/// SQL Server data comparison wizard into a .dcomp document; Synchronize on it runs the data
+	/// synchronization wizard; Synchronize on a schema comparison runs the schema one. The option
+	/// rules hold in the wizards' grids.
+	/// </summary>
+	[Collection("ServiceManager")]
+	public class DataComparisonGuiTests
+	{
+		private static T Field<T>(object instance, string name)
+		{
+			for (Type type = instance.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (field != null)
+				{
+					return (T)field.GetValue(instance);
+				}
+			}
+			throw new MissingFieldException(instance.GetType().Name, name);
+		}
+
+		private static Control Find(Control parent, string name)
+		{
+			return parent.Controls.Find(name, true).First();
+		}
+
+		private static void ClickMenu(Form mainWindow, string text)
+		{
+			((MainForm)mainWindow).Menu.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == text).PerformClick();
+		}
+
+		/// <summary>
+		/// Sets an option through the options grid of the page, as the user does; tells whether
+		/// the other option is then read only.
+		/// </summary>
+		private static bool SetInGrid(Control page, string option, object value, string other)
+		{
+			object shown = ((PropertyGrid)Find(page, "optionsEditControl")).SelectedObject;
+			PropertyDescriptorCollection rows = TypeDescriptor.GetProperties(shown);
+			rows[option].SetValue(shown, value);
+			return rows[other].IsReadOnly;
+		}
+
+		/// <summary>
+		/// Runs action on the first idle moment that a message box is open; hands it the box's
+		/// text and the box.
+		/// </summary>
+		private static void WhenMessage(Action<string, Form> action)
+		{
+			EventHandler idle = null;
+			idle = delegate
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+				if (form != null)
+				{
+					Application.Idle -= idle;
+					string text = string.Join(" | ", form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(form)));
+					action(text, form);
+				}
+			};
+			Application.Idle += idle;
+		}
+
+		private static void Click(Form form, string button)
+		{
+			form.Controls.OfType<Button>().First(b => b.Text.Replace("&", string.Empty) == button).PerformClick();
+		}
+
+		private static string[] GridRows(DataTable table, params string[] columns)
+		{
+			return table.Rows.Cast<DataRow>().Select(r => string.Join(" ", columns.Select(c => r[c]))).ToArray();
+		}
+
+		[Fact]
+		public void WizardComparesTheRowsIntoADcompDocumentThatSavesAndReopens()
+		{
+			string sourceFile = StandInFiles.Copy("shopdata-dev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("shopdata.standin", "SchemaCompare");
+			string dcompFile = Path.Combine(Path.GetDirectoryName(sourceFile), "shop.dcomp");
+			string[] pagesSeen = new string[3];
+			bool[] rules = new bool[2];
+			string[] pairs = null;
+			string schemas = null;
+			string[] tables = null;
+			string[] orderRows = null;
+			ComparisonDocument reopened = null;
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				Exception failure = null;
+				DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+				{
+					try
+					{
+						Button next = Field<Button>(form, "nextButton");
+						pagesSeen[0] = form.CurrentPage.GetType().Name;
+						Find(Find(form, "sourceDestination"), "edConnection").Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev";
+						Find(Find(form, "targetDestination"), "edConnection").Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
+						next.PerformClick();
+						pagesSeen[1] = form.CurrentPage.GetType().Name;
+						// Tables not compared: the column store tables cannot be either.
+						rules[0] = SetInGrid(form.CurrentPage, "CompareTables", false, "CompareColumnStoreTables");
+						rules[1] = SetInGrid(form.CurrentPage, "CompareTables", true, "CompareColumnStoreTables");
+						next.PerformClick();
+						pagesSeen[2] = form.CurrentPage.GetType().Name;
+						var mappingPage = (Devart.SytaTor.Compare.Wizards.DatabaseComparisonMappingPage)form.CurrentPage;
+						pairs = GridRows(mappingPage.PairsTable, "SourceTable", "TargetTable", "KeyColumns");
+						DataExportImport.GuiHostRun.WhenOpen<Devart.SytaTor.Compare.Wizards.MappingOwnersForm>(dialog =>
+						{
+							schemas = string.Join(",", ((Devart.SytaTor.Compare.UI.SchemaMappingOwnersControl)Find(dialog, "mappingControl")).Rows.Select(r => r.Key + ">" + r.Value));
+							((Button)Find(dialog, "btOK")).PerformClick();
+						});
+						mappingPage.BarManager.Items.First(i => i.Name == "biMapOwners").PerformClick();
+						Field<Button>(form, "finishButton").PerformClick();
+					}
+					catch (Exception ex)
+					{
+						failure = ex;
+						form.Close();
+					}
+				});
+				ClickMenu(mainWindow, "New Data Comparison...");
+				if (failure != null)
+				{
+					throw new Exception("The wizard failed: " + failure, failure);
+				}
+
+				ComparisonDocument document = ServiceManager.Documents.OfType<ComparisonDocument>().Single();
+				Assert.EndsWith(".dcomp", document.Moniker);
+				Assert.Equal("SqlDataComparisonControl", document.DataComparisonControl.GetType().Name);
+				tables = GridRows(document.DataComparisonControl.GridContent, "SourceTable", "Equal", "Different", "SourceOnly", "TargetOnly");
+				Field<DevExpress.XtraGrid.Views.Grid.GridView>(document.DataComparisonControl, "mainView").FocusedRowHandle = 1;
+				orderRows = GridRows(document.DataComparisonControl.ConflictController.Rows, "State", "Source.id", "Source.total", "Target.total");
+				((IPersistFileFormat)document).Save(dcompFile, 0, true);
+				reopened = (ComparisonDocument)ServiceManager.Documents.CreateDocument(dcompFile, null);
+				reopened.Load(dcompFile);
+				document.SetModified(false);
+			});
+
+			Assert.Equal(new[] { "SqlDataComparisonConnectionsPage", "SqlDataComparisonOptionsPage", "OwnersMappingPage" }, pagesSeen);
+			Assert.Equal(new[] { true, false }, rules);
+			Assert.Equal(new[] { "[dbo].[Customers] [dbo].[Customers] id", "[dbo].[Orders] [dbo].[Orders] id" }, pairs);
+			Assert.Equal("dbo>dbo", schemas);
+			Assert.Equal(new[] { "[dbo].[Customers] 1 1 1 1", "[dbo].[Orders] 1 1 0 1" }, tables);
+			Assert.Equal(new[] { "Equal 10 5 5", "Different 11 7 8", "TargetOnly   1" }, orderRows);
+			Assert.Equal("ShopDev", reopened.Source);
+			ComparisonDocumentObject orders = reopened.Objects.Single(o => o.Name == "dbo.Orders");
+			Assert.Equal("Different", orders.State);
+			Assert.Equal(new[] { "10 Equal", "11 Different", "12 TargetOnly" }, orders.Rows.Select(r => r.Name + " " + r.State).ToArray());
+		}
+		/// <summary>
+		/// A .dcomp document of the two stand-in databases, as the wizard opens it.
+		/// </summary>
+		private static ComparisonDocument OpenDataComparison(string sourceFile, string targetFile)
+		{
+			IIocContainer container = ServiceManager.GetContainer(Constants.SqlProviderId);
+			var comparison = new SqlDataComparison
+			{
+				SourceProvider = new SqlDatabaseMetadataProvider(string.Empty, new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev")).ConnectionSupport),
+				TargetProvider = new SqlDatabaseMetadataProvider(string.Empty, new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + targetFile + ";Initial Catalog=Shop")).ConnectionSupport)
+			};
+			foreach (DataComparisonObject pair in comparison.MapTables())
+			{
+				comparison.Objects.Add(pair);
+			}
+			comparison.Compare();
+			var document = (ComparisonDocument)container.Resolve<IDocumentFactory>("DataCompare").CreateDocument("shop.dcomp", new DataComparisonDocumentData(comparison));
+			ServiceManager.Windows.CreateDocumentWindow(document);
+			return document;
+		}
+
+		/// <summary>
+		/// Synchronize (Comparison menu) on the active document; the wizard's last page gets the
+		/// file name, or execution when it is null, and Finish.
+		/// </summary>
+		private static void Synchronize(Form mainWindow, string scriptFile, string[] pagesSeen)
+		{
+			Exception failure = null;
+			DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+			{
+				try
+				{
+					Button next = Field<Button>(form, "nextButton");
+					pagesSeen[0] = form.CurrentPage.Name;
+					next.PerformClick();
+					pagesSeen[1] = form.CurrentPage.GetType().Name;
+					next.PerformClick();
+					pagesSeen[2] = form.CurrentPage.GetType().Name;
+					((RadioButton)Find(form.CurrentPage, scriptFile != null ? "rbSaveToFile" : "rbExecute")).Checked = true;
+					Find(form.CurrentPage, "edFileName").Text = scriptFile ?? string.Empty;
+					Field<Button>(form, "finishButton").PerformClick();
+				}
+				catch (Exception ex)
+				{
+					failure = ex;
+					form.Close();
+				}
+			});
+			ClickMenu(mainWindow, "Synchronize...");
+			if (failure != null)
+			{
+				throw new Exception("The wizard failed: " + failure, failure);
+			}
+		}
+
+		[Fact]
+		public void SynchronizeWritesTheDmlScriptOrExecutesItOnTheTarget()
+		{
+			string sourceFile = StandInFiles.Copy("shopdata-dev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("shopdata.standin", "SchemaCompare");
+			string scriptFile = Path.Combine(Path.GetDirectoryName(sourceFile), "datasync.sql");
+			string[] pagesSeen = new string[3];
+			string question = null;
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				ComparisonDocument document = OpenDataComparison(sourceFile, targetFile);
+				Synchronize(mainWindow, scriptFile, pagesSeen);
+				ISqlDocument script = ServiceManager.Documents.OfType<ISqlDocument>().Single(d => d.Moniker == scriptFile);
+				Assert.Equal(File.ReadAllText(scriptFile), script.Sql);
+				ServiceManager.Documents.CloseDocument(script, SaveOptions.NoSave);
+				WhenMessage((text, box) =>
+				{
+					question = text;
+					Click(box, "Yes");
+				});
+				Synchronize(mainWindow, null, new string[3]);
+				document.SetModified(false);
+			});
+
+			Assert.Equal(new[] { "SqlDataSynchronizationOptionsPage", "DataSynchronizationAdditionalScriptsPage", "DataSyncOutputPage" }, pagesSeen);
+			string[] statements =
+			{
+				"DELETE FROM [dbo].[Customers] WHERE [id] = 4",
+				"UPDATE [dbo].[Customers] SET [email] = N'bob@new.example.com' WHERE [id] = 2",
+				"INSERT INTO [dbo].[Customers] ([id], [name], [email]) VALUES (3, N'Cid', N'cid@example.com')",
+				"DELETE FROM [dbo].[Orders] WHERE [id] = 12",
+				"UPDATE [dbo].[Orders] SET [total] = 7 WHERE [id] = 11"
+			};
+			Assert.Equal(new[] { "USE [Shop]", "GO" }.Concat(statements.Take(3)).Concat(new[] { "GO" }).Concat(statements.Skip(3)).Concat(new[] { "GO" }), File.ReadAllLines(scriptFile));
+			Assert.Contains("Shop", question);
+			string log = string.Join("\n", StandInFiles.ReadLog(targetFile));
+			Assert.All(statements, statement => Assert.Contains(statement, log));
+		}
+		/// <summary>
+		/// The schema side: Synchronize on a .scomp document opens the schema synchronization
+		/// wizard, whose options grid follows the rules (no error handling inside a single
+		/// transaction); Finish with no file name shows the error and stays; executing directly
+		/// sends the batches to the target.
+		/// </summary>
+		[Fact]
+		public void SynchronizeOnASchemaComparisonExecutesItsBatches()
+		{
+			string sourceFile = StandInFiles.Copy("shopdev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("shop.standin", "SchemaCompare");
+			bool[] rules = new bool[2];
+			string error = null;
+			bool stayed = false;
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				ComparisonDocument document = SchemaSynchronizationWizardGuiTests.OpenComparison(sourceFile, targetFile);
+				Exception failure = null;
+				DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+				{
+					try
+					{
+						Button next = Field<Button>(form, "nextButton");
+						Button finish = Field<Button>(form, "finishButton");
+						rules[0] = SetInGrid(form.CurrentPage, "ExecuteAsSingleTransaction", true, "AddingErrorHandling");
+						rules[1] = SetInGrid(form.CurrentPage, "ExecuteAsSingleTransaction", false, "AddingErrorHandling");
+						next.PerformClick();
+						next.PerformClick();
+						Find(form.CurrentPage, "edFileName").Text = string.Empty;
+						WhenMessage((text, box) =>
+						{
+							error = text;
+							box.Close();
+						});
+						finish.PerformClick();
+						stayed = form.CurrentPage.GetType().Name == "SqlSynchronizationOutputPage";
+						((RadioButton)Find(form.CurrentPage, "rbExecute")).Checked = true;
+						finish.PerformClick();
+					}
+					catch (Exception ex)
+					{
+						failure = ex;
+						form.Close();
+					}
+				});
+				ClickMenu(mainWindow, "Synchronize...");
+				if (failure != null)
+				{
+					throw new Exception("The wizard failed: " + failure, failure);
+				}
+				document.SetModified(false);
+			});
+
+			Assert.Equal(new[] { true, false }, rules);
+			Assert.Contains("Empty path name", error);
+			Assert.True(stayed);
+			Assert.Contains(StandInFiles.ReadLog(targetFile), c => c.Contains("DROP PROCEDURE [dbo].[OldProc]"));
+		}
+	}
+}
