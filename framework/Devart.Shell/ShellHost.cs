@@ -85,7 +85,9 @@ namespace Devart.Shell
 			ServiceManager.RegisterService(typeof(IMessagesService), new MessagesService(() => mainForm, () => ProductName));
 			WindowsService windows = new WindowsService(mainForm, () => loader != null ? loader.Exports : Enumerable.Empty<Type>());
 			ServiceManager.RegisterService(typeof(IWindowsService), windows);
-			ServiceManager.RegisterService(typeof(IDocumentsService), new DocumentsService(() => loader != null ? loader.Exports : Enumerable.Empty<Type>(), windows));
+			DocumentsService documents = new DocumentsService(() => loader != null ? loader.Exports : Enumerable.Empty<Type>(), windows);
+			ServiceManager.RegisterService(typeof(IDocumentsService), documents);
+			mainForm.FileCommands = new FileCommands(mainForm, documents, windows);
 			ServiceManager.RegisterService(typeof(IImageRepository), new ImageService());
 			ServiceManager.RegisterService(typeof(IVisualStyleService), new VisualStyleService());
 			ServiceManager.RegisterService(typeof(IAsyncOperationsService), new AsyncOperationsService(mainForm));
@@ -123,7 +125,19 @@ namespace Devart.Shell
 			mainForm.FormClosing += OnMainFormClosing;
 			mainForm.FormClosed += delegate { DetachModules(); };
 			OnStarted();
-			Application.Run(mainForm);
+			// The exceptions of async void handlers come back through this context (see
+			// ShellSynchronizationContext); Mono would put its own in place of it otherwise.
+			bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+			WindowsFormsSynchronizationContext.AutoInstall = false;
+			System.Threading.SynchronizationContext.SetSynchronizationContext(new ShellSynchronizationContext());
+			try
+			{
+				Application.Run(mainForm);
+			}
+			finally
+			{
+				WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
+			}
 		}
 
 		/// <summary>

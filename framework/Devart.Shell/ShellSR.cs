@@ -51,6 +51,16 @@ namespace Devart.Shell
 
 		public static string ExitMenu { get { return "E&xit"; } }
 
+		public static string OpenMenu { get { return "&Open..."; } }
+
+		public static string SaveMenu { get { return "&Save"; } }
+
+		public static string SaveAsMenu { get { return "Save &As..."; } }
+
+		public static string DocumentsFilter { get { return "Documents"; } }
+
+		public static string AllFilesFilter { get { return "All files (*.*)|*.*"; } }
+
 		public static string ToolsMenu { get { return "&Tools"; } }
 
 		public static string OptionsMenu { get { return "&Options..."; } }

@@ -6,13 +6,24 @@ namespace Devart.SytaTor
 {
 	/// <summary>
 	/// The connection list: connections are added and removed; the default connection of a
-	/// provider is the last one added of it.
+	/// provider is the one chosen (DefaultConnection, the Database Explorer's selection) while it
+	/// is listed, else the last one added of it.
 	/// </summary>
 	public class DataConnectionService : IDataConnectionService
 	{
 		private readonly List<IDataConnection> connections = new List<IDataConnection>();
 
+		/// <summary>
+		/// Raised after a connection is put on the list.
+		/// </summary>
+		public event EventHandler<ConnectionEventArgs> ConnectionAdded;
+
 		public event EventHandler<ConnectionEventArgs> ConnectionRemoved;
+
+		/// <summary>
+		/// The connection the user chose; null for none.
+		/// </summary>
+		public IDataConnection DefaultConnection { get; set; }
 
 		public event EventHandler<ConnectionsRemovingEventArgs> ConnectionRemoving;
 
@@ -36,6 +47,7 @@ namespace Devart.SytaTor
 			{
 				connections.Add(connection);
 			}
+			ConnectionAdded?.Invoke(this, new ConnectionEventArgs(connection));
 		}
 
 		public void RemoveConnection(IDataConnection connection)
@@ -88,7 +100,8 @@ namespace Devart.SytaTor
 		{
 			lock (connections)
 			{
-				return connections.LastOrDefault(c => c.Provider == provider);
+				IDataConnection chosen = DefaultConnection;
+				return chosen != null && chosen.Provider == provider && connections.Contains(chosen) ? chosen : connections.LastOrDefault(c => c.Provider == provider);
 			}
 		}
 	}

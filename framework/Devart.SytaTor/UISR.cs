@@ -12,5 +12,15 @@ namespace Devart.SytaTor
 		public static string ConnectionIsUsedInDocument { get { return "The connection is used in the document '{0}'."; } }
 
 		public static string ContinueRemovingConnection { get { return "The document will be closed. Continue removing the connection?"; } }
+
+		public static string DatabaseExplorer { get { return "Database Explorer"; } }
+
+		public static string NewConnection { get { return "New Connection..."; } }
+
+		public static string NewConnectionCaption { get { return "New Connection"; } }
+
+		public static string RemoveConnection { get { return "Remove"; } }
+
+		public static string ConnectionStringLabel { get { return "Connection string:"; } }
 	}
 }

@@ -8,7 +8,7 @@ namespace Devart.Shell.IDE
 	/// <summary>
 	/// The open documents of the GUI host. The factories are the exported [DocumentFactory]
 	/// classes, each created on first use; a document made is open until CloseDocument, which also
-	/// takes its window away (this host keeps no files of its own, so nothing is saved).
+	/// takes its window away (nothing is saved on close; File > Save writes a document).
 	/// </summary>
 	internal sealed class DocumentsService : IDocumentsService
 	{
@@ -93,6 +93,71 @@ namespace Devart.Shell.IDE
 		IEnumerator IEnumerable.GetEnumerator()
 		{
 			return GetEnumerator();
+		}
+
+		/// <summary>
+		/// The filter of File > Open: the extensions of the exported factories
+		/// ([DocumentFactoryExtension]) in one entry, then the factories' [DocumentFactoryFilter]
+		/// texts offered for Open, then all files.
+		/// </summary>
+		internal string OpenFilter
+		{
+			get
+			{
+				string extensions = string.Join(";", FactoryExtensions().Select(e => "*." + e.Value.Extension).Distinct(StringComparer.OrdinalIgnoreCase));
+				List<string> filters = new List<string> { ShellSR.DocumentsFilter + " (" + extensions + ")|" + extensions };
+				foreach (DocumentFactoryFilterAttribute filter in FactoryTypes()
+					.SelectMany(p => Attribute.GetCustomAttributes(p.Value, typeof(DocumentFactoryFilterAttribute), false).Cast<DocumentFactoryFilterAttribute>())
+					.Where(f => (f.Usage & FilterUsages.Open) != 0 && f.Resource != null).OrderBy(f => f.Order))
+				{
+					System.Reflection.PropertyInfo property = filter.Resource.GetProperty(filter.Name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+					string text = property != null ? property.GetValue(null, null) as string : null;
+					if (!string.IsNullOrEmpty(text) && !filters.Contains(text))
+					{
+						filters.Add(text);
+					}
+				}
+				filters.Add(ShellSR.AllFilesFilter);
+				return string.Join("|", filters);
+			}
+		}
+
+		/// <summary>
+		/// File > Open: the factory whose [DocumentFactoryExtension] names the file's extension (the
+		/// first by Order) makes the document, which reads the file (Document.Load) and shows in
+		/// its window; a file already open is brought to the front.
+		/// </summary>
+		internal IDocument OpenFile(string fileName)
+		{
+			IDocument document = FindDocument(fileName);
+			if (document == null)
+			{
+				string extension = System.IO.Path.GetExtension(fileName).TrimStart('.');
+				Guid factoryId = FactoryExtensions().Where(e => string.Equals(e.Value.Extension, extension, StringComparison.OrdinalIgnoreCase))
+					.OrderBy(e => e.Value.Order).Select(e => e.Key).FirstOrDefault();
+				document = CreateDocument(fileName, new Common.Document.DocumentData(), factoryId);
+				try
+				{
+					Common.Document.Document fileDocument = document as Common.Document.Document;
+					if (fileDocument != null)
+					{
+						fileDocument.Load(fileName);
+					}
+				}
+				catch
+				{
+					CloseDocument(document, SaveOptions.NoSave);
+					throw;
+				}
+			}
+			windows.CreateDocumentWindow(document);
+			return document;
+		}
+
+		private IEnumerable<KeyValuePair<Guid, DocumentFactoryExtensionAttribute>> FactoryExtensions()
+		{
+			return FactoryTypes().SelectMany(p => Attribute.GetCustomAttributes(p.Value, typeof(DocumentFactoryExtensionAttribute), false)
+				.Cast<DocumentFactoryExtensionAttribute>().Select(a => new KeyValuePair<Guid, DocumentFactoryExtensionAttribute>(p.Key, a)));
 		}
 
 		/// <summary>

@@ -64,6 +64,11 @@ namespace Devart.Shell.IDE
 		public event EventHandler OptionsRequested;
 
 		/// <summary>
+		/// File > Open, Save and Save As; without them the File menu holds Exit only.
+		/// </summary>
+		public FileCommands FileCommands { get; set; }
+
+		/// <summary>
 		/// The main menu and the tool bar: File, one menu per command category (the groups of a
 		/// category apart by separators), Tools with Options; commands with an image also go on
 		/// the tool bar.
@@ -76,6 +81,16 @@ namespace Devart.Shell.IDE
 			items.Clear();
 
 			ToolStripMenuItem file = new ToolStripMenuItem(ShellSR.FileMenu);
+			if (FileCommands != null)
+			{
+				ToolStripMenuItem save = new ToolStripMenuItem(ShellSR.SaveMenu, null, delegate { FileCommands.Save(false); });
+				ToolStripMenuItem saveAs = new ToolStripMenuItem(ShellSR.SaveAsMenu, null, delegate { FileCommands.Save(true); });
+				file.DropDownItems.Add(new ToolStripMenuItem(ShellSR.OpenMenu, null, delegate { FileCommands.Open(); }));
+				file.DropDownItems.Add(save);
+				file.DropDownItems.Add(saveAs);
+				file.DropDownItems.Add(new ToolStripSeparator());
+				file.DropDownOpening += delegate { save.Enabled = saveAs.Enabled = FileCommands.CanSave; };
+			}
 			file.DropDownItems.Add(new ToolStripMenuItem(ShellSR.ExitMenu, null, delegate { Close(); }));
 			menu.Items.Add(file);
 
@@ -297,9 +312,21 @@ namespace Devart.Shell.IDE
 			items.Add(item, command);
 			item.Click += delegate
 			{
-				router.Invoke(command, null);
+				router.Invoke(command, GetInstance(command));
 				UpdateItems(items.Keys.OfType<ToolStripButton>().Cast<ToolStripItem>());
 			};
+		}
+
+		/// <summary>
+		/// The object a command that requires a database or an instance works on: what the
+		/// registered ICommandInstanceProvider (the Database Explorer) gives for its behaviour;
+		/// other commands get none.
+		/// </summary>
+		private static object GetInstance(ShellCommand command)
+		{
+			ICommandInstanceProvider provider = ServiceManager.GetService<ICommandInstanceProvider>();
+			CommandBehaviour behaviour = command.Definition.Behaviour;
+			return provider != null && (behaviour & (CommandBehaviour.RequiresDatabase | CommandBehaviour.RequiresInstance)) != 0 ? provider.GetCommandInstance(behaviour) : null;
 		}
 
 		private void UpdateItems(IEnumerable<ToolStripItem> toUpdate)
@@ -311,7 +338,7 @@ namespace Devart.Shell.IDE
 				{
 					continue;
 				}
-				router.Update(command, null);
+				router.Update(command, GetInstance(command));
 				item.Enabled = command.Enabled;
 				item.Visible = command.Visible;
 				ToolStripMenuItem menuItem = item as ToolStripMenuItem;

@@ -41,7 +41,9 @@ namespace Devart.Shell.IDE
 
 			Panel buttons = new Panel();
 			buttons.Dock = DockStyle.Bottom;
-			buttons.Height = 44;
+			// The panel's width first, so that the buttons anchored right keep their place inside
+			// the dialog when the docked panel takes the dialog's width.
+			buttons.Size = new Size(ClientSize.Width, 44);
 			Button ok = new Button();
 			ok.Text = ShellSR.OkButton;
 			ok.Size = new Size(88, 26);

@@ -29,6 +29,15 @@ namespace Devart.Shell.IDE
 
 		public Control Control { get; private set; }
 
+		/// <summary>
+		/// The text of the window's tab.
+		/// </summary>
+		public string Caption
+		{
+			get { return page.Text; }
+			set { page.Text = value; }
+		}
+
 		public void Show()
 		{
 			if (document)

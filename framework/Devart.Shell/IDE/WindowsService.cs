@@ -77,6 +77,37 @@ namespace Devart.Shell.IDE
 		}
 
 		/// <summary>
+		/// The document of the selected document tab; null when none is open.
+		/// </summary>
+		public IDocument ActiveDocument
+		{
+			get
+			{
+				Control active = mainForm.ActiveDocumentControl;
+				foreach (KeyValuePair<IDocument, ToolWindowHost> window in documentWindows)
+				{
+					if (active != null && window.Value.Control == active)
+					{
+						return window.Key;
+					}
+				}
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// Captions the document's tab with its moniker's file name again (after Save As).
+		/// </summary>
+		public void UpdateCaption(IDocument document)
+		{
+			ToolWindowHost host;
+			if (documentWindows.TryGetValue(document, out host))
+			{
+				host.Caption = System.IO.Path.GetFileName(document.Moniker ?? string.Empty);
+			}
+		}
+
+		/// <summary>
 		/// Tells the document (IDocument.Window) the window it is shown in.
 		/// </summary>
 		private static void SetWindow(IDocument document, IWindow window)

@@ -11,7 +11,7 @@ namespace Devart.SytaTor.Data
 	{
 		public IEnumerable<Type> GetExports()
 		{
-			return new[] { typeof(DataLayerIocRegistration), typeof(Compare.ComparisonIocRegistration), typeof(Compare.SchemaSynchronizationIocRegistration), typeof(SqlDocumentFactory), typeof(SqlServer.SqlProviderIocRegistration), typeof(LanguageService.LanguageServiceIocRegistration), typeof(LanguageService.TextOptionGroup), typeof(DocumentCommandsModule) };
+			return new[] { typeof(DataLayerIocRegistration), typeof(Compare.ComparisonIocRegistration), typeof(Compare.SchemaSynchronizationIocRegistration), typeof(SqlDocumentFactory), typeof(SqlServer.SqlProviderIocRegistration), typeof(LanguageService.LanguageServiceIocRegistration), typeof(LanguageService.TextOptionGroup), typeof(DocumentCommandsModule), typeof(DatabaseExplorerModule), typeof(DatabaseExplorerWindow) };
 		}
 	}
 }

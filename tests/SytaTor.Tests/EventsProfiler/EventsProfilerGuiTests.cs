@@ -200,8 +200,9 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.Contains(StandInFiles.ReadLog(dataFile), c => c.Contains("fn_xe_file_target_read_file"));
 		}
 
-		// Job 5: the trace document saves as .ssp and opens again through its factory: the
-		// session's events, filters and columns come back and the session is created anew.
+		// Job 5: File > Save As writes the trace document as .ssp and File > Open opens it again
+		// through its factory: the session's events, filters and columns come back and the
+		// session is created anew.
 		[Fact]
 		public void DocumentSavesAsSspAndLoadsAgain()
 		{
@@ -210,16 +211,19 @@ namespace SytaTor.Tests.EventsProfiler
 			RunWithConnection(dataFile, mainWindow =>
 			{
 				SqlServerProfilerDocument document = OpenTraceWindow(mainWindow);
-				((IPersistFileFormat)document).Save(fileName, 0, false);
+				Func<string> saveFilter = GuiSteps.ChooseFile(fileName);
+				mainWindow.FindMenuItem("File", "Save As...").PerformClick();
+				Assert.Equal(SqlTraceSR.DocumentProfilerFileFilter, saveFilter());
+				Assert.Equal(new[] { "trace.ssp" }, mainWindow.DocumentCaptions);
 				ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
 
-				IDocumentFactory factory = ServiceManager.Documents.GetFactory(new Guid("BC8D980D-7B02-493A-B551-F9D4EBD5FFC0"));
-				Assert.Equal(typeof(SqlServerProfilerDocument), factory.GetDocumentType(fileName));
-				SqlServerProfilerDocument loaded = (SqlServerProfilerDocument)ServiceManager.Documents.CreateDocument(fileName, new Devart.Shell.Common.Document.DocumentData { View = "Design" }, new Guid("BC8D980D-7B02-493A-B551-F9D4EBD5FFC0"));
+				Func<string> openFilter = GuiSteps.ChooseFile(fileName);
+				mainWindow.FindMenuItem("File", "Open...").PerformClick();
+				Assert.Contains(SqlTraceSR.DocumentProfilerFileFilter, openFilter());
+				SqlServerProfilerDocument loaded = ServiceManager.Documents.OfType<SqlServerProfilerDocument>().Single();
 				try
 				{
-					loaded.Load(fileName);
-					ServiceManager.Windows.CreateDocumentWindow(loaded);
+					Assert.NotNull(loaded.Window);
 					Assert.False(loaded.IsNew);
 					Assert.True(loaded.IsSessionDefined());
 					Assert.Equal(fileName, loaded.FileName);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -6,14 +7,17 @@ using System.Threading;
 using System.Windows.Forms;
 using Devart.Shell;
 using Devart.Shell.IDE;
+using Devart.SytaTor;
+using SytaTor.Tests.DataExportImport;
 using Xunit;
 
 namespace SytaTor.Tests.Gui
 {
 	/// <summary>
 	/// The steps the GUI tests share inside a host that GuiHostRunner started: the Options dialog,
-	/// the shell's command router, the UI thread's synchronization context and waiting for the
-	/// window to get somewhere.
+	/// the shell's command router, the Database Explorer's New Connection and selection, message
+	/// boxes, file dialogs, the UI thread's synchronization context and waiting for the window to
+	/// get somewhere.
 	/// </summary>
 	internal static class GuiSteps
 	{
@@ -86,6 +90,89 @@ namespace SytaTor.Tests.Gui
 			control.CreateControl();
 			IntPtr handle = control.Handle;
 			field.SetValue(null, control);
+		}
+
+		/// <summary>
+		/// Makes a connection as a user does: Database Explorer > New Connection, the connection
+		/// string typed into its dialog, OK. The explorer selects the new connection and lists its
+		/// databases; returns the explorer's tree.
+		/// </summary>
+		public static TreeView Connect(string connectionString)
+		{
+			Control window = ((ToolWindowHost)ServiceManager.GetService<IExplorerService>().Window).Control;
+			GuiHostRun.WhenOpen<ConnectionStringDialog>(dialog =>
+			{
+				dialog.Controls["connectionString"].Text = connectionString;
+				((Button)dialog.AcceptButton).PerformClick();
+			});
+			((ToolStrip)window.Controls["toolBar"]).Items["newConnection"].PerformClick();
+			return (TreeView)window.Controls["tree"];
+		}
+
+		/// <summary>
+		/// Selects the database's node under the selected connection in the Database Explorer, as a
+		/// click on it does; returns the database the menu commands get from now on.
+		/// </summary>
+		public static IDatabase SelectDatabase(string name)
+		{
+			TreeView tree = (TreeView)((ToolWindowHost)ServiceManager.GetService<IExplorerService>().Window).Control.Controls["tree"];
+			TreeNode connection = tree.SelectedNode.Parent ?? tree.SelectedNode;
+			tree.SelectedNode = connection.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+			return ((DatabaseExplorer)ServiceManager.GetService<IExplorerService>()).CurrentDatabase;
+		}
+
+		/// <summary>
+		/// Runs the steps and answers each message box that shows meanwhile with its button of the
+		/// text (OK by default); the steps and the caller get the messages' texts.
+		/// </summary>
+		public static List<string> AnswerMessages(Action<List<string>> steps, string answer = "OK")
+		{
+			List<string> texts = new List<string>();
+			// A timer, since a message box shown from a posted callback runs no idle time here.
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += delegate
+			{
+				foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+				{
+					texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+					((Button[])box.GetType().GetField("buttons", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box)).First(b => b != null && b.Text.Replace("&", "") == answer).PerformClick();
+				}
+			};
+			timer.Start();
+			try
+			{
+				steps(texts);
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+			return texts;
+		}
+
+		/// <summary>
+		/// Types the file name into the next file dialog that opens (Mono's Open or Save dialog)
+		/// and presses its Open or Save button; the function returned gives the dialog's filter.
+		/// </summary>
+		public static Func<string> ChooseFile(string fileName)
+		{
+			string filter = null;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm");
+				if (form == null)
+				{
+					return;
+				}
+				Application.Idle -= idle;
+				FileDialog dialog = (FileDialog)form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+				filter = dialog.Filter;
+				((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = fileName;
+				((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
+			};
+			Application.Idle += idle;
+			return () => filter;
 		}
 
 		/// <summary>

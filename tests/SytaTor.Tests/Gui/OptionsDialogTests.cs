@@ -12,8 +12,8 @@ namespace SytaTor.Tests.Gui
 {
 	/// <summary>
 	/// Job 2: Tools > Options in the GUI host lists Environment > Tabs and Windows (022's page);
-	/// OK saves the page's values into the "Shell" option group and the settings file the
-	/// product info names; reopening the dialog shows the saved values.
+	/// OK (inside the dialog, as Cancel is) saves the page's values into the "Shell" option group
+	/// and the settings file the product info names; reopening the dialog shows the saved values.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class OptionsDialogTests : IDisposable
@@ -54,7 +54,14 @@ namespace SytaTor.Tests.Gui
 					page.ViewModel.MaxTabWidth = 180;
 					page.ViewModel.TitleToTheRight = false;
 					page.ViewModel.DirtyIndicator = new DirtyIndicator('+');
-					dialog.Apply();
+					// OK and Cancel lie inside the dialog, where a mouse can press them; OK saves.
+					Button ok = (Button)dialog.AcceptButton;
+					foreach (Button button in new[] { ok, (Button)dialog.CancelButton })
+					{
+						System.Drawing.Rectangle bounds = dialog.RectangleToClient(button.RectangleToScreen(button.ClientRectangle));
+						Assert.True(dialog.ClientRectangle.Contains(bounds), button.Text + " lies at " + bounds + " outside " + dialog.ClientRectangle);
+					}
+					ok.PerformClick();
 				});
 
 				IOptionGroup shell = ServiceManager.Options.GetOptionGroup("Shell");

@@ -7,14 +7,16 @@ using Devart.SytaTor.Monitor;
 using Devart.SytaTor.Monitor.UI.Server;
 using Devart.SytaTor.Monitor.UI.WinForms;
 using Devart.SytaTor.QueryProfiler;
+using SytaTor.Tests.Gui;
 using Xunit;
 
 namespace SytaTor.Tests.Monitor
 {
 	/// <summary>
 	/// Job 1: the GUI host loads the monitor module (its Monitor feature is one of the shell's
-	/// common features); Database > Show Monitor opens the monitor document of the Explorer's
-	/// current connection with its seven boards, and invoked again shows the same document.
+	/// common features); Database > Show Monitor opens the monitor document of the connection
+	/// made and selected in the Database Explorer (New Connection) with its seven boards, and
+	/// invoked again shows the same document.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class MonitorModuleTests
@@ -25,10 +27,7 @@ namespace SytaTor.Tests.Monitor
 			string dataFile = MonitorFiles.CopyStandIn("monitor.standin");
 			MonitorGuiHost.Run(main =>
 			{
-				IDataConnection connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, MonitorFiles.ConnectionString(dataFile)));
-				connection.ConnectionSupport.Open();
-				ExplorerStandIn.Current = connection;
-				((IIocContainerBuilder)ServiceManager.Container).RegisterSingletone<ExplorerStandIn, IExplorerService>();
+				GuiSteps.Connect(MonitorFiles.ConnectionString(dataFile));
 
 				ToolStripMenuItem showMonitor = ((MainForm)main).FindMenuItem("Database", MonitorSR.ShowMonitorMenuCmdText);
 				Assert.NotNull(showMonitor);

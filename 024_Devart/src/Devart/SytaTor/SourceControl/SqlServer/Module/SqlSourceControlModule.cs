@@ -36,7 +36,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer
       if (!commands.Contains(LinkCommand, CommandGroup))
         commands.Add(LinkCommand, CommandGroup, CommandGroup, "Link Database to Source Control...", "Links the database to a folder of a repository");
       if (!commands.Contains(ShowCommand, CommandGroup))
-        commands.Add(ShowCommand, CommandGroup, CommandGroup, "Source Control", "Shows the changes of the linked database");
+        commands.Add(ShowCommand, CommandGroup, CommandGroup, "Source Control", "Shows the changes of the linked database", -1, CommandBehaviour.RequiresDatabase);
     }
 
     public override void Attach(IShellIntegration shellIntegration)

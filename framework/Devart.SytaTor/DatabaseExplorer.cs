@@ -1,0 +1,81 @@
+using Devart.Shell;
+
+namespace Devart.SytaTor
+{
+	/// <summary>
+	/// The Database Explorer of the GUI host (IExplorerService): the node selected in its window
+	/// (DatabaseExplorerWindow) gives the current connection, which becomes the default connection
+	/// of the connection list (DataConnectionUtils.GetCurrentConnection), and the object the menu
+	/// commands work on (ICommandInstanceProvider).
+	/// </summary>
+	public class DatabaseExplorer : IExplorerService, ICommandInstanceProvider
+	{
+		public const string WindowId = "2BE79EEA-7F92-49A7-803A-BC62E421DB62";
+
+		/// <summary>
+		/// The selected connection (the connection of the selected database); null when nothing
+		/// is selected.
+		/// </summary>
+		public IDataConnection CurrentConnection { get; private set; }
+
+		/// <summary>
+		/// The selected database; null when a connection or nothing is selected.
+		/// </summary>
+		public IDatabase CurrentDatabase { get; private set; }
+
+		public IToolWindow Window
+		{
+			get { return ServiceManager.Windows != null ? ServiceManager.Windows.FindToolWindow(new System.Guid(WindowId)) : null; }
+		}
+
+		/// <summary>
+		/// The explorer offers no hierarchy of objects below the databases.
+		/// </summary>
+		public Devart.Shell.UI.Interfaces.IHierarchyWindow HierarchyWindow
+		{
+			get { return null; }
+		}
+
+		/// <summary>
+		/// Takes the window's selection: a connection, and the database when one is selected.
+		/// </summary>
+		public void Select(IDataConnection connection, IDatabase database)
+		{
+			CurrentConnection = connection;
+			CurrentDatabase = database;
+			DataConnectionService connections = ServiceManager.GetService<IDataConnectionService>() as DataConnectionService;
+			if (connections != null)
+			{
+				connections.DefaultConnection = connection;
+			}
+		}
+
+		/// <summary>
+		/// The selected database; else, for a command that requires a database, the database of
+		/// the selected connection (UseDefaultConnection: of the default connection); else (a
+		/// command that requires an instance) the selected connection.
+		/// </summary>
+		public object GetCommandInstance(CommandBehaviour behaviour)
+		{
+			if (CurrentDatabase != null || (behaviour & CommandBehaviour.RequiresDatabase) == 0)
+			{
+				return (object)CurrentDatabase ?? CurrentConnection;
+			}
+			IDataConnection connection = (behaviour & CommandBehaviour.UseDefaultConnection) != 0 ? DataConnectionUtils.GetCurrentConnection() : CurrentConnection;
+			return connection != null ? GetDatabase(connection, connection.ConnectionSupport.Database) : null;
+		}
+
+		/// <summary>
+		/// The database of the connection's server (the object the connection's users share);
+		/// null for no name.
+		/// </summary>
+		public static IDatabase GetDatabase(IDataConnection connection, string name)
+		{
+			if (string.IsNullOrEmpty(name))
+			{
+				return null;
+			}
+			return (IDatabase)ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IDbObjectCache>().GetManager(connection.ConnectionSupport).FindDatabase(name);
+		}
+	}
+}
