@@ -14,5 +14,15 @@ namespace Devart.SytaTor
 		public static string ContinueRemovingConnection { get { return "The document will be closed. Continue removing the connection?"; } }
 
 		public static string DataComparison { get { return "Data Comparison"; } }
+
+		public static string DatabaseExplorer { get { return "Database Explorer"; } }
+
+		public static string NewConnection { get { return "New Connection..."; } }
+
+		public static string NewConnectionCaption { get { return "New Connection"; } }
+
+		public static string RemoveConnection { get { return "Remove"; } }
+
+		public static string ConnectionStringLabel { get { return "Connection string:"; } }
 	}
 }
