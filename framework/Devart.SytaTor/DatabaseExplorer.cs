@@ -8,7 +8,7 @@ namespace Devart.SytaTor
 	/// of the connection list (DataConnectionUtils.GetCurrentConnection), and the object the menu
 	/// commands work on (ICommandInstanceProvider).
 	/// </summary>
-	public class DatabaseExplorer : IExplorerService, ICommandInstanceProvider
+	public class DatabaseExplorer : IExplorerService, ICommandInstanceProvider, Devart.Shell.UI.Interfaces.IHierarchyWindow
 	{
 		public const string WindowId = "2BE79EEA-7F92-49A7-803A-BC62E421DB62";
 
@@ -29,11 +29,35 @@ namespace Devart.SytaTor
 		}
 
 		/// <summary>
-		/// The explorer offers no hierarchy of objects below the databases.
+		/// The explorer's selection as selected nodes (SelectedNodes); it offers no hierarchy of
+		/// objects below the databases.
 		/// </summary>
 		public Devart.Shell.UI.Interfaces.IHierarchyWindow HierarchyWindow
 		{
-			get { return null; }
+			get { return this; }
+		}
+
+		/// <summary>
+		/// The node of the selected database; none when a connection or nothing is selected.
+		/// </summary>
+		public System.Collections.Generic.IList<INode> SelectedNodes
+		{
+			get { return CurrentDatabase != null ? new INode[] { new DatabaseNode(CurrentDatabase) } : new INode[0]; }
+		}
+
+		private sealed class DatabaseNode : INode
+		{
+			public DatabaseNode(IDatabase database)
+			{
+				NodeObject = database;
+			}
+
+			public object NodeObject { get; private set; }
+
+			public INode ParentNode
+			{
+				get { return null; }
+			}
 		}
 
 		/// <summary>

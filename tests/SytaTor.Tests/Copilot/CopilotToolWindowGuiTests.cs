@@ -23,7 +23,7 @@ namespace SytaTor.Tests.Copilot
 		/// <summary>
 		/// The window shows the licence notice; shown, it takes the current connection (issue 25
 		/// item 5), so behind its check the conversation's tool call reads that connection's catalogue.
-		/// The current connection is made through the program's IDataConnectionService.
+		/// The current connection is made in the Database Explorer.
 		/// </summary>
 		[Fact]
 		public void UnlicensedCopyShowsTheLicenceNoticeAndTheChatAsksAboutTheCurrentConnection()
@@ -38,31 +38,21 @@ namespace SytaTor.Tests.Copilot
 				{
 					GuiHostRunner.Run(mainWindow =>
 					{
-						DataConnectionService connections = (DataConnectionService)ServiceManager.GetService<IDataConnectionService>();
-						IDataConnection connection = CopilotFiles.Connect(dataFile);
-						connections.AddConnection(connection);
-						try
-						{
-							ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("View", Devart.SytaTor.CopilotSR.CopilotWindowCaption);
-							Assert.NotNull(command);
-							command.PerformClick();
-							Application.DoEvents();
-							var host = (ToolWindowHost)ServiceManager.Windows.FindToolWindow(new System.Guid("24807753-6BA9-4D2C-817C-B960D91B4B30"));
-							var window = Assert.IsType<SqlServerCopilotToolWindow>(host.Control);
+						GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Shop");
+						ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("View", Devart.SytaTor.CopilotSR.CopilotWindowCaption);
+						Assert.NotNull(command);
+						command.PerformClick();
+						Application.DoEvents();
+						var host = (ToolWindowHost)ServiceManager.Windows.FindToolWindow(new System.Guid("24807753-6BA9-4D2C-817C-B960D91B4B30"));
+						var window = Assert.IsType<SqlServerCopilotToolWindow>(host.Control);
 
-							Assert.Equal(new Devart.SytaTor.Copilot.Resources.UiResources().NotLicensed, window.Notice);
-							Assert.False(window.Controls.Find("sendButton", true).Single().Enabled);
+						Assert.Equal(new Devart.SytaTor.Copilot.Resources.UiResources().NotLicensed, window.Notice);
+						Assert.False(window.Controls.Find("sendButton", true).Single().Enabled);
 
-							// Behind the window's check: the message the window would send.
-							CopilotModel model = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<CopilotModel>();
-							model.Clear();
-							Assert.Equal("T has the columns id and name.", Task.Run(() => model.SendAsync("columns of T?", CancellationToken.None)).Result);
-						}
-						finally
-						{
-							connections.RemoveConnection(connection);
-							connection.ConnectionSupport.Close();
-						}
+						// Behind the window's check: the message the window would send.
+						CopilotModel model = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<CopilotModel>();
+						model.Clear();
+						Assert.Equal("T has the columns id and name.", Task.Run(() => model.SendAsync("columns of T?", CancellationToken.None)).Result);
 					});
 				}
 				finally

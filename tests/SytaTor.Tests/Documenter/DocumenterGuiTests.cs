@@ -18,23 +18,25 @@ namespace SytaTor.Tests.Documenter
 {
 	/// <summary>
 	/// The documenter document (009) in the GUI host started as the launcher starts it: the New
-	/// Documentation command opens it on a stand-in connection (shopcatalog.standin), its tree
-	/// shows the view models of the server and databases (the provider's factory), the preview
-	/// shows the selected node's page with its sections to include, Generate writes the HTML of
-	/// the checked database, the document saves as a .ddoc project that opens again and documents
-	/// the same through /projfile, and Save Command Line shows the "document" command line.
+	/// Documentation command opens it on the connection made in the Database Explorer to a
+	/// stand-in (shopcatalog.standin), its tree shows the view models of the server and databases
+	/// (the provider's factory), the preview shows the selected node's page with its sections to
+	/// include, Generate writes the HTML of the checked database, File > Save As writes a .ddoc
+	/// project that File > Open opens again and that documents the same through /projfile, and
+	/// Save Command Line shows the "document" command line.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class DocumenterGuiTests
 	{
 		/// <summary>
-		/// Opens the document on the stand-in and returns its tree; the Shop database is checked.
+		/// Connects to the stand-in in the Database Explorer, opens the document with Database >
+		/// New Documentation and returns its tree; the Shop database is checked.
 		/// </summary>
 		private static TreeView OpenDocument(Form mainWindow, string dataFile, out DocumentControl document)
 		{
 			GuiSteps.PostToThisThread();
-			var connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop"));
-			GuiSteps.Invoke("NewDocumentation", "Documenter", connection);
+			GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Shop");
+			((MainForm)mainWindow).FindMenuItem("Database", DocumenterSR.NewDocumentationCommandText).PerformClick();
 			TreeView tree = (TreeView)mainWindow.Controls.Find("tvDocumentation", true).Single();
 			GuiSteps.WaitFor(() => tree.Nodes.Count > 0, 30);
 			Control parent = tree;
@@ -95,23 +97,23 @@ namespace SytaTor.Tests.Documenter
 				tree.SelectedNode = tree.Nodes[0];
 				Assert.Contains("id=\"TitleImage\"", document.PreviewHtml);
 
-				// Saved as File > Save does (IPersistFileFormat), the project opens as File > Open
-				// does (the documents service's factory for the file, then Load) into a documenter
-				// window with its connection, output and checked database.
+				// File > Save As writes the project; closed, it opens with File > Open into a
+				// documenter window with its connection, output and checked database.
 				DocumenterDocument documenter = ServiceManager.Documents.OfType<DocumenterDocument>().Single();
-				((IPersistFileFormat)documenter).Save(project, -1, false);
+				GuiSteps.ChooseFile(project);
+				((MainForm)mainWindow).FindMenuItem("File", "Save As...").PerformClick();
 				Assert.Equal(project, documenter.Moniker);
-				var opened = (DocumenterDocument)ServiceManager.Documents.CreateDocument(project, new Devart.Shell.Common.Document.DocumentData());
-				opened.Load(project);
-				ServiceManager.Windows.CreateDocumentWindow(opened);
+				ServiceManager.Documents.CloseDocument(documenter, SaveOptions.NoSave);
+				GuiSteps.ChooseFile(project);
+				((MainForm)mainWindow).FindMenuItem("File", "Open...").PerformClick();
+				DocumenterDocument opened = ServiceManager.Documents.OfType<DocumenterDocument>().Single();
 				TreeView openedTree = (TreeView)opened.Control.Controls.Find("tvDocumentation", true).Single();
 				GuiSteps.WaitFor(() => openedTree.Nodes.Count > 1, 30);
 				Assert.True(FindShop(openedTree).Checked);
 				Assert.Equal("Docs", opened.Control.Properties.Options.Output);
 				Assert.Contains(dataFile, opened.Control.Properties.Connections.Single().ConnectionSupport.ConnectionString);
-				ServiceManager.Documents.CloseDocument(opened, SaveOptions.NoSave);
 
-				// Save Command Line shows the "document" command line of the document.
+				// Save Command Line shows the "document" command line of the opened document.
 				using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
 				{
 					timer.Tick += delegate

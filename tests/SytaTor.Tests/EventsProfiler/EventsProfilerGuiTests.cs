@@ -407,16 +407,14 @@ namespace SytaTor.Tests.EventsProfiler
 		}
 
 		/// <summary>
-		/// Adds the stand-in connection to the connection list (the wizard's current connection)
+		/// Connects to the stand-in in the Database Explorer (the wizard's current connection)
 		/// and runs the steps in the GUI host, the awaits of the wizard continuing on its thread.
 		/// </summary>
 		private static void RunWithConnection(string dataFile, Action<MainForm> steps)
 		{
 			GuiHostRunner.Run(mainWindow =>
 			{
-				DataConnectionService connections = (DataConnectionService)ServiceManager.GetService<IDataConnectionService>();
-				DataConnection connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile));
-				connections.AddConnection(connection);
+				GuiSteps.Connect("Data Source=standin:" + dataFile);
 				SynchronizationContext saved = SynchronizationContext.Current;
 				bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
 				WindowsFormsSynchronizationContext.AutoInstall = false;
@@ -427,15 +425,14 @@ namespace SytaTor.Tests.EventsProfiler
 				}
 				finally
 				{
-					// A trace window a failed step left open is closed first, so that removing the
-					// connection does not ask about it.
+					// A trace window a failed step left open is closed first, so that closing the
+					// host does not ask about it.
 					foreach (SqlServerProfilerDocument document in ServiceManager.Documents.OfType<SqlServerProfilerDocument>())
 					{
 						ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
 					}
 					SynchronizationContext.SetSynchronizationContext(saved);
 					WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
-					connections.RemoveConnection(connection);
 				}
 			});
 		}

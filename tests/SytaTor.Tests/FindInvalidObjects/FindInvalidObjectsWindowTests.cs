@@ -11,13 +11,14 @@ using Devart.SytaTor;
 using Devart.SytaTor.FindInvalidObjects;
 using Devart.SytaTor.FindInvalidObjects.ViewModel;
 using SytaTor.Tests.Data;
+using SytaTor.Tests.Gui;
 using Xunit;
 
 namespace SytaTor.Tests.FindInvalidObjects
 {
 	/// <summary>
 	/// The Find Invalid Objects window in the GUI host (run under xvfb-run), opened by its command
-	/// from the main menu, analysing two databases of the SQL Server stand-in; a row ticked and a
+	/// from the main menu on the connection made in the Database Explorer, analysing two databases of the SQL Server stand-in; a row ticked and a
 	/// row opened with the mouse; its fix script goes to a new document with the invalid references
 	/// on the Error List.
 	/// </summary>
@@ -39,13 +40,13 @@ namespace SytaTor.Tests.FindInvalidObjects
 
 			EditionGuiHost.Run(mainWindow =>
 			{
+				GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Db");
 				MenuStrip menu = EditionGuiHost.Descendants(mainWindow).OfType<MenuStrip>().First();
 				ToolStripMenuItem database = menu.Items.OfType<ToolStripMenuItem>().First(i => i.Text == FindInvalidObjectModule.CommandGroup);
 				database.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text.StartsWith("Find Invalid Objects", StringComparison.Ordinal)).PerformClick();
 				Application.DoEvents();
 
 				FindInvalidObjectsToolWindow window = EditionGuiHost.Descendants(mainWindow).OfType<FindInvalidObjectsToolWindow>().Single();
-				window.Connection = FindInvalidObjectsJobTests.Connect(dataFile);
 				window.SetCheckedDatabases(new[] { "Db", "Db2" });
 				Task analysis = window.AnalyzeAsync();
 				while (!analysis.IsCompleted)

@@ -55,14 +55,16 @@ namespace SytaTor.Tests.IndexManagement
 
 
 		/// <summary>
-		/// Opens the document on the stand-in's Shop database through the command and waits for
-		/// the analysis; returns the document's view.
+		/// Opens the document on the stand-in's Shop database selected in the Database Explorer
+		/// through Database > Manage Index Fragmentation and waits for the analysis; returns the
+		/// document's view.
 		/// </summary>
 		private Control OpenAnalysedDocument(Form mainWindow)
 		{
 			GuiSteps.PostToThisThread();
-			IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop")).ConnectionSupport;
-			GuiSteps.Invoke("ShowIndexManager", "IndexManager", new SelectedSubObjects(connection, "Shop", null, null));
+			GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Shop");
+			GuiSteps.SelectDatabase("Shop");
+			((MainForm)mainWindow).FindMenuItem("Database", "Manage Index Fragmentation").PerformClick();
 			GridView actionView = (GridView)FindControl<GridControl>(mainWindow, "gcAction").MainView;
 			GridView noActionView = (GridView)FindControl<GridControl>(mainWindow, "gcNoAction").MainView;
 			GuiSteps.WaitFor(() => actionView.RowCount + noActionView.RowCount >= 3, 20);
@@ -118,9 +120,10 @@ namespace SytaTor.Tests.IndexManagement
 			GuiHostRunner.Run(mainWindow =>
 			{
 				GuiSteps.PostToThisThread();
-				IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop")).ConnectionSupport;
-
-				GuiSteps.Invoke("ShowIndexManager", "IndexManager", new SelectedSubObjects(connection, "Shop", null, null));
+				GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Shop");
+				GuiSteps.SelectDatabase("Shop");
+				ToolStripMenuItem showIndexManager = ((MainForm)mainWindow).FindMenuItem("Database", "Manage Index Fragmentation");
+				showIndexManager.PerformClick();
 
 				GridControl actionGrid = FindControl<GridControl>(mainWindow, "gcAction");
 				GridControl noActionGrid = FindControl<GridControl>(mainWindow, "gcNoAction");
@@ -153,7 +156,7 @@ namespace SytaTor.Tests.IndexManagement
 
 
 				// The same target again brings the open document forward instead of a second one.
-				GuiSteps.Invoke("ShowIndexManager", "IndexManager", new SelectedSubObjects(connection, "Shop", null, null));
+				showIndexManager.PerformClick();
 				Assert.Single(mainWindow.Controls.Find("gcAction", true));
 			});
 		}

@@ -103,6 +103,7 @@ namespace SytaTor.Tests.SchemaCompare
 			string[] tables = null;
 			string[] orderRows = null;
 			ComparisonDocument reopened = null;
+			string[] shown = null;
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
@@ -150,10 +151,15 @@ namespace SytaTor.Tests.SchemaCompare
 				tables = GridRows(document.DataComparisonControl.GridContent, "SourceTable", "Equal", "Different", "SourceOnly", "TargetOnly");
 				Field<DevExpress.XtraGrid.Views.Grid.GridView>(document.DataComparisonControl, "mainView").FocusedRowHandle = 1;
 				orderRows = GridRows(document.DataComparisonControl.ConflictController.Rows, "State", "Source.id", "Source.total", "Target.total");
-				((IPersistFileFormat)document).Save(dcompFile, 0, true);
-				reopened = (ComparisonDocument)ServiceManager.Documents.CreateDocument(dcompFile, null);
-				reopened.Load(dcompFile);
-				document.SetModified(false);
+				// File > Save As writes the .dcomp; closed, File > Open shows its tables and rows
+				// with their states.
+				Gui.GuiSteps.ChooseFile(dcompFile);
+				((MainForm)mainWindow).FindMenuItem("File", "Save As...").PerformClick();
+				ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
+				Gui.GuiSteps.ChooseFile(dcompFile);
+				((MainForm)mainWindow).FindMenuItem("File", "Open...").PerformClick();
+				reopened = ServiceManager.Documents.OfType<ComparisonDocument>().Single();
+				shown = GridRows((DataTable)((DevExpress.XtraGrid.GridControl)reopened.GetInitialView().Control).DataSource, "ObjectType", "Name", "State");
 			});
 
 			Assert.Equal(new[] { "SqlDataComparisonConnectionsPage", "SqlDataComparisonOptionsPage", "OwnersMappingPage" }, pagesSeen);
@@ -166,26 +172,22 @@ namespace SytaTor.Tests.SchemaCompare
 			ComparisonDocumentObject orders = reopened.Objects.Single(o => o.Name == "dbo.Orders");
 			Assert.Equal("Different", orders.State);
 			Assert.Equal(new[] { "10 Equal", "11 Different", "12 TargetOnly" }, orders.Rows.Select(r => r.Name + " " + r.State).ToArray());
+			Assert.Equal(new[] { "Table dbo.Customers Different", "Row 1 Equal", "Row 2 Different", "Row 3 SourceOnly", "Row 4 TargetOnly", "Table dbo.Orders Different", "Row 10 Equal", "Row 11 Different", "Row 12 TargetOnly" }, shown);
 		}
 		/// <summary>
-		/// A .dcomp document of the two stand-in databases, as the wizard opens it.
+		/// A .dcomp document of the two stand-in databases: New Data Comparison, the connections
+		/// typed into its first page, Finish.
 		/// </summary>
-		private static ComparisonDocument OpenDataComparison(string sourceFile, string targetFile)
+		private static ComparisonDocument OpenDataComparison(Form mainWindow, string sourceFile, string targetFile)
 		{
-			IIocContainer container = ServiceManager.GetContainer(Constants.SqlProviderId);
-			var comparison = new SqlDataComparison
+			DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
 			{
-				SourceProvider = new SqlDatabaseMetadataProvider(string.Empty, new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev")).ConnectionSupport),
-				TargetProvider = new SqlDatabaseMetadataProvider(string.Empty, new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + targetFile + ";Initial Catalog=Shop")).ConnectionSupport)
-			};
-			foreach (DataComparisonObject pair in comparison.MapTables())
-			{
-				comparison.Objects.Add(pair);
-			}
-			comparison.Compare();
-			var document = (ComparisonDocument)container.Resolve<IDocumentFactory>("DataCompare").CreateDocument("shop.dcomp", new DataComparisonDocumentData(comparison));
-			ServiceManager.Windows.CreateDocumentWindow(document);
-			return document;
+				Find(Find(form, "sourceDestination"), "edConnection").Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev";
+				Find(Find(form, "targetDestination"), "edConnection").Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
+				Field<Button>(form, "finishButton").PerformClick();
+			});
+			ClickMenu(mainWindow, "New Data Comparison...");
+			return ServiceManager.Documents.OfType<ComparisonDocument>().Single();
 		}
 
 		/// <summary>
@@ -233,7 +235,7 @@ namespace SytaTor.Tests.SchemaCompare
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
-				ComparisonDocument document = OpenDataComparison(sourceFile, targetFile);
+				ComparisonDocument document = OpenDataComparison(mainWindow, sourceFile, targetFile);
 				Synchronize(mainWindow, scriptFile, pagesSeen);
 				ISqlDocument script = ServiceManager.Documents.OfType<ISqlDocument>().Single(d => d.Moniker == scriptFile);
 				Assert.Equal(File.ReadAllText(scriptFile), script.Sql);
@@ -278,7 +280,7 @@ namespace SytaTor.Tests.SchemaCompare
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
-				ComparisonDocument document = SchemaSynchronizationWizardGuiTests.OpenComparison(sourceFile, targetFile);
+				ComparisonDocument document = SchemaSynchronizationWizardGuiTests.OpenComparison(mainWindow, sourceFile, targetFile);
 				Exception failure = null;
 				DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
 				{

@@ -83,8 +83,8 @@ namespace SytaTor.Tests.SchemaCompare
 		}
 
 		/// <summary>
-		/// Runs the Execute Script command of the GUI host with the stand-in as the current
-		/// connection; in the wizard the script file is entered, steps run, and Finish clicked.
+		/// Runs the Execute Script command of the GUI host with the stand-in connected in the
+		/// Database Explorer; in the wizard the script file is entered, steps run, and Finish clicked.
 		/// Gives the Finish button's text after the execution.
 		/// </summary>
 		private static string RunWizard(string dataFile, string scriptFile, Action<Form> steps)
@@ -93,43 +93,33 @@ namespace SytaTor.Tests.SchemaCompare
 			string finishText = null;
 			GuiHostRunner.Run(mainWindow =>
 			{
-				DataConnectionService connections = (DataConnectionService)ServiceManager.GetService<IDataConnectionService>();
-				DataConnection connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile));
-				connections.AddConnection(connection);
-				try
+				GuiSteps.Connect("Data Source=standin:" + dataFile);
+				SytaTor.Tests.DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
 				{
-					SytaTor.Tests.DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+					try
 					{
-						try
+						Find<TextBox>(form, "fileTextBox").Text = scriptFile;
+						steps(form);
+						Button finish = (Button)form.GetType().GetField("finishButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+						Assert.True(finish.Enabled);
+						finish.PerformClick();
+						finishText = finish.Text;
+					}
+					catch (Exception ex)
+					{
+						failure = ex;
+					}
+					finally
+					{
+						if (!form.IsDisposed)
 						{
-							Find<TextBox>(form, "fileTextBox").Text = scriptFile;
-							steps(form);
-							Button finish = (Button)form.GetType().GetField("finishButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
-							Assert.True(finish.Enabled);
-							finish.PerformClick();
-							finishText = finish.Text;
+							form.Close();
 						}
-						catch (Exception ex)
-						{
-							failure = ex;
-						}
-						finally
-						{
-							if (!form.IsDisposed)
-							{
-								form.Close();
-							}
-						}
-					});
-					ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("SchemaTools", "Execute Script...");
-					Assert.NotNull(command);
-					command.PerformClick();
-				}
-				finally
-				{
-					connections.RemoveConnection(connection);
-					connection.ConnectionSupport.Close();
-				}
+					}
+				});
+				ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("SchemaTools", "Execute Script...");
+				Assert.NotNull(command);
+				command.PerformClick();
 			});
 			Assert.Null(failure);
 			return finishText;

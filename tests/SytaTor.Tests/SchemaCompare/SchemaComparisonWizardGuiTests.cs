@@ -19,7 +19,8 @@ namespace SytaTor.Tests.SchemaCompare
 	/// Job 2: New Schema Comparison in the GUI host opens the SQL Server schema comparison wizard;
 	/// the source and the target are typed in as connections to two stand-in databases, the pages
 	/// are gone through and Finish opens a .scomp document whose result control shows each
-	/// object's state; the document saves as .scomp and the result writes an HTML report.
+	/// object's state; the result writes an HTML report, File > Save As writes the .scomp and File >
+	/// Open shows its objects' states.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class SchemaComparisonWizardGuiTests
@@ -51,6 +52,7 @@ namespace SytaTor.Tests.SchemaCompare
 			string reportFile = Path.Combine(Path.GetDirectoryName(sourceFile), "shop.html");
 			string[] pagesSeen = new string[4];
 			string[] rows = null;
+			string[] reopened = null;
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
@@ -94,8 +96,15 @@ namespace SytaTor.Tests.SchemaCompare
 				Assert.Equal("SqlSchemaCompareControl", document.ComparisonControl.GetType().Name);
 				rows = document.ComparisonControl.GridContent.Rows.Cast<System.Data.DataRow>()
 					.Select(r => r["ObjectType"] + " " + r["SourceObject"] + "|" + r["TargetObject"] + " " + r["State"]).ToArray();
-				((IPersistFileFormat)document).Save(scompFile, 0, false);
 				document.ComparisonControl.GenerateReport(ReportType.Html, reportFile);
+				// File > Save As writes the .scomp; closed, File > Open shows its objects' states.
+				Gui.GuiSteps.ChooseFile(scompFile);
+				main.FindMenuItem("File", "Save As...").PerformClick();
+				ServiceManager.Documents.CloseDocument(document, Devart.Shell.SaveOptions.NoSave);
+				Gui.GuiSteps.ChooseFile(scompFile);
+				main.FindMenuItem("File", "Open...").PerformClick();
+				reopened = ((System.Data.DataTable)((DevExpress.XtraGrid.GridControl)ServiceManager.Documents.OfType<ComparisonDocument>().Single().GetInitialView().Control).DataSource)
+					.Rows.Cast<System.Data.DataRow>().Select(r => r["ObjectType"] + " " + r["Name"] + " " + r["State"]).ToArray();
 			});
 
 			Assert.Equal(new[] { "SourceTargetPage", "SchemaOptionsPage", "SqlSchemaMappingPage", "SchemaComparisonTableMappingPage" }, pagesSeen);
@@ -105,6 +114,8 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal("ShopDev", (string)scomp.Attribute("Source"));
 			Assert.Contains(scomp.Elements("Object"), e => (string)e.Attribute("Name") == "dbo.Orders" && (string)e.Attribute("State") == "Different");
 			Assert.Contains("<td>TargetOnly</td>", File.ReadAllText(reportFile));
+			Assert.Contains("Table dbo.Orders Different", reopened);
+			Assert.Contains("Procedure dbo.OldProc TargetOnly", reopened);
 		}
 	}
 }

@@ -34,24 +34,20 @@ namespace SytaTor.Tests.SchemaCompare
 			throw new MissingFieldException(instance.GetType().Name, name);
 		}
 
-		private static IDataConnectionSupport Connect(string dataFile, string database)
+		/// <summary>
+		/// A .scomp document of the two stand-in databases: New Schema Comparison, the connections
+		/// typed into its first page, Finish.
+		/// </summary>
+		internal static ComparisonDocument OpenComparison(Form mainWindow, string sourceFile, string targetFile)
 		{
-			return new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=" + database)).ConnectionSupport;
-		}
-
-		internal static ComparisonDocument OpenComparison(string sourceFile, string targetFile)
-		{
-			IIocContainer container = ServiceManager.GetContainer(Constants.SqlProviderId);
-			SqlSchemaComparison comparison = new SqlSchemaComparison
+			DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
 			{
-				SourceProvider = new SqlDatabaseMetadataProvider(string.Empty, Connect(sourceFile, "ShopDev")),
-				TargetProvider = new SqlDatabaseMetadataProvider(string.Empty, Connect(targetFile, "Shop"))
-			};
-			comparison.Options.ComparisonOptions = new SchemaComparisonOptions();
-			comparison.Compare();
-			ComparisonDocument document = (ComparisonDocument)container.Resolve<IDocumentFactory>("SchemaCompare").CreateDocument("shop.scomp", new SchemaComparisonDocumentData(comparison));
-			ServiceManager.Windows.CreateDocumentWindow(document);
-			return document;
+				form.Controls.Find("sourceDestination", true)[0].Controls.Find("edConnection", true)[0].Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev";
+				form.Controls.Find("targetDestination", true)[0].Controls.Find("edConnection", true)[0].Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
+				Field<Button>(form, "finishButton").PerformClick();
+			});
+			((Devart.Shell.IDE.MainForm)mainWindow).Menu.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == "New Schema Comparison...").PerformClick();
+			return ServiceManager.Documents.OfType<ComparisonDocument>().Single();
 		}
 
 		/// <summary>
@@ -93,7 +89,7 @@ namespace SytaTor.Tests.SchemaCompare
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
-				ComparisonDocument document = OpenComparison(sourceFile, targetFile);
+				ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile);
 				IOptionGroup options = document.ComparisonControl.Comparison.Options;
 				options.SetValue("ExecuteCustomScriptTypeBefore", ExecuteCustomScriptType.Before | ExecuteCustomScriptType.UseEmbeddedScript);
 				options.SetValue("EmbeddedScriptBefore", "PRINT 'before'");
@@ -149,7 +145,7 @@ namespace SytaTor.Tests.SchemaCompare
 					editorOptions.SetValue("SynchronizationEditorType", Devart.SytaTor.Compare.EditorType.MSSMS19);
 					try
 					{
-						ComparisonDocument document = OpenComparison(sourceFile, targetFile);
+						ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile);
 						Exception failure = null;
 						WhenWizardOpens(scriptFile, new string[3], ex => failure = ex);
 						Assert.Equal(WizardResultState.Successful, document.ComparisonControl.Synchronize().State);

@@ -27,13 +27,14 @@ namespace SytaTor.Tests.Security
 	public class SecurityManagerGuiTests
 	{
 		/// <summary>
-		/// Makes a connection to a copy of the data file the current one (through the program's
-		/// connection list) and shows the Security Manager through its command (View > Security
-		/// Manager): the window connects to it.
+		/// Makes a connection to a copy of the data file in the Database Explorer (New Connection)
+		/// and shows the Security Manager through its command (View > Security Manager): the
+		/// window connects to it.
 		/// </summary>
 		private static tNkA.SqlDbSecurityManager OpenWindow(Form mainWindow, string dataFile)
 		{
-			IDataConnection connection = ServiceManager.GetService<IDataConnectionService>().CreateConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop"), true, null, true);
+			GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Shop");
+			IDataConnection connection = ServiceManager.GetService<IExplorerService>().CurrentConnection;
 			ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("View", DbStringsRes.SecurityManager);
 			Assert.NotNull(command);
 			command.PerformClick();

@@ -11,7 +11,6 @@ using Devart.Shell;
 using Devart.Shell.IDE;
 using Devart.SytaTor;
 using Devart.SytaTor.Controls;
-using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.SourceControl;
 using Devart.SytaTor.VersionControl;
 using SytaTor.Tests.Data;
@@ -93,9 +92,10 @@ namespace SytaTor.Tests.SourceControl
 				IbJ service = (IbJ)ServiceManager.Container.Resolve<ISourceControlService>();
 				service.LinksFolder = directory;
 				service.Link(link);
-				IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, connectionString)).ConnectionSupport;
+				GuiSteps.Connect(connectionString);
+				GuiSteps.SelectDatabase("Shop");
 
-				Assert.Equal(CommandStatus.Success, GuiSteps.Invoke("ShowSourceControl", "SourceControl", new SqlDatabase(null, "Shop", connection, null)));
+				((MainForm)mainWindow).FindMenuItem("SourceControl", "Source Control").PerformClick();
 
 				tG document = (tG)ServiceManager.Documents.FindDocument("Source Control - Shop");
 				UbQ view = document.View;

@@ -103,10 +103,11 @@ namespace SytaTor.Tests.SourceControl
 	
 
 		/// <summary>
-		/// Runs the link command on the database as the menu does, answering the link form with
-		/// the folder and workflow; an error box the command shows is closed and reported.
+		/// Clicks SourceControl > Link Database to Source Control... for the database selected in
+		/// the explorer, answering the link form with the folder and workflow; an error box the
+		/// command shows is closed and reported.
 		/// </summary>
-		private static CommandStatus Link(IDatabase database, string folder, DatabaseDevelopmentModelType workflow, out bool errorShown)
+		private static void Link(Form mainWindow, string folder, DatabaseDevelopmentModelType workflow, out bool errorShown)
 		{
 			bool error = false;
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -126,10 +127,9 @@ namespace SytaTor.Tests.SourceControl
 				}
 			};
 			timer.Start();
-			CommandStatus status = GuiSteps.Invoke("LinkDatabaseToSourceControl", "SourceControl", database);
+			((MainForm)mainWindow).FindMenuItem("SourceControl", "Link Database to Source Control...").PerformClick();
 			timer.Dispose();
 			errorShown = error;
-			return status;
 		}
 
 		[Fact]
@@ -141,8 +141,6 @@ namespace SytaTor.Tests.SourceControl
 			string connectionString = "Data Source=standin:" + StandInFiles.Copy("shop.standin", "SourceControl") + ";Initial Catalog=Shop";
 			try
 			{
-				CommandStatus refused = CommandStatus.NotHandled;
-				CommandStatus linked = CommandStatus.NotHandled;
 				bool refusalShown = false;
 				bool linkedWithoutFolder = true;
 				IServerReaderProvider provider = null;
@@ -154,22 +152,20 @@ namespace SytaTor.Tests.SourceControl
 					service.LinksFolder = folder;
 					linksFile = service.LinksFile;
 					provider = ServiceManager.Container.Resolve<IServerReaderProvider>("ServerReaderProvider");
-					// The database selected in the explorer, on a connection of the connection list.
-					IDataConnection connection = ServiceManager.GetService<IDataConnectionService>().CreateConnection(new DataConnectionModel(Constants.SqlProviderId, connectionString), true, null, true);
-					SqlDatabase database = new SqlDatabase(null, "Shop", connection.ConnectionSupport, null);
+					// The database selected in the explorer.
+					GuiSteps.Connect(connectionString);
+					GuiSteps.SelectDatabase("Shop");
 
 					// No folder: the working-folder client refuses it and nothing is linked.
-					refused = Link(database, string.Empty, DatabaseDevelopmentModelType.Dedicated, out refusalShown);
+					Link(mainWindow, string.Empty, DatabaseDevelopmentModelType.Dedicated, out refusalShown);
 					linkedWithoutFolder = File.Exists(linksFile);
 					bool errorShown;
-					linked = Link(database, repository, DatabaseDevelopmentModelType.Shared, out errorShown);
+					Link(mainWindow, repository, DatabaseDevelopmentModelType.Shared, out errorShown);
 					Assert.False(errorShown);
 				});
 
-				Assert.Equal(CommandStatus.Handled, refused);
 				Assert.True(refusalShown);
 				Assert.False(linkedWithoutFolder);
-				Assert.Equal(CommandStatus.Success, linked);
 				Assert.NotNull(provider);
 				Assert.Equal(Path.Combine(folder, "sclinks.xml"), linksFile);
 				XElement saved = XDocument.Load(linksFile).Root.Elements("Link").Single();

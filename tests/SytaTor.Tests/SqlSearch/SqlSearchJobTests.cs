@@ -11,6 +11,7 @@ using Devart.SytaTor.SqlSearch;
 using Devart.SytaTor.UI;
 using SytaTor.Tests.Data;
 using SytaTor.Tests.FindInvalidObjects;
+using SytaTor.Tests.Gui;
 using Xunit;
 
 namespace SytaTor.Tests.SqlSearch
@@ -24,11 +25,16 @@ namespace SytaTor.Tests.SqlSearch
 	{
 		private static readonly Guid SqlSearchWindowId = new Guid("B40D5583-8019-491C-B9F3-C558019EA512");
 
-		private static IDataConnectionSupport Connect(string dataFile)
+		/// <summary>
+		/// Connects in the Database Explorer, then shows the window (which has no menu command),
+		/// which takes the explorer's connection.
+		/// </summary>
+		private static SqlSearchToolWindow OpenWindow(Form mainWindow, string dataFile)
 		{
-			IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop")).ConnectionSupport;
-			connection.Open();
-			return connection;
+			GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Shop");
+			ServiceManager.Windows.FindToolWindow(SqlSearchWindowId).Show();
+			Application.DoEvents();
+			return EditionGuiHost.Descendants(mainWindow).OfType<SqlSearchToolWindow>().Single();
 		}
 
 		private static void Search(SqlSearchToolWindow window)
@@ -59,10 +65,7 @@ namespace SytaTor.Tests.SqlSearch
 
 			EditionGuiHost.Run(mainWindow =>
 			{
-				ServiceManager.Windows.FindToolWindow(SqlSearchWindowId).Show();
-				Application.DoEvents();
-				SqlSearchToolWindow window = EditionGuiHost.Descendants(mainWindow).OfType<SqlSearchToolWindow>().Single();
-				window.Connection = Connect(dataFile);
+				SqlSearchToolWindow window = OpenWindow(mainWindow, dataFile);
 				window.SelectDatabases(new[] { "Shop", "Shop2" });
 				window.SearchText = "Orders";
 				Search(window);
@@ -107,10 +110,7 @@ namespace SytaTor.Tests.SqlSearch
 
 			EditionGuiHost.Run(mainWindow =>
 			{
-				ServiceManager.Windows.FindToolWindow(SqlSearchWindowId).Show();
-				Application.DoEvents();
-				SqlSearchToolWindow window = EditionGuiHost.Descendants(mainWindow).OfType<SqlSearchToolWindow>().Single();
-				window.Connection = Connect(dataFile);
+				SqlSearchToolWindow window = OpenWindow(mainWindow, dataFile);
 				window.SelectDatabases(new[] { "Shop" });
 				window.SearchText = "Borrowers";
 				window.SearchMode = ObjectSearchMode.Attributes;

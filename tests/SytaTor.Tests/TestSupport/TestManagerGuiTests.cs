@@ -146,16 +146,15 @@ namespace SytaTor.Tests.TestSupport
 		}
 
 		/// <summary>
-		/// Starts the GUI host with the stand-in's connection in the connection list and runs the
+		/// Starts the GUI host with the stand-in connected in the Database Explorer and runs the
 		/// steps, with the presenter's awaits continued on the host's thread.
 		/// </summary>
 		private static void RunWithConnection(string dataFile, Action<Form, DataConnection> steps)
 		{
 			GuiHostRunner.Run(mainWindow =>
 			{
-				DataConnectionService connections = (DataConnectionService)ServiceManager.GetService<IDataConnectionService>();
-				DataConnection connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, TestSupportFiles.ConnectionString(dataFile)));
-				connections.AddConnection(connection);
+				GuiSteps.Connect(TestSupportFiles.ConnectionString(dataFile));
+				DataConnection connection = (DataConnection)ServiceManager.GetService<IExplorerService>().CurrentConnection;
 				SynchronizationContext saved = SynchronizationContext.Current;
 				bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
 				WindowsFormsSynchronizationContext.AutoInstall = false;
@@ -168,7 +167,6 @@ namespace SytaTor.Tests.TestSupport
 				{
 					SynchronizationContext.SetSynchronizationContext(saved);
 					WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
-					connections.RemoveConnection(connection);
 				}
 			});
 		}

@@ -12,7 +12,8 @@ namespace Devart.SytaTor.Compare
 	/// (Type, Name, State); a table of a data comparison holds a Row element (Name: its key values,
 	/// State) for each of its rows. A document made for a schema comparison that a wizard has run
 	/// (SchemaComparisonDocumentData) shows it in the provider's SchemaComparisonControl, one made
-	/// for a data comparison (DataComparisonDocumentData) in its DataComparisonControl.
+	/// for a data comparison (DataComparisonDocumentData) in its DataComparisonControl, one loaded
+	/// from its file in a grid of its objects (LoadedObjects).
 	/// </summary>
 	public class ComparisonDocument : Document, IPersistFileFormat
 	{
@@ -181,6 +182,39 @@ namespace Devart.SytaTor.Compare
 				objects.Add(item);
 			}
 			IsNew = false;
+			if (DataComparisonControl == null && ComparisonControl == null)
+			{
+				ShowObjects();
+			}
+		}
+
+		/// <summary>
+		/// The rows of the grid that shows a document loaded from its file: each object's type,
+		/// name and state, followed by its rows (a data comparison's table) with theirs; null for a
+		/// document that shows a comparison.
+		/// </summary>
+		public System.Data.DataTable LoadedObjects { get; private set; }
+
+		/// <summary>
+		/// Shows the loaded objects in a grid (the document's view).
+		/// </summary>
+		private void ShowObjects()
+		{
+			if (LoadedObjects == null)
+			{
+				LoadedObjects = new System.Data.DataTable("Objects");
+				LoadedObjects.Columns.Add("ObjectType", typeof(string));
+				LoadedObjects.Columns.Add("Name", typeof(string));
+				LoadedObjects.Columns.Add("State", typeof(string));
+				DevExpress.XtraGrid.GridControl grid = new DevExpress.XtraGrid.GridControl { Name = "gridControl", Dock = System.Windows.Forms.DockStyle.Fill, ReadOnly = true };
+				grid.DataSource = LoadedObjects;
+				RegisterView(new DocumentView(this, "Result") { Control = grid });
+			}
+			LoadedObjects.Rows.Clear();
+			foreach (ComparisonDocumentObject item in objects.SelectMany(o => new[] { o }.Concat(o.Rows)))
+			{
+				LoadedObjects.Rows.Add(item.ObjectType, item.Name, item.State);
+			}
 		}
 
 		/// <summary>
