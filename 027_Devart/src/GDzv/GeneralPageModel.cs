@@ -302,11 +302,13 @@ namespace GDzv
         }
 
         /// <summary>
-        /// A relative folder is taken from the program's folder.
+        /// A relative folder is taken from the program's folder. The setting is read from the
+        /// program's configuration file: under Mono, a web service client (Vault's) puts the web
+        /// configuration in place of ConfigurationManager.AppSettings for good.
         /// </summary>
         internal static string GetTemplatesFolder()
         {
-            string folder = ConfigurationManager.AppSettings[TemplatesFolderSetting];
+            string folder = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[TemplatesFolderSetting]?.Value;
             return string.IsNullOrEmpty(folder) ? folder : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder);
         }
 

@@ -453,6 +453,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			// Mono implements the overload with a data member only for a bare list, so a list without a
 			// data member takes the one-argument overload.
 			PropertyDescriptorCollection properties = string.IsNullOrEmpty(GridControl.DataMember) ? ListBindingHelper.GetListItemProperties(GridControl.DataSource) : ListBindingHelper.GetListItemProperties(GridControl.DataSource, GridControl.DataMember, null);
+			// A typed list may describe no properties at all (an empty result has no schema): no columns.
+			properties = properties ?? PropertyDescriptorCollection.Empty;
 			// Rows of a dynamic type have their members only: the first row gives the columns.
 			IList list = GridControl.DataSource as IList;
 			if (properties.Count == 0 && list != null && list.Count > 0 && list[0] is System.Dynamic.ExpandoObject)
