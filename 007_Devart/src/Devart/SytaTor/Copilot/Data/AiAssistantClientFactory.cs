@@ -6,9 +6,7 @@ namespace Devart.SytaTor.Copilot.Data
 	/// <summary>
 	/// Makes the client of the assistant service. The service's address is a setting: the
 	/// application setting CopilotServiceAddress, else the environment variable
-	/// SYTATOR_COPILOT_SERVICE. The setting is read from the program's configuration file: under
-	/// Mono, a web service client (Vault's) puts the web configuration in place of
-	/// ConfigurationManager.AppSettings for good.
+	/// SYTATOR_COPILOT_SERVICE.
 	/// </summary>
 	public class AiAssistantClientFactory
 	{
@@ -21,7 +19,7 @@ namespace Devart.SytaTor.Copilot.Data
 		/// </summary>
 		public virtual string GetServiceAddress()
 		{
-			string address = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[AddressSetting]?.Value;
+			string address = ConfigurationManager.AppSettings[AddressSetting];
 			if (string.IsNullOrEmpty(address))
 			{
 				address = Environment.GetEnvironmentVariable(AddressVariable);
