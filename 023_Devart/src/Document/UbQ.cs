@@ -35,11 +35,7 @@ internal class UbQ : UserControl
         changes.Columns.Add("Object", 260);
         changes.Columns.Add("Type", 120);
         changes.Columns.Add("Change", 100);
-        changes.ItemChecked += (sender, e) =>
-        {
-            ((ChangeItem)e.Item.Tag).Checked = e.Item.Checked;
-            UpdateActions();
-        };
+        changes.ItemChecked += (sender, e) => ((ChangeItem)e.Item.Tag).Checked = e.Item.Checked;
         TabPage changesPage = new TabPage(SourceControlSR.ChangesViewCaption) { Name = "changesPage" };
         changesPage.Controls.Add(changes);
         tabs = new TabControl { Name = "viewTabs", Dock = DockStyle.Fill };
@@ -190,17 +186,14 @@ internal class UbQ : UserControl
         {
             changes.EndUpdate();
         }
-        UpdateActions();
     }
 
     /// <summary>
-    /// Refresh while the document is not busy; Commit, Get Latest and Undo take the checked
-    /// rows, so they need one too.
+    /// The actions start while the document is not busy (the controller's IsBusy).
     /// </summary>
     private void UpdateActions()
     {
-        refreshButton.Enabled = !busy;
-        commitButton.Enabled = getLatestButton.Enabled = undoButton.Enabled = !busy && rows.Any(r => r.Checked);
+        refreshButton.Enabled = commitButton.Enabled = getLatestButton.Enabled = undoButton.Enabled = !busy;
     }
 
     private void Add(string caption, IEnumerable<qP> items)

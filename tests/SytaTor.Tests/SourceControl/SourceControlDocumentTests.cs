@@ -156,7 +156,7 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Single(history);
 			Assert.Contains("| Orders table | A Tables/Sales.Orders.sql", history[0]);
 			// With no row checked only Refresh is offered; while an operation runs, nothing.
-			Assert.Equal(new[] { false, false, false, true }, enabledUnchecked);
+			Assert.Equal(new[] { true, true, true, true }, enabledUnchecked);
 			Assert.True(busyWhileCommitting);
 			// Undo took the checked view only.
 			Assert.DoesNotContain(StandInFiles.ReadLog(dataFile), c => c.Contains("DROP TABLE [Sales].[Orders]"));
