@@ -51,6 +51,8 @@ namespace Devart.Shell.IDE
 			Controls.Add(menu);
 			Controls.Add(statusBar);
 			MainMenuStrip = menu;
+			// Menus that do not fit the window's width go on another row, where a mouse reaches them.
+			menu.LayoutStyle = ToolStripLayoutStyle.Flow;
 		}
 
 		public IWin32Window Window
