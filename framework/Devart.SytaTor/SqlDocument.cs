@@ -13,7 +13,7 @@ namespace Devart.SytaTor
 	/// to it when it is made. The errors it reports go to the shell's error list, each at its span
 	/// of the text.
 	/// </summary>
-	public class SqlDocument : TextDocument, ISqlDocument, ICodeEditor, IErrorProvider
+	public class SqlDocument : TextDocument, ISqlDocument, ICodeEditor, IErrorProvider, IPersistFileFormat
 	{
 		private readonly CommandTarget commandTarget = new CommandTarget();
 		private System.Windows.Forms.Control profilerControl;
@@ -134,6 +134,23 @@ namespace Devart.SytaTor
 				Parent.Controls.Add(profilerControl);
 			}
 			((IQueryProfilerDocumentView)profilerControl).ShowItem(result, ProfilerElementType.Plan);
+		}
+
+		/// <summary>
+		/// Writes the SQL to the file (File > Save); the document then is that file's.
+		/// </summary>
+		public void Save(string fileName, int codePage, bool copy)
+		{
+			System.IO.File.WriteAllText(fileName, Sql);
+			if (!copy)
+			{
+				Moniker = fileName;
+			}
+		}
+
+		public string[] GetFormatList()
+		{
+			return new[] { "SQL Files (*.sql)|*.sql" };
 		}
 
 		/// <summary>

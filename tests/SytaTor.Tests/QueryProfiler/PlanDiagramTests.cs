@@ -104,62 +104,27 @@ namespace SytaTor.Tests.QueryProfiler
 			});
 		}
 
-		[Fact]
-		public void SaveExecutionPlanWritesTheShownPlanToOneSqlplanFile()
-		{
-			string dataFile = StandInFiles.Copy("profile.standin", "QueryProfiler");
-			string planFile = Path.Combine(Path.GetTempPath(), "sytator-saved-" + Guid.NewGuid().ToString("N") + ".sqlplan");
-			GuiHostRunner.Run(main =>
-			{
-				ProfilerHistoryElement result = Profile(dataFile);
-				WithControl(main, control =>
-				{
-					((IQueryProfilerDocumentView)control).ShowItem(result, ProfilerElementType.Plan);
-					Application.DoEvents();
-					DiagramControl diagramControl = MonitorGuiHost.FindAll<DiagramControl>(control).Single();
-					diagramControl.Focus();
-
-					Type actionType = typeof(ProfilerHistoryElement).Assembly.GetType("Devart.SytaTor.SaveExecutionPlanAction", true);
-					var action = (Devart.Diagram.Action)Activator.CreateInstance(actionType, diagramControl.Diagram.ControllerService);
-					Assert.Equal("Save Execution Plan As...", action.Name);
-					using (AnswerSaveDialog(planFile))
-					{
-						Assert.True(action.Execute());
-					}
-				});
-			});
-			try
-			{
-				var plan = new System.Xml.XmlDocument();
-				plan.Load(planFile);
-				var ns = new System.Xml.XmlNamespaceManager(plan.NameTable);
-				ns.AddNamespace("p", "http://schemas.microsoft.com/sqlserver/2004/07/showplan");
-				Assert.Equal("ShowPlanXML", plan.DocumentElement.LocalName);
-				System.Xml.XmlNodeList statements = plan.SelectNodes("//p:BatchSequence/p:Batch/p:Statements/*", ns);
-				Assert.Equal(1, statements.Count);
-				Assert.Contains("Nested Loops", plan.OuterXml);
-			}
-			finally
-			{
-				File.Delete(planFile);
-			}
-		}
-
 		/// <summary>
-		/// Issue 25 item 4: Query > Profile Query profiles the active SQL document's text on its
-		/// connection and shows the results control below the text; a second run joins the history,
-		/// checking both runs compares them, and the plan diagram's popup saves the shown plan.
+		/// Issue 25 item 4: a .sql file opened by File > Open runs on the connection made in the
+		/// Database Explorer; Query > Profile Query profiles its text and shows the results control
+		/// below the text; a second run joins the history, checking both runs compares them, the plan
+		/// diagram's popup saves the shown plan, and File > Save As writes the SQL.
 		/// </summary>
 		[Fact]
 		public void SqlDocumentProfilesItsQueryComparesTwoRunsAndSavesAPlan()
 		{
 			string dataFile = StandInFiles.Copy("profile.standin", "QueryProfiler");
 			string planFile = Path.Combine(Path.GetTempPath(), "sytator-document-" + Guid.NewGuid().ToString("N") + ".sqlplan");
+			string sqlFile = Path.ChangeExtension(planFile, ".sql");
+			string savedSql = Path.ChangeExtension(planFile, ".saved.sql");
 			GuiHostRunner.Run(main =>
 			{
-				IOpenDocumentProvider documents = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IOpenDocumentProvider>();
-				var model = new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=master");
-				var document = (SqlDocument)documents.OpenSqlDocumentAsync(ProfileQueryTests.Batch, model, null).Result;
+				// The user connects in the Database Explorer and opens a .sql file (File > Open...).
+				GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=master");
+				File.WriteAllText(sqlFile, ProfileQueryTests.Batch);
+				GuiSteps.ChooseFile(sqlFile);
+				((Devart.Shell.IDE.MainForm)main).FindMenuItem("File", "Open...").PerformClick();
+				var document = (SqlDocument)ServiceManager.Documents.FindDocument(sqlFile);
 				ToolStripMenuItem profile = ((Devart.Shell.IDE.MainForm)main).FindMenuItem("Query", "Profile Query");
 				profile.PerformClick();
 				Application.DoEvents();
@@ -188,7 +153,13 @@ namespace SytaTor.Tests.QueryProfiler
 					popup.Items.Cast<ToolStripItem>().Single(i => i.Text == "Save Execution Plan As...").PerformClick();
 				}
 				popup.Close();
+
+				// File > Save As writes the document's SQL.
+				document.Sql += "\r\n-- profiled";
+				GuiSteps.ChooseFile(savedSql);
+				((Devart.Shell.IDE.MainForm)main).FindMenuItem("File", "Save As...").PerformClick();
 			});
+			Assert.Equal(ProfileQueryTests.Batch + "\r\n-- profiled", File.ReadAllText(savedSql));
 			List<string> log = StandInFiles.ReadLog(dataFile);
 			Assert.Equal(2, log.Count(c => c.Contains("SET STATISTICS XML ON")));
 			Assert.Equal(2, log.Count(c => c.Contains("SELECT * FROM dbo.T JOIN dbo.U")));
@@ -200,6 +171,8 @@ namespace SytaTor.Tests.QueryProfiler
 			finally
 			{
 				File.Delete(planFile);
+				File.Delete(sqlFile);
+				File.Delete(savedSql);
 			}
 		}
 

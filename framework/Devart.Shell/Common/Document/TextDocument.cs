@@ -19,7 +19,7 @@ namespace Devart.Shell.Common.Document
 			Font = new Font(FontFamily.GenericMonospace, 9f);
 		}
 
-		public string Moniker { get; private set; }
+		public string Moniker { get; protected set; }
 
 		/// <summary>
 		/// The window the host shows the document in; null until it makes one.
