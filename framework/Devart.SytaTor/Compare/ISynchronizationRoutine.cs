@@ -9,5 +9,22 @@ namespace Devart.SytaTor.Compare
 		/// True when the target is changed to match the source; false for the other direction.
 		/// </summary>
 		bool SourceToTargetDirection { get; }
+
+		/// <summary>
+		/// The scripts run before and after the changes; empty or null: none.
+		/// </summary>
+		string BeforeScript { get; set; }
+
+		string AfterScript { get; set; }
+
+		/// <summary>
+		/// Runs the script on the changed database.
+		/// </summary>
+		void Execute();
+
+		/// <summary>
+		/// Writes the script to the file.
+		/// </summary>
+		void WriteScript(string fileName);
 	}
 }

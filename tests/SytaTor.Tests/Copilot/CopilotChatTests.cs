@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using Devart.Shell;
@@ -21,34 +20,20 @@ namespace SytaTor.Tests.Copilot
 		public void ToolCallIsRunAndTheReplyReturned()
 		{
 			string dataFile = CopilotFiles.Copy("copilot.standin");
-			string chatFile = CopilotFiles.Copy("chat.copilot");
-			string savedAddress = Environment.GetEnvironmentVariable(AiAssistantClientFactory.AddressVariable);
-			using (var service = new global::CopilotService.StandIn.CopilotServiceStandIn(chatFile))
+			string[] requests = CopilotFiles.WithService(CopilotFiles.Copy("chat.copilot"), () => CopilotFiles.WithHost(container =>
 			{
-				Environment.SetEnvironmentVariable(AiAssistantClientFactory.AddressVariable, service.Address);
-				try
-				{
-					CopilotFiles.WithHost(container =>
-					{
-						CopilotModel model = container.Resolve<CopilotModel>();
-						model.Clear();
-						model.Context = new CopilotContext(container, CopilotFiles.Connect(dataFile), null);
+				CopilotModel model = container.Resolve<CopilotModel>();
+				model.Clear();
+				model.Context = new CopilotContext(container, CopilotFiles.Connect(dataFile), null);
 
-						string reply = model.SendAsync("columns of T?", CancellationToken.None).Result;
+				string reply = model.SendAsync("columns of T?", CancellationToken.None).Result;
 
-						Assert.Equal("T has the columns id and name.", reply);
-						Assert.Equal(new[] { ChatMessage.UserRole, ChatMessage.ToolRole, ChatMessage.AssistantRole }, model.Messages.Select(m => m.Role));
-					});
-				}
-				finally
-				{
-					Environment.SetEnvironmentVariable(AiAssistantClientFactory.AddressVariable, savedAddress);
-				}
-				string[] requests = File.ReadAllLines(service.LogFile);
-				Assert.Equal(2, requests.Length);
-				Assert.Contains("\"Columns\"", requests[0]);
-				Assert.Contains("dbo.T.id", requests[1]);
-			}
+				Assert.Equal("T has the columns id and name.", reply);
+				Assert.Equal(new[] { ChatMessage.UserRole, ChatMessage.ToolRole, ChatMessage.AssistantRole }, model.Messages.Select(m => m.Role));
+			}));
+			Assert.Equal(2, requests.Length);
+			Assert.Contains("\"Columns\"", requests[0]);
+			Assert.Contains("dbo.T.id", requests[1]);
 		}
 
 		[Fact]

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Devart.Shell;
 using Devart.SytaTor;
+using Devart.SytaTor.Copilot.Data;
 
 namespace SytaTor.Tests.Copilot
 {
@@ -25,6 +26,28 @@ namespace SytaTor.Tests.Copilot
 		public static IDataConnection Connect(string dataFile)
 		{
 			return new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop"));
+		}
+
+		/// <summary>
+		/// Runs the steps with the Copilot service stand-in answering from the chat file at the
+		/// address the client reads (restored afterwards); returns the requests it got.
+		/// </summary>
+		public static string[] WithService(string chatFile, Action steps)
+		{
+			string savedAddress = Environment.GetEnvironmentVariable(AiAssistantClientFactory.AddressVariable);
+			using (var service = new global::CopilotService.StandIn.CopilotServiceStandIn(chatFile))
+			{
+				Environment.SetEnvironmentVariable(AiAssistantClientFactory.AddressVariable, service.Address);
+				try
+				{
+					steps();
+				}
+				finally
+				{
+					Environment.SetEnvironmentVariable(AiAssistantClientFactory.AddressVariable, savedAddress);
+				}
+				return File.ReadAllLines(service.LogFile);
+			}
 		}
 
 		/// <summary>

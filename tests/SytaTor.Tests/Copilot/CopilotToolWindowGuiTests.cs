@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -29,38 +27,25 @@ namespace SytaTor.Tests.Copilot
 		public void UnlicensedCopyShowsTheLicenceNoticeAndTheChatAsksAboutTheCurrentConnection()
 		{
 			string dataFile = CopilotFiles.Copy("copilot.standin");
-			string chatFile = CopilotFiles.Copy("chat.copilot");
-			string savedAddress = Environment.GetEnvironmentVariable(AiAssistantClientFactory.AddressVariable);
-			using (var service = new global::CopilotService.StandIn.CopilotServiceStandIn(chatFile))
+			string[] requests = CopilotFiles.WithService(CopilotFiles.Copy("chat.copilot"), () => GuiHostRunner.Run(mainWindow =>
 			{
-				Environment.SetEnvironmentVariable(AiAssistantClientFactory.AddressVariable, service.Address);
-				try
-				{
-					GuiHostRunner.Run(mainWindow =>
-					{
-						GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Shop");
-						ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("View", Devart.SytaTor.CopilotSR.CopilotWindowCaption);
-						Assert.NotNull(command);
-						command.PerformClick();
-						Application.DoEvents();
-						var host = (ToolWindowHost)ServiceManager.Windows.FindToolWindow(new System.Guid("24807753-6BA9-4D2C-817C-B960D91B4B30"));
-						var window = Assert.IsType<SqlServerCopilotToolWindow>(host.Control);
+				GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Shop");
+				ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("View", Devart.SytaTor.CopilotSR.CopilotWindowCaption);
+				Assert.NotNull(command);
+				command.PerformClick();
+				Application.DoEvents();
+				var host = (ToolWindowHost)ServiceManager.Windows.FindToolWindow(new System.Guid("24807753-6BA9-4D2C-817C-B960D91B4B30"));
+				var window = Assert.IsType<SqlServerCopilotToolWindow>(host.Control);
 
-						Assert.Equal(new Devart.SytaTor.Copilot.Resources.UiResources().NotLicensed, window.Notice);
-						Assert.False(window.Controls.Find("sendButton", true).Single().Enabled);
+				Assert.Equal(new Devart.SytaTor.Copilot.Resources.UiResources().NotLicensed, window.Notice);
+				Assert.False(window.Controls.Find("sendButton", true).Single().Enabled);
 
-						// Behind the window's check: the message the window would send.
-						CopilotModel model = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<CopilotModel>();
-						model.Clear();
-						Assert.Equal("T has the columns id and name.", Task.Run(() => model.SendAsync("columns of T?", CancellationToken.None)).Result);
-					});
-				}
-				finally
-				{
-					Environment.SetEnvironmentVariable(AiAssistantClientFactory.AddressVariable, savedAddress);
-				}
-				Assert.Contains("dbo.T.id", File.ReadAllLines(service.LogFile)[1]);
-			}
+				// Behind the window's check: the message the window would send.
+				CopilotModel model = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<CopilotModel>();
+				model.Clear();
+				Assert.Equal("T has the columns id and name.", Task.Run(() => model.SendAsync("columns of T?", CancellationToken.None)).Result);
+			}));
+			Assert.Contains("dbo.T.id", requests[1]);
 		}
 	}
 }

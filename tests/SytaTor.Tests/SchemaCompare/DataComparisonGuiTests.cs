@@ -12,6 +12,7 @@ using Devart.SytaTor;
 using Devart.SytaTor.Compare;
 using SytaTor.Tests.Data;
 using Xunit;
+using static SytaTor.Tests.SchemaCompare.SchemaSynchronizationWizardGuiTests;
 
 namespace SytaTor.Tests.SchemaCompare
 {
@@ -25,29 +26,6 @@ namespace SytaTor.Tests.SchemaCompare
 	[Collection("ServiceManager")]
 	public class DataComparisonGuiTests
 	{
-		private static T Field<T>(object instance, string name)
-		{
-			for (Type type = instance.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-				{
-					return (T)field.GetValue(instance);
-				}
-			}
-			throw new MissingFieldException(instance.GetType().Name, name);
-		}
-
-		private static Control Find(Control parent, string name)
-		{
-			return parent.Controls.Find(name, true).First();
-		}
-
-		private static void ClickMenu(Form mainWindow, string text)
-		{
-			((MainForm)mainWindow).Menu.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == text).PerformClick();
-		}
-
 		/// <summary>
 		/// Sets an option through the options grid of the page, as the user does; tells whether
 		/// the other option is then read only.
@@ -107,43 +85,28 @@ namespace SytaTor.Tests.SchemaCompare
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
-				Exception failure = null;
-				DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+				InWizard(() => ClickMenu(mainWindow, "New Data Comparison..."), form =>
 				{
-					try
+					Button next = Field<Button>(form, "nextButton");
+					pagesSeen[0] = form.CurrentPage.GetType().Name;
+					TypeConnections(form, sourceFile, targetFile);
+					next.PerformClick();
+					pagesSeen[1] = form.CurrentPage.GetType().Name;
+					// Tables not compared: the column store tables cannot be either.
+					rules[0] = SetInGrid(form.CurrentPage, "CompareTables", false, "CompareColumnStoreTables");
+					rules[1] = SetInGrid(form.CurrentPage, "CompareTables", true, "CompareColumnStoreTables");
+					next.PerformClick();
+					pagesSeen[2] = form.CurrentPage.GetType().Name;
+					var mappingPage = (Devart.SytaTor.Compare.Wizards.DatabaseComparisonMappingPage)form.CurrentPage;
+					pairs = GridRows(mappingPage.PairsTable, "SourceTable", "TargetTable", "KeyColumns");
+					DataExportImport.GuiHostRun.WhenOpen<Devart.SytaTor.Compare.Wizards.MappingOwnersForm>(dialog =>
 					{
-						Button next = Field<Button>(form, "nextButton");
-						pagesSeen[0] = form.CurrentPage.GetType().Name;
-						Find(Find(form, "sourceDestination"), "edConnection").Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev";
-						Find(Find(form, "targetDestination"), "edConnection").Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
-						next.PerformClick();
-						pagesSeen[1] = form.CurrentPage.GetType().Name;
-						// Tables not compared: the column store tables cannot be either.
-						rules[0] = SetInGrid(form.CurrentPage, "CompareTables", false, "CompareColumnStoreTables");
-						rules[1] = SetInGrid(form.CurrentPage, "CompareTables", true, "CompareColumnStoreTables");
-						next.PerformClick();
-						pagesSeen[2] = form.CurrentPage.GetType().Name;
-						var mappingPage = (Devart.SytaTor.Compare.Wizards.DatabaseComparisonMappingPage)form.CurrentPage;
-						pairs = GridRows(mappingPage.PairsTable, "SourceTable", "TargetTable", "KeyColumns");
-						DataExportImport.GuiHostRun.WhenOpen<Devart.SytaTor.Compare.Wizards.MappingOwnersForm>(dialog =>
-						{
-							schemas = string.Join(",", ((Devart.SytaTor.Compare.UI.SchemaMappingOwnersControl)Find(dialog, "mappingControl")).Rows.Select(r => r.Key + ">" + r.Value));
-							((Button)Find(dialog, "btOK")).PerformClick();
-						});
-						mappingPage.BarManager.Items.First(i => i.Name == "biMapOwners").PerformClick();
-						Field<Button>(form, "finishButton").PerformClick();
-					}
-					catch (Exception ex)
-					{
-						failure = ex;
-						form.Close();
-					}
+						schemas = string.Join(",", ((Devart.SytaTor.Compare.UI.SchemaMappingOwnersControl)Find(dialog, "mappingControl")).Rows.Select(r => r.Key + ">" + r.Value));
+						((Button)Find(dialog, "btOK")).PerformClick();
+					});
+					mappingPage.BarManager.Items.First(i => i.Name == "biMapOwners").PerformClick();
+					Field<Button>(form, "finishButton").PerformClick();
 				});
-				ClickMenu(mainWindow, "New Data Comparison...");
-				if (failure != null)
-				{
-					throw new Exception("The wizard failed: " + failure, failure);
-				}
 
 				ComparisonDocument document = ServiceManager.Documents.OfType<ComparisonDocument>().Single();
 				Assert.EndsWith(".dcomp", document.Moniker);
@@ -174,55 +137,6 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal(new[] { "10 Equal", "11 Different", "12 TargetOnly" }, orders.Rows.Select(r => r.Name + " " + r.State).ToArray());
 			Assert.Equal(new[] { "Table dbo.Customers Different", "Row 1 Equal", "Row 2 Different", "Row 3 SourceOnly", "Row 4 TargetOnly", "Table dbo.Orders Different", "Row 10 Equal", "Row 11 Different", "Row 12 TargetOnly" }, shown);
 		}
-		/// <summary>
-		/// A .dcomp document of the two stand-in databases: New Data Comparison, the connections
-		/// typed into its first page, Finish.
-		/// </summary>
-		private static ComparisonDocument OpenDataComparison(Form mainWindow, string sourceFile, string targetFile)
-		{
-			DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
-			{
-				Find(Find(form, "sourceDestination"), "edConnection").Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev";
-				Find(Find(form, "targetDestination"), "edConnection").Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
-				Field<Button>(form, "finishButton").PerformClick();
-			});
-			ClickMenu(mainWindow, "New Data Comparison...");
-			return ServiceManager.Documents.OfType<ComparisonDocument>().Single();
-		}
-
-		/// <summary>
-		/// Synchronize (Comparison menu) on the active document; the wizard's last page gets the
-		/// file name, or execution when it is null, and Finish.
-		/// </summary>
-		private static void Synchronize(Form mainWindow, string scriptFile, string[] pagesSeen)
-		{
-			Exception failure = null;
-			DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
-			{
-				try
-				{
-					Button next = Field<Button>(form, "nextButton");
-					pagesSeen[0] = form.CurrentPage.Name;
-					next.PerformClick();
-					pagesSeen[1] = form.CurrentPage.GetType().Name;
-					next.PerformClick();
-					pagesSeen[2] = form.CurrentPage.GetType().Name;
-					((RadioButton)Find(form.CurrentPage, scriptFile != null ? "rbSaveToFile" : "rbExecute")).Checked = true;
-					Find(form.CurrentPage, "edFileName").Text = scriptFile ?? string.Empty;
-					Field<Button>(form, "finishButton").PerformClick();
-				}
-				catch (Exception ex)
-				{
-					failure = ex;
-					form.Close();
-				}
-			});
-			ClickMenu(mainWindow, "Synchronize...");
-			if (failure != null)
-			{
-				throw new Exception("The wizard failed: " + failure, failure);
-			}
-		}
 
 		[Fact]
 		public void SynchronizeWritesTheDmlScriptOrExecutesItOnTheTarget()
@@ -235,8 +149,8 @@ namespace SytaTor.Tests.SchemaCompare
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
-				ComparisonDocument document = OpenDataComparison(mainWindow, sourceFile, targetFile);
-				Synchronize(mainWindow, scriptFile, pagesSeen);
+				ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile, "New Data Comparison...");
+				Synchronize(() => ClickMenu(mainWindow, "Synchronize..."), scriptFile, pagesSeen);
 				ISqlDocument script = ServiceManager.Documents.OfType<ISqlDocument>().Single(d => d.Moniker == scriptFile);
 				Assert.Equal(File.ReadAllText(scriptFile), script.Sql);
 				ServiceManager.Documents.CloseDocument(script, SaveOptions.NoSave);
@@ -245,7 +159,7 @@ namespace SytaTor.Tests.SchemaCompare
 					question = text;
 					Click(box, "Yes");
 				});
-				Synchronize(mainWindow, null, new string[3]);
+				Synchronize(() => ClickMenu(mainWindow, "Synchronize..."), null, new string[3]);
 				document.SetModified(false);
 			});
 
@@ -280,40 +194,26 @@ namespace SytaTor.Tests.SchemaCompare
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
-				ComparisonDocument document = SchemaSynchronizationWizardGuiTests.OpenComparison(mainWindow, sourceFile, targetFile);
-				Exception failure = null;
-				DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+				ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile);
+				InWizard(() => ClickMenu(mainWindow, "Synchronize..."), form =>
 				{
-					try
+					Button next = Field<Button>(form, "nextButton");
+					Button finish = Field<Button>(form, "finishButton");
+					rules[0] = SetInGrid(form.CurrentPage, "ExecuteAsSingleTransaction", true, "AddingErrorHandling");
+					rules[1] = SetInGrid(form.CurrentPage, "ExecuteAsSingleTransaction", false, "AddingErrorHandling");
+					next.PerformClick();
+					next.PerformClick();
+					Find(form.CurrentPage, "edFileName").Text = string.Empty;
+					WhenMessage((text, box) =>
 					{
-						Button next = Field<Button>(form, "nextButton");
-						Button finish = Field<Button>(form, "finishButton");
-						rules[0] = SetInGrid(form.CurrentPage, "ExecuteAsSingleTransaction", true, "AddingErrorHandling");
-						rules[1] = SetInGrid(form.CurrentPage, "ExecuteAsSingleTransaction", false, "AddingErrorHandling");
-						next.PerformClick();
-						next.PerformClick();
-						Find(form.CurrentPage, "edFileName").Text = string.Empty;
-						WhenMessage((text, box) =>
-						{
-							error = text;
-							box.Close();
-						});
-						finish.PerformClick();
-						stayed = form.CurrentPage.GetType().Name == "SqlSynchronizationOutputPage";
-						((RadioButton)Find(form.CurrentPage, "rbExecute")).Checked = true;
-						finish.PerformClick();
-					}
-					catch (Exception ex)
-					{
-						failure = ex;
-						form.Close();
-					}
+						error = text;
+						box.Close();
+					});
+					finish.PerformClick();
+					stayed = form.CurrentPage.GetType().Name == "SqlSynchronizationOutputPage";
+					((RadioButton)Find(form.CurrentPage, "rbExecute")).Checked = true;
+					finish.PerformClick();
 				});
-				ClickMenu(mainWindow, "Synchronize...");
-				if (failure != null)
-				{
-					throw new Exception("The wizard failed: " + failure, failure);
-				}
 				document.SetModified(false);
 			});
 

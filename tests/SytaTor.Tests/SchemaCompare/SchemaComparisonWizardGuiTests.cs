@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Devart.Shell;
@@ -12,6 +11,7 @@ using Devart.SytaTor.Compare.Report;
 using SytaTor.Tests.Data;
 using SytaTor.Tests.Monitor;
 using Xunit;
+using static SytaTor.Tests.SchemaCompare.SchemaSynchronizationWizardGuiTests;
 
 namespace SytaTor.Tests.SchemaCompare
 {
@@ -25,24 +25,6 @@ namespace SytaTor.Tests.SchemaCompare
 	[Collection("ServiceManager")]
 	public class SchemaComparisonWizardGuiTests
 	{
-		private static T Field<T>(object instance, string name)
-		{
-			for (Type type = instance.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-				{
-					return (T)field.GetValue(instance);
-				}
-			}
-			throw new MissingFieldException(instance.GetType().Name, name);
-		}
-
-		private static Control Find(Control parent, string name)
-		{
-			return parent.Controls.Find(name, true).First();
-		}
-
 		[Fact]
 		public void WizardComparesTwoDatabasesIntoAScompDocument()
 		{
@@ -56,16 +38,12 @@ namespace SytaTor.Tests.SchemaCompare
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
-				Exception failure = null;
-				DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+				InWizard(() => ClickMenu(mainWindow, "New Schema Comparison..."), form =>
 				{
-					try
-					{
 					Button next = Field<Button>(form, "nextButton");
 					Button finish = Field<Button>(form, "finishButton");
 					pagesSeen[0] = form.CurrentPage.GetType().Name;
-					Find(Find(form, "sourceDestination"), "edConnection").Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev";
-					Find(Find(form, "targetDestination"), "edConnection").Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
+					TypeConnections(form, sourceFile, targetFile);
 					Assert.True(next.Enabled);
 					next.PerformClick();
 					pagesSeen[1] = form.CurrentPage.GetType().Name;
@@ -76,20 +54,8 @@ namespace SytaTor.Tests.SchemaCompare
 					pagesSeen[3] = form.CurrentPage.GetType().Name;
 					Assert.True(finish.Enabled);
 					finish.PerformClick();
-					}
-					catch (Exception ex)
-					{
-						failure = ex;
-						form.Close();
-					}
 				});
 				MainForm main = (MainForm)mainWindow;
-				ToolStripMenuItem command = main.Menu.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == "New Schema Comparison...");
-				command.PerformClick();
-				if (failure != null)
-				{
-					throw new Exception("The wizard failed: " + failure, failure);
-				}
 
 				ComparisonDocument document = ServiceManager.Documents.OfType<ComparisonDocument>().Single();
 				Assert.EndsWith(".scomp", document.Moniker);

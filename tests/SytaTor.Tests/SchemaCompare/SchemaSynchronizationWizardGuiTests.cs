@@ -21,7 +21,7 @@ namespace SytaTor.Tests.SchemaCompare
 	[Collection("ServiceManager")]
 	public class SchemaSynchronizationWizardGuiTests
 	{
-		private static T Field<T>(object instance, string name)
+		internal static T Field<T>(object instance, string name)
 		{
 			for (Type type = instance.GetType(); type != null; type = type.BaseType)
 			{
@@ -34,46 +34,83 @@ namespace SytaTor.Tests.SchemaCompare
 			throw new MissingFieldException(instance.GetType().Name, name);
 		}
 
+		internal static Control Find(Control parent, string name)
+		{
+			return parent.Controls.Find(name, true).First();
+		}
+
+		internal static void ClickMenu(Form mainWindow, string text)
+		{
+			((Devart.Shell.IDE.MainForm)mainWindow).Menu.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == text).PerformClick();
+		}
+
 		/// <summary>
-		/// A .scomp document of the two stand-in databases: New Schema Comparison, the connections
-		/// typed into its first page, Finish.
+		/// Types the connections to the two stand-in databases into a comparison wizard's first page.
 		/// </summary>
-		internal static ComparisonDocument OpenComparison(Form mainWindow, string sourceFile, string targetFile)
+		internal static void TypeConnections(Form form, string sourceFile, string targetFile)
+		{
+			Find(Find(form, "sourceDestination"), "edConnection").Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev";
+			Find(Find(form, "targetDestination"), "edConnection").Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
+		}
+
+		/// <summary>
+		/// A comparison document of the two stand-in databases: the menu command (New Schema
+		/// Comparison: a .scomp), the connections typed into its first page, Finish.
+		/// </summary>
+		internal static ComparisonDocument OpenComparison(Form mainWindow, string sourceFile, string targetFile, string command = "New Schema Comparison...")
 		{
 			DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
 			{
-				form.Controls.Find("sourceDestination", true)[0].Controls.Find("edConnection", true)[0].Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev";
-				form.Controls.Find("targetDestination", true)[0].Controls.Find("edConnection", true)[0].Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
+				TypeConnections(form, sourceFile, targetFile);
 				Field<Button>(form, "finishButton").PerformClick();
 			});
-			((Devart.Shell.IDE.MainForm)mainWindow).Menu.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(i => i.Text == "New Schema Comparison...").PerformClick();
+			ClickMenu(mainWindow, command);
 			return ServiceManager.Documents.OfType<ComparisonDocument>().Single();
 		}
 
 		/// <summary>
-		/// Goes through the wizard's pages to Finish with the script saved to the file.
+		/// Runs the steps on the wizard that open shows; a step that fails closes the wizard and
+		/// fails the test.
 		/// </summary>
-		private static void WhenWizardOpens(string scriptFile, string[] pagesSeen, Action<Exception> failed)
+		internal static void InWizard(Action open, Action<WizardForm> steps)
 		{
+			Exception failure = null;
 			DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
 			{
 				try
 				{
-					Button next = Field<Button>(form, "nextButton");
-					Button finish = Field<Button>(form, "finishButton");
-					pagesSeen[0] = form.CurrentPage.Name;
-					next.PerformClick();
-					pagesSeen[1] = form.CurrentPage.GetType().Name;
-					next.PerformClick();
-					pagesSeen[2] = form.CurrentPage.GetType().Name;
-					form.CurrentPage.Controls.Find("edFileName", true).Single().Text = scriptFile;
-					finish.PerformClick();
+					steps(form);
 				}
 				catch (Exception ex)
 				{
-					failed(ex);
+					failure = ex;
 					form.Close();
 				}
+			});
+			open();
+			if (failure != null)
+			{
+				throw new Exception("The wizard failed: " + failure, failure);
+			}
+		}
+
+		/// <summary>
+		/// Goes through the synchronization wizard that open shows to Finish with the script saved
+		/// to the file (executed when it is null); pagesSeen gets its pages.
+		/// </summary>
+		internal static void Synchronize(Action open, string scriptFile, string[] pagesSeen)
+		{
+			InWizard(open, form =>
+			{
+				Button next = Field<Button>(form, "nextButton");
+				pagesSeen[0] = form.CurrentPage.Name;
+				next.PerformClick();
+				pagesSeen[1] = form.CurrentPage.GetType().Name;
+				next.PerformClick();
+				pagesSeen[2] = form.CurrentPage.GetType().Name;
+				((RadioButton)Find(form.CurrentPage, scriptFile != null ? "rbSaveToFile" : "rbExecute")).Checked = true;
+				Find(form.CurrentPage, "edFileName").Text = scriptFile ?? string.Empty;
+				Field<Button>(form, "finishButton").PerformClick();
 			});
 		}
 
@@ -95,13 +132,7 @@ namespace SytaTor.Tests.SchemaCompare
 				options.SetValue("EmbeddedScriptBefore", "PRINT 'before'");
 				options.SetValue("ExecuteCustomScriptTypeAfter", ExecuteCustomScriptType.Before | ExecuteCustomScriptType.UseEmbeddedScript);
 				options.SetValue("EmbeddedScriptAfter", "PRINT 'after'");
-				Exception failure = null;
-				WhenWizardOpens(scriptFile, pagesSeen, ex => failure = ex);
-				state = document.ComparisonControl.Synchronize().State;
-				if (failure != null)
-				{
-					throw new Exception("The wizard failed: " + failure, failure);
-				}
+				Synchronize(() => state = document.ComparisonControl.Synchronize().State, scriptFile, pagesSeen);
 				ISqlDocument script = ServiceManager.Documents.OfType<ISqlDocument>().Single(d => d.Moniker == scriptFile);
 				openedText = script.Sql;
 				document.SetModified(false);
@@ -146,10 +177,7 @@ namespace SytaTor.Tests.SchemaCompare
 					try
 					{
 						ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile);
-						Exception failure = null;
-						WhenWizardOpens(scriptFile, new string[3], ex => failure = ex);
-						Assert.Equal(WizardResultState.Successful, document.ComparisonControl.Synchronize().State);
-						Assert.Null(failure);
+						Synchronize(() => Assert.Equal(WizardResultState.Successful, document.ComparisonControl.Synchronize().State), scriptFile, new string[3]);
 						Assert.Empty(ServiceManager.Documents.OfType<ISqlDocument>());
 						document.SetModified(false);
 					}

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Devart.Shell;
+using Devart.Shell.Wizards;
 using Devart.SytaTor.Wizards;
 
 namespace Devart.SytaTor.Compare.Wizards
@@ -94,6 +95,28 @@ namespace Devart.SytaTor.Compare.Wizards
 				return false;
 			}
 			return base.PreExecute();
+		}
+
+		/// <summary>
+		/// Writes the script (before script, changes, after script) to the file, or runs it on the
+		/// changed database, as the options say.
+		/// </summary>
+		protected override void DoExecuteInternal()
+		{
+			ISynchronizationRoutine synchronization = SynchronizationRoutine;
+			synchronization.Options = Options;
+			synchronization.BeforeScript = GetCustomScript("Before");
+			synchronization.AfterScript = GetCustomScript("After");
+			if (Options.GetValue<SynchronizeType>("SynchronizeType") == SynchronizeType.Sync)
+			{
+				synchronization.Execute();
+			}
+			else
+			{
+				synchronization.WriteScript(Options.GetValue<string>("SynchronizationFileName"));
+			}
+			wizardResult.State = WizardResultState.Successful;
+			OnExecutionDone(new WizardExecutionDoneEventArgs(null, true));
 		}
 
 		/// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using Devart.Shell;
 using Devart.Shell.Controls;
@@ -107,6 +108,16 @@ namespace Devart.SytaTor.Compare
 		/// The columns the grid shows.
 		/// </summary>
 		protected abstract void AddColumns(BaseCompareGridView view);
+
+		/// <summary>
+		/// Adds a read-only column of the field.
+		/// </summary>
+		protected static void AddColumn(BaseCompareGridView view, string fieldName, string caption, int visibleIndex)
+		{
+			GridColumn column = new GridColumn { FieldName = fieldName, Caption = caption, VisibleIndex = visibleIndex };
+			column.OptionsColumn.AllowEdit = false;
+			view.Columns.Add(column);
+		}
 
 		/// <summary>
 		/// Adds the row of a pair; null when the pair is not shown.
@@ -258,6 +269,19 @@ namespace Devart.SytaTor.Compare
 		/// </summary>
 		protected virtual void OpenEditor(SynchronizeType syncType)
 		{
+		}
+
+		/// <summary>
+		/// Opens the synchronization script saved to the options' SynchronizationFileName in a SQL
+		/// document on the changed side's connection.
+		/// </summary>
+		protected static IDocument OpenScript(IMetadataProvider changedProvider, IOptionGroup options)
+		{
+			DatabaseMetadataProvider target = changedProvider as DatabaseMetadataProvider;
+			IOpenDocumentProvider provider = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IOpenDocumentProvider>();
+			return provider.OpenDocumentFromFileAsync(options.GetValue<string>("SynchronizationFileName"),
+				target != null && target.ConnectionSupport != null ? target.ConnectionSupport.DataConnectionModel : null,
+				target != null ? target.SchemaName : null).Result;
 		}
 
 		/// <summary>

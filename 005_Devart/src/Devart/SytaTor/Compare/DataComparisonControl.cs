@@ -127,16 +127,7 @@ namespace Devart.SytaTor.Compare
 		/// </summary>
 		protected override void OpenEditor(SynchronizeType syncType)
 		{
-			IDocument document = null;
-			if (syncType == SynchronizeType.Script && Synchronization.Options.GetValue<bool>("OpenScriptInEditor"))
-			{
-				DatabaseMetadataProvider target = Synchronization.ChangedProvider as DatabaseMetadataProvider;
-				IOpenDocumentProvider provider = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IOpenDocumentProvider>();
-				document = provider.OpenDocumentFromFileAsync(Synchronization.Options.GetValue<string>("SynchronizationFileName"),
-					target != null && target.ConnectionSupport != null ? target.ConnectionSupport.DataConnectionModel : null,
-					target != null ? target.SchemaName : null).Result;
-			}
-			OnAfterOpeningEditor(document);
+			OnAfterOpeningEditor(syncType == SynchronizeType.Script && Synchronization.Options.GetValue<bool>("OpenScriptInEditor") ? OpenScript(Synchronization.ChangedProvider, Synchronization.Options) : null);
 		}
 
 		protected override DataTable CreateGridContent()
@@ -164,13 +155,6 @@ namespace Devart.SytaTor.Compare
 			AddColumn(view, "Different", "Different", 4);
 			AddColumn(view, "SourceOnly", "Only in Source", 5);
 			AddColumn(view, "TargetOnly", "Only in Target", 6);
-		}
-
-		private static void AddColumn(BaseCompareGridView view, string fieldName, string caption, int visibleIndex)
-		{
-			GridColumn column = new GridColumn { FieldName = fieldName, Caption = caption, VisibleIndex = visibleIndex };
-			column.OptionsColumn.AllowEdit = false;
-			view.Columns.Add(column);
 		}
 
 		protected override DataRow AddRow(DataComparisonObject comparisonObject)

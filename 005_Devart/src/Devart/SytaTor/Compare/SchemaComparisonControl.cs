@@ -67,16 +67,7 @@ namespace Devart.SytaTor.Compare
 		/// </summary>
 		protected override void OpenEditor(SynchronizeType syncType)
 		{
-			IDocument document = null;
-			if (syncType == SynchronizeType.Script)
-			{
-				DatabaseMetadataProvider target = Synchronization.ChangedProvider as DatabaseMetadataProvider;
-				IOpenDocumentProvider provider = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IOpenDocumentProvider>();
-				document = provider.OpenDocumentFromFileAsync(Synchronization.Options.GetValue<string>("SynchronizationFileName"),
-					target != null && target.ConnectionSupport != null ? target.ConnectionSupport.DataConnectionModel : null,
-					target != null ? target.SchemaName : null).Result;
-			}
-			OnAfterOpeningEditor(document);
+			OnAfterOpeningEditor(syncType == SynchronizeType.Script ? OpenScript(Synchronization.ChangedProvider, Synchronization.Options) : null);
 		}
 
 		protected override DataTable CreateGridContent()
@@ -103,13 +94,6 @@ namespace Devart.SytaTor.Compare
 			AddColumn(view, "State", "Operation", 4);
 			AddColumn(view, "TargetOwner", "Target Schema", 5);
 			AddColumn(view, "TargetObject", "Target Object", 6);
-		}
-
-		private static void AddColumn(BaseCompareGridView view, string fieldName, string caption, int visibleIndex)
-		{
-			GridColumn column = new GridColumn { FieldName = fieldName, Caption = caption, VisibleIndex = visibleIndex };
-			column.OptionsColumn.AllowEdit = false;
-			view.Columns.Add(column);
 		}
 
 		protected override DataRow AddRow(SchemaComparisonObject comparisonObject)

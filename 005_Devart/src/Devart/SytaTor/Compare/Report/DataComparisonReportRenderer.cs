@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text;
 using Devart.SytaTor.Compare.Cache;
 
 namespace Devart.SytaTor.Compare.Report
@@ -11,33 +9,23 @@ namespace Devart.SytaTor.Compare.Report
 	/// its state and the statement that synchronizes it (none for an equal row), written by the
 	/// report's DML generator; a format writes them out.
 	/// </summary>
-	public abstract class DataComparisonReportRenderer : IReportRenderer
+	public abstract class DataComparisonReportRenderer : ComparisonReportRenderer<DataComparison, DataComparisonObject>
 	{
 		protected DataComparisonReportRenderer(ComparisonReportOptionGroup reportOption, DataComparison comparison, IDataSerializer dataSerializer, IDmlGenerator dmlGenerator)
+			: base(reportOption, comparison, new[] { "Table", "Key", "State", "Synchronization" })
 		{
-			ReportOption = reportOption;
-			Comparison = comparison;
 			DataSerializer = dataSerializer;
 			DmlGenerator = dmlGenerator;
 		}
-
-		protected ComparisonReportOptionGroup ReportOption { get; private set; }
-
-		protected DataComparison Comparison { get; private set; }
 
 		protected IDataSerializer DataSerializer { get; private set; }
 
 		protected IDmlGenerator DmlGenerator { get; private set; }
 
 		/// <summary>
-		/// The column captions of the rows.
-		/// </summary>
-		protected static readonly string[] Captions = { "Table", "Key", "State", "Synchronization" };
-
-		/// <summary>
 		/// A row for each compared row of the comparison's result.
 		/// </summary>
-		protected IEnumerable<string[]> GetRows()
+		protected override IEnumerable<string[]> GetRows()
 		{
 			foreach (DataComparisonObject pair in Comparison.Result)
 			{
@@ -73,31 +61,6 @@ namespace Devart.SytaTor.Compare.Report
 				default:
 					return string.Empty;
 			}
-		}
-
-		protected string SourceName
-		{
-			get { return UI.ComparisonControlTopPanel<DataComparisonObject>.Describe(Comparison.SourceProvider); }
-		}
-
-		protected string TargetName
-		{
-			get { return UI.ComparisonControlTopPanel<DataComparisonObject>.Describe(Comparison.TargetProvider); }
-		}
-
-		public void Render(string fileName)
-		{
-			using (StreamWriter writer = new StreamWriter(fileName, false, new UTF8Encoding(false)))
-			{
-				Write(writer);
-			}
-		}
-
-		protected abstract void Write(TextWriter writer);
-
-		protected static string Html(string text)
-		{
-			return System.Net.WebUtility.HtmlEncode(text ?? string.Empty);
 		}
 	}
 }

@@ -19,25 +19,7 @@ namespace Devart.SytaTor.Compare.Report
 
 		protected override void Write(TextWriter writer)
 		{
-			writer.WriteLine("<!DOCTYPE html>");
-			writer.WriteLine("<html><head><meta charset=\"utf-8\"><title>Schema Comparison Report</title></head><body>");
-			writer.WriteLine("<h1>Schema Comparison Report</h1>");
-			writer.WriteLine("<p>Source: " + Html(SourceName) + "<br>Target: " + Html(TargetName) + "</p>");
-			writer.WriteLine("<table border=\"1\"><tr>");
-			foreach (string caption in Captions)
-			{
-				writer.Write("<th>" + Html(caption) + "</th>");
-			}
-			writer.WriteLine("</tr>");
-			foreach (string[] row in GetRows())
-			{
-				writer.Write("<tr>");
-				foreach (string cell in row)
-				{
-					writer.Write("<td>" + Html(cell) + "</td>");
-				}
-				writer.WriteLine("</tr>");
-			}
+			WriteHtmlTable(writer, "Schema Comparison Report");
 			writer.WriteLine("</table>");
 			if (synchronization != null && synchronization.Objects != null)
 			{

@@ -16,23 +16,7 @@ namespace Devart.SytaTor.Compare.Report
 
 		protected override void Write(TextWriter writer)
 		{
-			writer.WriteLine("<html xmlns:o=\"urn:schemas-microsoft-com:office:office\" xmlns:x=\"urn:schemas-microsoft-com:office:excel\"><head><meta charset=\"utf-8\"></head><body><table>");
-			writer.Write("<tr>");
-			foreach (string caption in Captions)
-			{
-				writer.Write("<td><b>" + Html(caption) + "</b></td>");
-			}
-			writer.WriteLine("</tr>");
-			foreach (string[] row in GetRows())
-			{
-				writer.Write("<tr>");
-				foreach (string cell in row)
-				{
-					writer.Write("<td>" + Html(cell) + "</td>");
-				}
-				writer.WriteLine("</tr>");
-			}
-			writer.WriteLine("</table></body></html>");
+			WriteXlsSheet(writer);
 		}
 	}
 }

@@ -116,27 +116,5 @@ namespace Devart.SytaTor.Compare.Wizards
 		{
 			return databaseSynchronization != null;
 		}
-
-		/// <summary>
-		/// Writes the script (before script, changes, after script) to the file, or runs it on the
-		/// changed database, as the options say.
-		/// </summary>
-		protected override void DoExecuteInternal()
-		{
-			DataSynchronization synchronization = Synchronization;
-			synchronization.Options = Options;
-			synchronization.BeforeScript = GetCustomScript("Before");
-			synchronization.AfterScript = GetCustomScript("After");
-			if (Options.GetValue<SynchronizeType>("SynchronizeType") == SynchronizeType.Sync)
-			{
-				synchronization.Execute();
-			}
-			else
-			{
-				synchronization.WriteScript(Options.GetValue<string>("SynchronizationFileName"));
-			}
-			wizardResult.State = WizardResultState.Successful;
-			OnExecutionDone(new WizardExecutionDoneEventArgs(null, true));
-		}
 	}
 }

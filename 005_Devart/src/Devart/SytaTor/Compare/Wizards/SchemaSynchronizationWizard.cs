@@ -70,26 +70,5 @@ namespace Devart.SytaTor.Compare.Wizards
 			RegisterPage(typeof(DatabaseSynchronizationAdditionalScriptsPage<SchemaComparisonObject>), "PageSchemaSynchronizationAdditionalScripts", "Additional Scripts", "Choose the scripts run before and after the changes.", null);
 			RegisterPage(OutputPageType, "PageSchemaSynchronizationOutput", "Output", "Choose where the synchronization script goes.", null);
 		}
-
-		/// <summary>
-		/// Writes the script (before script, changes, after script) to the file, or runs it on the
-		/// target, as the options say.
-		/// </summary>
-		protected override void DoExecuteInternal()
-		{
-			synchronization.Options = Options;
-			synchronization.BeforeScript = GetCustomScript("Before");
-			synchronization.AfterScript = GetCustomScript("After");
-			if (Options.GetValue<SynchronizeType>("SynchronizeType") == SynchronizeType.Sync)
-			{
-				synchronization.Execute();
-			}
-			else
-			{
-				synchronization.WriteScript(Options.GetValue<string>("SynchronizationFileName"));
-			}
-			wizardResult.State = WizardResultState.Successful;
-			OnExecutionDone(new WizardExecutionDoneEventArgs(null, true));
-		}
 	}
 }
