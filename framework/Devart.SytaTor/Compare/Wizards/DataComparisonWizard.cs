@@ -94,14 +94,8 @@ namespace Devart.SytaTor.Compare.Wizards
 		{
 			if (Document == null && Container != null && ServiceManager.Windows != null)
 			{
-				IDocumentFactory factory = Container.Resolve<IDocumentFactory>("DataCompare");
 				string moniker = "DataComparison" + (++documentCount).ToString(System.Globalization.CultureInfo.InvariantCulture) + ".dcomp";
-				Document = factory.CreateDocument(moniker, new DataComparisonDocumentData(Controller.DataComparison)) as Devart.Shell.Common.Document.Document;
-				if (Document != null)
-				{
-					Document.IsNew = true;
-					ServiceManager.Windows.CreateDocumentWindow(Document);
-				}
+				Document = SchemaComparisonWizard.OpenResultDocument(Container, "DataCompare", moniker, new DataComparisonDocumentData(Controller.DataComparison));
 			}
 		}
 

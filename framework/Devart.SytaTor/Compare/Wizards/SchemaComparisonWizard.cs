@@ -147,16 +147,25 @@ namespace Devart.SytaTor.Compare.Wizards
 		{
 			if (Document == null && Container != null && ServiceManager.Windows != null)
 			{
-				IDocumentFactory factory = Container.Resolve<IDocumentFactory>("SchemaCompare");
 				string moniker = "SchemaComparison" + (++documentCount).ToString(System.Globalization.CultureInfo.InvariantCulture) + ".scomp";
-				Document = factory.CreateDocument(moniker, new SchemaComparisonDocumentData(schemaComparison)) as Devart.Shell.Common.Document.Document;
-				if (Document != null)
-				{
-					Document.IsNew = true;
-					ServiceManager.Windows.CreateDocumentWindow(Document);
-				}
+				Document = OpenResultDocument(Container, "SchemaCompare", moniker, new SchemaComparisonDocumentData(schemaComparison));
 			}
 			ComparisonDone?.Invoke(this, System.EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// A new document of the container's comparison document factory (factoryKey) that shows
+		/// a comparison's result in a window (a schema or a data comparison wizard's).
+		/// </summary>
+		internal static Devart.Shell.Common.Document.Document OpenResultDocument(IIocContainer container, string factoryKey, string moniker, IDocumentData data)
+		{
+			Devart.Shell.Common.Document.Document document = container.Resolve<IDocumentFactory>(factoryKey).CreateDocument(moniker, data) as Devart.Shell.Common.Document.Document;
+			if (document != null)
+			{
+				document.IsNew = true;
+				ServiceManager.Windows.CreateDocumentWindow(document);
+			}
+			return document;
 		}
 
 		private static int documentCount;
