@@ -11,8 +11,8 @@ namespace Devart.SytaTor.Compare
 	/// <summary>
 	/// A data comparison between a source and a target database: Compare reads the rows of each
 	/// table pair from both sides (ordered by the pair's key), pairs them by their key values and
-	/// gives each row its state (Equal, Different, SourceOnly, TargetOnly); the compared pairs go
-	/// to Result.
+	/// gives each row its state (Equal, Different, SourceOnly, TargetOnly) under the comparison
+	/// options; the compared pairs go to Result.
 	/// </summary>
 	public class DataComparison : DatabaseComparison<DataComparisonObject>, IStorageRoutine
 	{
@@ -67,10 +67,11 @@ namespace Devart.SytaTor.Compare
 		}
 
 		/// <summary>
-		/// Pairs the tables of the two sides: each source table that has a primary key with the
-		/// target table of its name in the target schema its schema is mapped to
-		/// (GetTargetSchema), keyed by the source's primary key columns. The pairs are returned,
-		/// not put in Objects.
+		/// Pairs the tables of the two sides: each source table that has a primary key (with
+		/// CompareTables) and each view (with CompareViews) with the target table or view of its
+		/// name in the target schema its schema is mapped to (GetTargetSchema), a table keyed by
+		/// the source's primary key columns, a view, which has no key, by all its columns. The
+		/// pairs are returned, not put in Objects.
 		/// </summary>
 		public IList<DataComparisonObject> MapTables()
 		{
@@ -80,18 +81,22 @@ namespace Devart.SytaTor.Compare
 			{
 				throw new InvalidOperationException("The tables are paired between a source and a target that give their objects.");
 			}
-			Dictionary<string, DbObjects.SqlServer.SqlTable> targetTables = new Dictionary<string, DbObjects.SqlServer.SqlTable>(StringComparer.OrdinalIgnoreCase);
-			foreach (DbObjects.SqlServer.SqlTable table in target.GetObjects().OfType<DbObjects.SqlServer.SqlTable>())
+			bool compareTables = GetOption("CompareTables", true);
+			bool compareViews = GetOption("CompareViews", false);
+			Dictionary<string, SchemaObject> targetTables = new Dictionary<string, SchemaObject>(StringComparer.OrdinalIgnoreCase);
+			foreach (SchemaObject table in target.GetObjects())
 			{
-				targetTables[table.SchemaName + "." + table.Name] = table;
+				targetTables[table.ObjectType + "." + table.SchemaName + "." + table.Name] = table;
 			}
 			List<DataComparisonObject> pairs = new List<DataComparisonObject>();
-			foreach (DbObjects.SqlServer.SqlTable table in source.GetObjects().OfType<DbObjects.SqlServer.SqlTable>())
+			foreach (SchemaObject table in source.GetObjects())
 			{
-				DbObjects.SqlServer.SqlTable targetTable;
-				if (table.PrimaryKeyColumns.Count > 0 && targetTables.TryGetValue(GetTargetSchema(table.SchemaName) + "." + table.Name, out targetTable))
+				DbObjects.SqlServer.SqlTable sqlTable = table as DbObjects.SqlServer.SqlTable;
+				bool compared = sqlTable != null ? compareTables && sqlTable.PrimaryKeyColumns.Count > 0 : compareViews && table.ObjectType == SchemaObjectTypes.View;
+				SchemaObject targetTable;
+				if (compared && targetTables.TryGetValue(table.ObjectType + "." + GetTargetSchema(table.SchemaName) + "." + table.Name, out targetTable))
 				{
-					pairs.Add(new DataComparisonObject(table.SchemaName, table.Name, targetTable.SchemaName, targetTable.Name, table.PrimaryKeyColumns) { Source = table, Target = targetTable });
+					pairs.Add(new DataComparisonObject(table.SchemaName, table.Name, targetTable.SchemaName, targetTable.Name, sqlTable != null ? sqlTable.PrimaryKeyColumns : new List<string>()) { Source = table, Target = targetTable });
 				}
 			}
 			return pairs;
@@ -124,16 +129,25 @@ namespace Devart.SytaTor.Compare
 			dataComparison.objects.AddRange(objects);
 		}
 
-		private static void CompareRows(DataComparisonObject pair, DatabaseMetadataProvider source, DatabaseMetadataProvider target)
+		private void CompareRows(DataComparisonObject pair, DatabaseMetadataProvider source, DatabaseMetadataProvider target)
 		{
 			string[] sourceColumns;
 			string[] targetColumns;
 			List<object[]> sourceRows = ReadRows(source, pair.SourceQuotedName, pair.KeyColumns, out sourceColumns);
 			List<object[]> targetRows = ReadRows(target, pair.TargetQuotedName, pair.KeyColumns, out targetColumns);
-			// Only the columns both sides have are compared, in the source's order.
-			string[] columns = sourceColumns.Where(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase)).ToArray();
+			// Only the columns both sides have are compared, in the source's order, but for those
+			// the options leave out.
+			string[] columns = sourceColumns.Where(c => targetColumns.Contains(c, StringComparer.OrdinalIgnoreCase) && !IsIgnored(pair, c)).ToArray();
 			int[] sourceIndexes = columns.Select(c => IndexOf(sourceColumns, c)).ToArray();
 			int[] targetIndexes = columns.Select(c => IndexOf(targetColumns, c)).ToArray();
+			if (pair.KeyColumns.Count == 0)
+			{
+				// A view's rows are paired by all their columns.
+				foreach (string column in columns)
+				{
+					pair.KeyColumns.Add(column);
+				}
+			}
 			int[] keyIndexes = pair.KeyColumns.Select(c => IndexOf(columns, c)).ToArray();
 			if (keyIndexes.Length == 0 || keyIndexes.Any(i => i < 0))
 			{
@@ -186,7 +200,7 @@ namespace Devart.SytaTor.Compare
 			}
 			List<object[]> rows = new List<object[]>();
 			string[] names = null;
-			string query = string.Format(CultureInfo.InvariantCulture, RowsQuery, quotedName, string.Join(", ", keyColumns.Select(SchemaObject.Quote)));
+			string query = keyColumns.Count == 0 ? "SELECT * FROM " + quotedName : string.Format(CultureInfo.InvariantCulture, RowsQuery, quotedName, string.Join(", ", keyColumns.Select(SchemaObject.Quote)));
 			QueryHelper.ExecuteReader(connectionSupport, query, null, reader =>
 			{
 				names = new string[reader.FieldCount];
@@ -220,7 +234,25 @@ namespace Devart.SytaTor.Compare
 			return string.Join("\u0001", keyIndexes.Select(i => Text(values[i])));
 		}
 
-		private static bool AreEqual(object[] sourceValues, object[] targetValues)
+		/// <summary>
+		/// Whether the options leave the column of the pair's source table out of the comparison:
+		/// an identity, ROWGUIDCOL, computed or timestamp column that is not in the key.
+		/// </summary>
+		private bool IsIgnored(DataComparisonObject pair, string column)
+		{
+			DbObjects.SqlServer.SqlTable table = pair.Source as DbObjects.SqlServer.SqlTable;
+			DbObjects.SqlServer.SqlColumn info = table == null || pair.KeyColumns.Contains(column, StringComparer.OrdinalIgnoreCase) ? null
+				: table.Columns.OfType<DbObjects.SqlServer.SqlColumn>().FirstOrDefault(c => string.Equals(c.Name, column, StringComparison.OrdinalIgnoreCase));
+			return info != null && (info.IsIdentity && GetOption("IgnoreIdentityColumns", false) || info.IsRowGuidCol && GetOption("IgnoreRowguidColumns", false)
+				|| info.IsComputed && GetOption("IgnoreComputedColumns", false) || info.DataType.Name == "timestamp" && GetOption("IgnoreTimestampColumns", false));
+		}
+
+		private bool GetOption(string name, bool defaultValue)
+		{
+			return SytaTorUtils.GetOptionValue(Options, name, defaultValue);
+		}
+
+		private bool AreEqual(object[] sourceValues, object[] targetValues)
 		{
 			for (int i = 0; i < sourceValues.Length; i++)
 			{
@@ -234,9 +266,11 @@ namespace Devart.SytaTor.Compare
 
 		/// <summary>
 		/// Two values are equal when both are NULL or both read the same (so an int and a bigint of
-		/// the same value are equal).
+		/// the same value are equal) once the options have their say: text without case
+		/// (IgnoreCase) and white space (IgnoreWhiteSpace), date and time values by their date
+		/// (IsIgnoreTime), float values rounded to a real's precision (RoundFloatTypes).
 		/// </summary>
-		internal static bool ValuesEqual(object sourceValue, object targetValue)
+		internal bool ValuesEqual(object sourceValue, object targetValue)
 		{
 			bool sourceNull = sourceValue == null || sourceValue is DBNull;
 			bool targetNull = targetValue == null || targetValue is DBNull;
@@ -244,7 +278,29 @@ namespace Devart.SytaTor.Compare
 			{
 				return sourceNull == targetNull;
 			}
-			return string.Equals(Text(sourceValue), Text(targetValue), StringComparison.Ordinal);
+			return string.Equals(Text(Compared(sourceValue)), Text(Compared(targetValue)), StringComparison.Ordinal);
+		}
+
+		/// <summary>
+		/// The value as the options compare it.
+		/// </summary>
+		private object Compared(object value)
+		{
+			string text = value as string;
+			if (text != null)
+			{
+				text = GetOption("IgnoreWhiteSpace", false) ? new string(text.Where(c => !char.IsWhiteSpace(c)).ToArray()) : text;
+				return GetOption("IgnoreCase", false) ? text.ToUpperInvariant() : text;
+			}
+			if (GetOption("IsIgnoreTime", false) && (value is DateTime || value is DateTimeOffset))
+			{
+				return value is DateTime ? ((DateTime)value).Date : ((DateTimeOffset)value).Date;
+			}
+			if (GetOption("RoundFloatTypes", false) && (value is double || value is float))
+			{
+				return Convert.ToSingle(value, CultureInfo.InvariantCulture);
+			}
+			return value;
 		}
 
 		private static string Text(object value)

@@ -9,9 +9,11 @@ namespace Devart.SytaTor.Compare
 	/// The synchronization of a data comparison: it makes the rows of one side like the other's.
 	/// GetScript writes, after USE of the changed database, per table the DELETEs of the rows only
 	/// the changed side has, the UPDATEs of the rows that differ and the INSERTs of the rows it
-	/// lacks; every statement finds its row by the table's key. Pairs left out of the script
-	/// (IncludeInScript off) are not synchronized; the before and after scripts stand after USE and
-	/// at the end.
+	/// lacks (between SET IDENTITY_INSERT ON and OFF for a table with an identity column); every
+	/// statement finds its row by the table's key. With DisableForeignKeys the foreign keys of the
+	/// changed tables are disabled before the changes and enabled after them (checking the rows
+	/// with RestoreConstraintsWithCheck). Pairs left out of the script (IncludeInScript off) are
+	/// not synchronized; the before and after scripts stand after USE and at the end.
 	/// </summary>
 	public class DataSynchronization : IDataSynchronization
 	{
@@ -84,6 +86,10 @@ namespace Devart.SytaTor.Compare
 			{
 				SchemaDdl.AppendBatch(script, BeforeScript);
 			}
+			StringBuilder changes = new StringBuilder();
+			List<string> disableKeys = new List<string>();
+			List<string> enableKeys = new List<string>();
+			bool withCheck = SytaTorUtils.GetOptionValue(Options, "RestoreConstraintsWithCheck", false);
 			foreach (DataComparisonObject pair in ComparisonResult != null ? ComparisonResult.Objects : new List<DataComparisonObject>())
 			{
 				if (!pair.IncludeInScript)
@@ -114,14 +120,35 @@ namespace Devart.SytaTor.Compare
 					else
 					{
 						// Only the columns that differ are set.
-						int[] changed = Enumerable.Range(0, wanted.Length).Where(i => !DataComparison.ValuesEqual(wanted[i], existing[i])).ToArray();
+						int[] changed = Enumerable.Range(0, wanted.Length).Where(i => !ComparisonResult.ValuesEqual(wanted[i], existing[i])).ToArray();
 						updates.Add(generator.GetUpdate(table, changed.Select(i => pair.Columns[i]).ToList(), changed.Select(i => wanted[i]).ToArray(), pair.KeyColumns, keyIndexes.Select(i => existing[i]).ToArray()));
 					}
 				}
 				if (deletes.Count + updates.Count + inserts.Count > 0)
 				{
-					SchemaDdl.AppendBatch(script, string.Join("\r\n", deletes.Concat(updates).Concat(inserts)));
+					DbObjects.SqlServer.SqlTable changedTable = (SourceToTargetDirection ? pair.Target : pair.Source) as DbObjects.SqlServer.SqlTable;
+					if (changedTable != null && inserts.Count > 0 && changedTable.Columns.OfType<DbObjects.SqlServer.SqlColumn>().Any(c => c.IsIdentity))
+					{
+						inserts.Insert(0, "SET IDENTITY_INSERT " + table + " ON");
+						inserts.Add("SET IDENTITY_INSERT " + table + " OFF");
+					}
+					foreach (string key in changedTable != null ? changedTable.ForeignKeys : new List<string>())
+					{
+						disableKeys.Add("ALTER TABLE " + table + " NOCHECK CONSTRAINT " + SchemaObject.Quote(key));
+						enableKeys.Add("ALTER TABLE " + table + (withCheck ? " WITH CHECK" : string.Empty) + " CHECK CONSTRAINT " + SchemaObject.Quote(key));
+					}
+					SchemaDdl.AppendBatch(changes, string.Join("\r\n", deletes.Concat(updates).Concat(inserts)));
 				}
+			}
+			bool disableForeignKeys = SytaTorUtils.GetOptionValue(Options, "DisableForeignKeys", true) && disableKeys.Count > 0;
+			if (disableForeignKeys)
+			{
+				SchemaDdl.AppendBatch(script, string.Join("\r\n", disableKeys));
+			}
+			script.Append(changes);
+			if (disableForeignKeys)
+			{
+				SchemaDdl.AppendBatch(script, string.Join("\r\n", enableKeys));
 			}
 			if (!string.IsNullOrEmpty(AfterScript) && AfterScript.Trim().Length > 0)
 			{

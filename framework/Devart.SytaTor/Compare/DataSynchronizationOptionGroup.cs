@@ -60,6 +60,12 @@ namespace Devart.SytaTor.Compare
 		[DefaultValue(true)]
 		public bool DisableForeignKeys { get; set; }
 
+		public bool DropKeys { get; set; }
+
+		public bool DropCheckConstraints { get; set; }
+
+		public bool RestoreConstraintsWithCheck { get; set; }
+
 		public bool DisableDmlTriggers { get; set; }
 
 		/// <summary>

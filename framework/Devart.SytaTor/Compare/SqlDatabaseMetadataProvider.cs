@@ -10,14 +10,16 @@ namespace Devart.SytaTor.Compare
 	/// <summary>
 	/// A SQL Server database as a comparison side: it reads the user objects (sys.objects), their
 	/// module text (sys.sql_modules), the columns and keys of the tables (sys.columns,
-	/// sys.key_constraints) and the dependencies (sys.sql_expression_dependencies,
-	/// sys.foreign_keys) into SchemaObjects with their DDL.
+	/// sys.key_constraints, sys.foreign_keys) and the dependencies (sys.sql_expression_dependencies,
+	/// sys.foreign_keys) into SchemaObjects with their DDL; a table also gets its columns and the
+	/// names of its primary key columns and foreign keys.
 	/// </summary>
 	public class SqlDatabaseMetadataProvider : DatabaseMetadataProvider, ISchemaObjectSource
 	{
 		internal const string ObjectsQuery = "SELECT o.object_id, s.name AS schema_name, o.name, o.type, m.definition FROM sys.objects o JOIN sys.schemas s ON s.schema_id = o.schema_id LEFT JOIN sys.sql_modules m ON m.object_id = o.object_id WHERE o.is_ms_shipped = 0 AND o.type IN ('U', 'V', 'P', 'FN', 'IF', 'TF', 'TR') ORDER BY s.name, o.name";
-		internal const string ColumnsQuery = "SELECT c.object_id, c.name, t.name AS type_name, c.max_length, c.precision, c.scale, c.is_nullable, c.is_identity FROM sys.columns c JOIN sys.types t ON t.user_type_id = c.user_type_id JOIN sys.objects o ON o.object_id = c.object_id WHERE o.type = 'U' AND o.is_ms_shipped = 0 ORDER BY c.object_id, c.column_id";
+		internal const string ColumnsQuery = "SELECT c.object_id, c.name, t.name AS type_name, c.max_length, c.precision, c.scale, c.is_nullable, c.is_identity, c.is_computed, c.is_rowguidcol FROM sys.columns c JOIN sys.types t ON t.user_type_id = c.user_type_id JOIN sys.objects o ON o.object_id = c.object_id WHERE o.type = 'U' AND o.is_ms_shipped = 0 ORDER BY c.object_id, c.column_id";
 		internal const string KeysQuery = "SELECT k.parent_object_id, k.name, k.type, c.name AS column_name FROM sys.key_constraints k JOIN sys.index_columns ic ON ic.object_id = k.parent_object_id AND ic.index_id = k.unique_index_id JOIN sys.columns c ON c.object_id = ic.object_id AND c.column_id = ic.column_id ORDER BY k.parent_object_id, k.name, ic.key_ordinal";
+		internal const string ForeignKeysQuery = "SELECT f.parent_object_id, f.name FROM sys.foreign_keys f ORDER BY f.parent_object_id, f.name";
 		internal const string DependenciesQuery = "SELECT d.referencing_id, d.referenced_id FROM sys.sql_expression_dependencies d WHERE d.referenced_id IS NOT NULL UNION SELECT f.parent_object_id, f.referenced_object_id FROM sys.foreign_keys f WHERE f.parent_object_id <> f.referenced_object_id";
 
 		public SqlDatabaseMetadataProvider(string schemaName, IDataConnectionSupport connectionSupport)
@@ -82,6 +84,11 @@ namespace Devart.SytaTor.Compare
 						columns[id] = tableColumns = new List<string>();
 					}
 					tableColumns.Add(GetColumnText(reader));
+					SchemaObject table;
+					if (objects.TryGetValue(id, out table) && table is DbObjects.SqlServer.SqlTable)
+					{
+						((DbObjects.SqlServer.SqlTable)table).Columns.Add(GetColumn(table, reader));
+					}
 				}
 			}, database);
 			Dictionary<int, List<string>> keys = new Dictionary<int, List<string>>();
@@ -115,6 +122,17 @@ namespace Devart.SytaTor.Compare
 					}
 				}
 				AddKey(keys, lastTable, lastKey, lastType, keyColumns);
+			}, database);
+			QueryHelper.ExecuteReader(ConnectionSupport, ForeignKeysQuery, null, reader =>
+			{
+				while (reader.Read())
+				{
+					SchemaObject table;
+					if (objects.TryGetValue(Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture), out table) && table is DbObjects.SqlServer.SqlTable)
+					{
+						((DbObjects.SqlServer.SqlTable)table).ForeignKeys.Add(GetString(reader, 1));
+					}
+				}
 			}, database);
 			QueryHelper.ExecuteReader(ConnectionSupport, DependenciesQuery, null, reader =>
 			{
@@ -161,6 +179,23 @@ namespace Devart.SytaTor.Compare
 			}
 			string kind = (type ?? string.Empty).Trim().ToUpperInvariant() == "PK" ? "PRIMARY KEY" : "UNIQUE";
 			tableKeys.Add("CONSTRAINT " + SchemaObject.Quote(name) + " " + kind + " (" + keyColumns + ")");
+		}
+
+		/// <summary>
+		/// The column of the table that the row of ColumnsQuery describes.
+		/// </summary>
+		private static DbObjects.SqlServer.SqlColumn GetColumn(SchemaObject table, IDataReader reader)
+		{
+			string typeName = GetString(reader, 2);
+			int maxLength = ToInt(reader.GetValue(3));
+			int length = maxLength > 0 && (typeName == "nchar" || typeName == "nvarchar") ? maxLength / 2 : maxLength;
+			return new DbObjects.SqlServer.SqlColumn(table, GetString(reader, 1), new SqlServer.SqlColumnType(typeName, length))
+			{
+				Precision = ToInt(reader.GetValue(4)),
+				IsIdentity = ToBool(reader.GetValue(7)),
+				IsComputed = ToBool(reader.GetValue(8)),
+				IsRowGuidCol = ToBool(reader.GetValue(9))
+			};
 		}
 
 		private static string GetColumnText(IDataReader reader)

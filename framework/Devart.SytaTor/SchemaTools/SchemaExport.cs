@@ -493,24 +493,6 @@ namespace Devart.SytaTor.SchemaTools
 			{
 				return result;
 			}
-			QueryHelper.ExecuteReader(ConnectionSupport, SqlDatabaseMetadataProvider.ColumnsQuery, null, reader =>
-			{
-				while (reader.Read())
-				{
-					SqlTable table;
-					if (!tables.TryGetValue(Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture), out table))
-					{
-						continue;
-					}
-					string typeName = Convert.ToString(reader.GetValue(2), CultureInfo.InvariantCulture);
-					int maxLength = ToInt(reader.GetValue(3));
-					int length = maxLength > 0 && (typeName == "nchar" || typeName == "nvarchar") ? maxLength / 2 : maxLength;
-					SqlColumn column = new SqlColumn(table, Convert.ToString(reader.GetValue(1), CultureInfo.InvariantCulture), new SqlColumnType(typeName, length));
-					column.Precision = ToInt(reader.GetValue(4));
-					column.IsIdentity = ToInt(reader.GetValue(7)) != 0;
-					table.Columns.Add(column);
-				}
-			}, database);
 			QueryHelper.ExecuteReader(ConnectionSupport, SqlDatabaseMetadataProvider.KeysQuery, null, reader =>
 			{
 				while (reader.Read())
@@ -543,11 +525,6 @@ namespace Devart.SytaTor.SchemaTools
 				}
 			}, database);
 			return result;
-		}
-
-		private static int ToInt(object value)
-		{
-			return value == null || value is DBNull ? 0 : Convert.ToInt32(value, CultureInfo.InvariantCulture);
 		}
 
 		private void WriteObjects()

@@ -1,5 +1,5 @@
 using System;
-using System.ComponentModel;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -17,25 +17,63 @@ using static SytaTor.Tests.SchemaCompare.SchemaSynchronizationWizardGuiTests;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Jobs 4 and 5 in the GUI host, on two stand-in databases whose tables Customers and Orders
-	/// differ in rows (equal, different, source-only, target-only): New Data Comparison runs the
-	/// SQL Server data comparison wizard into a .dcomp document; Synchronize on it runs the data
-	/// synchronization wizard; Synchronize on a schema comparison runs the schema one. The option
-	/// rules hold in the wizards' grids.
+	/// Jobs 4 and 5 in the GUI host, on two stand-in databases whose tables Customers (identity
+	/// key) and Orders (its child) differ in rows (equal, different, by case or time only,
+	/// source-only, target-only): New Data Comparison runs the SQL Server data comparison wizard
+	/// into a .dcomp document; Synchronize on it runs the data synchronization wizard; Synchronize
+	/// on a schema comparison runs the schema one. The option rules hold in the wizards' grids.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class DataComparisonGuiTests
 	{
 		/// <summary>
-		/// Sets an option through the options grid of the page, as the user does; tells whether
-		/// the other option is then read only.
+		/// The row of the option in the options grid of the page.
 		/// </summary>
-		private static bool SetInGrid(Control page, string option, object value, string other)
+		private static GridItem Row(Control page, string option)
 		{
-			object shown = ((PropertyGrid)Find(page, "optionsEditControl")).SelectedObject;
-			PropertyDescriptorCollection rows = TypeDescriptor.GetProperties(shown);
-			rows[option].SetValue(shown, value);
-			return rows[other].IsReadOnly;
+			PropertyGrid grid = (PropertyGrid)Find(page, "optionsEditControl");
+			Func<GridItem, IEnumerable<GridItem>> rows = null;
+			rows = item => new[] { item }.Concat(item.GridItems.Cast<GridItem>().SelectMany(rows));
+			GridItem root = (GridItem)typeof(PropertyGrid).GetProperty("RootGridItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
+			return rows(root).First(r => r.PropertyDescriptor != null && r.PropertyDescriptor.Name == option);
+		}
+
+		/// <summary>
+		/// Ticks or clears an option in the options grid of the page as the user does: a click on
+		/// its row, then a double click; tells whether the other option is then read only.
+		/// </summary>
+		private static bool Tick(Control page, string option, string other = null)
+		{
+			PropertyGrid grid = (PropertyGrid)Find(page, "optionsEditControl");
+			grid.SelectedGridItem = Row(page, option);
+			Control view = (Control)typeof(PropertyGrid).GetField("property_grid_view", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
+			view.GetType().GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { EventArgs.Empty });
+			return other != null && Row(page, other).PropertyDescriptor.IsReadOnly;
+		}
+
+		/// <summary>
+		/// Finish with an empty file name on the output page: the message shows and the wizard
+		/// stays; back on the options page the grid shows its rows, with the row's label.
+		/// </summary>
+		private static string FinishWithoutFileName(WizardForm form, string row, out string error)
+		{
+			string message = null;
+			((RadioButton)Find(form.CurrentPage, "rbSaveToFile")).Checked = true;
+			Find(form.CurrentPage, "edFileName").Text = string.Empty;
+			WhenMessage((text, box) =>
+			{
+				message = text;
+				box.Close();
+			});
+			Field<Button>(form, "finishButton").PerformClick();
+			error = message;
+			Field<Button>(form, "previousButton").PerformClick();
+			Field<Button>(form, "previousButton").PerformClick();
+			Find(form.CurrentPage, "optionsEditControl").Refresh();
+			string label = Row(form.CurrentPage, row).Label;
+			Field<Button>(form, "nextButton").PerformClick();
+			Field<Button>(form, "nextButton").PerformClick();
+			return label;
 		}
 
 		/// <summary>
@@ -93,8 +131,8 @@ namespace SytaTor.Tests.SchemaCompare
 					next.PerformClick();
 					pagesSeen[1] = form.CurrentPage.GetType().Name;
 					// Tables not compared: the column store tables cannot be either.
-					rules[0] = SetInGrid(form.CurrentPage, "CompareTables", false, "CompareColumnStoreTables");
-					rules[1] = SetInGrid(form.CurrentPage, "CompareTables", true, "CompareColumnStoreTables");
+					rules[0] = Tick(form.CurrentPage, "CompareTables", "CompareColumnStoreTables");
+					rules[1] = Tick(form.CurrentPage, "CompareTables", "CompareColumnStoreTables");
 					next.PerformClick();
 					pagesSeen[2] = form.CurrentPage.GetType().Name;
 					var mappingPage = (Devart.SytaTor.Compare.Wizards.DatabaseComparisonMappingPage)form.CurrentPage;
@@ -129,15 +167,24 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal(new[] { true, false }, rules);
 			Assert.Equal(new[] { "[dbo].[Customers] [dbo].[Customers] id", "[dbo].[Orders] [dbo].[Orders] id" }, pairs);
 			Assert.Equal("dbo>dbo", schemas);
-			Assert.Equal(new[] { "[dbo].[Customers] 1 1 1 1", "[dbo].[Orders] 1 1 0 1" }, tables);
-			Assert.Equal(new[] { "Equal 10 5 5", "Different 11 7 8", "TargetOnly   1" }, orderRows);
+			// Without IgnoreCase and IsIgnoreTime the rows that differ by case or time only differ.
+			Assert.Equal(new[] { "[dbo].[Customers] 1 1 1 1", "[dbo].[Orders] 1 3 0 1" }, tables);
+			Assert.Equal(new[] { "Equal 10 5 5", "Different 11 7 8", "Different 13 2 2", "Different 14 3 3", "TargetOnly   1" }, orderRows);
 			Assert.Equal("ShopDev", reopened.Source);
 			ComparisonDocumentObject orders = reopened.Objects.Single(o => o.Name == "dbo.Orders");
 			Assert.Equal("Different", orders.State);
-			Assert.Equal(new[] { "10 Equal", "11 Different", "12 TargetOnly" }, orders.Rows.Select(r => r.Name + " " + r.State).ToArray());
-			Assert.Equal(new[] { "Table dbo.Customers Different", "Row 1 Equal", "Row 2 Different", "Row 3 SourceOnly", "Row 4 TargetOnly", "Table dbo.Orders Different", "Row 10 Equal", "Row 11 Different", "Row 12 TargetOnly" }, shown);
+			Assert.Equal(new[] { "10 Equal", "11 Different", "13 Different", "14 Different", "12 TargetOnly" }, orders.Rows.Select(r => r.Name + " " + r.State).ToArray());
+			Assert.Equal(new[] { "Table dbo.Customers Different", "Row 1 Equal", "Row 2 Different", "Row 3 SourceOnly", "Row 4 TargetOnly", "Table dbo.Orders Different", "Row 10 Equal", "Row 11 Different", "Row 13 Different", "Row 14 Different", "Row 12 TargetOnly" }, shown);
 		}
 
+		/// <summary>
+		/// A comparison with IgnoreCase and IsIgnoreTime ticked: the rows that differ by case or
+		/// time only are equal and not updated. Synchronize writes the inserts of the identity
+		/// table between SET IDENTITY_INSERT ON and OFF and, with DisableForeignKeys (whose rules
+		/// with DropKeys hold in the grid), the changes between disabling and enabling the foreign
+		/// keys; Finish with no file name shows the error and the wizard goes on. Executed, the
+		/// script goes to the target.
+		/// </summary>
 		[Fact]
 		public void SynchronizeWritesTheDmlScriptOrExecutesItOnTheTarget()
 		{
@@ -145,12 +192,40 @@ namespace SytaTor.Tests.SchemaCompare
 			string targetFile = StandInFiles.Copy("shopdata.standin", "SchemaCompare");
 			string scriptFile = Path.Combine(Path.GetDirectoryName(sourceFile), "datasync.sql");
 			string[] pagesSeen = new string[3];
+			bool[] rules = new bool[4];
+			string error = null;
+			string label = null;
 			string question = null;
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
-				ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile, "New Data Comparison...");
-				Synchronize(() => ClickMenu(mainWindow, "Synchronize..."), scriptFile, pagesSeen);
+				InWizard(() => ClickMenu(mainWindow, "New Data Comparison..."), form =>
+				{
+					TypeConnections(form, sourceFile, targetFile);
+					Field<Button>(form, "nextButton").PerformClick();
+					Tick(form.CurrentPage, "IgnoreCase");
+					Tick(form.CurrentPage, "IsIgnoreTime");
+					Field<Button>(form, "finishButton").PerformClick();
+				});
+				ComparisonDocument document = ServiceManager.Documents.OfType<ComparisonDocument>().Single();
+				InWizard(() => ClickMenu(mainWindow, "Synchronize..."), form =>
+				{
+					Button next = Field<Button>(form, "nextButton");
+					pagesSeen[0] = form.CurrentPage.Name;
+					// DropKeys turns DisableForeignKeys on and locks it; cleared, it turns it off.
+					rules[0] = Tick(form.CurrentPage, "DropKeys", "DisableForeignKeys");
+					rules[1] = (bool)Row(form.CurrentPage, "DisableForeignKeys").Value;
+					rules[2] = Tick(form.CurrentPage, "DropKeys", "DisableForeignKeys");
+					rules[3] = (bool)Row(form.CurrentPage, "DisableForeignKeys").Value;
+					Tick(form.CurrentPage, "DisableForeignKeys");
+					next.PerformClick();
+					pagesSeen[1] = form.CurrentPage.GetType().Name;
+					next.PerformClick();
+					pagesSeen[2] = form.CurrentPage.GetType().Name;
+					label = FinishWithoutFileName(form, "SynchronizeViaFiles", out error);
+					Find(form.CurrentPage, "edFileName").Text = scriptFile;
+					Field<Button>(form, "finishButton").PerformClick();
+				});
 				ISqlDocument script = ServiceManager.Documents.OfType<ISqlDocument>().Single(d => d.Moniker == scriptFile);
 				Assert.Equal(File.ReadAllText(scriptFile), script.Sql);
 				ServiceManager.Documents.CloseDocument(script, SaveOptions.NoSave);
@@ -164,24 +239,35 @@ namespace SytaTor.Tests.SchemaCompare
 			});
 
 			Assert.Equal(new[] { "SqlDataSynchronizationOptionsPage", "DataSynchronizationAdditionalScriptsPage", "DataSyncOutputPage" }, pagesSeen);
+			Assert.Equal(new[] { true, true, false, false }, rules);
+			Assert.Contains("Empty path name", error);
+			Assert.Equal("Synchronize large objects through files in <enter path>", label);
 			string[] statements =
 			{
+				"ALTER TABLE [dbo].[Orders] NOCHECK CONSTRAINT [FK_Orders_Customers]",
+				"GO",
 				"DELETE FROM [dbo].[Customers] WHERE [id] = 4",
 				"UPDATE [dbo].[Customers] SET [email] = N'bob@new.example.com' WHERE [id] = 2",
+				"SET IDENTITY_INSERT [dbo].[Customers] ON",
 				"INSERT INTO [dbo].[Customers] ([id], [name], [email]) VALUES (3, N'Cid', N'cid@example.com')",
+				"SET IDENTITY_INSERT [dbo].[Customers] OFF",
+				"GO",
 				"DELETE FROM [dbo].[Orders] WHERE [id] = 12",
-				"UPDATE [dbo].[Orders] SET [total] = 7 WHERE [id] = 11"
+				"UPDATE [dbo].[Orders] SET [total] = 7 WHERE [id] = 11",
+				"GO",
+				"ALTER TABLE [dbo].[Orders] CHECK CONSTRAINT [FK_Orders_Customers]"
 			};
-			Assert.Equal(new[] { "USE [Shop]", "GO" }.Concat(statements.Take(3)).Concat(new[] { "GO" }).Concat(statements.Skip(3)).Concat(new[] { "GO" }), File.ReadAllLines(scriptFile));
+			Assert.Equal(new[] { "USE [Shop]", "GO" }.Concat(statements).Concat(new[] { "GO" }), File.ReadAllLines(scriptFile));
 			Assert.Contains("Shop", question);
 			string log = string.Join("\n", StandInFiles.ReadLog(targetFile));
-			Assert.All(statements, statement => Assert.Contains(statement, log));
+			Assert.All(statements.Where(s => s != "GO"), statement => Assert.Contains(statement, log));
 		}
+
 		/// <summary>
 		/// The schema side: Synchronize on a .scomp document opens the schema synchronization
 		/// wizard, whose options grid follows the rules (no error handling inside a single
-		/// transaction); Finish with no file name shows the error and stays; executing directly
-		/// sends the batches to the target.
+		/// transaction); Finish with no file name shows the error and the wizard goes on; executing
+		/// directly sends the batches to the target.
 		/// </summary>
 		[Fact]
 		public void SynchronizeOnASchemaComparisonExecutesItsBatches()
@@ -190,6 +276,7 @@ namespace SytaTor.Tests.SchemaCompare
 			string targetFile = StandInFiles.Copy("shop.standin", "SchemaCompare");
 			bool[] rules = new bool[2];
 			string error = null;
+			string label = null;
 			bool stayed = false;
 
 			Gui.GuiHostRunner.Run(mainWindow =>
@@ -199,17 +286,11 @@ namespace SytaTor.Tests.SchemaCompare
 				{
 					Button next = Field<Button>(form, "nextButton");
 					Button finish = Field<Button>(form, "finishButton");
-					rules[0] = SetInGrid(form.CurrentPage, "ExecuteAsSingleTransaction", true, "AddingErrorHandling");
-					rules[1] = SetInGrid(form.CurrentPage, "ExecuteAsSingleTransaction", false, "AddingErrorHandling");
+					rules[0] = Tick(form.CurrentPage, "ExecuteAsSingleTransaction", "AddingErrorHandling");
+					rules[1] = Tick(form.CurrentPage, "ExecuteAsSingleTransaction", "AddingErrorHandling");
 					next.PerformClick();
 					next.PerformClick();
-					Find(form.CurrentPage, "edFileName").Text = string.Empty;
-					WhenMessage((text, box) =>
-					{
-						error = text;
-						box.Close();
-					});
-					finish.PerformClick();
+					label = FinishWithoutFileName(form, "SynchronizeAsmViaFiles", out error);
 					stayed = form.CurrentPage.GetType().Name == "SqlSynchronizationOutputPage";
 					((RadioButton)Find(form.CurrentPage, "rbExecute")).Checked = true;
 					finish.PerformClick();
@@ -217,8 +298,10 @@ namespace SytaTor.Tests.SchemaCompare
 				document.SetModified(false);
 			});
 
-			Assert.Equal(new[] { true, false }, rules);
+			// Cleared, the single transaction (on by default) lets error handling be set; ticked, not.
+			Assert.Equal(new[] { false, true }, rules);
 			Assert.Contains("Empty path name", error);
+			Assert.Equal("Copy assembly files to <enter path>", label);
 			Assert.True(stayed);
 			Assert.Contains(StandInFiles.ReadLog(targetFile), c => c.Contains("DROP PROCEDURE [dbo].[OldProc]"));
 		}

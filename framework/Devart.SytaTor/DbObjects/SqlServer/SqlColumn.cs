@@ -38,6 +38,11 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 		public bool IsComputed { get; set; }
 
 		/// <summary>
+		/// The ROWGUIDCOL column of the table.
+		/// </summary>
+		public bool IsRowGuidCol { get; set; }
+
+		/// <summary>
 		/// A column the server derives from other data (e.g. of a graph table).
 		/// </summary>
 		public bool IsVirtual { get; set; }

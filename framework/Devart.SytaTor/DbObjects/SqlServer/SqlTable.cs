@@ -4,16 +4,17 @@ using Devart.SytaTor.Compare;
 namespace Devart.SytaTor.DbObjects.SqlServer
 {
 	/// <summary>
-	/// A SQL Server table read for a script: its CREATE script, its columns, and its primary
-	/// and unique keys (name and definition) for scripts that drop and re-create them. As an
-	/// IDbTable it answers its database and schema-qualified name; as an object its schema (Owner)
-	/// and bare name.
+	/// A SQL Server table read for a script: its CREATE script, its columns, its primary and
+	/// unique keys (name and definition) for scripts that drop and re-create them, and the names
+	/// of its foreign keys. As an IDbTable it answers its database and schema-qualified name; as
+	/// an object its schema (Owner) and bare name.
 	/// </summary>
 	public class SqlTable : SchemaObject, IDbTable
 	{
 		private readonly List<IDbColumn> columns = new List<IDbColumn>();
 		private readonly List<KeyValuePair<string, string>> keyConstraints = new List<KeyValuePair<string, string>>();
 		private readonly List<string> primaryKeyColumns = new List<string>();
+		private readonly List<string> foreignKeys = new List<string>();
 
 		public SqlTable(string schemaName, string name, string ddl, IDataConnectionSupport connectionSupport)
 			: base(SchemaObjectTypes.Table, schemaName, name, ddl, connectionSupport)
@@ -40,6 +41,15 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 		public IList<string> PrimaryKeyColumns
 		{
 			get { return primaryKeyColumns; }
+		}
+
+		/// <summary>
+		/// The names of the table's foreign keys, as the comparison side read them (a data
+		/// synchronization disables them while it changes the rows).
+		/// </summary>
+		public IList<string> ForeignKeys
+		{
+			get { return foreignKeys; }
 		}
 
 		public VersionedTemporalTableType TemporalType { get; set; }

@@ -57,7 +57,7 @@ namespace Devart.SytaTor.Compare
 						// When syncing to a file with no LOB folder set, the folder of the
 						// synchronization file is shown instead. This value is only displayed and
 						// is not stored.
-						if ((SynchronizeType)group.GetValue("SynchronizeType") == SynchronizeType.File)
+						if ((SynchronizeType)group.GetValue("SynchronizeType") == SynchronizeType.File && !string.IsNullOrEmpty((string)group.GetValue("SynchronizationFileName")))
 						{
 							value = Path.GetDirectoryName((string)group.GetValue("SynchronizationFileName"));
 						}

@@ -52,7 +52,7 @@ namespace Devart.SytaTor.Compare
                     filePath = (string)group.GetValue("AssembliesStoragePath");
                     // When generating a script file, assemblies default to the folder that holds
                     // the synchronization file, so the copied files sit next to the script.
-                    if (string.IsNullOrEmpty(filePath) && (SynchronizeType)group.GetValue("SynchronizeType") == SynchronizeType.Sql)
+                    if (string.IsNullOrEmpty(filePath) && (SynchronizeType)group.GetValue("SynchronizeType") == SynchronizeType.Sql && !string.IsNullOrEmpty((string)group.GetValue("SynchronizationFileName")))
                         filePath = System.IO.Path.GetDirectoryName((string)group.GetValue("SynchronizationFileName"));
                     else if (string.IsNullOrEmpty(filePath))
                         filePath = SqlCompareSR.EnterPath;
