@@ -20,7 +20,7 @@ namespace SytaTor.Tests.FindInvalidObjects
 	/// The Find Invalid Objects window in the GUI host (run under xvfb-run), opened by its command
 	/// from the main menu on the connection made in the Database Explorer, analysing two databases of the SQL Server stand-in; a row ticked and a
 	/// row opened with the mouse; its fix script goes to a new document with the invalid references
-	/// on the Error List.
+	/// on the Error List, each entry selecting its name in the script.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class FindInvalidObjectsWindowTests
@@ -33,7 +33,7 @@ namespace SytaTor.Tests.FindInvalidObjects
 			int databaseGroupIndex = -2;
 			List<string> checkedObjects = null;
 			List<string> errors = null;
-			string selected = null;
+			List<string> selected = null;
 			List<string> buttonsCut = null;
 			int caret = -1;
 			int error = -2;
@@ -89,9 +89,14 @@ namespace SytaTor.Tests.FindInvalidObjects
 				ListView list = (ListView)typeof(Devart.Shell.IDE.ErrorListService).GetField("list", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(errorList);
 				errorList.Window.Show();
 				Application.DoEvents();
-				list.Items[0].Selected = true;
-				typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
-				selected = ((TextBox)fixDocument).SelectedText;
+				selected = new List<string>();
+				foreach (ListViewItem item in list.Items)
+				{
+					list.SelectedItems.Clear();
+					item.Selected = true;
+					typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
+					selected.Add(((TextBox)fixDocument).SelectedText);
+				}
 			});
 
 			Assert.Equal(new[]
@@ -105,7 +110,8 @@ namespace SytaTor.Tests.FindInvalidObjects
 			Assert.Empty(buttonsCut);
 			Assert.Equal(error, caret);
 			Assert.Equal(new[] { "Invalid object name 'dbo.Missing'. in the document", "Invalid object name 'dbo.Archive'. in the document" }, errors);
-			Assert.Equal("dbo.Missing", selected);
+			// vOld is one line: its reference stands after the ALTER that replaced CREATE.
+			Assert.Equal(new[] { "dbo.Missing", "dbo.Archive" }, selected);
 		}
 
 		private static void Raise(Control control, string method, EventArgs e)

@@ -361,6 +361,7 @@ namespace Devart.SytaTor.FindInvalidObjects.SqlServer.Actions
             {
                 int removedLineCount;
                 string sourceText = TrimBlankLines(invalidObjectModel.SourceText, out removedLineCount);
+                string createText = sourceText;
                 if (String.Equals(invalidObjectModel.Type, "Synonym", StringComparison.Ordinal))
                 {
                     WriteDrop(invalidObjectModel);
@@ -374,12 +375,21 @@ namespace Devart.SytaTor.FindInvalidObjects.SqlServer.Actions
                 // The offset must be taken after the line break above, so that error positions
                 // point to the first line of the source.
                 int offset = GetLineCount();
+                // ALTER is shorter than the CREATE it replaced, so errors after the keyword on its
+                // line move left by the difference.
+                int keyword = 0;
+                while (keyword < sourceText.Length && sourceText[keyword] == createText[keyword])
+                {
+                    keyword++;
+                }
+                string[] keywordLines = createText.Substring(0, keyword).Split('\n');
                 foreach (InvalidObjectError error in invalidObjectModel.Errors)
                 {
+                    bool afterKeyword = !error.Position.IsEmpty && error.Position.Start.Y == keywordLines.Length - 1 + removedLineCount && error.Position.Start.X > keywordLines[keywordLines.Length - 1].Length;
                     // Leading blank lines were removed, so non-empty positions move up by that
                     // many lines. For example, with offset 10 and 2 lines removed, line 5 becomes
                     // 13.
-                    error.ScriptPosition = error.Position.Shift(0, offset - (error.Position.IsEmpty ? 0 : removedLineCount));
+                    error.ScriptPosition = error.Position.Shift(afterKeyword ? sourceText.Length - createText.Length : 0, offset - (error.Position.IsEmpty ? 0 : removedLineCount));
                 }
                 _stringBuilder.Append(sourceText).Append(_scriptSeparator);
             }
