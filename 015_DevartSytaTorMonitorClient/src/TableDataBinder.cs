@@ -16,22 +16,29 @@ namespace Devart.SytaTor.Monitor.Client
 		}
 
 		/// <summary>
-		/// The table is created once and reused; each pass rewrites rows from index 0.
+		/// The table is created when the schema first arrives and reused; each pass rewrites rows
+		/// from index 0.
 		/// </summary>
 		public override void BeginUpdate(IMetricData data)
 		{
-			_table = _table ?? new MetricDataTable(data.DataSchema);
+			if (_table == null || _table.GetItemProperties(null) == null)
+				_table = new MetricDataTable(data.DataSchema);
 			_rowIndex = 0;
 		}
 
+		/// <summary>
+		/// Rows left over from a longer earlier pass are removed.
+		/// </summary>
 		public override void EndUpdate(IMetricData data)
 		{
+			while (_table.Count > _rowIndex)
+				_table.RemoveAt(_rowIndex);
 			Data = _table;
 			base.EndUpdate(data);
 		}
 
 		/// <summary>
-		/// Overwrites rows in place. Rows left over from a longer earlier pass are not removed.
+		/// Overwrites rows in place.
 		/// </summary>
 		public override bool Update(IDataRecord record)
 		{

@@ -78,7 +78,7 @@ namespace SytaTor.Tests.Monitor
 						Assert.True(MonitorGuiHost.WaitFor(() => databases.Rows.Count == 2));
 						Assert.Equal(1, MonitorFiles.CountInLog(dataFile, "/* PMID_DATABASES */"));
 
-						// F5 in the Wait Stats grid reads its metric again.
+						// F5 in the Wait Stats grid reads its metric again: the wait gone is dropped.
 						monitorControl.ActiveDashboardIndex = 3;
 						GridControl waitStats = MonitorGuiHost.Find<GridControl>(monitorControl, "gcMain_waitStatsBoard");
 						Assert.True(MonitorGuiHost.WaitFor(() => waitStats.Rows.Count == 2));
@@ -87,6 +87,17 @@ namespace SytaTor.Tests.Monitor
 						Assert.Equal(1, MonitorFiles.CountInLog(dataFile, "/* PMID_WAIT_STATS */"));
 						MonitorGuiHost.PressKey(waitStats, Keys.F5);
 						Assert.True(MonitorGuiHost.WaitFor(() => MonitorFiles.CountInLog(dataFile, "/* PMID_WAIT_STATS */") == 2));
+						Assert.True(MonitorGuiHost.WaitFor(() => waitStats.Rows.Count == 1), waitStats.Rows.Count.ToString());
+						Assert.Equal(430L, waitStats.Rows[0].Cells[1].Value);
+
+						// Backup History's first read is empty; after F5 its row shows.
+						monitorControl.ActiveDashboardIndex = 6;
+						GridControl backups = MonitorGuiHost.Find<GridControl>(monitorControl, "gcMain_backupHistoryBoard");
+						Assert.True(MonitorGuiHost.WaitFor(() => MonitorFiles.CountInLog(dataFile, "/* PMID_BACKUP_HISTORY */") == 1));
+						MonitorGuiHost.WaitFor(() => false, 300);
+						MonitorGuiHost.PressKey(backups, Keys.F5);
+						Assert.True(MonitorGuiHost.WaitFor(() => backups.Rows.Count == 1), backups.Rows.Count.ToString());
+						Assert.Equal("Shop", backups.Rows[0].Cells[0].Value);
 
 						// Focusing a Top Queries row shows that query's plan.
 						monitorControl.ActiveDashboardIndex = 4;
