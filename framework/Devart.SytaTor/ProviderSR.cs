@@ -14,6 +14,10 @@ namespace Devart.SytaTor
 
 		public static string SaveExecutionPlanCmdText { get { return "Save Execution Plan As..."; } }
 
+		public static string ExportToImageCmdText { get { return "Export to Image..."; } }
+
+		public static string PrintCmdText { get { return "Print..."; } }
+
 		public static string ProfileQueryCmdText { get { return "Profile Query"; } }
 
 		/// <summary>

@@ -108,7 +108,8 @@ namespace SytaTor.Tests.QueryProfiler
 		/// Issue 25 item 4: a .sql file opened by File > Open runs on the connection made in the
 		/// Database Explorer; Query > Profile Query profiles its text and shows the results control
 		/// below the text; a second run joins the history, checking both runs compares them, the plan
-		/// diagram's popup saves the shown plan, and File > Save As writes the SQL.
+		/// diagram's popup saves the shown plan, exports it to a PNG and prints it (issue 33 item 3),
+		/// and File > Save As writes the SQL.
 		/// </summary>
 		[Fact]
 		public void SqlDocumentProfilesItsQueryComparesTwoRunsAndSavesAPlan()
@@ -117,6 +118,7 @@ namespace SytaTor.Tests.QueryProfiler
 			string planFile = Path.Combine(Path.GetTempPath(), "sytator-document-" + Guid.NewGuid().ToString("N") + ".sqlplan");
 			string sqlFile = Path.ChangeExtension(planFile, ".sql");
 			string savedSql = Path.ChangeExtension(planFile, ".saved.sql");
+			string imageFile = Path.ChangeExtension(planFile, ".png");
 			GuiHostRunner.Run(main =>
 			{
 				// The user connects in the Database Explorer and opens a .sql file (File > Open...).
@@ -141,7 +143,7 @@ namespace SytaTor.Tests.QueryProfiler
 				history.Nodes[1].Checked = true;
 				Assert.StartsWith("Properties comparison", control.Controls.Find("descriptionText", true).Single().Text);
 
-				// The first run's plan, then the diagram's popup: Save Execution Plan As...
+				// The first run's plan, then the diagram's popup: Save Execution Plan As..., Export to Image...
 				IQueryProfilerElement plan = ((ProfilerHistoryElement)history.Nodes[0].Tag).Elements[0].FindElement(ProfilerElementType.Plan);
 				history.SelectedNode = Nodes(history.Nodes).Single(n => n.Tag == plan);
 				diagramControl = MonitorGuiHost.FindAll<DiagramControl>(control).Single();
@@ -152,6 +154,27 @@ namespace SytaTor.Tests.QueryProfiler
 				{
 					popup.Items.Cast<ToolStripItem>().Single(i => i.Text == "Save Execution Plan As...").PerformClick();
 				}
+				using (AnswerSaveDialog(imageFile))
+				{
+					popup.Items.Cast<ToolStripItem>().Single(i => i.Text == "Export to Image...").PerformClick();
+				}
+				// Print... asks for a printer with the diagram's print document; cancelled here.
+				System.Drawing.Printing.PrintDocument printing = null;
+				using (Timer answer = new Timer { Interval = 200 })
+				{
+					answer.Tick += delegate
+					{
+						Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Text == "Print");
+						if (dialog == null)
+							return;
+						answer.Stop();
+						printing = ((PrintDialog)Field(dialog, "owner")).Document;
+						MonitorGuiHost.FindAll<Button>(dialog).First(b => b.Text == "Cancel").PerformClick();
+					};
+					answer.Start();
+					popup.Items.Cast<ToolStripItem>().Single(i => i.Text == "Print...").PerformClick();
+				}
+				Assert.NotNull(printing);
 				popup.Close();
 
 				// File > Save As writes the document's SQL.
@@ -167,10 +190,12 @@ namespace SytaTor.Tests.QueryProfiler
 			try
 			{
 				Assert.Contains("StatementText=\"SELECT * FROM dbo.T JOIN dbo.U ON T.Id = U.Id\"", File.ReadAllText(planFile));
+				Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(imageFile).Take(4));
 			}
 			finally
 			{
 				File.Delete(planFile);
+				File.Delete(imageFile);
 				File.Delete(sqlFile);
 				File.Delete(savedSql);
 			}
