@@ -56,6 +56,7 @@ namespace SytaTor.Tests.Documenter
 			string table = Page(folder, "Orders.html");
 			Assert.Contains("customer", table);
 			Assert.Contains("nvarchar(50)", table);
+			Assert.Contains("[placed] datetime2(3) NULL", Text(table));
 			Assert.Contains("The orders of the shop.", table);
 			Assert.Contains("Who ordered.", table);
 			Assert.Contains("reporting", table);

@@ -25,7 +25,8 @@ namespace Devart.SytaTor.DbObjectModels.SqlServer
 		public bool IsXmlDocument { get; set; }
 
 		/// <summary>
-		/// The type as a declaration shows it, e.g. "nvarchar(50)", "decimal(10, 2)", "varchar(max)".
+		/// The type as a declaration shows it, e.g. "nvarchar(50)", "decimal(10, 2)", "varchar(max)",
+		/// "datetime2(3)".
 		/// </summary>
 		public override string ToString()
 		{
@@ -41,6 +42,10 @@ namespace Devart.SytaTor.DbObjectModels.SqlServer
 				case "decimal":
 				case "numeric":
 					return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}({1}, {2})", Name, Precision, Scale);
+				case "datetime2":
+				case "time":
+				case "datetimeoffset":
+					return Name + "(" + Scale.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")";
 				default:
 					return Name;
 			}
