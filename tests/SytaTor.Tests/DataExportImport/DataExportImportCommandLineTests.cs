@@ -85,13 +85,15 @@ namespace SytaTor.Tests.DataExportImport
 			Assert.False(File.Exists(dataFile + ".log"));
 		}
 
-		[Fact]
-		public void DataExportWithAnUnknownFormatIsAUsageError()
+		[Theory]
+		[InlineData("/connection:Data Source=standin:none.standin", "/format:pdf", "pdf")]
+		[InlineData("/connection:Data Sorce=foo", "/format:csv", "The connection string 'Data Sorce=foo' is not valid: Keyword not supported: 'data sorce'")]
+		public void DataExportWithAnUnknownFormatOrConnectionKeywordIsAUsageError(string connection, string format, string message)
 		{
-			int exitCode = Run(new[] { "/dataexport", "/connection:Data Source=standin:none.standin", "/table:t", "/outputfile:t.csv", "/format:pdf" }, out string output, out string error);
+			int exitCode = Run(new[] { "/dataexport", connection, "/table:t", "/outputfile:t.csv", format }, out string output, out string error);
 
 			Assert.Equal(10, exitCode);
-			Assert.Contains("pdf", error);
+			Assert.Contains(message, error);
 		}
 
 		[Fact]

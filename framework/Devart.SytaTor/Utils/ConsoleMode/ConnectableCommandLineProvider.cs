@@ -106,14 +106,22 @@ namespace Devart.SytaTor.Utils.ConsoleMode
 			}
 			catch (ArgumentException ex)
 			{
-				throw new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, "The connection string '{0}' is not valid: {1}", ConnectionString, ex.Message));
+				throw InvalidConnectionString(ex);
 			}
+		}
+
+		/// <summary>
+		/// The usage error of a malformed connection string.
+		/// </summary>
+		private CommandLineUsageException InvalidConnectionString(ArgumentException ex)
+		{
+			return new CommandLineUsageException(string.Format(CultureInfo.CurrentCulture, "The connection string '{0}' is not valid: {1}", ConnectionString, ex.Message));
 		}
 
 		/// <summary>
 		/// Opens the connection.
 		/// </summary>
-		/// <exception cref="CommandLineUsageException">No connection option was given.</exception>
+		/// <exception cref="CommandLineUsageException">No connection option was given, or the connection string is malformed.</exception>
 		/// <exception cref="CommandLineException">The connection cannot be opened (exit code 40).</exception>
 		protected void CheckConnection()
 		{
@@ -132,6 +140,10 @@ namespace Devart.SytaTor.Utils.ConsoleMode
 			catch (InvalidOperationException ex)
 			{
 				throw new CommandLineException(ExitCodeConnectionFailed, ex.Message, ex);
+			}
+			catch (ArgumentException ex)
+			{
+				throw InvalidConnectionString(ex);
 			}
 		}
 	}
