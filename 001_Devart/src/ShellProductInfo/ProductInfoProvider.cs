@@ -432,6 +432,8 @@ namespace ShellProductInfo
 				});
 			case ProductInfoString.ProductName:
 				return this.GetProductTitle();
+			case ProductInfoString.ProductFullName:
+				return this.GetEditionText();
 			case ProductInfoString.Edition:
 				return this.GetBuildTypeText();
 			case ProductInfoString.ProductPrefix:

@@ -74,7 +74,6 @@ namespace SytaTor.Tests.Licensing
 
 		[Theory]
 		[InlineData(AppActivationServiceErrors.NoAvailableSeats, "NoAvailableSeats", true)]
-		[InlineData(AppActivationServiceErrors.ProductExpired, "ProductExpired", false)]
 		[InlineData(AppActivationServiceErrors.ProductVersionIsNotSupported, "ProductVersionIsNotSupported", true)]
 		[InlineData(AppActivationServiceErrors.VersionMarkedBroken, "VersionMarkedBroken", true)]
 		[InlineData(AppActivationServiceErrors.UnspecifiedServerError, "UncknownProductManagementServerError", true)]
@@ -91,6 +90,19 @@ namespace SytaTor.Tests.Licensing
 				Assert.Equal((ActivationErrorKind)Enum.Parse(typeof(ActivationErrorKind), expectedKind), result.ErrorKind);
 				Assert.Equal(allowRetry, result.AllowRetry);
 				Assert.False(updated);
+			}
+		}
+
+		[Fact]
+		public void ExpiredSubscriptionIsFinalAndNamesTheProduct()
+		{
+			using (StartStandIn(AppActivationServiceErrors.ProductExpired))
+			{
+				ActivationResult result = new LicenseManager2().UpdateProduct(Request(), new SytaTorStudioProductInfo(), "session", "CODE", CancellationToken.None);
+
+				Assert.Equal(ActivationErrorKind.ProductExpired, result.ErrorKind);
+				Assert.False(result.AllowRetry);
+				Assert.Equal("The subscription of SytaTor Studio Enterprise has expired.", result.ErrorMessage);
 			}
 		}
 
