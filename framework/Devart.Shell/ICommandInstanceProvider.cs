@@ -4,7 +4,7 @@ namespace Devart.Shell
 	/// The object the main window's menu and tool-bar commands work on (the selection of an
 	/// explorer window, e.g. the Database Explorer's); the GUI host asks the registered one
 	/// (ServiceManager.GetService&lt;ICommandInstanceProvider&gt;()) when it updates or invokes a
-	/// command of CommandBehaviour.RequiresDatabase or RequiresInstance.
+	/// command of CommandBehaviour.RequiresDatabase, RequiresInstance or Contextual.
 	/// </summary>
 	public interface ICommandInstanceProvider
 	{

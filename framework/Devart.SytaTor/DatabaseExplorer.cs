@@ -5,8 +5,8 @@ namespace Devart.SytaTor
 	/// <summary>
 	/// The Database Explorer of the GUI host (IExplorerService): the node selected in its window
 	/// (DatabaseExplorerWindow) gives the current connection, which becomes the default connection
-	/// of the connection list (DataConnectionUtils.GetCurrentConnection), and the object the menu
-	/// commands work on (ICommandInstanceProvider).
+	/// of the connection list (DataConnectionUtils.GetCurrentConnection), and the database or
+	/// object the menu commands work on (ICommandInstanceProvider).
 	/// </summary>
 	public class DatabaseExplorer : IExplorerService, ICommandInstanceProvider, Devart.Shell.UI.Interfaces.IHierarchyWindow
 	{
@@ -19,9 +19,16 @@ namespace Devart.SytaTor
 		public IDataConnection CurrentConnection { get; private set; }
 
 		/// <summary>
-		/// The selected database; null when a connection or nothing is selected.
+		/// The selected database, or the database of the selected object; null when a connection
+		/// or nothing is selected.
 		/// </summary>
 		public IDatabase CurrentDatabase { get; private set; }
+
+		/// <summary>
+		/// The selected node (a database or an object in it); null when a connection or nothing is
+		/// selected.
+		/// </summary>
+		public INode SelectedNode { get; private set; }
 
 		public IToolWindow Window
 		{
@@ -29,8 +36,7 @@ namespace Devart.SytaTor
 		}
 
 		/// <summary>
-		/// The explorer's selection as selected nodes (SelectedNodes); it offers no hierarchy of
-		/// objects below the databases.
+		/// The explorer's selection as selected nodes (SelectedNodes).
 		/// </summary>
 		public Devart.Shell.UI.Interfaces.IHierarchyWindow HierarchyWindow
 		{
@@ -38,35 +44,22 @@ namespace Devart.SytaTor
 		}
 
 		/// <summary>
-		/// The node of the selected database; none when a connection or nothing is selected.
+		/// The selected node; none when a connection or nothing is selected.
 		/// </summary>
 		public System.Collections.Generic.IList<INode> SelectedNodes
 		{
-			get { return CurrentDatabase != null ? new INode[] { new DatabaseNode(CurrentDatabase) } : new INode[0]; }
-		}
-
-		private sealed class DatabaseNode : INode
-		{
-			public DatabaseNode(IDatabase database)
-			{
-				NodeObject = database;
-			}
-
-			public object NodeObject { get; private set; }
-
-			public INode ParentNode
-			{
-				get { return null; }
-			}
+			get { return SelectedNode != null ? new INode[] { SelectedNode } : new INode[0]; }
 		}
 
 		/// <summary>
-		/// Takes the window's selection: a connection, and the database when one is selected.
+		/// Takes the window's selection: a connection, and the node of a database or an object
+		/// when one is selected.
 		/// </summary>
-		public void Select(IDataConnection connection, IDatabase database)
+		public void Select(IDataConnection connection, INode node)
 		{
 			CurrentConnection = connection;
-			CurrentDatabase = database;
+			SelectedNode = node;
+			CurrentDatabase = PopupProviderUtils.GetDatabase(node);
 			DataConnectionService connections = ServiceManager.GetService<IDataConnectionService>() as DataConnectionService;
 			if (connections != null)
 			{
@@ -75,15 +68,20 @@ namespace Devart.SytaTor
 		}
 
 		/// <summary>
-		/// The selected database; else, for a command that requires a database, the database of
-		/// the selected connection (UseDefaultConnection: of the default connection); else (a
-		/// command that requires an instance) the selected connection.
+		/// For a command that requires a database, the database of the selection, else of the
+		/// selected connection (UseDefaultConnection: of the default connection); for any other
+		/// command (one that requires an instance, a contextual one) the selected database or
+		/// object, else the selected connection.
 		/// </summary>
 		public object GetCommandInstance(CommandBehaviour behaviour)
 		{
-			if (CurrentDatabase != null || (behaviour & CommandBehaviour.RequiresDatabase) == 0)
+			if ((behaviour & CommandBehaviour.RequiresDatabase) == 0)
 			{
-				return (object)CurrentDatabase ?? CurrentConnection;
+				return SelectedNode != null ? SelectedNode.NodeObject : CurrentConnection;
+			}
+			if (CurrentDatabase != null)
+			{
+				return CurrentDatabase;
 			}
 			IDataConnection connection = (behaviour & CommandBehaviour.UseDefaultConnection) != 0 ? DataConnectionUtils.GetCurrentConnection() : CurrentConnection;
 			return connection != null ? GetDatabase(connection, connection.ConnectionSupport.Database) : null;

@@ -320,15 +320,15 @@ namespace Devart.Shell.IDE
 		}
 
 		/// <summary>
-		/// The object a command that requires a database or an instance works on: what the
-		/// registered ICommandInstanceProvider (the Database Explorer) gives for its behaviour;
-		/// other commands get none.
+		/// The object a command that requires a database or an instance, or a contextual command,
+		/// works on: what the registered ICommandInstanceProvider (the Database Explorer) gives for
+		/// its behaviour; other commands get none.
 		/// </summary>
 		private static object GetInstance(ShellCommand command)
 		{
 			ICommandInstanceProvider provider = ServiceManager.GetService<ICommandInstanceProvider>();
 			CommandBehaviour behaviour = command.Definition.Behaviour;
-			return provider != null && (behaviour & (CommandBehaviour.RequiresDatabase | CommandBehaviour.RequiresInstance)) != 0 ? provider.GetCommandInstance(behaviour) : null;
+			return provider != null && (behaviour & (CommandBehaviour.RequiresDatabase | CommandBehaviour.RequiresInstance | CommandBehaviour.Contextual)) != 0 ? provider.GetCommandInstance(behaviour) : null;
 		}
 
 		private void UpdateItems(IEnumerable<ToolStripItem> toUpdate)

@@ -2,52 +2,51 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Devart.Shell;
+using System.Windows.Forms;
+using Devart.Shell.IDE;
 using Devart.SytaTor;
-using Devart.SytaTor.Compare;
-using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.Wizards;
 using SytaTor.Tests.Data;
+using SytaTor.Tests.Gui;
 using Xunit;
 
 namespace SytaTor.Tests.DataExportImport
 {
 	/// <summary>
-	/// The export wizard as the GUI host gives it ("DataExportWizard" from the SQL Server
-	/// container): on a table read from the database, it opens with the row count of the table
-	/// and exports its rows from the table's database as the dataexport command does. Run under
-	/// Xvfb.
+	/// The export wizard as the GUI host starts it: Database > Export Data... on a table selected
+	/// in the Database Explorer (not on its database) shows "DataExportWizard" of the SQL Server
+	/// container, which opens with the row count of the table and exports its rows from the
+	/// table's database as the dataexport command does. Run under Xvfb.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class DataExportWizardGuiHostTests
 	{
 		[Fact]
-		public void WizardOpensInTheGuiHostWithItsRowCountAndExports()
+		public void ExportDataOnATableSelectedInTheExplorerExportsItsRows()
 		{
 			string directory = DataExportImportFiles.NewDirectory();
 			string dataFile = DataExportImportFiles.Copy("shop.standin", directory);
 			string outputFile = Path.Combine(directory, "orders.csv");
 			string rowsText = null, statusText = null;
 
-			GuiHostRun.Run(delegate
+			GuiHostRunner.Run(mainWindow =>
 			{
-				Assert.Equal(IdeType.Standalone, ServiceManager.Shell.IdeType);
-				IIocContainer container = ServiceManager.GetContainer(Constants.SqlProviderId);
-				DataExportWizard wizard = (DataExportWizard)container.Resolve<IWizard>("DataExportWizard", container);
-				// The table as the project's database reader reads it from Shop, on a connection
-				// whose own database is another.
-				IDataConnectionSupport support = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=master")).ConnectionSupport;
-				support.Open();
-				wizard.Source = new SqlDatabaseMetadataProvider("Shop", support).GetObjects().OfType<SqlTable>().Single();
-				wizard.FileName = outputFile;
+				// The connection's own database is another than the table's.
+				GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=master");
+				ToolStripMenuItem exportData = ((MainForm)mainWindow).FindMenuItem("Database", "Export Data...");
+				GuiSteps.SelectDatabase("Shop");
+				Assert.False(GuiSteps.IsEnabled(exportData));
+				Assert.IsAssignableFrom<IDbTable>(GuiSteps.SelectObject("Shop", "dbo", "Orders"));
+				Assert.True(GuiSteps.IsEnabled(exportData));
 				GuiHostRun.WhenOpen<DataExportWizardForm>(delegate(DataExportWizardForm form)
 				{
+					form.Controls.OfType<TextBox>().Single().Text = outputFile;
 					form.ExportButton.PerformClick();
 					rowsText = form.RowsText;
 					statusText = form.StatusText;
 					form.Close();
 				});
-				wizard.Execute();
+				exportData.PerformClick();
 			});
 
 			Assert.Equal("Rows: 350", rowsText);

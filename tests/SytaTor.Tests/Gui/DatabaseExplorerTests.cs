@@ -75,9 +75,9 @@ namespace SytaTor.Tests.Gui
 				sourceControl.Link(new DatabaseToVersionControlLink(Guid.NewGuid(), new DataConnectionModel(Constants.SqlProviderId, connectionString), "Shop", new RepositoryInfo("Shop scripts", VersionControlType.WorkingFolder, sourceControl.LinksFolder), "Shop", DatabaseDevelopmentModelType.Dedicated));
 				GuiSteps.Connect(connectionString);
 				ToolStripMenuItem showSourceControl = form.FindMenuItem("SourceControl", "Source Control");
-				Assert.False(IsEnabled(showSourceControl));
+				Assert.False(GuiSteps.IsEnabled(showSourceControl));
 				Assert.Equal("Shop", GuiSteps.SelectDatabase("Shop").Name);
-				Assert.True(IsEnabled(showSourceControl));
+				Assert.True(GuiSteps.IsEnabled(showSourceControl));
 
 				GuiSteps.SelectDatabase("SampleDb");
 				using (System.Windows.Forms.Timer finish = new System.Windows.Forms.Timer { Interval = 100 })
@@ -120,17 +120,6 @@ namespace SytaTor.Tests.Gui
 				Assert.Contains(TestSupport.TestSupportFiles.ReadLog(dataFile), c => c.Contains("FROM tSQLt.Tests"));
 				Assert.False(ServiceManager.GetService<ITestRunner>().IsRunning);
 			});
-		}
-
-		/// <summary>
-		/// The item's state as its menu shows it when opened.
-		/// </summary>
-		private static bool IsEnabled(ToolStripMenuItem item)
-		{
-			ToolStripMenuItem menu = (ToolStripMenuItem)item.OwnerItem;
-			menu.ShowDropDown();
-			menu.HideDropDown();
-			return item.Enabled;
 		}
 
 		/// <summary>

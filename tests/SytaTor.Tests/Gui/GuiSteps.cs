@@ -15,7 +15,7 @@ namespace SytaTor.Tests.Gui
 {
 	/// <summary>
 	/// The steps the GUI tests share inside a host that GuiHostRunner started: the Options dialog,
-	/// the shell's command router, the Database Explorer's New Connection and selection, message
+	/// the Database Explorer's New Connection and selection, the state of a menu item, message
 	/// boxes, file dialogs, the UI thread's synchronization context and waiting for the window to
 	/// get somewhere.
 	/// </summary>
@@ -59,19 +59,6 @@ namespace SytaTor.Tests.Gui
 			{
 				throw new Exception(failure.Message, failure);
 			}
-		}
-
-		/// <summary>
-		/// Invokes the command through the shell's command router, with the object the command
-		/// works on, as a menu does.
-		/// </summary>
-		public static CommandStatus Invoke(string name, string group, object instance)
-		{
-			ShellCommand command = (ShellCommand)ServiceManager.Commands.FindCommand(name, group);
-			Assert.NotNull(command);
-			FieldInfo field = ServiceManager.Commands.GetType().GetField("router", BindingFlags.Instance | BindingFlags.NonPublic);
-			CommandRouter router = ((Func<CommandRouter>)field.GetValue(ServiceManager.Commands))();
-			return router.Invoke(command, instance);
 		}
 
 		/// <summary>
@@ -119,6 +106,39 @@ namespace SytaTor.Tests.Gui
 			TreeNode connection = tree.SelectedNode.Parent ?? tree.SelectedNode;
 			tree.SelectedNode = connection.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
 			return ((DatabaseExplorer)ServiceManager.GetService<IExplorerService>()).CurrentDatabase;
+		}
+
+		/// <summary>
+		/// Expands the database's node under the selected connection in the Database Explorer and
+		/// the schema's under it, then selects the object's node, as clicks on them do; returns the
+		/// object the menu commands get from now on.
+		/// </summary>
+		public static object SelectObject(string database, string schema, string name)
+		{
+			TreeView tree = (TreeView)((ToolWindowHost)ServiceManager.GetService<IExplorerService>().Window).Control.Controls["tree"];
+			TreeNode node = tree.SelectedNode;
+			while (node.Parent != null)
+			{
+				node = node.Parent;
+			}
+			foreach (string text in new[] { database, schema, name })
+			{
+				node.Expand();
+				node = node.Nodes.Cast<TreeNode>().Single(n => n.Text == text);
+			}
+			tree.SelectedNode = node;
+			return ((DatabaseExplorer)ServiceManager.GetService<IExplorerService>()).SelectedNode.NodeObject;
+		}
+
+		/// <summary>
+		/// The menu item's state as its menu shows it when opened.
+		/// </summary>
+		public static bool IsEnabled(ToolStripMenuItem item)
+		{
+			ToolStripMenuItem menu = (ToolStripMenuItem)item.OwnerItem;
+			menu.ShowDropDown();
+			menu.HideDropDown();
+			return item.Enabled;
 		}
 
 		/// <summary>

@@ -158,7 +158,17 @@ namespace SytaTor.Tests.IndexManagement
 				// The same target again brings the open document forward instead of a second one.
 				showIndexManager.PerformClick();
 				Assert.Single(mainWindow.Controls.Find("gcAction", true));
+
+				// A table selected in the explorer opens a document that analyses that table only.
+				GuiSteps.SelectObject("Shop", "dbo", "Orders");
+				showIndexManager.PerformClick();
+				GuiSteps.WaitFor(() => File.ReadAllText(dataFile + ".log").Contains("@table_name = dbo.Orders"), 20);
+				Assert.Equal(2, mainWindow.Controls.Find("gcAction", true).Length);
 			});
+			var analyses = Data.StandInFiles.ReadLog(dataFile).Where(c => c.Contains("sys.dm_db_index_physical_stats")).ToList();
+			Assert.Equal(2, analyses.Count);
+			Assert.Contains("@table_name = NULL", analyses[0]);
+			Assert.Contains("@table_name = dbo.Orders", analyses[1]);
 		}
 
 		/// <summary>

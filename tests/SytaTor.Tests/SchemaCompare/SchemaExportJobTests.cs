@@ -120,8 +120,9 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.DoesNotContain("NOCHECK", script);
 		}
 
-		// Generate Script As, the schema-tools module's command in the GUI host, puts the script of
-		// the selected object (and of no other) on the clipboard; Generate Scripts is on the menu.
+		// Generate Script As on a view selected in the Database Explorer puts the script of the view
+		// (and of no other object), read from its database, on the clipboard; Generate Scripts is on
+		// the menu.
 		[Fact]
 		public void GenerateScriptAsCommandPutsTheObjectsScriptOnTheClipboard()
 		{
@@ -129,18 +130,13 @@ namespace SytaTor.Tests.SchemaCompare
 			string script = null;
 			GuiHostRunner.Run(mainWindow =>
 			{
-				Assert.NotNull(((Devart.Shell.IDE.MainForm)mainWindow).FindMenuItem("SchemaTools", "Generate Scripts..."));
-				IDataConnectionSupport support = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Sales")).ConnectionSupport;
-				try
-				{
-					SchemaObject view = new SchemaObject("View", "dbo", "OrderTotals", null, support);
-					Assert.Equal(CommandStatus.Success, GuiSteps.Invoke("GenerateScriptAs", "SchemaTools", view));
-					script = Clipboard.GetText();
-				}
-				finally
-				{
-					support.Close();
-				}
+				Devart.Shell.IDE.MainForm form = (Devart.Shell.IDE.MainForm)mainWindow;
+				Assert.NotNull(form.FindMenuItem("SchemaTools", "Generate Scripts..."));
+				GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=master");
+				GuiSteps.SelectObject("Sales", "dbo", "OrderTotals");
+				Clipboard.Clear();
+				form.FindMenuItem("SchemaTools", "Generate Script As").PerformClick();
+				script = Clipboard.GetText();
 			});
 
 			Assert.Contains("CREATE VIEW dbo.OrderTotals", script);

@@ -97,52 +97,48 @@ namespace SytaTor.Tests.TestSupport
 		}
 
 		/// <summary>
-		/// Run Test on a test procedure as this build's objects give it (made from the model read
-		/// by the project's transformer): the command reads the procedure's database, class and
-		/// name and schedules it; the runner's licence check refuses the run, and nothing is sent.
+		/// Run Test and Run Test Class on a test procedure selected in the Database Explorer:
+		/// expanding SampleDb lists its schemas with their tables, views, procedures and functions;
+		/// the test's node (not the database's) enables both commands, which read the procedure's
+		/// database, class and name and stop at the runner's licence check, whose refusal is shown;
+		/// no test runs.
 		/// </summary>
 		[Fact]
-		public void RunTestOnAProcedureObjectStopsAtTheRunnersLicenceCheck()
+		public void RunTestOnATestSelectedInTheExplorerStopsAtTheRunnersLicenceCheck()
 		{
 			string dataFile = TestSupportFiles.Copy("testsupport.standin");
+			string refusal = null;
+			string[] schemas = null;
 			IDbProcedure procedure = null;
-			CommandStatus status = CommandStatus.NotHandled;
-			Exception refusal = null;
-			RunWithConnection(dataFile, (mainWindow, connection) =>
+			List<string> messages = null;
+			GuiHostRunner.Run(mainWindow =>
 			{
-				IDbObjectModel test = ServiceManager.GetService<ITestSupportService>().GetTestObjects(connection.ConnectionSupport, "SampleDb")[0];
-				procedure = (IDbProcedure)ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IDbObjectTransformer>().ToDbObjectFromModel(test, connection.ConnectionSupport.ServerInformation);
-				var refusals = new RefusalContext();
-				SynchronizationContext.SetSynchronizationContext(refusals);
-				status = GuiSteps.Invoke("RunTest", "SqlUnitTest", procedure);
-				refusal = refusals.Refusal;
+				GuiSteps.PostToThisThread();
+				refusal = Assert.Throws<System.ComponentModel.LicenseException>(() => ((ILicenseInfo)ServiceManager.Shell.ProductInfo).ValidateLicense(true)).Message;
+				TreeView tree = GuiSteps.Connect(TestSupportFiles.ConnectionString(dataFile));
+				ToolStripMenuItem runTest = ((MainForm)mainWindow).FindMenuItem("Tools", TestSupportSR.RunTest);
+				ToolStripMenuItem runTestClass = ((MainForm)mainWindow).FindMenuItem("Tools", TestSupportSR.RunTestClass);
+				GuiSteps.SelectDatabase("SampleDb");
+				Assert.False(GuiSteps.IsEnabled(runTest) || GuiSteps.IsEnabled(runTestClass));
+
+				procedure = Assert.IsAssignableFrom<IDbProcedure>(GuiSteps.SelectObject("SampleDb", "SampleTests", "test AddNumbers adds two numbers"));
+				schemas = tree.SelectedNode.Parent.Parent.Nodes.Cast<TreeNode>().Select(n => n.Text + ": " + string.Join(", ", n.Nodes.Cast<TreeNode>().Select(o => o.Text))).ToArray();
+				Assert.True(GuiSteps.IsEnabled(runTest) && GuiSteps.IsEnabled(runTestClass));
+				messages = GuiSteps.AnswerMessages(texts =>
+				{
+					runTest.PerformClick();
+					GuiSteps.WaitFor(() => texts.Count > 0, 20);
+					runTestClass.PerformClick();
+					GuiSteps.WaitFor(() => texts.Count > 1, 20);
+				});
 			});
 
-			Assert.Equal(CommandStatus.Success, status);
+			Assert.Equal(new[] { "dbo: Numbers, NumberSums, AddNumbers", "SampleTests: test AddNumbers adds two numbers, test AddNumbers subtracts" }, schemas);
 			Assert.Equal(new[] { "SampleDb", "SampleTests", "test AddNumbers adds two numbers" }, new[] { procedure.Owner, procedure.SchemaName, procedure.Name });
-			Assert.IsType<System.ComponentModel.LicenseException>(refusal);
-			Assert.DoesNotContain(TestSupportFiles.ReadLog(dataFile), c => c.Contains("RunWithXmlResults"));
-		}
-
-		/// <summary>
-		/// Keeps what an async void method raises (posted to the context) instead of throwing it on
-		/// the window's thread.
-		/// </summary>
-		private sealed class RefusalContext : SynchronizationContext
-		{
-			public Exception Refusal;
-
-			public override void Post(SendOrPostCallback d, object state)
-			{
-				try
-				{
-					d(state);
-				}
-				catch (Exception ex)
-				{
-					Refusal = ex;
-				}
-			}
+			Assert.Equal(new[] { refusal, refusal }, messages);
+			List<string> log = TestSupportFiles.ReadLog(dataFile);
+			Assert.Contains(log, c => c.Contains("FROM tSQLt.Tests"));
+			Assert.DoesNotContain(log, c => c.Contains("RunWithXmlResults"));
 		}
 
 		/// <summary>

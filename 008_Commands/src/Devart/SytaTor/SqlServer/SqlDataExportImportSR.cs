@@ -1,10 +1,19 @@
 namespace Devart.SytaTor.SqlServer
 {
 	/// <summary>
-	/// The texts of the SQL Server data export and import (command-line help and samples).
+	/// The texts of the SQL Server data export and import (command-line help and samples, the
+	/// command of the export wizard).
 	/// </summary>
 	internal static class SqlDataExportImportSR
 	{
+		/// <summary>
+		/// The text of the command that shows the export wizard.
+		/// </summary>
+		public static string ExportDataCommandText
+		{
+			get { return "Export Data..."; }
+		}
+
 		/// <summary>
 		/// The samples of "/dataexport /?", one command per line.
 		/// </summary>

@@ -9,13 +9,14 @@ namespace Devart.SytaTor.DataExportImport.SqlServer
 	{
 		public IEnumerable<Type> GetExports()
 		{
-			// Lists the types this module contributes: the two command-line sample providers and
-			// the registration that adds the export wizard.
+			// Lists the types this module contributes: the two command-line sample providers, the
+			// registration that adds the export wizard and the module whose command starts it.
 			return new Type[]
 			{
 				typeof(DataExportCommandLine),
 				typeof(DataImportCommandLine),
-				typeof(IocModuleRegistration)
+				typeof(IocModuleRegistration),
+				typeof(DataExportModule)
 			};
 		}
 	}

@@ -15,8 +15,9 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 	/// <summary>
 	/// The schema-tools commands of SQL Server: Generate Scripts writes the database of the
 	/// current connection to a script file (the options of the Generate Scripts page), Generate
-	/// Script As puts the script of the selected object on the clipboard (the options of the
-	/// Generate Script As page). Both run the ISchemaExport of the SQL Server container.
+	/// Script As puts the script of the selected object, read from its database, on the clipboard
+	/// (the options of the Generate Script As page). Both run the ISchemaExport of the SQL Server
+	/// container.
 	/// </summary>
 	[Guid("1D259068-471D-4C22-A9D6-23088034D1D6")]
 	[Module("1D259068-471D-4C22-A9D6-23088034D1D6", false, Feature = "SchemaTools")]
@@ -101,7 +102,8 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 				status = CommandStatus.NotHandled;
 				return;
 			}
-			Clipboard.SetText(GenerateScriptAs(connectionSupport, connectionSupport.Database, dbObject));
+			DbObject withDatabase = dbObject as DbObject;
+			Clipboard.SetText(GenerateScriptAs(connectionSupport, withDatabase != null && withDatabase.Database != null ? withDatabase.Database.Name : connectionSupport.Database, dbObject));
 			status = CommandStatus.Success;
 		}
 
