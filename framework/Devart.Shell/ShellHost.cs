@@ -88,6 +88,7 @@ namespace Devart.Shell
 			DocumentsService documents = new DocumentsService(() => loader != null ? loader.Exports : Enumerable.Empty<Type>(), windows);
 			ServiceManager.RegisterService(typeof(IDocumentsService), documents);
 			mainForm.FileCommands = new FileCommands(mainForm, documents, windows);
+			mainForm.Windows = windows;
 			ServiceManager.RegisterService(typeof(IImageRepository), new ImageService());
 			ServiceManager.RegisterService(typeof(IVisualStyleService), new VisualStyleService());
 			ServiceManager.RegisterService(typeof(IAsyncOperationsService), new AsyncOperationsService(mainForm));
@@ -130,12 +131,16 @@ namespace Devart.Shell
 			bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
 			WindowsFormsSynchronizationContext.AutoInstall = false;
 			System.Threading.SynchronizationContext.SetSynchronizationContext(new ShellSynchronizationContext());
+			// An exception of a window's message (a paint, an event) is reported as a command's error
+			// is; Mono would end the program otherwise.
+			Application.ThreadException += OnThreadException;
 			try
 			{
 				Application.Run(mainForm);
 			}
 			finally
 			{
+				Application.ThreadException -= OnThreadException;
 				WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
 			}
 		}
@@ -163,6 +168,11 @@ namespace Devart.Shell
 		public bool IsModuleRegistered(Guid moduleId)
 		{
 			return loader != null && loader.IsModuleRegistered(moduleId);
+		}
+
+		private void OnThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+		{
+			ServiceManager.HandleException(sender, e.Exception);
 		}
 
 		private void OnMainFormClosing(object sender, FormClosingEventArgs e)

@@ -57,6 +57,10 @@ namespace Devart.Shell
 
 		public static string SaveAsMenu { get { return "Save &As..."; } }
 
+		public static string CloseMenu { get { return "&Close"; } }
+
+		public static string ViewMenu { get { return "&View"; } }
+
 		public static string DocumentsFilter { get { return "Documents"; } }
 
 		public static string AllFilesFilter { get { return "All files (*.*)|*.*"; } }
@@ -72,6 +76,14 @@ namespace Devart.Shell
 		public static string OutputGeneralPane { get { return "General"; } }
 
 		public static string ErrorListCaption { get { return "Error List"; } }
+
+		public static string ErrorListCategoryColumn { get { return "Category"; } }
+
+		public static string ErrorListDescriptionColumn { get { return "Description"; } }
+
+		public static string ErrorListFileColumn { get { return "File"; } }
+
+		public static string ErrorListLineColumn { get { return "Line"; } }
 
 		public static string OkButton { get { return "OK"; } }
 

@@ -54,8 +54,8 @@ namespace Devart.Shell.IDE
 			{
 				return;
 			}
-			// A document with views is told it closes (it lets go of what it holds on a server) and
-			// is disposed with its views' controls once its window is gone.
+			// A document with views is told it closes (it lets go of what it holds on a server); a
+			// document is disposed (with its views' controls) once its window is gone.
 			Common.Document.Document viewDocument = document as Common.Document.Document;
 			if (viewDocument != null)
 			{
@@ -63,9 +63,10 @@ namespace Devart.Shell.IDE
 			}
 			windows.CloseDocumentWindow(document);
 			documents.Remove(document);
-			if (viewDocument != null)
+			IDisposable disposable = document as IDisposable;
+			if (disposable != null)
 			{
-				viewDocument.Dispose();
+				disposable.Dispose();
 			}
 		}
 

@@ -6,8 +6,9 @@ namespace Devart.Shell.IDE
 {
 	/// <summary>
 	/// The error list: a list of the errors the providers add (category, description, file,
-	/// line) on a page of the main window's bottom area; a double click asks the error's provider
-	/// to navigate to it. Spans count lines and columns from 0 (the line shown is one more).
+	/// line) on a page of the main window's bottom area, shown (not brought to the front) when an
+	/// error is added; a double click asks the error's provider to navigate to it. Spans count
+	/// lines and columns from 0 (the line shown is one more).
 	/// </summary>
 	internal sealed class ErrorListService : IErrorListService, ITextNavigable
 	{
@@ -18,10 +19,10 @@ namespace Devart.Shell.IDE
 		{
 			list.View = View.Details;
 			list.FullRowSelect = true;
-			list.Columns.Add(string.Empty, 80);
-			list.Columns.Add(string.Empty, 480);
-			list.Columns.Add(string.Empty, 200);
-			list.Columns.Add(string.Empty, 60);
+			list.Columns.Add(ShellSR.ErrorListCategoryColumn, 80);
+			list.Columns.Add(ShellSR.ErrorListDescriptionColumn, 480);
+			list.Columns.Add(ShellSR.ErrorListFileColumn, 200);
+			list.Columns.Add(ShellSR.ErrorListLineColumn, 60);
 			list.DoubleClick += delegate { Navigate(); };
 			window = new ToolWindowHost(mainForm, list, ShellSR.ErrorListCaption);
 		}
@@ -56,6 +57,7 @@ namespace Devart.Shell.IDE
 			item.SubItems.Add(error.Span.IsEmpty ? string.Empty : (error.Span.Start.Y + 1).ToString(CultureInfo.CurrentCulture));
 			item.Tag = error;
 			list.Items.Add(item);
+			window.ShowNoActivate();
 		}
 
 		public void RemoveErrors(IErrorProvider provider)

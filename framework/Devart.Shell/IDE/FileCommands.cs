@@ -5,11 +5,11 @@ using System.Windows.Forms;
 namespace Devart.Shell.IDE
 {
 	/// <summary>
-	/// File > Open, Save and Save As of the main window. Open offers the file types of the
+	/// File > Open, Close, Save and Save As of the main window. Open offers the file types of the
 	/// exported document factories and opens the file through the factory of its extension
 	/// (DocumentsService.OpenFile); Save writes the active document through its
 	/// IPersistFileFormat, asking for the file first on Save As and for a document not yet saved
-	/// to a file.
+	/// to a file; Close closes the active document.
 	/// </summary>
 	internal sealed class FileCommands
 	{
@@ -51,6 +51,14 @@ namespace Devart.Shell.IDE
 					ServiceManager.HandleException(this, ex);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Closes the active document (IDocumentsService.CloseDocument runs its close handling).
+		/// </summary>
+		public void Close()
+		{
+			documents.CloseDocument(windows.ActiveDocument, SaveOptions.NoSave);
 		}
 
 		public void Save(bool saveAs)

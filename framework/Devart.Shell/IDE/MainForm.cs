@@ -66,14 +66,20 @@ namespace Devart.Shell.IDE
 		public event EventHandler OptionsRequested;
 
 		/// <summary>
-		/// File > Open, Save and Save As; without them the File menu holds Exit only.
+		/// File > Open, Close, Save and Save As; without them the File menu holds Exit only.
 		/// </summary>
 		public FileCommands FileCommands { get; set; }
 
 		/// <summary>
+		/// The windows the View menu lists (WindowsService.GetViewWindows); without it View lists
+		/// none.
+		/// </summary>
+		public WindowsService Windows { get; set; }
+
+		/// <summary>
 		/// The main menu and the tool bar: File, one menu per command category (the groups of a
-		/// category apart by separators), Tools with Options; commands with an image also go on
-		/// the tool bar.
+		/// category apart by separators), View with the windows no command shows, Tools with
+		/// Options; commands with an image also go on the tool bar.
 		/// </summary>
 		public void BuildMenus(CommandRouter commandRouter)
 		{
@@ -88,6 +94,7 @@ namespace Devart.Shell.IDE
 				ToolStripMenuItem save = new ToolStripMenuItem(ShellSR.SaveMenu, null, delegate { FileCommands.Save(false); });
 				ToolStripMenuItem saveAs = new ToolStripMenuItem(ShellSR.SaveAsMenu, null, delegate { FileCommands.Save(true); });
 				file.DropDownItems.Add(new ToolStripMenuItem(ShellSR.OpenMenu, null, delegate { FileCommands.Open(); }));
+				file.DropDownItems.Add(new ToolStripMenuItem(ShellSR.CloseMenu, null, delegate { FileCommands.Close(); }));
 				file.DropDownItems.Add(save);
 				file.DropDownItems.Add(saveAs);
 				file.DropDownItems.Add(new ToolStripSeparator());
@@ -128,6 +135,25 @@ namespace Devart.Shell.IDE
 				if (string.Equals(category.Key, PlainText(ShellSR.ToolsMenu), StringComparison.OrdinalIgnoreCase))
 				{
 					tools = top;
+				}
+			}
+
+			if (Windows != null)
+			{
+				ToolStripMenuItem view = menu.Items.OfType<ToolStripMenuItem>().FirstOrDefault(i => PlainText(i.Text) == PlainText(ShellSR.ViewMenu));
+				if (view == null)
+				{
+					view = new ToolStripMenuItem(ShellSR.ViewMenu);
+					menu.Items.Insert(1, view);
+				}
+				else
+				{
+					view.DropDownItems.Add(new ToolStripSeparator());
+				}
+				foreach (KeyValuePair<string, Func<IToolWindow>> window in Windows.GetViewWindows(router.Commands.Select(c => c.Definition)))
+				{
+					Func<IToolWindow> find = window.Value;
+					view.DropDownItems.Add(new ToolStripMenuItem(window.Key, null, delegate { find().Show(); }));
 				}
 			}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Devart.Shell.IDE
@@ -122,6 +123,25 @@ namespace Devart.Shell.IDE
 			{
 				textDocument.Window = window;
 			}
+		}
+
+		/// <summary>
+		/// The windows of the View menu, by caption: the exported tool windows that no command
+		/// shows (a command that shows a window carries the window's image), then the error list.
+		/// </summary>
+		internal IEnumerable<KeyValuePair<string, Func<IToolWindow>>> GetViewWindows(IEnumerable<CommandDefinition> commands)
+		{
+			HashSet<int> images = new HashSet<int>(commands.Select(c => c.ImageId));
+			foreach (Type type in exports())
+			{
+				ToolWindowAttribute attribute = (ToolWindowAttribute)Attribute.GetCustomAttribute(type, typeof(ToolWindowAttribute), false);
+				Guid id;
+				if (attribute != null && Guid.TryParse(attribute.Id, out id) && !images.Contains(attribute.ImageId))
+				{
+					yield return new KeyValuePair<string, Func<IToolWindow>>(attribute.GetCaption(), () => FindToolWindow(id));
+				}
+			}
+			yield return new KeyValuePair<string, Func<IToolWindow>>(ShellSR.ErrorListCaption, () => ServiceManager.ErrorList.Window);
 		}
 
 		public IToolWindow FindToolWindow(Guid id)

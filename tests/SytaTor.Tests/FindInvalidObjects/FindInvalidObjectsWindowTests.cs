@@ -20,7 +20,7 @@ namespace SytaTor.Tests.FindInvalidObjects
 	/// The Find Invalid Objects window in the GUI host (run under xvfb-run), opened by its command
 	/// from the main menu on the connection made in the Database Explorer, analysing two databases of the SQL Server stand-in; a row ticked and a
 	/// row opened with the mouse; its fix script goes to a new document with the invalid references
-	/// on the Error List.
+	/// on the Error List, which shows.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class FindInvalidObjectsWindowTests
@@ -78,7 +78,8 @@ namespace SytaTor.Tests.FindInvalidObjects
 				error = document.Text.IndexOf("dbo.Missing", StringComparison.Ordinal);
 
 				// Fix in New Document on vBroken and vOld: each invalid reference goes on the Error
-				// List, and opening an entry selects its place in the script.
+				// List, which shows (behind the window), and opening an entry selects its place in the
+				// script.
 				window.GridView.SetRowCellValue(1, window.GridView.Columns["Checked"], false);
 				window.GridView.SetRowCellValue(2, window.GridView.Columns["Checked"], true);
 				window.GridView.SetRowCellValue(0, window.GridView.Columns["Checked"], true);
@@ -87,7 +88,9 @@ namespace SytaTor.Tests.FindInvalidObjects
 				Devart.Shell.IDE.ErrorListService errorList = (Devart.Shell.IDE.ErrorListService)ServiceManager.ErrorList;
 				errors = errorList.Errors.Select(e => e.Description + " in " + (e.File == fixDocument.Moniker ? "the document" : e.File)).ToList();
 				ListView list = (ListView)typeof(Devart.Shell.IDE.ErrorListService).GetField("list", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(errorList);
-				errorList.Window.Show();
+				Assert.Contains(list.Parent, EditionGuiHost.Descendants(mainWindow));
+				Assert.Equal(new[] { "Category", "Description", "File", "Line" }, list.Columns.Cast<ColumnHeader>().Select(c => c.Text));
+				((Devart.Shell.IDE.MainForm)mainWindow).FindMenuItem("View", "Error List").PerformClick();
 				Application.DoEvents();
 				list.Items[0].Selected = true;
 				typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });

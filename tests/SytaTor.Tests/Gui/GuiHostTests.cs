@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Devart.Shell;
@@ -56,6 +57,38 @@ namespace SytaTor.Tests.Gui
 				Assert.Empty(form.DocumentCaptions);
 				// A factory id that no module exports makes no document.
 				Assert.Throws<System.InvalidOperationException>(() => ServiceManager.Documents.CreateDocument("second.guitest", null, System.Guid.NewGuid()));
+			});
+		}
+
+		/// <summary>
+		/// An exception thrown while a window paints (a test panel shown in the main window) is
+		/// reported as a command's error is, and the program goes on.
+		/// </summary>
+		[Fact]
+		public void AnExceptionWhilePaintingIsReportedAndTheProgramGoesOn()
+		{
+			GuiHostRunner.Run(mainWindow =>
+			{
+				MainForm form = (MainForm)mainWindow;
+				bool thrown = false;
+				Panel panel = new Panel { Dock = DockStyle.Fill };
+				panel.Paint += delegate
+				{
+					if (!thrown)
+					{
+						thrown = true;
+						throw new System.InvalidOperationException("The test panel cannot paint.");
+					}
+				};
+				List<string> messages = GuiSteps.AnswerMessages(texts =>
+				{
+					form.Controls.Add(panel);
+					panel.BringToFront();
+					GuiSteps.WaitFor(() => texts.Count > 0, 10);
+				});
+				Assert.Equal(new[] { "The test panel cannot paint." }, messages);
+				form.FindMenuItem(GuiTestModule.MenuText, GuiTestModule.CommandText).PerformClick();
+				Assert.Contains(GuiTestModule.OutputText, form.GetOutput("General"));
 			});
 		}
 

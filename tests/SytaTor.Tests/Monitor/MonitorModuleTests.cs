@@ -16,7 +16,7 @@ namespace SytaTor.Tests.Monitor
 	/// Job 1: the GUI host loads the monitor module (its Monitor feature is one of the shell's
 	/// common features); Database > Show Monitor opens the monitor document of the connection
 	/// made and selected in the Database Explorer (New Connection) with its seven boards, and
-	/// invoked again shows the same document.
+	/// invoked again shows the same document; File > Close closes it and its queries stop.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class MonitorModuleTests
@@ -46,10 +46,18 @@ namespace SytaTor.Tests.Monitor
 
 					showMonitor.PerformClick();
 					Assert.Same(document, ServiceManager.Documents.OfType<SqlMonitorDocument>().Single());
+
+					// File > Close closes the monitor, which sends no more queries.
+					((MainForm)main).FindMenuItem("File", "Close").PerformClick();
+					Assert.Empty(ServiceManager.Documents.OfType<SqlMonitorDocument>());
+					Assert.Empty(((MainForm)main).DocumentCaptions);
+					System.Threading.Thread.Sleep(1500);
+					int sent = MonitorFiles.ReadLog(dataFile).Length;
+					System.Threading.Thread.Sleep(3000);
+					Assert.Equal(sent, MonitorFiles.ReadLog(dataFile).Length);
 				}
 				finally
 				{
-					ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
 					document.Dispose();
 				}
 			});

@@ -23,16 +23,14 @@ namespace SytaTor.Tests.SqlSearch
 	[Collection("ServiceManager")]
 	public class SqlSearchJobTests
 	{
-		private static readonly Guid SqlSearchWindowId = new Guid("B40D5583-8019-491C-B9F3-C558019EA512");
-
 		/// <summary>
-		/// Connects in the Database Explorer, then shows the window (which has no menu command),
-		/// which takes the explorer's connection.
+		/// Connects in the Database Explorer, then shows the window (which no command shows) from
+		/// the View menu; it takes the explorer's connection.
 		/// </summary>
 		private static SqlSearchToolWindow OpenWindow(Form mainWindow, string dataFile)
 		{
 			GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Shop");
-			ServiceManager.Windows.FindToolWindow(SqlSearchWindowId).Show();
+			((Devart.Shell.IDE.MainForm)mainWindow).FindMenuItem("View", "SQL Search").PerformClick();
 			Application.DoEvents();
 			return EditionGuiHost.Descendants(mainWindow).OfType<SqlSearchToolWindow>().Single();
 		}
