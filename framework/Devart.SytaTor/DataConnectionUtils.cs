@@ -18,6 +18,15 @@ namespace Devart.SytaTor
 		}
 
 		/// <summary>
+		/// The name of the database selected in the Database Explorer; null when none is selected.
+		/// </summary>
+		public static string GetCurrentDatabase()
+		{
+			DatabaseExplorer explorer = ServiceManager.GetService<IExplorerService>() as DatabaseExplorer;
+			return explorer != null && explorer.CurrentDatabase != null ? explorer.CurrentDatabase.Name : null;
+		}
+
+		/// <summary>
 		/// Makes the connection a document works on from a saved connection model; the connection
 		/// is not added to the connection list.
 		/// </summary>

@@ -112,9 +112,9 @@ namespace Devart.SytaTor
 		}
 
 		/// <summary>
-		/// Profiles the document's SQL on its connection with the query profiler of the
-		/// connection's provider and shows the result in the profiler's results control below the
-		/// text; the control's history keeps the document's earlier runs.
+		/// Profiles the document's SQL on its connection, in its database, with the query profiler
+		/// of the connection's provider and shows the result in the profiler's results control
+		/// below the text; the control's history keeps the document's earlier runs.
 		/// </summary>
 		public void ProfileQuery()
 		{
@@ -124,7 +124,9 @@ namespace Devart.SytaTor
 				connectionSupport.Open();
 			}
 			IIocContainer container = ServiceManager.GetContainer(connectionSupport.Provider);
-			IQueryProfilerElement result = container.Resolve<IQueryProfiler>().Start(connectionSupport, Sql, false);
+			IQueryProfiler profiler = container.Resolve<IQueryProfiler>();
+			profiler.Database = Database;
+			IQueryProfilerElement result = profiler.Start(connectionSupport, Sql, false);
 			if (profilerControl == null)
 			{
 				profilerControl = (System.Windows.Forms.Control)container.Resolve<IQueryProfilerControl>();

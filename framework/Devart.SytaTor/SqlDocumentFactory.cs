@@ -6,7 +6,7 @@ namespace Devart.SytaTor
 {
 	/// <summary>
 	/// Makes the SQL documents (*.sql). A document of a file (File > Open) holds the file's text and
-	/// runs on the connection selected in the Database Explorer.
+	/// runs on the connection and in the database selected in the Database Explorer.
 	/// </summary>
 	[DocumentFactoryExtension(Extension = "sql")]
 	[DocumentFactory("9C2D4E61-0B7A-4F3E-8D15-2A6B9E0C7F48")]
@@ -27,6 +27,7 @@ namespace Devart.SytaTor
 				if (current != null)
 				{
 					document.Connection = DataConnectionUtils.CreateDocumentConnection(new DataConnectionModel(current.Provider, current.ConnectionSupport.ConnectionString), moniker, ConnectionCreationOptions.DocumentConnection);
+					document.Database = DataConnectionUtils.GetCurrentDatabase();
 				}
 			}
 			return document;

@@ -13,6 +13,11 @@ namespace Devart.SytaTor.QueryProfiler
 		IQueryProfilerElement ReadPlan(TextReader reader);
 
 		/// <summary>
+		/// The database the query is profiled in; empty for the connection's own.
+		/// </summary>
+		string Database { get; set; }
+
+		/// <summary>
 		/// Profiles the query on the connection: runs it with the server's statistics switched on
 		/// (with planOnly, only gets its estimated plans) and returns the result.
 		/// </summary>

@@ -7,6 +7,7 @@ using Devart.Shell.IDE;
 using Devart.SytaTor;
 using Devart.SytaTor.Copilot.Data;
 using Devart.SytaTor.Copilot.SqlServer.View;
+using SytaTor.Tests.Data;
 using SytaTor.Tests.Gui;
 using Xunit;
 
@@ -20,8 +21,8 @@ namespace SytaTor.Tests.Copilot
 	{
 		/// <summary>
 		/// The window shows the licence notice; shown, it takes the current connection (issue 25
-		/// item 5), so behind its check the conversation's tool call reads that connection's catalogue.
-		/// The current connection is made in the Database Explorer.
+		/// item 5) and database (issue 31 item 7), so behind its check the conversation's tool call
+		/// reads that database's catalogue. Both are selected in the Database Explorer.
 		/// </summary>
 		[Fact]
 		public void UnlicensedCopyShowsTheLicenceNoticeAndTheChatAsksAboutTheCurrentConnection()
@@ -29,7 +30,8 @@ namespace SytaTor.Tests.Copilot
 			string dataFile = CopilotFiles.Copy("copilot.standin");
 			string[] requests = CopilotFiles.WithService(CopilotFiles.Copy("chat.copilot"), () => GuiHostRunner.Run(mainWindow =>
 			{
-				GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Shop");
+				GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=master");
+				GuiSteps.SelectDatabase("Shop");
 				ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("View", Devart.SytaTor.CopilotSR.CopilotWindowCaption);
 				Assert.NotNull(command);
 				command.PerformClick();
@@ -38,6 +40,7 @@ namespace SytaTor.Tests.Copilot
 				var window = Assert.IsType<SqlServerCopilotToolWindow>(host.Control);
 
 				Assert.Equal(new Devart.SytaTor.Copilot.Resources.UiResources().NotLicensed, window.Notice);
+				Assert.Equal("Shop", window.Context.Database);
 				Assert.False(window.Controls.Find("sendButton", true).Single().Enabled);
 
 				// Behind the window's check: the message the window would send.
@@ -46,6 +49,8 @@ namespace SytaTor.Tests.Copilot
 				Assert.Equal("T has the columns id and name.", Task.Run(() => model.SendAsync("columns of T?", CancellationToken.None)).Result);
 			}));
 			Assert.Contains("dbo.T.id", requests[1]);
+			// The tool read the catalogue of the database selected in the explorer.
+			Assert.Contains("USE [Shop]", StandInFiles.ReadLog(dataFile));
 		}
 	}
 }

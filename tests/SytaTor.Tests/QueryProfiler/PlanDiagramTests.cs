@@ -106,9 +106,10 @@ namespace SytaTor.Tests.QueryProfiler
 
 		/// <summary>
 		/// Issue 25 item 4: a .sql file opened by File > Open runs on the connection made in the
-		/// Database Explorer; Query > Profile Query profiles its text and shows the results control
-		/// below the text; a second run joins the history, checking both runs compares them, the plan
-		/// diagram's popup saves the shown plan, and File > Save As writes the SQL.
+		/// Database Explorer, in the database selected there (issue 31 item 7); Query > Profile
+		/// Query profiles its text and shows the results control below the text; a second run joins
+		/// the history, checking both runs compares them, the plan diagram's popup saves the shown
+		/// plan, and File > Save As writes the SQL.
 		/// </summary>
 		[Fact]
 		public void SqlDocumentProfilesItsQueryComparesTwoRunsAndSavesAPlan()
@@ -119,12 +120,14 @@ namespace SytaTor.Tests.QueryProfiler
 			string savedSql = Path.ChangeExtension(planFile, ".saved.sql");
 			GuiHostRunner.Run(main =>
 			{
-				// The user connects in the Database Explorer and opens a .sql file (File > Open...).
+				// The user connects in the Database Explorer, selects Shop and opens a .sql file (File > Open...).
 				GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=master");
+				GuiSteps.SelectDatabase("Shop");
 				File.WriteAllText(sqlFile, ProfileQueryTests.Batch);
 				GuiSteps.ChooseFile(sqlFile);
 				((Devart.Shell.IDE.MainForm)main).FindMenuItem("File", "Open...").PerformClick();
 				var document = (SqlDocument)ServiceManager.Documents.FindDocument(sqlFile);
+				Assert.Equal("Shop", document.Database);
 				ToolStripMenuItem profile = ((Devart.Shell.IDE.MainForm)main).FindMenuItem("Query", "Profile Query");
 				profile.PerformClick();
 				Application.DoEvents();
@@ -162,6 +165,8 @@ namespace SytaTor.Tests.QueryProfiler
 			Assert.Equal(ProfileQueryTests.Batch + "\r\n-- profiled", File.ReadAllText(savedSql));
 			List<string> log = StandInFiles.ReadLog(dataFile);
 			Assert.Equal(2, log.Count(c => c.Contains("SET STATISTICS XML ON")));
+			// The document's connection is switched to Shop before the query runs.
+			Assert.InRange(log.IndexOf("USE [Shop]"), 0, log.FindIndex(c => c.Contains("SELECT * FROM dbo.T JOIN dbo.U")));
 			Assert.Equal(2, log.Count(c => c.Contains("SELECT * FROM dbo.T JOIN dbo.U")));
 			Assert.Equal(2, log.Count(c => c.Contains("RingBufferTarget/event")));
 			try

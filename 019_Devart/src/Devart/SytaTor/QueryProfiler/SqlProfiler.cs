@@ -30,6 +30,11 @@ namespace Devart.SytaTor.QueryProfiler
 		protected IDataConnectionSupport ConnectionSupport { get; private set; }
 
 		/// <summary>
+		/// The database the query is profiled in; empty for the connection's own.
+		/// </summary>
+		public string Database { get; set; }
+
+		/// <summary>
 		/// Gets a value indicating whether the run only gets the estimated plans (the query does
 		/// not run).
 		/// </summary>
@@ -120,12 +125,12 @@ namespace Devart.SytaTor.QueryProfiler
 		}
 
 		/// <summary>
-		/// Runs the profiling steps with a command on a connection lent by the connection support,
-		/// and the script of the query; the connection is given back afterwards.
+		/// Runs the profiling steps with a command on a connection lent by the connection support
+		/// (in Database), and the script of the query; the connection is given back afterwards.
 		/// </summary>
 		protected T GetProfilerResults<T>(Func<CancelableCommand, IDbScript, T> run)
 		{
-			IDbConnectionExtension connection = ConnectionSupport.LockConnection(new LockConnectionContext());
+			IDbConnectionExtension connection = ConnectionSupport.LockConnection(new LockConnectionContext().SetDatabase(Database));
 			try
 			{
 				IDbScript script = ConnectionSupport.CreateScript(queryText);

@@ -98,12 +98,12 @@ namespace Devart.SytaTor.Copilot.View
 		}
 
 		/// <summary>
-		/// Makes the current connection (DataConnectionUtils.GetCurrentConnection) the context.
+		/// Makes the current connection and database (DataConnectionUtils) the context.
 		/// </summary>
 		private void TakeCurrentConnection()
 		{
 			IDataConnection connection = DataConnectionUtils.GetCurrentConnection();
-			Context = connection == null ? null : new CopilotContext(container, connection, null);
+			Context = connection == null ? null : new CopilotContext(container, connection, DataConnectionUtils.GetCurrentDatabase());
 		}
 
 		private void UpdateState()
