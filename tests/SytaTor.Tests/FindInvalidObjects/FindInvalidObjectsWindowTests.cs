@@ -20,11 +20,7 @@ namespace SytaTor.Tests.FindInvalidObjects
 	/// The Find Invalid Objects window in the GUI host (run under xvfb-run), opened by its command
 	/// from the main menu on the connection made in the Database Explorer, analysing two databases of the SQL Server stand-in; a row ticked and a
 	/// row opened with the mouse; its fix script goes to a new document with the invalid references
-<<<<<<< HEAD
-	/// on the Error List, each entry selecting its name in the script.
-=======
-	/// on the Error List, which shows.
->>>>>>> i31shell
+	/// on the Error List, which shows, each entry selecting its name in the script.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class FindInvalidObjectsWindowTests
