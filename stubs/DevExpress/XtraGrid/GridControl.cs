@@ -208,19 +208,26 @@ namespace DevExpress.XtraGrid
 
 		/// <summary>
 		/// A click on a check box takes its new value at once too: Mono's check box cell changes
-		/// its edited value without making the cell dirty.
+		/// its edited value without making the cell dirty. A cell of other values (IsOtherCheckValue)
+		/// is toggled from the state its repository item reads, which Mono's cell cannot read.
 		/// </summary>
 		protected override void OnCellContentClick(DataGridViewCellEventArgs e)
 		{
+			DataGridViewCheckBoxCell otherCell = e.RowIndex >= 0 && e.ColumnIndex >= 0 && IsOtherCheckValue(e.ColumnIndex) ? Rows[e.RowIndex].Cells[e.ColumnIndex] as DataGridViewCheckBoxCell : null;
+			if (otherCell != null && !otherCell.EditingCellValueChanged)
+			{
+				otherCell.EditingCellFormattedValue = ((DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)((DevExpress.XtraGrid.Columns.GridColumn)Columns[e.ColumnIndex].Tag).ColumnEdit).GetCheckState(otherCell.Value);
+				otherCell.EditingCellValueChanged = true;
+			}
 			base.OnCellContentClick(e);
 			if (IsCurrentCellInEditMode && CurrentCell is DataGridViewCheckBoxCell)
 				EndEdit();
 		}
 
 		/// <summary>
-		/// A changed cell of a column edited by a check repository item raises the item's
-		/// EditValueChanged, with a check editor holding the new state as sender; without
-		/// AllowGrayed the grayed state is skipped.
+		/// A changed cell of a column edited by a check repository item (RealColumnEdit: a bool
+		/// field's default editor is one) raises the item's EditValueChanged, with a check editor
+		/// holding the new state as sender; without AllowGrayed the grayed state is skipped.
 		/// </summary>
 		protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
 		{
@@ -237,7 +244,7 @@ namespace DevExpress.XtraGrid
 				textItem.RaiseEditValueChanged(this);
 				return;
 			}
-			DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit item = column == null ? null : column.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit;
+			DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit item = column == null ? null : column.RealColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit;
 			if (item == null)
 				return;
 			DataGridViewCell cell = Rows[e.RowIndex].Cells[e.ColumnIndex];

@@ -91,7 +91,7 @@ namespace SytaTor.Tests.EventsProfiler
 				{
 					TraceModel model = wizard.Presenter;
 					NextToEvents(form, model, false);
-					CheckEvent(model, "sql_batch_completed");
+					CheckEvent(wizard, "sql_batch_completed");
 
 					Click(form, "btNext");
 					ActionsView actionsView = Assert.IsType<ActionsView>(wizard.GetPageView("Actions"));
@@ -313,7 +313,7 @@ namespace SytaTor.Tests.EventsProfiler
 			RunWizard(mainWindow, (form, wizard) =>
 			{
 				NextToEvents(form, wizard.Presenter);
-				CheckEvent(wizard.Presenter, "sql_batch_completed");
+				CheckEvent(wizard, "sql_batch_completed");
 				Execute(form, wizard);
 			});
 			SqlServerProfilerDocument document = ServiceManager.Documents.OfType<SqlServerProfilerDocument>().Single();
@@ -374,13 +374,18 @@ namespace SytaTor.Tests.EventsProfiler
 		}
 
 		/// <summary>
-		/// Ticks the event as the Events page's check box does.
+		/// Ticks the event by a click on its check box on the Events page, unless it is ticked.
 		/// </summary>
-		private static void CheckEvent(TraceModel model, string name)
+		private static void CheckEvent(TraceProfilerWizard wizard, string name)
 		{
-			EventsListItem item = model.Events.Events.Single(e => ((SessionEvent)e).Name == name);
-			item.Checked = true;
-			model.Events.RefreshStatsOnAction();
+			EventsListItem item = wizard.Presenter.Events.Events.Single(e => ((SessionEvent)e).Name == name);
+			DevExpress.XtraGrid.GridControl grid = Field<DevExpress.XtraGrid.GridControl>(wizard.GetPageView("Events"), "grvwAvailableEvents");
+			WaitFor(() => grid.DataSource == wizard.Presenter.Events.Events);
+			if (!item.Checked)
+			{
+				GuiSteps.ClickCell(grid, grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem == item).Index, grid.Columns["Checked"].Index);
+			}
+			Assert.True(item.Checked);
 		}
 
 		/// <summary>

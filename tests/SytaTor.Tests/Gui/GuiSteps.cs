@@ -176,6 +176,20 @@ namespace SytaTor.Tests.Gui
 		}
 
 		/// <summary>
+		/// Clicks the middle of the grid's cell with the left mouse button (down, up, click), as a
+		/// user does; the cell must be shown.
+		/// </summary>
+		public static void ClickCell(DataGridView grid, int row, int column)
+		{
+			System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+			MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+			foreach (string method in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+			{
+				typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+			}
+		}
+
+		/// <summary>
 		/// Runs the window's messages until the condition holds or the time is up.
 		/// </summary>
 		public static void WaitFor(Func<bool> condition, int seconds)

@@ -169,9 +169,8 @@ namespace SytaTor.Tests.Security
 				}
 				Assert.Equal(new[] { "auditing", "sysadmin" }, tickable.OrderBy(n => n));
 				DataGridViewRow auditing = serverRoles.Rows.Cast<DataGridViewRow>().Single(r => (string)((DataTable)serverRoles.DataSource).Rows[r.Index]["NameColumn"] == "auditing");
-				serverRoles.CurrentCell = auditing.Cells[0];
-				auditing.Cells[0].Value = CheckState.Checked;
-				// Selecting another login saves the tick.
+				// A click ticks it (its values come back as numbers); selecting another login saves it.
+				GuiSteps.ClickCell(serverRoles, auditing.Index, 0);
 				Select(window, "Logins", "l2");
 				Assert.Contains("ALTER SERVER ROLE [auditing] ADD MEMBER [l1]", SecurityFiles.ReadLog(dataFile));
 
@@ -232,8 +231,7 @@ namespace SytaTor.Tests.Security
 				Control roles = (Control)ShowPage(editor, "PageRoles");
 				var grid = FindControl<DevExpress.XtraGrid.GridControl>(roles, "gridControl");
 				int row = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(r => (string)r["NameColumn"] == "db_datareader");
-				grid.CurrentCell = grid.Rows[row].Cells[0];
-				grid.Rows[row].Cells[0].Value = CheckState.Checked;
+				GuiSteps.ClickCell(grid, row, 0);
 
 				// Switching "Show all objects" saves the pending edit first.
 				FindBarItem(window, "Show all objects").PerformClick();

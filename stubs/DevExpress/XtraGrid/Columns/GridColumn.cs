@@ -172,11 +172,20 @@ namespace DevExpress.XtraGrid.Columns
 		public ColumnSortMode SortMode { get; set; }
 
 		/// <summary>
-		/// The editor of the column's cells: ColumnEdit, or the grid's default text editor.
+		/// The editor of the column's cells: ColumnEdit, or the grid's default editor of the field
+		/// (a check editor for a bool field, a text editor for any other).
 		/// </summary>
 		public RepositoryItem RealColumnEdit
 		{
-			get { return ColumnEdit ?? (defaultEdit ?? (defaultEdit = new RepositoryItemTextEdit())); }
+			get
+			{
+				if (ColumnEdit != null)
+					return ColumnEdit;
+				bool check = ColumnType == typeof(bool);
+				if (defaultEdit == null || defaultEdit is RepositoryItemCheckEdit != check)
+					defaultEdit = check ? (RepositoryItem)new RepositoryItemCheckEdit() : new RepositoryItemTextEdit();
+				return defaultEdit;
+			}
 		}
 
 		private RepositoryItem defaultEdit;

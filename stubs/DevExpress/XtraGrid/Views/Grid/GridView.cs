@@ -577,7 +577,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				grid.Columns.Clear();
 				foreach (GridColumn column in visible)
 				{
-					DataGridViewColumn gridColumn = column.ColumnEdit is RepositoryItemCheckEdit
+					DataGridViewColumn gridColumn = column.RealColumnEdit is RepositoryItemCheckEdit
 						? (DataGridViewColumn)CreateCheckColumn(column)
 						: new DataGridViewTextBoxColumn();
 					gridColumn.Tag = column;
@@ -625,7 +625,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				checkColumn.FalseValue = CheckState.Unchecked;
 				checkColumn.IndeterminateValue = CheckState.Indeterminate;
 			}
-			else if (((RepositoryItemCheckEdit)column.ColumnEdit).AllowGrayed)
+			else if (((RepositoryItemCheckEdit)column.RealColumnEdit).AllowGrayed)
 			{
 				checkColumn.ThreeState = true;
 			}
