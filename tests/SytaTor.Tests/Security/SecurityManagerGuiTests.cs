@@ -119,6 +119,7 @@ namespace SytaTor.Tests.Security
 		public void UserEditorShowsLoginSchemaRoleAndObjectPermissionAndLoginEditorLanguageServerPermissionsAndRoles()
 		{
 			string dataFile = SecurityFiles.Copy("security.standin");
+			string secondServer = SecurityFiles.Copy("security.standin");
 			GuiHostRunner.Run(mainWindow =>
 			{
 				tNkA.SqlDbSecurityManager window = OpenWindow(mainWindow, dataFile);
@@ -174,6 +175,18 @@ namespace SytaTor.Tests.Security
 				Select(window, "Logins", "l2");
 				Assert.Contains("ALTER SERVER ROLE [auditing] ADD MEMBER [l1]", SecurityFiles.ReadLog(dataFile));
 
+				// With l2's tick pending, another connection is made in the explorer (its tab
+				// clicked first) and View > Security Manager shown again: the tick is applied over
+				// the first server, and the window shows the new connection's server.
+				serverRoles = FindControl<DevExpress.XtraGrid.GridControl>((Control)ShowPage(window.CurrentEditorControl, "ServerRoles"), "gridControl");
+				GuiSteps.ClickCell(serverRoles, ((DataTable)serverRoles.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(r => (string)r["NameColumn"] == "auditing"), 0);
+				ServiceManager.GetService<IExplorerService>().Window.Show();
+				GuiSteps.Connect("Data Source=standin:" + secondServer + ";Initial Catalog=Shop");
+				((MainForm)mainWindow).FindMenuItem("View", DbStringsRes.SecurityManager).PerformClick();
+				Assert.Same(ServiceManager.GetService<IExplorerService>().CurrentConnection.ConnectionSupport, window.ConnectionSupport);
+				Assert.Contains("ALTER SERVER ROLE [auditing] ADD MEMBER [l2]", SecurityFiles.ReadLog(dataFile));
+				Assert.Contains(SecurityFiles.ReadLog(secondServer), c => c.Contains("LEFT JOIN sys.sql_logins l"));
+				Assert.Equal(new[] { "l1", "l2" }, ((TreeNode)window.Tree.FindNode("Logins", true)).Nodes.Cast<TreeNode>().Select(n => n.Text));
 			});
 		}
 

@@ -5,8 +5,8 @@ namespace Devart.SytaTor.Controls
 {
 	/// <summary>
 	/// A tool window that works over a connection: ConnectionSupport is the connection it shows;
-	/// setting it calls SetConnectionSupport. Shown without one, it takes the current connection
-	/// (the one selected in the Database Explorer).
+	/// setting it calls SetConnectionSupport. Shown, it takes the current connection (the one
+	/// selected in the Database Explorer) when that is another one and CanChangeConnection agrees.
 	/// </summary>
 	public class ConnectableToolWindowControl : ToolWindowControl
 	{
@@ -26,11 +26,19 @@ namespace Devart.SytaTor.Controls
 			connectionSupport = dataConnectionSupport;
 		}
 
+		/// <summary>
+		/// Called before the window leaves its connection for another: false keeps it.
+		/// </summary>
+		protected virtual bool CanChangeConnection()
+		{
+			return true;
+		}
+
 		protected override void OnVisibleChanged(EventArgs e)
 		{
 			base.OnVisibleChanged(e);
-			IDataConnection current = Visible && connectionSupport == null ? DataConnectionUtils.GetCurrentConnection() : null;
-			if (current != null)
+			IDataConnection current = Visible ? DataConnectionUtils.GetCurrentConnection() : null;
+			if (current != null && current.ConnectionSupport != connectionSupport && CanChangeConnection())
 			{
 				SetConnectionSupport(current.ConnectionSupport, true);
 			}

@@ -312,6 +312,23 @@ namespace Devart.SytaTor.Security
 		}
 
 		/// <summary>
+		/// The pending edit is applied over its connection before the window takes another; the
+		/// security of the connection left is not read again. A failed save keeps the connection.
+		/// </summary>
+		protected override bool CanChangeConnection()
+		{
+			try
+			{
+				SaveChanges(SaveReason.Closing);
+				return true;
+			}
+			catch (OperationCanceledException)
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
 		/// Applies the edit shown, if any, over the connection and reads the security again. A
 		/// failure is reported and cancels what asked for the save (OperationCanceledException).
 		/// </summary>
