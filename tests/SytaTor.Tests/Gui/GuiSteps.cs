@@ -176,16 +176,24 @@ namespace SytaTor.Tests.Gui
 		}
 
 		/// <summary>
-		/// Clicks the middle of the grid's cell with the left mouse button (down, up, click), as a
-		/// user does; the cell must be shown.
+		/// Clicks the middle of the grid's cell with the left mouse button, as a user does; the
+		/// cell must be shown.
 		/// </summary>
 		public static void ClickCell(DataGridView grid, int row, int column)
 		{
-			System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
-			MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
-			foreach (string method in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+			Click(grid, grid.GetCellDisplayRectangle(column, row, false));
+		}
+
+		/// <summary>
+		/// Clicks the middle of the area of the control with the left mouse button (down, up,
+		/// click), as a user does.
+		/// </summary>
+		public static void Click(Control control, System.Drawing.Rectangle area)
+		{
+			MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, area.X + area.Width / 2, area.Y + area.Height / 2, 0);
+			foreach (string method in new[] { "OnMouseDown", "OnMouseUp", "OnClick", "OnMouseClick" })
 			{
-				typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+				typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { method == "OnClick" ? typeof(EventArgs) : typeof(MouseEventArgs) }, null).Invoke(control, new object[] { click });
 			}
 		}
 

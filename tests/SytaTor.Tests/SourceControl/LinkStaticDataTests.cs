@@ -3,18 +3,21 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
 using Devart.Shell;
-using Devart.SytaTor;
-using Devart.SytaTor.DbObjects.SqlServer;
+using Devart.Shell.IDE;
 using Devart.SytaTor.SourceControl;
+using SytaTor.Tests.Gui;
 using Xunit;
 
 namespace SytaTor.Tests.SourceControl
 {
 	/// <summary>
-	/// The static-data page of a source-control link (job 7, first half): the page's view model as
-	/// the plug-in registers it reads the tables of the linked database from the SQL Server
-	/// stand-in (staticdata.standin), with the name of each table's primary key.
+	/// The static-data page of a source-control link (job 7, first half): the link form lists the
+	/// tables of the database selected in the explorer through the page's view model as the
+	/// plug-in registers it (the SQL Server stand-in staticdata.standin answers), the ticked table
+	/// goes into the link and the link's document commits its data.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class LinkStaticDataTests : IDisposable
@@ -63,18 +66,38 @@ namespace SytaTor.Tests.SourceControl
 		}
 
 		[Fact]
-		public void StaticDataPageListsTheTablesWithTheirPrimaryKeys()
+		public void LinkFormListsTheTablesAndTheTickedTableIsLinkedAndItsDataCommitted()
 		{
-			LinkStaticDataViewModel page = CreatePage();
-			IDataConnectionSupport connection = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, "Data Source=standin:" + dataFile + ";Initial Catalog=Shop")).ConnectionSupport;
-			page.Database = new SqlDatabase(null, "Shop", connection, null);
+			string repository = Path.Combine(directory, "repository");
+			Directory.CreateDirectory(repository);
+			string[] tables = null;
+			string[] changeRows = null;
 
-			page.LoadTablesAsync(CancellationToken.None).Wait(TimeSpan.FromSeconds(30));
+			GuiHostRunner.Run(mainWindow =>
+			{
+				((IbJ)ServiceManager.Container.Resolve<ISourceControlService>()).LinksFolder = directory;
+				GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=Shop");
+				GuiSteps.SelectDatabase("Shop");
+				bool errorShown;
+				tables = SqlSourceControlPluginTests.Link(mainWindow, repository, DatabaseDevelopmentModelType.Dedicated, out errorShown, "Sales.Countries");
+				Assert.False(errorShown);
 
-			Assert.Equal(new[] { "dbo.Customers:PK_Customers", "dbo.Log:", "Sales.Countries:PK_Countries" }, page.Tables.Select(t => t.Owner + "." + t.Name + ":" + t.Key).ToArray());
-			Assert.Null(page.Tables[1].Key);
-			string log = File.ReadAllText(dataFile + ".log");
-			Assert.Contains("LEFT JOIN sys.key_constraints kc", log);
+				// The document of the link commits the ticked table's data.
+				((MainForm)mainWindow).FindMenuItem("SourceControl", "Source Control").PerformClick();
+				tG document = (tG)ServiceManager.Documents.FindDocument("Source Control - Shop");
+				GuiSteps.WaitFor(() => document.View.ChangeRows.Length > 0 && !document.Controller.IsBusy(), 30);
+				changeRows = document.View.ChangeRows;
+				document.View.Check("Sales.Countries");
+				((Button)document.View.Controls.Find("commitButton", true).Single()).PerformClick();
+				GuiSteps.WaitFor(() => File.Exists(Path.Combine(repository, "Data", "Sales.Countries.sql")) && !document.Controller.IsBusy(), 30);
+			});
+
+			// The form listed the tables the static-data page read (with or without a primary key).
+			Assert.Equal(new[] { "dbo.Customers", "dbo.Log", "Sales.Countries" }, tables);
+			Assert.Contains("LEFT JOIN sys.key_constraints kc", File.ReadAllText(dataFile + ".log"));
+			Assert.Equal(new[] { "Sales.Countries" }, XDocument.Load(Path.Combine(directory, "sclinks.xml")).Root.Element("Link").Element("StaticData").Elements("Table").Select(t => (string)t).ToArray());
+			Assert.Equal(new[] { "Local changes: Table Sales.Countries Added" }, changeRows);
+			Assert.Equal("INSERT INTO [Sales].[Countries] ([Code], [Name]) VALUES (N'FR', N'France');" + Environment.NewLine, File.ReadAllText(Path.Combine(repository, "Data", "Sales.Countries.sql")));
 		}
 
 		[Fact]

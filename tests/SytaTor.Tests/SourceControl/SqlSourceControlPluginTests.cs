@@ -104,12 +104,14 @@ namespace SytaTor.Tests.SourceControl
 
 		/// <summary>
 		/// Clicks SourceControl > Link Database to Source Control... for the database selected in
-		/// the explorer, answering the link form with the folder and workflow; an error box the
-		/// command shows is closed and reported.
+		/// the explorer, answering the link form with the folder and workflow and, once the form
+		/// lists the database's tables, a click on the static-data table given; an error box the
+		/// command shows is closed and reported. Returns the tables the form listed.
 		/// </summary>
-		private static void Link(Form mainWindow, string folder, DatabaseDevelopmentModelType workflow, out bool errorShown)
+		internal static string[] Link(Form mainWindow, string folder, DatabaseDevelopmentModelType workflow, out bool errorShown, string staticDataTable = null)
 		{
 			bool error = false;
+			string[] tables = null;
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += delegate
 			{
@@ -121,6 +123,16 @@ namespace SytaTor.Tests.SourceControl
 						form.Close();
 						continue;
 					}
+					CheckedListBox staticData = form.Controls.Find("staticData", true).OfType<CheckedListBox>().SingleOrDefault();
+					if (staticDataTable != null && (staticData == null || !staticData.Items.Contains(staticDataTable)))
+					{
+						continue;
+					}
+					tables = staticData?.Items.Cast<string>().ToArray();
+					if (staticDataTable != null)
+					{
+						GuiSteps.Click(staticData, staticData.GetItemRectangle(staticData.Items.IndexOf(staticDataTable)));
+					}
 					form.Controls.Find("folder", true).Single().Text = folder;
 					((ComboBox)form.Controls.Find("workflow", true).Single()).SelectedItem = workflow;
 					form.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
@@ -130,6 +142,7 @@ namespace SytaTor.Tests.SourceControl
 			((MainForm)mainWindow).FindMenuItem("SourceControl", "Link Database to Source Control...").PerformClick();
 			timer.Dispose();
 			errorShown = error;
+			return tables;
 		}
 
 		[Fact]

@@ -53,7 +53,8 @@ namespace Devart.SytaTor.SourceControl.SqlServer
 
     /// <summary>
     /// The command's object is a link made elsewhere, or the database (an IDatabase with its
-    /// connection) to link: a form then asks the working folder and the workflow.
+    /// connection) to link: a form then asks the working folder, the workflow and the
+    /// static-data tables.
     /// </summary>
     private void OnLink(ICommand command, ref CommandStatus status, object instance)
     {
@@ -101,14 +102,17 @@ namespace Devart.SytaTor.SourceControl.SqlServer
     }
 
     /// <summary>
-    /// The link of the database the user gives in the form; null when the form is cancelled or
-    /// the working-folder client refuses the folder (its error is shown).
+    /// The link of the database the user gives in the form, with the static-data tables ticked
+    /// there; null when the form is cancelled or the working-folder client refuses the folder
+    /// (its error is shown).
     /// </summary>
     private IDatabaseToVersionControlLink AskLink(IDatabase database)
     {
       if (database == null || database.ConnectionSupport == null)
         return null;
-      using (LinkDatabaseForm form = new LinkDatabaseForm(database.Name))
+      LinkStaticDataViewModel staticDataPage = ServiceManager.Container.Resolve<LinkStaticDataViewModel>();
+      staticDataPage.Database = database;
+      using (LinkDatabaseForm form = new LinkDatabaseForm(database.Name, staticDataPage))
       {
         if (form.ShowDialog(ServiceManager.MainWindow) != DialogResult.OK)
           return null;
@@ -123,7 +127,10 @@ namespace Devart.SytaTor.SourceControl.SqlServer
           ServiceManager.HandleException(this, ex.InnerException);
           return null;
         }
-        return new DatabaseToVersionControlLink(Guid.NewGuid(), new DataConnectionModel(database.ConnectionSupport.Provider, database.ConnectionSupport.ConnectionString), database.Name, repository, null, form.Workflow);
+        DatabaseToVersionControlLink link = new DatabaseToVersionControlLink(Guid.NewGuid(), new DataConnectionModel(database.ConnectionSupport.Provider, database.ConnectionSupport.ConnectionString), database.Name, repository, null, form.Workflow);
+        foreach (string table in form.StaticDataTables)
+          link.StaticDataTables.Add(table);
+        return link;
       }
     }
 
