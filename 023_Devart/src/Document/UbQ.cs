@@ -9,9 +9,9 @@ using Devart.SytaTor.UI;
 
 /// <summary>
 /// The view of a source-control document: the header (DocumentTopPanel), the actions (Commit
-/// with its comment, Get Latest, Undo, Refresh), the change list (local, remote and changed
-/// items, each with a check box) and other views in tabs, and the progress of the running
-/// operation over them.
+/// with its comment, Get Latest, Undo, Refresh, Options...), the change list (local, remote and
+/// changed items, each with a check box) and other views in tabs, and the progress of the
+/// running operation over them.
 /// </summary>
 internal class UbQ : UserControl
 {
@@ -26,6 +26,7 @@ internal class UbQ : UserControl
     private readonly Button getLatestButton;
     private readonly Button undoButton;
     private readonly Button refreshButton;
+    private readonly Button optionsButton;
     private bool busy;
 
     public UbQ()
@@ -51,8 +52,21 @@ internal class UbQ : UserControl
         undoButton.Click += delegate { Document.Controller.SourceControl.UndoAsync(CheckedItems); };
         refreshButton = new Button { Name = "refreshButton", Text = "Refresh" };
         refreshButton.Click += delegate { Document.Controller.Refresh(); };
+        optionsButton = new Button { Name = "optionsButton", Text = "Options..." };
+        // An unlicensed copy is refused: the shell shows the refusal.
+        optionsButton.Click += delegate
+        {
+            try
+            {
+                Document.Controller.ShowOptions();
+            }
+            catch (System.ComponentModel.LicenseException ex)
+            {
+                Devart.Shell.ServiceManager.HandleException(this, ex);
+            }
+        };
         actions = new FlowLayoutPanel { Name = "actions", Dock = DockStyle.Top, Height = 30 };
-        actions.Controls.AddRange(new Control[] { new Label { Text = "Comment:", AutoSize = true, Margin = new Padding(3, 8, 0, 0) }, comment, commitButton, getLatestButton, undoButton, refreshButton });
+        actions.Controls.AddRange(new Control[] { new Label { Text = "Comment:", AutoSize = true, Margin = new Padding(3, 8, 0, 0) }, comment, commitButton, getLatestButton, undoButton, refreshButton, optionsButton });
         Controls.Add(progress);
         Controls.Add(tabs);
         Controls.Add(actions);

@@ -1,5 +1,5 @@
 using System;
-using System.ComponentModel;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -12,6 +12,7 @@ using Devart.Shell.IDE;
 using Devart.SytaTor;
 using Devart.SytaTor.Controls;
 using Devart.SytaTor.SourceControl;
+using Devart.SytaTor.SourceControl.Views;
 using Devart.SytaTor.VersionControl;
 using SytaTor.Tests.Data;
 using SytaTor.Tests.Gui;
@@ -24,7 +25,8 @@ namespace SytaTor.Tests.SourceControl
 	/// linked database opens the document, whose controller picks the engine of the link's
 	/// workflow, fills the header and refreshes the change list; the progress shows a row per
 	/// task; the view's actions commit, get latest, undo and refresh the checked rows, and Cancel
-	/// ends a refresh; the options stop at the licence check of an unlicensed copy.
+	/// ends a refresh; Options... stops at the licence check of an unlicensed copy, and behind it
+	/// the options the form offers take effect.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class SourceControlDocumentTests : IDisposable
@@ -85,7 +87,8 @@ namespace SytaTor.Tests.SourceControl
 			bool busyWhileCommitting = false;
 			string statusAfterCancel = null;
 			int cancelledRows = 0;
-			Exception optionsError = null;
+			List<string> refusal = null;
+			string[] offered = null;
 
 			GuiHostRunner.Run(mainWindow =>
 			{
@@ -140,7 +143,30 @@ namespace SytaTor.Tests.SourceControl
 				WaitFor(() => cancelledRows > 0 && !document.Controller.IsBusy());
 				statusAfterCancel = ((MainForm)mainWindow).StatusText;
 
-				optionsError = Record.Exception(() => document.Controller.ShowOptions());
+				// Options... stops at the licence check of an unlicensed copy: the shell shows the refusal.
+				refusal = GuiSteps.AnswerMessages(texts => ((Button)actions.Controls["optionsButton"]).PerformClick());
+
+				// Behind the check, the form offers the comparison options the document reads: a
+				// view whose folder script differs by a comment only is listed until IgnoreComments
+				// is ticked.
+				Directory.CreateDirectory(Path.Combine(folder, "Views"));
+				File.WriteAllText(Path.Combine(folder, "Views", "dbo.CustomerNames.sql"), "-- The names\r\nCREATE VIEW dbo.CustomerNames AS SELECT Name FROM dbo.Customers\r\nGO\r\n");
+				((Button)actions.Controls["refreshButton"]).PerformClick();
+				WaitFor(() => view.ChangeRows.Contains("Changed on both sides: View dbo.CustomerNames Modified") && !document.Controller.IsBusy());
+				using (SourceControlDocumentOptionsForm form = new SourceControlDocumentOptionsForm { Options = document.Controller.GetDocument().Options })
+				{
+					SytaTor.Tests.DataExportImport.GuiHostRun.WhenOpen<SourceControlDocumentOptionsForm>(shown =>
+					{
+						CheckedListBox list = (CheckedListBox)shown.Controls["schemaOptions"];
+						offered = list.Items.Cast<string>().ToArray();
+						GuiSteps.Click(list, list.GetItemRectangle(0));
+						GuiSteps.Click(list, list.GetItemRectangle(0));
+						((Button)shown.AcceptButton).PerformClick();
+					});
+					form.ShowDialog();
+				}
+				((Button)actions.Controls["refreshButton"]).PerformClick();
+				WaitFor(() => !view.ChangeRows.Any(r => r.Contains("dbo.CustomerNames")) && view.ChangeRows.Length > 0 && !document.Controller.IsBusy());
 			});
 
 			Assert.Equal(typeof(HbP), engineType);
@@ -163,9 +189,11 @@ namespace SytaTor.Tests.SourceControl
 			// A cancelled refresh ends as the others do: no error, the status bar ready.
 			Assert.Equal(4, cancelledRows);
 			Assert.Equal("Ready", statusAfterCancel);
-			// ShowOptions keeps the licence check: an unlicensed copy is refused and the options
+			// Options... keeps the licence check: an unlicensed copy is refused and the options
 			// stay as saved.
-			Assert.IsType<LicenseException>(optionsError);
+			Assert.Single(refusal);
+			Assert.StartsWith("No valid licence of ", refusal[0]);
+			Assert.Equal(new[] { "IgnoreComments" }, offered);
 			Assert.Null(XDocument.Load(Path.Combine(directory, "sclinks.xml")).Root.Element("Link").Element("Options"));
 		}
 	}

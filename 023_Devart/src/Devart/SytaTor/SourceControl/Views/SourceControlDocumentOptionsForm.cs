@@ -5,11 +5,11 @@ namespace Devart.SytaTor.SourceControl.Views
 {
     /// <summary>
     /// The options of a source-control document: the scripts folder of the database and the
-    /// comparison options source control lets the user change.
+    /// comparison options source control lets the user change, those its comparison reads.
     /// </summary>
     internal class SourceControlDocumentOptionsForm : Form
     {
-        private static readonly string[] SchemaOptions = { "IgnoreComments", "IgnorePermissions", "QuoteObjectNames", "IgnoreSignatures" };
+        private static readonly string[] SchemaOptions = { "IgnoreComments" };
 
         private readonly TextBox databaseFolder;
         private readonly CheckedListBox schemaOptions;
