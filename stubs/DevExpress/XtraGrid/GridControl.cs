@@ -21,6 +21,12 @@ namespace DevExpress.XtraGrid
 		private int updateCount;
 		private bool changingCheckCell;
 
+		/// <summary>
+		/// A check item's EditValueChanged is raised for a value the cell takes: the edit is being
+		/// committed, so a handler's CloseEditor has nothing to close (it would commit again).
+		/// </summary>
+		internal bool RaisingEditValueChanged { get; private set; }
+
 		public GridControl()
 		{
 			AllowUserToAddRows = false;
@@ -266,7 +272,15 @@ namespace DevExpress.XtraGrid
 					changingCheckCell = false;
 				}
 			}
-			item.RaiseEditValueChanged(new DevExpress.XtraEditors.CheckEdit(item, state));
+			RaisingEditValueChanged = true;
+			try
+			{
+				item.RaiseEditValueChanged(new DevExpress.XtraEditors.CheckEdit(item, state));
+			}
+			finally
+			{
+				RaisingEditValueChanged = false;
+			}
 		}
 
 		/// <summary>

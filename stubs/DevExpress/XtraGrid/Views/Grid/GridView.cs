@@ -497,9 +497,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 				GridControl.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
 		}
 
+		/// <summary>
+		/// Ends the edit of the current cell, committing its value (nothing while the grid raises
+		/// EditValueChanged for a value being committed).
+		/// </summary>
 		public void CloseEditor()
 		{
-			if (GridControl != null && GridControl.IsCurrentCellInEditMode)
+			if (GridControl != null && GridControl.IsCurrentCellInEditMode && !GridControl.RaisingEditValueChanged)
 				GridControl.EndEdit();
 		}
 
