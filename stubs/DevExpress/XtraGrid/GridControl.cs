@@ -214,8 +214,9 @@ namespace DevExpress.XtraGrid
 
 		/// <summary>
 		/// A click on a check box takes its new value at once too: Mono's check box cell changes
-		/// its edited value without making the cell dirty. A cell of other values (IsOtherCheckValue)
-		/// is toggled from the state its repository item reads, which Mono's cell cannot read.
+		/// its edited value without making the cell dirty. A cell of other values
+		/// (IsOtherCheckValue) is toggled from the state its repository item reads, which Mono's
+		/// cell cannot read.
 		/// </summary>
 		protected override void OnCellContentClick(DataGridViewCellEventArgs e)
 		{

@@ -11,8 +11,9 @@ namespace Devart.SytaTor.SourceControl.SqlServer
 {
   /// <summary>
   /// Asks what a link holds beside its database: the working folder the scripts go to, the
-  /// workflow (each developer on a database of their own, or one shared database) and the tables
-  /// whose data goes under source control, listed by the static-data page (LinkStaticDataViewModel).
+  /// workflow (each developer on a database of their own, or one shared database) and the
+  /// tables whose data goes under source control, as the static-data page
+  /// (LinkStaticDataViewModel) lists them.
   /// </summary>
   internal class LinkDatabaseForm : Form
   {
