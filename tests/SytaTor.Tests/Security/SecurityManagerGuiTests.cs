@@ -119,6 +119,7 @@ namespace SytaTor.Tests.Security
 		public void UserEditorShowsLoginSchemaRoleAndObjectPermissionAndLoginEditorLanguageServerPermissionsAndRoles()
 		{
 			string dataFile = SecurityFiles.Copy("security.standin");
+			string secondServer = SecurityFiles.Copy("security.standin");
 			GuiHostRunner.Run(mainWindow =>
 			{
 				tNkA.SqlDbSecurityManager window = OpenWindow(mainWindow, dataFile);
@@ -169,12 +170,23 @@ namespace SytaTor.Tests.Security
 				}
 				Assert.Equal(new[] { "auditing", "sysadmin" }, tickable.OrderBy(n => n));
 				DataGridViewRow auditing = serverRoles.Rows.Cast<DataGridViewRow>().Single(r => (string)((DataTable)serverRoles.DataSource).Rows[r.Index]["NameColumn"] == "auditing");
-				serverRoles.CurrentCell = auditing.Cells[0];
-				auditing.Cells[0].Value = CheckState.Checked;
-				// Selecting another login saves the tick.
+				// A click ticks it (its values come back as numbers); selecting another login saves it.
+				GuiSteps.ClickCell(serverRoles, auditing.Index, 0);
 				Select(window, "Logins", "l2");
 				Assert.Contains("ALTER SERVER ROLE [auditing] ADD MEMBER [l1]", SecurityFiles.ReadLog(dataFile));
 
+				// With l2's tick pending, another connection is made in the explorer (its tab
+				// clicked first) and View > Security Manager shown again: the tick is applied over
+				// the first server, and the window shows the new connection's server.
+				serverRoles = FindControl<DevExpress.XtraGrid.GridControl>((Control)ShowPage(window.CurrentEditorControl, "ServerRoles"), "gridControl");
+				GuiSteps.ClickCell(serverRoles, ((DataTable)serverRoles.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(r => (string)r["NameColumn"] == "auditing"), 0);
+				ServiceManager.GetService<IExplorerService>().Window.Show();
+				GuiSteps.Connect("Data Source=standin:" + secondServer + ";Initial Catalog=Shop");
+				((MainForm)mainWindow).FindMenuItem("View", DbStringsRes.SecurityManager).PerformClick();
+				Assert.Same(ServiceManager.GetService<IExplorerService>().CurrentConnection.ConnectionSupport, window.ConnectionSupport);
+				Assert.Contains("ALTER SERVER ROLE [auditing] ADD MEMBER [l2]", SecurityFiles.ReadLog(dataFile));
+				Assert.Contains(SecurityFiles.ReadLog(secondServer), c => c.Contains("LEFT JOIN sys.sql_logins l"));
+				Assert.Equal(new[] { "l1", "l2" }, ((TreeNode)window.Tree.FindNode("Logins", true)).Nodes.Cast<TreeNode>().Select(n => n.Text));
 			});
 		}
 
@@ -232,8 +244,7 @@ namespace SytaTor.Tests.Security
 				Control roles = (Control)ShowPage(editor, "PageRoles");
 				var grid = FindControl<DevExpress.XtraGrid.GridControl>(roles, "gridControl");
 				int row = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(r => (string)r["NameColumn"] == "db_datareader");
-				grid.CurrentCell = grid.Rows[row].Cells[0];
-				grid.Rows[row].Cells[0].Value = CheckState.Checked;
+				GuiSteps.ClickCell(grid, row, 0);
 
 				// Switching "Show all objects" saves the pending edit first.
 				FindBarItem(window, "Show all objects").PerformClick();

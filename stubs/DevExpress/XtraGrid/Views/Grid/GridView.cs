@@ -497,9 +497,13 @@ namespace DevExpress.XtraGrid.Views.Grid
 				GridControl.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
 		}
 
+		/// <summary>
+		/// Ends the edit of the current cell, committing its value (nothing while the grid raises
+		/// EditValueChanged for a value being committed).
+		/// </summary>
 		public void CloseEditor()
 		{
-			if (GridControl != null && GridControl.IsCurrentCellInEditMode)
+			if (GridControl != null && GridControl.IsCurrentCellInEditMode && !GridControl.RaisingEditValueChanged)
 				GridControl.EndEdit();
 		}
 
@@ -577,7 +581,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				grid.Columns.Clear();
 				foreach (GridColumn column in visible)
 				{
-					DataGridViewColumn gridColumn = column.ColumnEdit is RepositoryItemCheckEdit
+					DataGridViewColumn gridColumn = column.RealColumnEdit is RepositoryItemCheckEdit
 						? (DataGridViewColumn)CreateCheckColumn(column)
 						: new DataGridViewTextBoxColumn();
 					gridColumn.Tag = column;
@@ -625,7 +629,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				checkColumn.FalseValue = CheckState.Unchecked;
 				checkColumn.IndeterminateValue = CheckState.Indeterminate;
 			}
-			else if (((RepositoryItemCheckEdit)column.ColumnEdit).AllowGrayed)
+			else if (((RepositoryItemCheckEdit)column.RealColumnEdit).AllowGrayed)
 			{
 				checkColumn.ThreeState = true;
 			}
