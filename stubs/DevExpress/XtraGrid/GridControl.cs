@@ -239,6 +239,11 @@ namespace DevExpress.XtraGrid
 		protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
 		{
 			base.OnCellValueChanged(e);
+			// Mono's grid writes no cell back into a row of a dynamic type: its member takes the value.
+			System.Collections.Generic.IDictionary<string, object> dynamicRow = e.RowIndex >= 0 && e.ColumnIndex >= 0 ? Rows[e.RowIndex].DataBoundItem as System.Dynamic.ExpandoObject : null;
+			object cellValue = dynamicRow != null ? Rows[e.RowIndex].Cells[e.ColumnIndex].Value : null;
+			if (dynamicRow != null && dynamicRow.ContainsKey(Columns[e.ColumnIndex].DataPropertyName) && !Equals(dynamicRow[Columns[e.ColumnIndex].DataPropertyName], cellValue))
+				dynamicRow[Columns[e.ColumnIndex].DataPropertyName] = cellValue;
 			GridView cellView = mainView as GridView;
 			if (cellView != null && !changingCheckCell && e.RowIndex >= 0 && e.ColumnIndex >= 0)
 				cellView.OnGridCellValueChanged(e.RowIndex, Columns[e.ColumnIndex].Tag as DevExpress.XtraGrid.Columns.GridColumn, Rows[e.RowIndex].Cells[e.ColumnIndex].Value);

@@ -6,6 +6,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using Devart.SytaTor.ExecutionListener.ExecutionWarnings;
 using ExecutionWarningsOptions;
+using SytaTor.Tests.Gui;
 using SytaTor.Tests.Monitor;
 using Xunit;
 
@@ -37,9 +38,11 @@ namespace SytaTor.Tests.ExecutionListener
 				Assert.Equal("Test rule", grid.Columns["TestRule"].Caption);
 				Assert.Equal(false, grid.GetRowCellValue(0, "TestRule"));
 
-				grid.SetRowCellValue(0, grid.Columns["TestRule"], true);
+				// The user ticks the rule's cell, then clears it.
+				DataGridView cells = grid.GridControl;
+				GuiSteps.ClickCell(cells, 0, cells.Columns["TestRule"].Index);
 				Assert.Equal("TestRule", options.GetActiveDefinitions(providerId, Guid.Empty).Single().Name);
-				grid.SetRowCellValue(0, grid.Columns["TestRule"], false);
+				GuiSteps.ClickCell(cells, 0, cells.Columns["TestRule"].Index);
 				Assert.Empty(options.GetActiveDefinitions(providerId, Guid.Empty));
 
 				MonitorGuiHost.FindAll<SpinEdit>(view).First().EditValue = 2048m;

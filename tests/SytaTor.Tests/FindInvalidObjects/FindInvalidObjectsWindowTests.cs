@@ -58,16 +58,21 @@ namespace SytaTor.Tests.FindInvalidObjects
 
 				rows = window.Results.Items.Cast<ResultViewModelItem>().Select(i => i.Database + " " + i.Type + " " + i.Name + ": " + i.InvalidReason).ToList();
 				databaseGroupIndex = window.GridView.Columns["Database"].GroupIndex;
-				// A click on the check box of the second row ticks it.
+				// The user drags the main window's splitter up, so the grid shows every row, and
+				// clicks the check box of the second row, which ticks it.
+				EditionGuiHost.Descendants(mainWindow).OfType<SplitContainer>().First().SplitterDistance = 100;
+				Application.DoEvents();
 				DataGridView grid = window.GridView.GridControl;
-				Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["Checked"].Index, 1, false);
-				var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
-				Raise(grid, "OnMouseDown", click);
-				Raise(grid, "OnMouseUp", click);
-				Raise(grid, "OnMouseClick", click);
+				GuiSteps.ClickCell(grid, 1, grid.Columns["Checked"].Index);
 				checkedObjects = window.GetCheckedObjects().Select(o => o.FullName).ToList();
 				buttonsCut = EditionGuiHost.Descendants(window).OfType<Button>().Where(b => b.Text.Contains("Document") || b.Text.Contains("Clipboard"))
 					.Where(b => !IsWhollyShown(b, window)).Select(b => b.Text).ToList();
+
+				// The user clears that row and ticks vBroken and vOld for the fix below.
+				foreach (int row in new[] { 1, 2, 0 })
+				{
+					GuiSteps.ClickCell(grid, row, grid.Columns["Checked"].Index);
+				}
 
 				// A double-click on the first row opens vBroken with the caret at dbo.Missing.
 				window.GridView.FocusedRowHandle = 0;
@@ -80,9 +85,6 @@ namespace SytaTor.Tests.FindInvalidObjects
 				// Fix in New Document on vBroken and vOld: each invalid reference goes on the Error
 				// List, which shows (behind the window), and opening an entry selects its place in the
 				// script.
-				window.GridView.SetRowCellValue(1, window.GridView.Columns["Checked"], false);
-				window.GridView.SetRowCellValue(2, window.GridView.Columns["Checked"], true);
-				window.GridView.SetRowCellValue(0, window.GridView.Columns["Checked"], true);
 				EditionGuiHost.Descendants(window).OfType<Button>().Single(b => b.Text == "Fix in New Document").PerformClick();
 				Devart.SytaTor.ISqlDocument fixDocument = ServiceManager.Documents.OfType<Devart.SytaTor.ISqlDocument>().Last();
 				Devart.Shell.IDE.ErrorListService errorList = (Devart.Shell.IDE.ErrorListService)ServiceManager.ErrorList;
