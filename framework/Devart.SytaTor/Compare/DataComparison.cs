@@ -167,6 +167,7 @@ namespace Devart.SytaTor.Compare
 				targetsByKey[Key(values, keyIndexes)] = values;
 			}
 			HashSet<string> paired = new HashSet<string>();
+			Func<object, object, bool> valuesEqual = GetValuesEqual();
 			foreach (object[] row in sourceRows)
 			{
 				object[] values = Project(row, sourceIndexes);
@@ -175,7 +176,7 @@ namespace Devart.SytaTor.Compare
 				if (targetsByKey.TryGetValue(key, out targetValues))
 				{
 					paired.Add(key);
-					pair.Rows.Add(new DataComparisonRow(values, targetValues, AreEqual(values, targetValues) ? ComparisonState.Equal : ComparisonState.Different));
+					pair.Rows.Add(new DataComparisonRow(values, targetValues, AreEqual(values, targetValues, valuesEqual) ? ComparisonState.Equal : ComparisonState.Different));
 				}
 				else
 				{
@@ -252,11 +253,11 @@ namespace Devart.SytaTor.Compare
 			return SytaTorUtils.GetOptionValue(Options, name, defaultValue);
 		}
 
-		private bool AreEqual(object[] sourceValues, object[] targetValues)
+		private static bool AreEqual(object[] sourceValues, object[] targetValues, Func<object, object, bool> valuesEqual)
 		{
 			for (int i = 0; i < sourceValues.Length; i++)
 			{
-				if (!ValuesEqual(sourceValues[i], targetValues[i]))
+				if (!valuesEqual(sourceValues[i], targetValues[i]))
 				{
 					return false;
 				}
@@ -265,42 +266,47 @@ namespace Devart.SytaTor.Compare
 		}
 
 		/// <summary>
-		/// Two values are equal when both are NULL or both read the same (so an int and a bigint of
-		/// the same value are equal) once the options have their say: text without case
-		/// (IgnoreCase) and white space (IgnoreWhiteSpace), date and time values by their date
-		/// (IsIgnoreTime), float values rounded to a real's precision (RoundFloatTypes).
+		/// How two values compare, the options read once for the many values compared: they are
+		/// equal when both are NULL or both read the same (so an int and a bigint of the same value
+		/// are equal) once the options have their say: text without case (IgnoreCase) and white
+		/// space (IgnoreWhiteSpace), date and time values by their date (IsIgnoreTime), float
+		/// values rounded to a real's precision (RoundFloatTypes).
 		/// </summary>
-		internal bool ValuesEqual(object sourceValue, object targetValue)
+		internal Func<object, object, bool> GetValuesEqual()
 		{
-			bool sourceNull = sourceValue == null || sourceValue is DBNull;
-			bool targetNull = targetValue == null || targetValue is DBNull;
-			if (sourceNull || targetNull)
+			bool ignoreWhiteSpace = GetOption("IgnoreWhiteSpace", false);
+			bool ignoreCase = GetOption("IgnoreCase", false);
+			bool ignoreTime = GetOption("IsIgnoreTime", false);
+			bool roundFloatTypes = GetOption("RoundFloatTypes", false);
+			// The value as the options compare it.
+			Func<object, object> compared = value =>
 			{
-				return sourceNull == targetNull;
-			}
-			return string.Equals(Text(Compared(sourceValue)), Text(Compared(targetValue)), StringComparison.Ordinal);
-		}
-
-		/// <summary>
-		/// The value as the options compare it.
-		/// </summary>
-		private object Compared(object value)
-		{
-			string text = value as string;
-			if (text != null)
+				string text = value as string;
+				if (text != null)
+				{
+					text = ignoreWhiteSpace ? new string(text.Where(c => !char.IsWhiteSpace(c)).ToArray()) : text;
+					return ignoreCase ? text.ToUpperInvariant() : text;
+				}
+				if (ignoreTime && (value is DateTime || value is DateTimeOffset))
+				{
+					return value is DateTime ? ((DateTime)value).Date : ((DateTimeOffset)value).Date;
+				}
+				if (roundFloatTypes && (value is double || value is float))
+				{
+					return Convert.ToSingle(value, CultureInfo.InvariantCulture);
+				}
+				return value;
+			};
+			return (sourceValue, targetValue) =>
 			{
-				text = GetOption("IgnoreWhiteSpace", false) ? new string(text.Where(c => !char.IsWhiteSpace(c)).ToArray()) : text;
-				return GetOption("IgnoreCase", false) ? text.ToUpperInvariant() : text;
-			}
-			if (GetOption("IsIgnoreTime", false) && (value is DateTime || value is DateTimeOffset))
-			{
-				return value is DateTime ? ((DateTime)value).Date : ((DateTimeOffset)value).Date;
-			}
-			if (GetOption("RoundFloatTypes", false) && (value is double || value is float))
-			{
-				return Convert.ToSingle(value, CultureInfo.InvariantCulture);
-			}
-			return value;
+				bool sourceNull = sourceValue == null || sourceValue is DBNull;
+				bool targetNull = targetValue == null || targetValue is DBNull;
+				if (sourceNull || targetNull)
+				{
+					return sourceNull == targetNull;
+				}
+				return string.Equals(Text(compared(sourceValue)), Text(compared(targetValue)), StringComparison.Ordinal);
+			};
 		}
 
 		private static string Text(object value)

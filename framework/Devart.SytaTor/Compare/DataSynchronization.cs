@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -98,6 +99,7 @@ namespace Devart.SytaTor.Compare
 				}
 				string table = SourceToTargetDirection ? pair.TargetQuotedName : pair.SourceQuotedName;
 				int[] keyIndexes = pair.GetKeyIndexes();
+				Func<object, object, bool> valuesEqual = ComparisonResult.GetValuesEqual();
 				List<string> deletes = new List<string>();
 				List<string> updates = new List<string>();
 				List<string> inserts = new List<string>();
@@ -120,7 +122,7 @@ namespace Devart.SytaTor.Compare
 					else
 					{
 						// Only the columns that differ are set.
-						int[] changed = Enumerable.Range(0, wanted.Length).Where(i => !ComparisonResult.ValuesEqual(wanted[i], existing[i])).ToArray();
+						int[] changed = Enumerable.Range(0, wanted.Length).Where(i => !valuesEqual(wanted[i], existing[i])).ToArray();
 						updates.Add(generator.GetUpdate(table, changed.Select(i => pair.Columns[i]).ToList(), changed.Select(i => wanted[i]).ToArray(), pair.KeyColumns, keyIndexes.Select(i => existing[i]).ToArray()));
 					}
 				}
