@@ -134,11 +134,7 @@ namespace DevExpress.XtraGrid.Columns
 				GridControl grid = View != null ? View.GridControl : null;
 				if (grid != null && grid.DataSource != null)
 				{
-					PropertyDescriptor property = (string.IsNullOrEmpty(grid.DataMember) ? System.Windows.Forms.ListBindingHelper.GetListItemProperties(grid.DataSource) : System.Windows.Forms.ListBindingHelper.GetListItemProperties(grid.DataSource, grid.DataMember, null)).Find(FieldName, false);
-					// Rows of a dynamic type describe their members themselves (see PopulateColumns).
-					System.Collections.IList list = grid.DataSource as System.Collections.IList;
-					if (property == null && list != null && list.Count > 0 && list[0] is System.Dynamic.ExpandoObject)
-						property = TypeDescriptor.GetProperties(list[0]).Find(FieldName, false);
+					PropertyDescriptor property = View.GetRowProperties().Find(FieldName, false);
 					if (property != null)
 						return property.PropertyType;
 				}

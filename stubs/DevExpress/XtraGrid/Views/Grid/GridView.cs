@@ -450,6 +450,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			if (GridControl == null)
 				return;
+			PopulateColumns(GetRowProperties());
+		}
+
+		/// <summary>
+		/// The members of the data source rows, as the columns show them.
+		/// </summary>
+		internal PropertyDescriptorCollection GetRowProperties()
+		{
 			// Mono implements the overload with a data member only for a bare list, so a list without a
 			// data member takes the one-argument overload.
 			PropertyDescriptorCollection properties = string.IsNullOrEmpty(GridControl.DataMember) ? ListBindingHelper.GetListItemProperties(GridControl.DataSource) : ListBindingHelper.GetListItemProperties(GridControl.DataSource, GridControl.DataMember, null);
@@ -462,7 +470,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 				DynamicRowTypeDescriptionProvider.Add();
 				properties = TypeDescriptor.GetProperties(list[0]);
 			}
-			PopulateColumns(properties);
+			return properties;
 		}
 
 		/// <summary>
