@@ -384,6 +384,14 @@ namespace DevExpress.XtraGrid
 			if (view != null && e.RowIndex >= 0 && e.ColumnIndex >= 0)
 				view.OnGridCustomDrawCell(e.RowIndex, Columns[e.ColumnIndex].Tag as DevExpress.XtraGrid.Columns.GridColumn, Rows[e.RowIndex].Cells[e.ColumnIndex]);
 			base.OnCellPainting(e);
+			if (e.Handled || e.RowIndex < 0 || e.ColumnIndex < 0 || !IsOtherCheckValue(e.ColumnIndex))
+				return;
+			// Mono's check box cell paints its raw value (a number is no state to it) or the toggle
+			// of a click whose edit was refused: the box shows the state its item reads from the value.
+			CheckState state = ((DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit)((DevExpress.XtraGrid.Columns.GridColumn)Columns[e.ColumnIndex].Tag).ColumnEdit).GetCheckState(e.Value);
+			e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
+			CheckBoxRenderer.DrawCheckBox(e.Graphics, new System.Drawing.Point(e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2), state == CheckState.Checked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : state == CheckState.Unchecked ? System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal);
+			e.Handled = true;
 		}
 
 		/// <summary>

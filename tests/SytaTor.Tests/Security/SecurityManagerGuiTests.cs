@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
 using Devart.Shell;
 using Devart.Shell.IDE;
 using Devart.Shell.IDE.UI.Forms;
@@ -64,6 +65,26 @@ namespace SytaTor.Tests.Security
 			IEditorPage page = editor.DbObjectEditor.EditorPages[key].EditorPage;
 			Assert.NotNull(page);
 			return page;
+		}
+
+		/// <summary>
+		/// Whether the grid draws the check box of the row's first cell as a box of the state is
+		/// drawn (where Mono's check box cell puts it).
+		/// </summary>
+		private static bool IsDrawnAs(DataGridView grid, int row, CheckBoxState state)
+		{
+			System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, row, false);
+			System.Drawing.Point at = new System.Drawing.Point(cell.X + (cell.Width - 13) / 2, cell.Y + (cell.Height - 13) / 2);
+			using (var drawn = new System.Drawing.Bitmap(grid.Width, grid.Height))
+			using (var box = new System.Drawing.Bitmap(grid.Width, grid.Height))
+			{
+				grid.DrawToBitmap(drawn, new System.Drawing.Rectangle(System.Drawing.Point.Empty, grid.Size));
+				using (var graphics = System.Drawing.Graphics.FromImage(box))
+				{
+					CheckBoxRenderer.DrawCheckBox(graphics, at, state);
+				}
+				return Enumerable.Range(0, 169).All(i => drawn.GetPixel(at.X + i % 13, at.Y + i / 13) == box.GetPixel(at.X + i % 13, at.Y + i / 13));
+			}
 		}
 
 		private static BarItem FindBarItem(DbSecurityManagerControl window, string caption)
@@ -170,8 +191,19 @@ namespace SytaTor.Tests.Security
 				}
 				Assert.Equal(new[] { "auditing", "sysadmin" }, tickable.OrderBy(n => n));
 				DataGridViewRow auditing = serverRoles.Rows.Cast<DataGridViewRow>().Single(r => (string)((DataTable)serverRoles.DataSource).Rows[r.Index]["NameColumn"] == "auditing");
-				// A click ticks it (its values come back as numbers); selecting another login saves it.
+				// Each box is drawn as its value says (the values are numbers); a click on public's,
+				// which cannot be edited, neither ticks it nor changes its value.
+				DataTable serverRoleRows = (DataTable)serverRoles.DataSource;
+				int sysadmin = serverRoleRows.Rows.IndexOf(serverRoleRows.Select("NameColumn = 'sysadmin'")[0]);
+				int publicRole = serverRoleRows.Rows.IndexOf(serverRoleRows.Select("NameColumn = 'public'")[0]);
+				Assert.True(IsDrawnAs(serverRoles, sysadmin, CheckBoxState.CheckedNormal));
+				Assert.True(IsDrawnAs(serverRoles, auditing.Index, CheckBoxState.UncheckedNormal));
+				GuiSteps.ClickCell(serverRoles, publicRole, 0);
+				Assert.True(IsDrawnAs(serverRoles, publicRole, CheckBoxState.UncheckedNormal));
+				Assert.Equal(CheckState.Unchecked, (CheckState)Convert.ToInt32(serverRoleRows.Rows[publicRole]["CheckColumn"]));
+				// A click ticks auditing; selecting another login saves it.
 				GuiSteps.ClickCell(serverRoles, auditing.Index, 0);
+				Assert.True(IsDrawnAs(serverRoles, auditing.Index, CheckBoxState.CheckedNormal));
 				Select(window, "Logins", "l2");
 				Assert.Contains("ALTER SERVER ROLE [auditing] ADD MEMBER [l1]", SecurityFiles.ReadLog(dataFile));
 
@@ -187,6 +219,13 @@ namespace SytaTor.Tests.Security
 				Assert.Contains("ALTER SERVER ROLE [auditing] ADD MEMBER [l2]", SecurityFiles.ReadLog(dataFile));
 				Assert.Contains(SecurityFiles.ReadLog(secondServer), c => c.Contains("LEFT JOIN sys.sql_logins l"));
 				Assert.Equal(new[] { "l1", "l2" }, ((TreeNode)window.Tree.FindNode("Logins", true)).Nodes.Cast<TreeNode>().Select(n => n.Text));
+				// The first server's l2 was selected: its node went with that tree, so nothing is
+				// selected, Delete is off, and a click that reached it drops nothing.
+				Assert.Empty(window.Tree.SelectedNodes);
+				Button delete = FindControl<Button>(window, "btnDelete");
+				Assert.False(delete.Enabled);
+				GuiSteps.AnswerMessages(texts => GuiSteps.Click(delete, delete.ClientRectangle), "Yes");
+				Assert.DoesNotContain(SecurityFiles.ReadLog(secondServer), c => c.StartsWith("DROP", StringComparison.Ordinal));
 			});
 		}
 

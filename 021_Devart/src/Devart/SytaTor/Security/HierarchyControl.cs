@@ -61,8 +61,13 @@ namespace Devart.SytaTor.Security
 			hierarchy = connectionSupport == null ? null : new SecurityHierarchy(this, connectionSupport);
 		}
 
+		/// <summary>
+		/// Removes the nodes; the selection goes with them (Mono's tree keeps a selected node that
+		/// was not itself at the top).
+		/// </summary>
 		public void ClearHierarchies()
 		{
+			SelectedNode = null;
 			Nodes.Clear();
 		}
 
@@ -79,7 +84,7 @@ namespace Devart.SytaTor.Security
 			BeginUpdate();
 			try
 			{
-				Nodes.Clear();
+				ClearHierarchies();
 				securityManager.ResetSecurityObject(hierarchy.ConnectionSupport);
 				SqlSecurity security = (SqlSecurity)securityManager.GetSecurityObject(hierarchy.ConnectionSupport);
 				SecurityNode logins = AddCollectionNode(Nodes, security.ServerSecurity.Logins);
