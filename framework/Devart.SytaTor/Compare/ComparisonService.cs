@@ -60,7 +60,10 @@ namespace Devart.SytaTor.Compare
 			return options.IsOptionSupported(name) ? options.GetValue<bool>(name) : defaultValue;
 		}
 
-		private static string GetLevelText(TransactionIsolationLevel level)
+		/// <summary>
+		/// The level as SET TRANSACTION ISOLATION LEVEL writes it (synchronization scripts too).
+		/// </summary>
+		internal static string GetLevelText(TransactionIsolationLevel level)
 		{
 			switch (level)
 			{

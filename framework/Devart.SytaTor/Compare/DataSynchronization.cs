@@ -11,10 +11,14 @@ namespace Devart.SytaTor.Compare
 	/// GetScript writes, after USE of the changed database, per table the DELETEs of the rows only
 	/// the changed side has, the UPDATEs of the rows that differ and the INSERTs of the rows it
 	/// lacks (between SET IDENTITY_INSERT ON and OFF for a table with an identity column); every
-	/// statement finds its row by the table's key. With DisableForeignKeys the foreign keys of the
-	/// changed tables are disabled before the changes and enabled after them (checking the rows
-	/// with RestoreConstraintsWithCheck). Pairs left out of the script (IncludeInScript off) are
-	/// not synchronized; the before and after scripts stand after USE and at the end.
+	/// statement finds its row by the table's key. Before the changes and after them, for the
+	/// changed tables: with DropKeys their foreign keys are dropped and created again, else with
+	/// DisableForeignKeys disabled and enabled; with DropCheckConstraints their CHECK constraints
+	/// are disabled and enabled (the rows checked with RestoreConstraintsWithCheck); with
+	/// DisableDmlTriggers their triggers are disabled and enabled. Pairs left out of the script
+	/// (IncludeInScript off) are not synchronized, nor views, whose rows are their tables'; the
+	/// before and after scripts stand after USE and at the end, the rest as
+	/// SchemaSynchronization.JoinScript writes it under the options.
 	/// </summary>
 	public class DataSynchronization : IDataSynchronization
 	{
@@ -77,23 +81,18 @@ namespace Devart.SytaTor.Compare
 		public string GetScript()
 		{
 			IDmlGenerator generator = Generator ?? new DmlGenerator();
-			StringBuilder script = new StringBuilder();
-			DatabaseMetadataProvider database = ChangedProvider as DatabaseMetadataProvider;
-			if (database != null && !string.IsNullOrEmpty(database.SchemaName))
-			{
-				SchemaDdl.AppendBatch(script, "USE " + SchemaObject.Quote(database.SchemaName));
-			}
-			if (!string.IsNullOrEmpty(BeforeScript) && BeforeScript.Trim().Length > 0)
-			{
-				SchemaDdl.AppendBatch(script, BeforeScript);
-			}
-			StringBuilder changes = new StringBuilder();
-			List<string> disableKeys = new List<string>();
-			List<string> enableKeys = new List<string>();
+			List<string> changes = new List<string>();
+			List<string> disables = new List<string>();
+			List<string> enables = new List<string>();
 			bool withCheck = SytaTorUtils.GetOptionValue(Options, "RestoreConstraintsWithCheck", false);
+			bool dropKeys = SytaTorUtils.GetOptionValue(Options, "DropKeys", false);
+			bool disableForeignKeys = SytaTorUtils.GetOptionValue(Options, "DisableForeignKeys", true);
+			bool disableChecks = SytaTorUtils.GetOptionValue(Options, "DropCheckConstraints", false);
+			bool disableTriggers = SytaTorUtils.GetOptionValue(Options, "DisableDmlTriggers", false);
 			foreach (DataComparisonObject pair in ComparisonResult != null ? ComparisonResult.Objects : new List<DataComparisonObject>())
 			{
-				if (!pair.IncludeInScript)
+				SchemaObject changedObject = SourceToTargetDirection ? pair.Target : pair.Source;
+				if (!pair.IncludeInScript || changedObject != null && changedObject.ObjectType == SchemaObjectTypes.View)
 				{
 					continue;
 				}
@@ -128,35 +127,36 @@ namespace Devart.SytaTor.Compare
 				}
 				if (deletes.Count + updates.Count + inserts.Count > 0)
 				{
-					DbObjects.SqlServer.SqlTable changedTable = (SourceToTargetDirection ? pair.Target : pair.Source) as DbObjects.SqlServer.SqlTable;
+					DbObjects.SqlServer.SqlTable changedTable = changedObject as DbObjects.SqlServer.SqlTable;
 					if (changedTable != null && inserts.Count > 0 && changedTable.Columns.OfType<DbObjects.SqlServer.SqlColumn>().Any(c => c.IsIdentity))
 					{
 						inserts.Insert(0, "SET IDENTITY_INSERT " + table + " ON");
 						inserts.Add("SET IDENTITY_INSERT " + table + " OFF");
 					}
-					foreach (string key in changedTable != null ? changedTable.ForeignKeys : new List<string>())
+					foreach (KeyValuePair<string, string> key in changedTable != null && (dropKeys || disableForeignKeys) ? changedTable.ForeignKeys : new List<KeyValuePair<string, string>>())
 					{
-						disableKeys.Add("ALTER TABLE " + table + " NOCHECK CONSTRAINT " + SchemaObject.Quote(key));
-						enableKeys.Add("ALTER TABLE " + table + (withCheck ? " WITH CHECK" : string.Empty) + " CHECK CONSTRAINT " + SchemaObject.Quote(key));
+						disables.Add("ALTER TABLE " + table + (dropKeys ? " DROP CONSTRAINT " : " NOCHECK CONSTRAINT ") + SchemaObject.Quote(key.Key));
+						enables.Add("ALTER TABLE " + table + (dropKeys ? (withCheck ? " WITH CHECK" : " WITH NOCHECK") + " ADD CONSTRAINT " + SchemaObject.Quote(key.Key) + " " + key.Value : (withCheck ? " WITH CHECK" : string.Empty) + " CHECK CONSTRAINT " + SchemaObject.Quote(key.Key)));
 					}
-					SchemaDdl.AppendBatch(changes, string.Join("\r\n", deletes.Concat(updates).Concat(inserts)));
+					foreach (string check in changedTable != null && disableChecks ? changedTable.CheckConstraints : new List<string>())
+					{
+						disables.Add("ALTER TABLE " + table + " NOCHECK CONSTRAINT " + SchemaObject.Quote(check));
+						enables.Add("ALTER TABLE " + table + (withCheck ? " WITH CHECK" : string.Empty) + " CHECK CONSTRAINT " + SchemaObject.Quote(check));
+					}
+					if (disableTriggers)
+					{
+						disables.Add("DISABLE TRIGGER ALL ON " + table);
+						enables.Add("ENABLE TRIGGER ALL ON " + table);
+					}
+					changes.Add(string.Join("\r\n", deletes.Concat(updates).Concat(inserts)));
 				}
 			}
-			bool disableForeignKeys = SytaTorUtils.GetOptionValue(Options, "DisableForeignKeys", true) && disableKeys.Count > 0;
-			if (disableForeignKeys)
+			if (disables.Count > 0)
 			{
-				SchemaDdl.AppendBatch(script, string.Join("\r\n", disableKeys));
+				changes.Insert(0, string.Join("\r\n", disables));
+				changes.Add(string.Join("\r\n", enables));
 			}
-			script.Append(changes);
-			if (disableForeignKeys)
-			{
-				SchemaDdl.AppendBatch(script, string.Join("\r\n", enableKeys));
-			}
-			if (!string.IsNullOrEmpty(AfterScript) && AfterScript.Trim().Length > 0)
-			{
-				SchemaDdl.AppendBatch(script, AfterScript);
-			}
-			return script.ToString();
+			return SchemaSynchronization.JoinScript(Options, ChangedProvider, null, BeforeScript, changes, AfterScript);
 		}
 
 		/// <summary>

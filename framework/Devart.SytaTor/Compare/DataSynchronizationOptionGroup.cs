@@ -52,6 +52,19 @@ namespace Devart.SytaTor.Compare
 		[DefaultValue(null)]
 		public string BackupPathName { get; set; }
 
+		[DefaultValue(true)]
+		public bool CreateBackupFolder { get; set; }
+
+		public bool AddBackupType { get; set; }
+
+		[DefaultValue(SyncBackupType.Full)]
+		public SyncBackupType BackupType { get; set; }
+
+		public bool BackupExtension { get; set; }
+
+		[DefaultValue(null)]
+		public string BackupExtensionName { get; set; }
+
 		public bool AddTransactionIsolationLevel { get; set; }
 
 		[DefaultValue(TransactionIsolationLevel.Serializable)]

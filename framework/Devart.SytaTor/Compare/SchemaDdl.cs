@@ -16,11 +16,12 @@ namespace Devart.SytaTor.Compare
 		private static readonly Regex Spaces = new Regex(@"\s+", RegexOptions.Compiled);
 
 		/// <summary>
-		/// The definition turned into ALTER (CREATE and CREATE OR ALTER at its start).
+		/// The definition turned into ALTER, or into the keyword given (e.g. CREATE OR ALTER)
+		/// (CREATE and CREATE OR ALTER at its start).
 		/// </summary>
-		public static string CreateToAlter(string ddl)
+		public static string CreateToAlter(string ddl, string keyword = "ALTER")
 		{
-			return CreateKeyword.Replace(ddl ?? string.Empty, "$1ALTER", 1);
+			return CreateKeyword.Replace(ddl ?? string.Empty, "$1" + keyword, 1);
 		}
 
 		/// <summary>

@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
+using Devart.Shell;
 using Devart.SytaTor.Data;
 using Devart.SytaTor.Utils;
 
@@ -12,9 +13,11 @@ namespace Devart.SytaTor.Compare
 	/// <summary>
 	/// The synchronization of a schema comparison: the script that makes the changed side (the
 	/// target, or the source when SourceToTargetDirection is false) like the other. The script is
-	/// USE of the changed database, the before script, the DROPs of the objects only the changed
-	/// side holds (dependants first), the changes (DROP and CREATE for a table, ALTER for a module)
-	/// and CREATEs in dependency order, then the after script; each in its own GO batch.
+	/// the header (GenerateScriptHeader), USE of the changed database, the before script, the DROPs
+	/// of the objects only the changed side holds (dependants first), the changes (DROP and CREATE
+	/// for a table, and for a module with DropCreateOnly; else ALTER, or CREATE OR ALTER with
+	/// UseCreateOrAlter) and CREATEs in dependency order, then the after script; each in its own GO
+	/// batch, and the changes as the options of JoinScript say.
 	/// </summary>
 	public class SchemaSynchronization : ISynchronizationRoutine
 	{
@@ -94,16 +97,7 @@ namespace Devart.SytaTor.Compare
 
 		public string GetScript()
 		{
-			StringBuilder script = new StringBuilder();
-			DatabaseMetadataProvider database = ChangedProvider as DatabaseMetadataProvider;
-			if (database != null && !string.IsNullOrEmpty(database.SchemaName))
-			{
-				SchemaDdl.AppendBatch(script, "USE " + SchemaObject.Quote(database.SchemaName));
-			}
-			if (!string.IsNullOrEmpty(BeforeScript) && BeforeScript.Trim().Length > 0)
-			{
-				SchemaDdl.AppendBatch(script, BeforeScript);
-			}
+			List<string> batches = new List<string>();
 			List<SchemaObject> drops = new List<SchemaObject>();
 			List<KeyValuePair<SchemaObject, SchemaObject>> changes = new List<KeyValuePair<SchemaObject, SchemaObject>>();
 			foreach (SchemaComparisonObject pair in Objects ?? new List<SchemaComparisonObject>())
@@ -127,7 +121,7 @@ namespace Devart.SytaTor.Compare
 			dropOrder.Reverse();
 			foreach (SchemaObject existing in dropOrder)
 			{
-				SchemaDdl.AppendBatch(script, existing.GetDropText());
+				batches.Add(existing.GetDropText());
 			}
 			Dictionary<SchemaObject, SchemaObject> originals = new Dictionary<SchemaObject, SchemaObject>();
 			List<SchemaObject> wantedObjects = new List<SchemaObject>();
@@ -136,22 +130,109 @@ namespace Devart.SytaTor.Compare
 				originals[change.Key] = change.Value;
 				wantedObjects.Add(change.Key);
 			}
+			bool dropCreate = SytaTorUtils.GetOptionValue(Options, "DropCreateOnly", false);
+			bool createOrAlter = SytaTorUtils.GetOptionValue(Options, "UseCreateOrAlter", false);
 			foreach (SchemaObject wanted in Order(wantedObjects))
 			{
 				SchemaObject existing = originals[wanted];
-				if (existing != null && wanted.ObjectType == SchemaObjectTypes.Table)
+				if (existing != null && (wanted.ObjectType == SchemaObjectTypes.Table || dropCreate))
 				{
-					SchemaDdl.AppendBatch(script, existing.GetDropText());
-					SchemaDdl.AppendBatch(script, wanted.Ddl);
+					batches.Add(existing.GetDropText());
+					batches.Add(wanted.Ddl);
 				}
 				else
 				{
-					SchemaDdl.AppendBatch(script, wanted.GetAlterText(existing));
+					batches.Add(existing != null && createOrAlter ? SchemaDdl.CreateToAlter(wanted.Ddl, "CREATE OR ALTER") : wanted.GetAlterText(existing));
 				}
 			}
-			if (!string.IsNullOrEmpty(AfterScript) && AfterScript.Trim().Length > 0)
+			DatabaseMetadataProvider database = ChangedProvider as DatabaseMetadataProvider;
+			string header = SytaTorUtils.GetOptionValue(Options, "GenerateScriptHeader", false) ? SytaTorUtils.GenerateScriptHeader(database != null ? database.ConnectionSupport : null, false) : null;
+			return JoinScript(Options, ChangedProvider, header, BeforeScript, batches, AfterScript);
+		}
+
+		/// <summary>
+		/// The script of a schema or data synchronization: the header (when not null), USE of the
+		/// changed database; as the options say SET TRANSACTION ISOLATION LEVEL
+		/// (AddTransactionIsolationLevel, in a single transaction) and the database's backup
+		/// (BackupDatabase: BACKUP DATABASE into BackupPathName, in a folder of the database's name
+		/// made first with CreateBackupFolder, the file named by the database, by BackupType with
+		/// AddBackupType, which is also the backup's kind, and by BackupExtensionName with
+		/// BackupExtension; compressed with NeedCompressBackup); the before script, the batches of
+		/// the changes, the after script. With ExecuteAsSingleTransaction the changes run in one
+		/// transaction that a failed batch rolls back (SET XACT_ABORT ON); with it or with
+		/// AddingErrorHandling each batch is followed by a check that stops the script (SET NOEXEC
+		/// ON) once a batch failed. An option the group does not have is off.
+		/// </summary>
+		internal static string JoinScript(Devart.Shell.IOptionGroup options, IMetadataProvider changedProvider, string header, string beforeScript, IList<string> changes, string afterScript)
+		{
+			StringBuilder script = new StringBuilder();
+			if (header != null)
 			{
-				SchemaDdl.AppendBatch(script, AfterScript);
+				script.Append(header).Append("\r\n");
+			}
+			DatabaseMetadataProvider database = changedProvider as DatabaseMetadataProvider;
+			string name = database != null && !string.IsNullOrEmpty(database.SchemaName) ? database.SchemaName : null;
+			if (name != null)
+			{
+				SchemaDdl.AppendBatch(script, "USE " + SchemaObject.Quote(name));
+			}
+			bool transaction = SytaTorUtils.GetOptionValue(options, "ExecuteAsSingleTransaction", false);
+			bool errorHandling = transaction || SytaTorUtils.GetOptionValue(options, "AddingErrorHandling", false);
+			if (transaction && SytaTorUtils.GetOptionValue(options, "AddTransactionIsolationLevel", false))
+			{
+				SchemaDdl.AppendBatch(script, "SET TRANSACTION ISOLATION LEVEL " + ComparisonService.GetLevelText(options.GetValue<TransactionIsolationLevel>("TransactionIsolationLevel")));
+			}
+			if (name != null && SytaTorUtils.GetOptionValue(options, "BackupDatabase", false))
+			{
+				string folder = (SytaTorUtils.GetOptionValue<string>(options, "BackupPathName", null) ?? string.Empty).TrimEnd('\\');
+				if (folder.Length > 0 && SytaTorUtils.GetOptionValue(options, "CreateBackupFolder", false))
+				{
+					folder += "\\" + name;
+					SchemaDdl.AppendBatch(script, "EXECUTE master.dbo.xp_create_subdir " + DmlGenerator.FormatValue(folder));
+				}
+				bool addType = SytaTorUtils.GetOptionValue(options, "AddBackupType", false);
+				SyncBackupType type = addType ? SytaTorUtils.GetOptionValue(options, "BackupType", SyncBackupType.Full) : SyncBackupType.Full;
+				string file = (folder.Length > 0 ? folder + "\\" : string.Empty) + name + (addType ? "_" + type.GetStringValue() : string.Empty)
+					+ (SytaTorUtils.GetOptionValue(options, "BackupExtension", false) ? SytaTorUtils.GetOptionValue<string>(options, "BackupExtensionName", null) : null) + ".bak";
+				List<string> with = new List<string>();
+				if (type != SyncBackupType.Full)
+				{
+					with.Add(type.GetStringValue());
+				}
+				if (SytaTorUtils.GetOptionValue(options, "NeedCompressBackup", false))
+				{
+					with.Add("COMPRESSION");
+				}
+				SchemaDdl.AppendBatch(script, "BACKUP DATABASE " + SchemaObject.Quote(name) + " TO DISK = " + DmlGenerator.FormatValue(file) + (with.Count > 0 ? " WITH " + string.Join(", ", with) : string.Empty));
+			}
+			if (!string.IsNullOrEmpty(beforeScript) && beforeScript.Trim().Length > 0)
+			{
+				SchemaDdl.AppendBatch(script, beforeScript);
+			}
+			if (transaction)
+			{
+				SchemaDdl.AppendBatch(script, "SET XACT_ABORT ON");
+				SchemaDdl.AppendBatch(script, "BEGIN TRANSACTION");
+			}
+			foreach (string batch in changes)
+			{
+				SchemaDdl.AppendBatch(script, batch);
+				if (errorHandling)
+				{
+					SchemaDdl.AppendBatch(script, "IF @@ERROR <> 0 SET NOEXEC ON");
+				}
+			}
+			if (transaction)
+			{
+				SchemaDdl.AppendBatch(script, "COMMIT TRANSACTION");
+			}
+			if (!string.IsNullOrEmpty(afterScript) && afterScript.Trim().Length > 0)
+			{
+				SchemaDdl.AppendBatch(script, afterScript);
+			}
+			if (errorHandling)
+			{
+				SchemaDdl.AppendBatch(script, "SET NOEXEC OFF" + (transaction ? "\r\nIF @@TRANCOUNT > 0 ROLLBACK TRANSACTION" : string.Empty));
 			}
 			return script.ToString();
 		}

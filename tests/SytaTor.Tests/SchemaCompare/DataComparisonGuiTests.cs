@@ -33,22 +33,74 @@ namespace SytaTor.Tests.SchemaCompare
 		{
 			PropertyGrid grid = (PropertyGrid)Find(page, "optionsEditControl");
 			Func<GridItem, IEnumerable<GridItem>> rows = null;
-			rows = item => new[] { item }.Concat(item.GridItems.Cast<GridItem>().SelectMany(rows));
+			rows = item => new[] { item }.Concat(item.PropertyDescriptor == null ? item.GridItems.Cast<GridItem>().SelectMany(rows) : new GridItem[0]);
 			GridItem root = (GridItem)typeof(PropertyGrid).GetProperty("RootGridItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
 			return rows(root).First(r => r.PropertyDescriptor != null && r.PropertyDescriptor.Name == option);
 		}
 
 		/// <summary>
 		/// Ticks or clears an option in the options grid of the page as the user does: a click on
-		/// its row, then a double click; tells whether the other option is then read only.
+		/// its row, then a double click ("Option=text": the text typed into the row, then Enter);
+		/// tells whether the other option is then read only.
 		/// </summary>
 		private static bool Tick(Control page, string option, string other = null)
 		{
 			PropertyGrid grid = (PropertyGrid)Find(page, "optionsEditControl");
-			grid.SelectedGridItem = Row(page, option);
+			string[] typed = option.Split('=');
+			grid.SelectedGridItem = Row(page, typed[0]);
 			Control view = (Control)typeof(PropertyGrid).GetField("property_grid_view", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
-			view.GetType().GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { EventArgs.Empty });
+			if (typed.Length > 1)
+			{
+				Field<Control>(Field<Control>(view, "grid_textbox"), "textbox").Text = typed[1];
+				view.GetType().GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { Keys.Enter });
+			}
+			else
+			{
+				view.GetType().GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { EventArgs.Empty });
+			}
 			return other != null && Row(page, other).PropertyDescriptor.IsReadOnly;
+		}
+
+		/// <summary>
+		/// Synchronize... on the comparison document with the option rows ticked (Tick) saves the
+		/// script to the file and closes the document it opens in. With executeFirst, Execute is
+		/// chosen on the output page before the rows are ticked (the data options' rules follow it).
+		/// </summary>
+		private static void SynchronizeWith(Form mainWindow, string scriptFile, bool executeFirst, params string[] options)
+		{
+			InWizard(() => ClickMenu(mainWindow, "Synchronize..."), form =>
+			{
+				Button next = Field<Button>(form, "nextButton");
+				if (executeFirst)
+				{
+					next.PerformClick();
+					next.PerformClick();
+					((RadioButton)Find(form.CurrentPage, "rbExecute")).Checked = true;
+					Field<Button>(form, "previousButton").PerformClick();
+					Field<Button>(form, "previousButton").PerformClick();
+				}
+				foreach (string option in options)
+				{
+					Tick(form.CurrentPage, option);
+				}
+				next.PerformClick();
+				next.PerformClick();
+				((RadioButton)Find(form.CurrentPage, "rbSaveToFile")).Checked = true;
+				Find(form.CurrentPage, "edFileName").Text = scriptFile;
+				Field<Button>(form, "finishButton").PerformClick();
+			});
+			ServiceManager.Documents.CloseDocument(ServiceManager.Documents.OfType<ISqlDocument>().Single(), SaveOptions.NoSave);
+		}
+
+		/// <summary>
+		/// The lines of the second script of the folder that the first lacks ("+"), then the lines
+		/// of the first that the second lacks ("-").
+		/// </summary>
+		private static string[] Diff(string folder, string first, string second)
+		{
+			string[] from = File.ReadAllLines(Path.Combine(folder, first));
+			string[] to = File.ReadAllLines(Path.Combine(folder, second));
+			return to.Where(l => !from.Contains(l)).Select(l => "+" + l).Concat(from.Where(l => !to.Contains(l)).Select(l => "-" + l)).ToArray();
 		}
 
 		/// <summary>
@@ -178,9 +230,10 @@ namespace SytaTor.Tests.SchemaCompare
 		}
 
 		/// <summary>
-		/// A comparison with IgnoreCase and IsIgnoreTime ticked: the rows that differ by case or
-		/// time only are equal and not updated. Synchronize writes the inserts of the identity
-		/// table between SET IDENTITY_INSERT ON and OFF and, with DisableForeignKeys (whose rules
+		/// A comparison with IgnoreCase, IsIgnoreTime and CompareViews ticked: the rows that differ
+		/// by case or time only are equal and not updated; the view is compared, not synchronized.
+		/// Synchronize writes the inserts of the identity table between SET IDENTITY_INSERT ON and
+		/// OFF and, with DisableForeignKeys (whose rules
 		/// with DropKeys hold in the grid), the changes between disabling and enabling the foreign
 		/// keys; Finish with no file name shows the error and the wizard goes on. Executed, the
 		/// script goes to the target.
@@ -196,6 +249,7 @@ namespace SytaTor.Tests.SchemaCompare
 			string error = null;
 			string label = null;
 			string question = null;
+			string view = null;
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
@@ -205,9 +259,11 @@ namespace SytaTor.Tests.SchemaCompare
 					Field<Button>(form, "nextButton").PerformClick();
 					Tick(form.CurrentPage, "IgnoreCase");
 					Tick(form.CurrentPage, "IsIgnoreTime");
+					Tick(form.CurrentPage, "CompareViews");
 					Field<Button>(form, "finishButton").PerformClick();
 				});
 				ComparisonDocument document = ServiceManager.Documents.OfType<ComparisonDocument>().Single();
+				view = GridRows(document.DataComparisonControl.GridContent, "SourceTable", "Equal", "Different", "SourceOnly", "TargetOnly").Last();
 				InWizard(() => ClickMenu(mainWindow, "Synchronize..."), form =>
 				{
 					Button next = Field<Button>(form, "nextButton");
@@ -239,6 +295,8 @@ namespace SytaTor.Tests.SchemaCompare
 			});
 
 			Assert.Equal(new[] { "SqlDataSynchronizationOptionsPage", "DataSynchronizationAdditionalScriptsPage", "DataSyncOutputPage" }, pagesSeen);
+			// The view's rows are compared and shown, but not written into: its tables' changes are its changes.
+			Assert.Equal("[dbo].[CustomerOrders] 1 0 1 2", view);
 			Assert.Equal(new[] { true, true, false, false }, rules);
 			Assert.Contains("Empty path name", error);
 			Assert.Equal("Synchronize large objects through files in <enter path>", label);
@@ -261,6 +319,106 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Contains("Shop", question);
 			string log = string.Join("\n", StandInFiles.ReadLog(targetFile));
 			Assert.All(statements.Where(s => s != "GO"), statement => Assert.Contains(statement, log));
+		}
+
+		/// <summary>
+		/// The data synchronization options ticked in the grid change what the target gets against
+		/// the default script: the backup and the isolation level first, then one transaction that
+		/// a failed batch rolls back and stops, with the foreign keys dropped and created again and
+		/// the CHECK constraints and triggers off around the changes.
+		/// </summary>
+		[Fact]
+		public void DataSynchronizationOptionsChangeTheScript()
+		{
+			string sourceFile = StandInFiles.Copy("shopdata-dev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("shopdata.standin", "SchemaCompare");
+			string folder = Path.GetDirectoryName(sourceFile);
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile, "New Data Comparison...");
+				SynchronizeWith(mainWindow, Path.Combine(folder, "default.sql"), false);
+				SynchronizeWith(mainWindow, Path.Combine(folder, "options.sql"), true, "DisableDmlTriggers", "DropCheckConstraints", "RestoreConstraintsWithCheck", "ExecuteAsSingleTransaction",
+					"AddTransactionIsolationLevel", "BackupDatabase", "NeedCompressBackup", "AddBackupType", "BackupExtension", @"BackupPathName=D:\Backup", "BackupExtensionName=_pre", "DropKeys");
+				document.SetModified(false);
+			});
+
+			Assert.Equal(new[]
+			{
+				"+SET TRANSACTION ISOLATION LEVEL READ COMMITTED",
+				@"+EXECUTE master.dbo.xp_create_subdir N'D:\Backup\Shop'",
+				@"+BACKUP DATABASE [Shop] TO DISK = N'D:\Backup\Shop\Shop_FULL_pre.bak' WITH COMPRESSION",
+				"+SET XACT_ABORT ON",
+				"+BEGIN TRANSACTION",
+				"+DISABLE TRIGGER ALL ON [dbo].[Customers]",
+				"+ALTER TABLE [dbo].[Orders] DROP CONSTRAINT [FK_Orders_Customers]",
+				"+ALTER TABLE [dbo].[Orders] NOCHECK CONSTRAINT [CK_Orders_total]",
+				"+DISABLE TRIGGER ALL ON [dbo].[Orders]",
+				"+IF @@ERROR <> 0 SET NOEXEC ON",
+				"+IF @@ERROR <> 0 SET NOEXEC ON",
+				"+IF @@ERROR <> 0 SET NOEXEC ON",
+				"+ENABLE TRIGGER ALL ON [dbo].[Customers]",
+				"+ALTER TABLE [dbo].[Orders] WITH CHECK ADD CONSTRAINT [FK_Orders_Customers] FOREIGN KEY ([customer_id]) REFERENCES [dbo].[Customers] ([id])",
+				"+ALTER TABLE [dbo].[Orders] WITH CHECK CHECK CONSTRAINT [CK_Orders_total]",
+				"+ENABLE TRIGGER ALL ON [dbo].[Orders]",
+				"+IF @@ERROR <> 0 SET NOEXEC ON",
+				"+COMMIT TRANSACTION",
+				"+SET NOEXEC OFF",
+				"+IF @@TRANCOUNT > 0 ROLLBACK TRANSACTION",
+				"-ALTER TABLE [dbo].[Orders] NOCHECK CONSTRAINT [FK_Orders_Customers]",
+				"-ALTER TABLE [dbo].[Orders] CHECK CONSTRAINT [FK_Orders_Customers]"
+			}, Diff(folder, "default.sql", "options.sql"));
+		}
+
+		/// <summary>
+		/// The schema synchronization options ticked in the grid change the script against the
+		/// default one, which has a header and runs in one transaction: without the header, with
+		/// the isolation level, the backup and CREATE OR ALTER for a changed module; then outside a
+		/// transaction with a check after each batch and the module dropped and created.
+		/// </summary>
+		[Fact]
+		public void SchemaSynchronizationOptionsChangeTheScript()
+		{
+			string sourceFile = StandInFiles.Copy("shopdev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("shop.standin", "SchemaCompare");
+			string folder = Path.GetDirectoryName(sourceFile);
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile);
+				SynchronizeWith(mainWindow, Path.Combine(folder, "default.sql"), false);
+				SynchronizeWith(mainWindow, Path.Combine(folder, "options.sql"), false, "GenerateScriptHeader", "UseCreateOrAlter", "AddTransactionIsolationLevel", "BackupDatabase", @"BackupPathName=D:\Backup");
+				SynchronizeWith(mainWindow, Path.Combine(folder, "errors.sql"), false, "ExecuteAsSingleTransaction", "AddingErrorHandling", "DropCreateOnly");
+				document.SetModified(false);
+			});
+
+			string procedure = "PROCEDURE dbo.GetCustomer @id int AS SELECT id, name FROM dbo.Customers WHERE id = @id";
+			Assert.Equal(new[]
+			{
+				"+SET TRANSACTION ISOLATION LEVEL SERIALIZABLE",
+				@"+EXECUTE master.dbo.xp_create_subdir N'D:\Backup\Shop'",
+				@"+BACKUP DATABASE [Shop] TO DISK = N'D:\Backup\Shop\Shop.bak'",
+				"+CREATE OR ALTER " + procedure,
+				"---",
+				"--- Script generated by SytaTor Studio 1.0.0.0",
+				"--- Server version: 15.0.2000.5",
+				"--- Database: Shop",
+				"---",
+				"-ALTER " + procedure
+			}, Diff(folder, "default.sql", "options.sql").Where(l => !l.StartsWith("--- Date: ")));
+			Assert.Equal(new[]
+			{
+				"+DROP PROCEDURE [dbo].[GetCustomer]",
+				"+CREATE " + procedure,
+				"-SET TRANSACTION ISOLATION LEVEL SERIALIZABLE",
+				"-SET XACT_ABORT ON",
+				"-BEGIN TRANSACTION",
+				"-CREATE OR ALTER " + procedure,
+				"-COMMIT TRANSACTION",
+				"-IF @@TRANCOUNT > 0 ROLLBACK TRANSACTION"
+			}, Diff(folder, "options.sql", "errors.sql"));
+			// Outside a transaction each batch is still followed by the check that stops the script.
+			Assert.Equal(6, File.ReadAllLines(Path.Combine(folder, "errors.sql")).Count(l => l == "IF @@ERROR <> 0 SET NOEXEC ON"));
 		}
 
 		/// <summary>

@@ -5,8 +5,8 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 {
 	/// <summary>
 	/// A SQL Server table read for a script: its CREATE script, its columns, its primary and
-	/// unique keys (name and definition) for scripts that drop and re-create them, and the names
-	/// of its foreign keys. As an IDbTable it answers its database and schema-qualified name; as
+	/// unique keys (name and definition) for scripts that drop and re-create them, its foreign
+	/// keys (name and definition) and the names of its CHECK constraints. As an IDbTable it answers its database and schema-qualified name; as
 	/// an object its schema (Owner) and bare name.
 	/// </summary>
 	public class SqlTable : SchemaObject, IDbTable
@@ -14,7 +14,8 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 		private readonly List<IDbColumn> columns = new List<IDbColumn>();
 		private readonly List<KeyValuePair<string, string>> keyConstraints = new List<KeyValuePair<string, string>>();
 		private readonly List<string> primaryKeyColumns = new List<string>();
-		private readonly List<string> foreignKeys = new List<string>();
+		private readonly List<KeyValuePair<string, string>> foreignKeys = new List<KeyValuePair<string, string>>();
+		private readonly List<string> checkConstraints = new List<string>();
 
 		public SqlTable(string schemaName, string name, string ddl, IDataConnectionSupport connectionSupport)
 			: base(SchemaObjectTypes.Table, schemaName, name, ddl, connectionSupport)
@@ -44,12 +45,22 @@ namespace Devart.SytaTor.DbObjects.SqlServer
 		}
 
 		/// <summary>
-		/// The names of the table's foreign keys, as the comparison side read them (a data
-		/// synchronization disables them while it changes the rows).
+		/// The table's foreign keys, name and definition (e.g. FK_Orders_Customers and FOREIGN KEY
+		/// ([customer_id]) REFERENCES [dbo].[Customers] ([id])), as the comparison side read them (a
+		/// data synchronization disables or drops them while it changes the rows).
 		/// </summary>
-		public IList<string> ForeignKeys
+		public IList<KeyValuePair<string, string>> ForeignKeys
 		{
 			get { return foreignKeys; }
+		}
+
+		/// <summary>
+		/// The names of the table's CHECK constraints, as the comparison side read them (a data
+		/// synchronization disables them while it changes the rows).
+		/// </summary>
+		public IList<string> CheckConstraints
+		{
+			get { return checkConstraints; }
 		}
 
 		public VersionedTemporalTableType TemporalType { get; set; }
