@@ -218,6 +218,29 @@ namespace SytaTor.Tests.Gui
 		}
 
 		/// <summary>
+		/// Double-clicks the middle of the area of the control with the left mouse button, as a
+		/// user does: the window system's press, release, double-click press and release messages,
+		/// each to the control shown under the pointer then (an editor the first click opened gets
+		/// the second).
+		/// </summary>
+		public static void DoubleClick(Control control, System.Drawing.Rectangle area)
+		{
+			System.Drawing.Point point = control.PointToScreen(new System.Drawing.Point(area.X + area.Width / 2, area.Y + area.Height / 2));
+			foreach (int message in new[] { 0x201, 0x202, 0x203, 0x202 })
+			{
+				Control target = control;
+				for (Control child = target.GetChildAtPoint(target.PointToClient(point)); child != null && child.Visible; child = target.GetChildAtPoint(target.PointToClient(point)))
+				{
+					target = child;
+				}
+				System.Drawing.Point at = target.PointToClient(point);
+				object[] args = { Message.Create(target.Handle, message, (IntPtr)(message == 0x202 ? 0 : 1), (IntPtr)((at.Y << 16) | (at.X & 0xFFFF))) };
+				typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
+				Application.DoEvents();
+			}
+		}
+
+		/// <summary>
 		/// Runs the window's messages until the condition holds or the time is up.
 		/// </summary>
 		public static void WaitFor(Func<bool> condition, int seconds)

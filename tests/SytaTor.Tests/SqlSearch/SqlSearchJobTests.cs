@@ -77,8 +77,8 @@ namespace SytaTor.Tests.SqlSearch
 				status = window.StatusText;
 
 				// A double click on the view's row opens its script in a SQL document of its database.
-				window.ResultsView.FocusedRowHandle = 1;
-				typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(window.ResultsView.GridControl, new object[] { EventArgs.Empty });
+				DataGridView grid = window.ResultsView.GridControl;
+				GuiSteps.DoubleClick(grid, grid.GetCellDisplayRectangle(0, 1, false));
 				opened = ServiceManager.Documents.OfType<ISqlDocument>().Single();
 				script = opened.Sql;
 			});

@@ -360,6 +360,7 @@ namespace Devart.SytaTor.SqlSearch
 			statusLabel.Dock = DockStyle.Bottom;
 			statusLabel.Text = CommonServicesSR.SqlSearchTextBeforeSearch;
 			grid.Dock = DockStyle.Fill;
+			gridView.OptionsBehavior.Editable = false;
 			gridView.DoubleClick += delegate
 			{
 				model.SelectedItem = gridView.GetFocusedRow() as SearchItem;
