@@ -22,10 +22,12 @@ namespace Devart.SytaTor
 		/// <summary>
 		/// The comment block at the top of a generated script: the product that wrote it, the
 		/// date, and the server and database of the connection (when there is one). With
-		/// includeConnectionString the connection's server identity is written as well.
+		/// includeConnectionString the connection's server identity is written as well. A script of
+		/// another database than the connection's names that database.
 		/// </summary>
-		public static string GenerateScriptHeader(IDataConnectionSupport connection, bool includeConnectionString)
+		public static string GenerateScriptHeader(IDataConnectionSupport connection, bool includeConnectionString, string database = null)
 		{
+			database = database ?? (connection != null ? connection.Database : null);
 			StringBuilder header = new StringBuilder();
 			IProductInfo productInfo = ServiceManager.Shell != null ? ServiceManager.Shell.ProductInfo : null;
 			header.AppendLine("--");
@@ -44,9 +46,9 @@ namespace Devart.SytaTor
 				{
 					header.AppendFormat(CultureInfo.InvariantCulture, "-- Server: {0}", connection.ServerIdentity).AppendLine();
 				}
-				if (!string.IsNullOrEmpty(connection.Database))
+				if (!string.IsNullOrEmpty(database))
 				{
-					header.AppendFormat(CultureInfo.InvariantCulture, "-- Database: {0}", connection.Database).AppendLine();
+					header.AppendFormat(CultureInfo.InvariantCulture, "-- Database: {0}", database).AppendLine();
 				}
 			}
 			header.Append("--");

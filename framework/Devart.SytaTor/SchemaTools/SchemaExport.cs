@@ -147,7 +147,7 @@ namespace Devart.SytaTor.SchemaTools
 			{
 				if (SytaTorUtils.GetOptionValue<bool>(template.Options, "GenerateScriptHeader", true))
 				{
-					WriteSchemaExportBuffer(SytaTorUtils.GenerateScriptHeader(connectionSupport, false), false);
+					WriteSchemaExportBuffer(SytaTorUtils.GenerateScriptHeader(connectionSupport, false, template.Database), false);
 					WriteSchemaExportBuffer(Environment.NewLine, false);
 				}
 				WriteSessionParameters();

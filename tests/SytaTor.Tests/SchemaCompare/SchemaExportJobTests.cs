@@ -121,24 +121,34 @@ namespace SytaTor.Tests.SchemaCompare
 		}
 
 		// Generate Script As on a view selected in the Database Explorer puts the script of the view
-		// (and of no other object), read from its database, on the clipboard; Generate Scripts is on
-		// the menu.
+		// (and of no other object), read from its database and headed with that database, on the
+		// clipboard; it is off on a database or schema node. Generate Scripts is on the menu.
 		[Fact]
 		public void GenerateScriptAsCommandPutsTheObjectsScriptOnTheClipboard()
 		{
 			string dataFile = StandInFiles.Copy("sales.standin", "SchemaCompare");
 			string script = null;
+			List<bool> enabled = new List<bool>();
 			GuiHostRunner.Run(mainWindow =>
 			{
 				Devart.Shell.IDE.MainForm form = (Devart.Shell.IDE.MainForm)mainWindow;
 				Assert.NotNull(form.FindMenuItem("SchemaTools", "Generate Scripts..."));
-				GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=master");
+				ToolStripMenuItem scriptAs = form.FindMenuItem("SchemaTools", "Generate Script As");
+				TreeView tree = GuiSteps.Connect("Data Source=standin:" + dataFile + ";Initial Catalog=master");
+				GuiSteps.SelectDatabase("Sales");
+				enabled.Add(GuiSteps.IsEnabled(scriptAs));
 				GuiSteps.SelectObject("Sales", "dbo", "OrderTotals");
+				tree.SelectedNode = tree.SelectedNode.Parent;
+				enabled.Add(GuiSteps.IsEnabled(scriptAs));
+				GuiSteps.SelectObject("Sales", "dbo", "OrderTotals");
+				enabled.Add(GuiSteps.IsEnabled(scriptAs));
 				Clipboard.Clear();
-				form.FindMenuItem("SchemaTools", "Generate Script As").PerformClick();
+				scriptAs.PerformClick();
 				script = Clipboard.GetText();
 			});
 
+			Assert.Equal(new[] { false, false, true }, enabled);
+			Assert.Contains("-- Database: Sales", script);
 			Assert.Contains("CREATE VIEW dbo.OrderTotals", script);
 			Assert.Contains("USE Sales", script);
 			Assert.DoesNotContain("CREATE TABLE", script);

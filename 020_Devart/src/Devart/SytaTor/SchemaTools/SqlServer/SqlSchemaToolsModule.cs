@@ -40,7 +40,7 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 		public override void Attach(IShellIntegration shellIntegration)
 		{
 			CommandTarget.RegisterCommandHandlers(GenerateScriptsCommand, ExecuteScriptModule.CommandGroup, GenerateScripts, CanGenerateScripts);
-			CommandTarget.RegisterCommandHandlers(GenerateScriptAsCommand, ExecuteScriptModule.CommandGroup, GenerateScriptAs, null);
+			CommandTarget.RegisterCommandHandlers(GenerateScriptAsCommand, ExecuteScriptModule.CommandGroup, GenerateScriptAs, CanGenerateScriptAs);
 			base.Attach(shellIntegration);
 		}
 
@@ -50,6 +50,17 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 		private static void CanGenerateScripts(ICommand command, ref CommandStatus status, object instance)
 		{
 			command.Visible = command.Enabled = ServiceManager.Features.IsAvailable("SchemaExportImport");
+			status = CommandStatus.Handled;
+		}
+
+		/// <summary>
+		/// Generate Script As is on for the objects it scripts: those of a schema, not a schema or
+		/// a database.
+		/// </summary>
+		private static void CanGenerateScriptAs(ICommand command, ref CommandStatus status, object instance)
+		{
+			IDbObject dbObject = instance as IDbObject ?? (instance is INode ? ((INode)instance).NodeObject as IDbObject : null);
+			command.Enabled = dbObject != null && DbObjectScripter.IsSchemaKind(dbObject.ObjectType);
 			status = CommandStatus.Handled;
 		}
 
