@@ -29,7 +29,7 @@ namespace Devart.Shell.IDE
 		}
 
 		/// <summary>
-		/// The document's window: a tab captioned with the moniker's file name, holding the
+		/// The document's window: a tab captioned with its title (GetCaption), holding the
 		/// document itself when it is a control.
 		/// </summary>
 		public IToolWindow CreateDocumentWindow(IDocument document)
@@ -49,7 +49,7 @@ namespace Devart.Shell.IDE
 				{
 					control = new Label { Text = document.Moniker, TextAlign = System.Drawing.ContentAlignment.MiddleCenter };
 				}
-				host = new ToolWindowHost(mainForm, control, System.IO.Path.GetFileName(document.Moniker ?? string.Empty), true);
+				host = new ToolWindowHost(mainForm, control, GetCaption(document), true);
 				documentWindows.Add(document, host);
 				SetWindow(document, host);
 				// A document a module made itself is open from now on, so FindDocument finds it.
@@ -97,15 +97,24 @@ namespace Devart.Shell.IDE
 		}
 
 		/// <summary>
-		/// Captions the document's tab with its moniker's file name again (after Save As).
+		/// Captions the document's tab with its title again (after Save As).
 		/// </summary>
 		public void UpdateCaption(IDocument document)
 		{
 			ToolWindowHost host;
 			if (documentWindows.TryGetValue(document, out host))
 			{
-				host.Caption = System.IO.Path.GetFileName(document.Moniker ?? string.Empty);
+				host.Caption = GetCaption(document);
 			}
+		}
+
+		/// <summary>
+		/// A file document's title is its file's name; another document's is its moniker.
+		/// </summary>
+		private static string GetCaption(IDocument document)
+		{
+			string moniker = document.Moniker ?? string.Empty;
+			return System.IO.Path.IsPathRooted(moniker) ? System.IO.Path.GetFileName(moniker) : moniker;
 		}
 
 		/// <summary>

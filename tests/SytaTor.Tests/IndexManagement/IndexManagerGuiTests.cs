@@ -153,7 +153,13 @@ namespace SytaTor.Tests.IndexManagement
 				}
 				Assert.Equal(1, noActionView.RowCount);
 				Assert.Equal("PK_Customers", Convert.ToString(noActionView.GetRowCellValue(0, "IndexName")));
-
+				// Its tab names the database and the server in full.
+				Control page = actionGrid;
+				while (page.GetType() != typeof(TabPage))
+				{
+					page = page.Parent;
+				}
+				Assert.Equal("Index Manager: Shop (standin:" + dataFile + ")", page.Text);
 
 				// The same target again brings the open document forward instead of a second one.
 				showIndexManager.PerformClick();
