@@ -200,7 +200,8 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.Contains(StandInFiles.ReadLog(dataFile), c => c.Contains("fn_xe_file_target_read_file"));
 		}
 
-		// Job 5: File > Save As writes the trace document as .ssp and File > Open opens it again
+		// Job 5: a new trace's tab (the name Save As proposes) is its server's and template's name;
+		// File > Save As writes the trace document as .ssp and File > Open opens it again
 		// through its factory: the session's events, filters and columns come back and the
 		// session is created anew.
 		[Fact]
@@ -211,6 +212,8 @@ namespace SytaTor.Tests.EventsProfiler
 			RunWithConnection(dataFile, mainWindow =>
 			{
 				SqlServerProfilerDocument document = OpenTraceWindow(mainWindow);
+				// A new trace is named after its server and template, with one extension.
+				Assert.Equal(new[] { "Events" + ("standin:" + dataFile).Replace(':', '_').Replace('/', '_') + " (Slow batches).ssp" }, mainWindow.DocumentCaptions);
 				Func<string> saveFilter = GuiSteps.ChooseFile(fileName);
 				mainWindow.FindMenuItem("File", "Save As...").PerformClick();
 				Assert.Equal(SqlTraceSR.DocumentProfilerFileFilter, saveFilter());

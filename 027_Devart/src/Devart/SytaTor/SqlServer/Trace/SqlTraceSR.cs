@@ -72,7 +72,7 @@ namespace Devart.SytaTor.SqlServer.Trace
 
         public static string DocumentProfilerMoniker
         {
-            get { return "Events{0}.ssp"; }
+            get { return "Events{0}"; }
         }
 
         public static string ErrorOccurredWhileLoadingSession
