@@ -137,6 +137,10 @@ namespace SytaTor.Tests.QueryProfiler
 				SqlProfilerControl control = MonitorGuiHost.FindAll<SqlProfilerControl>(document.Parent).Single();
 				DiagramControl diagramControl = MonitorGuiHost.FindAll<DiagramControl>(control).Single();
 				Assert.Equal(4, diagramControl.Diagram.ModelService.RootModel.Children.Count(m => m.GetType().Name == "OperationModel"));
+				// The history keeps its width; the plan has the rest of the room.
+				SplitContainer split = (SplitContainer)control.Controls.Find("splitContainer", true).Single();
+				Assert.Equal(250, split.Panel1.Width);
+				Assert.Equal(split.Width - 250 - split.SplitterWidth, diagramControl.Width);
 
 				profile.PerformClick();
 				TreeView history = (TreeView)control.Controls.Find("historyTree", true).Single();

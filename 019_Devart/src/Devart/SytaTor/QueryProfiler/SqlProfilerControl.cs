@@ -21,12 +21,14 @@ namespace Devart.SytaTor.QueryProfiler
 		private readonly Label descriptionText;
 		private List<IQueryProfilerElement> comparedElements;
 		private int maxHistoryCapacity = 10;
+		private const int HistoryWidth = 250;
 
 		protected SqlProfilerControl(IIocContainer container)
 		{
 			Container = container;
 
-			splitContainer = new SplitContainer { Name = "splitContainer", Dock = DockStyle.Fill, SplitterDistance = 250 };
+			splitContainer = new SplitContainer { Name = "splitContainer", Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
+			splitContainer.SizeChanged += SplitContainer_SizeChanged;
 			historyTree = new TreeView { Name = "historyTree", Dock = DockStyle.Fill, HideSelection = false, CheckBoxes = true };
 			historyTree.AfterSelect += HistoryTree_AfterSelect;
 			historyTree.AfterCheck += HistoryTree_AfterCheck;
@@ -575,6 +577,19 @@ namespace Devart.SytaTor.QueryProfiler
 					elements.Add((IQueryProfilerElement)node.Tag);
 				}
 				CollectChecked(node.Nodes, elements);
+			}
+		}
+
+		/// <summary>
+		/// The history pane takes its width once the control is sized wide enough for it, and
+		/// keeps it (FixedPanel) as the control grows.
+		/// </summary>
+		private void SplitContainer_SizeChanged(object sender, EventArgs e)
+		{
+			if (splitContainer.Width > HistoryWidth + splitContainer.SplitterWidth + splitContainer.Panel2MinSize)
+			{
+				splitContainer.SizeChanged -= SplitContainer_SizeChanged;
+				splitContainer.SplitterDistance = HistoryWidth;
 			}
 		}
 
