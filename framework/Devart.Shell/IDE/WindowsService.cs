@@ -109,7 +109,8 @@ namespace Devart.Shell.IDE
 		}
 
 		/// <summary>
-		/// A file document's title is its file's name; another document's is its moniker.
+		/// A file document (its moniker a file's full path) is titled with the file's name; another
+		/// document with its whole moniker.
 		/// </summary>
 		private static string GetCaption(IDocument document)
 		{
