@@ -26,6 +26,11 @@ namespace Devart.Shell
 		bool IsEnabled(object context, IOptionGroup group, string name);
 
 		/// <summary>
+		/// Whether the options page shows the option.
+		/// </summary>
+		bool IsVisible(object context, IOptionGroup group, string name);
+
+		/// <summary>
 		/// Whether the option may take the new value.
 		/// </summary>
 		bool OnValueChanging(object context, IOptionGroup group, string name, object newValue, IList<string> optionsToRefresh);

@@ -237,6 +237,9 @@ namespace Devart.Shell.Wizards
 			pageHost.Controls.Clear();
 			pageHost.Controls.Add(page);
 			pageHost.ResumeLayout();
+			// The form grows to give the page the room it needs.
+			Size room = pageHost.ClientSize - pageHost.Padding.Size;
+			Size += new Size(Math.Max(0, page.MinimumSize.Width - room.Width), Math.Max(0, page.MinimumSize.Height - room.Height));
 			captionLabel.Text = pages[index].Caption ?? string.Empty;
 			descriptionLabel.Text = pages[index].Description ?? string.Empty;
 			page.LoadState(forward);
@@ -250,6 +253,10 @@ namespace Devart.Shell.Wizards
 				return;
 			}
 			SaveCurrentPage();
+			if (!wizard.IsPageValidNow(pages[current].Key))
+			{
+				return;
+			}
 			int next = NextPage(current);
 			if (next >= 0)
 			{

@@ -9,18 +9,24 @@ namespace Devart.SytaTor.Compare
 	/// </summary>
 	public class DataComparisonOptions : OptionGroup, IDataComparisonOptions
 	{
+		// Options of source control's data scripts: set by its options, not shown on the comparison page.
+
+		[Browsable(false)]
 		public bool BackupDatabase { get; set; }
 
 		/// <summary>
 		/// Foreign keys are disabled while rows are written, so they load in any order.
 		/// </summary>
+		[Browsable(false)]
 		public bool DisableForeignKeys { get; set; }
 
 		/// <summary>
 		/// DML triggers are disabled while rows are written.
 		/// </summary>
+		[Browsable(false)]
 		public bool DisableDmlTriggers { get; set; }
 
+		[Browsable(false)]
 		public bool RestoreForeignKeyAsIs { get; set; }
 
 		public bool CompareClrTypesAsBinary { get; set; }

@@ -52,6 +52,21 @@ namespace Devart.SytaTor.Compare
 		[DefaultValue(null)]
 		public string BackupPathName { get; set; }
 
+		[DefaultValue(true)]
+		public bool CreateBackupFolder { get; set; }
+
+		[DefaultValue(false)]
+		public bool AddBackupType { get; set; }
+
+		[DefaultValue(SyncBackupType.Full)]
+		public SyncBackupType BackupType { get; set; }
+
+		[DefaultValue(false)]
+		public bool BackupExtension { get; set; }
+
+		[DefaultValue(null)]
+		public string BackupExtensionName { get; set; }
+
 		public bool AddTransactionIsolationLevel { get; set; }
 
 		[DefaultValue(TransactionIsolationLevel.Serializable)]

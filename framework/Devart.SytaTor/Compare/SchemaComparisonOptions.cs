@@ -104,6 +104,7 @@ namespace Devart.SytaTor.Compare
 		/// <summary>
 		/// How the scripts of a scripts folder are laid out (a group of its own, not an option).
 		/// </summary>
+		[Browsable(false)]
 		public IOptionGroup ScriptsFolderStructureOptions
 		{
 			get { return scriptsFolderStructureOptions; }
@@ -366,6 +367,7 @@ namespace Devart.SytaTor.Compare
 		/// <summary>
 		/// The provider-specific option groups registered with these options.
 		/// </summary>
+		[Browsable(false)]
 		public System.Collections.Generic.IList<IOptionGroup> OptionGroups
 		{
 			get { return optionGroups; }

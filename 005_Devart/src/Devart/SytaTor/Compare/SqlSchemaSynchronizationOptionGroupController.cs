@@ -317,6 +317,14 @@ namespace Devart.SytaTor.Compare
         }
 
         /// <summary>
+        /// Determines whether the specified option is shown: every option is.
+        /// </summary>
+        public bool IsVisible(object context, IOptionGroup group, string name)
+        {
+            return true;
+        }
+
+        /// <summary>
         /// Called by QuickAccess framework when some option value changes before a new value is actually assigned to option.
         /// </summary>
         /// <param name="context">The context.</param>

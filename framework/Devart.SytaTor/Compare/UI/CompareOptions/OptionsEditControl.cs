@@ -69,7 +69,8 @@ namespace Devart.SytaTor.Compare.UI.CompareOptions
 		}
 
 		/// <summary>
-		/// The options as the grid sees them: each row asks the controller.
+		/// The options as the grid sees them: a row for each option the controller shows, each
+		/// row asking the controller.
 		/// </summary>
 		private sealed class ControlledOptions : CustomTypeDescriptor
 		{
@@ -95,7 +96,10 @@ namespace Devart.SytaTor.Compare.UI.CompareOptions
 				List<PropertyDescriptor> rows = new List<PropertyDescriptor>();
 				foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(group, attributes))
 				{
-					rows.Add(new ControlledOption(property, this));
+					if (controller.IsVisible(context, group, property.Name))
+					{
+						rows.Add(new ControlledOption(property, this));
+					}
 				}
 				return new PropertyDescriptorCollection(rows.ToArray());
 			}

@@ -7,7 +7,7 @@ namespace Devart.SytaTor.Compare.Wizards
 {
 	/// <summary>
 	/// The options page of a synchronization wizard: it edits the wizard's synchronization
-	/// options.
+	/// options; an edit sets the wizard's buttons again.
 	/// </summary>
 	/// <typeparam name="TComparisonObject">The type of the comparison's objects.</typeparam>
 	public class DatabaseSynchronizationOptionsPage<TComparisonObject> : WizardPage
@@ -19,6 +19,7 @@ namespace Devart.SytaTor.Compare.Wizards
 			: base(wizard)
 		{
 			optionsEditControl = new OptionsEditControl { Name = "optionsEditControl", Dock = DockStyle.Fill };
+			optionsEditControl.PropertyValueChanged += delegate { UpdateButtons(); };
 			Controls.Add(optionsEditControl);
 		}
 
