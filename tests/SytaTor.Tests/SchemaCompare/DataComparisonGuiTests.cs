@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -27,28 +28,64 @@ namespace SytaTor.Tests.SchemaCompare
 	public class DataComparisonGuiTests
 	{
 		/// <summary>
-		/// The row of the option in the options grid of the page.
+		/// The rows of the options grid of the page.
 		/// </summary>
-		private static GridItem Row(Control page, string option)
+		private static IEnumerable<GridItem> Rows(Control page)
 		{
 			PropertyGrid grid = (PropertyGrid)Find(page, "optionsEditControl");
 			Func<GridItem, IEnumerable<GridItem>> rows = null;
 			rows = item => new[] { item }.Concat(item.GridItems.Cast<GridItem>().SelectMany(rows));
 			GridItem root = (GridItem)typeof(PropertyGrid).GetProperty("RootGridItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
-			return rows(root).First(r => r.PropertyDescriptor != null && r.PropertyDescriptor.Name == option);
+			return rows(root).Where(r => r.PropertyDescriptor != null);
+		}
+
+		private static GridItem Row(Control page, string option)
+		{
+			return Rows(page).First(r => r.PropertyDescriptor.Name == option);
 		}
 
 		/// <summary>
-		/// Ticks or clears an option in the options grid of the page as the user does: a click on
-		/// its row, then a double click; tells whether the other option is then read only.
+		/// Sends the mouse's window messages to the option's row in the options grid of the page, x
+		/// from the grid's left; the row is brought into the grid's sight first (as the arrow keys
+		/// do) and must show on the page. Returns the grid's view.
+		/// </summary>
+		private static Control Mouse(Control page, string option, int x, params int[] messages)
+		{
+			PropertyGrid grid = (PropertyGrid)Find(page, "optionsEditControl");
+			GridItem row = Row(page, option);
+			grid.SelectedGridItem = row;
+			Control view = Field<Control>(grid, "property_grid_view");
+			view.Refresh();
+			int y = (int)row.GetType().GetProperty("Top", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(row) + Field<int>(view, "row_height") / 2;
+			Assert.True(page.Parent.ClientRectangle.Contains(page.Parent.PointToClient(view.PointToScreen(new Point(x, y)))), option + " is out of sight");
+			foreach (int message in messages)
+			{
+				typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { Message.Create(view.Handle, message, (IntPtr)1, (IntPtr)(y << 16 | x)) });
+			}
+			return view;
+		}
+
+		/// <summary>
+		/// Ticks or clears an option in the options grid of the page as the user does: a double
+		/// click on its row; tells whether the other option is then read only.
 		/// </summary>
 		private static bool Tick(Control page, string option, string other = null)
 		{
-			PropertyGrid grid = (PropertyGrid)Find(page, "optionsEditControl");
-			grid.SelectedGridItem = Row(page, option);
-			Control view = (Control)typeof(PropertyGrid).GetField("property_grid_view", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
-			view.GetType().GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { EventArgs.Empty });
+			Mouse(page, option, 24, 0x201, 0x202, 0x203, 0x202);
 			return other != null && Row(page, other).PropertyDescriptor.IsReadOnly;
+		}
+
+		/// <summary>
+		/// Clicks the value of the option's row in the options grid of the page, types the text into
+		/// its box and presses Enter.
+		/// </summary>
+		private static void Type(Control page, string option, string text)
+		{
+			Control view = Mouse(page, option, page.Width * 3 / 4, 0x201, 0x202);
+			TextBox box = Field<TextBox>(Field<Control>(view, "grid_textbox"), "textbox");
+			box.Text = text;
+			Message enter = Message.Create(box.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero);
+			box.PreProcessMessage(ref enter);
 		}
 
 		/// <summary>
@@ -114,6 +151,7 @@ namespace SytaTor.Tests.SchemaCompare
 			string dcompFile = Path.Combine(Path.GetDirectoryName(sourceFile), "shop.dcomp");
 			string[] pagesSeen = new string[3];
 			bool[] rules = new bool[2];
+			string[] options = null;
 			string[] pairs = null;
 			string schemas = null;
 			string[] tables = null;
@@ -130,6 +168,7 @@ namespace SytaTor.Tests.SchemaCompare
 					TypeConnections(form, sourceFile, targetFile);
 					next.PerformClick();
 					pagesSeen[1] = form.CurrentPage.GetType().Name;
+					options = Rows(form.CurrentPage).Select(r => r.PropertyDescriptor.Name).ToArray();
 					// Tables not compared: the column store tables cannot be either.
 					rules[0] = Tick(form.CurrentPage, "CompareTables", "CompareColumnStoreTables");
 					rules[1] = Tick(form.CurrentPage, "CompareTables", "CompareColumnStoreTables");
@@ -164,6 +203,9 @@ namespace SytaTor.Tests.SchemaCompare
 			});
 
 			Assert.Equal(new[] { "SqlDataComparisonConnectionsPage", "SqlDataComparisonOptionsPage", "OwnersMappingPage" }, pagesSeen);
+			// The controller hides IgnoreWhiteSpace; the options only source control reads are not shown.
+			Assert.Contains("CompareViews", options);
+			Assert.Empty(options.Intersect(new[] { "IgnoreWhiteSpace", "BackupDatabase", "DisableForeignKeys", "DisableDmlTriggers", "RestoreForeignKeyAsIs" }));
 			Assert.Equal(new[] { true, false }, rules);
 			Assert.Equal(new[] { "[dbo].[Customers] [dbo].[Customers] id", "[dbo].[Orders] [dbo].[Orders] id" }, pairs);
 			Assert.Equal("dbo>dbo", schemas);
@@ -182,8 +224,8 @@ namespace SytaTor.Tests.SchemaCompare
 		/// time only are equal and not updated. Synchronize writes the inserts of the identity
 		/// table between SET IDENTITY_INSERT ON and OFF and, with DisableForeignKeys (whose rules
 		/// with DropKeys hold in the grid), the changes between disabling and enabling the foreign
-		/// keys; Finish with no file name shows the error and the wizard goes on. Executed, the
-		/// script goes to the target.
+		/// keys; Next stays on the options page while its check fails; Finish with no file name
+		/// shows the error and the wizard goes on. Executed, the script goes to the target.
 		/// </summary>
 		[Fact]
 		public void SynchronizeWritesTheDmlScriptOrExecutesItOnTheTarget()
@@ -192,7 +234,12 @@ namespace SytaTor.Tests.SchemaCompare
 			string targetFile = StandInFiles.Copy("shopdata.standin", "SchemaCompare");
 			string scriptFile = Path.Combine(Path.GetDirectoryName(sourceFile), "datasync.sql");
 			string[] pagesSeen = new string[3];
+			string folder = Path.GetDirectoryName(sourceFile);
+			string lobs = Path.Combine(folder, "lobs");
 			bool[] rules = new bool[4];
+			bool[] checks = new bool[4];
+			bool[] stayed = new bool[2];
+			List<string> messages = new List<string>();
 			string error = null;
 			string label = null;
 			string question = null;
@@ -218,6 +265,29 @@ namespace SytaTor.Tests.SchemaCompare
 					rules[2] = Tick(form.CurrentPage, "DropKeys", "DisableForeignKeys");
 					rules[3] = (bool)Row(form.CurrentPage, "DisableForeignKeys").Value;
 					Tick(form.CurrentPage, "DisableForeignKeys");
+					WizardPage page = form.CurrentPage;
+					Control grid = Find(page, "optionsEditControl");
+					// The whole grid, its description too, shows above the buttons; the rows its
+					// controller hides do not show; BackupDatabase ticks and lets its folder be made.
+					checks[0] = form.PointToClient(grid.PointToScreen(new Point(0, grid.Height))).Y <= Find(form, "pnButtons").Top;
+					checks[1] = !Rows(page).Any(r => r.PropertyDescriptor.Name == "TransactionIsolationLevel" || r.PropertyDescriptor.Name == "BackupType");
+					checks[2] = !Tick(page, "BackupDatabase", "CreateBackupFolder") && (bool)Row(page, "BackupDatabase").Value;
+					Tick(page, "BackupDatabase");
+					// SynchronizeViaFiles with no folder: its message shows and Next stays. A new
+					// folder typed in the grid is made on Yes; gone again, Next asks and stays on No;
+					// another folder typed, Next goes on.
+					messages.AddRange(Gui.GuiSteps.AnswerMessages(texts =>
+					{
+						Tick(page, "SynchronizeViaFiles");
+						checks[3] = next.Enabled;
+						next.PerformClick();
+					}));
+					stayed[0] = form.CurrentPage == page;
+					messages.AddRange(Gui.GuiSteps.AnswerMessages(texts => Type(page, "FileStoragePath", lobs), "Yes"));
+					Directory.Delete(lobs);
+					messages.AddRange(Gui.GuiSteps.AnswerMessages(texts => next.PerformClick(), "No"));
+					stayed[1] = form.CurrentPage == page;
+					Type(page, "FileStoragePath", folder);
 					next.PerformClick();
 					pagesSeen[1] = form.CurrentPage.GetType().Name;
 					next.PerformClick();
@@ -240,8 +310,11 @@ namespace SytaTor.Tests.SchemaCompare
 
 			Assert.Equal(new[] { "SqlDataSynchronizationOptionsPage", "DataSynchronizationAdditionalScriptsPage", "DataSyncOutputPage" }, pagesSeen);
 			Assert.Equal(new[] { true, true, false, false }, rules);
+			Assert.Equal(new[] { true, true, true, false }, checks);
+			Assert.Equal(new[] { true, true }, stayed);
+			Assert.Equal(new[] { "Enter the folder the large values are synchronized through." }.Concat(Enumerable.Repeat("The folder " + lobs + " does not exist. Create it?", 3)), messages);
 			Assert.Contains("Empty path name", error);
-			Assert.Equal("Synchronize large objects through files in <enter path>", label);
+			Assert.Equal("Synchronize large objects through files in " + folder, label);
 			string[] statements =
 			{
 				"ALTER TABLE [dbo].[Orders] NOCHECK CONSTRAINT [FK_Orders_Customers]",
@@ -266,15 +339,15 @@ namespace SytaTor.Tests.SchemaCompare
 		/// <summary>
 		/// The schema side: Synchronize on a .scomp document opens the schema synchronization
 		/// wizard, whose options grid follows the rules (no error handling inside a single
-		/// transaction); Finish with no file name shows the error and the wizard goes on; executing
-		/// directly sends the batches to the target.
+		/// transaction) and reaches its last row; Finish with no file name shows the error and the
+		/// wizard goes on; executing directly sends the batches to the target.
 		/// </summary>
 		[Fact]
 		public void SynchronizeOnASchemaComparisonExecutesItsBatches()
 		{
 			string sourceFile = StandInFiles.Copy("shopdev.standin", "SchemaCompare");
 			string targetFile = StandInFiles.Copy("shop.standin", "SchemaCompare");
-			bool[] rules = new bool[2];
+			bool[] rules = new bool[3];
 			string error = null;
 			string label = null;
 			bool stayed = false;
@@ -288,6 +361,9 @@ namespace SytaTor.Tests.SchemaCompare
 					Button finish = Field<Button>(form, "finishButton");
 					rules[0] = Tick(form.CurrentPage, "ExecuteAsSingleTransaction", "AddingErrorHandling");
 					rules[1] = Tick(form.CurrentPage, "ExecuteAsSingleTransaction", "AddingErrorHandling");
+					// The last row shows and ticks; no row is an option group ("no option").
+					Tick(form.CurrentPage, "VerifyTableData");
+					rules[2] = (bool)Row(form.CurrentPage, "VerifyTableData").Value && !Rows(form.CurrentPage).Any(r => r.PropertyDescriptor.Name == "OptionGroups" || r.PropertyDescriptor.Name == "ScriptsFolderStructureOptions");
 					next.PerformClick();
 					next.PerformClick();
 					label = FinishWithoutFileName(form, "SynchronizeAsmViaFiles", out error);
@@ -299,7 +375,7 @@ namespace SytaTor.Tests.SchemaCompare
 			});
 
 			// Cleared, the single transaction (on by default) lets error handling be set; ticked, not.
-			Assert.Equal(new[] { false, true }, rules);
+			Assert.Equal(new[] { false, true, true }, rules);
 			Assert.Contains("Empty path name", error);
 			Assert.Equal("Copy assembly files to <enter path>", label);
 			Assert.True(stayed);
