@@ -101,7 +101,8 @@ namespace SytaTor.Tests.TestSupport
 		/// expanding SampleDb lists its schemas with their tables, views, procedures and functions;
 		/// the test's node (not the database's) enables both commands, which read the procedure's
 		/// database, class and name and stop at the runner's licence check, whose refusal is shown;
-		/// no test runs.
+		/// no test runs. Run All Tests with the test or its schema selected reads the database's
+		/// tests and stops there too; Add New Test with the schema selected stops at its own check.
 		/// </summary>
 		[Fact]
 		public void RunTestOnATestSelectedInTheExplorerStopsAtTheRunnersLicenceCheck()
@@ -118,6 +119,7 @@ namespace SytaTor.Tests.TestSupport
 				TreeView tree = GuiSteps.Connect(TestSupportFiles.ConnectionString(dataFile));
 				ToolStripMenuItem runTest = ((MainForm)mainWindow).FindMenuItem("Tools", TestSupportSR.RunTest);
 				ToolStripMenuItem runTestClass = ((MainForm)mainWindow).FindMenuItem("Tools", TestSupportSR.RunTestClass);
+				ToolStripMenuItem runAll = ((MainForm)mainWindow).FindMenuItem("Tools", TestSupportSR.RunAllTests);
 				GuiSteps.SelectDatabase("SampleDb");
 				Assert.False(GuiSteps.IsEnabled(runTest) || GuiSteps.IsEnabled(runTestClass));
 
@@ -130,12 +132,19 @@ namespace SytaTor.Tests.TestSupport
 					GuiSteps.WaitFor(() => texts.Count > 0, 20);
 					runTestClass.PerformClick();
 					GuiSteps.WaitFor(() => texts.Count > 1, 20);
+					runAll.PerformClick();
+					GuiSteps.WaitFor(() => texts.Count > 2, 20);
+					tree.SelectedNode = tree.SelectedNode.Parent;
+					runAll.PerformClick();
+					GuiSteps.WaitFor(() => texts.Count > 3, 20);
+					((MainForm)mainWindow).FindMenuItem("Tools", TestSupportSR.AddTest).PerformClick();
+					GuiSteps.WaitFor(() => texts.Count > 4, 20);
 				});
 			});
 
 			Assert.Equal(new[] { "dbo: Numbers, NumberSums, AddNumbers", "SampleTests: test AddNumbers adds two numbers, test AddNumbers subtracts" }, schemas);
 			Assert.Equal(new[] { "SampleDb", "SampleTests", "test AddNumbers adds two numbers" }, new[] { procedure.Owner, procedure.SchemaName, procedure.Name });
-			Assert.Equal(new[] { refusal, refusal }, messages);
+			Assert.Equal(new[] { refusal, refusal, refusal, refusal, refusal }, messages);
 			List<string> log = TestSupportFiles.ReadLog(dataFile);
 			Assert.Contains(log, c => c.Contains("FROM tSQLt.Tests"));
 			Assert.DoesNotContain(log, c => c.Contains("RunWithXmlResults"));

@@ -66,9 +66,10 @@ namespace Devart.SytaTor.TestSupport.SqlServer
             commands.Add("ManageTests", "SqlUnitTest", "Tools", TestSupportSR.ManageTests, TestSupportSR.ManageTests, 10401);
             commands.Add("AddTest", "SqlUnitTest", "Tools", TestSupportSR.AddTest, TestSupportSR.AddTest, 10402);
             // The run commands need a selected object; RunTest_Invoke casts that object directly.
+            // Run All needs the database of the selection.
             commands.Add("RunTest", "SqlUnitTest", "Tools", TestSupportSR.RunTest, TestSupportSR.RunTest, 10403, CommandBehaviour.RequiresInstance);
             commands.Add("RunTestClass", "SqlUnitTest", "Tools", TestSupportSR.RunTestClass, TestSupportSR.RunTestClass, 10404, CommandBehaviour.RequiresInstance);
-            commands.Add("RunAllTests", "SqlUnitTest", "Tools", TestSupportSR.RunAllTests, TestSupportSR.RunAllTests, 10404, CommandBehaviour.RequiresInstance);
+            commands.Add("RunAllTests", "SqlUnitTest", "Tools", TestSupportSR.RunAllTests, TestSupportSR.RunAllTests, 10404, CommandBehaviour.RequiresDatabase);
         }
 
         private void RegisterCommandHandlers()
@@ -149,7 +150,11 @@ namespace Devart.SytaTor.TestSupport.SqlServer
             // the tree replaces one found lower down.
             if (database == null)
             {
+                // With no node handed in, the node selected in the Database Explorer is taken.
                 var node = instance as INode;
+                var explorer = ServiceManager.TryGetService<IExplorerService>();
+                if (node == null && explorer?.HierarchyWindow != null && explorer.HierarchyWindow.SelectedNodes.Count > 0)
+                    node = explorer.HierarchyWindow.SelectedNodes[0];
 
                 while (node != null && database == null)
                 {
@@ -231,7 +236,11 @@ namespace Devart.SytaTor.TestSupport.SqlServer
             var database = instance as IDatabase;
             if (database == null)
             {
+                // With no node handed in, the node selected in the Database Explorer is taken.
                 var node = instance as INode;
+                var explorer = ServiceManager.TryGetService<IExplorerService>();
+                if (node == null && explorer?.HierarchyWindow != null && explorer.HierarchyWindow.SelectedNodes.Count > 0)
+                    node = explorer.HierarchyWindow.SelectedNodes[0];
                 if (node != null)
                 {
                     // Climbs to the tree root, which is used only if it is a database node;
