@@ -17,6 +17,7 @@ internal class IbJ : ISourceControlService
 {
     private List<IDatabaseToVersionControlLink> links;
     private readonly Dictionary<Guid, string> databaseFolders = new Dictionary<Guid, string>();
+    private readonly Dictionary<Guid, bool> ignoreComments = new Dictionary<Guid, bool>();
 
     public IbJ()
     {
@@ -78,6 +79,7 @@ internal class IbJ : ISourceControlService
         {
             Links.Remove(link);
             databaseFolders.Remove(linkId);
+            ignoreComments.Remove(linkId);
             Save();
         }
     }
@@ -89,17 +91,19 @@ internal class IbJ : ISourceControlService
     }
 
     /// <summary>
-    /// Saves the document options of the link (its database folder).
+    /// Saves the document options of the link (its database folder and IgnoreComments).
     /// </summary>
     public void Bgu(Guid linkId, SourceControlDocumentOptions options)
     {
         databaseFolders[linkId] = options != null ? options.DatabaseFolderPath : null;
+        if (options != null)
+            ignoreComments[linkId] = options.SchemaComparisonOptions.GetValue<bool>("IgnoreComments");
         Save();
     }
 
     /// <summary>
     /// The document options of the link: the provider's source-control options with the saved
-    /// database folder.
+    /// database folder and IgnoreComments.
     /// </summary>
     public SourceControlDocumentOptions GetOptions(Guid linkId, IIocContainer container)
     {
@@ -107,6 +111,9 @@ internal class IbJ : ISourceControlService
         string folder;
         if (databaseFolders.TryGetValue(linkId, out folder))
             options.DatabaseFolderPath = folder;
+        bool ignore;
+        if (ignoreComments.TryGetValue(linkId, out ignore))
+            options.SchemaComparisonOptions.SetValue("IgnoreComments", ignore);
         return options;
     }
 
@@ -140,6 +147,8 @@ internal class IbJ : ISourceControlService
             XElement options = element.Element("Options");
             if (options != null && options.Attribute("DatabaseFolderPath") != null)
                 databaseFolders[link.Id] = (string)options.Attribute("DatabaseFolderPath");
+            if (options != null && options.Attribute("IgnoreComments") != null)
+                ignoreComments[link.Id] = (bool)options.Attribute("IgnoreComments");
             list.Add(link);
         }
         return list;
@@ -152,6 +161,8 @@ internal class IbJ : ISourceControlService
         {
             string databaseFolder;
             databaseFolders.TryGetValue(link.Id, out databaseFolder);
+            bool ignore;
+            bool hasIgnore = ignoreComments.TryGetValue(link.Id, out ignore);
             root.Add(new XElement("Link",
                 new XAttribute("Id", link.Id),
                 new XAttribute("Database", link.Database ?? string.Empty),
@@ -160,7 +171,7 @@ internal class IbJ : ISourceControlService
                 new XElement("Repository", new XAttribute("Name", link.RepositoryInfo.Name ?? string.Empty), new XAttribute("Type", link.RepositoryInfo.VersionControl), new XAttribute("Url", link.RepositoryInfo.Url ?? string.Empty)),
                 new XElement("SourceFolder", link.SourceFolderPath ?? string.Empty),
                 new XElement("StaticData", link.StaticDataTables.Select(t => new XElement("Table", t))),
-                databaseFolder != null ? new XElement("Options", new XAttribute("DatabaseFolderPath", databaseFolder)) : null));
+                databaseFolder != null || hasIgnore ? new XElement("Options", databaseFolder != null ? new XAttribute("DatabaseFolderPath", databaseFolder) : null, hasIgnore ? new XAttribute("IgnoreComments", ignore) : null) : null));
         }
         Directory.CreateDirectory(LinksFolder);
         new XDocument(root).Save(LinksFile);

@@ -84,9 +84,10 @@ internal static class StaticDataScripts
     /// The batches that load the script's rows into the table: the table is emptied first;
     /// with disableForeignKeys and disableTriggers its constraints and DML triggers are off
     /// while the rows go in (restoreForeignKeysAsIs: they are turned on again without checking
-    /// the rows).
+    /// the rows); with identityInsert (a table with an identity column) the rows go in between
+    /// SET IDENTITY_INSERT ON and OFF.
     /// </summary>
-    public static IList<string> GetLoadBatches(string table, string script, bool disableForeignKeys, bool disableTriggers, bool restoreForeignKeysAsIs)
+    public static IList<string> GetLoadBatches(string table, string script, bool disableForeignKeys, bool disableTriggers, bool restoreForeignKeysAsIs, bool identityInsert)
     {
         string quoted = Quote(table);
         List<string> batches = new List<string>();
@@ -95,11 +96,15 @@ internal static class StaticDataScripts
         if (disableTriggers)
             batches.Add("DISABLE TRIGGER ALL ON " + quoted);
         batches.Add("DELETE FROM " + quoted);
+        if (identityInsert)
+            batches.Add("SET IDENTITY_INSERT " + quoted + " ON");
         foreach (string line in (script ?? string.Empty).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
         {
             if (line.Trim().Length > 0 && !string.Equals(line.Trim(), "GO", StringComparison.OrdinalIgnoreCase))
                 batches.Add(line.Trim());
         }
+        if (identityInsert)
+            batches.Add("SET IDENTITY_INSERT " + quoted + " OFF");
         if (disableTriggers)
             batches.Add("ENABLE TRIGGER ALL ON " + quoted);
         if (disableForeignKeys)

@@ -1,9 +1,13 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Devart.SytaTor;
+using Devart.SytaTor.DbObjectModels.SqlServer;
+using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.VersionControl;
 
 /// <summary>
@@ -42,7 +46,11 @@ internal class nw : cv
                     if (!File.Exists(path))
                         continue;
                     var options = session.Options.DataComparisonOptions;
-                    IList<string> batches = StaticDataScripts.GetLoadBatches(table, File.ReadAllText(path, Encoding.UTF8), options.GetValue<bool>("DisableForeignKeys"), options.GetValue<bool>("DisableDmlTriggers"), options.GetValue<bool>("RestoreForeignKeyAsIs"));
+                    // The table has an identity column when a column of the database's table (read by
+                    // RefreshRepository) is one.
+                    bool identity = session.DatabaseObjects.OfType<SqlSchemaObject>().Any(o => o.Model.ObjectType == DbObjectType.Table && string.Equals(o.SchemaName + "." + o.Name, table, StringComparison.OrdinalIgnoreCase)
+                        && o.Model.Members.GetMembersOfType(DbObjectType.Column).OfType<SqlObjectModel>().Any(c => c.Values.TryGetValue("is_identity", out object value) && Equals(value, true)));
+                    IList<string> batches = StaticDataScripts.GetLoadBatches(table, File.ReadAllText(path, Encoding.UTF8), options.GetValue<bool>("DisableForeignKeys"), options.GetValue<bool>("DisableDmlTriggers"), options.GetValue<bool>("RestoreForeignKeyAsIs"), identity);
                     StaticDataScripts.Execute(connection, session.Link.Database, batches);
                     foreach (string batch in batches)
                         session.ExecutedBatches.Add(batch);

@@ -26,7 +26,7 @@ namespace SytaTor.Tests.SourceControl
 	/// workflow, fills the header and refreshes the change list; the progress shows a row per
 	/// task; the view's actions commit, get latest, undo and refresh the checked rows, and Cancel
 	/// ends a refresh; Options... stops at the licence check of an unlicensed copy, and behind it
-	/// the options the form offers take effect.
+	/// the options the form offers take effect and outlast closing and reopening the document.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class SourceControlDocumentTests : IDisposable
@@ -89,6 +89,9 @@ namespace SytaTor.Tests.SourceControl
 			int cancelledRows = 0;
 			List<string> refusal = null;
 			string[] offered = null;
+			XElement savedOptions = null;
+			string[] rowsReopened = null;
+			bool tickReopened = false;
 
 			GuiHostRunner.Run(mainWindow =>
 			{
@@ -145,6 +148,7 @@ namespace SytaTor.Tests.SourceControl
 
 				// Options... stops at the licence check of an unlicensed copy: the shell shows the refusal.
 				refusal = GuiSteps.AnswerMessages(texts => ((Button)actions.Controls["optionsButton"]).PerformClick());
+				savedOptions = XDocument.Load(Path.Combine(directory, "sclinks.xml")).Root.Element("Link").Element("Options");
 
 				// Behind the check, the form offers the comparison options the document reads: a
 				// view whose folder script differs by a comment only is listed until IgnoreComments
@@ -165,8 +169,17 @@ namespace SytaTor.Tests.SourceControl
 					});
 					form.ShowDialog();
 				}
+				service.Bgu(link.Id, document.Controller.GetDocument().Options);
 				((Button)actions.Controls["refreshButton"]).PerformClick();
 				WaitFor(() => !view.ChangeRows.Any(r => r.Contains("dbo.CustomerNames")) && view.ChangeRows.Length > 0 && !document.Controller.IsBusy());
+
+				// The saved tick survives File > Close and opening the document again.
+				((MainForm)mainWindow).FindMenuItem("File", "Close").PerformClick();
+				((MainForm)mainWindow).FindMenuItem("SourceControl", "Source Control").PerformClick();
+				document = (tG)ServiceManager.Documents.FindDocument("Source Control - Shop");
+				WaitFor(() => document.View.ChangeRows.Length > 0 && !document.View.zBz().Visible);
+				rowsReopened = document.View.ChangeRows;
+				tickReopened = document.Controller.GetDocument().Options.SchemaComparisonOptions.GetValue<bool>("IgnoreComments");
 			});
 
 			Assert.Equal(typeof(HbP), engineType);
@@ -194,7 +207,10 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Single(refusal);
 			Assert.StartsWith("No valid licence of ", refusal[0]);
 			Assert.Equal(new[] { "IgnoreComments" }, offered);
-			Assert.Null(XDocument.Load(Path.Combine(directory, "sclinks.xml")).Root.Element("Link").Element("Options"));
+			Assert.Null(savedOptions);
+			Assert.Equal("true", (string)XDocument.Load(Path.Combine(directory, "sclinks.xml")).Root.Element("Link").Element("Options").Attribute("IgnoreComments"));
+			Assert.True(tickReopened);
+			Assert.DoesNotContain(rowsReopened, r => r.Contains("dbo.CustomerNames"));
 		}
 	}
 }

@@ -231,6 +231,10 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Contains("ALTER TABLE [dbo].[Customers] NOCHECK CONSTRAINT ALL", string.Join("\n", log.Take(delete)));
 			Assert.Contains("DISABLE TRIGGER ALL ON [dbo].[Customers]", string.Join("\n", log.Take(delete)));
 			Assert.Contains("ALTER TABLE [dbo].[Customers] CHECK CONSTRAINT ALL", string.Join("\n", log.Skip(delete)));
+			// The identity values go in between IDENTITY_INSERT ON and OFF.
+			int on = log.FindIndex(l => l.Contains("SET IDENTITY_INSERT [dbo].[Customers] ON"));
+			Assert.True(on > delete && on < log.FindIndex(l => l.Contains("VALUES (1, N'Alice')")));
+			Assert.True(log.FindIndex(l => l.Contains("SET IDENTITY_INSERT [dbo].[Customers] OFF")) > log.FindIndex(l => l.Contains("VALUES (2, N'O''Brien')")));
 		}
 
 		[Fact]
