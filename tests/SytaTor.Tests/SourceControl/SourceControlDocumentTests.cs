@@ -208,9 +208,9 @@ namespace SytaTor.Tests.SourceControl
 			Assert.StartsWith("No valid licence of ", refusal[0]);
 			Assert.Equal(new[] { "IgnoreComments" }, offered);
 			Assert.Null(savedOptions);
-			Assert.Equal("true", (string)XDocument.Load(Path.Combine(directory, "sclinks.xml")).Root.Element("Link").Element("Options").Attribute("IgnoreComments"));
 			Assert.True(tickReopened);
 			Assert.DoesNotContain(rowsReopened, r => r.Contains("dbo.CustomerNames"));
+			Assert.Equal("true", (string)XDocument.Load(Path.Combine(directory, "sclinks.xml")).Root.Element("Link").Element("Options").Attribute("IgnoreComments"));
 		}
 	}
 }

@@ -133,10 +133,10 @@ namespace SytaTor.Tests.TestSupport
 					runTestClass.PerformClick();
 					GuiSteps.WaitFor(() => texts.Count > 1, 20);
 					runAll.PerformClick();
-					GuiSteps.WaitFor(() => texts.Count > 2, 20);
+					GuiSteps.WaitFor(() => texts.Count > 2, 10);
 					tree.SelectedNode = tree.SelectedNode.Parent;
 					runAll.PerformClick();
-					GuiSteps.WaitFor(() => texts.Count > 3, 20);
+					GuiSteps.WaitFor(() => texts.Count > 3, 10);
 					((MainForm)mainWindow).FindMenuItem("Tools", TestSupportSR.AddTest).PerformClick();
 					GuiSteps.WaitFor(() => texts.Count > 4, 20);
 				});
