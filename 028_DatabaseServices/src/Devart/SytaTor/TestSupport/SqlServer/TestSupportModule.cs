@@ -236,11 +236,7 @@ namespace Devart.SytaTor.TestSupport.SqlServer
             var database = instance as IDatabase;
             if (database == null)
             {
-                // With no node handed in, the node selected in the Database Explorer is taken.
                 var node = instance as INode;
-                var explorer = ServiceManager.TryGetService<IExplorerService>();
-                if (node == null && explorer?.HierarchyWindow != null && explorer.HierarchyWindow.SelectedNodes.Count > 0)
-                    node = explorer.HierarchyWindow.SelectedNodes[0];
                 if (node != null)
                 {
                     // Climbs to the tree root, which is used only if it is a database node;
