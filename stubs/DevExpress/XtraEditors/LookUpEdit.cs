@@ -14,6 +14,7 @@ namespace DevExpress.XtraEditors
 		private object pendingValue;
 		private object lastValue;
 		private bool applyingProperties;
+		private object appliedSource;
 
 		public LookUpEdit()
 		{
@@ -118,7 +119,7 @@ namespace DevExpress.XtraEditors
 		private void ApplyProperties()
 		{
 			object value = EditValue;
-			if (!ReferenceEquals(DataSource, properties.DataSource) || DisplayMember != properties.DisplayMember || ValueMember != properties.ValueMember)
+			if (!ReferenceEquals(appliedSource, properties.DataSource) || DisplayMember != properties.DisplayMember || ValueMember != properties.ValueMember)
 			{
 				applyingProperties = true;
 				try
@@ -126,7 +127,9 @@ namespace DevExpress.XtraEditors
 					DataSource = null;
 					DisplayMember = properties.DisplayMember;
 					ValueMember = properties.ValueMember;
-					DataSource = properties.DataSource;
+					appliedSource = properties.DataSource;
+					// A collection that is no list (a dictionary) is bound as the list of its items.
+					DataSource = appliedSource is System.Collections.ICollection && !(appliedSource is System.Collections.IList) ? new System.Collections.ArrayList((System.Collections.ICollection)appliedSource) : appliedSource;
 					MaxDropDownItems = Math.Max(1, properties.DropDownRows);
 					pendingValue = value;
 					SelectValue();

@@ -67,15 +67,20 @@ namespace SytaTor.Tests.SchemaCompare
 
 		/// <summary>
 		/// Ticks or clears an option in the options grid of the page as the user does: a double
-		/// click on its row ("Option=text": the text typed into the row, Type); tells whether the
-		/// other option is then read only.
+		/// click on its row ("Option=text": the text typed into the row, Type; "Option...item": the
+		/// item chosen in the row's dialog, Choose); tells whether the other option is then read only.
 		/// </summary>
 		private static bool Tick(Control page, string option, string other = null)
 		{
 			string[] typed = option.Split('=');
+			string[] chosen = option.Split(new[] { "..." }, StringSplitOptions.None);
 			if (typed.Length > 1)
 			{
 				Type(page, typed[0], typed[1]);
+			}
+			else if (chosen.Length > 1)
+			{
+				Choose(page, chosen[0], chosen[1]);
 			}
 			else
 			{
@@ -137,6 +142,23 @@ namespace SytaTor.Tests.SchemaCompare
 			box.Text = text;
 			Message enter = Message.Create(box.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero);
 			box.PreProcessMessage(ref enter);
+		}
+
+		/// <summary>
+		/// Clicks the button of the option's row (its editor's dialog), picks the item in the list
+		/// of the dialog that opens and presses OK.
+		/// </summary>
+		private static void Choose(Control page, string option, string item)
+		{
+			Control view = Mouse(page, option, page.Width * 3 / 4, 0x201, 0x202);
+			Button button = Field<Button>(Field<Control>(view, "grid_textbox"), "dialog_button");
+			DataExportImport.GuiHostRun.WhenOpen<Devart.SytaTor.UI.Editors.CustomLookUpEditor>(dialog =>
+			{
+				ComboBox list = (ComboBox)dialog.Controls["lookUpEdit"];
+				list.SelectedIndex = list.FindStringExact(item);
+				((Button)dialog.AcceptButton).PerformClick();
+			});
+			Gui.GuiSteps.Click(button, button.ClientRectangle);
 		}
 
 		/// <summary>
@@ -411,7 +433,7 @@ namespace SytaTor.Tests.SchemaCompare
 				ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile, "New Data Comparison...");
 				SynchronizeWith(mainWindow, Path.Combine(folder, "default.sql"), false);
 				SynchronizeWith(mainWindow, Path.Combine(folder, "options.sql"), true, "DisableDmlTriggers", "DropCheckConstraints", "RestoreConstraintsWithCheck", "ExecuteAsSingleTransaction",
-					"AddTransactionIsolationLevel", "BackupDatabase", "NeedCompressBackup", "AddBackupType", "BackupExtension", @"BackupPathName=D:\Backup", "BackupExtensionName=_pre", "DropKeys");
+					"AddTransactionIsolationLevel", "BackupDatabase", "NeedCompressBackup", "AddBackupType...DIFFERENTIAL", "BackupExtension", @"BackupPathName=D:\Backup", "BackupExtensionName=_pre", "DropKeys");
 				document.SetModified(false);
 			});
 
@@ -419,7 +441,7 @@ namespace SytaTor.Tests.SchemaCompare
 			{
 				"+SET TRANSACTION ISOLATION LEVEL READ COMMITTED",
 				@"+EXECUTE master.dbo.xp_create_subdir N'D:\Backup\Shop'",
-				@"+BACKUP DATABASE [Shop] TO DISK = N'D:\Backup\Shop\Shop_FULL_pre.bak' WITH COMPRESSION",
+				@"+BACKUP DATABASE [Shop] TO DISK = N'D:\Backup\Shop\Shop_DIFFERENTIAL_pre.bak' WITH DIFFERENTIAL, COMPRESSION",
 				"+SET XACT_ABORT ON",
 				"+BEGIN TRANSACTION",
 				"+DISABLE TRIGGER ALL ON [dbo].[Customers]",

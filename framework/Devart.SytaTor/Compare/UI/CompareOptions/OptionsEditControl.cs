@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing.Design;
 using System.Windows.Forms;
 
 using Devart.Shell;
@@ -36,7 +37,7 @@ namespace Devart.SytaTor.Compare.UI.CompareOptions
 			{
 				options = value;
 				IOptionGroupController rules = controller ?? (value != null ? OptionGroupControllerAttribute.CreateController(value.GetType()) : null);
-				SelectedObject = value == null || rules == null ? (object)value : new ControlledOptions(value, rules, context);
+				SelectedObject = value == null || rules == null ? (object)value : new ControlledOptions(value, rules, context, this);
 			}
 		}
 
@@ -77,13 +78,15 @@ namespace Devart.SytaTor.Compare.UI.CompareOptions
 			private readonly IOptionGroup group;
 			private readonly IOptionGroupController controller;
 			private readonly object context;
+			private readonly OptionsEditControl grid;
 
-			public ControlledOptions(IOptionGroup group, IOptionGroupController controller, object context)
+			public ControlledOptions(IOptionGroup group, IOptionGroupController controller, object context, OptionsEditControl grid)
 				: base(TypeDescriptor.GetProvider(group).GetTypeDescriptor(group))
 			{
 				this.group = group;
 				this.controller = controller;
 				this.context = context;
+				this.grid = grid;
 			}
 
 			public override PropertyDescriptorCollection GetProperties()
@@ -168,6 +171,15 @@ namespace Devart.SytaTor.Compare.UI.CompareOptions
 					OnValueChanged(component, EventArgs.Empty);
 				}
 
+				/// <summary>
+				/// An option that the controller edits in a dialog of its own (a folder, a name, a
+				/// level or type chosen) gets the grid's button for it.
+				/// </summary>
+				public override object GetEditor(Type editorBaseType)
+				{
+					return editorBaseType == typeof(UITypeEditor) && owner.controller.HasSpecialEditor(owner.context, owner.group, Name) ? new SpecialEditor(this) : base.GetEditor(editorBaseType);
+				}
+
 				public override bool CanResetValue(object component)
 				{
 					return false;
@@ -180,6 +192,34 @@ namespace Devart.SytaTor.Compare.UI.CompareOptions
 				public override bool ShouldSerializeValue(object component)
 				{
 					return false;
+				}
+
+				/// <summary>
+				/// The button of an option with a special editor: the controller's Edit (a change is
+				/// a change of the grid's values), then the option's value as the controller gives it.
+				/// </summary>
+				private sealed class SpecialEditor : UITypeEditor
+				{
+					private readonly ControlledOption option;
+
+					public SpecialEditor(ControlledOption option)
+					{
+						this.option = option;
+					}
+
+					public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+					{
+						return UITypeEditorEditStyle.Modal;
+					}
+
+					public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+					{
+						if (option.owner.controller.Edit(option.owner.context, option.owner.group, option.Name, new List<string>()))
+						{
+							option.owner.grid.OnPropertyValueChanged(new PropertyValueChangedEventArgs(option.owner.grid.SelectedGridItem, value));
+						}
+						return option.GetValue(option.owner);
+					}
 				}
 			}
 		}
