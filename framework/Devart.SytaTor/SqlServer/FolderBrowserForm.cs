@@ -46,7 +46,9 @@ namespace Devart.SytaTor.SqlServer
 
 		private static TreeNode CreateNode(string path)
 		{
-			string name = Path.GetFileName(path.TrimEnd('\\', '/'));
+			// The server's paths are split at either separator, whatever this machine's is.
+			string name = path.TrimEnd('\\', '/');
+			name = name.Substring(name.LastIndexOfAny(new[] { '\\', '/' }) + 1);
 			TreeNode node = new TreeNode(string.IsNullOrEmpty(name) ? path : name) { Tag = path };
 			node.Nodes.Add(Placeholder);
 			return node;

@@ -3,7 +3,7 @@ using Devart.Shell;
 namespace Devart.SytaTor.SqlServer
 {
 	/// <summary>
-	/// Registers what the SQL Server provider offers (IDatabaseProvider).
+	/// Registers what the SQL Server provider offers (IDatabaseProvider, the server's folders).
 	/// </summary>
 	[IocRegistration]
 	public class SqlProviderIocRegistration : IIocModuleRegistration
@@ -12,6 +12,7 @@ namespace Devart.SytaTor.SqlServer
 		{
 			builder.RegisterSingletone<SqlDatabaseProvider, IDatabaseProvider>();
 			builder.Register<OpenDocumentProvider, IOpenDocumentProvider>();
+			builder.Register<SqlFileSystemBrowserProvider, IFileSystemBrowserProvider>();
 		}
 	}
 }

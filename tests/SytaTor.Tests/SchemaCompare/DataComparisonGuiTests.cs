@@ -146,18 +146,37 @@ namespace SytaTor.Tests.SchemaCompare
 
 		/// <summary>
 		/// Clicks the button of the option's row (its editor's dialog), picks the item in the list
-		/// of the dialog that opens and presses OK.
+		/// of the dialog that opens, or the folder (a path) in the server's folders, and presses OK.
 		/// </summary>
 		private static void Choose(Control page, string option, string item)
 		{
 			Control view = Mouse(page, option, page.Width * 3 / 4, 0x201, 0x202);
 			Button button = Field<Button>(Field<Control>(view, "grid_textbox"), "dialog_button");
-			DataExportImport.GuiHostRun.WhenOpen<Devart.SytaTor.UI.Editors.CustomLookUpEditor>(dialog =>
+			if (item.Contains("\\"))
 			{
-				ComboBox list = (ComboBox)dialog.Controls["lookUpEdit"];
-				list.SelectedIndex = list.FindStringExact(item);
-				((Button)dialog.AcceptButton).PerformClick();
-			});
+				DataExportImport.GuiHostRun.WhenOpen<Devart.SytaTor.SqlServer.FolderBrowserForm>(dialog =>
+				{
+					TreeView tree = (TreeView)dialog.Controls["tvFolders"];
+					TreeNodeCollection nodes = tree.Nodes;
+					foreach (string folder in item.Split('\\'))
+					{
+						TreeNode node = nodes.Cast<TreeNode>().Single(n => n.Text.TrimEnd('\\') == folder);
+						node.Expand();
+						tree.SelectedNode = node;
+						nodes = node.Nodes;
+					}
+					((Button)dialog.AcceptButton).PerformClick();
+				});
+			}
+			else
+			{
+				DataExportImport.GuiHostRun.WhenOpen<Devart.SytaTor.UI.Editors.CustomLookUpEditor>(dialog =>
+				{
+					ComboBox list = (ComboBox)dialog.Controls["lookUpEdit"];
+					list.SelectedIndex = list.FindStringExact(item);
+					((Button)dialog.AcceptButton).PerformClick();
+				});
+			}
 			Gui.GuiSteps.Click(button, button.ClientRectangle);
 		}
 
@@ -433,7 +452,7 @@ namespace SytaTor.Tests.SchemaCompare
 				ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile, "New Data Comparison...");
 				SynchronizeWith(mainWindow, Path.Combine(folder, "default.sql"), false);
 				SynchronizeWith(mainWindow, Path.Combine(folder, "options.sql"), true, "DisableDmlTriggers", "DropCheckConstraints", "RestoreConstraintsWithCheck", "ExecuteAsSingleTransaction",
-					"AddTransactionIsolationLevel", "BackupDatabase", "NeedCompressBackup", "AddBackupType...DIFFERENTIAL", "BackupExtension", @"BackupPathName=D:\Backup", "BackupExtensionName=_pre", "DropKeys");
+					"AddTransactionIsolationLevel", "BackupDatabase", @"BackupDatabase...D:\Backup", "NeedCompressBackup", "AddBackupType...DIFFERENTIAL", "BackupExtension", "BackupExtensionName=_pre", "DropKeys");
 				document.SetModified(false);
 			});
 
