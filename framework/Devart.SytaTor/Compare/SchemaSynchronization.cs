@@ -146,7 +146,7 @@ namespace Devart.SytaTor.Compare
 				}
 			}
 			DatabaseMetadataProvider database = ChangedProvider as DatabaseMetadataProvider;
-			string header = SytaTorUtils.GetOptionValue(Options, "GenerateScriptHeader", false) ? SytaTorUtils.GenerateScriptHeader(database != null ? database.ConnectionSupport : null, false) : null;
+			string header = SytaTorUtils.GetOptionValue(Options, "GenerateScriptHeader", false) ? SytaTorUtils.GenerateScriptHeader(database != null ? database.ConnectionSupport : null, false, database != null ? database.SchemaName : null) : null;
 			return JoinScript(Options, ChangedProvider, header, BeforeScript, batches, AfterScript);
 		}
 
