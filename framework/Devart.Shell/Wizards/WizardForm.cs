@@ -253,9 +253,7 @@ namespace Devart.Shell.Wizards
 				return;
 			}
 			SaveCurrentPage();
-			// A page whose saving set the buttons again has been asked its checks already (a check
-			// may ask the user), so Next off means it failed.
-			if (!nextButton.Enabled || !wizard.IsPageValidNow(pages[current].Key))
+			if (!wizard.IsPageValidNow(pages[current].Key))
 			{
 				return;
 			}
