@@ -38,6 +38,7 @@ namespace Devart.Shell.Wizards
 		private WizardButtons disabled;
 		private int current = -1;
 		private bool done;
+		private bool saving;
 
 		public WizardForm()
 		{
@@ -288,14 +289,23 @@ namespace Devart.Shell.Wizards
 		}
 
 		/// <summary>
-		/// Has the page being left store what it edits.
+		/// Has the page being left store what it edits; the buttons it sets meanwhile do not ask
+		/// the page's checks (a check may ask the user), which Next asks once the page is saved.
 		/// </summary>
 		private void SaveCurrentPage()
 		{
 			WizardPage page = CurrentPage;
 			if (page != null)
 			{
-				page.SaveState();
+				saving = true;
+				try
+				{
+					page.SaveState();
+				}
+				finally
+				{
+					saving = false;
+				}
 			}
 		}
 
@@ -319,7 +329,7 @@ namespace Devart.Shell.Wizards
 		{
 			bool input = current >= 0 && IsInputPage(pages[current].PageType);
 			WizardPage page = CurrentPage;
-			bool pageValid = input && page != null && page.CanContinueNow && wizard.IsPageValidNow(pages[current].Key);
+			bool pageValid = input && page != null && page.CanContinueNow && (saving || wizard.IsPageValidNow(pages[current].Key));
 			bool hasNext = input && NextPage(current) >= 0;
 			nextButton.Text = hasNext || string.IsNullOrEmpty(actionText) ? "Next >" : actionText;
 			previousButton.Enabled = Allowed(WizardButtons.Previous) && input && history.Count > 0 && !wizard.IsExecuting && wizard.NavigationAllowed;

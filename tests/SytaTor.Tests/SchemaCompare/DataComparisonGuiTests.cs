@@ -410,7 +410,7 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal(new[] { true, true, false, false }, rules);
 			Assert.Equal(new[] { true, true, true, false }, checks);
 			Assert.Equal(new[] { true, true }, stayed);
-			Assert.Equal(new[] { "Enter the folder the large values are synchronized through." }.Concat(Enumerable.Repeat("The folder " + lobs + " does not exist. Create it?", 3)), messages);
+			Assert.Equal(new[] { "Enter the folder the large values are synchronized through." }.Concat(Enumerable.Repeat("The folder " + lobs + " does not exist. Create it?", 2)), messages);
 			Assert.Contains("Empty path name", error);
 			Assert.Equal("Synchronize large objects through files in " + folder, label);
 			string[] statements =
