@@ -221,11 +221,12 @@ namespace SytaTor.Tests.Gui
 		/// Double-clicks the middle of the area of the control with the left mouse button, as a
 		/// user does: the window system's press, release, double-click press and release messages,
 		/// each to the control shown under the pointer then (an editor the first click opened gets
-		/// the second).
+		/// the second); the pointer is moved there first.
 		/// </summary>
 		public static void DoubleClick(Control control, System.Drawing.Rectangle area)
 		{
 			System.Drawing.Point point = control.PointToScreen(new System.Drawing.Point(area.X + area.Width / 2, area.Y + area.Height / 2));
+			Cursor.Position = point;
 			foreach (int message in new[] { 0x201, 0x202, 0x203, 0x202 })
 			{
 				Control target = control;

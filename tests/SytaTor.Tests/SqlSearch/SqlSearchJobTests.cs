@@ -76,8 +76,13 @@ namespace SytaTor.Tests.SqlSearch
 				}
 				status = window.StatusText;
 
-				// A double click on the view's row opens its script in a SQL document of its database.
+				// A double click on the column header or below the rows opens nothing; one on the
+				// view's row opens its script in a SQL document of its database.
 				DataGridView grid = window.ResultsView.GridControl;
+				System.Drawing.Rectangle last = grid.GetRowDisplayRectangle(grid.RowCount - 1, false);
+				GuiSteps.DoubleClick(grid, grid.GetCellDisplayRectangle(0, -1, false));
+				GuiSteps.DoubleClick(grid, new System.Drawing.Rectangle(last.X, last.Bottom + 10, last.Width, last.Height));
+				Assert.Empty(ServiceManager.Documents.OfType<ISqlDocument>());
 				GuiSteps.DoubleClick(grid, grid.GetCellDisplayRectangle(0, 1, false));
 				opened = ServiceManager.Documents.OfType<ISqlDocument>().Single();
 				script = opened.Sql;

@@ -363,8 +363,12 @@ namespace Devart.SytaTor.SqlSearch
 			gridView.OptionsBehavior.Editable = false;
 			gridView.DoubleClick += delegate
 			{
-				model.SelectedItem = gridView.GetFocusedRow() as SearchItem;
-				model.NavigateToExplorer(null);
+				// Only a double-click on a row opens it, not one on a column header or below the rows.
+				if (gridView.CalcHitInfo(grid.PointToClient(Control.MousePosition)).InRow)
+				{
+					model.SelectedItem = gridView.GetFocusedRow() as SearchItem;
+					model.NavigateToExplorer(null);
+				}
 			};
 			Controls.Add(grid);
 			Controls.Add(top);
