@@ -62,9 +62,10 @@ namespace IndexManagement
 
 		private static string GetProjectName(string databaseName, string tableName, IEnumerable<string> compareIndexName)
 		{
-			// With no table name the database name is used; with a table but no compare names only
-			// the table is shown, and a null list counts as empty.
-			string projectName = string.IsNullOrEmpty(tableName) ? databaseName : (compareIndexName == null || compareIndexName.Count() == 0 ? tableName : tableName + " - " + string.Join("; ", compareIndexName));
+			// With no table name the database name is used; a table is shown after its database
+			// (Depot.sales.Orders), so two databases' tables get their own titles, and the compare
+			// names after it (a null list counts as empty).
+			string projectName = string.IsNullOrEmpty(tableName) ? databaseName : databaseName + "." + (compareIndexName == null || compareIndexName.Count() == 0 ? tableName : tableName + " - " + string.Join("; ", compareIndexName));
 			return SqlIndexManagerSR.IndexManagerCaption + (!string.IsNullOrEmpty(projectName) ? string.Format(": {0}", projectName) : null);
 		}
 
@@ -89,7 +90,7 @@ namespace IndexManagement
 			{
 				// The connection id and schema names fill the table and compare-index slots of
 				// GetProjectName. For example, a database, id and schemas A and B give "<caption>:
-				// id - A; B".
+				// database.id - A; B".
 				string name = GetProjectName(link.DatabaseName, link.GetConnectionId(), link.GetSchemaNames()) +
 					(index == 0 ? string.Empty : string.Format(" {0}", index));
 

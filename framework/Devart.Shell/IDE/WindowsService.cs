@@ -29,8 +29,8 @@ namespace Devart.Shell.IDE
 		}
 
 		/// <summary>
-		/// The document's window: a tab captioned with its title (GetCaption), holding the
-		/// document itself when it is a control.
+		/// The document's window: a tab captioned with its title (GetCaption), again whenever the
+		/// document tells of a new one, holding the document itself when it is a control.
 		/// </summary>
 		public IToolWindow CreateDocumentWindow(IDocument document)
 		{
@@ -51,6 +51,10 @@ namespace Devart.Shell.IDE
 				}
 				host = new ToolWindowHost(mainForm, control, GetCaption(document), true);
 				documentWindows.Add(document, host);
+				if (viewDocument != null)
+				{
+					viewDocument.PropertyChanged += delegate { UpdateCaption(document); };
+				}
 				SetWindow(document, host);
 				// A document a module made itself is open from now on, so FindDocument finds it.
 				DocumentsService documents = ServiceManager.TryGetService<IDocumentsService>() as DocumentsService;

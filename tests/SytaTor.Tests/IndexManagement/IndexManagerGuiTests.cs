@@ -170,11 +170,30 @@ namespace SytaTor.Tests.IndexManagement
 				showIndexManager.PerformClick();
 				GuiSteps.WaitFor(() => File.ReadAllText(dataFile + ".log").Contains("@table_name = dbo.Orders"), 20);
 				Assert.Equal(2, mainWindow.Controls.Find("gcAction", true).Length);
+
+				// The same-named table of another database opens its own document.
+				GuiSteps.SelectObject("Depot", "dbo", "Orders");
+				showIndexManager.PerformClick();
+				GuiSteps.WaitFor(() => Data.StandInFiles.ReadLog(dataFile).Count(c => c.Contains("sys.dm_db_index_physical_stats")) == 3, 20);
+				Assert.Equal(3, mainWindow.Controls.Find("gcAction", true).Length);
+
+				// Another database picked in the first document's box re-reads it and re-captions its tab.
+				ComboBox database = (ComboBox)page.Controls.Find("cbDatabase", true).Single();
+				database.DroppedDown = true;
+				database.SelectedIndex = database.FindStringExact("Depot");
+				database.DroppedDown = false;
+				GuiSteps.WaitFor(() => Data.StandInFiles.ReadLog(dataFile).Count(c => c.Contains("sys.dm_db_index_physical_stats")) == 4, 20);
+				Assert.Equal("Index Manager: Depot (standin:" + dataFile + ")", page.Text);
 			});
-			var analyses = Data.StandInFiles.ReadLog(dataFile).Where(c => c.Contains("sys.dm_db_index_physical_stats")).ToList();
-			Assert.Equal(2, analyses.Count);
+			var log = Data.StandInFiles.ReadLog(dataFile);
+			// Each analysis reads the database its connection was last changed to (Shop at first).
+			var databases = log.Select((c, i) => c.Contains("sys.dm_db_index_physical_stats") ? log.Take(i).LastOrDefault(u => u.StartsWith("USE ")) ?? "USE [Shop]" : null).Where(u => u != null);
+			var analyses = log.Where(c => c.Contains("sys.dm_db_index_physical_stats")).ToList();
+			Assert.Equal(4, analyses.Count);
 			Assert.Contains("@table_name = NULL", analyses[0]);
 			Assert.Contains("@table_name = dbo.Orders", analyses[1]);
+			Assert.Contains("@table_name = dbo.Orders", analyses[2]);
+			Assert.Equal(new[] { "USE [Shop]", "USE [Shop]", "USE [Depot]", "USE [Depot]" }, databases);
 		}
 
 		/// <summary>

@@ -15,6 +15,7 @@ namespace Devart.Shell.Common.Document
 		private readonly List<IDocumentView> views = new List<IDocumentView>();
 		private bool disposed;
 		private bool modified;
+		private string moniker;
 
 		protected Document(IDocumentData documentData)
 		{
@@ -25,7 +26,18 @@ namespace Devart.Shell.Common.Document
 
 		public IDocumentData DocumentData { get; }
 
-		public string Moniker { get; set; }
+		/// <summary>
+		/// The document's key and title; a new one is told (PropertyChanged), so its tab follows it.
+		/// </summary>
+		public string Moniker
+		{
+			get { return moniker; }
+			set
+			{
+				moniker = value;
+				OnPropertyChanged("Moniker");
+			}
+		}
 
 		/// <summary>
 		/// The window the host shows the document in; null until it makes one.
