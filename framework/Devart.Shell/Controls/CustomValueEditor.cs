@@ -51,6 +51,14 @@ namespace Devart.Shell.Controls
 		}
 
 		/// <summary>
+		/// Edits a text, also one with no value yet (null).
+		/// </summary>
+		public CustomValueEditor(string value, string caption)
+			: this((object)(value ?? string.Empty), caption)
+		{
+		}
+
+		/// <summary>
 		/// Whether 0 (or an empty text) may be entered.
 		/// </summary>
 		public bool AllowZeroValue

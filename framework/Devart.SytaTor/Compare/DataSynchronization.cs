@@ -11,7 +11,9 @@ namespace Devart.SytaTor.Compare
 	/// GetScript writes, after USE of the changed database, per table the DELETEs of the rows only
 	/// the changed side has, the UPDATEs of the rows that differ and the INSERTs of the rows it
 	/// lacks (between SET IDENTITY_INSERT ON and OFF for a table with an identity column); every
-	/// statement finds its row by the table's key. Before the changes and after them, for the
+	/// statement finds its row by the table's key. With the foreign keys left on (neither
+	/// DisableForeignKeys nor DropKeys) the tables go in their keys' order, parents first, after
+	/// the DELETEs of all of them, children's first. Before the changes and after them, for the
 	/// changed tables: with DropKeys their foreign keys are dropped and created again, else with
 	/// DisableForeignKeys disabled and enabled; with DropCheckConstraints their CHECK constraints
 	/// are disabled and enabled (the rows checked with RestoreConstraintsWithCheck); with
@@ -89,7 +91,21 @@ namespace Devart.SytaTor.Compare
 			bool disableForeignKeys = SytaTorUtils.GetOptionValue(Options, "DisableForeignKeys", true);
 			bool disableChecks = SytaTorUtils.GetOptionValue(Options, "DropCheckConstraints", false);
 			bool disableTriggers = SytaTorUtils.GetOptionValue(Options, "DisableDmlTriggers", false);
-			foreach (DataComparisonObject pair in ComparisonResult != null ? ComparisonResult.Objects : new List<DataComparisonObject>())
+			bool keysOn = !dropKeys && !disableForeignKeys;
+			List<string> childDeletes = new List<string>();
+			List<DataComparisonObject> pairs = ComparisonResult != null ? ComparisonResult.Objects.ToList() : new List<DataComparisonObject>();
+			if (keysOn)
+			{
+				Dictionary<string, SchemaObject> byName = pairs.Select(p => SourceToTargetDirection ? p.Target : p.Source).Where(o => o != null).ToDictionary(o => o.FullName, StringComparer.OrdinalIgnoreCase);
+				List<SchemaObject> ordered = new List<SchemaObject>();
+				HashSet<SchemaObject> visited = new HashSet<SchemaObject>();
+				foreach (SchemaObject table in byName.Values)
+				{
+					SchemaSynchronization.Visit(table, byName, visited, ordered);
+				}
+				pairs = pairs.OrderBy(p => ordered.IndexOf(SourceToTargetDirection ? p.Target : p.Source)).ToList();
+			}
+			foreach (DataComparisonObject pair in pairs)
 			{
 				SchemaObject changedObject = SourceToTargetDirection ? pair.Target : pair.Source;
 				if (!pair.IncludeInScript || changedObject != null && changedObject.ObjectType == SchemaObjectTypes.View)
@@ -148,9 +164,16 @@ namespace Devart.SytaTor.Compare
 						disables.Add("DISABLE TRIGGER ALL ON " + table);
 						enables.Add("ENABLE TRIGGER ALL ON " + table);
 					}
+					if (keysOn)
+					{
+						childDeletes.Insert(0, string.Join("\r\n", deletes));
+						deletes.Clear();
+					}
 					changes.Add(string.Join("\r\n", deletes.Concat(updates).Concat(inserts)));
 				}
 			}
+			changes.InsertRange(0, childDeletes);
+			changes.RemoveAll(batch => batch.Length == 0);
 			if (disables.Count > 0)
 			{
 				changes.Insert(0, string.Join("\r\n", disables));

@@ -168,6 +168,14 @@ namespace SytaTor.Tests.SchemaCompare
 					((Button)dialog.AcceptButton).PerformClick();
 				});
 			}
+			else if (option == "BackupExtension")
+			{
+				DataExportImport.GuiHostRun.WhenOpen<Devart.Shell.Controls.CustomValueEditor>(dialog =>
+				{
+					(dialog.Controls["textEdit"] ?? dialog.Controls["valueEdit"]).Text = item;
+					((Button)dialog.AcceptButton).PerformClick();
+				});
+			}
 			else
 			{
 				DataExportImport.GuiHostRun.WhenOpen<Devart.SytaTor.UI.Editors.CustomLookUpEditor>(dialog =>
@@ -315,10 +323,10 @@ namespace SytaTor.Tests.SchemaCompare
 		/// A comparison with IgnoreCase, IsIgnoreTime and CompareViews ticked: the rows that differ
 		/// by case or time only are equal and not updated; the view is compared, not synchronized.
 		/// Synchronize writes the inserts of the identity table between SET IDENTITY_INSERT ON and
-		/// OFF and, with DisableForeignKeys (whose rules
-		/// with DropKeys hold in the grid), the changes between disabling and enabling the foreign
-		/// keys; Next stays on the options page while its check fails; Finish with no file name
-		/// shows the error and the wizard goes on. Executed, the script goes to the target.
+		/// OFF and, with DisableForeignKeys cleared (its rules with DropKeys hold in the grid), the
+		/// rows in their foreign key's order; Next stays on the options page while its check fails;
+		/// Finish with no file name shows the error and the wizard goes on. Executed, the script
+		/// goes to the target.
 		/// </summary>
 		[Fact]
 		public void SynchronizeWritesTheDmlScriptOrExecutesItOnTheTarget()
@@ -360,7 +368,6 @@ namespace SytaTor.Tests.SchemaCompare
 					rules[1] = (bool)Row(form.CurrentPage, "DisableForeignKeys").Value;
 					rules[2] = Tick(form.CurrentPage, "DropKeys", "DisableForeignKeys");
 					rules[3] = (bool)Row(form.CurrentPage, "DisableForeignKeys").Value;
-					Tick(form.CurrentPage, "DisableForeignKeys");
 					WizardPage page = form.CurrentPage;
 					Control grid = Find(page, "optionsEditControl");
 					// The whole grid, its description too, shows above the buttons; the rows its
@@ -413,20 +420,19 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal(new[] { "Enter the folder the large values are synchronized through." }.Concat(Enumerable.Repeat("The folder " + lobs + " does not exist. Create it?", 2)), messages);
 			Assert.Contains("Empty path name", error);
 			Assert.Equal("Synchronize large objects through files in " + folder, label);
+			// The foreign keys left on, the child's rows are deleted first and the parent's inserted first.
 			string[] statements =
 			{
-				"ALTER TABLE [dbo].[Orders] NOCHECK CONSTRAINT [FK_Orders_Customers]",
+				"DELETE FROM [dbo].[Orders] WHERE [id] = 12",
 				"GO",
 				"DELETE FROM [dbo].[Customers] WHERE [id] = 4",
+				"GO",
 				"UPDATE [dbo].[Customers] SET [email] = N'bob@new.example.com' WHERE [id] = 2",
 				"SET IDENTITY_INSERT [dbo].[Customers] ON",
 				"INSERT INTO [dbo].[Customers] ([id], [name], [email]) VALUES (3, N'Cid', N'cid@example.com')",
 				"SET IDENTITY_INSERT [dbo].[Customers] OFF",
 				"GO",
-				"DELETE FROM [dbo].[Orders] WHERE [id] = 12",
-				"UPDATE [dbo].[Orders] SET [total] = 7 WHERE [id] = 11",
-				"GO",
-				"ALTER TABLE [dbo].[Orders] CHECK CONSTRAINT [FK_Orders_Customers]"
+				"UPDATE [dbo].[Orders] SET [total] = 7 WHERE [id] = 11"
 			};
 			Assert.Equal(new[] { "USE [Shop]", "GO" }.Concat(statements).Concat(new[] { "GO" }), File.ReadAllLines(scriptFile));
 			Assert.Contains("Shop", question);
@@ -452,7 +458,7 @@ namespace SytaTor.Tests.SchemaCompare
 				ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile, "New Data Comparison...");
 				SynchronizeWith(mainWindow, Path.Combine(folder, "default.sql"), false);
 				SynchronizeWith(mainWindow, Path.Combine(folder, "options.sql"), true, "DisableDmlTriggers", "DropCheckConstraints", "RestoreConstraintsWithCheck", "ExecuteAsSingleTransaction",
-					"AddTransactionIsolationLevel", "BackupDatabase", @"BackupDatabase...D:\Backup", "NeedCompressBackup", "AddBackupType...DIFFERENTIAL", "BackupExtension", "BackupExtensionName=_pre", "DropKeys");
+					"AddTransactionIsolationLevel", "BackupDatabase", @"BackupDatabase...D:\Backup", "NeedCompressBackup", "AddBackupType...DIFFERENTIAL", "BackupExtension..._pre", "DropKeys");
 				document.SetModified(false);
 			});
 
@@ -538,7 +544,8 @@ namespace SytaTor.Tests.SchemaCompare
 		/// The schema side: Synchronize on a .scomp document opens the schema synchronization
 		/// wizard, whose options grid follows the rules (no error handling inside a single
 		/// transaction) and reaches its last row; Finish with no file name shows the error and the
-		/// wizard goes on; executing directly sends the batches to the target.
+		/// wizard goes on; executing directly sends the batches to the target, without the backup
+		/// and the transaction that the rows show off then.
 		/// </summary>
 		[Fact]
 		public void SynchronizeOnASchemaComparisonExecutesItsBatches()
@@ -549,6 +556,7 @@ namespace SytaTor.Tests.SchemaCompare
 			string error = null;
 			string label = null;
 			bool stayed = false;
+			bool shownOff = false;
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
@@ -562,11 +570,19 @@ namespace SytaTor.Tests.SchemaCompare
 					// The last row shows and ticks; no row is an option group ("no option").
 					Tick(form.CurrentPage, "VerifyTableData");
 					rules[2] = (bool)Row(form.CurrentPage, "VerifyTableData").Value && !Rows(form.CurrentPage).Any(r => r.PropertyDescriptor.Name == "OptionGroups" || r.PropertyDescriptor.Name == "ScriptsFolderStructureOptions");
+					Tick(form.CurrentPage, "BackupDatabase");
 					next.PerformClick();
 					next.PerformClick();
 					label = FinishWithoutFileName(form, "SynchronizeAsmViaFiles", out error);
 					stayed = form.CurrentPage.GetType().Name == "SqlSynchronizationOutputPage";
 					((RadioButton)Find(form.CurrentPage, "rbExecute")).Checked = true;
+					// Back on the options, the backup and the transaction show off in Execute mode.
+					Field<Button>(form, "previousButton").PerformClick();
+					Field<Button>(form, "previousButton").PerformClick();
+					Find(form.CurrentPage, "optionsEditControl").Refresh();
+					shownOff = !(bool)Row(form.CurrentPage, "BackupDatabase").Value && !(bool)Row(form.CurrentPage, "ExecuteAsSingleTransaction").Value;
+					next.PerformClick();
+					next.PerformClick();
 					finish.PerformClick();
 				});
 				document.SetModified(false);
@@ -578,6 +594,8 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal("Copy assembly files to <enter path>", label);
 			Assert.True(stayed);
 			Assert.Contains(StandInFiles.ReadLog(targetFile), c => c.Contains("DROP PROCEDURE [dbo].[OldProc]"));
+			Assert.True(shownOff);
+			Assert.DoesNotContain(StandInFiles.ReadLog(targetFile), c => c.Contains("BACKUP DATABASE") || c.Contains("BEGIN TRANSACTION"));
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using Devart.Shell;
 using Devart.Shell.Wizards;
@@ -28,6 +29,11 @@ namespace Devart.SytaTor.Compare.Wizards
 		/// The synchronization the wizard runs (what its option rules are asked in).
 		/// </summary>
 		public abstract ISynchronizationRoutine SynchronizationRoutine { get; }
+
+		/// <summary>
+		/// The rules of the options (the options page's controller); null: the options as stored.
+		/// </summary>
+		public IOptionGroupController OptionsController { get; set; }
 
 		public virtual IMetadataProvider SourceProvider
 		{
@@ -99,21 +105,36 @@ namespace Devart.SytaTor.Compare.Wizards
 
 		/// <summary>
 		/// Writes the script (before script, changes, after script) to the file, or runs it on the
-		/// changed database, as the options say.
+		/// changed database, as the options say: with the values OptionsController gives them (those
+		/// their rows show), the stored ones kept.
 		/// </summary>
 		protected override void DoExecuteInternal()
 		{
 			ISynchronizationRoutine synchronization = SynchronizationRoutine;
-			synchronization.Options = Options;
+			synchronization.Options = Options.Clone();
+			foreach (PropertyDescriptor option in OptionsController != null ? TypeDescriptor.GetProperties(Options) : PropertyDescriptorCollection.Empty)
+			{
+				if (Options.IsOptionSupported(option.Name))
+				{
+					synchronization.Options.SetValue(option.Name, OptionsController.GetValue(synchronization, Options, option.Name));
+				}
+			}
 			synchronization.BeforeScript = GetCustomScript("Before");
 			synchronization.AfterScript = GetCustomScript("After");
-			if (Options.GetValue<SynchronizeType>("SynchronizeType") == SynchronizeType.Sync)
+			try
 			{
-				synchronization.Execute();
+				if (Options.GetValue<SynchronizeType>("SynchronizeType") == SynchronizeType.Sync)
+				{
+					synchronization.Execute();
+				}
+				else
+				{
+					synchronization.WriteScript(Options.GetValue<string>("SynchronizationFileName"));
+				}
 			}
-			else
+			finally
 			{
-				synchronization.WriteScript(Options.GetValue<string>("SynchronizationFileName"));
+				synchronization.Options = Options;
 			}
 			wizardResult.State = WizardResultState.Successful;
 			OnExecutionDone(new WizardExecutionDoneEventArgs(null, true));

@@ -63,7 +63,8 @@ namespace Devart.SytaTor.Compare.Wizards
 			optionsEditControl.ShowDescription = ShowDescription;
 			if (OptionsControllerName != null && wizard.Container != null)
 			{
-				optionsEditControl.SetController(wizard.Container.Resolve<IOptionGroupController>(OptionsControllerName), wizard.SynchronizationRoutine);
+				wizard.OptionsController = wizard.Container.Resolve<IOptionGroupController>(OptionsControllerName);
+				optionsEditControl.SetController(wizard.OptionsController, wizard.SynchronizationRoutine);
 			}
 			optionsEditControl.Options = wizard.Options;
 		}
