@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -6,7 +7,7 @@ namespace Devart.SytaTor.Compare
 {
 	/// <summary>
 	/// Text rules over object DDL: how two definitions are compared under the Ignore* options and
-	/// how a CREATE becomes an ALTER.
+	/// how a CREATE becomes an ALTER or a table is altered in place.
 	/// </summary>
 	public static class SchemaDdl
 	{
@@ -14,6 +15,7 @@ namespace Devart.SytaTor.Compare
 		private static readonly Regex LineComment = new Regex(@"--[^\r\n]*", RegexOptions.Compiled);
 		private static readonly Regex BlockComment = new Regex(@"/\*.*?\*/", RegexOptions.Singleline | RegexOptions.Compiled);
 		private static readonly Regex Spaces = new Regex(@"\s+", RegexOptions.Compiled);
+		private static readonly Regex TableItem = new Regex(@"^(CONSTRAINT\s+)?(\[(?:[^\]]|\]\])*\]|\S+)", RegexOptions.IgnoreCase);
 
 		/// <summary>
 		/// The definition turned into ALTER, or into the keyword given (e.g. CREATE OR ALTER)
@@ -22,6 +24,62 @@ namespace Devart.SytaTor.Compare
 		public static string CreateToAlter(string ddl, string keyword = "ALTER")
 		{
 			return CreateKeyword.Replace(ddl ?? string.Empty, "$1" + keyword, 1);
+		}
+
+		/// <summary>
+		/// The statements that make the table of the existing CREATE TABLE (one column or CONSTRAINT
+		/// a line) into the wanted one in place: the constraints that differ or are gone dropped, then
+		/// the columns that are gone; the new columns added and the changed ones altered, then the new
+		/// and changed constraints added.
+		/// </summary>
+		public static IList<string> AlterTable(string table, string existingDdl, string wantedDdl)
+		{
+			Dictionary<string, string> existing = TableItems(existingDdl);
+			Dictionary<string, string> wanted = TableItems(wantedDdl);
+			List<string> statements = new List<string>();
+			string other;
+			foreach (bool constraints in new[] { true, false })
+			{
+				foreach (KeyValuePair<string, string> item in existing)
+				{
+					if (item.Key.StartsWith("CONSTRAINT ", StringComparison.Ordinal) == constraints && (!wanted.TryGetValue(item.Key, out other) || constraints && other != item.Value))
+					{
+						statements.Add("ALTER TABLE " + table + " DROP " + (constraints ? item.Key : "COLUMN " + item.Key));
+					}
+				}
+			}
+			foreach (bool constraints in new[] { false, true })
+			{
+				foreach (KeyValuePair<string, string> item in wanted)
+				{
+					if (item.Key.StartsWith("CONSTRAINT ", StringComparison.Ordinal) == constraints && (!existing.TryGetValue(item.Key, out other) || other != item.Value))
+					{
+						statements.Add("ALTER TABLE " + table + (other != null && !constraints ? " ALTER COLUMN " : " ADD ") + item.Value);
+					}
+				}
+			}
+			return statements;
+		}
+
+		/// <summary>
+		/// The columns and constraints of a CREATE TABLE (the lines between its parentheses) by name
+		/// ([column] or CONSTRAINT [name]).
+		/// </summary>
+		private static Dictionary<string, string> TableItems(string ddl)
+		{
+			Dictionary<string, string> items = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+			string text = ddl ?? string.Empty;
+			int start = text.IndexOf('(') + 1;
+			foreach (string line in text.Substring(start, Math.Max(text.LastIndexOf(')') - start, 0)).Split('\n'))
+			{
+				string item = line.Trim().TrimEnd(',');
+				Match name = TableItem.Match(item);
+				if (item.Length > 0)
+				{
+					items[(name.Groups[1].Success ? "CONSTRAINT " : string.Empty) + name.Groups[2].Value] = item;
+				}
+			}
+			return items;
 		}
 
 		/// <summary>

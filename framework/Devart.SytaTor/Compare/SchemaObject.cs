@@ -75,8 +75,8 @@ namespace Devart.SytaTor.Compare
 
 		/// <summary>
 		/// The script that makes original (the object as the database holds it, null when it has
-		/// none) into this object: CREATE for a new object; for a changed table DROP and CREATE;
-		/// for a changed module its DDL with CREATE turned into ALTER.
+		/// none) into this object: CREATE for a new object; for a changed table its ALTER TABLE
+		/// statements (SchemaDdl.AlterTable); for a changed module its DDL with CREATE turned into ALTER.
 		/// </summary>
 		public override string GetAlterText(IDbObject original)
 		{
@@ -87,7 +87,7 @@ namespace Devart.SytaTor.Compare
 			}
 			if (objectType == SchemaObjectTypes.Table)
 			{
-				return existing.GetDropText() + "\r\nGO\r\n" + Ddl;
+				return string.Join("\r\nGO\r\n", SchemaDdl.AlterTable(existing.QuotedName, existing.Ddl, Ddl));
 			}
 			return SchemaDdl.CreateToAlter(Ddl);
 		}

@@ -14,10 +14,11 @@ namespace Devart.SytaTor.Compare
 	/// The synchronization of a schema comparison: the script that makes the changed side (the
 	/// target, or the source when SourceToTargetDirection is false) like the other. The script is
 	/// the header (GenerateScriptHeader), USE of the changed database, the before script, the DROPs
-	/// of the objects only the changed side holds (dependants first), the changes (DROP and CREATE
-	/// for a table, and for a module with DropCreateOnly; else ALTER, or CREATE OR ALTER with
-	/// UseCreateOrAlter) and CREATEs in dependency order, then the after script; each in its own GO
-	/// batch, and the changes as the options of JoinScript say.
+	/// of the objects only the changed side holds (dependants first), the changes (a table altered in
+	/// place, one ALTER TABLE a batch (SchemaDdl.AlterTable); DROP and CREATE for a module with
+	/// DropCreateOnly, else ALTER, or CREATE OR ALTER with UseCreateOrAlter) and CREATEs in
+	/// dependency order, then the after script; each in its own GO batch, and the changes as the
+	/// options of JoinScript say.
 	/// </summary>
 	public class SchemaSynchronization : ISynchronizationRoutine
 	{
@@ -135,7 +136,11 @@ namespace Devart.SytaTor.Compare
 			foreach (SchemaObject wanted in Order(wantedObjects))
 			{
 				SchemaObject existing = originals[wanted];
-				if (existing != null && (wanted.ObjectType == SchemaObjectTypes.Table || dropCreate))
+				if (existing != null && wanted.ObjectType == SchemaObjectTypes.Table)
+				{
+					batches.AddRange(SchemaDdl.AlterTable(existing.QuotedName, existing.Ddl, wanted.Ddl));
+				}
+				else if (existing != null && dropCreate)
 				{
 					batches.Add(existing.GetDropText());
 					batches.Add(wanted.Ddl);

@@ -11,9 +11,10 @@ namespace Devart.SytaTor.Compare
 	/// A SQL Server database as a comparison side: it reads the user objects (sys.objects), their
 	/// module text (sys.sql_modules), the columns and keys of the tables (sys.columns,
 	/// sys.key_constraints, sys.foreign_keys, sys.check_constraints) and the dependencies
-	/// (sys.sql_expression_dependencies, sys.foreign_keys) into SchemaObjects with their DDL; a table
-	/// also gets its columns, the names of its primary key columns, its foreign keys (name and
-	/// definition) and the names of its CHECK constraints.
+	/// (sys.sql_expression_dependencies, sys.foreign_keys) into SchemaObjects with their DDL (a
+	/// table's: its columns, then its PRIMARY KEY/UNIQUE keys, foreign keys and CHECK constraints,
+	/// one a line); a table also gets its columns, the names of its primary key columns, its foreign
+	/// keys (name and definition) and the names of its CHECK constraints.
 	/// </summary>
 	public class SqlDatabaseMetadataProvider : DatabaseMetadataProvider, ISchemaObjectSource
 	{
@@ -21,7 +22,7 @@ namespace Devart.SytaTor.Compare
 		internal const string ColumnsQuery = "SELECT c.object_id, c.name, t.name AS type_name, c.max_length, c.precision, c.scale, c.is_nullable, c.is_identity, c.is_computed, c.is_rowguidcol FROM sys.columns c JOIN sys.types t ON t.user_type_id = c.user_type_id JOIN sys.objects o ON o.object_id = c.object_id WHERE o.type = 'U' AND o.is_ms_shipped = 0 ORDER BY c.object_id, c.column_id";
 		internal const string KeysQuery = "SELECT k.parent_object_id, k.name, k.type, c.name AS column_name FROM sys.key_constraints k JOIN sys.index_columns ic ON ic.object_id = k.parent_object_id AND ic.index_id = k.unique_index_id JOIN sys.columns c ON c.object_id = ic.object_id AND c.column_id = ic.column_id ORDER BY k.parent_object_id, k.name, ic.key_ordinal";
 		internal const string ForeignKeysQuery = "SELECT f.parent_object_id, f.name, 'FOREIGN KEY (' + STUFF((SELECT ', ' + QUOTENAME(c.name) FROM sys.foreign_key_columns k JOIN sys.columns c ON c.object_id = k.parent_object_id AND c.column_id = k.parent_column_id WHERE k.constraint_object_id = f.object_id ORDER BY k.constraint_column_id FOR XML PATH(''), TYPE).value('.', 'nvarchar(max)'), 1, 2, '') + ') REFERENCES ' + QUOTENAME(OBJECT_SCHEMA_NAME(f.referenced_object_id)) + '.' + QUOTENAME(OBJECT_NAME(f.referenced_object_id)) + ' (' + STUFF((SELECT ', ' + QUOTENAME(c.name) FROM sys.foreign_key_columns k JOIN sys.columns c ON c.object_id = k.referenced_object_id AND c.column_id = k.referenced_column_id WHERE k.constraint_object_id = f.object_id ORDER BY k.constraint_column_id FOR XML PATH(''), TYPE).value('.', 'nvarchar(max)'), 1, 2, '') + ')' + CASE f.delete_referential_action WHEN 0 THEN '' ELSE ' ON DELETE ' + REPLACE(f.delete_referential_action_desc, '_', ' ') END + CASE f.update_referential_action WHEN 0 THEN '' ELSE ' ON UPDATE ' + REPLACE(f.update_referential_action_desc, '_', ' ') END + CASE f.is_not_for_replication WHEN 1 THEN ' NOT FOR REPLICATION' ELSE '' END AS definition FROM sys.foreign_keys f ORDER BY f.parent_object_id, f.name";
-		internal const string CheckConstraintsQuery = "SELECT c.parent_object_id, c.name FROM sys.check_constraints c ORDER BY c.parent_object_id, c.name";
+		internal const string CheckConstraintsQuery = "SELECT c.parent_object_id, c.name, c.definition FROM sys.check_constraints c ORDER BY c.parent_object_id, c.name";
 		internal const string DependenciesQuery = "SELECT d.referencing_id, d.referenced_id FROM sys.sql_expression_dependencies d WHERE d.referenced_id IS NOT NULL UNION SELECT f.parent_object_id, f.referenced_object_id FROM sys.foreign_keys f WHERE f.parent_object_id <> f.referenced_object_id";
 
 		public SqlDatabaseMetadataProvider(string schemaName, IDataConnectionSupport connectionSupport)
@@ -130,10 +131,12 @@ namespace Devart.SytaTor.Compare
 				while (reader.Read())
 				{
 					SchemaObject table;
-					if (objects.TryGetValue(Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture), out table) && table is DbObjects.SqlServer.SqlTable)
+					int id = Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture);
+					if (objects.TryGetValue(id, out table) && table is DbObjects.SqlServer.SqlTable)
 					{
 						((DbObjects.SqlServer.SqlTable)table).ForeignKeys.Add(new KeyValuePair<string, string>(GetString(reader, 1), GetString(reader, 2)));
 					}
+					AddConstraint(keys, id, GetString(reader, 1), GetString(reader, 2));
 				}
 			}, database);
 			QueryHelper.ExecuteReader(ConnectionSupport, CheckConstraintsQuery, null, reader =>
@@ -141,10 +144,12 @@ namespace Devart.SytaTor.Compare
 				while (reader.Read())
 				{
 					SchemaObject table;
-					if (objects.TryGetValue(Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture), out table) && table is DbObjects.SqlServer.SqlTable)
+					int id = Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture);
+					if (objects.TryGetValue(id, out table) && table is DbObjects.SqlServer.SqlTable)
 					{
 						((DbObjects.SqlServer.SqlTable)table).CheckConstraints.Add(GetString(reader, 1));
 					}
+					AddConstraint(keys, id, GetString(reader, 1), "CHECK " + GetString(reader, 2));
 				}
 			}, database);
 			QueryHelper.ExecuteReader(ConnectionSupport, DependenciesQuery, null, reader =>
@@ -185,13 +190,21 @@ namespace Devart.SytaTor.Compare
 			{
 				return;
 			}
+			string kind = (type ?? string.Empty).Trim().ToUpperInvariant() == "PK" ? "PRIMARY KEY" : "UNIQUE";
+			AddConstraint(keys, table, name, kind + " (" + keyColumns + ")");
+		}
+
+		/// <summary>
+		/// Adds the line of the table's constraint (CONSTRAINT [name] definition) to its lines.
+		/// </summary>
+		private static void AddConstraint(Dictionary<int, List<string>> keys, int table, string name, string definition)
+		{
 			List<string> tableKeys;
 			if (!keys.TryGetValue(table, out tableKeys))
 			{
 				keys[table] = tableKeys = new List<string>();
 			}
-			string kind = (type ?? string.Empty).Trim().ToUpperInvariant() == "PK" ? "PRIMARY KEY" : "UNIQUE";
-			tableKeys.Add("CONSTRAINT " + SchemaObject.Quote(name) + " " + kind + " (" + keyColumns + ")");
+			tableKeys.Add("CONSTRAINT " + SchemaObject.Quote(name) + " " + definition);
 		}
 
 		/// <summary>

@@ -531,7 +531,7 @@ namespace SytaTor.Tests.SchemaCompare
 				"-IF @@TRANCOUNT > 0 ROLLBACK TRANSACTION"
 			}, Diff(folder, "options.sql", "errors.sql"));
 			// Outside a transaction each batch is still followed by the check that stops the script.
-			Assert.Equal(6, File.ReadAllLines(Path.Combine(folder, "errors.sql")).Count(l => l == "IF @@ERROR <> 0 SET NOEXEC ON"));
+			Assert.Equal(5, File.ReadAllLines(Path.Combine(folder, "errors.sql")).Count(l => l == "IF @@ERROR <> 0 SET NOEXEC ON"));
 		}
 
 		/// <summary>

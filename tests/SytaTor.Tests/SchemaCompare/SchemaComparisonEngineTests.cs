@@ -111,8 +111,7 @@ namespace SytaTor.Tests.SchemaCompare
 					"USE [Shop]",
 					"PRINT 'before'",
 					"DROP PROCEDURE [dbo].[OldProc]",
-					"DROP TABLE [dbo].[Orders]",
-					"CREATE TABLE [dbo].[Orders] (",
+					"ALTER TABLE [dbo].[Orders] ADD [total] decimal(10, 2) NULL",
 					"ALTER PROCEDURE dbo.GetCustomer @id int AS SELECT id, name FROM dbo.Customers WHERE id = @id",
 					"CREATE PROCEDURE dbo.NewProc AS SELECT total FROM dbo.OrderTotals",
 					"PRINT 'after'"
@@ -134,7 +133,7 @@ namespace SytaTor.Tests.SchemaCompare
 				var log = StandInFiles.ReadLog(targetFile);
 				int drop = log.FindIndex(c => c == "DROP PROCEDURE [dbo].[OldProc]");
 				Assert.True(drop > 0);
-				Assert.Equal("DROP TABLE [dbo].[Orders]", log[drop + 1]);
+				Assert.Equal("ALTER TABLE [dbo].[Orders] ADD [total] decimal(10, 2) NULL", log[drop + 1]);
 				Assert.Equal("PRINT 'after'", log.Last());
 			}
 			finally

@@ -151,6 +151,48 @@ namespace SytaTor.Tests.SchemaCompare
 		}
 
 		/// <summary>
+		/// A changed table is altered in place (its trigger, foreign key and CHECK stay); a table
+		/// that differs only in a CHECK shows as different and gets just that constraint dropped and
+		/// added; a new table is created with its foreign keys and CHECK after the tables they
+		/// reference.
+		/// </summary>
+		[Fact]
+		public void TablesAreAlteredInPlaceAndCreatedWithTheirConstraints()
+		{
+			string sourceFile = StandInFiles.Copy("library-dev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("library.standin", "SchemaCompare");
+			string scriptFile = Path.Combine(Path.GetDirectoryName(sourceFile), "sync.sql");
+			string[] rows = null;
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile);
+				rows = document.ComparisonControl.GridContent.Rows.Cast<System.Data.DataRow>().Select(r => r["SourceObject"] + "|" + r["TargetObject"] + " " + r["State"]).ToArray();
+				Synchronize(() => ClickMenu(mainWindow, "Synchronize..."), scriptFile, new string[3]);
+				document.SetModified(false);
+			});
+
+			Assert.Equal(new[] { "Authors|Authors Equal", "Books|Books Different", "Loans| SourceOnly", "Members|Members Different", "trBooks_Audit|trBooks_Audit Equal" }, rows.OrderBy(r => r));
+			Assert.Equal(new[]
+			{
+				"ALTER TABLE [dbo].[Books] DROP COLUMN [notes]",
+				"ALTER TABLE [dbo].[Books] ALTER COLUMN [title] nvarchar(200) NOT NULL",
+				"ALTER TABLE [dbo].[Books] ADD [isbn] nvarchar(13) NULL",
+				"ALTER TABLE [dbo].[Members] DROP CONSTRAINT [CK_Members_name]",
+				"ALTER TABLE [dbo].[Members] ADD CONSTRAINT [CK_Members_name] CHECK (len([name])>(0))",
+				"CREATE TABLE [dbo].[Loans] (",
+				"  [id] int NOT NULL,",
+				"  [book_id] int NOT NULL,",
+				"  [member_id] int NOT NULL,",
+				"  CONSTRAINT [PK_Loans] PRIMARY KEY ([id]),",
+				"  CONSTRAINT [FK_Loans_Books] FOREIGN KEY ([book_id]) REFERENCES [dbo].[Books] ([id]),",
+				"  CONSTRAINT [FK_Loans_Members] FOREIGN KEY ([member_id]) REFERENCES [dbo].[Members] ([id]),",
+				"  CONSTRAINT [CK_Loans_ids] CHECK ([book_id]>(0))",
+				")"
+			}, File.ReadAllLines(scriptFile).SkipWhile(l => l != "BEGIN TRANSACTION").Skip(1).TakeWhile(l => l != "COMMIT TRANSACTION").Where(l => l != "GO" && l != "IF @@ERROR <> 0 SET NOEXEC ON"));
+		}
+
+		/// <summary>
 		/// With an SQL Server Management Studio chosen as the synchronization editor, the saved
 		/// script is opened in the program registered at its StubExePath (the stand-in, which logs
 		/// its arguments): the script, -S with the target's server and -d with its database.

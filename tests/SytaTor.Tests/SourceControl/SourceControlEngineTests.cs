@@ -199,8 +199,7 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Equal(new[] { "Table dbo.Customers: Different", "Table dbo.Legacy: SourceOnly" }, result.Select(r => r.ToString()).OrderBy(s => s).ToArray());
 			string log = string.Join("\n", Log());
 			Assert.Contains("USE [Shop]", log);
-			Assert.Contains("DROP TABLE [dbo].[Customers]", log);
-			Assert.Contains("CREATE TABLE [dbo].[Customers] (", log);
+			Assert.Contains("ALTER TABLE [dbo].[Customers] DROP COLUMN [Name]", log);
 			Assert.Contains("CREATE TABLE [dbo].[Legacy] (", log);
 			Assert.Contains("DROP VIEW [dbo].[CustomerNames]", log);
 			// The undo only drops the view; the other local objects stay.
