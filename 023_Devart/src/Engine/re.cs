@@ -1,15 +1,19 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Devart.SytaTor;
+using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.SourceControl;
 
 /// <summary>
 /// Compares the data of the link's static-data tables with the folder's data scripts: a table
 /// whose data script the folder lacks changed locally, one whose rows the database lacks
-/// changed remotely, and one whose rows differ changed on both sides (session data items).
+/// changed remotely (a table the database lacks is not read), and one whose rows differ
+/// changed on both sides (session data items).
 /// </summary>
 internal class re : cv
 {
@@ -34,7 +38,8 @@ internal class re : cv
             {
                 cancellationToken.ThrowIfCancellationRequested();
                 string path = Path.Combine(session.Link.SourceFolderFullPath, StaticDataScripts.GetRelativePath(table));
-                string local = StaticDataScripts.GetScript(connection, session.Link.Database, table).Trim();
+                bool exists = session.DatabaseObjects.OfType<SqlSchemaObject>().Any(o => o.Model.ObjectType == DbObjectType.Table && string.Equals(o.SchemaName + "." + o.Name, table, StringComparison.OrdinalIgnoreCase));
+                string local = exists ? StaticDataScripts.GetScript(connection, session.Link.Database, table).Trim() : string.Empty;
                 string remote = File.Exists(path) ? File.ReadAllText(path, Encoding.UTF8).Trim() : null;
                 SourceControlComparisonState state;
                 if (remote == null)

@@ -76,6 +76,10 @@ namespace SytaTor.Tests.SourceControl
 		{
 			string connectionString = "Data Source=standin:" + dataFile + ";Initial Catalog=Shop";
 			DatabaseToVersionControlLink link = new DatabaseToVersionControlLink(Guid.NewGuid(), new DataConnectionModel(Constants.SqlProviderId, connectionString), "Shop", new RepositoryInfo("Shop scripts", VersionControlType.WorkingFolder, repository), "Shop", DatabaseDevelopmentModelType.Dedicated);
+			// The static data of dbo.Legacy, a table the database lacks, is in the folder.
+			link.StaticDataTables.Add("dbo.Legacy");
+			Directory.CreateDirectory(Path.Combine(folder, "Data"));
+			File.WriteAllText(Path.Combine(folder, "Data", "dbo.Legacy.sql"), "INSERT INTO [dbo].[Legacy] ([Code]) VALUES (7);\r\n");
 			string[] changeRows = null;
 			string[] progressRows = null;
 			string[] header = null;
@@ -184,9 +188,10 @@ namespace SytaTor.Tests.SourceControl
 
 			Assert.Equal(typeof(HbP), engineType);
 			Assert.Contains("Local changes: Table Sales.Orders Added", changeRows);
-			Assert.Contains("Remote changes: Table dbo.Legacy Deleted", changeRows);
+			// The table dbo.Legacy and its data.
+			Assert.Equal(2, changeRows.Count(r => r == "Remote changes: Table dbo.Legacy Deleted"));
 			Assert.Contains("Local changes: View dbo.CustomerNames Added", changeRows);
-			Assert.Equal(new[] { "Loading the database: Success", "Preparing the linked folder: Success", "Reading the linked folder: Success", "Comparing the database with the linked folder: Success" }, progressRows);
+			Assert.Equal(new[] { "Loading the database: Success", "Preparing the linked folder: Success", "Reading the linked folder: Success", "Comparing the database with the linked folder: Success", "Comparing the static data: Success" }, progressRows);
 			// The server line is the connection's display name (a connection without a name: its server).
 			Assert.Equal(new[] { "standin:" + dataFile, "Shop", "Working Folder", folder }, header);
 			Assert.True(okShown);
@@ -200,7 +205,7 @@ namespace SytaTor.Tests.SourceControl
 			// Undo took the checked view only.
 			Assert.DoesNotContain(StandInFiles.ReadLog(dataFile), c => c.Contains("DROP TABLE [Sales].[Orders]"));
 			// A cancelled refresh ends as the others do: no error, the status bar ready.
-			Assert.Equal(4, cancelledRows);
+			Assert.Equal(5, cancelledRows);
 			Assert.Equal("Ready", statusAfterCancel);
 			// Options... keeps the licence check: an unlicensed copy is refused and the options
 			// stay as saved.
