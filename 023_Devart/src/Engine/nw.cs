@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Devart.SytaTor;
+using Devart.SytaTor.Compare;
 using Devart.SytaTor.DbObjectModels.SqlServer;
 using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.VersionControl;
@@ -47,9 +49,11 @@ internal class nw : cv
                         continue;
                     var options = session.Options.DataComparisonOptions;
                     // The table has an identity column when a column of the database's table (read by
-                    // RefreshRepository) is one.
-                    bool identity = session.DatabaseObjects.OfType<SqlSchemaObject>().Any(o => o.Model.ObjectType == DbObjectType.Table && string.Equals(o.SchemaName + "." + o.Name, table, StringComparison.OrdinalIgnoreCase)
-                        && o.Model.Members.GetMembersOfType(DbObjectType.Column).OfType<SqlObjectModel>().Any(c => c.Values.TryGetValue("is_identity", out object value) && Equals(value, true)));
+                    // RefreshRepository) is one; a table the database lacked (Get Latest created it from
+                    // the folder) when its folder script declares one.
+                    SqlSchemaObject known = session.DatabaseObjects.OfType<SqlSchemaObject>().FirstOrDefault(o => o.Model.ObjectType == DbObjectType.Table && string.Equals(o.SchemaName + "." + o.Name, table, StringComparison.OrdinalIgnoreCase));
+                    bool identity = known != null ? known.Model.Members.GetMembersOfType(DbObjectType.Column).OfType<SqlObjectModel>().Any(c => c.Values.TryGetValue("is_identity", out object value) && Equals(value, true))
+                        : session.FolderObjects.OfType<SchemaObject>().Any(o => o.ObjectType == "Table" && string.Equals(o.SchemaName + "." + o.Name, table, StringComparison.OrdinalIgnoreCase) && Regex.IsMatch(o.Ddl, @"\bIDENTITY\b", RegexOptions.IgnoreCase));
                     IList<string> batches = StaticDataScripts.GetLoadBatches(table, File.ReadAllText(path, Encoding.UTF8), options.GetValue<bool>("DisableForeignKeys"), options.GetValue<bool>("DisableDmlTriggers"), options.GetValue<bool>("RestoreForeignKeyAsIs"), identity);
                     StaticDataScripts.Execute(connection, session.Link.Database, batches);
                     foreach (string batch in batches)

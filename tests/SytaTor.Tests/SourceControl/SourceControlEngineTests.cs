@@ -211,7 +211,11 @@ namespace SytaTor.Tests.SourceControl
 		public void StaticDataTablesGetADataScriptOnCommitAndAreLoadedOnGetLatest()
 		{
 			DatabaseToVersionControlLink link = CreateLink(DatabaseDevelopmentModelType.Dedicated);
+			link.StaticDataTables.Add("dbo.Legacy");
 			link.StaticDataTables.Add("dbo.Customers");
+			// dbo.Legacy, with an identity column, and its data are only in the folder.
+			WriteScript(Path.Combine("Tables", "dbo.Legacy.sql"), "CREATE TABLE [dbo].[Legacy] (\r\n  [Code] int IDENTITY NOT NULL\r\n)");
+			WriteScript(Path.Combine("Data", "dbo.Legacy.sql"), "INSERT INTO [dbo].[Legacy] ([Code]) VALUES (7);");
 
 			RunEngine(link, engine =>
 			{
@@ -219,7 +223,7 @@ namespace SytaTor.Tests.SourceControl
 				qP data = engine.Changes.mgB().Single(i => i.bTS() == ComparisonObjectType.Data);
 				Assert.Equal(SourceControlComparisonState.LocalChangedRemoteUnlinked, data.GO());
 				engine.CommitAsync(new[] { data }, "Countries data").Wait();
-				engine.GetLatestAsync(new[] { data }, DU.GetLatest).Wait();
+				engine.GetLatestAsync(engine.Changes.dgc().Concat(new[] { data }).ToList(), DU.GetLatest).Wait();
 			});
 
 			string script = File.ReadAllText(Path.Combine(folder, "Data", "dbo.Customers.sql"));
@@ -235,6 +239,9 @@ namespace SytaTor.Tests.SourceControl
 			int on = log.FindIndex(l => l.Contains("SET IDENTITY_INSERT [dbo].[Customers] ON"));
 			Assert.True(on > delete && on < log.FindIndex(l => l.Contains("VALUES (1, N'Alice')")));
 			Assert.True(log.FindIndex(l => l.Contains("SET IDENTITY_INSERT [dbo].[Customers] OFF")) > log.FindIndex(l => l.Contains("VALUES (2, N'O''Brien')")));
+			// dbo.Legacy, which Get Latest created, is loaded first, its rows between IDENTITY_INSERT ON and OFF.
+			int[] order = new[] { "CREATE TABLE [dbo].[Legacy]", "SET IDENTITY_INSERT [dbo].[Legacy] ON", "VALUES (7)", "SET IDENTITY_INSERT [dbo].[Legacy] OFF", "DELETE FROM [dbo].[Customers]" }.Select(t => log.FindIndex(l => l.Contains(t))).ToArray();
+			Assert.Equal(order.Where(i => i >= 0).OrderBy(i => i), order);
 		}
 
 		[Fact]
