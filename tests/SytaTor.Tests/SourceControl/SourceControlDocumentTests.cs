@@ -42,7 +42,7 @@ namespace SytaTor.Tests.SourceControl
 			repository = Path.Combine(directory, "repository");
 			folder = Path.Combine(repository, "Shop");
 			Directory.CreateDirectory(Path.Combine(folder, "Tables"));
-			File.WriteAllText(Path.Combine(folder, "Tables", "dbo.Legacy.sql"), "CREATE TABLE [dbo].[Legacy] (\r\n  [Code] int NOT NULL\r\n)\r\nGO\r\n");
+			File.WriteAllText(Path.Combine(folder, "Tables", "dbo.Legacy.sql"), "CREATE TABLE [dbo].[Legacy] (\r\n  [Code] int IDENTITY NOT NULL\r\n)\r\nGO\r\n");
 			dataFile = StandInFiles.Copy("shop.standin", "SourceControl");
 		}
 
@@ -96,6 +96,7 @@ namespace SytaTor.Tests.SourceControl
 			XElement savedOptions = null;
 			string[] rowsReopened = null;
 			bool tickReopened = false;
+			int[] legacyLoad = null;
 
 			GuiHostRunner.Run(mainWindow =>
 			{
@@ -128,10 +129,12 @@ namespace SytaTor.Tests.SourceControl
 				rowsAfterCommit = view.ChangeRows;
 				history = ((rbt)view.Controls.Find("historyView", true).Single()).Revisions;
 
-				// Get Latest brings dbo.Legacy from the folder, Undo drops the local view.
+				// Get Latest brings dbo.Legacy and its rows from the folder, Undo drops the local view.
 				view.Check("dbo.Legacy");
 				((Button)actions.Controls["getLatestButton"]).PerformClick();
-				WaitFor(() => !document.Controller.IsBusy() && StandInFiles.ReadLog(dataFile).Any(c => c.Contains("CREATE TABLE [dbo].[Legacy]")));
+				WaitFor(() => !document.Controller.IsBusy() && StandInFiles.ReadLog(dataFile).Any(c => c.Contains("SET IDENTITY_INSERT [dbo].[Legacy] OFF")));
+				List<string> log = StandInFiles.ReadLog(dataFile).ToList();
+				legacyLoad = new[] { "CREATE TABLE [dbo].[Legacy]", "SET IDENTITY_INSERT [dbo].[Legacy] ON", "VALUES (7)", "SET IDENTITY_INSERT [dbo].[Legacy] OFF" }.Select(t => log.FindIndex(c => c.Contains(t))).ToArray();
 				view.Check("dbo.CustomerNames");
 				((Button)actions.Controls["undoButton"]).PerformClick();
 				WaitFor(() => !document.Controller.IsBusy() && StandInFiles.ReadLog(dataFile).Any(c => c.Contains("DROP VIEW [dbo].[CustomerNames]")));
@@ -199,6 +202,8 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Contains("Remote changes: Table dbo.Legacy Deleted", rowsAfterCommit);
 			Assert.Single(history);
 			Assert.Contains("| Orders table | A Tables/Sales.Orders.sql", history[0]);
+			// The table Get Latest created gets its rows between IDENTITY_INSERT ON and OFF.
+			Assert.Equal(legacyLoad.Where(i => i >= 0).OrderBy(i => i), legacyLoad);
 			// With no row checked only Refresh is offered; while an operation runs, nothing.
 			Assert.Equal(new[] { true, true, true, true }, enabledUnchecked);
 			Assert.True(busyWhileCommitting);
