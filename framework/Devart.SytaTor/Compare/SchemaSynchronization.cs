@@ -14,8 +14,9 @@ namespace Devart.SytaTor.Compare
 	/// The synchronization of a schema comparison: the script that makes the changed side (the
 	/// target, or the source when SourceToTargetDirection is false) like the other. The script is
 	/// the header (GenerateScriptHeader), USE of the changed database, the before script, the DROPs
-	/// of the objects only the changed side holds (dependants first), the changes (a table altered in
-	/// place, one ALTER TABLE a batch (SchemaDdl.AlterTable); DROP and CREATE for a module with
+	/// of the objects only the changed side holds (dependants first; before them the constraints the
+	/// changed tables drop), the changes (a table altered in place, one ALTER TABLE a batch
+	/// (SchemaDdl.AlterTable); DROP and CREATE for a module with
 	/// DropCreateOnly, else ALTER, or CREATE OR ALTER with UseCreateOrAlter) and CREATEs in
 	/// dependency order, then the after script; each in its own GO batch, and the changes as the
 	/// options of JoinScript say.
@@ -131,6 +132,7 @@ namespace Devart.SytaTor.Compare
 				originals[change.Key] = change.Value;
 				wantedObjects.Add(change.Key);
 			}
+			int constraintDrops = 0;
 			bool dropCreate = SytaTorUtils.GetOptionValue(Options, "DropCreateOnly", false);
 			bool createOrAlter = SytaTorUtils.GetOptionValue(Options, "UseCreateOrAlter", false);
 			foreach (SchemaObject wanted in Order(wantedObjects))
@@ -138,7 +140,11 @@ namespace Devart.SytaTor.Compare
 				SchemaObject existing = originals[wanted];
 				if (existing != null && wanted.ObjectType == SchemaObjectTypes.Table)
 				{
-					batches.AddRange(SchemaDdl.AlterTable(existing.QuotedName, existing.Ddl, wanted.Ddl));
+					// A constraint is dropped before the DROPs: it may reference a table they drop.
+					foreach (string statement in SchemaDdl.AlterTable(existing.QuotedName, existing.Ddl, wanted.Ddl))
+					{
+						batches.Insert(statement.StartsWith("ALTER TABLE " + existing.QuotedName + " DROP CONSTRAINT ", StringComparison.Ordinal) ? constraintDrops++ : batches.Count, statement);
+					}
 				}
 				else if (existing != null && dropCreate)
 				{

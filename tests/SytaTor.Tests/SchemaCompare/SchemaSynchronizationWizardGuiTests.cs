@@ -151,7 +151,8 @@ namespace SytaTor.Tests.SchemaCompare
 		}
 
 		/// <summary>
-		/// A changed table is altered in place (its trigger, foreign key and CHECK stay); a table
+		/// A changed table is altered in place (its trigger, foreign key and CHECK stay), its foreign
+		/// key to a table dropped with it dropped before that table; a table
 		/// that differs only in a CHECK shows as different and gets just that constraint dropped and
 		/// added; a new table is created with its foreign keys and CHECK after the tables they
 		/// reference.
@@ -172,13 +173,16 @@ namespace SytaTor.Tests.SchemaCompare
 				document.SetModified(false);
 			});
 
-			Assert.Equal(new[] { "Authors|Authors Equal", "Books|Books Different", "Loans| SourceOnly", "Members|Members Different", "trBooks_Audit|trBooks_Audit Equal" }, rows.OrderBy(r => r));
+			Assert.Equal(new[] { "|Publishers TargetOnly", "Authors|Authors Equal", "Books|Books Different", "Loans| SourceOnly", "Members|Members Different", "trBooks_Audit|trBooks_Audit Equal" }, rows.OrderBy(r => r));
 			Assert.Equal(new[]
 			{
+				"ALTER TABLE [dbo].[Books] DROP CONSTRAINT [FK_Books_Publishers]",
+				"ALTER TABLE [dbo].[Members] DROP CONSTRAINT [CK_Members_name]",
+				"DROP TABLE [dbo].[Publishers]",
 				"ALTER TABLE [dbo].[Books] DROP COLUMN [notes]",
+				"ALTER TABLE [dbo].[Books] DROP COLUMN [publisher_id]",
 				"ALTER TABLE [dbo].[Books] ALTER COLUMN [title] nvarchar(200) NOT NULL",
 				"ALTER TABLE [dbo].[Books] ADD [isbn] nvarchar(13) NULL",
-				"ALTER TABLE [dbo].[Members] DROP CONSTRAINT [CK_Members_name]",
 				"ALTER TABLE [dbo].[Members] ADD CONSTRAINT [CK_Members_name] CHECK (len([name])>(0))",
 				"CREATE TABLE [dbo].[Loans] (",
 				"  [id] int NOT NULL,",
