@@ -96,13 +96,7 @@ namespace Devart.SytaTor.Compare
 			List<DataComparisonObject> pairs = ComparisonResult != null ? ComparisonResult.Objects.ToList() : new List<DataComparisonObject>();
 			if (keysOn)
 			{
-				Dictionary<string, SchemaObject> byName = pairs.Select(p => SourceToTargetDirection ? p.Target : p.Source).Where(o => o != null).ToDictionary(o => o.FullName, StringComparer.OrdinalIgnoreCase);
-				List<SchemaObject> ordered = new List<SchemaObject>();
-				HashSet<SchemaObject> visited = new HashSet<SchemaObject>();
-				foreach (SchemaObject table in byName.Values)
-				{
-					SchemaSynchronization.Visit(table, byName, visited, ordered);
-				}
+				List<SchemaObject> ordered = SchemaSynchronization.InDependencyOrder(pairs.Select(p => SourceToTargetDirection ? p.Target : p.Source).Where(o => o != null).ToList());
 				pairs = pairs.OrderBy(p => ordered.IndexOf(SourceToTargetDirection ? p.Target : p.Source)).ToList();
 			}
 			foreach (DataComparisonObject pair in pairs)

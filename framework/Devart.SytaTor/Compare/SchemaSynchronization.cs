@@ -333,14 +333,23 @@ namespace Devart.SytaTor.Compare
 				int order = SchemaObjectTypes.CreateOrder(x.ObjectType).CompareTo(SchemaObjectTypes.CreateOrder(y.ObjectType));
 				return order != 0 ? order : string.Compare(x.FullName, y.FullName, StringComparison.OrdinalIgnoreCase);
 			});
+			return InDependencyOrder(sorted);
+		}
+
+		/// <summary>
+		/// The objects with each one after the objects of the list it depends on; otherwise in the
+		/// list's order (the generate-scripts engine and the data synchronization order by it too).
+		/// </summary>
+		internal static List<SchemaObject> InDependencyOrder(IList<SchemaObject> objects)
+		{
 			Dictionary<string, SchemaObject> byName = new Dictionary<string, SchemaObject>(StringComparer.OrdinalIgnoreCase);
-			foreach (SchemaObject item in sorted)
+			foreach (SchemaObject item in objects)
 			{
 				byName[item.FullName] = item;
 			}
 			List<SchemaObject> ordered = new List<SchemaObject>();
 			HashSet<SchemaObject> visited = new HashSet<SchemaObject>();
-			foreach (SchemaObject item in sorted)
+			foreach (SchemaObject item in objects)
 			{
 				Visit(item, byName, visited, ordered);
 			}
@@ -348,10 +357,9 @@ namespace Devart.SytaTor.Compare
 		}
 
 		/// <summary>
-		/// Adds item to ordered after the objects of byName it depends on (depth first; the
-		/// generate-scripts engine orders its objects by it too).
+		/// Adds item to ordered after the objects of byName it depends on (depth first).
 		/// </summary>
-		internal static void Visit(SchemaObject item, Dictionary<string, SchemaObject> byName, HashSet<SchemaObject> visited, List<SchemaObject> ordered)
+		private static void Visit(SchemaObject item, Dictionary<string, SchemaObject> byName, HashSet<SchemaObject> visited, List<SchemaObject> ordered)
 		{
 			if (!visited.Add(item))
 			{

@@ -529,18 +529,7 @@ namespace Devart.SytaTor.SchemaTools
 
 		private void WriteObjects()
 		{
-			List<SchemaObject> ordered = new List<SchemaObject>();
-			HashSet<SchemaObject> visited = new HashSet<SchemaObject>();
-			List<SchemaObject> described = describedGroups.SelectMany(g => describedObjects[g]).OfType<SchemaObject>().ToList();
-			Dictionary<string, SchemaObject> byName = new Dictionary<string, SchemaObject>(StringComparer.OrdinalIgnoreCase);
-			foreach (SchemaObject dbObject in described)
-			{
-				byName[dbObject.FullName] = dbObject;
-			}
-			foreach (SchemaObject dbObject in described)
-			{
-				SchemaSynchronization.Visit(dbObject, byName, visited, ordered);
-			}
+			List<SchemaObject> ordered = SchemaSynchronization.InDependencyOrder(describedGroups.SelectMany(g => describedObjects[g]).OfType<SchemaObject>().ToList());
 			List<IDbObject> serverObjects = describedGroups.SelectMany(g => describedObjects[g]).Where(o => !(o is SchemaObject)).ToList();
 			if (serverObjects.Count != 0 && Container.IsRegistered<IComparisonService>())
 			{
