@@ -7,6 +7,8 @@ using System.Linq;
 using System.Text;
 using Devart.SytaTor;
 using Devart.SytaTor.Data;
+using Devart.SytaTor.DbObjects;
+using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.Utils;
 
 /// <summary>
@@ -23,6 +25,15 @@ internal static class StaticDataScripts
     public static string GetRelativePath(string table)
     {
         return Path.Combine(Subfolder, table + ".sql");
+    }
+
+    /// <summary>
+    /// The table "schema.table" among the database's objects that the session read; null when the
+    /// database lacks it.
+    /// </summary>
+    public static SqlSchemaObject FindTable(IEnumerable<IDbObject> databaseObjects, string table)
+    {
+        return databaseObjects.OfType<SqlSchemaObject>().FirstOrDefault(o => o.Model.ObjectType == DbObjectType.Table && string.Equals(o.SchemaName + "." + o.Name, table, StringComparison.OrdinalIgnoreCase));
     }
 
     /// <summary>

@@ -51,7 +51,7 @@ internal class nw : cv
                     // The table has an identity column when a column of the database's table (read by
                     // RefreshRepository) is one; a table the database lacked (Get Latest created it from
                     // the folder) when its folder script declares one.
-                    SqlSchemaObject known = session.DatabaseObjects.OfType<SqlSchemaObject>().FirstOrDefault(o => o.Model.ObjectType == DbObjectType.Table && string.Equals(o.SchemaName + "." + o.Name, table, StringComparison.OrdinalIgnoreCase));
+                    SqlSchemaObject known = StaticDataScripts.FindTable(session.DatabaseObjects, table);
                     bool identity = known != null ? known.Model.Members.GetMembersOfType(DbObjectType.Column).OfType<SqlObjectModel>().Any(c => c.Values.TryGetValue("is_identity", out object value) && Equals(value, true))
                         : session.FolderObjects.OfType<SchemaObject>().Any(o => o.ObjectType == "Table" && string.Equals(o.SchemaName + "." + o.Name, table, StringComparison.OrdinalIgnoreCase) && Regex.IsMatch(o.Ddl, @"\bIDENTITY\b", RegexOptions.IgnoreCase));
                     IList<string> batches = StaticDataScripts.GetLoadBatches(table, File.ReadAllText(path, Encoding.UTF8), options.GetValue<bool>("DisableForeignKeys"), options.GetValue<bool>("DisableDmlTriggers"), options.GetValue<bool>("RestoreForeignKeyAsIs"), identity);

@@ -1,12 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Devart.SytaTor;
-using Devart.SytaTor.DbObjects.SqlServer;
 using Devart.SytaTor.SourceControl;
 
 /// <summary>
@@ -38,8 +35,7 @@ internal class re : cv
             {
                 cancellationToken.ThrowIfCancellationRequested();
                 string path = Path.Combine(session.Link.SourceFolderFullPath, StaticDataScripts.GetRelativePath(table));
-                bool exists = session.DatabaseObjects.OfType<SqlSchemaObject>().Any(o => o.Model.ObjectType == DbObjectType.Table && string.Equals(o.SchemaName + "." + o.Name, table, StringComparison.OrdinalIgnoreCase));
-                string local = exists ? StaticDataScripts.GetScript(connection, session.Link.Database, table).Trim() : string.Empty;
+                string local = StaticDataScripts.FindTable(session.DatabaseObjects, table) != null ? StaticDataScripts.GetScript(connection, session.Link.Database, table).Trim() : string.Empty;
                 string remote = File.Exists(path) ? File.ReadAllText(path, Encoding.UTF8).Trim() : null;
                 SourceControlComparisonState state;
                 if (remote == null)
