@@ -53,7 +53,13 @@ namespace Devart.Shell.IDE
 				documentWindows.Add(document, host);
 				if (viewDocument != null)
 				{
-					viewDocument.PropertyChanged += delegate { UpdateCaption(document); };
+					viewDocument.PropertyChanged += (sender, e) =>
+					{
+						if (e.PropertyName == "Moniker")
+						{
+							UpdateCaption(document);
+						}
+					};
 				}
 				SetWindow(document, host);
 				// A document a module made itself is open from now on, so FindDocument finds it.
