@@ -63,9 +63,10 @@ namespace IndexManagement
 		private static string GetProjectName(string databaseName, string tableName, IEnumerable<string> compareIndexName)
 		{
 			// With no table name the database name is used; a table is shown after its database
-			// (Depot.sales.Orders), so two databases' tables get their own titles, and the compare
-			// names after it (a null list counts as empty).
-			string projectName = string.IsNullOrEmpty(tableName) ? databaseName : databaseName + "." + (compareIndexName == null || compareIndexName.Count() == 0 ? tableName : tableName + " - " + string.Join("; ", compareIndexName));
+			// (Depot.sales.Orders), so two databases' tables get their own titles, a name that already
+			// begins with it (a schema's Depot.sales) once, and the compare names after it (a null list
+			// counts as empty).
+			string projectName = string.IsNullOrEmpty(tableName) ? databaseName : (tableName.StartsWith(databaseName + ".", StringComparison.Ordinal) ? null : databaseName + ".") + (compareIndexName == null || compareIndexName.Count() == 0 ? tableName : tableName + " - " + string.Join("; ", compareIndexName));
 			return SqlIndexManagerSR.IndexManagerCaption + (!string.IsNullOrEmpty(projectName) ? string.Format(": {0}", projectName) : null);
 		}
 

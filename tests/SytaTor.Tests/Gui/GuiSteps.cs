@@ -110,10 +110,10 @@ namespace SytaTor.Tests.Gui
 
 		/// <summary>
 		/// Expands the database's node under the selected connection in the Database Explorer and
-		/// the schema's under it, then selects the object's node, as clicks on them do; returns the
-		/// object the menu commands get from now on.
+		/// the schema's under it, then selects the object's node (the schema's with no name), as clicks
+		/// on them do; returns the object the menu commands get from now on.
 		/// </summary>
-		public static object SelectObject(string database, string schema, string name)
+		public static object SelectObject(string database, string schema, string name = null)
 		{
 			TreeView tree = (TreeView)((ToolWindowHost)ServiceManager.GetService<IExplorerService>().Window).Control.Controls["tree"];
 			TreeNode node = tree.SelectedNode;
@@ -121,7 +121,7 @@ namespace SytaTor.Tests.Gui
 			{
 				node = node.Parent;
 			}
-			foreach (string text in new[] { database, schema, name })
+			foreach (string text in new[] { database, schema, name }.Where(text => text != null))
 			{
 				node.Expand();
 				node = node.Nodes.Cast<TreeNode>().Single(n => n.Text == text);

@@ -184,16 +184,27 @@ namespace SytaTor.Tests.IndexManagement
 				database.DroppedDown = false;
 				GuiSteps.WaitFor(() => Data.StandInFiles.ReadLog(dataFile).Count(c => c.Contains("sys.dm_db_index_physical_stats")) == 4, 20);
 				Assert.Equal("Index Manager: Depot (standin:" + dataFile + ")", page.Text);
+
+				// A schema's tab names its database once.
+				GuiSteps.SelectObject("Depot", "dbo");
+				showIndexManager.PerformClick();
+				GuiSteps.WaitFor(() => Data.StandInFiles.ReadLog(dataFile).Count(c => c.Contains("sys.dm_db_index_physical_stats")) == 5, 20);
+				page = mainWindow.Controls.Find("gcAction", true).Last();
+				while (page.GetType() != typeof(TabPage))
+				{
+					page = page.Parent;
+				}
+				Assert.Equal("Index Manager: Depot.dbo (standin:" + dataFile + ")", page.Text);
 			});
 			var log = Data.StandInFiles.ReadLog(dataFile);
 			// Each analysis reads the database its connection was last changed to (Shop at first).
 			var databases = log.Select((c, i) => c.Contains("sys.dm_db_index_physical_stats") ? log.Take(i).LastOrDefault(u => u.StartsWith("USE ")) ?? "USE [Shop]" : null).Where(u => u != null);
 			var analyses = log.Where(c => c.Contains("sys.dm_db_index_physical_stats")).ToList();
-			Assert.Equal(4, analyses.Count);
+			Assert.Equal(5, analyses.Count);
 			Assert.Contains("@table_name = NULL", analyses[0]);
 			Assert.Contains("@table_name = dbo.Orders", analyses[1]);
 			Assert.Contains("@table_name = dbo.Orders", analyses[2]);
-			Assert.Equal(new[] { "USE [Shop]", "USE [Shop]", "USE [Depot]", "USE [Depot]" }, databases);
+			Assert.Equal(new[] { "USE [Shop]", "USE [Shop]", "USE [Depot]", "USE [Depot]", "USE [Depot]" }, databases);
 		}
 
 		/// <summary>
