@@ -30,7 +30,7 @@ namespace Devart.SytaTor.Compare
 		/// The statements that make the table of the existing CREATE TABLE (one column or CONSTRAINT
 		/// a line) into the wanted one in place: the constraints that differ or are gone dropped, then
 		/// the columns that are gone; the new columns added and the changed ones altered, then the new
-		/// and changed constraints added.
+		/// and changed constraints added. A constraint whose line names an altered column counts as changed.
 		/// </summary>
 		public static IList<string> AlterTable(string table, string existingDdl, string wantedDdl)
 		{
@@ -38,11 +38,20 @@ namespace Devart.SytaTor.Compare
 			Dictionary<string, string> wanted = TableItems(wantedDdl);
 			List<string> statements = new List<string>();
 			string other;
+			List<string> altered = new List<string>();
+			foreach (KeyValuePair<string, string> item in wanted)
+			{
+				if (!item.Key.StartsWith("CONSTRAINT ", StringComparison.Ordinal) && existing.TryGetValue(item.Key, out other) && other != item.Value)
+				{
+					altered.Add(item.Key);
+				}
+			}
+			Predicate<string> namesAltered = line => altered.Exists(column => line.IndexOf(column, StringComparison.OrdinalIgnoreCase) >= 0);
 			foreach (bool constraints in new[] { true, false })
 			{
 				foreach (KeyValuePair<string, string> item in existing)
 				{
-					if (item.Key.StartsWith("CONSTRAINT ", StringComparison.Ordinal) == constraints && (!wanted.TryGetValue(item.Key, out other) || constraints && other != item.Value))
+					if (item.Key.StartsWith("CONSTRAINT ", StringComparison.Ordinal) == constraints && (!wanted.TryGetValue(item.Key, out other) || constraints && (other != item.Value || namesAltered(item.Value))))
 					{
 						statements.Add("ALTER TABLE " + table + " DROP " + (constraints ? item.Key : "COLUMN " + item.Key));
 					}
@@ -52,7 +61,7 @@ namespace Devart.SytaTor.Compare
 			{
 				foreach (KeyValuePair<string, string> item in wanted)
 				{
-					if (item.Key.StartsWith("CONSTRAINT ", StringComparison.Ordinal) == constraints && (!existing.TryGetValue(item.Key, out other) || other != item.Value))
+					if (item.Key.StartsWith("CONSTRAINT ", StringComparison.Ordinal) == constraints && (!existing.TryGetValue(item.Key, out other) || other != item.Value || constraints && namesAltered(item.Value)))
 					{
 						statements.Add("ALTER TABLE " + table + (other != null && !constraints ? " ALTER COLUMN " : " ADD ") + item.Value);
 					}

@@ -152,7 +152,8 @@ namespace SytaTor.Tests.SchemaCompare
 
 		/// <summary>
 		/// A changed table is altered in place (its trigger, foreign key and CHECK stay), its foreign
-		/// key to a table dropped with it dropped before that table; a table
+		/// key to a table dropped with it dropped before that table, the UNIQUE key and CHECK on its
+		/// altered column dropped before and added after; a table
 		/// that differs only in a CHECK shows as different and gets just that constraint dropped and
 		/// added; a new table is created with its foreign keys and CHECK after the tables they
 		/// reference.
@@ -176,13 +177,17 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal(new[] { "|Publishers TargetOnly", "Authors|Authors Equal", "Books|Books Different", "Loans| SourceOnly", "Members|Members Different", "trBooks_Audit|trBooks_Audit Equal" }, rows.OrderBy(r => r));
 			Assert.Equal(new[]
 			{
+				"ALTER TABLE [dbo].[Books] DROP CONSTRAINT [UQ_Books_title]",
 				"ALTER TABLE [dbo].[Books] DROP CONSTRAINT [FK_Books_Publishers]",
+				"ALTER TABLE [dbo].[Books] DROP CONSTRAINT [CK_Books_title]",
 				"ALTER TABLE [dbo].[Members] DROP CONSTRAINT [CK_Members_name]",
 				"DROP TABLE [dbo].[Publishers]",
 				"ALTER TABLE [dbo].[Books] DROP COLUMN [notes]",
 				"ALTER TABLE [dbo].[Books] DROP COLUMN [publisher_id]",
 				"ALTER TABLE [dbo].[Books] ALTER COLUMN [title] nvarchar(200) NOT NULL",
 				"ALTER TABLE [dbo].[Books] ADD [isbn] nvarchar(13) NULL",
+				"ALTER TABLE [dbo].[Books] ADD CONSTRAINT [UQ_Books_title] UNIQUE ([title])",
+				"ALTER TABLE [dbo].[Books] ADD CONSTRAINT [CK_Books_title] CHECK (len([title])>(0))",
 				"ALTER TABLE [dbo].[Members] ADD CONSTRAINT [CK_Members_name] CHECK (len([name])>(0))",
 				"CREATE TABLE [dbo].[Loans] (",
 				"  [id] int NOT NULL,",
