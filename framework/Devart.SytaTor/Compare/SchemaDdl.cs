@@ -16,6 +16,7 @@ namespace Devart.SytaTor.Compare
 		private static readonly Regex BlockComment = new Regex(@"/\*.*?\*/", RegexOptions.Singleline | RegexOptions.Compiled);
 		private static readonly Regex Spaces = new Regex(@"\s+", RegexOptions.Compiled);
 		private static readonly Regex TableItem = new Regex(@"^(CONSTRAINT\s+)?(\[(?:[^\]]|\]\])*\]|\S+)", RegexOptions.IgnoreCase);
+		private static readonly Regex Reference = new Regex(@"\bREFERENCES\s+\[((?:[^\]]|\]\])*)\]\.\[((?:[^\]]|\]\])*)\]", RegexOptions.IgnoreCase);
 
 		/// <summary>
 		/// The definition turned into ALTER, or into the keyword given (e.g. CREATE OR ALTER)
@@ -59,6 +60,24 @@ namespace Devart.SytaTor.Compare
 				}
 			}
 			return statements;
+		}
+
+		/// <summary>
+		/// The table with the full names of the tables its foreign keys reference (REFERENCES
+		/// [schema].[table] in its DDL), other than its own, as its dependencies, as a database
+		/// gives a table read from it.
+		/// </summary>
+		public static T WithReferences<T>(T table) where T : SchemaObject
+		{
+			foreach (Match reference in Reference.Matches(table.Ddl))
+			{
+				string name = reference.Groups[1].Value.Replace("]]", "]") + "." + reference.Groups[2].Value.Replace("]]", "]");
+				if (name != table.FullName && !table.Dependencies.Contains(name))
+				{
+					table.Dependencies.Add(name);
+				}
+			}
+			return table;
 		}
 
 		/// <summary>

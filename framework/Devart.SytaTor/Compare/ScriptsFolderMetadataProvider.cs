@@ -90,7 +90,8 @@ namespace Devart.SytaTor.Compare
 						name = name.Substring(dot + 1);
 					}
 				}
-				list.Add(new SchemaObject(objectType, schema, name, StripGo(File.ReadAllText(file, Encoding.UTF8)), null));
+				SchemaObject schemaObject = new SchemaObject(objectType, schema, name, StripGo(File.ReadAllText(file, Encoding.UTF8)), null);
+				list.Add(objectType == SchemaObjectTypes.Table ? SchemaDdl.WithReferences(schemaObject) : schemaObject);
 			}
 			return list;
 		}

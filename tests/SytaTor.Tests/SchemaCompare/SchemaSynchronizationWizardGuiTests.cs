@@ -197,6 +197,43 @@ namespace SytaTor.Tests.SchemaCompare
 		}
 
 		/// <summary>
+		/// A snapshot made by New Snapshot as the source: its new tables are created after the new
+		/// tables their foreign keys reference (Loans after Members, whose name sorts after it).
+		/// </summary>
+		[Fact]
+		public void SnapshotSourceCreatesNewTablesAfterTheTablesTheyReference()
+		{
+			string sourceFile = StandInFiles.Copy("library-dev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("shop.standin", "SchemaCompare");
+			string snapshotFile = Path.Combine(Path.GetDirectoryName(sourceFile), "library.snap");
+			string scriptFile = Path.Combine(Path.GetDirectoryName(sourceFile), "sync.sql");
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				DataExportImport.GuiHostRun.WhenOpen<DataSourceExportForm>(form =>
+				{
+					Find(form, "edConnection").Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=LibraryDev";
+					Find(form, "edDestination").Text = snapshotFile;
+					form.ExportButton.PerformClick();
+					form.Close();
+				});
+				ClickMenu(mainWindow, "New Snapshot...");
+				DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+				{
+					((ComboBox)Find(Find(form, "sourceDestination"), "cbType")).SelectedItem = StorageTypes.Snapshot;
+					Find(form, "edSnapshotPath").Text = snapshotFile;
+					Find(Find(form, "targetDestination"), "edConnection").Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
+					Field<Button>(form, "finishButton").PerformClick();
+				});
+				ClickMenu(mainWindow, "New Schema Comparison...");
+				Synchronize(() => ClickMenu(mainWindow, "Synchronize..."), scriptFile, new string[3]);
+				ServiceManager.Documents.OfType<ComparisonDocument>().Single().SetModified(false);
+			});
+
+			Assert.Equal(new[] { "CREATE TABLE [dbo].[Authors] (", "CREATE TABLE [dbo].[Books] (", "CREATE TABLE [dbo].[Members] (", "CREATE TABLE [dbo].[Loans] (" }, File.ReadAllLines(scriptFile).Where(l => l.StartsWith("CREATE TABLE", StringComparison.Ordinal)));
+		}
+
+		/// <summary>
 		/// With an SQL Server Management Studio chosen as the synchronization editor, the saved
 		/// script is opened in the program registered at its StubExePath (the stand-in, which logs
 		/// its arguments): the script, -S with the target's server and -d with its database.

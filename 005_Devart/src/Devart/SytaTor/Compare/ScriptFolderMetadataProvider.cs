@@ -78,7 +78,7 @@ namespace Devart.SytaTor.Compare
 			foreach (SchemaObject schemaObject in new ScriptsFolderMetadataProvider(FolderPath, null, null).GetObjects())
 			{
 				objects.Add(schemaObject.ObjectType == SchemaObjectTypes.Table && !(schemaObject is SqlTable)
-					? new SqlTable(schemaObject.SchemaName, schemaObject.Name, schemaObject.Ddl, null)
+					? SchemaDdl.WithReferences(new SqlTable(schemaObject.SchemaName, schemaObject.Name, schemaObject.Ddl, null))
 					: schemaObject);
 			}
 			return objects;

@@ -88,7 +88,7 @@ namespace Devart.SytaTor.Compare
 			{
 				string objectType = element.GetAttribute("Type");
 				objects.Add(objectType == SchemaObjectTypes.Table
-					? new SqlTable(element.GetAttribute("Schema"), element.GetAttribute("Name"), element.InnerText, null)
+					? SchemaDdl.WithReferences(new SqlTable(element.GetAttribute("Schema"), element.GetAttribute("Name"), element.InnerText, null))
 					: new SchemaObject(objectType, element.GetAttribute("Schema"), element.GetAttribute("Name"), element.InnerText, null));
 			}
 			return objects;
