@@ -108,7 +108,7 @@ namespace Devart.SytaTor.Compare
 				if (targets.TryGetValue(key, out targetObject))
 				{
 					paired.Add(targetObject);
-					bool equal = SchemaDdl.AreEqual(MappedDdl(sourceObject, targetObject), targetObject.Ddl, ignoreComments, ignoreWhiteSpace, ignoreCase);
+					bool equal = SchemaDdl.AreEqual(MappedDdl(sourceObject, targetObject.SchemaName), targetObject.Ddl, ignoreComments, ignoreWhiteSpace, ignoreCase);
 					Result.Add(CreateComparisonObject(sourceObject, targetObject, equal ? ComparisonState.Equal : ComparisonState.Different));
 				}
 				else
@@ -169,16 +169,16 @@ namespace Devart.SytaTor.Compare
 		}
 
 		/// <summary>
-		/// The source's DDL with its schema name turned into the target's where they are mapped to
-		/// different names.
+		/// The source's DDL with its schema name turned into the target schema where they are mapped
+		/// to different names (the comparison and the synchronization's script use it).
 		/// </summary>
-		private static string MappedDdl(SchemaObject sourceObject, SchemaObject targetObject)
+		internal static string MappedDdl(SchemaObject sourceObject, string targetSchema)
 		{
-			if (string.Equals(sourceObject.SchemaName, targetObject.SchemaName, StringComparison.OrdinalIgnoreCase) || string.IsNullOrEmpty(sourceObject.SchemaName))
+			if (string.Equals(sourceObject.SchemaName, targetSchema, StringComparison.OrdinalIgnoreCase) || string.IsNullOrEmpty(sourceObject.SchemaName))
 			{
 				return sourceObject.Ddl;
 			}
-			return sourceObject.Ddl.Replace(SchemaObject.Quote(sourceObject.SchemaName) + ".", SchemaObject.Quote(targetObject.SchemaName) + ".");
+			return sourceObject.Ddl.Replace(SchemaObject.Quote(sourceObject.SchemaName) + ".", SchemaObject.Quote(targetSchema) + ".");
 		}
 
 		private static string Key(string objectType, string schemaName, string name)

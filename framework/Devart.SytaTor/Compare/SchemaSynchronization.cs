@@ -102,6 +102,7 @@ namespace Devart.SytaTor.Compare
 			List<string> batches = new List<string>();
 			List<SchemaObject> drops = new List<SchemaObject>();
 			List<KeyValuePair<SchemaObject, SchemaObject>> changes = new List<KeyValuePair<SchemaObject, SchemaObject>>();
+			Dictionary<SchemaObject, string> schemas = new Dictionary<SchemaObject, string>();
 			foreach (SchemaComparisonObject pair in Objects ?? new List<SchemaComparisonObject>())
 			{
 				if (!pair.Include || pair.State == ComparisonState.Equal)
@@ -116,6 +117,8 @@ namespace Devart.SytaTor.Compare
 				}
 				else
 				{
+					SqlSchemaComparisonObject mapped = pair as SqlSchemaComparisonObject;
+					schemas[wanted] = existing != null ? existing.SchemaName : SourceToTargetDirection && mapped != null && mapped.SchemaMapping != null ? mapped.SchemaMapping.TargetSchema : wanted.SchemaName;
 					changes.Add(new KeyValuePair<SchemaObject, SchemaObject>(wanted, existing));
 				}
 			}
@@ -135,9 +138,11 @@ namespace Devart.SytaTor.Compare
 			int constraintDrops = 0;
 			bool dropCreate = SytaTorUtils.GetOptionValue(Options, "DropCreateOnly", false);
 			bool createOrAlter = SytaTorUtils.GetOptionValue(Options, "UseCreateOrAlter", false);
-			foreach (SchemaObject wanted in Order(wantedObjects))
+			foreach (SchemaObject source in Order(wantedObjects))
 			{
-				SchemaObject existing = originals[wanted];
+				SchemaObject existing = originals[source];
+				// The script names the changed side's schemas for the mapped ones (the comparison's MappedDdl).
+				SchemaObject wanted = new SchemaObject(source.ObjectType, schemas[source], source.Name, SchemaComparison.MappedDdl(source, schemas[source]), source.ConnectionSupport);
 				if (existing != null && wanted.ObjectType == SchemaObjectTypes.Table)
 				{
 					// A constraint is dropped before the DROPs: it may reference a table they drop.

@@ -83,5 +83,43 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Contains("Table dbo.Orders Different", reopened);
 			Assert.Contains("Procedure dbo.OldProc TargetOnly", reopened);
 		}
+
+		/// <summary>
+		/// Issue 44 item 3: the source's schema lab mapped onto the target's dbo on the mapping page
+		/// (its combo clicked, dbo chosen): the script alters, creates and references the tables in dbo.
+		/// </summary>
+		[Fact]
+		public void MappedSchemaIsTheTargetsInTheScript()
+		{
+			string sourceFile = StandInFiles.Copy("garden-lab.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("garden.standin", "SchemaCompare");
+			string scriptFile = Path.Combine(Path.GetDirectoryName(sourceFile), "sync.sql");
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				InWizard(() => ClickMenu(mainWindow, "New Schema Comparison..."), form =>
+				{
+					TypeConnections(form, sourceFile, targetFile);
+					Field<Button>(form, "nextButton").PerformClick();
+					Field<Button>(form, "nextButton").PerformClick();
+					DataGridView grid = (DataGridView)Find(form.CurrentPage, "gridMapping");
+					Gui.GuiSteps.ClickCell(grid, 0, 1);
+					Gui.GuiSteps.ClickCell(grid, 0, 1);
+					((ComboBox)grid.EditingControl).SelectedItem = "dbo";
+					Field<Button>(form, "finishButton").PerformClick();
+				});
+				Synchronize(() => ClickMenu(mainWindow, "Synchronize..."), scriptFile, new string[3]);
+				ServiceManager.Documents.OfType<ComparisonDocument>().Single().SetModified(false);
+			});
+
+			Assert.Equal(new[]
+			{
+				"ALTER TABLE [dbo].[Plants] ADD CONSTRAINT [FK_Plants_Growers] FOREIGN KEY ([grower_id]) REFERENCES [dbo].[Growers] ([id])",
+				"CREATE TABLE [dbo].[Seeds] (",
+				"  [plant_id] int NOT NULL,",
+				"  CONSTRAINT [FK_Seeds_Plants] FOREIGN KEY ([plant_id]) REFERENCES [dbo].[Plants] ([id])",
+				")"
+			}, File.ReadAllLines(scriptFile).SkipWhile(l => l != "BEGIN TRANSACTION").Skip(1).TakeWhile(l => l != "COMMIT TRANSACTION").Where(l => l != "GO" && l != "IF @@ERROR <> 0 SET NOEXEC ON"));
+		}
 	}
 }
