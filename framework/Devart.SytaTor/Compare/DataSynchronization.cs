@@ -166,7 +166,7 @@ namespace Devart.SytaTor.Compare
 					changes.Add(string.Join("\r\n", deletes.Concat(updates).Concat(inserts)));
 				}
 			}
-			changes.InsertRange(0, childDeletes);
+			changes.AddRange(childDeletes);
 			changes.RemoveAll(batch => batch.Length == 0);
 			if (disables.Count > 0)
 			{

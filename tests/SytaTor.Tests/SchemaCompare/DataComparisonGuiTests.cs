@@ -324,9 +324,9 @@ namespace SytaTor.Tests.SchemaCompare
 		/// by case or time only are equal and not updated; the view is compared, not synchronized.
 		/// Synchronize writes the inserts of the identity table between SET IDENTITY_INSERT ON and
 		/// OFF and, with DisableForeignKeys cleared (its rules with DropKeys hold in the grid), the
-		/// rows in their foreign key's order; Next stays on the options page while its check fails;
-		/// Finish with no file name shows the error and the wizard goes on. Executed, the script
-		/// goes to the target.
+		/// rows in their foreign key's order, the deletes last; Next stays on the options page while
+		/// its check fails; Finish with no file name shows the error and the wizard goes on.
+		/// Executed, the script goes to the target in that order.
 		/// </summary>
 		[Fact]
 		public void SynchronizeWritesTheDmlScriptOrExecutesItOnTheTarget()
@@ -420,24 +420,27 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal(new[] { "Enter the folder the large values are synchronized through." }.Concat(Enumerable.Repeat("The folder " + lobs + " does not exist. Create it?", 2)), messages);
 			Assert.Contains("Empty path name", error);
 			Assert.Equal("Synchronize large objects through files in " + folder, label);
-			// The foreign keys left on, the child's rows are deleted first and the parent's inserted first.
+			// The foreign keys left on, the parent's rows are inserted first, then order 11 is moved
+			// off customer 4 before the child's rows and then the parent's are deleted.
 			string[] statements =
 			{
-				"DELETE FROM [dbo].[Orders] WHERE [id] = 12",
-				"GO",
-				"DELETE FROM [dbo].[Customers] WHERE [id] = 4",
-				"GO",
 				"UPDATE [dbo].[Customers] SET [email] = N'bob@new.example.com' WHERE [id] = 2",
 				"SET IDENTITY_INSERT [dbo].[Customers] ON",
 				"INSERT INTO [dbo].[Customers] ([id], [name], [email]) VALUES (3, N'Cid', N'cid@example.com')",
 				"SET IDENTITY_INSERT [dbo].[Customers] OFF",
 				"GO",
-				"UPDATE [dbo].[Orders] SET [total] = 7 WHERE [id] = 11"
+				"UPDATE [dbo].[Orders] SET [total] = 7, [customer_id] = 2 WHERE [id] = 11",
+				"GO",
+				"DELETE FROM [dbo].[Orders] WHERE [id] = 12",
+				"GO",
+				"DELETE FROM [dbo].[Customers] WHERE [id] = 4"
 			};
 			Assert.Equal(new[] { "USE [Shop]", "GO" }.Concat(statements).Concat(new[] { "GO" }), File.ReadAllLines(scriptFile));
 			Assert.Contains("Shop", question);
 			string log = string.Join("\n", StandInFiles.ReadLog(targetFile));
-			Assert.All(statements.Where(s => s != "GO"), statement => Assert.Contains(statement, log));
+			string[] sent = statements.Where(s => s != "GO").ToArray();
+			Assert.All(sent, statement => Assert.Contains(statement, log));
+			Assert.Equal(sent, sent.OrderBy(s => log.IndexOf(s)));
 		}
 
 		/// <summary>
