@@ -14,8 +14,8 @@ using Devart.SytaTor.VersionControl;
 
 /// <summary>
 /// Synchronizes the data of the link's static-data tables: into the folder (a data script per
-/// table, added to the revision's files) or into the database (the folder's data scripts
-/// loaded with the document's data options).
+/// table, added to the revision's files; that of a table the database lacks deleted) or into
+/// the database (the folder's data scripts loaded with the document's data options).
 /// </summary>
 internal class nw : cv
 {
@@ -50,14 +50,21 @@ internal class nw : cv
                     var options = session.Options.DataComparisonOptions;
                     // The table has an identity column when a column of the database's table (read by
                     // RefreshRepository) is one; a table the database lacked (Get Latest created it from
-                    // the folder) when its folder script declares one.
+                    // the folder) when its folder script declares one: IDENTITY outside its comments and names.
                     SqlSchemaObject known = StaticDataScripts.FindTable(session.DatabaseObjects, table);
                     bool identity = known != null ? known.Model.Members.GetMembersOfType(DbObjectType.Column).OfType<SqlObjectModel>().Any(c => c.Values.TryGetValue("is_identity", out object value) && Equals(value, true))
-                        : session.FolderObjects.OfType<SchemaObject>().Any(o => o.ObjectType == "Table" && string.Equals(o.SchemaName + "." + o.Name, table, StringComparison.OrdinalIgnoreCase) && Regex.IsMatch(o.Ddl, @"\bIDENTITY\b", RegexOptions.IgnoreCase));
+                        : session.FolderObjects.OfType<SchemaObject>().Any(o => o.ObjectType == "Table" && string.Equals(o.SchemaName + "." + o.Name, table, StringComparison.OrdinalIgnoreCase) && Regex.IsMatch(Regex.Replace(SchemaDdl.Normalize(o.Ddl, true, false), @"\[(?:[^\]]|\]\])*\]|""[^""]*""", string.Empty), @"\bIDENTITY\b", RegexOptions.IgnoreCase));
                     IList<string> batches = StaticDataScripts.GetLoadBatches(table, File.ReadAllText(path, Encoding.UTF8), options.GetValue<bool>("DisableForeignKeys"), options.GetValue<bool>("DisableDmlTriggers"), options.GetValue<bool>("RestoreForeignKeyAsIs"), identity);
                     StaticDataScripts.Execute(connection, session.Link.Database, batches);
                     foreach (string batch in batches)
                         session.ExecutedBatches.Add(batch);
+                }
+                else if (StaticDataScripts.FindTable(session.DatabaseObjects, table) == null)
+                {
+                    if (!File.Exists(path))
+                        continue;
+                    File.Delete(path);
+                    session.RevisionItems.Add(new RevisionItem(relative, RevisionItemChange.Deleted));
                 }
                 else
                 {

@@ -10,7 +10,7 @@ using Devart.SytaTor.SourceControl;
 /// Compares the data of the link's static-data tables with the folder's data scripts: a table
 /// whose data script the folder lacks changed locally, one whose rows the database lacks
 /// changed remotely (a table the database lacks is not read), and one whose rows differ
-/// changed on both sides (session data items).
+/// changed on both sides (session data items); a table that neither side has did not change.
 /// </summary>
 internal class re : cv
 {
@@ -35,14 +35,14 @@ internal class re : cv
             {
                 cancellationToken.ThrowIfCancellationRequested();
                 string path = Path.Combine(session.Link.SourceFolderFullPath, StaticDataScripts.GetRelativePath(table));
-                string local = StaticDataScripts.FindTable(session.DatabaseObjects, table) != null ? StaticDataScripts.GetScript(connection, session.Link.Database, table).Trim() : string.Empty;
+                string local = StaticDataScripts.FindTable(session.DatabaseObjects, table) != null ? StaticDataScripts.GetScript(connection, session.Link.Database, table).Trim() : null;
                 string remote = File.Exists(path) ? File.ReadAllText(path, Encoding.UTF8).Trim() : null;
                 SourceControlComparisonState state;
-                if (remote == null)
-                    state = SourceControlComparisonState.LocalChangedRemoteUnlinked;
-                else if (local == remote)
+                if (local == remote)
                     continue;
-                else if (local.Length == 0)
+                else if (remote == null)
+                    state = SourceControlComparisonState.LocalChangedRemoteUnlinked;
+                else if (string.IsNullOrEmpty(local))
                     state = SourceControlComparisonState.RemoteChangedLocalUnlinked;
                 else
                     state = SourceControlComparisonState.BothChanged;

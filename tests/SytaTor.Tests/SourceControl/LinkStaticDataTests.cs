@@ -96,7 +96,8 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Equal(new[] { "dbo.Customers", "dbo.Log", "Sales.Countries" }, tables);
 			Assert.Contains("LEFT JOIN sys.key_constraints kc", File.ReadAllText(dataFile + ".log"));
 			Assert.Equal(new[] { "Sales.Countries" }, XDocument.Load(Path.Combine(directory, "sclinks.xml")).Root.Element("Link").Element("StaticData").Elements("Table").Select(t => (string)t).ToArray());
-			Assert.Equal(new[] { "Local changes: Table Sales.Countries Added" }, changeRows);
+			// The table, its schema and its data.
+			Assert.Equal(new[] { "Local changes: Table Sales.Countries Added", "Local changes: Schema Sales Added", "Local changes: Table Sales.Countries Added" }, changeRows);
 			Assert.Equal("INSERT INTO [Sales].[Countries] ([Code], [Name]) VALUES (N'FR', N'France');" + Environment.NewLine, File.ReadAllText(Path.Combine(repository, "Data", "Sales.Countries.sql")));
 		}
 

@@ -43,6 +43,7 @@ namespace SytaTor.Tests.SourceControl
 			folder = Path.Combine(repository, "Shop");
 			Directory.CreateDirectory(Path.Combine(folder, "Tables"));
 			File.WriteAllText(Path.Combine(folder, "Tables", "dbo.Legacy.sql"), "CREATE TABLE [dbo].[Legacy] (\r\n  [Code] int IDENTITY NOT NULL\r\n)\r\nGO\r\n");
+			File.WriteAllText(Path.Combine(folder, "Tables", "dbo.Archive.sql"), "-- (no IDENTITY column)\r\nCREATE TABLE [dbo].[Archive] (\r\n  [Code] int NOT NULL\r\n)\r\nGO\r\n");
 			dataFile = StandInFiles.Copy("shop.standin", "SourceControl");
 		}
 
@@ -76,9 +77,13 @@ namespace SytaTor.Tests.SourceControl
 		{
 			string connectionString = "Data Source=standin:" + dataFile + ";Initial Catalog=Shop";
 			DatabaseToVersionControlLink link = new DatabaseToVersionControlLink(Guid.NewGuid(), new DataConnectionModel(Constants.SqlProviderId, connectionString), "Shop", new RepositoryInfo("Shop scripts", VersionControlType.WorkingFolder, repository), "Shop", DatabaseDevelopmentModelType.Dedicated);
-			// The static data of dbo.Legacy, a table the database lacks, is in the folder.
+			// The static data of dbo.Archive and dbo.Legacy, tables the database lacks, is in the
+			// folder; dbo.Wards neither side has.
+			link.StaticDataTables.Add("dbo.Archive");
 			link.StaticDataTables.Add("dbo.Legacy");
+			link.StaticDataTables.Add("dbo.Wards");
 			Directory.CreateDirectory(Path.Combine(folder, "Data"));
+			File.WriteAllText(Path.Combine(folder, "Data", "dbo.Archive.sql"), "INSERT INTO [dbo].[Archive] ([Code]) VALUES (3);\r\n");
 			File.WriteAllText(Path.Combine(folder, "Data", "dbo.Legacy.sql"), "INSERT INTO [dbo].[Legacy] ([Code]) VALUES (7);\r\n");
 			string[] changeRows = null;
 			string[] progressRows = null;
@@ -97,6 +102,7 @@ namespace SytaTor.Tests.SourceControl
 			string[] rowsReopened = null;
 			bool tickReopened = false;
 			int[] legacyLoad = null;
+			string lastRevision = null;
 
 			GuiHostRunner.Run(mainWindow =>
 			{
@@ -129,12 +135,20 @@ namespace SytaTor.Tests.SourceControl
 				rowsAfterCommit = view.ChangeRows;
 				history = ((rbt)view.Controls.Find("historyView", true).Single()).Revisions;
 
-				// Get Latest brings dbo.Legacy and its rows from the folder, Undo drops the local view.
+				// Get Latest brings dbo.Legacy, dbo.Archive (ticked with the mouse) and their rows from
+				// the folder, Undo drops the local view.
 				view.Check("dbo.Legacy");
+				ListView list = (ListView)view.Controls.Find("changesList", true).Single();
+				// The list's rows take the mouse on its item control (Mono's ListView).
+				Control items = (Control)typeof(ListView).GetField("item_control", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+				foreach (System.Drawing.Rectangle row in list.Items.Cast<ListViewItem>().Where(i => i.Text == "dbo.Archive").Select(i => i.Bounds))
+				{
+					GuiSteps.Click(items, new System.Drawing.Rectangle(row.X, row.Y, row.Height, row.Height));
+				}
 				((Button)actions.Controls["getLatestButton"]).PerformClick();
 				WaitFor(() => !document.Controller.IsBusy() && StandInFiles.ReadLog(dataFile).Any(c => c.Contains("SET IDENTITY_INSERT [dbo].[Legacy] OFF")));
 				List<string> log = StandInFiles.ReadLog(dataFile).ToList();
-				legacyLoad = new[] { "CREATE TABLE [dbo].[Legacy]", "SET IDENTITY_INSERT [dbo].[Legacy] ON", "VALUES (7)", "SET IDENTITY_INSERT [dbo].[Legacy] OFF" }.Select(t => log.FindIndex(c => c.Contains(t))).ToArray();
+				legacyLoad = new[] { "CREATE TABLE [dbo].[Legacy]", "VALUES (3)", "SET IDENTITY_INSERT [dbo].[Legacy] ON", "VALUES (7)", "SET IDENTITY_INSERT [dbo].[Legacy] OFF" }.Select(t => log.FindIndex(c => c.Contains(t))).ToArray();
 				view.Check("dbo.CustomerNames");
 				((Button)actions.Controls["undoButton"]).PerformClick();
 				WaitFor(() => !document.Controller.IsBusy() && StandInFiles.ReadLog(dataFile).Any(c => c.Contains("DROP VIEW [dbo].[CustomerNames]")));
@@ -187,6 +201,11 @@ namespace SytaTor.Tests.SourceControl
 				WaitFor(() => document.View.ChangeRows.Length > 0 && !document.View.zBz().Visible);
 				rowsReopened = document.View.ChangeRows;
 				tickReopened = document.Controller.GetDocument().Options.SchemaComparisonOptions.GetValue<bool>("IgnoreComments");
+
+				// Commit with nothing ticked.
+				((Button)document.View.Controls.Find("commitButton", true).Single()).PerformClick();
+				WaitFor(() => ((rbt)document.View.Controls.Find("historyView", true).Single()).Revisions.Length == 2 && !document.Controller.IsBusy());
+				lastRevision = ((rbt)document.View.Controls.Find("historyView", true).Single()).Revisions[0];
 			});
 
 			Assert.Equal(typeof(HbP), engineType);
@@ -194,6 +213,8 @@ namespace SytaTor.Tests.SourceControl
 			// The table dbo.Legacy and its data.
 			Assert.Equal(2, changeRows.Count(r => r == "Remote changes: Table dbo.Legacy Deleted"));
 			Assert.Contains("Local changes: View dbo.CustomerNames Added", changeRows);
+			// dbo.Wards has no change.
+			Assert.DoesNotContain(changeRows, r => r.Contains("dbo.Wards"));
 			Assert.Equal(new[] { "Loading the database: Success", "Preparing the linked folder: Success", "Reading the linked folder: Success", "Comparing the database with the linked folder: Success", "Comparing the static data: Success" }, progressRows);
 			// The server line is the connection's display name (a connection without a name: its server).
 			Assert.Equal(new[] { "standin:" + dataFile, "Shop", "Working Folder", folder }, header);
@@ -202,7 +223,9 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Contains("Remote changes: Table dbo.Legacy Deleted", rowsAfterCommit);
 			Assert.Single(history);
 			Assert.Contains("| Orders table | A Tables/Sales.Orders.sql", history[0]);
-			// The table Get Latest created gets its rows between IDENTITY_INSERT ON and OFF.
+			// The table Get Latest created gets its rows between IDENTITY_INSERT ON and OFF, after
+			// the rows of dbo.Archive, whose folder script has IDENTITY in a comment only.
+			Assert.DoesNotContain(StandInFiles.ReadLog(dataFile), c => c.Contains("IDENTITY_INSERT [dbo].[Archive]"));
 			Assert.Equal(legacyLoad.Where(i => i >= 0).OrderBy(i => i), legacyLoad);
 			// With no row checked only Refresh is offered; while an operation runs, nothing.
 			Assert.Equal(new[] { true, true, true, true }, enabledUnchecked);
@@ -220,6 +243,11 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Null(savedOptions);
 			Assert.True(tickReopened);
 			Assert.DoesNotContain(rowsReopened, r => r.Contains("dbo.CustomerNames"));
+			// Commit with nothing ticked checked in the other changes and the deletion of the tables
+			// the database lacks and of their data; the folder holds neither script.
+			Assert.Contains("A Tables/dbo.Customers.sql, D Tables/dbo.Legacy.sql", lastRevision);
+			Assert.EndsWith("D Data/dbo.Archive.sql, D Data/dbo.Legacy.sql", lastRevision);
+			Assert.Empty(Directory.GetFiles(folder, "dbo.Legacy.sql", SearchOption.AllDirectories));
 			Assert.Equal("true", (string)XDocument.Load(Path.Combine(directory, "sclinks.xml")).Root.Element("Link").Element("Options").Attribute("IgnoreComments"));
 		}
 	}
