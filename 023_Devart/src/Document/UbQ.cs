@@ -175,15 +175,6 @@ internal class UbQ : UserControl
         get { return rows.Where(r => r.Checked).Select(r => r.GetItem()).ToList(); }
     }
 
-    /// <summary>
-    /// Checks the rows whose object ("schema.name") is given.
-    /// </summary>
-    public void Check(params string[] objects)
-    {
-        foreach (ListViewItem item in changes.Items)
-            item.Checked = objects.Contains(item.Text);
-    }
-
     private void FillChanges(ChangeLists lists)
     {
         changes.BeginUpdate();

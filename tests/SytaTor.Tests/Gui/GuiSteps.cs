@@ -205,6 +205,19 @@ namespace SytaTor.Tests.Gui
 		}
 
 		/// <summary>
+		/// Clicks the check box of each row of the list whose text is given, as a user does (Mono's
+		/// ListView takes the mouse on its inner item control).
+		/// </summary>
+		public static void Tick(ListView list, params string[] texts)
+		{
+			Control items = (Control)typeof(ListView).GetField("item_control", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
+			foreach (System.Drawing.Rectangle row in list.Items.Cast<ListViewItem>().Where(i => texts.Contains(i.Text)).Select(i => i.Bounds))
+			{
+				Click(items, new System.Drawing.Rectangle(row.X, row.Y, row.Height, row.Height));
+			}
+		}
+
+		/// <summary>
 		/// Clicks the middle of the area of the control with the left mouse button (down, up,
 		/// click), as a user does.
 		/// </summary>

@@ -87,7 +87,7 @@ namespace SytaTor.Tests.SourceControl
 				tG document = (tG)ServiceManager.Documents.FindDocument("Source Control - Shop");
 				GuiSteps.WaitFor(() => document.View.ChangeRows.Length > 0 && !document.Controller.IsBusy(), 30);
 				changeRows = document.View.ChangeRows;
-				document.View.Check("Sales.Countries");
+				GuiSteps.Tick((ListView)document.View.Controls.Find("changesList", true).Single(), "Sales.Countries");
 				((Button)document.View.Controls.Find("commitButton", true).Single()).PerformClick();
 				GuiSteps.WaitFor(() => File.Exists(Path.Combine(repository, "Data", "Sales.Countries.sql")) && !document.Controller.IsBusy(), 30);
 			});

@@ -125,7 +125,8 @@ namespace SytaTor.Tests.SourceControl
 				// Commit the table Sales.Orders from the document's actions.
 				Control actions = view.Controls.Find("actions", true).Single();
 				enabledUnchecked = new[] { "commitButton", "getLatestButton", "undoButton", "refreshButton" }.Select(b => actions.Controls[b].Enabled).ToArray();
-				view.Check("Sales.Orders");
+				ListView list = (ListView)view.Controls.Find("changesList", true).Single();
+				GuiSteps.Tick(list, "Sales.Orders");
 				actions.Controls["commentBox"].Text = "Orders table";
 				((Button)actions.Controls["commitButton"]).PerformClick();
 				busyWhileCommitting = !actions.Controls["commitButton"].Enabled && !actions.Controls["refreshButton"].Enabled;
@@ -135,21 +136,14 @@ namespace SytaTor.Tests.SourceControl
 				rowsAfterCommit = view.ChangeRows;
 				history = ((rbt)view.Controls.Find("historyView", true).Single()).Revisions;
 
-				// Get Latest brings dbo.Legacy, dbo.Archive (ticked with the mouse) and their rows from
-				// the folder, Undo drops the local view.
-				view.Check("dbo.Legacy");
-				ListView list = (ListView)view.Controls.Find("changesList", true).Single();
-				// The list's rows take the mouse on its item control (Mono's ListView).
-				Control items = (Control)typeof(ListView).GetField("item_control", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list);
-				foreach (System.Drawing.Rectangle row in list.Items.Cast<ListViewItem>().Where(i => i.Text == "dbo.Archive").Select(i => i.Bounds))
-				{
-					GuiSteps.Click(items, new System.Drawing.Rectangle(row.X, row.Y, row.Height, row.Height));
-				}
+				// Get Latest brings dbo.Legacy, dbo.Archive and their rows from the folder, Undo drops
+				// the local view.
+				GuiSteps.Tick(list, "dbo.Legacy", "dbo.Archive");
 				((Button)actions.Controls["getLatestButton"]).PerformClick();
 				WaitFor(() => !document.Controller.IsBusy() && StandInFiles.ReadLog(dataFile).Any(c => c.Contains("SET IDENTITY_INSERT [dbo].[Legacy] OFF")));
 				List<string> log = StandInFiles.ReadLog(dataFile).ToList();
 				legacyLoad = new[] { "CREATE TABLE [dbo].[Legacy]", "VALUES (3)", "SET IDENTITY_INSERT [dbo].[Legacy] ON", "VALUES (7)", "SET IDENTITY_INSERT [dbo].[Legacy] OFF" }.Select(t => log.FindIndex(c => c.Contains(t))).ToArray();
-				view.Check("dbo.CustomerNames");
+				GuiSteps.Tick(list, "dbo.CustomerNames");
 				((Button)actions.Controls["undoButton"]).PerformClick();
 				WaitFor(() => !document.Controller.IsBusy() && StandInFiles.ReadLog(dataFile).Any(c => c.Contains("DROP VIEW [dbo].[CustomerNames]")));
 
