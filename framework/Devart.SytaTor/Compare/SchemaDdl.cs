@@ -31,7 +31,8 @@ namespace Devart.SytaTor.Compare
 		/// The statements that make the table of the existing CREATE TABLE (one column or CONSTRAINT
 		/// a line) into the wanted one in place: the constraints that differ or are gone dropped, then
 		/// the columns that are gone; the new columns added and the changed ones altered, then the new
-		/// and changed constraints added. A constraint whose line names an altered column counts as changed.
+		/// and changed constraints added. A constraint whose line names an altered column counts as
+		/// changed.
 		/// </summary>
 		public static IList<string> AlterTable(string table, string existingDdl, string wantedDdl)
 		{
