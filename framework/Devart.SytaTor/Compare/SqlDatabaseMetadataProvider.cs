@@ -126,32 +126,33 @@ namespace Devart.SytaTor.Compare
 				}
 				AddKey(keys, lastTable, lastKey, lastType, keyColumns);
 			}, database);
-			QueryHelper.ExecuteReader(ConnectionSupport, ForeignKeysQuery, null, reader =>
+			// The foreign keys, then the CHECK constraints: each a line of its table and, by name, in
+			// the table's list of them (a foreign key with its definition).
+			foreach (bool checks in new[] { false, true })
 			{
-				while (reader.Read())
+				QueryHelper.ExecuteReader(ConnectionSupport, checks ? CheckConstraintsQuery : ForeignKeysQuery, null, reader =>
 				{
-					SchemaObject table;
-					int id = Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture);
-					if (objects.TryGetValue(id, out table) && table is DbObjects.SqlServer.SqlTable)
+					while (reader.Read())
 					{
-						((DbObjects.SqlServer.SqlTable)table).ForeignKeys.Add(new KeyValuePair<string, string>(GetString(reader, 1), GetString(reader, 2)));
+						SchemaObject table;
+						int id = Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture);
+						string name = GetString(reader, 1);
+						string definition = GetString(reader, 2);
+						if (objects.TryGetValue(id, out table) && table is DbObjects.SqlServer.SqlTable)
+						{
+							if (checks)
+							{
+								((DbObjects.SqlServer.SqlTable)table).CheckConstraints.Add(name);
+							}
+							else
+							{
+								((DbObjects.SqlServer.SqlTable)table).ForeignKeys.Add(new KeyValuePair<string, string>(name, definition));
+							}
+						}
+						AddConstraint(keys, id, name, checks ? "CHECK " + definition : definition);
 					}
-					AddConstraint(keys, id, GetString(reader, 1), GetString(reader, 2));
-				}
-			}, database);
-			QueryHelper.ExecuteReader(ConnectionSupport, CheckConstraintsQuery, null, reader =>
-			{
-				while (reader.Read())
-				{
-					SchemaObject table;
-					int id = Convert.ToInt32(reader.GetValue(0), CultureInfo.InvariantCulture);
-					if (objects.TryGetValue(id, out table) && table is DbObjects.SqlServer.SqlTable)
-					{
-						((DbObjects.SqlServer.SqlTable)table).CheckConstraints.Add(GetString(reader, 1));
-					}
-					AddConstraint(keys, id, GetString(reader, 1), "CHECK " + GetString(reader, 2));
-				}
-			}, database);
+				}, database);
+			}
 			QueryHelper.ExecuteReader(ConnectionSupport, DependenciesQuery, null, reader =>
 			{
 				while (reader.Read())
