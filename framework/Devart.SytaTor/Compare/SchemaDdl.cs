@@ -91,6 +91,28 @@ namespace Devart.SytaTor.Compare
 		}
 
 		/// <summary>
+		/// The objects, each one other than a table with the full names of the other objects of the
+		/// list that its DDL names ([schema].[name], schema.name or the name alone, in brackets or
+		/// not) as its dependencies, as a database gives a module read from it.
+		/// </summary>
+		public static IList<SchemaObject> WithNamedObjects(IList<SchemaObject> objects)
+		{
+			foreach (SchemaObject named in objects)
+			{
+				string schema = named.SchemaName ?? string.Empty;
+				Regex name = new Regex(@"(?<![\w.@#])(?:(?:" + Regex.Escape(SchemaObject.Quote(schema)) + "|" + Regex.Escape(schema) + @")\.)?(?:" + Regex.Escape(SchemaObject.Quote(named.Name)) + "|" + Regex.Escape(named.Name) + @"\b)", RegexOptions.IgnoreCase);
+				foreach (SchemaObject module in objects)
+				{
+					if (module.ObjectType != SchemaObjectTypes.Table && module != named && !module.Dependencies.Contains(named.FullName) && name.IsMatch(module.Ddl))
+					{
+						module.Dependencies.Add(named.FullName);
+					}
+				}
+			}
+			return objects;
+		}
+
+		/// <summary>
 		/// The columns and constraints of a CREATE TABLE (the lines between its parentheses) by name
 		/// ([column] or CONSTRAINT [name]).
 		/// </summary>

@@ -93,7 +93,7 @@ namespace Devart.SytaTor.Compare
 				SchemaObject schemaObject = new SchemaObject(objectType, schema, name, StripGo(File.ReadAllText(file, Encoding.UTF8)), null);
 				list.Add(objectType == SchemaObjectTypes.Table ? SchemaDdl.WithReferences(schemaObject) : schemaObject);
 			}
-			return list;
+			return SchemaDdl.WithNamedObjects(list);
 		}
 
 		/// <summary>

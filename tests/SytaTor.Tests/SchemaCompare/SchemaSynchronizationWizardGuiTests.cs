@@ -174,7 +174,7 @@ namespace SytaTor.Tests.SchemaCompare
 				document.SetModified(false);
 			});
 
-			Assert.Equal(new[] { "|Publishers TargetOnly", "Authors|Authors Equal", "Books|Books Different", "Loans| SourceOnly", "Members|Members Different", "trBooks_Audit|trBooks_Audit Equal" }, rows.OrderBy(r => r));
+			Assert.Equal(new[] { "|Publishers TargetOnly", "Authors|Authors Equal", "Books|Books Different", "Loans| SourceOnly", "Members|Members Different", "trBooks_Audit|trBooks_Audit Equal", "vHives| SourceOnly", "vYards| SourceOnly" }, rows.OrderBy(r => r));
 			Assert.Equal(new[]
 			{
 				"ALTER TABLE [dbo].[Books] DROP CONSTRAINT [UQ_Books_title]",
@@ -197,13 +197,16 @@ namespace SytaTor.Tests.SchemaCompare
 				"  CONSTRAINT [FK_Loans_Books] FOREIGN KEY ([book_id]) REFERENCES [dbo].[Books] ([id]),",
 				"  CONSTRAINT [FK_Loans_Members] FOREIGN KEY ([member_id]) REFERENCES [dbo].[Members] ([id]),",
 				"  CONSTRAINT [CK_Loans_ids] CHECK ([book_id]>(0))",
-				")"
+				")",
+				"CREATE VIEW [dbo].[vYards] AS SELECT id FROM [dbo].[Authors]",
+				"CREATE VIEW dbo.vHives AS SELECT id FROM vYards"
 			}, File.ReadAllLines(scriptFile).SkipWhile(l => l != "BEGIN TRANSACTION").Skip(1).TakeWhile(l => l != "COMMIT TRANSACTION").Where(l => l != "GO" && l != "IF @@ERROR <> 0 SET NOEXEC ON"));
 		}
 
 		/// <summary>
 		/// A snapshot made by New Snapshot as the source: its new tables are created after the new
-		/// tables their foreign keys reference (Loans after Members, whose name sorts after it).
+		/// tables their foreign keys reference (Loans after Members, whose name sorts after it), its
+		/// new views after the views they select from (vHives after vYards).
 		/// </summary>
 		[Fact]
 		public void SnapshotSourceCreatesNewTablesAfterTheTablesTheyReference()
@@ -236,6 +239,7 @@ namespace SytaTor.Tests.SchemaCompare
 			});
 
 			Assert.Equal(new[] { "CREATE TABLE [dbo].[Authors] (", "CREATE TABLE [dbo].[Books] (", "CREATE TABLE [dbo].[Members] (", "CREATE TABLE [dbo].[Loans] (" }, File.ReadAllLines(scriptFile).Where(l => l.StartsWith("CREATE TABLE", StringComparison.Ordinal)));
+			Assert.Equal(new[] { "CREATE VIEW [dbo].[vYards] AS SELECT id FROM [dbo].[Authors]", "CREATE VIEW dbo.vHives AS SELECT id FROM vYards" }, File.ReadAllLines(scriptFile).Where(l => l.StartsWith("CREATE VIEW", StringComparison.Ordinal)));
 		}
 
 		/// <summary>

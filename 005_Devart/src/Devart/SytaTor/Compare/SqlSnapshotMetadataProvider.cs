@@ -91,7 +91,7 @@ namespace Devart.SytaTor.Compare
 					? SchemaDdl.WithReferences(new SqlTable(element.GetAttribute("Schema"), element.GetAttribute("Name"), element.InnerText, null))
 					: new SchemaObject(objectType, element.GetAttribute("Schema"), element.GetAttribute("Name"), element.InnerText, null));
 			}
-			return objects;
+			return SchemaDdl.WithNamedObjects(objects);
 		}
 	}
 }
