@@ -16,7 +16,7 @@ namespace Devart.SytaTor.Compare
 		private static readonly Regex BlockComment = new Regex(@"/\*.*?\*/", RegexOptions.Singleline | RegexOptions.Compiled);
 		private static readonly Regex Spaces = new Regex(@"\s+", RegexOptions.Compiled);
 		private static readonly Regex TableItem = new Regex(@"^(CONSTRAINT\s+)?(\[(?:[^\]]|\]\])*\]|\S+)", RegexOptions.IgnoreCase);
-		private static readonly Regex Reference = new Regex(@"\bREFERENCES\s+\[((?:[^\]]|\]\])*)\]\.\[((?:[^\]]|\]\])*)\]", RegexOptions.IgnoreCase);
+		private static readonly Regex Reference = new Regex(@"\bREFERENCES\s+\[((?:[^\]]|\]\])*)\]\.\[((?:[^\]]|\]\])*)\](?:\s*\(([^)]*)\))?", RegexOptions.IgnoreCase);
 
 		/// <summary>
 		/// The definition turned into ALTER, or into the keyword given (e.g. CREATE OR ALTER)
@@ -88,6 +88,22 @@ namespace Devart.SytaTor.Compare
 				}
 			}
 			return table;
+		}
+
+		/// <summary>
+		/// The constraints (CONSTRAINT [name] and line) of the table's DDL whose REFERENCES name a
+		/// column that one of the statements alters (ALTER TABLE [schema].[table] ALTER COLUMN [column]).
+		/// </summary>
+		internal static IEnumerable<KeyValuePair<string, string>> ReferencesToAltered(string ddl, List<string> statements)
+		{
+			foreach (KeyValuePair<string, string> item in TableItems(ddl))
+			{
+				Match reference = Reference.Match(item.Value);
+				if (item.Key.StartsWith("CONSTRAINT ", StringComparison.Ordinal) && reference.Groups[3].Success && Array.Exists(reference.Groups[3].Value.Split(','), column => statements.Exists(statement => statement.StartsWith("ALTER TABLE [" + reference.Groups[1].Value + "].[" + reference.Groups[2].Value + "] ALTER COLUMN " + column.Trim() + " ", StringComparison.Ordinal))))
+				{
+					yield return item;
+				}
+			}
 		}
 
 		/// <summary>

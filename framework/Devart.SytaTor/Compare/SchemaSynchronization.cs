@@ -15,7 +15,8 @@ namespace Devart.SytaTor.Compare
 	/// target, or the source when SourceToTargetDirection is false) like the other. The script is
 	/// the header (GenerateScriptHeader), USE of the changed database, the before script, the DROPs
 	/// of the objects only the changed side holds (dependants first; before them the constraints the
-	/// changed tables drop), the changes (a table altered in place, one ALTER TABLE a batch
+	/// changed tables drop, and first the foreign keys of any table on an altered column, added
+	/// again after the changes), the changes (a table altered in place, one ALTER TABLE a batch
 	/// (SchemaDdl.AlterTable); DROP and CREATE for a module with
 	/// DropCreateOnly, else ALTER, or CREATE OR ALTER with UseCreateOrAlter) and CREATEs in
 	/// dependency order, then the after script; each in its own GO batch, and the changes as the
@@ -159,6 +160,21 @@ namespace Devart.SytaTor.Compare
 				else
 				{
 					batches.Add(existing != null && createOrAlter ? SchemaDdl.CreateToAlter(wanted.Ddl, "CREATE OR ALTER") : wanted.GetAlterText(existing));
+				}
+			}
+			// A foreign key of the changed side on an altered column goes first of all drops (its own
+			// table's drop moved there) and, but for a table that is dropped, is added again last.
+			foreach (SchemaComparisonObject pair in Objects ?? new List<SchemaComparisonObject>())
+			{
+				SchemaObject table = SourceToTargetDirection ? pair.Target : pair.Source;
+				foreach (KeyValuePair<string, string> key in table != null && table.ObjectType == SchemaObjectTypes.Table ? SchemaDdl.ReferencesToAltered(table.Ddl, batches) : new KeyValuePair<string, string>[0])
+				{
+					string drop = "ALTER TABLE " + table.QuotedName + " DROP " + key.Key;
+					if (!batches.Remove(drop) && !drops.Contains(table))
+					{
+						batches.Add("ALTER TABLE " + table.QuotedName + " ADD " + key.Value);
+					}
+					batches.Insert(0, drop);
 				}
 			}
 			DatabaseMetadataProvider database = ChangedProvider as DatabaseMetadataProvider;

@@ -202,6 +202,41 @@ namespace SytaTor.Tests.SchemaCompare
 		}
 
 		/// <summary>
+		/// Key columns that foreign keys reference are widened (Crates.code, whose UNIQUE key Loads,
+		/// which is Equal, references; Fields.id with Furrows.field_id): the foreign keys are dropped
+		/// before the keys and added again after them, each once.
+		/// </summary>
+		[Fact]
+		public void ForeignKeysOnAWidenedKeyAreDroppedBeforeItAndAddedAfter()
+		{
+			string sourceFile = StandInFiles.Copy("depot-dev.standin", "SchemaCompare");
+			string targetFile = StandInFiles.Copy("depot.standin", "SchemaCompare");
+			string scriptFile = Path.Combine(Path.GetDirectoryName(sourceFile), "sync.sql");
+
+			Gui.GuiHostRunner.Run(mainWindow =>
+			{
+				ComparisonDocument document = OpenComparison(mainWindow, sourceFile, targetFile);
+				Synchronize(() => ClickMenu(mainWindow, "Synchronize..."), scriptFile, new string[3]);
+				document.SetModified(false);
+			});
+
+			Assert.Equal(new[]
+			{
+				"ALTER TABLE [dbo].[Loads] DROP CONSTRAINT [FK_Loads_Crates]",
+				"ALTER TABLE [dbo].[Furrows] DROP CONSTRAINT [FK_Furrows_Fields]",
+				"ALTER TABLE [dbo].[Crates] DROP CONSTRAINT [UQ_Crates_code]",
+				"ALTER TABLE [dbo].[Fields] DROP CONSTRAINT [PK_Fields]",
+				"ALTER TABLE [dbo].[Crates] ALTER COLUMN [code] varchar(12) NOT NULL",
+				"ALTER TABLE [dbo].[Crates] ADD CONSTRAINT [UQ_Crates_code] UNIQUE ([code])",
+				"ALTER TABLE [dbo].[Fields] ALTER COLUMN [id] varchar(12) NOT NULL",
+				"ALTER TABLE [dbo].[Fields] ADD CONSTRAINT [PK_Fields] PRIMARY KEY ([id])",
+				"ALTER TABLE [dbo].[Furrows] ALTER COLUMN [field_id] varchar(12) NOT NULL",
+				"ALTER TABLE [dbo].[Furrows] ADD CONSTRAINT [FK_Furrows_Fields] FOREIGN KEY ([field_id]) REFERENCES [dbo].[Fields] ([id])",
+				"ALTER TABLE [dbo].[Loads] ADD CONSTRAINT [FK_Loads_Crates] FOREIGN KEY ([crate_code]) REFERENCES [dbo].[Crates] ([code])"
+			}, File.ReadAllLines(scriptFile).SkipWhile(l => l != "BEGIN TRANSACTION").Skip(1).TakeWhile(l => l != "COMMIT TRANSACTION").Where(l => l != "GO" && l != "IF @@ERROR <> 0 SET NOEXEC ON"));
+		}
+
+		/// <summary>
 		/// A snapshot made by New Snapshot as the source: its new tables are created after the new
 		/// tables their foreign keys reference (Loans after Members, whose name sorts after it).
 		/// </summary>
