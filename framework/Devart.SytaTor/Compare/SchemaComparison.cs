@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Devart.Shell;
 
 namespace Devart.SytaTor.Compare
@@ -170,7 +171,9 @@ namespace Devart.SytaTor.Compare
 
 		/// <summary>
 		/// The source's DDL with its schema name turned into the target schema where they are mapped
-		/// to different names (the comparison and the synchronization's script use it).
+		/// to different names (the comparison and the synchronization's script use it): a bracketed
+		/// name before a dot into the bracketed target, one typed without brackets (not the end of a
+		/// longer name) into the bare target, in any case.
 		/// </summary>
 		internal static string MappedDdl(SchemaObject sourceObject, string targetSchema)
 		{
@@ -178,7 +181,8 @@ namespace Devart.SytaTor.Compare
 			{
 				return sourceObject.Ddl;
 			}
-			return sourceObject.Ddl.Replace(SchemaObject.Quote(sourceObject.SchemaName) + ".", SchemaObject.Quote(targetSchema) + ".");
+			string pattern = @"(?:(" + Regex.Escape(SchemaObject.Quote(sourceObject.SchemaName)) + @")|(?<![\w@#$])" + Regex.Escape(sourceObject.SchemaName) + @")\.";
+			return Regex.Replace(sourceObject.Ddl, pattern, m => (m.Groups[1].Success ? SchemaObject.Quote(targetSchema) : targetSchema) + ".", RegexOptions.IgnoreCase);
 		}
 
 		private static string Key(string objectType, string schemaName, string name)

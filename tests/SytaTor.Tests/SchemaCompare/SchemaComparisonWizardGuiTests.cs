@@ -87,6 +87,8 @@ namespace SytaTor.Tests.SchemaCompare
 		/// <summary>
 		/// Issue 44 item 3: the source's schema lab mapped onto the target's dbo on the mapping page
 		/// (its combo clicked, dbo chosen): the script alters, creates and references the tables in dbo.
+		/// Issue 48 item 3: views typed with bare lab. names: the one as the target's is Equal, the
+		/// changed one is altered in dbo.
 		/// </summary>
 		[Fact]
 		public void MappedSchemaIsTheTargetsInTheScript()
@@ -94,6 +96,7 @@ namespace SytaTor.Tests.SchemaCompare
 			string sourceFile = StandInFiles.Copy("garden-lab.standin", "SchemaCompare");
 			string targetFile = StandInFiles.Copy("garden.standin", "SchemaCompare");
 			string scriptFile = Path.Combine(Path.GetDirectoryName(sourceFile), "sync.sql");
+			string[] rows = null;
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
@@ -108,6 +111,8 @@ namespace SytaTor.Tests.SchemaCompare
 					((ComboBox)grid.EditingControl).SelectedItem = "dbo";
 					Field<Button>(form, "finishButton").PerformClick();
 				});
+				rows = ServiceManager.Documents.OfType<ComparisonDocument>().Single().ComparisonControl.GridContent.Rows.Cast<System.Data.DataRow>()
+					.Select(r => r["ObjectType"] + " " + r["SourceObject"] + " " + r["State"]).ToArray();
 				Synchronize(() => ClickMenu(mainWindow, "Synchronize..."), scriptFile, new string[3]);
 				ServiceManager.Documents.OfType<ComparisonDocument>().Single().SetModified(false);
 			});
@@ -118,8 +123,10 @@ namespace SytaTor.Tests.SchemaCompare
 				"CREATE TABLE [dbo].[Seeds] (",
 				"  [plant_id] int NOT NULL,",
 				"  CONSTRAINT [FK_Seeds_Plants] FOREIGN KEY ([plant_id]) REFERENCES [dbo].[Plants] ([id])",
-				")"
+				")",
+				"ALTER VIEW dbo.PlantGrowers AS SELECT id, grower_id FROM dbo.Plants"
 			}, File.ReadAllLines(scriptFile).SkipWhile(l => l != "BEGIN TRANSACTION").Skip(1).TakeWhile(l => l != "COMMIT TRANSACTION").Where(l => l != "GO" && l != "IF @@ERROR <> 0 SET NOEXEC ON"));
+			Assert.Contains("View PlantList Equal", rows);
 		}
 	}
 }
