@@ -12,8 +12,7 @@ namespace Devart.SytaTor.Compare
 	public static class SchemaDdl
 	{
 		private static readonly Regex CreateKeyword = new Regex(@"^(\s*(?:--[^\n]*\n\s*|/\*.*?\*/\s*)*)CREATE(\s+OR\s+ALTER)?\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-		private static readonly Regex LineComment = new Regex(@"--[^\r\n]*", RegexOptions.Compiled);
-		private static readonly Regex BlockComment = new Regex(@"/\*.*?\*/", RegexOptions.Singleline | RegexOptions.Compiled);
+		private static readonly Regex Comment = new Regex(@"--[^\r\n]*|/\*.*?\*/", RegexOptions.Singleline | RegexOptions.Compiled);
 		private static readonly Regex Spaces = new Regex(@"\s+", RegexOptions.Compiled);
 		private static readonly Regex TableItem = new Regex(@"^(CONSTRAINT\s+)?(\[(?:[^\]]|\]\])*\]|\S+)", RegexOptions.IgnoreCase);
 		private static readonly Regex Reference = new Regex(@"\bREFERENCES\s+\[((?:[^\]]|\]\])*)\]\.\[((?:[^\]]|\]\])*)\]", RegexOptions.IgnoreCase);
@@ -126,7 +125,7 @@ namespace Devart.SytaTor.Compare
 			string text = (ddl ?? string.Empty).Replace("\r\n", "\n");
 			if (ignoreComments)
 			{
-				text = BlockComment.Replace(LineComment.Replace(text, string.Empty), " ");
+				text = Comment.Replace(text, m => m.Value[0] == '-' ? string.Empty : " ");
 			}
 			if (ignoreWhiteSpace)
 			{

@@ -43,8 +43,12 @@ namespace SytaTor.Tests.SourceControl
 			folder = Path.Combine(repository, "Shop");
 			Directory.CreateDirectory(Path.Combine(folder, "Tables"));
 			File.WriteAllText(Path.Combine(folder, "Tables", "dbo.Legacy.sql"), "CREATE TABLE [dbo].[Legacy] (\r\n  [Code] int IDENTITY NOT NULL\r\n)\r\nGO\r\n");
-			File.WriteAllText(Path.Combine(folder, "Tables", "dbo.Archive.sql"), "-- (no IDENTITY column)\r\nCREATE TABLE [dbo].[Archive] (\r\n  [Code] int NOT NULL\r\n)\r\nGO\r\n");
+			File.WriteAllText(Path.Combine(folder, "Tables", "dbo.Archive.sql"), "/*--------\r\n  Archive: no IDENTITY column\r\n--------*/\r\nCREATE TABLE [dbo].[Archive] (\r\n  [Code] int NOT NULL\r\n)\r\nGO\r\n");
+			// Sales.AddOrder under a banner comment, its parameter with a default in the folder only.
+			Directory.CreateDirectory(Path.Combine(folder, "Programmability", "Procedures"));
+			File.WriteAllText(Path.Combine(folder, "Programmability", "Procedures", "Sales.AddOrder.sql"), "/*------\r\n  Orders\r\n------*/\r\nCREATE PROCEDURE Sales.AddOrder @CustomerId int = 1 /* who */ AS INSERT INTO Sales.Orders (CustomerId) VALUES (@CustomerId)\r\nGO\r\n");
 			dataFile = StandInFiles.Copy("shop.standin", "SourceControl");
+			File.WriteAllText(dataFile, File.ReadAllText(dataFile).Replace("row: CREATE PROCEDURE Sales.AddOrder @CustomerId int", "row: /*------\\r\\n  Orders\\r\\n------*/\\r\\nCREATE PROCEDURE Sales.AddOrder @CustomerId int /* who */"));
 		}
 
 		public void Dispose()
@@ -167,7 +171,7 @@ namespace SytaTor.Tests.SourceControl
 
 				// Behind the check, the form offers the comparison options the document reads: a
 				// view whose folder script differs by a comment only is listed until IgnoreComments
-				// is ticked.
+				// is ticked; a procedure under a banner comment whose parameter differs stays listed.
 				Directory.CreateDirectory(Path.Combine(folder, "Views"));
 				File.WriteAllText(Path.Combine(folder, "Views", "dbo.CustomerNames.sql"), "-- The names\r\nCREATE VIEW dbo.CustomerNames AS SELECT Name FROM dbo.Customers\r\nGO\r\n");
 				((Button)actions.Controls["refreshButton"]).PerformClick();
@@ -237,6 +241,7 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Null(savedOptions);
 			Assert.True(tickReopened);
 			Assert.DoesNotContain(rowsReopened, r => r.Contains("dbo.CustomerNames"));
+			Assert.Contains("Changed on both sides: Procedure Sales.AddOrder Modified", rowsReopened);
 			// Commit with nothing ticked checked in the other changes and the deletion of the tables
 			// the database lacks and of their data; the folder holds neither script.
 			Assert.Contains("A Tables/dbo.Customers.sql, D Tables/dbo.Legacy.sql", lastRevision);
