@@ -96,13 +96,22 @@ namespace Devart.SytaTor.Compare
 		/// </summary>
 		public static IList<SchemaObject> WithNamedObjects(IList<SchemaObject> objects)
 		{
+			// The texts in lower case, read once: a text names an object only where it holds the
+			// object's name up to a ']' (which the bracketed form doubles), so the pattern runs there alone.
+			List<string> texts = new List<string>();
+			foreach (SchemaObject module in objects)
+			{
+				texts.Add(module.Ddl.ToLower());
+			}
 			foreach (SchemaObject named in objects)
 			{
 				string schema = named.SchemaName ?? string.Empty;
 				Regex name = new Regex(@"(?<![\w.@#])(?:(?:" + Regex.Escape(SchemaObject.Quote(schema)) + "|" + Regex.Escape(schema) + @")\.)?(?:" + Regex.Escape(SchemaObject.Quote(named.Name)) + "|" + Regex.Escape(named.Name) + @"\b)", RegexOptions.IgnoreCase);
-				foreach (SchemaObject module in objects)
+				string key = named.Name.Split(']')[0].ToLower();
+				for (int i = 0; i < objects.Count; i++)
 				{
-					if (module.ObjectType != SchemaObjectTypes.Table && module != named && !module.Dependencies.Contains(named.FullName) && name.IsMatch(module.Ddl))
+					SchemaObject module = objects[i];
+					if (module.ObjectType != SchemaObjectTypes.Table && module != named && texts[i].Contains(key) && !module.Dependencies.Contains(named.FullName) && name.IsMatch(module.Ddl))
 					{
 						module.Dependencies.Add(named.FullName);
 					}
