@@ -125,7 +125,7 @@ namespace SytaTor.Tests.SchemaCompare
 				"  CONSTRAINT [FK_Seeds_Plants] FOREIGN KEY ([plant_id]) REFERENCES [dbo].[Plants] ([id])",
 				")",
 				"ALTER VIEW dbo.PlantGrowers AS SELECT id, grower_id FROM dbo.Plants"
-			}, File.ReadAllLines(scriptFile).SkipWhile(l => l != "BEGIN TRANSACTION").Skip(1).TakeWhile(l => l != "COMMIT TRANSACTION").Where(l => l != "GO" && l != "IF @@ERROR <> 0 SET NOEXEC ON"));
+			}, ChangeLines(scriptFile));
 			Assert.Contains("View PlantList Equal", rows);
 		}
 	}

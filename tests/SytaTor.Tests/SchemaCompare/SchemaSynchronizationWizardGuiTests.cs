@@ -34,6 +34,15 @@ namespace SytaTor.Tests.SchemaCompare
 			throw new MissingFieldException(instance.GetType().Name, name);
 		}
 
+		/// <summary>
+		/// The lines of the saved script's changes: those between BEGIN and COMMIT TRANSACTION but
+		/// the GO lines and the error checks.
+		/// </summary>
+		internal static string[] ChangeLines(string scriptFile)
+		{
+			return File.ReadAllLines(scriptFile).SkipWhile(l => l != "BEGIN TRANSACTION").Skip(1).TakeWhile(l => l != "COMMIT TRANSACTION").Where(l => l != "GO" && l != "IF @@ERROR <> 0 SET NOEXEC ON").ToArray();
+		}
+
 		internal static Control Find(Control parent, string name)
 		{
 			return parent.Controls.Find(name, true).First();
@@ -200,7 +209,7 @@ namespace SytaTor.Tests.SchemaCompare
 				")",
 				"CREATE VIEW [dbo].[vYards] AS SELECT id FROM [dbo].[Authors]",
 				"CREATE VIEW dbo.vHives AS SELECT id FROM vYards"
-			}, File.ReadAllLines(scriptFile).SkipWhile(l => l != "BEGIN TRANSACTION").Skip(1).TakeWhile(l => l != "COMMIT TRANSACTION").Where(l => l != "GO" && l != "IF @@ERROR <> 0 SET NOEXEC ON"));
+			}, ChangeLines(scriptFile));
 		}
 
 		/// <summary>
@@ -235,7 +244,7 @@ namespace SytaTor.Tests.SchemaCompare
 				"ALTER TABLE [dbo].[Furrows] ALTER COLUMN [field_id] varchar(12) NOT NULL",
 				"ALTER TABLE [dbo].[Furrows] ADD CONSTRAINT [FK_Furrows_Fields] FOREIGN KEY ([field_id]) REFERENCES [dbo].[Fields] ([id])",
 				"ALTER TABLE [dbo].[Loads] ADD CONSTRAINT [FK_Loads_Crates] FOREIGN KEY ([crate_code]) REFERENCES [dbo].[Crates] ([code])"
-			}, File.ReadAllLines(scriptFile).SkipWhile(l => l != "BEGIN TRANSACTION").Skip(1).TakeWhile(l => l != "COMMIT TRANSACTION").Where(l => l != "GO" && l != "IF @@ERROR <> 0 SET NOEXEC ON"));
+			}, ChangeLines(scriptFile));
 		}
 
 		/// <summary>
