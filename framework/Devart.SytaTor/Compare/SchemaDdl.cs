@@ -12,7 +12,7 @@ namespace Devart.SytaTor.Compare
 	public static class SchemaDdl
 	{
 		private static readonly Regex CreateKeyword = new Regex(@"^(\s*(?:--[^\n]*\n\s*|/\*.*?\*/\s*)*)CREATE(\s+OR\s+ALTER)?\b", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-		private static readonly Regex Comment = new Regex(@"--[^\r\n]*|/\*.*?\*/", RegexOptions.Singleline | RegexOptions.Compiled);
+		private static readonly Regex CommentOrLiteral = new Regex(@"'(?:[^']|'')*'|--[^\r\n]*|/\*.*?\*/", RegexOptions.Singleline | RegexOptions.Compiled);
 		private static readonly Regex Spaces = new Regex(@"\s+", RegexOptions.Compiled);
 		private static readonly Regex TableItem = new Regex(@"^(CONSTRAINT\s+)?(\[(?:[^\]]|\]\])*\]|\S+)", RegexOptions.IgnoreCase);
 		private static readonly Regex Reference = new Regex(@"\bREFERENCES\s+\[((?:[^\]]|\]\])*)\]\.\[((?:[^\]]|\]\])*)\](?:\s*\(([^)]*)\))?", RegexOptions.IgnoreCase);
@@ -91,17 +91,18 @@ namespace Devart.SytaTor.Compare
 
 		/// <summary>
 		/// The objects, each one other than a table with the full names of the other objects of the
-		/// list that its DDL names ([schema].[name], schema.name or the name alone, in brackets or
-		/// not) as its dependencies, as a database gives a module read from it.
+		/// list that its DDL names outside its comments ([schema].[name], schema.name or the name
+		/// alone, in brackets or not) as its dependencies, as a database gives a module read from it.
 		/// </summary>
 		public static IList<SchemaObject> WithNamedObjects(IList<SchemaObject> objects)
 		{
-			// The texts in lower case, read once: a text names an object only where it holds the
-			// object's name up to a ']' (which the bracketed form doubles), so the pattern runs there alone.
+			// The texts without their comments, in lower case, read once: a text names an object only
+			// where it holds the object's name up to a ']' (which the bracketed form doubles), so the
+			// pattern runs there alone.
 			List<string> texts = new List<string>();
 			foreach (SchemaObject module in objects)
 			{
-				texts.Add(module.Ddl.ToLower());
+				texts.Add(Normalize(module.Ddl, true, false).ToLower());
 			}
 			foreach (SchemaObject named in objects)
 			{
@@ -111,7 +112,7 @@ namespace Devart.SytaTor.Compare
 				for (int i = 0; i < objects.Count; i++)
 				{
 					SchemaObject module = objects[i];
-					if (module.ObjectType != SchemaObjectTypes.Table && module != named && texts[i].Contains(key) && !module.Dependencies.Contains(named.FullName) && name.IsMatch(module.Ddl))
+					if (module.ObjectType != SchemaObjectTypes.Table && module != named && texts[i].Contains(key) && !module.Dependencies.Contains(named.FullName) && name.IsMatch(texts[i]))
 					{
 						module.Dependencies.Add(named.FullName);
 					}
@@ -158,9 +159,9 @@ namespace Devart.SytaTor.Compare
 		}
 
 		/// <summary>
-		/// True when the two definitions are the same under the options: comments are dropped
-		/// when ignoreComments, runs of white space count as one blank (and ends are trimmed) when
-		/// ignoreWhiteSpace, letters are compared without case when ignoreCase.
+		/// True when the two definitions are the same under the options: comments (outside string
+		/// literals) are dropped when ignoreComments, runs of white space count as one blank (and
+		/// ends are trimmed) when ignoreWhiteSpace, letters are compared without case when ignoreCase.
 		/// </summary>
 		public static bool AreEqual(string source, string target, bool ignoreComments, bool ignoreWhiteSpace, bool ignoreCase)
 		{
@@ -172,7 +173,7 @@ namespace Devart.SytaTor.Compare
 			string text = (ddl ?? string.Empty).Replace("\r\n", "\n");
 			if (ignoreComments)
 			{
-				text = Comment.Replace(text, m => m.Value[0] == '-' ? string.Empty : " ");
+				text = CommentOrLiteral.Replace(text, m => m.Value[0] == '\'' ? m.Value : m.Value[0] == '-' ? string.Empty : " ");
 			}
 			if (ignoreWhiteSpace)
 			{

@@ -44,11 +44,16 @@ namespace SytaTor.Tests.SourceControl
 			Directory.CreateDirectory(Path.Combine(folder, "Tables"));
 			File.WriteAllText(Path.Combine(folder, "Tables", "dbo.Legacy.sql"), "CREATE TABLE [dbo].[Legacy] (\r\n  [Code] int IDENTITY NOT NULL\r\n)\r\nGO\r\n");
 			File.WriteAllText(Path.Combine(folder, "Tables", "dbo.Archive.sql"), "/*--------\r\n  Archive: no IDENTITY column\r\n--------*/\r\nCREATE TABLE [dbo].[Archive] (\r\n  [Code] int NOT NULL\r\n)\r\nGO\r\n");
-			// Sales.AddOrder under a banner comment, its parameter with a default in the folder only.
+			// Sales.AddOrder under a banner comment, its parameter after a ' -- ' literal with a default
+			// in the folder only.
 			Directory.CreateDirectory(Path.Combine(folder, "Programmability", "Procedures"));
-			File.WriteAllText(Path.Combine(folder, "Programmability", "Procedures", "Sales.AddOrder.sql"), "/*------\r\n  Orders\r\n------*/\r\nCREATE PROCEDURE Sales.AddOrder @CustomerId int = 1 /* who */ AS INSERT INTO Sales.Orders (CustomerId) VALUES (@CustomerId)\r\nGO\r\n");
+			File.WriteAllText(Path.Combine(folder, "Programmability", "Procedures", "Sales.AddOrder.sql"), "/*------\r\n  Orders\r\n------*/\r\nCREATE PROCEDURE Sales.AddOrder @Note nvarchar(9) = N' -- ', @CustomerId int = 1 /* who */ AS INSERT INTO Sales.Orders (CustomerId) VALUES (@CustomerId)\r\nGO\r\n");
 			dataFile = StandInFiles.Copy("shop.standin", "SourceControl");
-			File.WriteAllText(dataFile, File.ReadAllText(dataFile).Replace("row: CREATE PROCEDURE Sales.AddOrder @CustomerId int", "row: /*------\\r\\n  Orders\\r\\n------*/\\r\\nCREATE PROCEDURE Sales.AddOrder @CustomerId int /* who */"));
+			File.WriteAllText(dataFile, File.ReadAllText(dataFile).Replace("row: CREATE PROCEDURE Sales.AddOrder @CustomerId int", "row: /*------\\r\\n  Orders\\r\\n------*/\\r\\nCREATE PROCEDURE Sales.AddOrder @Note nvarchar(9) = N' -- ', @CustomerId int /* who */"));
+			// Sales.vBeta reads Sales.vAlpha, whose comment names Sales.vBeta; the database has neither.
+			Directory.CreateDirectory(Path.Combine(folder, "Views"));
+			File.WriteAllText(Path.Combine(folder, "Views", "Sales.vAlpha.sql"), "-- read by Sales.vBeta\r\nCREATE VIEW Sales.vAlpha AS SELECT CustomerId FROM Sales.Orders\r\nGO\r\n");
+			File.WriteAllText(Path.Combine(folder, "Views", "Sales.vBeta.sql"), "CREATE VIEW Sales.vBeta AS SELECT CustomerId FROM Sales.vAlpha\r\nGO\r\n");
 		}
 
 		public void Dispose()
@@ -140,13 +145,13 @@ namespace SytaTor.Tests.SourceControl
 				rowsAfterCommit = view.ChangeRows;
 				history = ((rbt)view.Controls.Find("historyView", true).Single()).Revisions;
 
-				// Get Latest brings dbo.Legacy, dbo.Archive and their rows from the folder, Undo drops
-				// the local view.
-				GuiSteps.Tick(list, "dbo.Legacy", "dbo.Archive");
+				// Get Latest brings dbo.Legacy, dbo.Archive and their rows, Sales.vAlpha and Sales.vBeta
+				// from the folder, Undo drops the local view.
+				GuiSteps.Tick(list, "dbo.Legacy", "dbo.Archive", "Sales.vAlpha", "Sales.vBeta");
 				((Button)actions.Controls["getLatestButton"]).PerformClick();
 				WaitFor(() => !document.Controller.IsBusy() && StandInFiles.ReadLog(dataFile).Any(c => c.Contains("SET IDENTITY_INSERT [dbo].[Legacy] OFF")));
 				List<string> log = StandInFiles.ReadLog(dataFile).ToList();
-				legacyLoad = new[] { "CREATE TABLE [dbo].[Legacy]", "VALUES (3)", "SET IDENTITY_INSERT [dbo].[Legacy] ON", "VALUES (7)", "SET IDENTITY_INSERT [dbo].[Legacy] OFF" }.Select(t => log.FindIndex(c => c.Contains(t))).ToArray();
+				legacyLoad = new[] { "CREATE TABLE [dbo].[Legacy]", "CREATE VIEW Sales.vAlpha", "CREATE VIEW Sales.vBeta", "VALUES (3)", "SET IDENTITY_INSERT [dbo].[Legacy] ON", "VALUES (7)", "SET IDENTITY_INSERT [dbo].[Legacy] OFF" }.Select(t => log.FindIndex(c => c.Contains(t))).ToArray();
 				GuiSteps.Tick(list, "dbo.CustomerNames");
 				((Button)actions.Controls["undoButton"]).PerformClick();
 				WaitFor(() => !document.Controller.IsBusy() && StandInFiles.ReadLog(dataFile).Any(c => c.Contains("DROP VIEW [dbo].[CustomerNames]")));
@@ -171,7 +176,8 @@ namespace SytaTor.Tests.SourceControl
 
 				// Behind the check, the form offers the comparison options the document reads: a
 				// view whose folder script differs by a comment only is listed until IgnoreComments
-				// is ticked; a procedure under a banner comment whose parameter differs stays listed.
+				// is ticked; a procedure under a banner comment whose parameter after a ' -- ' literal
+				// differs stays listed.
 				Directory.CreateDirectory(Path.Combine(folder, "Views"));
 				File.WriteAllText(Path.Combine(folder, "Views", "dbo.CustomerNames.sql"), "-- The names\r\nCREATE VIEW dbo.CustomerNames AS SELECT Name FROM dbo.Customers\r\nGO\r\n");
 				((Button)actions.Controls["refreshButton"]).PerformClick();
@@ -222,7 +228,8 @@ namespace SytaTor.Tests.SourceControl
 			Assert.Single(history);
 			Assert.Contains("| Orders table | A Tables/Sales.Orders.sql", history[0]);
 			// The table Get Latest created gets its rows between IDENTITY_INSERT ON and OFF, after
-			// the rows of dbo.Archive, whose folder script has IDENTITY in a comment only.
+			// the rows of dbo.Archive, whose folder script has IDENTITY in a comment only; Sales.vAlpha
+			// is created before Sales.vBeta, which reads it.
 			Assert.DoesNotContain(StandInFiles.ReadLog(dataFile), c => c.Contains("IDENTITY_INSERT [dbo].[Archive]"));
 			Assert.Equal(legacyLoad.Where(i => i >= 0).OrderBy(i => i), legacyLoad);
 			// With no row checked only Refresh is offered; while an operation runs, nothing.
@@ -242,11 +249,13 @@ namespace SytaTor.Tests.SourceControl
 			Assert.True(tickReopened);
 			Assert.DoesNotContain(rowsReopened, r => r.Contains("dbo.CustomerNames"));
 			Assert.Contains("Changed on both sides: Procedure Sales.AddOrder Modified", rowsReopened);
-			// Commit with nothing ticked checked in the other changes and the deletion of the tables
-			// the database lacks and of their data; the folder holds neither script.
+			// Commit with nothing ticked checked in the other changes (the database's Sales.AddOrder)
+			// and the deletion of the tables the database lacks and of their data; the folder holds
+			// neither script.
 			Assert.Contains("A Tables/dbo.Customers.sql, D Tables/dbo.Legacy.sql", lastRevision);
 			Assert.EndsWith("D Data/dbo.Archive.sql, D Data/dbo.Legacy.sql", lastRevision);
 			Assert.Empty(Directory.GetFiles(folder, "dbo.Legacy.sql", SearchOption.AllDirectories));
+			Assert.Contains("N' -- ', @CustomerId int /* who */ AS", File.ReadAllText(Path.Combine(folder, "Programmability", "Procedures", "Sales.AddOrder.sql")));
 			Assert.Equal("true", (string)XDocument.Load(Path.Combine(directory, "sclinks.xml")).Root.Element("Link").Element("Options").Attribute("IgnoreComments"));
 		}
 	}
