@@ -255,6 +255,21 @@ namespace SytaTor.Tests.Gui
 		}
 
 		/// <summary>
+		/// Types the text into the box one key at a time, as a user does: the window system's
+		/// character message (WM_CHAR) for each character, dispatched as Mono's window system does,
+		/// so that an exception of the box's handlers reaches the shell (a message box).
+		/// </summary>
+		public static void Type(Control box, string text)
+		{
+			MethodInfo dispatch = typeof(NativeWindow).GetMethod("WndProc", BindingFlags.Static | BindingFlags.NonPublic);
+			foreach (char key in text)
+			{
+				dispatch.Invoke(null, new object[] { box.Handle, Enum.ToObject(dispatch.GetParameters()[1].ParameterType, 0x102), (IntPtr)key, IntPtr.Zero });
+				Application.DoEvents();
+			}
+		}
+
+		/// <summary>
 		/// Runs the window's messages until the condition holds or the time is up.
 		/// </summary>
 		public static void WaitFor(Func<bool> condition, int seconds)

@@ -54,12 +54,20 @@ namespace SytaTor.Tests.SchemaCompare
 		}
 
 		/// <summary>
-		/// Types the connections to the two stand-in databases into a comparison wizard's first page.
+		/// Types the connections to the two stand-in databases into a comparison wizard's first page
+		/// key by key: no message shows, and Finish is enabled only once the source's string reads as one.
 		/// </summary>
 		internal static void TypeConnections(Form form, string sourceFile, string targetFile)
 		{
-			Find(Find(form, "sourceDestination"), "edConnection").Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev";
-			Find(Find(form, "targetDestination"), "edConnection").Text = "Data Source=standin:" + targetFile + ";Initial Catalog=Shop";
+			Control source = Find(Find(form, "sourceDestination"), "edConnection");
+			Assert.Empty(Gui.GuiSteps.AnswerMessages(texts =>
+			{
+				Gui.GuiSteps.Type(Find(Find(form, "targetDestination"), "edConnection"), "Data Source=standin:" + targetFile + ";Initial Catalog=Shop");
+				Gui.GuiSteps.Type(source, "Data Source");
+				Assert.False(Field<Button>(form, "finishButton").Enabled);
+				Gui.GuiSteps.Type(source, "=standin:" + sourceFile + ";Initial Catalog=ShopDev");
+				Assert.True(Field<Button>(form, "finishButton").Enabled);
+			}));
 		}
 
 		/// <summary>
@@ -68,12 +76,11 @@ namespace SytaTor.Tests.SchemaCompare
 		/// </summary>
 		internal static ComparisonDocument OpenComparison(Form mainWindow, string sourceFile, string targetFile, string command = "New Schema Comparison...")
 		{
-			DataExportImport.GuiHostRun.WhenOpen<WizardForm>(form =>
+			InWizard(() => ClickMenu(mainWindow, command), form =>
 			{
 				TypeConnections(form, sourceFile, targetFile);
 				Field<Button>(form, "finishButton").PerformClick();
 			});
-			ClickMenu(mainWindow, command);
 			return ServiceManager.Documents.OfType<ComparisonDocument>().Single();
 		}
 

@@ -30,6 +30,8 @@ namespace SytaTor.Tests.SchemaCompare
 			string scriptsFolder = Path.Combine(folder, "scripts");
 			string[] status = new string[4];
 			string viewModel = null;
+			string typing = null;
+			System.Collections.Generic.List<string> messages = null;
 
 			Gui.GuiHostRunner.Run(mainWindow =>
 			{
@@ -53,8 +55,16 @@ namespace SytaTor.Tests.SchemaCompare
 						form.ExportButton.PerformClick();
 						status[1] = form.StatusText;
 
+						// Typed key by key: no message, and Export refuses until the string reads as one.
 						database.Text = string.Empty;
-						connection.Text = "Data Source=standin:" + sourceFile + ";Initial Catalog=ShopDev";
+						connection.Text = string.Empty;
+						messages = Gui.GuiSteps.AnswerMessages(texts =>
+						{
+							Gui.GuiSteps.Type(connection, "Data Source");
+							form.ExportButton.PerformClick();
+							typing = form.StatusText;
+							Gui.GuiSteps.Type(connection, "=standin:" + sourceFile + ";Initial Catalog=ShopDev");
+						});
 						form.ExportButton.PerformClick();
 						status[2] = form.StatusText;
 
@@ -75,6 +85,8 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal("SqlDataExportViewModel", viewModel);
 			Assert.Equal(Devart.SytaTor.SqlServer.MsSqlSR.CannotCreateScriptsFolderOnSingleUserDatabase, status[0]);
 			Assert.Equal(Devart.SytaTor.SqlServer.MsSqlSR.UnsupportedSqlServerVersionForScriptFolder, status[1]);
+			Assert.Empty(messages);
+			Assert.Equal("Choose the source.", typing);
 			Assert.Equal("5 object(s) exported.", status[2]);
 			XElement snapshot = XElement.Load(snapshotFile);
 			Assert.Equal("ShopDev", (string)snapshot.Attribute("Database"));

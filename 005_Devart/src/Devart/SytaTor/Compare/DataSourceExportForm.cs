@@ -55,12 +55,22 @@ namespace Devart.SytaTor.Compare
 			layout.SetColumnSpan(statusLabel, 2);
 			Controls.Add(layout);
 
+			// The database box follows the connection's Initial Catalog until the user types into it.
+			string filledDatabase = null;
 			connectionEdit.TextChanged += delegate
 			{
-				ViewModel.Connection = string.IsNullOrEmpty(connectionEdit.Text) ? null : new DataConnection(new DataConnectionModel(Constants.SqlProviderId, connectionEdit.Text)).ConnectionSupport;
-				if (ViewModel.Connection != null && string.IsNullOrEmpty(databaseEdit.Text))
+				try
 				{
-					databaseEdit.Text = ViewModel.Connection.Database;
+					ViewModel.Connection = string.IsNullOrEmpty(connectionEdit.Text) ? null : new DataConnection(new DataConnectionModel(Constants.SqlProviderId, connectionEdit.Text)).ConnectionSupport;
+				}
+				catch (ArgumentException)
+				{
+					// Not yet a connection string (it is being typed): no connection.
+					ViewModel.Connection = null;
+				}
+				if (ViewModel.Connection != null && (string.IsNullOrEmpty(databaseEdit.Text) || databaseEdit.Text == filledDatabase))
+				{
+					databaseEdit.Text = filledDatabase = ViewModel.Connection.Database;
 				}
 			};
 			databaseEdit.TextChanged += delegate { ViewModel.Database = databaseEdit.Text; };

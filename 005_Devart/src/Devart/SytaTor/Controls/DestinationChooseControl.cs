@@ -28,6 +28,7 @@ namespace Devart.SytaTor.Controls
 		private StorageTypes supportedTypes = StorageTypes.Database;
 		private StorageTypes type = StorageTypes.Database;
 		private bool updating;
+		private string filledDatabase;
 
 		public DestinationChooseControl(IIocContainer container)
 		{
@@ -276,7 +277,8 @@ namespace Devart.SytaTor.Controls
 		}
 
 		/// <summary>
-		/// A connection string typed in makes the connection of the provider's container.
+		/// A connection string typed in makes the connection of the provider's container; the
+		/// database box follows its Initial Catalog until the user types into the box.
 		/// </summary>
 		private void OnConnectionChanged()
 		{
@@ -287,13 +289,20 @@ namespace Devart.SytaTor.Controls
 			IDataConnectionSupport connectionSupport = null;
 			if (!string.IsNullOrEmpty(connectionEdit.Text))
 			{
-				connectionSupport = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, connectionEdit.Text)).ConnectionSupport;
+				try
+				{
+					connectionSupport = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, connectionEdit.Text)).ConnectionSupport;
+				}
+				catch (ArgumentException)
+				{
+					// Not yet a connection string (it is being typed): no connection, the page stays incomplete.
+				}
 			}
 			properties[DestinationProperty.ConnectionInfo] = connectionSupport;
-			if (connectionSupport != null && string.IsNullOrEmpty(databaseEdit.Text))
+			if (connectionSupport != null && (string.IsNullOrEmpty(databaseEdit.Text) || databaseEdit.Text == filledDatabase))
 			{
 				updating = true;
-				databaseEdit.Text = connectionSupport.Database ?? string.Empty;
+				databaseEdit.Text = filledDatabase = connectionSupport.Database ?? string.Empty;
 				updating = false;
 				properties[DestinationProperty.Database] = databaseEdit.Text;
 			}
