@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Devart.Shell;
+using Devart.SytaTor.Controls;
 
 namespace Devart.SytaTor.Compare
 {
@@ -59,15 +60,7 @@ namespace Devart.SytaTor.Compare
 			string filledDatabase = null;
 			connectionEdit.TextChanged += delegate
 			{
-				try
-				{
-					ViewModel.Connection = string.IsNullOrEmpty(connectionEdit.Text) ? null : new DataConnection(new DataConnectionModel(Constants.SqlProviderId, connectionEdit.Text)).ConnectionSupport;
-				}
-				catch (ArgumentException)
-				{
-					// Not yet a connection string (it is being typed): no connection.
-					ViewModel.Connection = null;
-				}
+				ViewModel.Connection = DestinationChooseControl.TypedConnection(connectionEdit.Text);
 				if (ViewModel.Connection != null && (string.IsNullOrEmpty(databaseEdit.Text) || databaseEdit.Text == filledDatabase))
 				{
 					databaseEdit.Text = filledDatabase = ViewModel.Connection.Database;

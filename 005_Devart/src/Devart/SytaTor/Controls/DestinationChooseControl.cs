@@ -286,18 +286,7 @@ namespace Devart.SytaTor.Controls
 			{
 				return;
 			}
-			IDataConnectionSupport connectionSupport = null;
-			if (!string.IsNullOrEmpty(connectionEdit.Text))
-			{
-				try
-				{
-					connectionSupport = new DataConnection(new DataConnectionModel(Constants.SqlProviderId, connectionEdit.Text)).ConnectionSupport;
-				}
-				catch (ArgumentException)
-				{
-					// Not yet a connection string (it is being typed): no connection, the page stays incomplete.
-				}
-			}
+			IDataConnectionSupport connectionSupport = TypedConnection(connectionEdit.Text);
 			properties[DestinationProperty.ConnectionInfo] = connectionSupport;
 			if (connectionSupport != null && (string.IsNullOrEmpty(databaseEdit.Text) || databaseEdit.Text == filledDatabase))
 			{
@@ -307,6 +296,22 @@ namespace Devart.SytaTor.Controls
 				properties[DestinationProperty.Database] = databaseEdit.Text;
 			}
 			OnDestinationChanged();
+		}
+
+		/// <summary>
+		/// The connection that a typed connection string makes; null while the text is empty or does
+		/// not yet read as a connection string (it is being typed), so the page stays incomplete.
+		/// </summary>
+		internal static IDataConnectionSupport TypedConnection(string text)
+		{
+			try
+			{
+				return string.IsNullOrEmpty(text) ? null : new DataConnection(new DataConnectionModel(Constants.SqlProviderId, text)).ConnectionSupport;
+			}
+			catch (ArgumentException)
+			{
+				return null;
+			}
 		}
 
 		private void ShowDetails()
