@@ -16,7 +16,7 @@ namespace Devart.SytaTor.CodeAnalysis.SqlServer {
 		protected bool HasCrossJoin(SqlServerParser.FromClauseContext context) {
 			// A missing from clause or missing option makes trCxt null, and that counts as a cross
 			// join.
-			SqlServerParser.TableReferencesContext trCxt = context?.fromClauseOption().tableReferences();
+			SqlServerParser.TableReferencesContext trCxt = context?.fromClauseOption()?.tableReferences();
 
 			// More than one comma-separated table reference is treated as a cross join too.
 			return trCxt == null || trCxt.tableReference().Length > 1 || this.ContainsCrossJoin(trCxt.tableReference()[0].joinTable());
