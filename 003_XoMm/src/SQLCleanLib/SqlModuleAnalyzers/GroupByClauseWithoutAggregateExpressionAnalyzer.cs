@@ -23,6 +23,8 @@ namespace SQLCleanLib.SqlModuleAnalyzers
       {
         // A null select list would throw in the loop below.
         var queryItems = context.queryAtomWithInto()?.queryAtom()?.selectList()?.selectListItem();
+        if (queryItems == null)
+          return;
 
         // One aggregate item anywhere in the list suppresses the report.
         foreach (var item in queryItems)
