@@ -24,7 +24,9 @@ namespace XoMm
 			private bool returnsRows;
 			private int depth;
 			public void Enter() {
-				depth++;
+				if (depth++ == 0) {
+					returnsRows = false;
+				}
 			}
 			public bool Exit() {
 				// Reports only when leaving the outermost level (depth goes from 1 to 0) and that
