@@ -58,7 +58,7 @@ namespace App.SqlCompare
 
             // No registered executable for the chosen version means nothing is started and the
             // caller gets false.
-            if (editorFilePath == null)
+            if (string.IsNullOrEmpty(editorFilePath))
                 return false;
 
             string data_source = string.Empty;
@@ -114,8 +114,8 @@ namespace App.SqlCompare
                 }
             }
 
-            // When neither key has a path this may be an empty string rather than null, so the
-            // null check in LaunchEditor does not catch it.
+            // When neither key has a path this may be an empty string rather than null; LaunchEditor
+            // treats both as no registered executable.
             return stubExePath;
         }
 
