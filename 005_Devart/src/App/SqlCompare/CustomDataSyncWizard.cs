@@ -204,6 +204,8 @@ namespace App.SqlCompare
 					return false;
 				}
 
+				try
+				{
 				if (!Directory.Exists(options.FileStoragePath))
 				{
 					// A missing folder is created only after the user agrees; declining keeps the
@@ -219,10 +221,21 @@ namespace App.SqlCompare
 				}
 
                 // Creating and deleting a uniquely named empty file checks that the folder is
-                // writable; an access error throws here rather than returning false.
+                // writable; an access error shows an error and returns false.
                 string tempFileName = Path.Combine(options.FileStoragePath, Guid.NewGuid().ToString("N"));
 				File.Create(tempFileName).Close();
 				File.Delete(tempFileName);
+				}
+				catch (IOException ex)
+				{
+					ServiceManager.Messages.ShowError(ServiceManager.MainWindow, ex.Message);
+					return false;
+				}
+				catch (UnauthorizedAccessException ex)
+				{
+					ServiceManager.Messages.ShowError(ServiceManager.MainWindow, ex.Message);
+					return false;
+				}
 			}
 			return true;
 		}
