@@ -79,7 +79,7 @@ namespace App.SqlCompare
 			var schemasMap = ((SqlSchemaComparisonObjectMapper)base.Comparison.Mapper).SchemaMapping.MappingData.SchemasMap;
 			// Only unmapped objects whose schema is a source key of the schema map are counted;
 			// objects in unmapped schemas are ignored.
-			missedSourceObjCount = base.Comparison.Mapper.SourceUnmappedObjects.Count(o => schemasMap.ContainsKey(o.SchemaName));
+			missedSourceObjCount = base.Comparison.Mapper.SourceUnmappedObjects != null ? base.Comparison.Mapper.SourceUnmappedObjects.Count(o => schemasMap.ContainsKey(o.SchemaName)) : 0;
 			// A target object counts only if some schema map entry lists its schema as a target
 			// schema.
 			missedTargetObjCount = base.Comparison.Mapper.TargetUnmappedObjects.Count(o => schemasMap.Count(sm => sm.Value.Count(sm1 => sm1.TargetSchema.Equals(o.SchemaName)) > 0) > 0);
