@@ -338,7 +338,7 @@ namespace App.SqlCompare
     private void OnShowTableMappingStatus(ICommand command, ref CommandStatus status, object args)
     {
       // Table mapping is hidden when either side is an Sdf or SQL Azure storage.
-      command.Visible = this.Comparison.SourceProvider.Type != StorageTypes.Sdf && this.Comparison.TargetProvider.Type != StorageTypes.Sdf && this.Comparison.SourceProvider.Type != StorageTypes.SqlAzure && this.Comparison.TargetProvider.Type != StorageTypes.SqlAzure;
+      command.Visible = (this.Comparison.SourceProvider == null || this.Comparison.SourceProvider.Type != StorageTypes.Sdf && this.Comparison.SourceProvider.Type != StorageTypes.SqlAzure) && (this.Comparison.TargetProvider == null || this.Comparison.TargetProvider.Type != StorageTypes.Sdf && this.Comparison.TargetProvider.Type != StorageTypes.SqlAzure);
     }
 
     private void OnShowTableMapping(ICommand command, ref CommandStatus status, object args)
