@@ -144,11 +144,11 @@ namespace Devart.SytaTor.Documenter.Builders.Html
                 IDocModel docModel = iterator.Current;
                 foreach (IProperty model in docModel.Properties)
                 {
-                    if (model.Visible)
+                    if (model.Visible && model.PresentationType == PresentationType.Property && model != docModel.GetMember("Description"))
                     {
-                        // The header counts every visible property, while the rows below also skip
-                        // non-Property presentation types and the description member, so those two
-                        // filters must stay in step or the columns shift.
+                        // The header skips non-Property presentation types and the description
+                        // member just as the rows below do, so those two filters must stay in
+                        // step or the columns shift.
                         PrintHeaderCell(htmlTextWriter, model.DisplayName);
                         ++visiblePropertyCount;
                     }
@@ -204,9 +204,8 @@ namespace Devart.SytaTor.Documenter.Builders.Html
                             modalBuilder.Id = HtmlHelper.GetId(docModel);
                             modalBuilder.Title = descriptionModel.DisplayName;
                             modalBuilder.IndexMember = descriptionIndex++;
-                            // Assumes a visible description always has a non-null value; a null
-                            // Value would throw here.
-                            modalBuilder.Text = descriptionModel.Value.ToString();
+                            // A null Value is shown as empty text.
+                            modalBuilder.Text = descriptionModel.Value != null ? descriptionModel.Value.ToString() : string.Empty;
 
                             PrintCell(htmlTextWriter, modalBuilder);
                         }
