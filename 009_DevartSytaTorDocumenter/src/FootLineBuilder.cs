@@ -35,14 +35,14 @@ namespace Devart.SytaTor.Documenter {
         html.WriteEncodedText(DocumenterSR.Author);
         html.Write("&nbsp;");
         // Values are HTML-encoded; a null value writes nothing after the label.
-        html.WriteEncodedText(Autor);
+        html.WriteEncodedText(Autor ?? string.Empty);
         html.WriteEndTag("div");
         html.WriteLine();
 
         html.WriteBeginTag("div");
         html.WriteAttribute("class", "col-xs-4 align-center");
         html.Write(HtmlTextWriter.TagRightChar);
-        html.WriteEncodedText(Copyright);
+        html.WriteEncodedText(Copyright ?? string.Empty);
         html.WriteEndTag("div");
         html.WriteLine();
 
@@ -51,7 +51,7 @@ namespace Devart.SytaTor.Documenter {
         html.Write(HtmlTextWriter.TagRightChar);
         html.WriteEncodedText(DocumenterSR.Created);
         html.Write("&nbsp;");
-        html.WriteEncodedText(Date);
+        html.WriteEncodedText(Date ?? string.Empty);
         html.WriteEndTag("div");
         html.WriteLine();
 
