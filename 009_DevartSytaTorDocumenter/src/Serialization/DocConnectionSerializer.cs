@@ -58,9 +58,10 @@ namespace Devart.SytaTor.Documenter.Serialization {
                         {
                             name = reader.Value;
                         }
-                        // ReadToFollowing searches forward in document order, so a ConnectionModel
-                        // lacking a PropertyValue would take the next connection's one.
-                        if (reader.ReadToFollowing("PropertyValue"))
+                        // ReadToDescendant searches only inside the current ConnectionModel, so a
+                        // connection lacking a PropertyValue is skipped.
+                        reader.MoveToElement();
+                        if (reader.ReadToDescendant("PropertyValue"))
                         {
                             using (var storage = new XmlStorageGeneral(reader, null))
                             {
