@@ -133,6 +133,7 @@ namespace mK
                 // moves to a fresh line.
                 if (dummy <= 0)
                 {
+                    remaining = segmentEnd - segmentStart;
                     currentLength = restLength;
                     return default(TextSegment);
                 }
