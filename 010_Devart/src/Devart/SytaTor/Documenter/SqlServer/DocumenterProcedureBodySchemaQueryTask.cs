@@ -8,6 +8,8 @@ namespace Devart.SytaTor.Documenter.SqlServer
 {
 	internal class DocumenterProcedureBodySchemaQueryTask : DocumenterDetailSchemaQueryTask
 	{
+		private readonly Dictionary<SourceObjectModel, string> definitions = new Dictionary<SourceObjectModel, string>();
+
 		public DocumenterProcedureBodySchemaQueryTask() : base(DbObjectType.Procedure, "Procedures Body")
 		{
 		}
@@ -102,7 +104,12 @@ ORDER BY
             var m = FindModel(proc, schema) as SourceObjectModel;
             if (m != null)
             {
-                var definition = reader.GetString(reader.GetOrdinal("definition"));
+                var ordinal = reader.GetOrdinal("definition");
+                var definition = reader.IsDBNull(ordinal) ? string.Empty : reader.GetString(ordinal);
+                string previous;
+                if (definitions.TryGetValue(m, out previous))
+                    definition = previous + definition;
+                definitions[m] = definition;
                 m.SetCachedString((byte)5, definition, Cache);
             }
         }
