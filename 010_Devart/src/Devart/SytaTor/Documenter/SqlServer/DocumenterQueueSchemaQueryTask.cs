@@ -62,9 +62,9 @@ ORDER BY q.object_id",
 			{
 				r.PoisonMessageHandling = reader.GetBoolean(reader.GetOrdinal("is_poison_message_handling_enabled"));
 			}
-			r.ExecuteAs = reader.GetString(reader.GetOrdinal("execution_user_name"));
+			r.ExecuteAs = reader.IsDBNull(reader.GetOrdinal("execution_user_name")) ? null : reader.GetString(reader.GetOrdinal("execution_user_name"));
 			r.Name = reader.GetString(reader.GetOrdinal("name"));
-			string activationProcedure = reader.GetString(reader.GetOrdinal("activation_procedure"));
+			string activationProcedure = reader.IsDBNull(reader.GetOrdinal("activation_procedure")) ? null : reader.GetString(reader.GetOrdinal("activation_procedure"));
 			if (!string.IsNullOrEmpty(activationProcedure))
 			{
 				string[] names = Context.NameConverter.Split(activationProcedure, true);
