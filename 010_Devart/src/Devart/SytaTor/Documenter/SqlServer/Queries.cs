@@ -60,9 +60,10 @@ JOIN sysusers s
 JOIN (SELECT
     name
    ,parent_obj
+   ,id
   FROM sysobjects
   WHERE type = 'C') AS cstr
-  ON cstr.parent_obj = c.id
+  ON cstr.id = c.constid
 LEFT JOIN syscolumns col
   ON col.id = c.id
   AND col.colid = c.colid
@@ -352,7 +353,7 @@ FROM
 INNER JOIN sys.key_encryptions ke ON ke.key_id = sk.symmetric_key_id
 LEFT JOIN sys.asymmetric_keys ak ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'EPUA'
 LEFT JOIN sys.certificates c ON ke.thumbprint = c.thumbprint AND ke.crypt_type = 'EPUC'
-LEFT JOIN sys.symmetric_keys sk1 ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'ESKS'
+LEFT JOIN sys.symmetric_keys sk1 ON ke.thumbprint = CAST(sk1.key_guid AS varbinary(16)) AND ke.crypt_type = 'ESKS'
 ORDER BY sk.name";
 		public const string AsymmetricKeys2005 = @"SELECT
   ak.name,
@@ -827,9 +828,10 @@ JOIN sysusers s
 JOIN (SELECT
     name
    ,parent_obj
+   ,id
   FROM sysobjects
   WHERE type = 'D') AS cstr
-  ON cstr.parent_obj = c.id
+  ON cstr.id = c.constid
 LEFT JOIN syscolumns col
   ON col.id = c.id
   AND col.colid = c.colid
@@ -1891,7 +1893,7 @@ ORDER BY schema_name, function_name, pm.colid;";
   p.scale AS type_scale,
   t.is_nullable,
   t.is_user_defined,
-  CASE WHEN t.name IN (N'nchar', N'nvarchar') THEN p.max_length/2 ELSE p.max_length END AS type_length,
+  CASE WHEN t.name IN (N'nchar', N'nvarchar') AND p.max_length <> -1 THEN p.max_length/2 ELSE p.max_length END AS type_length,
   ss.name AS type_schema_name,
 #if(!is_azure_synapse)#
   CASE WHEN p.xml_collection_id <> 0 THEN x.name ELSE null END AS xml_schema_collection,
@@ -3411,6 +3413,7 @@ LEFT JOIN (
   WHERE i.indid = 255
 ) AS tf
   ON result_objects.id = tf.id
+WHERE RTRIM(result_objects.type) = 'U'
 ORDER BY
   schema_name,
   table_name";
