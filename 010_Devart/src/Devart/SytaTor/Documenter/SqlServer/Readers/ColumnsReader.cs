@@ -85,7 +85,7 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
            "\r\n#if(is_2016||is_azure&&is_2014)#\r\n  LEFT JOIN sys.masked_columns mc ON mc.object_id = c.object_id AND mc.column_id = c.column_id\r\n  LEFT JOIN sys.column_encryptio" +
            "n_keys cek ON cek.column_encryption_key_id = c.column_encryption_key_id\r\n#endif#\r\n#if(is_2019||is_azure)#\r\n  LEFT JOIN sys.sensitivity_classifications sc ON sc" +
            ".major_id = c.object_id AND sc.minor_id = c.column_id\r\n#endif#\r\n  LEFT JOIN (\r\n    SELECT\r\n        ic.object_id\r\n      , ic.column_id\r\n      , COUNT(i.is_unique" +
-           ") AS is_unique\r\n      , COUNT(i.is_primary_key) AS is_primary_key\r\n    FROM (SELECT * FROM sys.indexes WHERE is_unique = 1 AND index_id > 0 AND is_hypothetical = 0) i\r\n " +
+           ") AS is_unique\r\n      , COUNT(CASE WHEN i.is_primary_key = 1 THEN 1 ELSE NULL END) AS is_primary_key\r\n    FROM (SELECT * FROM sys.indexes WHERE is_unique = 1 AND index_id > 0 AND is_hypothetical = 0) i\r\n " +
            "     INNER JOIN sys.index_columns ic ON i.object_id = ic.object_id AND i.index_id = ic.index_id\r\n    GROUP BY ic.object_id, ic.column_id\r\n  ) ix ON ix.object_" +
            "id = c.object_id AND ix.column_id = c.column_id\r\nWHERE RTRIM(o.type) IN ({0})\r\nORDER BY schemas.name, o.name, c.column_id",
            new KeyValuePair<string, object>[] { temporalCondition, GetAzureSynapseCondition(), GetSql2008Condition(), GetSql2016Condition(), GetSql2019Condition(), GetAzureCondition() });
@@ -115,7 +115,7 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
            "lumns mc ON mc.object_id = c.object_id AND mc.column_id = c.column_id\r\n#if(!is_azure_synapse)#\r\n  LEFT JOIN sys.column_encryption_keys cek ON cek.column_encryption_ke" +
            "y_id = c.column_encryption_key_id\r\n#endif#\r\n#endif#\r\n#if(is_2019||is_azure&&!is_azure_synapse)#\r\n  LEFT JOIN sys.sensitivity_classifications sc ON sc.major_id = c" +
            ".object_id AND sc.minor_id = c.column_id\r\n#endif#\r\n  LEFT JOIN (\r\n    SELECT\r\n        ic.object_id\r\n      , ic.column_id\r\n      , COUNT(i.is_unique) AS is_unique\r\n  " +
-           "    , COUNT(i.is_primary_key) AS is_primary_key\r\n    FROM (SELECT * FROM sys.indexes WHERE is_unique = 1 AND index_id > 0 AND is_hypothetical = 0) i\r\n      IN" +
+           "    , COUNT(CASE WHEN i.is_primary_key = 1 THEN 1 ELSE NULL END) AS is_primary_key\r\n    FROM (SELECT * FROM sys.indexes WHERE is_unique = 1 AND index_id > 0 AND is_hypothetical = 0) i\r\n      IN" +
            "NER JOIN sys.index_columns ic ON i.object_id = ic.object_id AND i.index_id = ic.index_id\r\n    GROUP BY ic.object_id, ic.column_id\r\n  ) ix ON ix.object_id = c.object" +
            "_id AND ix.column_id = c.column_id\r\nWHERE RTRIM(o.type) IN ({0}) AND o.is_ms_shipped = 0\r\nORDER BY schemas.name, o.name, c.column_id",
            new KeyValuePair<string, object>[] { temporalCondition, GetAzureSynapseCondition(), GetSql2008Condition(), GetSql2016Condition(), GetSql2019Condition(), GetAzureCondition() });
