@@ -74,9 +74,9 @@ namespace Devart.SytaTor.Documenter.SqlServer
                 {
                     while (dataReader.Read())
                     {
-                        // GetInt32 expects the class column to come back as an int. A different
-                        // column type fails here instead of being converted.
-                        permissionClasses.Add(dataReader.GetInt32(0));
+                        // The class column is converted to an int from whatever integer type the
+                        // server returns it as.
+                        permissionClasses.Add(Convert.ToInt32(dataReader.GetValue(0)));
                     }
                 }
 
@@ -87,7 +87,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
                 {
                     while (dataReader2.Read())
                     {
-                        extendedPropertyClasses.Add(dataReader2.GetInt32(0));
+                        extendedPropertyClasses.Add(Convert.ToInt32(dataReader2.GetValue(0)));
                     }
                 }
             }
