@@ -74,7 +74,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
           int result = 0;
           // row_count is read as a string and parsed. When parsing fails, the value stays 0 rather
           // than throwing.
-          int.TryParse(reader.GetString(reader.GetOrdinal("row_count")), out result);
+          int.TryParse(Convert.ToString(reader.GetValue(reader.GetOrdinal("row_count"))), out result);
           ((DbObjectModel) sqlTableModel).Properties.SetProperty<int?>((byte) 144, new int?(result));
         }
         else
@@ -85,8 +85,8 @@ namespace Devart.SytaTor.Documenter.SqlServer
         ((DbObjectModel) sqlTableModel).Properties.SetProperty<string>((byte) 145, reader.GetString(reader.GetOrdinal("data_compression")));
       if (this.IsSql2012() && !flag1)
       {
-        sqlTableModel.DirectoryName = reader.GetString(reader.GetOrdinal("directory_name"));
-        string str = reader.GetString(reader.GetOrdinal("filename_collation"));
+        sqlTableModel.DirectoryName = DataUtils.GetValueOrDef<string>(reader, "directory_name", (string) null);
+        string str = DataUtils.GetValueOrDef<string>(reader, "filename_collation", (string) null);
         sqlTableModel.FileCollation = str ?? string.Empty;
         sqlTableModel.IsEnabled = DataUtils.GetValueOrDef<bool>(reader, "is_enabled", false);
       }
