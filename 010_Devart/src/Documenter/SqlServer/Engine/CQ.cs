@@ -416,7 +416,7 @@ ORDER BY
   CASE WHEN o.name IS NOT NULL THEN s.name ELSE NULL END AS schema_name,
   COALESCE(o.type, 'ASM') AS type,
   CASE WHEN c.name IS NOT NULL THEN c.name ELSE ask.name END AS crypto_name,
-  CASE WHEN (CASE WHEN c.name IS NOT NULL THEN c.pvt_key_encryption_type ELSE ask.pvt_key_encryption_type END) = 'PW' THEN 1 ELSE 0 END AS password_specified
+  CAST(CASE WHEN (CASE WHEN c.name IS NOT NULL THEN c.pvt_key_encryption_type ELSE ask.pvt_key_encryption_type END) = 'PW' THEN 1 ELSE 0 END AS bit) AS password_specified
 FROM
   sys.crypt_properties AS cp
 LEFT JOIN sys.objects AS o
