@@ -51,7 +51,7 @@ ORDER BY schema_name, object_name";
             var encryptType = GetEncryptType(cryptType);
             // The flag is set only when the signing certificate or key protects its private key
             // with a password ('PW').
-            bool specification = reader.GetBoolean(reader.GetOrdinal("password_specified"));
+            bool specification = reader.GetInt32(reader.GetOrdinal("password_specified")) != 0;
             string parentName = reader.GetString(reader.GetOrdinal("object_name"));
             IDbObjectReference parent;
             // Assemblies have no schema, so schema_name is read only for other object types.
