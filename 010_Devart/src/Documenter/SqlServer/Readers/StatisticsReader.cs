@@ -20,8 +20,8 @@ namespace Documenter.SqlServer.Readers
   o.name AS parent_name,
   s.name AS statistic_name,
   CAST(s.status & 16777216 AS bit) AS no_recompute,
-  INDEXPROPERTY(s.id, s.name, 'IsStatistics') AS is_user_created,
-  INDEXPROPERTY(s.id, s.name, 'IsAutoStatistics') AS is_auto
+  CAST(INDEXPROPERTY(s.id, s.name, 'IsStatistics') AS bit) AS is_user_created,
+  CAST(INDEXPROPERTY(s.id, s.name, 'IsAutoStatistics') AS bit) AS is_auto
 FROM
   dbo.sysobjects AS o WITH(NOLOCK)
 INNER JOIN
@@ -80,7 +80,7 @@ ORDER BY schema_name, o.name, s.name",
             }
             if (IsServer2008OrHigher())
             {
-                model.FilterPredicate = reader.GetString(reader.GetOrdinal("filter_definition"));
+                model.FilterPredicate = reader.GetValueOrDefault<string>("filter_definition", null);
             }
             if (IsSupportsIncrementalStats())
             {
