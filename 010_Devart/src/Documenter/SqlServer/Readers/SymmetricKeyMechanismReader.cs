@@ -34,7 +34,7 @@ FROM
 INNER JOIN sys.key_encryptions ke WITH(NOLOCK) ON ke.key_id = sk.symmetric_key_id
 LEFT JOIN sys.asymmetric_keys ak WITH(NOLOCK) ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'EPUA'
 LEFT JOIN sys.certificates c WITH(NOLOCK) ON ke.thumbprint = c.thumbprint AND ke.crypt_type = 'EPUC'
-LEFT JOIN sys.symmetric_keys sk1 WITH(NOLOCK) ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'ESKS'
+LEFT JOIN sys.symmetric_keys sk1 WITH(NOLOCK) ON ke.thumbprint = sk1.key_guid AND ke.crypt_type = 'ESKS'
 ORDER BY sk.name";
             }
             else
@@ -79,7 +79,7 @@ ORDER BY sk.name";
                 default:
                     return;
             }
-            string cryptName = reader.GetString(reader.GetOrdinal("crypt_name"));
+            string cryptName = reader.IsDBNull(reader.GetOrdinal("crypt_name")) ? null : reader.GetString(reader.GetOrdinal("crypt_name"));
             if (cryptName != null)
             {
                 model.AddReference(CreateReference(cryptName, cryptObjectType));
