@@ -55,7 +55,7 @@ ORDER BY sk.name";
         {
             var model = new SqlSymmetricKeyModel(new ObjectModelName(Context.NameConverter, (IServerInformation)null), CreateSource());
             model.Algorithm = GetSymmetricAlgorithm(reader.GetString(reader.GetOrdinal("key_algorithm")));
-            model.Properties.SetProperty(KeyLengthPropertyId, reader.GetString(reader.GetOrdinal("key_length")));
+            model.Properties.SetProperty(KeyLengthPropertyId, reader.GetInt32(reader.GetOrdinal("key_length")).ToString());
             model.Properties.SetProperty(KeyGuidPropertyId, reader.GetGuid(reader.GetOrdinal("key_guid")));
             model.Properties.SetProperty(DateCreatedPropertyId, reader.GetDateTime(reader.GetOrdinal("create_date")));
             model.Properties.SetProperty(DateModifiedPropertyId, reader.GetDateTime(reader.GetOrdinal("modify_date")));
