@@ -75,7 +75,7 @@ ORDER BY schemas.name, syn.name";
 
         private DbObjectType GetTargetObjectType(IDataReader reader)
         {
-            var type = GetDbObjectType(reader.GetString(reader.GetOrdinal("base_object_type")), false);
+            var type = reader.IsDBNull(reader.GetOrdinal("base_object_type")) ? DbObjectType.Unknown : GetDbObjectType(reader.GetString(reader.GetOrdinal("base_object_type")), false);
             if (type != DbObjectType.Unknown)
             {
                 return type;
