@@ -116,7 +116,7 @@ ORDER BY
 			model.Properties.SetProperty<long>(ObjectIdProperty, (long)r.GetValue<Int32>("object_id", -1));
 			model.AnsiQuotes = r.GetBoolean(r.GetOrdinal("uses_quoted_identifier"));
 			model.AnsiNulls = r.GetBoolean(r.GetOrdinal("uses_ansi_nulls"));
-			model.IsEncrypted = r.GetValue<bool>("is_encrypted", false);
+			model.IsEncrypted = r.GetValue<bool>((IsSql2005OrLater() && !IsBackup) ? "is_encrypted" : "encrypted", false);
 
 			if (IsSql2005OrLater() || IsBackup)
 			{
