@@ -93,7 +93,8 @@ ORDER BY
       if (maxSize != -1)
         fileModel.MaxSize = new UnitByte(maxSize * 8,
           BinaryPrefixes.Default);
-      var groupName = reader.GetString(reader.GetOrdinal("filegroup_name"));
+      var groupOrdinal = reader.GetOrdinal("filegroup_name");
+      var groupName = reader.IsDBNull(groupOrdinal) ? null : reader.GetString(groupOrdinal);
       if (groupName != null)
         fileModel.AddReference(GetReference(groupName, DbObjectType.FileGroup,
           DbObjectReferenceType.FileGroupReference));
