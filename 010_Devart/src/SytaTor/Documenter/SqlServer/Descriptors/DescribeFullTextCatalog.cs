@@ -51,7 +51,7 @@ ORDER BY fc.[name]";
         e.AccentSensitivity = reader.GetBoolean(reader.GetOrdinal("accent_sensitivity"));
         e.IsDefault = reader.GetBoolean(reader.GetOrdinal("is_default"));
         // The filegroup comes from a LEFT JOIN and can be NULL.
-        e.FileGroup = reader.GetString(reader.GetOrdinal("filegroup"));
+        e.FileGroup = reader.IsDBNull(reader.GetOrdinal("filegroup")) ? null : reader.GetString(reader.GetOrdinal("filegroup"));
       }
     }
   }
