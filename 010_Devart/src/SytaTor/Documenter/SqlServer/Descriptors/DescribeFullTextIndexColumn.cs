@@ -75,8 +75,10 @@ ORDER BY schema_name, tbl.name", PreTransform(_objectType));
         parentObjectModel = GetReusableIndexModel(indexName, schemaName);
       var parentModel = (SqlFullTextIndexModel) parentObjectModel;
       var columnName = reader.GetString(reader.GetOrdinal("column_name"));
-      var typeColumnName = reader.GetString(reader.GetOrdinal("type_column_name"));
-      var language = reader.GetString(reader.GetOrdinal("language"));
+      var typeColumnName = reader.IsDBNull(reader.GetOrdinal("type_column_name"))
+        ? null
+        : reader.GetString(reader.GetOrdinal("type_column_name"));
+      var language = Convert.ToString(reader.GetValue(reader.GetOrdinal("language")));
       var statisticalSemantics = false;
       if (Is2012AndHigher())
         statisticalSemantics = reader.GetBoolean(reader.GetOrdinal("statistical_semantics"));
