@@ -80,7 +80,7 @@ FROM sys.columns c
         ic.object_id
       , ic.column_id
       , COUNT(i.is_unique) AS is_unique
-      , COUNT(i.is_primary_key) AS is_primary_key
+      , MAX(CAST(i.is_primary_key AS int)) AS is_primary_key
     FROM (SELECT * FROM sys.indexes WHERE is_unique = 1 AND index_id > 0 AND is_hypothetical = 0) i
       INNER JOIN sys.index_columns ic ON i.object_id = ic.object_id AND i.index_id = ic.index_id
     GROUP BY ic.object_id, ic.column_id
@@ -296,7 +296,7 @@ WHERE
 ORDER BY schemas.name, triggers.name" :
 				@"SELECT
   users.name AS schema_name,
-  owners.name AS trigger_name,
+  objects.name AS trigger_name,
   OBJECTPROPERTY(objects.id, 'ExecIsInsertTrigger')      as is_insert,
   OBJECTPROPERTY(objects.id, 'ExecIsUpdateTrigger')      as is_update,
   OBJECTPROPERTY(objects.id, 'ExecIsDeleteTrigger')      as is_delete,
