@@ -23,7 +23,7 @@ namespace f36l
       {
         // The legacy catalog has no schemas, so default_schema_name is always NULL here. Roles are
         // the sysusers rows flagged as a SQL role or an application role.
-        return "SELECT\r\n  rl.name AS name,\r\n  NULL AS default_schema_name,\r\n  ou.name AS principal_name,\r\n  rl.isapprole AS is_application\r\nFROM dbo.sysusers AS rl\r\n  INNER JOIN dbo.sysusers ou ON ou.uid = rl.altuid\r\nWHERE rl.issqlrole = 1 OR rl.isapprole = 1\r\nORDER BY rl.name";
+        return "SELECT\r\n  rl.name AS name,\r\n  NULL AS default_schema_name,\r\n  CAST(0 AS bit) AS is_fixed_role,\r\n  ou.name AS principal_name,\r\n  rl.isapprole AS is_application\r\nFROM dbo.sysusers AS rl\r\n  INNER JOIN dbo.sysusers ou ON ou.uid = rl.altuid\r\nWHERE rl.issqlrole = 1 OR rl.isapprole = 1\r\nORDER BY rl.name";
       }
       // The LEFT JOIN keeps roles that have no owning principal; principal_name is then NULL.
       return "SELECT\r\n  p.name AS name,\r\n  p.default_schema_name AS default_schema_name,\r\n  p.is_fixed_role,\r\n  owners.name AS principal_name,\r\n  CASE WHEN RTRIM(p.type) = 'A' THEN 1 ELSE 0 END AS is_application\r\nFROM sys.database_principals p\r\n  LEFT JOIN sys.database_principals AS owners ON p.owning_principal_id = owners.principal_id\r\nWHERE RTRIM(p.type) in ('R', 'A')\r\nORDER BY p.name";
@@ -31,7 +31,7 @@ namespace f36l
 
     public override void Read(IDataReader reader)
     {
-      bool isApplication = reader.GetBoolean(reader.GetOrdinal("is_application"));
+      bool isApplication = reader.GetInt32(reader.GetOrdinal("is_application")) != 0;
       ObjectModelName modelName = new ObjectModelName(this.Context.NameConverter, (IServerInformation) null);
       if (isApplication)
       {
