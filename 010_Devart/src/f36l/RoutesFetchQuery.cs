@@ -25,10 +25,10 @@ namespace f36l
     public override void Read(IDataReader reader)
     {
       SqlRouteModel upd = new SqlRouteModel(new ObjectModelName(this.Context.NameConverter, (IServerInformation) null), this.F36T());
-      upd.ServiceName = reader.GetString(reader.GetOrdinal("remote_service_name"));
-      upd.BrokerInstance = reader.GetString(reader.GetOrdinal("broker_instance"));
-      upd.Address = reader.GetString(reader.GetOrdinal("address"));
-      upd.MirrorAddress = reader.GetString(reader.GetOrdinal("mirror_address"));
+      upd.ServiceName = reader.IsDBNull(reader.GetOrdinal("remote_service_name")) ? null : reader.GetString(reader.GetOrdinal("remote_service_name"));
+      upd.BrokerInstance = reader.IsDBNull(reader.GetOrdinal("broker_instance")) ? null : reader.GetString(reader.GetOrdinal("broker_instance"));
+      upd.Address = reader.IsDBNull(reader.GetOrdinal("address")) ? null : reader.GetString(reader.GetOrdinal("address"));
+      upd.MirrorAddress = reader.IsDBNull(reader.GetOrdinal("mirror_address")) ? null : reader.GetString(reader.GetOrdinal("mirror_address"));
       // IsSystem compares the name that Read fills in, so it must run afterwards. AutoCreatedLocal
       // is the route the server creates by itself.
       this.Read((IDbObjectModel) upd, reader);
