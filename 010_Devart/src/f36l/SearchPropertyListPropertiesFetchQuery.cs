@@ -56,7 +56,7 @@ namespace f36l
       }
       SqlSearchProperty sqlSearchProperty = new SqlSearchProperty();
       int descriptionOrdinal = reader.GetOrdinal("property_description");
-      sqlSearchProperty.Description = reader.GetString(descriptionOrdinal);
+      sqlSearchProperty.Description = reader.IsDBNull(descriptionOrdinal) ? null : reader.GetString(descriptionOrdinal);
       int intIdOrdinal = reader.GetOrdinal("property_int_id");
       sqlSearchProperty.IntId = reader.GetInt32(intIdOrdinal);
       int propertyNameOrdinal = reader.GetOrdinal("property_name");
