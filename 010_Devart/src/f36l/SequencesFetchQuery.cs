@@ -65,8 +65,11 @@ namespace f36l
         Cache = cacheSize
       };
       int ownerOrdinal = reader.GetOrdinal("owner");
-      string ownerName = reader.GetString(ownerOrdinal);
-      ((DbObjectModel) model).Owner = this.U36m(ownerName, DbObjectType.User | DbObjectType.DatabaseRole | DbObjectType.ApplicationRole, DbObjectReferenceType.None);
+      if (!reader.IsDBNull(ownerOrdinal))
+      {
+        string ownerName = reader.GetString(ownerOrdinal);
+        ((DbObjectModel) model).Owner = this.U36m(ownerName, DbObjectType.User | DbObjectType.DatabaseRole | DbObjectType.ApplicationRole, DbObjectReferenceType.None);
+      }
       model.DataType = this.O36W(reader, "type_name", false);
       int schemaNameOrdinal = reader.GetOrdinal("schema_name");
       string schemaName = reader.GetString(schemaNameOrdinal);
