@@ -79,7 +79,7 @@ ORDER BY
                 args, '#', '#');
             }
 
-            if (!Is_2012_Or_Greater() && !IsAzure)
+            if (!Config.IsPropertySupported("SupportsTemporalTables") && !IsAzure)
             {
                 if (!Config.IsPropertySupported("SupportsMemoryOptimizedData"))
                 {
@@ -97,7 +97,7 @@ ORDER BY
   f.groupname AS filegroup,
   COALESCE(CAST(f.status & 16 AS bit), 0) filegroup_default,
   tf.groupname AS text_filegroup,
-  COALESCE(CAST(tf.status & 16 AS bit), 0) AS text_filegroup_default,
+  COALESCE(CAST(tf.status & 16 AS bit), 0) AS text_filegroup_default
 FROM
   dbo.sysobjects AS result_objects
   LEFT JOIN dbo.sysindexes AS i ON i.id = result_objects.id AND i.indid < 2
@@ -113,6 +113,7 @@ LEFT JOIN (
   WHERE i.indid = 255
 ) AS tf
   ON result_objects.id = tf.id
+WHERE result_objects.type = 'U'
 ORDER BY
   schema_name,
   table_name";
@@ -398,7 +399,7 @@ ORDER BY
                 if (!this.IsAzureSynapseServerless && !this.IsFabricWarehouse)
                 {
                     int rowCount;
-                    int.TryParse(dr.GetString(dr.GetOrdinal("row_count")), out rowCount);
+                    int.TryParse(Convert.ToString(dr.GetValue(dr.GetOrdinal("row_count"))), out rowCount);
                     model.Properties.SetProperty<int?>(144, rowCount);
                 }
 
@@ -412,8 +413,8 @@ ORDER BY
 
             if (SupportFileTables && !isSynapseOrFabric)
             {
-                model.DirectoryName = dr.GetString(dr.GetOrdinal("directory_name"));
-                var filenameCollation = dr.GetString(dr.GetOrdinal("filename_collation"));
+                model.DirectoryName = dr.GetValue<string>("directory_name", null);
+                var filenameCollation = dr.GetValue<string>("filename_collation", null);
                 model.FileCollation = filenameCollation ?? string.Empty;
                 model.IsEnabled = dr.GetValue<bool>("is_enabled", false);
             }
