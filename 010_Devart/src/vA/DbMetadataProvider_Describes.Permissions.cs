@@ -85,7 +85,7 @@ ORDER BY sp.name", GetQueryParameters());
             }
             else
             {
-                targetName = rdr.GetString(rdr.GetOrdinal("target_name"));
+                targetName = rdr.IsDBNull(rdr.GetOrdinal("target_name")) ? string.Empty : rdr.GetString(rdr.GetOrdinal("target_name"));
             }
 
             permission.Target = Dj(targetName, _cls);
