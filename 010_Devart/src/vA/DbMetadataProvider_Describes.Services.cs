@@ -48,7 +48,7 @@ namespace vA
 
             // The schema collection name is read first because it decides both the validation type
             // and whether a reference is added.
-            string xmlSchemaCollection = rdr.GetString(rdr.GetOrdinal("xml_schema_collection"));
+            string xmlSchemaCollection = rdr.IsDBNull(rdr.GetOrdinal("xml_schema_collection")) ? null : rdr.GetString(rdr.GetOrdinal("xml_schema_collection"));
             msgType.ValidationType = GetValidationType(rdr.GetString(rdr.GetOrdinal("validation")), xmlSchemaCollection);
 
             // A reference is only added when a schema collection is named; plain XML validation
