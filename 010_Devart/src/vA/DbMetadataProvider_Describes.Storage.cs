@@ -137,14 +137,14 @@ namespace vA
         {
             if (M5())
             {
-                // Rows are sorted by parameter_id inside each function, so the boundary values are
+                // Rows are sorted by boundary_id inside each function, so the boundary values are
                 // added in their defined order.
                 return @"SELECT
   pr.value as partition_value,
   pf.name
 FROM sys.partition_range_values pr WITH (NOLOCK)
 INNER JOIN sys.partition_functions pf WITH (NOLOCK) ON pf.function_id = pr.function_id
-ORDER BY pf.name, pr.parameter_id";
+ORDER BY pf.name, pr.boundary_id";
             }
             throw new NotSupportedException();
         }
@@ -286,7 +286,7 @@ FROM sys.partition_schemes schemas WITH (NOLOCK)
 LEFT JOIN sys.destination_data_spaces data_spaces WITH (NOLOCK) ON data_spaces.partition_scheme_id = schemas.data_space_id
 LEFT JOIN sys.data_spaces dataSpaces WITH (NOLOCK) ON dataSpaces.data_space_id=data_spaces.data_space_id
 LEFT JOIN sys.partition_schemes AS ps WITH (NOLOCK) ON schemas.data_space_id = ps.data_space_id
-ORDER BY schemas.name";
+ORDER BY schemas.name, data_spaces.destination_id";
             }
             // This query is only available when M5() holds; otherwise a NotSupportedException is
             // thrown.
