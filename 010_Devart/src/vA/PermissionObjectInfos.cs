@@ -110,7 +110,7 @@ ORDER BY sp.name";
   t.name as target_name,
   sp.name AS grantee,
   ssp.name AS owner_name
-FROM (SELECT * FROM sys.database_permissions WITH (NOLOCK)) AS p
+FROM (SELECT * FROM sys.database_permissions WITH (NOLOCK) WHERE class = 6) AS p
 INNER JOIN sys.database_principals sp WITH (NOLOCK) ON sp.principal_id = p.grantee_principal_id
 INNER JOIN sys.types t WITH (NOLOCK) ON t.user_type_id = p.major_id
 LEFT JOIN sys.database_principals ssp WITH (NOLOCK) ON ssp.principal_id = p.grantor_principal_id
@@ -189,7 +189,7 @@ ORDER BY sp.name";
   p.name,
   p.value AS property_value,
   SQL_VARIANT_PROPERTY(p.value, 'BaseType') AS basetype,
-  SQL_VARIANT_PROPERTY(p.value, 'Precision') AS precision,
+  SQL_VARIANT_PROPERTY(p.value, 'Precision') AS [precision],
   SQL_VARIANT_PROPERTY(p.value, 'Scale') AS scale,
   SQL_VARIANT_PROPERTY(p.value, 'Collation') AS collation,
   SQL_VARIANT_PROPERTY(p.value, 'MaxLength') AS maxlength
