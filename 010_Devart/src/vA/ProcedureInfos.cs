@@ -200,7 +200,7 @@ SELECT
   NULL AS isdocument,
   npm.parameter_id as param_id
 FROM sys.numbered_procedures AS n WITH(NOLOCK)
-  LEFT JOIN sys.numbered_procedure_parameters AS npm WITH(NOLOCK) ON n.object_id = npm.object_id
+  LEFT JOIN sys.numbered_procedure_parameters AS npm WITH(NOLOCK) ON n.object_id = npm.object_id AND n.procedure_number = npm.procedure_number
   LEFT JOIN sys.types AS t WITH(NOLOCK) ON npm.user_type_id = t.user_type_id
   LEFT JOIN sys.procedures AS p WITH(NOLOCK) ON n.object_id = p.object_id
   INNER JOIN sys.schemas AS ss WITH(NOLOCK) ON ss.schema_id = t.schema_id
@@ -282,10 +282,10 @@ ORDER BY schema_name, procedure_name, param_id", new KeyValuePair<string, object
             string schemaName = reader.GetString(reader.GetOrdinal("schema_name"));
             string procedureName = reader.GetString(reader.GetOrdinal("procedure_name"));
             parameterModel.Name = reader.GetString(reader.GetOrdinal("name"));
-            bool isOutput = reader.GetBoolean(reader.GetOrdinal("is_output"));
+            bool isOutput = Convert.ToBoolean(reader.GetValue(reader.GetOrdinal("is_output")));
             parameterModel.Direction = (isOutput ? System.Data.ParameterDirection.Output : System.Data.ParameterDirection.Input);
             parameterModel.Default = yV.bW<string>(reader, "default_value");
-            parameterModel.IsReadOnly = reader.GetBoolean(reader.GetOrdinal("is_readonly"));
+            parameterModel.IsReadOnly = Convert.ToBoolean(reader.GetValue(reader.GetOrdinal("is_readonly")));
             parameterModel.AddReference(Cc(reader, "type_name", true));
             int procedureNumber = yV.bW<int>(reader, "procedure_number", 1);
             if (procedureNumber != 1)
@@ -402,7 +402,7 @@ ORDER BY
             SourceObjectModel sourceObjectModel = bl1(routineName, schemaName) as SourceObjectModel;
             if (sourceObjectModel != null)
             {
-                string definition = reader.GetString(reader.GetOrdinal("definition"));
+                string definition = yV.bW<string>(reader, "definition");
                 sourceObjectModel.SetCachedString(SqlExtendedPropertyObjectType.FunctionParameter, definition, Cache);
             }
         }
