@@ -60,13 +60,13 @@ ORDER BY q.object_id", new KeyValuePair<string, object>[] { this.QAV() });
       if (this.W2())
         model.PoisonMessageHandling = reader.GetBoolean(reader.GetOrdinal("is_poison_message_handling_enabled"));
       int ordinal = reader.GetOrdinal("execute_as_principal_id");
-      model.ExecuteAs = !reader.IsDBNull(ordinal) && reader.GetInt32(ordinal) == -2 ? "OWNER" : reader.GetString(reader.GetOrdinal("execution_user_name"));
+      model.ExecuteAs = !reader.IsDBNull(ordinal) && reader.GetInt32(ordinal) == -2 ? "OWNER" : (reader.IsDBNull(reader.GetOrdinal("execution_user_name")) ? null : reader.GetString(reader.GetOrdinal("execution_user_name")));
       model.Name = reader.GetString(reader.GetOrdinal("name"));
-      string str = reader.GetString(reader.GetOrdinal("activation_procedure"));
+      string str = reader.IsDBNull(reader.GetOrdinal("activation_procedure")) ? null : reader.GetString(reader.GetOrdinal("activation_procedure"));
       if (!string.IsNullOrEmpty(str))
       {
         IList<string> strList = this.Context.NameConverter.Split(str, true);
-        model.AddReference(this.IP(strList[0], strList[1], Devart.SytaTor.DbObjectType.Procedure, "TargetProcedure"));
+        model.AddReference(this.IP(strList[strList.Count - 2], strList[strList.Count - 1], Devart.SytaTor.DbObjectType.Procedure, "TargetProcedure"));
       }
       model.AddReference(Dj(reader.GetString(reader.GetOrdinal("filegroup_name")), Devart.SytaTor.DbObjectType.FileGroup, "Storage"));
       this.AttachToSchema(model, reader.GetString(reader.GetOrdinal("schema_name")), null);
