@@ -18,12 +18,13 @@ namespace vA
     /// </summary>
     public override string GetQuery(string schemaFilter)
     {
-      // The legacy query supplies no is_fixed_role column, yet Read always reads it.
+      // The legacy query supplies a constant is_fixed_role column, since Read always reads it.
       if (!this.M5())
         return
             @"SELECT
   rl.name AS name,
   NULL AS default_schema_name,
+  CAST(0 AS bit) AS is_fixed_role,
   ou.name AS principal_name,
   rl.isapprole AS is_application
 FROM dbo.sysusers AS rl WITH (NOLOCK)
@@ -46,7 +47,7 @@ ORDER BY p.name";
 
     public override void Read(IDataReader reader)
     {
-      bool propertyValue = reader.GetBoolean(reader.GetOrdinal("is_application"));
+      bool propertyValue = reader.GetInt32(reader.GetOrdinal("is_application")) != 0;
       var om = new ObjectModelName(Context.NameConverter,null);
       // Application roles get a default schema; database roles get an owner. The two models are
       // never populated with each other's fields.
