@@ -34,10 +34,10 @@ ORDER BY
     public override void Read(IDataReader reader)
     {
       var routeModel = new SqlRouteModel(new Devart.SytaTor.DbObjectModels.ObjectModelName(this.Context.NameConverter, null), this.V9());
-      routeModel.ServiceName = reader.GetString(reader.GetOrdinal("remote_service_name"));
-      routeModel.BrokerInstance = reader.GetString(reader.GetOrdinal("broker_instance"));
+      routeModel.ServiceName = reader.IsDBNull(reader.GetOrdinal("remote_service_name")) ? null : reader.GetString(reader.GetOrdinal("remote_service_name"));
+      routeModel.BrokerInstance = reader.IsDBNull(reader.GetOrdinal("broker_instance")) ? null : reader.GetString(reader.GetOrdinal("broker_instance"));
       routeModel.Address = reader.GetString(reader.GetOrdinal("address"));
-      routeModel.MirrorAddress = reader.GetString(reader.GetOrdinal("mirror_address"));
+      routeModel.MirrorAddress = reader.IsDBNull(reader.GetOrdinal("mirror_address")) ? null : reader.GetString(reader.GetOrdinal("mirror_address"));
       this.Read(routeModel, reader);
       // The route name is matched exactly and case-sensitively against AutoCreatedLocal to mark it
       // as system.
