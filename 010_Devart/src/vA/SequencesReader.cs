@@ -41,7 +41,8 @@ namespace vA
             // A missing cache_size becomes null, not zero.
             sqlSequenceModel.Cache = yV.bW<int?>(reader, "cache_size", default(int?));
             // The owner may be a user, a database role or an application role.
-            sqlSequenceModel.Owner = this.Dj(reader.GetString(reader.GetOrdinal("owner")), DbObjectType.User | DbObjectType.DatabaseRole | DbObjectType.ApplicationRole, null);
+            if (!reader.IsDBNull(reader.GetOrdinal("owner")))
+                sqlSequenceModel.Owner = this.Dj(reader.GetString(reader.GetOrdinal("owner")), DbObjectType.User | DbObjectType.DatabaseRole | DbObjectType.ApplicationRole, null);
             sqlSequenceModel.DataType = this.Cc(reader, "type_name", false);
             this.tVn(sqlSequenceModel, reader.GetString(reader.GetOrdinal("schema_name")), null);
         }
