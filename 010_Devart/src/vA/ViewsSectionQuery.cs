@@ -54,9 +54,9 @@ namespace vA
             viewModel.Properties.SetProperty(ViewsSectionQuery.ObjectIdPropertyId, (long)tmpObjectId);
             viewModel.AnsiQuotes = reader.GetBoolean(reader.GetOrdinal("uses_quoted_identifier"));
             viewModel.AnsiNulls = reader.GetBoolean(reader.GetOrdinal("uses_ansi_nulls"));
-            // This column is only aliased is_encrypted in the M5() query. The backup and fallback
-            // queries name it encrypted, so here the default false applies.
-            viewModel.IsEncrypted = yV.bW<bool>(reader, "is_encrypted", false);
+            // The M5() query aliases this column is_encrypted and the backup query names it
+            // encrypted. The fallback query is not read here, so there the default false applies.
+            viewModel.IsEncrypted = yV.bW<bool>(reader, IsBackup ? "encrypted" : "is_encrypted", false);
             // Only the M5() and backup queries return these columns. Reading them after the
             // fallback query would throw.
             if (M5() || IsBackup)
@@ -65,8 +65,8 @@ namespace vA
                 viewModel.ViewMetadata = reader.GetBoolean(reader.GetOrdinal("has_opaque_metadata"));
                 viewModel.IsSchemaBound = yV.bW<bool>(reader, "is_schema_bound", false);
 
-                // The definition is read only when IsEncrypted is false. As noted above, that flag
-                // comes out false for backups, so a null definition would make GetString throw.
+                // The definition is read only when IsEncrypted is false, since an encrypted view
+                // has a null definition and GetString would throw on it.
                 if (!viewModel.IsEncrypted) 
                 {
                     string viewDefinition = reader.GetString(reader.GetOrdinal("view_definition"));
