@@ -245,10 +245,10 @@ WHERE obj_type in ({supportedObjectTypeString})
 					var objectType = ObjectTypeLiterals.GetFullTypeName(reader.GetString(reader.GetOrdinal("obj_type")).Trim());
 					// Rows from step two have NULL broken_obj_name, err_message and source_text
 					// (for encrypted or unreadable definitions). GetString throws on DBNull, so
-					// this read assumes the column holds a value.
-					var brokenObjectName = reader.GetString(reader.GetOrdinal("broken_obj_name"));
-					var errorMessage = reader.GetString(reader.GetOrdinal("err_message"));
-					var sourceText = reader.GetString(reader.GetOrdinal("source_text"));
+					// NULL columns are read as null instead.
+					var brokenObjectName = reader.IsDBNull(reader.GetOrdinal("broken_obj_name")) ? null : reader.GetString(reader.GetOrdinal("broken_obj_name"));
+					var errorMessage = reader.IsDBNull(reader.GetOrdinal("err_message")) ? null : reader.GetString(reader.GetOrdinal("err_message"));
+					var sourceText = reader.IsDBNull(reader.GetOrdinal("source_text")) ? null : reader.GetString(reader.GetOrdinal("source_text"));
 
 					var invalidObject =
 						new InvalidObjectModel(Cache)
@@ -358,8 +358,8 @@ END CATCH
 								ObjectExtensions.TryDispose(reader);
 								return;
 							}
-							var errorNumber = reader.GetString(0);
-							var errorMessage = reader.GetString(1);
+							var errorNumber = reader.IsDBNull(0) ? null : Convert.ToString(reader.GetValue(0));
+							var errorMessage = reader.IsDBNull(1) ? null : reader.GetString(1);
 							// Error 15165 ends the handling of this object. It is only traced and
 							// nothing is recorded as an error.
 							if (!string.IsNullOrEmpty(errorNumber) && (Convert.ToInt32(errorNumber) == 15165))
