@@ -56,7 +56,7 @@ ORDER BY schema_name, trigger_name"
 
             trigger.Target = rdJJ(schemaName, parentObjectName, dbObjectType, DbObjectReferenceType.Object);
             // A trigger whose schema is not among the loaded schemas is left without a parent.
-            TrySetSchema(trigger, schemaName, Devart.SytaTor.DbObjectType.Schema);
+            TrySetSchema(trigger, schemaName, Devart.SytaTor.DbObjectType.Trigger);
         }
     }
 
