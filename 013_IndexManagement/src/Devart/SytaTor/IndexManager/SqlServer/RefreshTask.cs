@@ -53,7 +53,8 @@ namespace Devart.SytaTor.IndexManager.SqlServer
 		/// read, for enabled real indexes on tables and views. Each partition becomes its own row.
 		/// </summary>
 		private static readonly string FragmentationQuery = 
-@"SET @table_id = CASE @table_id WHEN NULL THEN NULL ELSE OBJECT_ID(@table_name) END;
+@"DECLARE @table_id INT, @db_id SMALLINT;
+SET @table_id = CASE @table_id WHEN NULL THEN NULL ELSE OBJECT_ID(@table_name) END;
 SET @db_id = DB_ID();
 
 SELECT
