@@ -122,6 +122,18 @@ namespace IndexManagement
             // disposed.
             this.CancelRefresh();
 
+            // Waits for the cancelled job to end, so the runner is not disposed under it.
+            if (this.IsBusy)
+            {
+                try
+                {
+                    this.processControllerThread.Wait();
+                }
+                catch (AggregateException)
+                {
+                }
+            }
+
             if (this.manager != null)
             {
                 // Clears the old runner's errors from the shared error list before the runner is
@@ -626,7 +638,7 @@ namespace IndexManagement
         {
             // The null check guards against a second run of this cleanup after the field has
             // already been cleared.
-            if (this.cancellationTokenSource != null)
+            if (this.cancellationTokenSource != null && task == this.processControllerThread)
             {
                 this.cancellationTokenSource.Dispose();
                 this.cancellationTokenSource = null;
