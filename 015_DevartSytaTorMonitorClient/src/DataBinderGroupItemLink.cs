@@ -51,7 +51,7 @@ namespace Devart.SytaTor.Monitor.Client
             	Index++;
             }
          }
-         else
+         else if (m_group == null)
          {
             throw new InvalidOperationException();
          }
