@@ -69,9 +69,9 @@ internal class CircularBuffer<TValue> : ICollection<TValue>
     {
         lock (this.items)
         {
-            // The write position is not reset, so after Clear it can point past items that were
-            // added again.
+            // The write position is reset together with the items.
             this.items.Clear();
+            this.position = 0;
         }
     }
 
