@@ -135,9 +135,10 @@ public class MetricDataReader : IDataReader
         for (int index = 0; index < this.FieldCount; index++)
         {
             DataRow row = this.schemaTable.NewRow();
-            // The type comes from the runtime value, so a DBNull in the first record makes the
-            // column type DBNull.
-            Type t = record.GetValue(index).GetType();
+            // The type comes from the runtime value; a DBNull or null in the first record falls
+            // back to the record's declared field type.
+            object value = record.GetValue(index);
+            Type t = value == null || value is DBNull ? record.GetFieldType(index) : value.GetType();
             row["ColumnName"] = record.GetName(index);
             row["DataType"] = t;
             this.schemaTable.Rows.Add(row);
