@@ -109,9 +109,11 @@ public abstract class MetricDataStorage : IMetricDataStorage, IXmlSerializable
         PropertyDescriptor[] _properties = new PropertyDescriptor[fieldQuantity];
         for (int fieldIndex = 0; fieldIndex < fieldQuantity; fieldIndex++)
         {
-            // Types come from the first record's runtime values, so a null there gives DBNull as
-            // the field type.
-            _properties[fieldIndex] = new MetricRecordPropertyDescriptor(record.GetName(fieldIndex), record.GetValue(fieldIndex).GetType(), fieldIndex);
+            // Types come from the first record's runtime values; a null there falls back to the
+            // declared field type.
+            object fieldValue = record.GetValue(fieldIndex);
+            Type fieldType = fieldValue == null || fieldValue is DBNull ? record.GetFieldType(fieldIndex) : fieldValue.GetType();
+            _properties[fieldIndex] = new MetricRecordPropertyDescriptor(record.GetName(fieldIndex), fieldType, fieldIndex);
         }
 
         PropertyDescriptorCollection _collection = new PropertyDescriptorCollection(_properties);
