@@ -187,6 +187,10 @@ namespace Devart.SytaTor.Monitor.Server
 				{
 					await Task.Factory.StartNew(RunCollecting);
 				}
+				catch (Exception ex)
+				{
+					ServiceManager.Output.OutputString("General", ex.Message, false);
+				}
 				finally
 				{
 					cancellationSource = null;
@@ -289,6 +293,8 @@ namespace Devart.SytaTor.Monitor.Server
 	{
 		private IDataRecord lastRecord;
 
+		private IDataReader lastReader;
+
 		private int keyColumn;
 
 		private string name;
@@ -327,6 +333,11 @@ namespace Devart.SytaTor.Monitor.Server
 
 		public IDataRecord GetNextRecord(IDataReader reader)
 		{
+			if (reader != lastReader)
+			{
+				lastRecord = null;
+				lastReader = reader;
+			}
 			if (!reader.Read())
 			{
 				return null;
