@@ -18,6 +18,8 @@ internal class TransposeMetricDataAdapter : IMetricDataAdapter
     /// </summary>
     private int keyColumn;
     private string name;
+    private object[] pendingRow;
+    private IDataReader pendingReader;
 
     public int KeyColumn
     {
@@ -39,9 +41,18 @@ internal class TransposeMetricDataAdapter : IMetricDataAdapter
         // before that are joined into one record.
         object _currKeyObject = null;
         MetricDataRecord returnedValue = null;
-        while (reader.Read())
+        object[] _row = ReferenceEquals(this.pendingReader, reader) ? this.pendingRow : null;
+        this.pendingRow = null;
+        this.pendingReader = null;
+        while (_row != null || reader.Read())
         {
-            object _keyObject = reader.GetValue(this.KeyColumn);
+            if (_row == null)
+            {
+                _row = new object[reader.FieldCount];
+                reader.GetValues(_row);
+            }
+
+            object _keyObject = _row[this.KeyColumn];
 
             // A null first key is never stored, so later rows cannot compare against it.
             if (_currKeyObject == null)
@@ -50,8 +61,9 @@ internal class TransposeMetricDataAdapter : IMetricDataAdapter
             }
             else if(_currKeyObject.Equals(_keyObject))
             {
-                // The repeated row has already been consumed by Read, so the next call begins one
-                // row later.
+                // The repeated row is kept, so the next call begins with it.
+                this.pendingRow = _row;
+                this.pendingReader = reader;
                 return returnedValue;
             }
 
@@ -62,14 +74,16 @@ internal class TransposeMetricDataAdapter : IMetricDataAdapter
                 returnedValue = new MetricDataRecord(null, 5);
             }
 
-            for (int _index = 0; _index < reader.FieldCount; _index++)
+            for (int _index = 0; _index < _row.Length; _index++)
             {
                 if (_index != this.KeyColumn)
                 {
                     // The cast throws for values that are not IConvertible, such as byte arrays.
-                    returnedValue.Add((IConvertible)reader.GetValue(_index));
+                    returnedValue.Add((IConvertible)_row[_index]);
                 }
             }
+
+            _row = null;
         }
 
         return returnedValue;
