@@ -151,7 +151,7 @@ namespace Devart.SytaTor.Monitor.UI.WinForms
         {
             // Group rows and invalid handles are skipped; only a valid row handle is written to
             // the selector.
-            if (this.gvMain.IsValidRowHandle(e.FocusedRowHandle))
+            if (this.gvMain.IsValidRowHandle(e.FocusedRowHandle) && !this.gvMain.IsGroupRow(e.FocusedRowHandle))
             {
                 ((GridMetricView)(this.View)).Selector.SelectedIndex = e.FocusedRowHandle;
             }
