@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Devart.SytaTor.Monitor.Client;
 using Devart.Shell;
@@ -12,6 +13,7 @@ namespace Devart.SytaTor.Monitor.UI.WinForms
     {
         private System.ComponentModel.IContainer components;
         private TableLayoutPanel tlpMain;
+        private readonly List<Control> removedControls = new List<Control>();
 
         public MetricLayoutControl(string name)
         {
@@ -52,6 +54,17 @@ namespace Devart.SytaTor.Monitor.UI.WinForms
 
             try
             {
+                // Controls and styles of a previous view are removed before the new one is laid out.
+                // The removed controls are disposed with this control, because disposing one also
+                // disposes its view, which a re-raised Changed lays out again.
+                var oldControls = new Control[this.tlpMain.Controls.Count];
+                this.tlpMain.Controls.CopyTo(oldControls, 0);
+                this.tlpMain.Controls.Clear();
+                this.removedControls.AddRange(oldControls);
+
+                this.tlpMain.ColumnStyles.Clear();
+                this.tlpMain.RowStyles.Clear();
+
                 if (view is LayoutMetricView layoutMetricView)
                 {
                     // Styles are appended after the count is set; the constraint lists should
@@ -148,6 +161,13 @@ namespace Devart.SytaTor.Monitor.UI.WinForms
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
+            }
+            if (disposing)
+            {
+                foreach (var removedControl in this.removedControls)
+                {
+                    removedControl.Dispose();
+                }
             }
             base.Dispose(disposing);
         }
