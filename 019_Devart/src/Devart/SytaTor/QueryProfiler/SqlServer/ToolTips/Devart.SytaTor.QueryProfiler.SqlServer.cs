@@ -65,19 +65,18 @@ namespace Devart.SytaTor.QueryProfiler.SqlServer.ToolTips
 					// The word is too wide on its own: characters are taken while they fit, and at
 					// least one is always taken so the loop always advances.
 					num = charWidths[num2];
+					num2++;
 					for (int i = 1; i < num4; i++)
 					{
-						num2++;
 						num += charWidths[num2];
 						if (num > bounds.Width)
 						{
 							num -= charWidths[num2];
-							// The loop leaves num2 on the last fitting character while AddLine
-							// treats position as exclusive, so the line ends one character before
-							// the last one that fit.
-							num2--;
+							// The loop leaves num2 just past the last fitting character, as
+							// AddLine treats position as exclusive.
 							break;
 						}
+						num2++;
 					}
 					AddLine(ref num2, ref num3, num);
 				}
