@@ -182,7 +182,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			{
 				object topValue = arr.GetValue(0);
 				if (topValue != null)
-					items.Add(CreateNameValueItem(info));
+					items.Add(CreateNameValueItem(info, topValue));
 			}
 
 			for (int i = 1; i < arr.Length; i++)
@@ -200,7 +200,11 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
 		private static ToolTipItem CreateNameValueItem(ToolTipPropertyInfo info)
 		{
-			object value = info.Value;
+			return CreateNameValueItem(info, info.Value);
+		}
+
+		private static ToolTipItem CreateNameValueItem(ToolTipPropertyInfo info, object value)
+		{
 			string nameFormat = info.NameFormat;
 			string valueFormat = info.ValueFormat;
 			string name = info.Name;
@@ -378,7 +382,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			if (category != null)
 			{
 				// In the category format, {0} is the name slot and {1} is the value slot. Each
-				// match also keeps the literal text up to the next brace, emitted as $3.
+				// match also keeps the literal text up to the next brace, emitted as ${tail}.
 				MatchCollection matchCollection = formatRegex.Matches(category.Format);
 				for (int i = 0; i < matchCollection.Count; i++)
 				{
@@ -397,7 +401,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			{
 				// Without a {1} slot, the value uses the {0} slot's alignment; for example, Format
 				// "N0" with "{0,-20}" gives "{0,-20:N0}".
-				this.ValueFormat = string.IsNullOrEmpty(property.Format) ? (match2 is null ? "{0}" : match2.Value) : (match2 is null ? string.Format("{{0:{0}}}", property.Format) : match2.Result(string.Format("{{0${{alignment}}:{0}}}$3", property.Format)));
+				this.ValueFormat = string.IsNullOrEmpty(property.Format) ? (match2 is null ? "{0}" : match2.Value) : (match2 is null ? string.Format("{{0:{0}}}", property.Format) : match2.Result(string.Format("{{0${{alignment}}:{0}}}${{tail}}", property.Format)));
 				return;
 			}
 
@@ -405,7 +409,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			NameFormat = match2 is null ? "{0}" : match2.Value;
 			// A property's own Format overrides the format in the category slot, while the slot's
 			// alignment is kept.
-			ValueFormat = string.IsNullOrEmpty(property.Format) ? match.Result("{0}${alignment}${format}$3") : match.Result(string.Format("{{0${{alignment}}:{0}}}$3", property.Format));
+			ValueFormat = string.IsNullOrEmpty(property.Format) ? match.Result("{0${alignment}${format}}${tail}") : match.Result(string.Format("{{0${{alignment}}:{0}}}${{tail}}", property.Format));
 		}
 
 		private void LoadValue(HintProperty property, object entity)
@@ -473,7 +477,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			this.ValueFormat = null;
 		}
 
-		private readonly System.Text.RegularExpressions.Regex formatRegex = new System.Text.RegularExpressions.Regex("{(?'index'[01])(?'alignment',[+-]?\\d+)?(?'format':[^:}]+)?}[^{]*", System.Text.RegularExpressions.RegexOptions.ExplicitCapture | System.Text.RegularExpressions.RegexOptions.CultureInvariant);
+		private readonly System.Text.RegularExpressions.Regex formatRegex = new System.Text.RegularExpressions.Regex("{(?'index'[01])(?'alignment',[+-]?\\d+)?(?'format':[^:}]+)?}(?'tail'[^{]*)", System.Text.RegularExpressions.RegexOptions.ExplicitCapture | System.Text.RegularExpressions.RegexOptions.CultureInvariant);
 
 		private class SpillDetailsComparer : IComparer
 		{
