@@ -81,7 +81,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
       DataTable dt = GetPropertyTable(element);
       dgProperties.DataSource = dt;
 
-      if (!elementChanged)
+      if (!elementChanged || dt == null)
         return;
 
       dgPropertiesView.BeginUpdate();
@@ -378,7 +378,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
       else
       {
         GridHitInfo hitInfo = dgPropertiesView.CalcHitInfo(e.ControlMousePosition);
-        if (hitInfo.InRow && hitInfo.RowHandle >= 0 && hitInfo.Column.FieldName != "Statement" && hitInfo.Column.FieldName != "Object")
+        if (hitInfo.InRow && hitInfo.RowHandle >= 0 && hitInfo.Column != null && hitInfo.Column.FieldName != "Statement" && hitInfo.Column.FieldName != "Object")
         {
           model = dgPropertiesView.GetRowCellValue(hitInfo.RowHandle, dgPropertiesView.Columns["Model"]) as AbstractCellTreeListData;
           e.Info = new DevExpress.Utils.ToolTipControlInfo(model, string.Empty);
