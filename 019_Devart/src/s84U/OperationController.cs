@@ -56,16 +56,17 @@ namespace s84U
 			// The root node measures progress against a row count from the statistics; other nodes
 			// use their own estimated rows.
 			ulong? expectedRows = (GetOperationModel().IsRoot ? statistics.D80u() : new ulong?(GetOperationModel().BaseModel.EstRows));
-			// If expectedRows is null, progress is null, and progress.Value below throws; with a
+			// If expectedRows is null, progress is null and is shown as NaN; with a
 			// zero estimate the double division gives infinity or NaN.
 			double? progress = (double?)statistics.v80V() / (double?)expectedRows;
+			double progressValue = progress ?? double.NaN;
 			TimeSpan elapsed = ((!(statistics.g80o().HasValue && statistics.f8Q6().HasValue)) ? TimeSpan.Zero : TimeSpan.FromMilliseconds((double)(statistics.g80o().Value - statistics.f8Q6().Value)));
 			// Finished means 100 % reached, an elapsed time equal to the stored one (the timer
 			// stopped), or a positive u80n count.
-			bool finished = progress.Value >= 1.0 || (elapsed != TimeSpan.Zero && GetOperationModel().ActiveTime == elapsed) || statistics.u80n() > 0;
+			bool finished = progressValue >= 1.0 || (elapsed != TimeSpan.Zero && GetOperationModel().ActiveTime == elapsed) || statistics.u80n() > 0;
 			CommentModel comment = GetOperationModel().GetComment((c8RF)7);
-			comment.Text = progress.Value.ToString("P");
-			UpdateProgressCommentColor(comment, progress);
+			comment.Text = progressValue.ToString("P");
+			UpdateProgressCommentColor(comment, progressValue);
 			GetOperationModel().ExecutionProgress = progress;
 			// A zero elapsed time means the timestamps were missing, so the last known ActiveTime
 			// is kept.
