@@ -279,10 +279,13 @@ namespace Devart.SytaTor.Security.SqlServer
 			{
 				foreach (System.Data.DataRow row in dtPrivileges.Rows)
 				{
-					// The Grant and Deny columns hold CheckState, and the check editors translate
-					// these bool values through QueryCheckStateByValue.
-					row[columnDenyIndex] = false;
-					row[columnGrantIndex] = true;
+					// Deleted rows throw when their fields are written, so they are skipped.
+					if (row.RowState == System.Data.DataRowState.Deleted)
+						continue;
+
+					// The Grant and Deny columns hold CheckState values.
+					row[columnDenyIndex] = CheckState.Unchecked;
+					row[columnGrantIndex] = CheckState.Checked;
 					row.AcceptChanges();
 				}
 			}
@@ -354,11 +357,17 @@ namespace Devart.SytaTor.Security.SqlServer
 			// Checking Deny for all available privileges
 			foreach (System.Data.DataRow row in dtPrivileges.Rows)
 			{
+				// Deleted rows throw when their fields are written, so they are skipped.
+				if (row.RowState == System.Data.DataRowState.Deleted)
+					continue;
+
 				row[columnDenyIndex] = CheckState.Checked;
 				row[columnGrantOptionIndex] = CheckState.Unchecked;
 				row[columnGrantIndex] = CheckState.Unchecked;
+				((ISqlPrivilege)row[columnPrivilegeObjectIndex]).State = SqlPrivilegeState.Denied;
 				row.AcceptChanges();
 			}
+			WasChanged = true;
 		}
 		
 		#endregion
