@@ -271,7 +271,7 @@ namespace Devart.SytaTor.Security.SqlServer
                             member_list.Remove(member);
                 }
                 // Add member to role members.
-                else
+                else if (GetMemberById(roleMember, objectId) == null)
                     member_list.Add(new RoleMember(objectId, objectName));
             }
             WasChanged = true;
