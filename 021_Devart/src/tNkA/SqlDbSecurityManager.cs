@@ -412,6 +412,7 @@ namespace tNkA
 						}
 					}
 					createApplicationRoleButton.Visibility = BarItemVisibility.Never;
+					createUserButton.Visibility = BarItemVisibility.Always;
 					// Logins are offered only while the connected database is exactly "master"
 					// (ordinal comparison).
 					createLoginButton.Visibility = string.Equals(((ConnectableToolWindowControl)this).ConnectionSupport.Database, "master", StringComparison.Ordinal) ? BarItemVisibility.Always : BarItemVisibility.Never;
@@ -431,6 +432,7 @@ namespace tNkA
 				else
 				{
 					createLoginButton.Visibility = BarItemVisibility.Always;
+					createUserButton.Visibility = BarItemVisibility.Always;
 					createApplicationRoleButton.Visibility = BarItemVisibility.Always;
 				}
 			}
