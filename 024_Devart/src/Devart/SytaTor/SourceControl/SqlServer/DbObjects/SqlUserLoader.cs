@@ -81,7 +81,7 @@ WHERE issqlrole = 0 AND isapprole = 0";
     {
       var user = new SqlUserModel(new ObjectModelName(this.Context.NameConverter, (IServerInformation)null), GetParentModel());
       user.Name = reader.GetString(reader.GetOrdinal("name"));
-      user.IsWindowUser = reader.GetBoolean(reader.GetOrdinal("is_windows_user"));
+      user.IsWindowUser = reader.GetInt32(reader.GetOrdinal("is_windows_user")) != 0;
 
       // login_name is absent from the Azure query, so reading it there would fail on a missing
       // column.
