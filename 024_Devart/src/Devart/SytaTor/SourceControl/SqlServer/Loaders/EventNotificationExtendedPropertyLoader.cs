@@ -23,7 +23,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer.Loaders
 			base.Read(dr, m);
 			// The query LEFT JOINs the queue, so queue_name can be NULL; the empty check skips the
 			// parent link in that case.
-			string queueName = dr.GetString(dr.GetOrdinal("queue_name"));
+			string queueName = dr.IsDBNull(dr.GetOrdinal("queue_name")) ? null : dr.GetString(dr.GetOrdinal("queue_name"));
 			if (!string.IsNullOrEmpty(queueName))
 			{
 				string schemaName = dr.GetString(dr.GetOrdinal("schema_name"));
