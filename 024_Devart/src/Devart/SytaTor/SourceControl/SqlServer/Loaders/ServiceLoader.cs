@@ -29,7 +29,10 @@ namespace Devart.SytaTor.SourceControl.SqlServer.Loaders
 			SqlServiceModel sqlServiceModel = new SqlServiceModel(new ObjectModelName(Context.NameConverter, null), CreateInformation());
 			// The queue reference is added before the shared Read, which names the model and
 			// registers it with the database.
-			sqlServiceModel.AddReference(CreateSchemaReference(dr.GetString(dr.GetOrdinal("queue_schema")), dr.GetString(dr.GetOrdinal("queue_name")), DbObjectType.Queue, DbObjectReferenceType.Dependency));
+			if (!dr.IsDBNull(dr.GetOrdinal("queue_schema")) && !dr.IsDBNull(dr.GetOrdinal("queue_name")))
+			{
+				sqlServiceModel.AddReference(CreateSchemaReference(dr.GetString(dr.GetOrdinal("queue_schema")), dr.GetString(dr.GetOrdinal("queue_name")), DbObjectType.Queue, DbObjectReferenceType.Dependency));
+			}
 			Read(sqlServiceModel, dr);
 		}
 	}
