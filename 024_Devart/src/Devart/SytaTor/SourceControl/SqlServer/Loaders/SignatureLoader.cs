@@ -32,7 +32,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer.Loaders
 			DbObjectType objectType = GetSignedObjectType(dr.GetString(dr.GetOrdinal("type")));
 			string cryptType = dr.GetString(dr.GetOrdinal("crypt_type"));
 			DbObjectType cryptoType = GetCryptoObjectType(cryptType);
-			bool passwordSpecified = dr.GetBoolean(dr.GetOrdinal("password_specified"));
+			bool passwordSpecified = Convert.ToInt32(dr.GetValue(dr.GetOrdinal("password_specified"))) != 0;
 			string objectName = dr.GetString(dr.GetOrdinal("object_name"));
 			// Assemblies are not schema scoped, so they get a plain reference; all other signed
 			// objects are schema qualified.
