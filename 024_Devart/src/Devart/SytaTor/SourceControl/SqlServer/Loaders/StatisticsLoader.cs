@@ -40,17 +40,17 @@ namespace Devart.SytaTor.SourceControl.SqlServer.Loaders
 			sqlStatisticsModel.Name = dr.GetString(dr.GetOrdinal("statistic_name"));
 			sqlStatisticsModel.IsNorecompute = dr.GetBoolean(dr.GetOrdinal("no_recompute"));
 			// Statistics not created by a user are marked as system.
-			sqlStatisticsModel.IsSystem = !dr.GetBoolean(dr.GetOrdinal("is_user_created"));
+			sqlStatisticsModel.IsSystem = !System.Convert.ToBoolean(dr.GetValue(dr.GetOrdinal("is_user_created")));
 			if (IsSql2005OrLater())
 			{
 				sqlStatisticsModel.LastUpdated = LoaderHelper.GetValue(dr, "last_updated", default(System.DateTime?));
 			} else
 			{
-				((DbObjectModel)(object)sqlStatisticsModel).IsSystem = sqlStatisticsModel.IsSystem || dr.GetBoolean(dr.GetOrdinal("is_auto"));
+				((DbObjectModel)(object)sqlStatisticsModel).IsSystem = sqlStatisticsModel.IsSystem || System.Convert.ToBoolean(dr.GetValue(dr.GetOrdinal("is_auto")));
 			}
 			if (IsSql2008OrLater())
 			{
-				sqlStatisticsModel.FilterPredicate = dr.GetString(dr.GetOrdinal("filter_definition"));
+				sqlStatisticsModel.FilterPredicate = dr.IsDBNull(dr.GetOrdinal("filter_definition")) ? null : dr.GetString(dr.GetOrdinal("filter_definition"));
 			}
 			if (IsSql2014OrLater())
 			{
