@@ -25,7 +25,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer.Loaders
 		{
 			if (IsSql2005OrLater())
 			{
-				return "SELECT\r\n  sk.name,\r\n  ke.crypt_type,\r\n  COALESCE(ak.name, c.name, sk1.name) AS crypt_name,\r\n  ke.crypt_property\r\nFROM\r\n  sys.symmetric_keys AS sk\r\nINNER JOIN sys.key_encryptions ke ON ke.key_id = sk.symmetric_key_id\r\nLEFT JOIN sys.asymmetric_keys ak ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'EPUA'\r\nLEFT JOIN sys.certificates c ON ke.thumbprint = c.thumbprint AND ke.crypt_type = 'EPUC'\r\nLEFT JOIN sys.symmetric_keys sk1 ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'ESKS'\r\nORDER BY sk.name";
+				return "SELECT\r\n  sk.name,\r\n  ke.crypt_type,\r\n  COALESCE(ak.name, c.name, sk1.name) AS crypt_name,\r\n  ke.crypt_property\r\nFROM\r\n  sys.symmetric_keys AS sk\r\nINNER JOIN sys.key_encryptions ke ON ke.key_id = sk.symmetric_key_id\r\nLEFT JOIN sys.asymmetric_keys ak ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'EPUA'\r\nLEFT JOIN sys.certificates c ON ke.thumbprint = c.thumbprint AND ke.crypt_type = 'EPUC'\r\nLEFT JOIN sys.symmetric_keys sk1 ON ke.thumbprint = CONVERT(varbinary(32), sk1.key_guid) AND ke.crypt_type = 'ESKS'\r\nORDER BY sk.name";
 			}
 			throw new NotSupportedException();
 		}
@@ -66,7 +66,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer.Loaders
 			default:
 				return;
 			}
-			string cryptName = dr.GetString(dr.GetOrdinal("crypt_name"));
+			string cryptName = dr.IsDBNull(dr.GetOrdinal("crypt_name")) ? null : dr.GetString(dr.GetOrdinal("crypt_name"));
 			// crypt_name comes from LEFT JOINs and is NULL when no matching key or certificate is
 			// found.
 			if (cryptName != null)
