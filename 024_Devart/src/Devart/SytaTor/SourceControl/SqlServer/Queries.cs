@@ -248,7 +248,7 @@ FROM sys.columns c
         ic.object_id
       , ic.column_id
       , COUNT(i.is_unique) AS is_unique
-      , COUNT(i.is_primary_key) AS is_primary_key
+      , COUNT(CASE WHEN i.is_primary_key = 1 THEN 1 END) AS is_primary_key
     FROM (SELECT * FROM sys.indexes WHERE is_unique = 1 AND index_id > 0 AND is_hypothetical = 0) i
       INNER JOIN sys.index_columns ic ON i.object_id = ic.object_id AND i.index_id = ic.index_id
     GROUP BY ic.object_id, ic.column_id
@@ -278,7 +278,7 @@ FROM
 INNER JOIN sys.key_encryptions ke ON ke.key_id = sk.symmetric_key_id
 LEFT JOIN sys.asymmetric_keys ak ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'EPUA'
 LEFT JOIN sys.certificates c ON ke.thumbprint = c.thumbprint AND ke.crypt_type = 'EPUC'
-LEFT JOIN sys.symmetric_keys sk1 ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'ESKS'
+LEFT JOIN sys.symmetric_keys sk1 ON ke.thumbprint = CAST(sk1.key_guid AS varbinary(16)) AND ke.crypt_type = 'ESKS'
 ORDER BY sk.name";
 
     public const string AsymmetricKeys2005 =																																																																				@"SELECT
@@ -773,7 +773,7 @@ ORDER BY obj_id";
 FROM sys.server_events e
 LEFT JOIN sys.server_event_notifications en
   ON e.object_id = en.object_id
-WHERE en.object_id != NULL
+WHERE en.object_id IS NOT NULL
 ORDER BY obj_id";
 
     public const string ExtendedPropertiesForDatabase2005 =																																																																				@"SELECT
@@ -1395,7 +1395,7 @@ ORDER BY
   DB_NAME() AS database_name,
   COALESCE(CAST(fg.status & 0x10 as BIT), 0) AS is_primary,
   fg.groupname filegroup_name,
-  df.file_id as file_id,
+  df.fileid as file_id,
   df.name,
   df.filename physical_name,
   CAST(df.status & 0x40 as INT) type,
@@ -2366,7 +2366,7 @@ ORDER BY
   schema_name,
   procedure_name,
   procedure_number,
-  pm.id;";
+  pm.colid;";
 
     public const string ProcedureParameters2005 =				@"SELECT
   SCHEMA_NAME(p.schema_id) AS schema_name,
@@ -3055,6 +3055,7 @@ LEFT JOIN (
   WHERE i.indid = 255
 ) AS tf
   ON result_objects.id = tf.id
+WHERE RTRIM(result_objects.type) IN ('U', 'S')
 ORDER BY
   schema_name,
   table_name";
@@ -3359,7 +3360,7 @@ FROM sys.columns c
         ic.object_id
       , ic.column_id
       , COUNT(i.is_unique) AS is_unique
-      , COUNT(i.is_primary_key) AS is_primary_key
+      , COUNT(CASE WHEN i.is_primary_key = 1 THEN 1 END) AS is_primary_key
     FROM (SELECT * FROM sys.indexes WHERE is_unique = 1 AND index_id > 0 AND is_hypothetical = 0) i
       INNER JOIN sys.index_columns ic ON i.object_id = ic.object_id AND i.index_id = ic.index_id
     GROUP BY ic.object_id, ic.column_id
@@ -3512,7 +3513,7 @@ FROM dbo.sysobjects AS t
 WHERE t.type = 'TR'
 ORDER BY st.name, t.name, c.colid"; //{0}: type_filter
     public const string TableTriggersBackup =							@"SELECT
-    , SCHEMA_NAME(o.schema_id) AS schema_name
+      SCHEMA_NAME(o.schema_id) AS schema_name
     , t.name AS trigger_name
     , o.name AS parent_object_name
     , RTRIM(o.type) AS parent_object_type
@@ -3527,7 +3528,7 @@ ORDER BY st.name, t.name, c.colid"; //{0}: type_filter
     , am.assembly_class
     , am.assembly_method
     , a.name AS assembly_name
-    , IFNULL(am.execute_as_principal_id, sm.execute_as_principal_id) AS execute_as_principal_id
+    , isnull(am.execute_as_principal_id, sm.execute_as_principal_id) AS execute_as_principal_id
     , sm.uses_quoted_identifier
     , sm.uses_ansi_nulls
     , t.is_disabled
@@ -3841,7 +3842,7 @@ LEFT JOIN
   ON p.principal_id = o.principal_id
 ORDER BY
   schema_name,
-  table_name";
+  view_name";
 
     public const string ViewsIndexes2000 =
                 @"SELECT
