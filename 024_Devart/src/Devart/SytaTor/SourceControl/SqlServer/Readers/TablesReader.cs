@@ -310,8 +310,8 @@ ORDER BY
 				}
 			}
 			if (IsServerVersion2012AndFurther() && !isAzure) {
-				model.DirectoryName = reader.GetString(reader.GetOrdinal("directory_name"));
-				model.FileCollation = reader.GetString(reader.GetOrdinal("filename_collation"));
+				model.DirectoryName = ReaderHelper.GetValueOrDefault<string>(reader, "directory_name", null);
+				model.FileCollation = ReaderHelper.GetValueOrDefault<string>(reader, "filename_collation", null);
 				model.IsEnabled = ReaderHelper.GetValueOrDefault<bool>(reader, "is_enabled", false);
 			}
 			if (((IPropertyProvider) GetServerProperties()).IsPropertySupported("SupportsMemoryOptimizedData")) {
@@ -319,7 +319,7 @@ ORDER BY
 				model.Durability = reader.GetBoolean(reader.GetOrdinal("durability"));
 			}
 			if (((IPropertyProvider) GetServerProperties()).IsPropertySupported("SupportsTemporalTables")) {
-				model.IsSystemVersioning = (byte) reader.GetInt32(reader.GetOrdinal("temporal_type")) == 2;
+				model.IsSystemVersioning = reader.GetByte(reader.GetOrdinal("temporal_type")) == 2;
 				if (model.IsSystemVersioning) {
 					model.HistoryTable = CreateObjectReference(reader.GetString(reader.GetOrdinal("history_table_schema")),
 					                          reader.GetString(reader.GetOrdinal("history_table_name")), DbObjectType.Table,
