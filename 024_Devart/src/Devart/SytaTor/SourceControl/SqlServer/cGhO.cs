@@ -415,7 +415,11 @@ using System.Data;
           + "ORDER BY\r\n"
           + "  schema_name,\r\n"
           + "  procedure_name";
- } public override
+ }
+ // The model and text of the last pre-2008 row, so that later pieces of the same text are appended.
+ private SourceObjectModel lastProcedure;
+ private string lastDefinition;
+ public override
      void Read(
      IDataReader
          data ) {
@@ -430,6 +434,15 @@ using System.Data;
    if (procedure != null)
    {
       string definition = data.GetString(data.GetOrdinal("definition"));
+      if (!IsAzureSqlDB() && !Is2008())
+      {
+         if (Convert.ToInt32(data.GetValue(data.GetOrdinal("procedure_number"))) > 1)
+            return;
+         if (procedure == lastProcedure)
+            definition = lastDefinition + definition;
+         lastProcedure = procedure;
+         lastDefinition = definition;
+      }
       // Slot 5 holds the procedure definition. The numbered-bodies reader writes its text into the
       // same slot, so both readers must keep that index.
       procedure.SetCachedString(5, definition,
@@ -707,11 +720,11 @@ using System.Data;
    if (Is2008R2())
     queue.PoisonMessageHandling = data.GetBoolean(data.GetOrdinal("is_poison_message_handling_enabled"));
    // The query turns principal id -2 into the word OWNER; otherwise this is the principal's name.
-   queue.ExecuteAs = data.GetString(data.GetOrdinal("execution_user_name"));
+   queue.ExecuteAs = data.GetSafe<string>("execution_user_name");
    queue.Name = data.GetString( data.GetOrdinal( "name" ) );
 
-   string activationProcedureName = data.GetString(
-      data.GetOrdinal("activation_procedure") );
+   string activationProcedureName = data.GetSafe<string>(
+      "activation_procedure" );
 
    if (!string.IsNullOrEmpty( activationProcedureName ))
    {
