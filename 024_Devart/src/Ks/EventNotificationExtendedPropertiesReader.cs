@@ -29,7 +29,7 @@ namespace Ks
 		protected override void Read(IDataReader d, SqlExtendedPropertyModel f)
 		{
 			base.Read(d, f);
-			string str = d.GetString(d.GetOrdinal("queue_name"));
+			string str = d.IsDBNull(d.GetOrdinal("queue_name")) ? null : d.GetString(d.GetOrdinal("queue_name"));
 			// An empty queue name leaves the parent chain as the base reader set it.
 			if (!string.IsNullOrEmpty(str))
 			{
