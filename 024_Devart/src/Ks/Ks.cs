@@ -100,22 +100,23 @@ namespace Ks
                 }
 
                 IDbObject database = transformer.ToDbObjectFromModel(container, databaseModel, ServerInformation);
+                var databaseObjects = new List<IDbObject>();
 
-                AddDatabaseLevelObjects(databaseModel, database, objects, container, ServerInformation, transformer, isSystemObject);
+                AddDatabaseLevelObjects(databaseModel, database, databaseObjects, container, ServerInformation, transformer, isSystemObject);
 
-                AddSchemaObjects(databaseModel, database, objects, container, ServerInformation, transformer, isSystemObject);
+                AddSchemaObjects(databaseModel, database, databaseObjects, container, ServerInformation, transformer, isSystemObject);
 
                 // Decryption runs only when a decryptor is registered and the database has a
-                // connection; it receives every object collected so far, including those from
-                // earlier databases.
+                // connection; it receives only the objects of the current database.
                 if (container.IsRegistered <ISourceObjectDecryptor>() && ((IConnectionProvider)database).ConnectionSupport != null)
                 {
-                    container.Resolve <ISourceObjectDecryptor>().DecryptObjects(database.Name, objects, ((IConnectionProvider)database).ConnectionSupport);
+                    container.Resolve <ISourceObjectDecryptor>().DecryptObjects(database.Name, databaseObjects, ((IConnectionProvider)database).ConnectionSupport);
                 }
 
                 // Must run after decryption, because it regroups the same objects by type and
                 // builds security from them.
-                ProcessDatabaseObjects(database, objects, container, databaseModel);
+                ProcessDatabaseObjects(database, databaseObjects, container, databaseModel);
+                objects.AddRange(databaseObjects);
             }
 
             Devart.Shell.Common.Tracer.WriteInfoLine("Source Control ComparisonUtils.GetDbObjects is done");
