@@ -34,10 +34,10 @@ namespace Ks
 			}
 			int ordinal = reader.GetOrdinal("execute_as_principal_id");
 			// -2 means EXECUTE AS OWNER; otherwise the joined principal name is used. GetString is
-			// called with no null check on execution_user_name.
-			sqlQueueModel.ExecuteAs = ((!reader.IsDBNull(ordinal) && reader.GetInt32(ordinal) == -2) ? "OWNER" : reader.GetString(reader.GetOrdinal("execution_user_name")));
+			// called only when execution_user_name is not NULL; a NULL name leaves ExecuteAs null.
+			sqlQueueModel.ExecuteAs = ((!reader.IsDBNull(ordinal) && reader.GetInt32(ordinal) == -2) ? "OWNER" : (reader.IsDBNull(reader.GetOrdinal("execution_user_name")) ? null : reader.GetString(reader.GetOrdinal("execution_user_name"))));
 			sqlQueueModel.Name = reader.GetString(reader.GetOrdinal("name"));
-			string @string = reader.GetString(reader.GetOrdinal("activation_procedure"));
+			string @string = (reader.IsDBNull(reader.GetOrdinal("activation_procedure")) ? null : reader.GetString(reader.GetOrdinal("activation_procedure")));
 			if (!string.IsNullOrEmpty(@string))
 			{
 				// The activation procedure is a multi-part name; Split gives schema at [0] and
