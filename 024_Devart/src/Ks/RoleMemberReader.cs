@@ -65,7 +65,7 @@ namespace Ks
 			string @string = reader.GetString(reader.GetOrdinal("role_name"));
 			// Each collection has its own running index; rows sorted by role name let
 			// GetOrCreateModel move forward through them.
-			dbObjectModel = (isServer ? IDescribeModelCollectionExtensions.GetOrCreateModel(serverRoles, @string, ref serverRoleIndex) : ((!reader.GetBoolean(reader.GetOrdinal("is_application"))) ? IDescribeModelCollectionExtensions.GetOrCreateModel(databaseRoles, @string, ref databaseRoleIndex) : IDescribeModelCollectionExtensions.GetOrCreateModel(applicationRoles, @string, ref applicationRoleIndex)));
+			dbObjectModel = (isServer ? IDescribeModelCollectionExtensions.GetOrCreateModel(serverRoles, @string, ref serverRoleIndex) : ((reader.GetInt32(reader.GetOrdinal("is_application")) == 0) ? IDescribeModelCollectionExtensions.GetOrCreateModel(databaseRoles, @string, ref databaseRoleIndex) : IDescribeModelCollectionExtensions.GetOrCreateModel(applicationRoles, @string, ref applicationRoleIndex)));
 			dbObjectModel.AddReference(CreateReference(reader.GetString(reader.GetOrdinal("member_name")), GetObjectType(reader.GetString(reader.GetOrdinal("member_type"))), "RoleMember"));
 		}
 	}
