@@ -14,9 +14,9 @@ namespace Ks
 
 		public override string GetQuery(string databaseName)
 		{
-			// lifetime is a count of seconds from the route's expiry to now, UTC; it is NULL when
+			// lifetime is a count of seconds from now to the route's expiry, UTC; it is NULL when
 			// the route has no lifetime.
-			return "SELECT\r\n  r.route_id,\r\n  r.name,\r\n  r.remote_service_name,\r\n  r.broker_instance,\r\n  DATEDIFF(s, CAST(r.lifetime AS DATETIME), GETUTCDATE()) as lifetime,\r\n  r.address,\r\n  r.mirror_address,\r\n  p.name AS owner\r\nFROM\r\n  sys.routes AS r WITH(NOLOCK)\r\nLEFT JOIN sys.database_principals as p WITH(NOLOCK)\r\n  ON p.principal_id = r.principal_id\r\nORDER BY\r\n  r.route_id";
+			return "SELECT\r\n  r.route_id,\r\n  r.name,\r\n  r.remote_service_name,\r\n  r.broker_instance,\r\n  DATEDIFF(s, GETUTCDATE(), CAST(r.lifetime AS DATETIME)) as lifetime,\r\n  r.address,\r\n  r.mirror_address,\r\n  p.name AS owner\r\nFROM\r\n  sys.routes AS r WITH(NOLOCK)\r\nLEFT JOIN sys.database_principals as p WITH(NOLOCK)\r\n  ON p.principal_id = r.principal_id\r\nORDER BY\r\n  r.route_id";
 		}
 
 		public override void Read(IDataReader reader)
