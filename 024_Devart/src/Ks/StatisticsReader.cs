@@ -55,7 +55,7 @@ namespace Ks
 			}
 			if (this.hO5())
 			{
-				sqlStatisticsModel.FilterPredicate = d.GetString(d.GetOrdinal("filter_definition"));
+				sqlStatisticsModel.FilterPredicate = d.IsDBNull(d.GetOrdinal("filter_definition")) ? null : d.GetString(d.GetOrdinal("filter_definition"));
 			}
 			if (this.AOd())
 			{
