@@ -29,7 +29,7 @@ namespace Ks
 				throw new NotSupportedException();
 			}
 			// COALESCE picks the encrypting object's name from whichever join matched crypt_type.
-			return "SELECT\r\n  sk.name,\r\n  ke.crypt_type,\r\n  COALESCE(ak.name, c.name, sk1.name) AS crypt_name,\r\n  ke.crypt_property\r\nFROM\r\n  sys.symmetric_keys AS sk WITH(NOLOCK)\r\nINNER JOIN sys.key_encryptions ke WITH(NOLOCK) ON ke.key_id = sk.symmetric_key_id\r\nLEFT JOIN sys.asymmetric_keys ak WITH(NOLOCK) ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'EPUA'\r\nLEFT JOIN sys.certificates c WITH(NOLOCK) ON ke.thumbprint = c.thumbprint AND ke.crypt_type = 'EPUC'\r\nLEFT JOIN sys.symmetric_keys sk1 WITH(NOLOCK) ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'ESKS'\r\nORDER BY sk.name";
+			return "SELECT\r\n  sk.name,\r\n  ke.crypt_type,\r\n  COALESCE(ak.name, c.name, sk1.name) AS crypt_name,\r\n  ke.crypt_property\r\nFROM\r\n  sys.symmetric_keys AS sk WITH(NOLOCK)\r\nINNER JOIN sys.key_encryptions ke WITH(NOLOCK) ON ke.key_id = sk.symmetric_key_id\r\nLEFT JOIN sys.asymmetric_keys ak WITH(NOLOCK) ON ke.thumbprint = ak.thumbprint AND ke.crypt_type = 'EPUA'\r\nLEFT JOIN sys.certificates c WITH(NOLOCK) ON ke.thumbprint = c.thumbprint AND ke.crypt_type = 'EPUC'\r\nLEFT JOIN sys.symmetric_keys sk1 WITH(NOLOCK) ON ke.thumbprint = sk1.key_guid AND ke.crypt_type = 'ESKS'\r\nORDER BY sk.name";
 		}
 
 		public override void BeforeFetch()
@@ -65,7 +65,7 @@ namespace Ks
 				default:
 					return;
 			}
-			string str = d.GetString(d.GetOrdinal("crypt_name"));
+			string str = d.IsDBNull(d.GetOrdinal("crypt_name")) ? null : d.GetString(d.GetOrdinal("crypt_name"));
 			// Without a matching encrypting object no reference is added.
 			if (str != null)
 			{
