@@ -42,13 +42,13 @@ ORDER BY fc.[name]";
             var catalog = new SqlFullTextCatalogModel(new ObjectModelName(Context.NameConverter, null), GetServerInfo());
             Read(catalog, reader);
 
-            catalog.InPath = reader.GetString(reader.GetOrdinal("path"));
+            catalog.InPath = ReadHelper.ReadAs<string>(reader, "path", null);
 
             if (IsSqlAzureDatabase())
             {
                 catalog.AccentSensitivity = reader.GetBoolean(reader.GetOrdinal("accent_sensitivity"));
                 catalog.IsDefault = reader.GetBoolean(reader.GetOrdinal("is_default"));
-                catalog.FileGroup = reader.GetString(reader.GetOrdinal("filegroup"));
+                catalog.FileGroup = ReadHelper.ReadAs<string>(reader, "filegroup", null);
             }
         }
     }
@@ -129,8 +129,8 @@ ORDER BY schema_name, tbl.name", GetTypeStringForSysTables(_parentObjectType));
             var fulltextIndex = (SqlFullTextIndexModel)index;
 
             var columnName = reader.GetString(reader.GetOrdinal("column_name"));
-            var typeColumn = reader.GetString(reader.GetOrdinal("type_column_name"));
-            var language = reader.GetString(reader.GetOrdinal("language"));
+            var typeColumn = ReadHelper.ReadAs<string>(reader, "type_column_name", null);
+            var language = Convert.ToString(reader.GetValue(reader.GetOrdinal("language")));
             var isStatisticalSemantics = false;
 
             if (Is2012())
