@@ -318,7 +318,7 @@ namespace SqlServerSourceControl
 				name,
 				parentSchema,
 				(collection != null) ? new int?(collection.Count) : null,
-				(collection != null) ? (object)collection.Get(previousParent)?.UID : null
+				(collection != null && previousParent < collection.Count) ? (object)collection.Get(previousParent)?.UID : null
 			})));
 		}
 
