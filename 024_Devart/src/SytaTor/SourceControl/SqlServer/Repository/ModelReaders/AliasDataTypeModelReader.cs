@@ -65,10 +65,10 @@ ORDER BY
  };
  // Rule and default columns come from left joins, so these values may be empty when no rule or
  // default is bound.
- var ruleName = rd.GetString(rd.GetOrdinal("rule_name"));
- var ruleSchema = rd.GetString(rd.GetOrdinal("rule_schema"));
- var defaultName = rd.GetString(rd.GetOrdinal("default_name"));
- var defaultSchema = rd.GetString(rd.GetOrdinal("default_schema"));
+ var ruleName = rd.IsDBNull(rd.GetOrdinal("rule_name")) ? null : rd.GetString(rd.GetOrdinal("rule_name"));
+ var ruleSchema = rd.IsDBNull(rd.GetOrdinal("rule_schema")) ? null : rd.GetString(rd.GetOrdinal("rule_schema"));
+ var defaultName = rd.IsDBNull(rd.GetOrdinal("default_name")) ? null : rd.GetString(rd.GetOrdinal("default_name"));
+ var defaultSchema = rd.IsDBNull(rd.GetOrdinal("default_schema")) ? null : rd.GetString(rd.GetOrdinal("default_schema"));
 
  // A reference is added only when a rule is bound, so types without one stay free of rule
  // references.
