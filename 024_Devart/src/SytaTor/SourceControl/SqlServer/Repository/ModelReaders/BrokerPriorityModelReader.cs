@@ -43,9 +43,9 @@ ORDER BY cp.service_contract_id";
  public override void Read(IDataReader d) 
  {
  var priority = new SqlBrokerPriorityModel(new ObjectModelName(this.Context.NameConverter), this.oGBa());
- var contractName = d.GetString(d.GetOrdinal("contract_name"));
- var localServiceName = d.GetString(d.GetOrdinal("local_service_name"));
- priority.RemoteService = d.GetString(d.GetOrdinal("remote_service_name"));
+ var contractName = d.IsDBNull(d.GetOrdinal("contract_name")) ? null : d.GetString(d.GetOrdinal("contract_name"));
+ var localServiceName = d.IsDBNull(d.GetOrdinal("local_service_name")) ? null : d.GetString(d.GetOrdinal("local_service_name"));
+ priority.RemoteService = d.IsDBNull(d.GetOrdinal("remote_service_name")) ? null : d.GetString(d.GetOrdinal("remote_service_name"));
  priority.PriorityLevel = d.GetInt32(d.GetOrdinal("priority"));
  // Contract and local service come from left joins and may be empty, and a reference is added only
  // when a name exists.
