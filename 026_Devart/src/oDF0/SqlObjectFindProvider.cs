@@ -789,7 +789,7 @@ namespace oDF0
 				while (dataReader.Read() && !((AsyncOperation)operation).CancelRequested)
 				{
 					string objectName = dataReader.GetString(dataReader.GetOrdinal("object_name"));
-					string schemaName = dataReader.GetString(dataReader.GetOrdinal("schema_name"));
+					string schemaName = dataReader.GetValue(dataReader.GetOrdinal("schema_name")) as string;
 					string objectType = dataReader.GetString(dataReader.GetOrdinal("object_type"));
 					string typeName = SqlDbObjectUtils.GetType(objectType);
 					// An object matches when its own name matches, or, for top-level objects only,
