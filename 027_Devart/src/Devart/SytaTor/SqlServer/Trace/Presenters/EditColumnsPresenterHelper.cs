@@ -123,8 +123,8 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				bool busy = this.loadWorker.IsBusy;
 				if (!busy)
 				{
-					// A second call while loading does nothing. Navigation stays disabled until a
-					// successful completion, and the error path does not turn it back on.
+					// A second call while loading does nothing. Navigation stays disabled until the
+					// load completes.
 					this.View.BeginWait();
 					this.presenter.SetNavigationEnabled(false);
 					this.loadWorker.RunWorkerAsync(this.presenter);
@@ -707,6 +707,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 					else
 					{
 						this.presenter.ShowError(this.View, e.Error);
+						this.presenter.SetNavigationEnabled(true);
 					}
 				}
 			}
