@@ -231,8 +231,6 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
             // The column list is rebuilt inside an update block, so the grids repaint once instead
             // of once per change.
             dataEditor.InitialListColumns();
-            gridControlEventFields.EndUpdate();
-            gridControlColumns.EndUpdate();
             FillGridEventFields();
             // The text filter is reapplied because the list of available fields has changed.
             filterControl.UpdateFilter();
@@ -436,7 +434,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
                     previousHitInfo.HitPoint.Y - SystemInformation.DragSize.Height / 2),
                     SystemInformation.DragSize);
 
-                if (dragRect.Contains(e.Location))
+                if (!dragRect.Contains(e.Location))
                 {
                     // One press starts at most one drag, because previousHitInfo is cleared as
                     // soon as DoDragDrop returns.
