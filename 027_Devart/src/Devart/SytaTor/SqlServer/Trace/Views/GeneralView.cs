@@ -230,13 +230,13 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 			MobileProfilerTemplate template = cbTemplates.SelectedItem as MobileProfilerTemplate;
 			if (template == null)
 			{
-				// Without a selected template the wizard cannot move on, so Next is disabled.
+				// Without a selected template the wizard cannot move on while templates are used, so Next is disabled.
 				memoEditTemplateDesc.Text = string.Empty;
-				wizardModel.SetCanMoveNext(false);
+				wizardModel.SetCanMoveNext(!checkEditUseTemplate.Checked && wizardModel.CanMoveNext());
 				return;
 			}
 			memoEditTemplateDesc.Text = template.Description;
-			wizardModel.SetCanMoveNext(true);
+			wizardModel.SetCanMoveNext(wizardModel.CanMoveNext());
 		}
 
 		private void OnConnectionBindablePropertyChanged(object sender, PropertyChangedEventArgs<DestinationProperty> e)
