@@ -114,21 +114,33 @@ using Devart.SytaTor.SqlServer.Trace;
           // The first byte is an Event.IsValid property.
           var buffer = new byte[1];
           // The layout read back must match Add: 1 flag byte, a 4-byte length, then the UTF-8 XML.
-          _dataStream.Read(buffer, 0, 1);
+          ReadFully(buffer, 1);
           bool isValid = BitConverter.ToBoolean(buffer, 0);
           // Then there is a Xml length.
           var size = new byte[4];
-          _dataStream.Read(size, 0, 4);
+          ReadFully(size, 4);
           int length = BitConverter.ToInt32(size, 0);
 
           var xml = new byte[length];
-          _dataStream.Read(xml, 0, length);
+          ReadFully(xml, length);
           return new TraceRecord(Encoding.UTF8.GetString(xml), isValid);
         }
       }
       catch (Exception e)
       {
         throw new Fske("An error occurred while reading record from the file cache.", e);
+      }
+    }
+
+    private void ReadFully(byte[] buffer, int count)
+    {
+      int total = 0;
+      while (total < count)
+      {
+        int read = _dataStream.Read(buffer, total, count - total);
+        if (read <= 0)
+          throw new EndOfStreamException();
+        total += read;
       }
     }
 
