@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Text;
 using Devart.ComponentModel;
 using Devart.SytaTor.SqlServer.Trace.Filter;
@@ -48,7 +49,7 @@ internal class PredicateValue : IPredicateDeclaration
 	/// A null object becomes an empty string, not null.
 	/// </summary>
 	internal PredicateValue(object value, zs0i type)
-		: this((value == null) ? string.Empty : value.ToString(), type)
+		: this((value == null) ? string.Empty : Convert.ToString(value, CultureInfo.InvariantCulture), type)
 	{
 	}
 	internal PredicateValue(int value, zs0i type)
