@@ -49,10 +49,10 @@ using Devart.SytaTor.SqlServer.Trace;
                 System.Collections.Generic.IEnumerable<HeaderPackage> packages = GetPackages(dbConn);
                 System.Collections.Generic.List<SessionEvent> events = new System.Collections.Generic.List<SessionEvent>();
                 using (System.Data.IDbCommand c=dbConn.CreateCommand()) {
-                    // Excludes objects whose capabilities bit 1 is set, treating null capabilities
-                    // as unset. The inner join on map values keeps only events that have a
-                    // resolvable CHANNEL, and keywords are left-joined, so an event without a
-                    // keyword still appears.
+                    // Excludes objects, and events of packages, whose capabilities bit 1 is set,
+                    // treating null capabilities as unset. The inner join on map values keeps only
+                    // events that have a resolvable CHANNEL, and keywords are left-joined, so an
+                    // event without a keyword still appears.
                     c.CommandText = @"SELECT
   guid = c.event_package
  ,c.event
@@ -65,6 +65,10 @@ FROM (SELECT
    ,event = c.object_name
    ,channel = v.map_value
   FROM sys.dm_xe_objects o
+  INNER JOIN sys.dm_xe_packages p
+    ON o.package_guid = p.guid
+    AND (p.capabilities IS NULL
+    OR p.capabilities & 1 = 0)
   LEFT JOIN sys.dm_xe_object_columns c
     ON c.object_package_guid = o.package_guid
     AND o.name = c.object_name
@@ -91,10 +95,9 @@ LEFT JOIN (SELECT
                     using (SqlDataReader r = ((SqlDataReader)(c.ExecuteReader()))) {
                         while (r.Read()) {
                             System.Guid package_guid = r.GetGuid("guid");
-                            // First() throws InvalidOperationException if an event's package guid
-                            // is not in the package list. That list keeps only packages whose
-                            // capabilities bit 1 is clear, so such an event would fail the whole
-                            // load.
+                            // The query keeps only events of packages whose capabilities bit 1 is
+                            // clear, the same packages GetPackages lists, so First() finds each
+                            // event's package.
                             events.Add(new SessionEvent(packages.First(p => p.Id == package_guid), r));
                         }
                     }
