@@ -199,7 +199,7 @@ namespace DatabaseServices
                     this.wizardResult.Description = this.wizardResult.Summary = TestSupportSR.InstallTestFrameworkSucceded;
                     // The test is created only if the class already exists or was created without
                     // error.
-                    if (await this.EnsureTestClassAsync(addTestClassProgress))
+                    if (!isError && await this.EnsureTestClassAsync(addTestClassProgress))
                         this.CreateTest(addTestProgress);
                 }
                 else
