@@ -109,8 +109,8 @@ namespace DatabaseServices
             if (ProgressChanged != null)
             {
                 // currentSender is set only by child start or progress, so setting CurrentValue
-                // directly before any child has reported would dereference null here.
-                ProgressChanged(this, new ProgressEventArgs(currentValue, currentSender.GetMessage()));
+                // directly before any child has reported leaves no message to pass.
+                ProgressChanged(this, new ProgressEventArgs(currentValue, currentSender != null ? currentSender.GetMessage() : null));
             }
         }
 
