@@ -244,13 +244,20 @@ namespace DatabaseServices
 
         private async void RefreshRepositoryAsync(IDataConnectionSupport connection)
         {
-            IObjectRepository repository = await GetRepositoryAsync(connection, false);
-            // The update starts from the first root object of Server type, so this assumes the
-            // filled repository holds at least one server root; an empty list would throw here.
-            IUpdateResult updateResult = await repository.UpdateAsync(repository.GetRootObjects(DbObjectType.Server)[0]);
-            // Subscribers get the update result only after the update finishes, so they see the
-            // refreshed model.
-            ObjectModelUpdated?.Invoke(updateResult);
+            try
+            {
+                IObjectRepository repository = await GetRepositoryAsync(connection, false);
+                // The update starts from the first root object of Server type, so this assumes the
+                // filled repository holds at least one server root; an empty list would throw here.
+                IUpdateResult updateResult = await repository.UpdateAsync(repository.GetRootObjects(DbObjectType.Server)[0]);
+                // Subscribers get the update result only after the update finishes, so they see the
+                // refreshed model.
+                ObjectModelUpdated?.Invoke(updateResult);
+            }
+            catch (Exception ex)
+            {
+                ServiceManager.TraceException(null, ex);
+            }
         }
 
         private void RefreshRepository(IDataConnectionSupport connection)
