@@ -106,8 +106,8 @@ namespace DatabaseServices
                     SizeF size = cache.CalcTextSize(text, font, format, bounds.Width);
                     var textBounds = new Rectangle(bounds.X + offset, bounds.Y, (int)Math.Ceiling(size.Width), bounds.Height);
                     cache.DrawString(text, font, brush, textBounds, format);
-                    // The offset becomes this item's width, not the running total.
-                    offset = textBounds.Width;
+                    // The offset is advanced by this item's width, keeping the running total.
+                    offset += textBounds.Width;
                 }
             }
         }
