@@ -84,9 +84,14 @@ namespace DatabaseServices
 
     private void OnTestExecuting(IDbObjectModel test)
     {
-      // Always posted to the UI thread without waiting, so the worker is not blocked.
+      // Posted to the UI thread without waiting from a worker, so the worker is not blocked.
       if (TestExecuting != null)
-        ServiceManager.AsyncOperations.Target.BeginInvoke(TestExecuting, new object[] { this, new TestModelEventArgs(test) });
+      {
+        if (ServiceManager.AsyncOperations.Target.InvokeRequired)
+          ServiceManager.AsyncOperations.Target.BeginInvoke(TestExecuting, new object[] { this, new TestModelEventArgs(test) });
+        else
+          TestExecuting?.Invoke(this, new TestModelEventArgs(test));
+      }
     }
 
     private void OnTestCompleted(IDbObjectModel test, TestSuite suite)
