@@ -103,14 +103,18 @@ namespace DatabaseServices
 		}
 		void RebuildChildren()
 		{
-			// Children are rebuilt from scratch, and each rebuild subscribes to CollectionChanged
-			// again, so a second rebuild on the same collection adds a second handler.
+			// Children are rebuilt from scratch, and each rebuild moves the CollectionChanged
+			// handler from the previously followed collection to the current one.
+			if (subscribedClasses != null)
+				subscribedClasses.CollectionChanged -= OnClassesCollectionChanged;
+			subscribedClasses = null;
 			Nodes.Clear();
 			foreach (Devart.SytaTor.TestSupport.SqlServer.UI.Models.TreeNodeModel item in GetModel().Classes)
 			{
 				AppendChildNode(item);
 			}
-			GetModel().Classes.CollectionChanged += OnClassesCollectionChanged;
+			subscribedClasses = GetModel().Classes;
+			subscribedClasses.CollectionChanged += OnClassesCollectionChanged;
 		}
 		void UpdateCheckState()
 		{
@@ -150,5 +154,6 @@ namespace DatabaseServices
 			}
 		}
 		private Devart.SytaTor.TestSupport.SqlServer.UI.Models.TreeNodeModel model;
+		private System.Collections.Specialized.INotifyCollectionChanged subscribedClasses;
 	}
 }
