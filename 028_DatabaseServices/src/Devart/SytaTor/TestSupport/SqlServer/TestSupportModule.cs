@@ -65,7 +65,7 @@ namespace Devart.SytaTor.TestSupport.SqlServer
             commands.Add("InstallSampleDatabase", "SqlUnitTest", "Tools", TestSupportSR.InstallSampleDatabase, TestSupportSR.InstallSampleDatabase, 10412);
             commands.Add("ManageTests", "SqlUnitTest", "Tools", TestSupportSR.ManageTests, TestSupportSR.ManageTests, 10401);
             commands.Add("AddTest", "SqlUnitTest", "Tools", TestSupportSR.AddTest, TestSupportSR.AddTest, 10402);
-            // The run commands need a selected object; RunTest_Invoke casts that object directly.
+            // The run commands need a selected object; RunTest_Invoke ignores it unless it is a procedure.
             // Run All needs the database of the selection.
             commands.Add("RunTest", "SqlUnitTest", "Tools", TestSupportSR.RunTest, TestSupportSR.RunTest, 10403, CommandBehaviour.RequiresInstance);
             commands.Add("RunTestClass", "SqlUnitTest", "Tools", TestSupportSR.RunTestClass, TestSupportSR.RunTestClass, 10404, CommandBehaviour.RequiresInstance);
@@ -225,8 +225,8 @@ namespace Devart.SytaTor.TestSupport.SqlServer
         {
             var name = (instance as IDbObject)?.Name;
 
-            // This gate is what keeps RunTest_Invoke's direct cast to IDbProcedure from seeing
-            // other objects.
+            // This gate checks only the name; RunTest_Invoke ignores objects that are not
+            // procedures.
             command.Enabled = command.Visible = name != null && IsTestMethod(name);
             status = CommandStatus.Success;
         }
@@ -239,9 +239,9 @@ namespace Devart.SytaTor.TestSupport.SqlServer
                 var node = instance as INode;
                 if (node != null)
                 {
-                    // Climbs to the tree root, which is used only if it is a database node;
-                    // otherwise nothing runs.
-                    while (node.ParentNode != null)
+                    // Climbs until a database node or the tree root, which is used only if it is a
+                    // database node; otherwise nothing runs.
+                    while (node.ParentNode != null && !(node.NodeObject is IDatabase))
                         node = node.ParentNode;
 
                     var dbNode = node.NodeObject as IDatabase;
@@ -258,8 +258,10 @@ namespace Devart.SytaTor.TestSupport.SqlServer
 
         private void RunTest_Invoke(ICommand command, ref CommandStatus status, object instance)
         {
-            // Throws InvalidCastException if the instance is not a procedure.
-            var procedure = (IDbProcedure)instance;
+            // Does nothing if the instance is not a procedure.
+            var procedure = instance as IDbProcedure;
+            if (procedure == null)
+                return;
             var testName = procedure.Name;
             var schemaName = procedure.SchemaName;
             // Owner is used below as the name of the database reference.
