@@ -50,7 +50,14 @@ namespace Devart.SytaTor.TestSupport.SqlServer.UI.Presenters {
     void testExecutorService_TestExecuted(object sender, TestResultEventArgs e) {
       // Progress counts every executed test, including ones no longer in the list, so it can
       // exceed Passed plus Failed.
-      GetDataSource().Progress++;
+      Action progress = () => {
+        GetDataSource().Progress++;
+      };
+      if (GetView().InvokeRequired) {
+        GetView().Invoke(progress);
+      } else {
+        progress();
+      }
 
       var test = GetDataSource().FirstOrDefault(item => item.Model == e.Test);
       if (test != null) {
@@ -82,20 +89,34 @@ namespace Devart.SytaTor.TestSupport.SqlServer.UI.Presenters {
     void testExecutorService_Starting(object sender, TestModelsEventArgs e) {
       // The list is rebuilt per run: counters reset and every model starts as Pending before
       // IsRunning turns true.
-      GetDataSource().Clear();
-      // These setters raise change events only when the value differs, so resetting zero to zero
-      // is silent.
-      GetDataSource().Failed = GetDataSource().Passed = GetDataSource().Progress = 0;
+      Action action = () => {
+        GetDataSource().Clear();
+        // These setters raise change events only when the value differs, so resetting zero to zero
+        // is silent.
+        GetDataSource().Failed = GetDataSource().Passed = GetDataSource().Progress = 0;
 
-      foreach (IDbObjectModel test in e.GetModels()) {
-        GetDataSource().Add(new TestResultModel(test) { Status = TestStatus.Pending });
+        foreach (IDbObjectModel test in e.GetModels()) {
+          GetDataSource().Add(new TestResultModel(test) { Status = TestStatus.Pending });
+        }
+
+        GetDataSource().IsRunning = true;
+      };
+      if (GetView().InvokeRequired) {
+        GetView().Invoke(action);
+      } else {
+        action();
       }
-
-      GetDataSource().IsRunning = true;
     }
 
     void testExecutorService_Finished(object sender, TestModelsEventArgs e) {
-      GetDataSource().IsRunning = false;
+      Action action = () => {
+        GetDataSource().IsRunning = false;
+      };
+      if (GetView().InvokeRequired) {
+        GetView().Invoke(action);
+      } else {
+        action();
+      }
     }
 
     #endregion
