@@ -302,7 +302,7 @@ namespace Devart.SytaTor.TestSupport.SqlServer.UI.Views
 			if (RefreshClicked != null)
 			{
                 // The handler is detached before a refresh so that InitTreeView can attach it
-                // again without doubling it. The F5 path in tlClasses_KeyDown skips this step.
+                // again without doubling it. The F5 path in tlClasses_KeyDown also goes through here.
                 DataSource.Databases.CollectionChanged -= Databases_CollectionChanged;
 				RefreshClicked(this, EventArgs.Empty);
 			}
@@ -376,10 +376,7 @@ namespace Devart.SytaTor.TestSupport.SqlServer.UI.Views
 			}
 			else if (e.KeyData == Keys.F5)
 			{
-				if (RefreshClicked != null)
-				{
-					RefreshClicked(this, EventArgs.Empty);
-				}
+				btRefresh_ItemClick(sender, null);
 			}
 			else if (e.KeyCode == Keys.R && e.Control)
 			{
