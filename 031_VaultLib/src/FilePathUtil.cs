@@ -183,7 +183,7 @@ namespace VaultLib
 		{
 			int folderEnd, fileNameStart;
 			FindFileNameIndex(path, out folderEnd, out fileNameStart);
-			return path.Substring(0, folderEnd);
+			return (folderEnd < 0) ? String.Empty : path.Substring(0, folderEnd);
 		}
 
 		/// <summary>
@@ -231,7 +231,7 @@ namespace VaultLib
 
 			// Fixup the GetDirectoryPath so that //foo/bar returns //foo/ and not //
 			// Note that if we have a single backslash at the front "/bar", we return ""
-			if (!Misc.stringIsBlank(path) && (path[0] == Path.DirectorySeparatorChar))
+			if (folderEnd > 0 && !Misc.stringIsBlank(path) && (path[0] == Path.DirectorySeparatorChar))
 			{
 				// For a leading-separator path, a previous separator before index 2 means only a
 				// UNC share or root remains, so the whole path is kept as the folder.
