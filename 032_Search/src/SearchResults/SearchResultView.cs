@@ -310,7 +310,7 @@ namespace SearchResults {
             }
 
             e.Appearance.TextOptions.Trimming = Trimming.EllipsisCharacter;
-            e.Appearance.DrawString(e.Cache, rowObject.DisplayObjectType, new Rectangle(nameXPos, e.Bounds.Top, e.Bounds.Right - nameXPos, e.Bounds.Height));
+            e.Appearance.DrawString(e.Cache, rowObject != null ? rowObject.DisplayObjectType : String.Empty, new Rectangle(nameXPos, e.Bounds.Top, e.Bounds.Right - nameXPos, e.Bounds.Height));
 
             e.Handled = true;
         }
@@ -341,7 +341,7 @@ namespace SearchResults {
         public CommandStatus InvokeCommand(ICommand command, object arg) {
             // The command runs only while it is enabled, and the current selection is passed as a
             // one-item list.
-            if (command.Name == "FindInDbExplorer" && command.Enabled) {
+            if (command.Name == "FindInDbExplorer" && command.Enabled && GetModel().SelectedItem != null) {
                 List<IDbObject> treeNodes = new List<IDbObject> { GetModel().SelectedItem.GetDbObject() };
                 return ServiceManager.CommandBars.InvokeCommand(command, treeNodes, GetModel().GetConnectionTreeNode());
             }
