@@ -43,6 +43,7 @@ namespace VaultClientNetLib.DragnetService {
                         mCategory});
             // results[0] always holds the nResult return element; any out or ref values would
             // follow it at index 1 and up.
+            mCategory = ((MantisLib.MantisCategory)(results[1]));
             return ((int)(results[0]));
         }
         
