@@ -554,6 +554,7 @@ namespace VaultClientNetLib
             }
             catch (System.Web.Services.Protocols.SoapHeaderException)
             {
+                throw;
             }
             finally
             {
