@@ -52,6 +52,7 @@ namespace VaultClientNetLib
 			}
 			catch (System.Web.Services.Protocols.SoapHeaderException)
 			{
+				throw;
 			}
 			finally
 			{
