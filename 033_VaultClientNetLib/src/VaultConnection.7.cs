@@ -654,9 +654,8 @@ namespace VaultClientNetLib
             if (strMethodName != null)
                 SimpleLogger.Log.WriteLine("connection", "{0} started.", strMethodName);
 
-            // The out results are filled with empty, non-null values first. A swallowed
-            // SoapHeaderException then still hands the caller empty arrays and an empty dictionary
-            // rather than nulls.
+            // The out results are filled with empty, non-null values first, so each one is
+            // assigned before the service call.
             arObjIDs = new long[0];
             arTxIDs = new VaultFolderExportTxInfo[0];
             hdBranchObjIDsTxIDs = new System.Collections.Specialized.HybridDictionary();
@@ -690,7 +689,7 @@ namespace VaultClientNetLib
             }
             catch(System.Web.Services.Protocols.SoapHeaderException)
             {
-                // do nothing
+                throw;
             }
             catch (Exception e)
             {
@@ -791,8 +790,8 @@ namespace VaultClientNetLib
 
             CheckLoggedIn();
 
-            // The out values are set before the call because a swallowed SoapHeaderException
-            // returns normally. The caller then gets zero row counts and a null token.
+            // The out values are set before the call, so each one starts with zero row counts
+            // and a null token until the server fills it.
             nRowsRetrievedInherited = 0;
             nRowsRetrievedRecursive = 0;
             strQryToken = null;
@@ -840,7 +839,7 @@ namespace VaultClientNetLib
             }
             catch(System.Web.Services.Protocols.SoapHeaderException)
             {
-                // do nothing
+                throw;
             }
             finally
             {
