@@ -132,6 +132,7 @@ namespace VaultClientNetLib
             }
             catch (System.Web.Services.Protocols.SoapHeaderException shex)
             {
+                throw;
             }
             finally
             {
@@ -432,13 +433,19 @@ namespace VaultClientNetLib
 						timeoutMsec = _clientService.Timeout;
 						_clientService.Timeout = (int)maxPingTimeout;  // Limit to 2 minutes for this Ping
 					}
-					_clientService.Ping();
-					// The timeout is only restored when it was lowered above, so a timeout at or
-					// below the cap is never rewritten.
-					if (timeoutHasBeenAdjusted)
+					try
 					{
-						// restore the timeout to the original value
-						_clientService.Timeout = timeoutMsec;
+						_clientService.Ping();
+					}
+					finally
+					{
+						// The timeout is only restored when it was lowered above, so a timeout at or
+						// below the cap is never rewritten.
+						if (timeoutHasBeenAdjusted)
+						{
+							// restore the timeout to the original value
+							_clientService.Timeout = timeoutMsec;
+						}
 					}
 
 				}
