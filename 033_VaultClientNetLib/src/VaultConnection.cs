@@ -166,9 +166,13 @@ namespace VaultClientNetLib
             _adminService = null;
             if (_dragnetService != null)
             {
-                // The work-item service is logged out here without a try block, so an exception
-                // from this call escapes ResetAll and InitService.
-                _dragnetService.Logout();
+                // A failed logout of the work-item service is ignored, so it never leaves the
+                // connection half reset.
+                try
+                {
+                    _dragnetService.Logout();
+                }
+                catch { }
                 _dragnetService = null;
             }
             _bLoggedIntoDragnet = false;
@@ -997,6 +1001,7 @@ namespace VaultClientNetLib
                         }
                         //if we get here then the server supports a version that we support
                         //so continue on...
+                        serviceVersions = serviceVersionTest;
                     }
                     else
                     {
