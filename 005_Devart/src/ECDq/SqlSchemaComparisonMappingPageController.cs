@@ -66,7 +66,7 @@ namespace ECDq {
 			var schemasMap = ((SqlSchemaComparisonObjectMapper)Comparison.Mapper).SchemaMapping.MappingData.SchemasMap;
 			// Only unmapped objects whose schema takes part in the schema mapping are counted; a
 			// source object counts when its schema is a key of the map.
-			sourceUnmappedObjectsCount = Comparison.Mapper.SourceUnmappedObjects.Count(o => schemasMap.ContainsKey(o.SchemaName));
+			sourceUnmappedObjectsCount = Comparison.Mapper.SourceUnmappedObjects != null ? Comparison.Mapper.SourceUnmappedObjects.Count(o => schemasMap.ContainsKey(o.SchemaName)) : 0;
 			// A target object counts when any mapping entry names its schema as a target schema.
 			targetUnmappedObjectsCount = Comparison.Mapper.TargetUnmappedObjects.Count(o => schemasMap.Count(sm => sm.Value.Count(sm1 => sm1.TargetSchema.Equals(o.SchemaName)) > 0) > 0);
 
