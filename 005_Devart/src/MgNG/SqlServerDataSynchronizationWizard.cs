@@ -119,6 +119,8 @@ namespace MgNG
                         return false;
                     }
 
+                    try
+                    {
                     if (!Directory.Exists(options.FileStoragePath))
                     {
                         // Declining to create the missing folder fails the page; accepting creates
@@ -130,10 +132,16 @@ namespace MgNG
                     }
 
                     // Creating and deleting a uniquely named empty file checks that the folder is
-                    // writable; a failure here throws instead of returning false.
+                    // writable; a failure here shows an error and returns false.
                     var blobFile = Path.Combine(options.FileStoragePath, Guid.NewGuid().ToString("N"));
                     File.Create(blobFile).Close();
                     File.Delete(blobFile);
+                    }
+                    catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+                    {
+                        ServiceManager.Messages.ShowError(ServiceManager.MainWindow, ex.Message);
+                        return false;
+                    }
                 }
             }
 
