@@ -48,6 +48,21 @@ namespace SytaTor.Tests.CodeAnalysis
 		}
 
 		[Fact]
+		public void TriggerSelectThatOnlyAssignsIsNotReportedAfterOneReturningRows()
+		{
+			CodeAnalysisResult result = Analyze(
+				"CREATE TRIGGER dbo.trg_T ON dbo.T AFTER INSERT\nAS\nBEGIN\n" +
+				"\tDECLARE @Id int;\n" +
+				"\tSELECT i.Id FROM inserted AS i;\n" +
+				"\tSELECT @Id = i.Id FROM inserted AS i;\n" +
+				"END;",
+				"DF207");
+
+			Assert.Empty(result.Exceptions);
+			Assert.Equal(new[] { "DF207 5" }, result.Units.Select(u => u.Code + " " + (u.Span.Start.Y + 1)));
+		}
+
+		[Fact]
 		public void SpanIsZeroBasedAndEndsPastTheLastCharacter()
 		{
 			CodeAnalysisResult result = Analyze("SELECT 1 AS One;\n  DELETE FROM dbo.T;", "DF035");
