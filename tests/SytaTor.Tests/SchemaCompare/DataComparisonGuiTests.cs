@@ -339,8 +339,9 @@ namespace SytaTor.Tests.SchemaCompare
 			string lobs = Path.Combine(folder, "lobs");
 			bool[] rules = new bool[4];
 			bool[] checks = new bool[4];
-			bool[] stayed = new bool[2];
+			bool[] stayed = new bool[3];
 			List<string> messages = new List<string>();
+			List<string> denied = null;
 			string error = null;
 			string label = null;
 			string question = null;
@@ -390,6 +391,13 @@ namespace SytaTor.Tests.SchemaCompare
 					Directory.Delete(lobs);
 					messages.AddRange(Gui.GuiSteps.AnswerMessages(texts => next.PerformClick(), "No"));
 					stayed[1] = form.CurrentPage == page;
+					// A folder nobody may write into: its access error shows and Next stays.
+					denied = Gui.GuiSteps.AnswerMessages(texts =>
+					{
+						Type(page, "FileStoragePath", "/sys");
+						next.PerformClick();
+					});
+					stayed[2] = form.CurrentPage == page;
 					Type(page, "FileStoragePath", folder);
 					next.PerformClick();
 					pagesSeen[1] = form.CurrentPage.GetType().Name;
@@ -416,7 +424,9 @@ namespace SytaTor.Tests.SchemaCompare
 			Assert.Equal("[dbo].[CustomerOrders] 1 0 1 2", view);
 			Assert.Equal(new[] { true, true, false, false }, rules);
 			Assert.Equal(new[] { true, true, true, false }, checks);
-			Assert.Equal(new[] { true, true }, stayed);
+			Assert.Equal(new[] { true, true, true }, stayed);
+			Assert.NotEmpty(denied);
+			Assert.All(denied, text => Assert.Contains("/sys/", text));
 			Assert.Equal(new[] { "Enter the folder the large values are synchronized through." }.Concat(Enumerable.Repeat("The folder " + lobs + " does not exist. Create it?", 2)), messages);
 			Assert.Contains("Empty path name", error);
 			Assert.Equal("Synchronize large objects through files in " + folder, label);
