@@ -47,6 +47,8 @@ namespace SytaTor.Tests.Documenter
 				Assert.Contains("Example Ltd", table);
 				string view = File.ReadAllText(Path.Combine(docs, "Servers", "standin", "Databases", "Shop", "Views", "dbo.OrderTotals.html"));
 				Assert.Contains("href=\"../../../../../Servers/standin/Databases/Shop/Tables/dbo.Orders.html\"", view);
+				// The view's string literal starts where its line is full; it goes whole onto the next line.
+				Assert.Contains("'test%'", SqlDocumenterCommandLineTests.Text(view));
 				Assert.Contains("dbo.Orders.html", File.ReadAllText(Path.Combine(docs, "treeview.html")));
 				Assert.Contains("startpage.html", File.ReadAllText(Path.Combine(docs, "main.html")));
 				Assert.Contains("Shop documentation", File.ReadAllText(Path.Combine(docs, "startpage.html")));

@@ -39,7 +39,7 @@ namespace SytaTor.Tests.Documenter
 			var views = Collection(database, "Views");
 			var view = new DocModel("View") { Name = "dbo.OrderTotals" };
 			views.Add(view);
-			view.AddMember(new IncludableProperty("SqlScript", "CREATE VIEW dbo.OrderTotals AS SELECT customer, SUM(total) AS total FROM dbo.Orders GROUP BY customer", PresentationType.LargeText, true, DocumenterSR.PropertyNameSqlScript));
+			view.AddMember(new IncludableProperty("SqlScript", "CREATE VIEW dbo.OrderTotals AS SELECT customer, MIN(placed) AS first_order FROM dbo.Orders WHERE customer NOT LIKE 'test%' GROUP BY customer", PresentationType.LargeText, true, DocumenterSR.PropertyNameSqlScript));
 			view.AddMember(new IncludableProperty("DependsOn", new List<IDocModel> { table }, PresentationType.UsingList, true, "Depends On"));
 			return root;
 		}
