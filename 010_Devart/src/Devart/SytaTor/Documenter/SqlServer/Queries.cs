@@ -238,7 +238,7 @@ FROM sys.columns c
         ic.object_id
       , ic.column_id
       , COUNT(i.is_unique) AS is_unique
-      , COUNT(i.is_primary_key) AS is_primary_key
+      , COUNT(CASE WHEN i.is_primary_key = 1 THEN 1 ELSE NULL END) AS is_primary_key
     FROM (SELECT * FROM sys.indexes WHERE is_unique = 1 AND index_id > 0 AND is_hypothetical = 0) i
       INNER JOIN sys.index_columns ic ON i.object_id = ic.object_id AND i.index_id = ic.index_id
     GROUP BY ic.object_id, ic.column_id
@@ -323,7 +323,7 @@ FROM sys.columns c
         ic.object_id
       , ic.column_id
       , COUNT(i.is_unique) AS is_unique
-      , COUNT(i.is_primary_key) AS is_primary_key
+      , COUNT(CASE WHEN i.is_primary_key = 1 THEN 1 ELSE NULL END) AS is_primary_key
     FROM (SELECT * FROM sys.indexes WHERE is_unique = 1 AND index_id > 0 AND is_hypothetical = 0) i
       INNER JOIN sys.index_columns ic ON i.object_id = ic.object_id AND i.index_id = ic.index_id
     GROUP BY ic.object_id, ic.column_id
@@ -3773,7 +3773,7 @@ FROM sys.columns c
         ic.object_id
       , ic.column_id
       , COUNT(i.is_unique) AS is_unique
-      , COUNT(i.is_primary_key) AS is_primary_key
+      , COUNT(CASE WHEN i.is_primary_key = 1 THEN 1 ELSE NULL END) AS is_primary_key
     FROM (SELECT * FROM sys.indexes WHERE is_unique = 1 AND index_id > 0 AND is_hypothetical = 0) i
       INNER JOIN sys.index_columns ic ON i.object_id = ic.object_id AND i.index_id = ic.index_id
     GROUP BY ic.object_id, ic.column_id
