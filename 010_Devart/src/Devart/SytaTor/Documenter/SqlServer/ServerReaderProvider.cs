@@ -79,14 +79,15 @@ namespace Devart.SytaTor.Documenter.SqlServer
 				{
 					while (dataReader.Read())
 					{
-						// The class column is read as Int32. Each value found is later matched
-						// against the numbers used in HasPermissionClass.
-						permissionClasses.Add(dataReader.GetInt32(0));
+						// The class column is converted to an int from whatever integer type the
+						// server returns it as. Each value found is later matched against the numbers
+						// used in HasPermissionClass.
+						permissionClasses.Add(Convert.ToInt32(dataReader.GetValue(0)));
 					}
 				}
 				finally
 				{
-					// The reader is disposed of even if Read or GetInt32 throws. A failure still
+					// The reader is disposed of even if Read or Convert throws. A failure still
 					// reaches the outer finally, which releases the command and the connection.
 					if (dataReader != null)
 					{
@@ -102,7 +103,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 				{
 					while (dataReader.Read())
 					{
-						extendedPropertyClasses.Add(dataReader.GetInt32(0));
+						extendedPropertyClasses.Add(Convert.ToInt32(dataReader.GetValue(0)));
 					}
 				}
 				finally
