@@ -54,9 +54,9 @@ namespace vA
             viewModel.Properties.SetProperty(ViewsSectionQuery.ObjectIdPropertyId, (long)tmpObjectId);
             viewModel.AnsiQuotes = reader.GetBoolean(reader.GetOrdinal("uses_quoted_identifier"));
             viewModel.AnsiNulls = reader.GetBoolean(reader.GetOrdinal("uses_ansi_nulls"));
-            // The M5() query aliases this column is_encrypted and the backup query names it
-            // encrypted. The fallback query is not read here, so there the default false applies.
-            viewModel.IsEncrypted = yV.bW<bool>(reader, IsBackup ? "encrypted" : "is_encrypted", false);
+            // The M5() query aliases this column is_encrypted; the backup and fallback queries
+            // name it encrypted.
+            viewModel.IsEncrypted = yV.bW<bool>(reader, !IsBackup && M5() ? "is_encrypted" : "encrypted", false);
             // Only the M5() and backup queries return these columns. Reading them after the
             // fallback query would throw.
             if (M5() || IsBackup)
