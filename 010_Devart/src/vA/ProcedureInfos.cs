@@ -306,6 +306,8 @@ ORDER BY schema_name, procedure_name, param_id", new KeyValuePair<string, object
 
     internal class ProcedureBodyInfo : DAq
     {
+        private readonly Dictionary<SourceObjectModel, string> definitions = new Dictionary<SourceObjectModel, string>();
+
         public ProcedureBodyInfo()
             : base(Devart.SytaTor.DbObjectType.Procedure, "Procedures Body")
         {
@@ -403,6 +405,11 @@ ORDER BY
             if (sourceObjectModel != null)
             {
                 string definition = yV.bW<string>(reader, "definition");
+                // The pre-2005 query returns a body in several syscomments rows; they are joined.
+                string previous;
+                if (definitions.TryGetValue(sourceObjectModel, out previous))
+                    definition = previous + definition;
+                definitions[sourceObjectModel] = definition;
                 sourceObjectModel.SetCachedString(SqlExtendedPropertyObjectType.FunctionParameter, definition, Cache);
             }
         }
