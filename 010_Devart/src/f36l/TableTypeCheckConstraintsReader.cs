@@ -32,7 +32,7 @@ namespace f36l
 FROM sys.check_constraints AS c
   INNER JOIN sys.table_types AS o ON c.parent_object_id = o.type_table_object_id
   INNER JOIN sys.schemas AS schemas ON o.schema_id = schemas.schema_id
-  INNER JOIN sys.columns AS cols ON cols.column_id = c.parent_column_id AND cols.object_id = c.parent_object_id
+  LEFT JOIN sys.columns AS cols ON cols.column_id = c.parent_column_id AND cols.object_id = c.parent_object_id
 #if(is_2012&&!is_azure)#
   LEFT JOIN sys.filetable_system_defined_objects fsd ON fsd.parent_object_id = c.parent_object_id AND fsd.object_id = c.object_id
 #endif#
