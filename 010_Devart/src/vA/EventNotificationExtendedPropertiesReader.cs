@@ -22,7 +22,7 @@ namespace vA
         protected override void Read(IDataReader reader, SqlExtendedPropertyModel property)
         {
             base.Read(reader, property);
-            string queueName = reader.GetString(reader.GetOrdinal("queue_name"));
+            string queueName = reader.IsDBNull(reader.GetOrdinal("queue_name")) ? null : reader.GetString(reader.GetOrdinal("queue_name"));
             // Only a notification with a queue name gets that queue as the parent of
             // property.Parent. The schema name is read only in that case.
             if (!string.IsNullOrEmpty(queueName))
