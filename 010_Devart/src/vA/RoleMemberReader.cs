@@ -111,7 +111,7 @@ ORDER BY su1.name, su2.name";
       // check.
       if (this.isServer)
         dbObjectModel = yV.cK(this.serverRoles, name, ref this.serverRoleIndex);
-      else if (reader.GetBoolean(reader.GetOrdinal("is_application")))
+      else if (reader.GetInt32(reader.GetOrdinal("is_application")) != 0)
         dbObjectModel = yV.cK(this.applicationRoles, name, ref this.applicationRoleIndex);
       else
         dbObjectModel = yV.cK(this.databaseRoles, name, ref this.databaseRoleIndex);
