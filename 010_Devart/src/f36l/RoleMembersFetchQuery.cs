@@ -73,7 +73,7 @@ namespace f36l
       {
         role = e364.F369(this.serverRoleCollection, roleName, ref this.serverRoleIndex);
       }
-      else if (reader.GetBoolean(reader.GetOrdinal("is_application")))
+      else if (reader.GetInt32(reader.GetOrdinal("is_application")) != 0)
       {
         role = e364.F369(this.applicationRoleCollection, roleName, ref this.applicationRoleIndex);
       }
