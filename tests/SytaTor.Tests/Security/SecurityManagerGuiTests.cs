@@ -331,6 +331,29 @@ namespace SytaTor.Tests.Security
 			});
 		}
 
+		[Fact]
+		public void DenyAllOnTheObjectPermissionsPageDeniesEveryPermissionOfTheObject()
+		{
+			string dataFile = SecurityFiles.Copy("security.standin");
+			GuiHostRunner.Run(mainWindow =>
+			{
+				tNkA.SqlDbSecurityManager window = OpenWindow(mainWindow, dataFile);
+				Select(window, "Shop", "Users", "u1");
+				Control objects = (Control)ShowPage(window.CurrentEditorControl, "ObjectPrivileges");
+				ListBox list = FindControl<ListBox>(objects, "lstObjects");
+				list.SelectedItem = list.Items.Cast<IDbObject>().Single(o => o.Name == "T");
+
+				((BarItem)typeof(SqlObjectPrivilegeEditorPage).GetField("miDenyAll", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(objects)).PerformClick();
+				// Selecting another user saves the edit.
+				Select(window, "Shop", "Users", "u3");
+			});
+
+			List<string> log = SecurityFiles.ReadLog(dataFile);
+			Assert.Contains("DENY SELECT ON [dbo].[T] TO [u1]", log);
+			Assert.Contains("DENY INSERT ON [dbo].[T] TO [u1]", log);
+			Assert.DoesNotContain(log, c => c.StartsWith("GRANT", StringComparison.Ordinal));
+		}
+
 		/// <summary>
 		/// Runs the window's export, answering its question with the button, and gives the text of
 		/// the document it opened.
