@@ -2870,7 +2870,7 @@ ORDER BY
   r.name,
   r.remote_service_name,
   r.broker_instance,
-  DATEDIFF(s, CAST(r.lifetime AS DATETIME), GETUTCDATE()) as lifetime,
+  DATEDIFF(s, GETUTCDATE(), CAST(r.lifetime AS DATETIME)) as lifetime,
   r.address,
   r.mirror_address,
   p.name AS owner
@@ -3385,7 +3385,7 @@ ORDER BY schemas.name, o.name, c.column_id";
 FROM sys.check_constraints AS c
   INNER JOIN sys.table_types AS o ON c.parent_object_id = o.type_table_object_id
   INNER JOIN sys.schemas AS schemas ON o.schema_id = schemas.schema_id
-  INNER JOIN sys.columns AS cols ON cols.column_id = c.parent_column_id AND cols.object_id = c.parent_object_id
+  LEFT JOIN sys.columns AS cols ON cols.column_id = c.parent_column_id AND cols.object_id = c.parent_object_id
 #if(is_2012&&!is_azure)#
   LEFT JOIN sys.filetable_system_defined_objects fsd ON fsd.parent_object_id = c.parent_object_id AND fsd.object_id = c.object_id
 #endif#
@@ -3623,7 +3623,7 @@ ORDER BY schema_name, trigger_name"; //{0}: type_filter
 
     public const string TriggerOrder2000 =				@"SELECT
   users.name AS schema_name,
-  owners.name AS trigger_name,
+  objects.name AS trigger_name,
   OBJECTPROPERTY(objects.id, 'ExecIsInsertTrigger')      as is_insert,
   OBJECTPROPERTY(objects.id, 'ExecIsUpdateTrigger')      as is_update,
   OBJECTPROPERTY(objects.id, 'ExecIsDeleteTrigger')      as is_delete,
