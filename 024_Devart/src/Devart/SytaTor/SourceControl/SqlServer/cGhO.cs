@@ -272,7 +272,7 @@ using System.Data;
              + "  schema_name,\r\n"
              + "  procedure_name,\r\n"
              + "  procedure_number,\r\n"
-             + "  pm.id;"; return GetQueryFromCache(ss,
+             + "  pm.colid;"; return GetQueryFromCache(ss,
            CreateIs2008Parameter()); } public override
                                                  void
                                                  Read(
