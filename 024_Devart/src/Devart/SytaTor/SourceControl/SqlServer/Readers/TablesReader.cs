@@ -265,6 +265,7 @@ LEFT JOIN (
   WHERE i.indid = 255
 ) AS tf
   ON result_objects.id = tf.id
+WHERE RTRIM(result_objects.type) IN ('U', 'S')
 ORDER BY
   schema_name,
   table_name";
