@@ -44,10 +44,10 @@ namespace Ks
 			string str1 = d.GetString(d.GetOrdinal("parent_name"));
 			((DbObjectModel)sqlStatisticsModel).Name = d.GetString(d.GetOrdinal("statistic_name"));
 			sqlStatisticsModel.IsNorecompute = d.GetBoolean(d.GetOrdinal("no_recompute"));
-			((DbObjectModel)sqlStatisticsModel).IsSystem = !d.GetBoolean(d.GetOrdinal("is_user_created"));
+			((DbObjectModel)sqlStatisticsModel).IsSystem = !Convert.ToBoolean(d.GetValue(d.GetOrdinal("is_user_created")));
 			if (!this.BOI())
 			{
-				((DbObjectModel)sqlStatisticsModel).IsSystem = ((DbObjectModel)sqlStatisticsModel).IsSystem || d.GetBoolean(d.GetOrdinal("is_auto"));
+				((DbObjectModel)sqlStatisticsModel).IsSystem = ((DbObjectModel)sqlStatisticsModel).IsSystem || Convert.ToBoolean(d.GetValue(d.GetOrdinal("is_auto")));
 			}
 			else
 			{
