@@ -721,8 +721,8 @@ namespace VaultClientNetLib
             if (strMethodName != null)
                 SimpleLogger.Log.WriteLine("connection", "{0} started.", strMethodName);
 
-            // Out values are preset for the same reason as in the direct export: a swallowed
-            // SoapHeaderException still leaves empty, non-null results.
+            // Out values are preset as in the direct export, so each one is assigned before the
+            // service call.
             arTxIDs = new VaultFolderExportTxInfo[0];
             hdBranchObjIDsTxIDs = new System.Collections.Specialized.HybridDictionary();
 
@@ -750,7 +750,7 @@ namespace VaultClientNetLib
             }
             catch(System.Web.Services.Protocols.SoapHeaderException)
             {
-                // do nothing
+                throw;
             }
             catch (Exception e)
             {
