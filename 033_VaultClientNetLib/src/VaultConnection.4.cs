@@ -626,6 +626,7 @@ namespace VaultClientNetLib
             }
             catch (System.Web.Services.Protocols.SoapHeaderException)
             {
+                throw;
             }
             finally
             {
