@@ -827,8 +827,8 @@ namespace VaultClientNetLib
             }
         }
         /// <summary>
-        /// The out values are cleared first, so a swallowed SOAP fault leaves a null token and zero
-        /// counts.
+        /// The out values are cleared first, to a null token and zero counts until the server
+        /// fills them.
         /// </summary>
         public void BeginLabelQuery(int nRepID, string strItemPath, long nObjID, bool bGetRecursive, bool bGetInherited, bool bGetFileItems, bool bGetFolderItems, long nRowLimit, out long nRowsRetrievedInherited, out long nRowsRetrievedRecursive, out string strQryToken)
         {
@@ -887,6 +887,7 @@ namespace VaultClientNetLib
             }
             catch (System.Web.Services.Protocols.SoapHeaderException)
             {
+                throw;
             }
             finally
             {
