@@ -216,5 +216,31 @@ namespace SytaTor.Tests.TestSupport
 			Assert.Contains("IF SCHEMA_ID(N'NewTests') IS NULL EXEC tSQLt.NewTestClass @ClassName=N'NewTests';", log);
 			Assert.Contains(log, c => c.Contains("CREATE PROCEDURE [NewTests].[test it works]"));
 		}
+
+		/// <summary>
+		/// Add New Test on a database without the framework: the user agrees to install it, the
+		/// install fails with a database error, and the wizard ends in that error without creating
+		/// the class or the test.
+		/// </summary>
+		[Fact]
+		public void AddTestWizardCreatesNothingWhenTheFrameworkInstallFails()
+		{
+			string dataFile = TestSupportFiles.Copy("noframework.standin");
+			File.AppendAllText(dataFile, "\nmatch: CREATE FUNCTION tSQLt.Info()\nerror: 2714 | There is already an object named 'Info' in the database.\n");
+			WizardResult result = null;
+			var pages = new List<string>();
+
+			GuiHostRunner.Run(mainWindow =>
+			{
+				var wizard = Create<AddNewTestWizard>(Connect(dataFile), "SampleDb", "NewTests");
+				GuiSteps.AnswerMessages(texts => result = Drive(wizard, pages, null, page => page.Controls.Find("teTestName", true)[0].Text = "it works"), "Yes");
+			});
+
+			Assert.Equal(WizardResultState.Error, result.State);
+			Assert.Equal("There is already an object named 'Info' in the database.", result.Description);
+			List<string> log = TestSupportFiles.ReadLog(dataFile);
+			Assert.Contains(log, c => c.StartsWith("CREATE FUNCTION tSQLt.Info()", StringComparison.Ordinal));
+			Assert.DoesNotContain(log, c => c.Contains("EXEC tSQLt.NewTestClass @ClassName=N'NewTests'") || c.Contains("[NewTests].[test it works]"));
+		}
 	}
 }
