@@ -1624,7 +1624,7 @@ ORDER BY schema_name, function_name, pm.colid;";
   p.scale AS type_scale,
   t.is_nullable,
   t.is_user_defined,
-  CASE WHEN t.name IN (N'nchar', N'nvarchar') THEN p.max_length/2 ELSE p.max_length END AS type_length,
+  CASE WHEN t.name IN (N'nchar', N'nvarchar') AND p.max_length <> -1 THEN p.max_length/2 ELSE p.max_length END AS type_length,
   ss.name AS type_schema_name,
   CASE WHEN p.xml_collection_id <> 0 THEN x.name ELSE null END AS xml_schema_collection,
   CASE WHEN p.xml_collection_id <> 0 THEN sss.name ELSE null END AS xml_schema_collection_schema,
@@ -1652,7 +1652,7 @@ ORDER BY schema_name, function_name, p.parameter_id;";
   p.scale AS type_scale,
   t.is_nullable,
   t.is_user_defined,
-  CASE WHEN t.name IN (N'nchar', N'nvarchar') THEN p.max_length/2 ELSE p.max_length END AS type_length,
+  CASE WHEN t.name IN (N'nchar', N'nvarchar') AND p.max_length <> -1 THEN p.max_length/2 ELSE p.max_length END AS type_length,
   ss.name AS type_schema_name,
   p.is_xml_document AS is_xml_document
 FROM sys.parameters AS p
