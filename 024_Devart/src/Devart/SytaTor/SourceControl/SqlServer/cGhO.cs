@@ -728,10 +728,10 @@ using System.Data;
 
    if (!string.IsNullOrEmpty( activationProcedureName ))
    {
-    // activation_procedure is a multipart name. The first part is taken as the schema and the
-    // second as the procedure, which is tied to the queue. An empty value adds no reference.
+    // activation_procedure is a multipart name. The last two parts are taken as the schema and
+    // the procedure, which is tied to the queue. An empty value adds no reference.
     string[] values = Context.NameConverter.Split( activationProcedureName, true, false );
-    queue.AddReference(CreateExpectedObjectReference(values[ 0 ], values[ 1 ],
+    queue.AddReference(CreateExpectedObjectReference(values[ values.Length - 2 ], values[ values.Length - 1 ],
        DbObjectType.Procedure, DbObjectReferenceType.TiedObject) );
    }
 
