@@ -40,10 +40,10 @@ namespace Ks
 			string @string = (reader.IsDBNull(reader.GetOrdinal("activation_procedure")) ? null : reader.GetString(reader.GetOrdinal("activation_procedure")));
 			if (!string.IsNullOrEmpty(@string))
 			{
-				// The activation procedure is a multi-part name; Split gives schema at [0] and
-				// name at [1].
+				// The activation procedure is a multi-part name; its last two parts are the schema
+				// and the name.
 				string[] array = base.Context.NameConverter.Split(@string, true);
-				((DbObjectModel)sqlQueueModel).AddReference(CreateReference(array[0], array[1], DbObjectType.Procedure, "TargetProcedure"));
+				((DbObjectModel)sqlQueueModel).AddReference(CreateReference(array[array.Length - 2], array[array.Length - 1], DbObjectType.Procedure, "TargetProcedure"));
 			}
 			((DbObjectModel)sqlQueueModel).AddReference(CreateReference(reader.GetString(reader.GetOrdinal("filegroup_name")), DbObjectType.FileGroup, "Storage"));
 			InitRootInfo(sqlQueueModel, reader.GetString(reader.GetOrdinal("schema_name")), null);
