@@ -22,14 +22,14 @@ namespace Ks
 		public override void Read(IDataReader reader)
 		{
 			SqlRouteModel sqlRouteModel = new SqlRouteModel(new ObjectModelName(base.Context.NameConverter), GetCommonObjectInfo());
-			sqlRouteModel.ServiceName = reader.GetString(reader.GetOrdinal("remote_service_name"));
-			sqlRouteModel.BrokerInstance = reader.GetString(reader.GetOrdinal("broker_instance"));
+			sqlRouteModel.ServiceName = (reader.IsDBNull(reader.GetOrdinal("remote_service_name")) ? null : reader.GetString(reader.GetOrdinal("remote_service_name")));
+			sqlRouteModel.BrokerInstance = (reader.IsDBNull(reader.GetOrdinal("broker_instance")) ? null : reader.GetString(reader.GetOrdinal("broker_instance")));
 			if (!reader.IsDBNull(reader.GetOrdinal("lifetime")))
 			{
 				sqlRouteModel.Lifetime = reader.GetInt32(reader.GetOrdinal("lifetime"));
 			}
 			sqlRouteModel.Address = reader.GetString(reader.GetOrdinal("address"));
-			sqlRouteModel.MirrorAddress = reader.GetString(reader.GetOrdinal("mirror_address"));
+			sqlRouteModel.MirrorAddress = (reader.IsDBNull(reader.GetOrdinal("mirror_address")) ? null : reader.GetString(reader.GetOrdinal("mirror_address")));
 			Read(sqlRouteModel, reader);
 			// Set after the base Read, which fills Name; only the route named AutoCreatedLocal is
 			// marked system.
