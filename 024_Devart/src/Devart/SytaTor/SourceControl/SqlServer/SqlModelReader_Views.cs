@@ -121,7 +121,7 @@ ORDER BY
 
                 viewModel.AnsiQuotes = reader.GetBoolean(reader.GetOrdinal("uses_quoted_identifier"));
                 viewModel.AnsiNulls = reader.GetBoolean(reader.GetOrdinal("uses_ansi_nulls"));
-                viewModel.IsEncrypted = DataReaderHelper.GetBy<bool>(reader, "is_encrypted", false);
+                viewModel.IsEncrypted = DataReaderHelper.GetBy<bool>(reader, (IsSs2005Plus() && !IsBackup) ? "is_encrypted" : "encrypted", false);
 
                 if (IsSs2005Plus() || IsBackup)
                 {    
