@@ -1136,7 +1136,7 @@ ORDER BY dp.name, p.name";
   p.name,
   p.value AS property_value,
   SQL_VARIANT_PROPERTY(p.value, 'BaseType') AS basetype,
-  SQL_VARIANT_PROPERTY(p.value, 'Precision') AS precision,
+  SQL_VARIANT_PROPERTY(p.value, 'Precision') AS [precision],
   SQL_VARIANT_PROPERTY(p.value, 'Scale') AS scale,
   SQL_VARIANT_PROPERTY(p.value, 'Collation') AS collation,
   SQL_VARIANT_PROPERTY(p.value, 'MaxLength') AS maxlength
@@ -2675,7 +2675,7 @@ ORDER BY
   schema_name,
   procedure_name,
   procedure_number,
-  pm.id;";
+  pm.colid;";
 		public const string ProcedureParameters2005 = @"SELECT
   SCHEMA_NAME(p.schema_id) AS schema_name,
   p.name as procedure_name,
@@ -2787,7 +2787,7 @@ SELECT
   NULL AS isdocument,
   npm.parameter_id as param_id
 FROM sys.numbered_procedures AS n
-  LEFT JOIN sys.numbered_procedure_parameters AS npm ON n.object_id = npm.object_id
+  LEFT JOIN sys.numbered_procedure_parameters AS npm ON n.object_id = npm.object_id AND n.procedure_number = npm.procedure_number
   LEFT JOIN sys.types AS t ON npm.user_type_id = t.user_type_id
   LEFT JOIN sys.procedures AS p ON n.object_id = p.object_id
   INNER JOIN sys.schemas AS ss ON ss.schema_id = t.schema_id
@@ -3797,7 +3797,7 @@ ORDER BY schemas.name, o.name, c.column_id";
 FROM sys.check_constraints AS c
   INNER JOIN sys.table_types AS o ON c.parent_object_id = o.type_table_object_id
   INNER JOIN sys.schemas AS schemas ON o.schema_id = schemas.schema_id
-  INNER JOIN sys.columns AS cols ON cols.column_id = c.parent_column_id AND cols.object_id = c.parent_object_id
+  LEFT JOIN sys.columns AS cols ON cols.column_id = c.parent_column_id AND cols.object_id = c.parent_object_id
 #if(is_2012&&!is_azure)#
   LEFT JOIN sys.filetable_system_defined_objects fsd ON fsd.parent_object_id = c.parent_object_id AND fsd.object_id = c.object_id
 #endif#
@@ -4027,7 +4027,7 @@ WHERE RTRIM(objects.type) IN ({0}) AND parent_class = 1
 ORDER BY schema_name, trigger_name";
 		public const string TriggerOrder2000 = @"SELECT
   users.name AS schema_name,
-  owners.name AS trigger_name,
+  objects.name AS trigger_name,
   OBJECTPROPERTY(objects.id, 'ExecIsInsertTrigger')      as is_insert,
   OBJECTPROPERTY(objects.id, 'ExecIsUpdateTrigger')      as is_update,
   OBJECTPROPERTY(objects.id, 'ExecIsDeleteTrigger')      as is_delete,
