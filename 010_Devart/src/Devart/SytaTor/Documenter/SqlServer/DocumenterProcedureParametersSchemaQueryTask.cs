@@ -56,7 +56,7 @@ ORDER BY
   schema_name,
   procedure_name,
   procedure_number,
-  pm.id;";
+  pm.colid;";
             if (IsSql2005OrNewer())
             {
                 query = PreprocessQuery(IsAzureSynapseAnalytics
@@ -135,7 +135,7 @@ SELECT
   NULL AS isdocument,
   npm.parameter_id as param_id
 FROM sys.numbered_procedures AS n
-  LEFT JOIN sys.numbered_procedure_parameters AS npm ON n.object_id = npm.object_id
+  LEFT JOIN sys.numbered_procedure_parameters AS npm ON n.object_id = npm.object_id AND n.procedure_number = npm.procedure_number
   LEFT JOIN sys.types AS t ON npm.user_type_id = t.user_type_id
   LEFT JOIN sys.procedures AS p ON n.object_id = p.object_id
   INNER JOIN sys.schemas AS ss ON ss.schema_id = t.schema_id
