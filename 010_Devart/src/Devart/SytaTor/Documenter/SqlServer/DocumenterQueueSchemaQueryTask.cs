@@ -68,7 +68,7 @@ ORDER BY q.object_id",
 			if (!string.IsNullOrEmpty(activationProcedure))
 			{
 				string[] names = Context.NameConverter.Split(activationProcedure, true);
-				r.AddReference(FindReference(names[0], names[1], DbObjectType.Procedure, (DbObjectReferenceType)6));
+				r.AddReference(FindReference(names[names.Length - 2], names[names.Length - 1], DbObjectType.Procedure, (DbObjectReferenceType)6));
 			}
 			r.AddReference(CreateReference(reader.GetString(reader.GetOrdinal("filegroup_name")), DbObjectType.FileGroup, (DbObjectReferenceType)504));
 			CreateAndAddCachedModel(r, reader.GetString(reader.GetOrdinal("schema_name")), null);
