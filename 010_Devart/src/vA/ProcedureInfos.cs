@@ -144,7 +144,7 @@ ORDER BY
   schema_name,
   procedure_name,
   procedure_number,
-  pm.id;";
+  pm.colid;";
             if (M5())
             {
                 text = FY(Ww() ? @"SELECT
