@@ -20,8 +20,8 @@ namespace SytaTor.Tests.Copilot
 	public class CopilotToolWindowGuiTests
 	{
 		/// <summary>
-		/// The window shows the licence notice; shown, it takes the current connection (issue 25
-		/// item 5) and database (issue 31 item 7), so behind its check the conversation's tool call
+		/// The window shows the licence notice; shown, it takes the current connection
+		/// and database, so behind its check the conversation's tool call
 		/// reads that database's catalogue. Both are selected in the Database Explorer.
 		/// </summary>
 		[Fact]

@@ -122,7 +122,7 @@ namespace SytaTor.Tests.Monitor
 		}
 
 		/// <summary>
-		/// Issue 25 items 2 and 3: the I/O latency tile divides the stall's step by the reads' and
+		/// The I/O latency tile divides the stall's step by the reads' and
 		/// writes' steps of the drive chosen; each CPU pool's series takes one point per sample.
 		/// </summary>
 		[Fact]

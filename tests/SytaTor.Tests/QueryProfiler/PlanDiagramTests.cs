@@ -105,11 +105,11 @@ namespace SytaTor.Tests.QueryProfiler
 		}
 
 		/// <summary>
-		/// Issue 25 item 4: a .sql file opened by File > Open runs on the connection made in the
-		/// Database Explorer, in the database selected there (issue 31 item 7); Query > Profile
+		/// A .sql file opened by File > Open runs on the connection made in the
+		/// Database Explorer, in the database selected there; Query > Profile
 		/// Query profiles its text and shows the results control below the text; a second run joins
 		/// the history, checking both runs compares them, the plan diagram's popup saves the shown
-		/// plan, exports it to a PNG and prints it (issue 33 item 3), and File > Save As writes the SQL.
+		/// plan, exports it to a PNG and prints it, and File > Save As writes the SQL.
 		/// </summary>
 		[Fact]
 		public void SqlDocumentProfilesItsQueryComparesTwoRunsAndSavesAPlan()

@@ -85,9 +85,9 @@ namespace SytaTor.Tests.SchemaCompare
 		}
 
 		/// <summary>
-		/// Issue 44 item 3: the source's schema lab mapped onto the target's dbo on the mapping page
+		/// The source's schema lab mapped onto the target's dbo on the mapping page
 		/// (its combo clicked, dbo chosen): the script alters, creates and references the tables in dbo.
-		/// Issue 48 item 3: views typed with bare lab. names: the one as the target's is Equal, the
+		/// Views typed with bare lab. names: the one as the target's is Equal, the
 		/// changed one is altered in dbo.
 		/// </summary>
 		[Fact]
