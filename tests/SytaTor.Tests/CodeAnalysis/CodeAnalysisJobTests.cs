@@ -17,8 +17,8 @@ namespace SytaTor.Tests.CodeAnalysis
 {
 	/// <summary>
 	/// SQL Server code analysis (003): the service the module registers analyses a script by the
-	/// rules of a profile (job 1), the Options dialog's Code Analysis > Profiles page turns rules on
-	/// and off (job 2, under xvfb-run), and the user settings carry the rules' states (job 3).
+	/// rules of a profile, the Options dialog's Code Analysis > Profiles page turns rules on
+	/// and off (under xvfb-run), and the user settings carry the rules' states.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class CodeAnalysisJobTests : IDisposable

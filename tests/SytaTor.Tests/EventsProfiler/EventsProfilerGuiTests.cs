@@ -29,7 +29,7 @@ namespace SytaTor.Tests.EventsProfiler
 	{
 		private static readonly string[] TraceCommands = { "StartTrace", "StopTrace", "ExtractEventDataTo", "ChangeTraceProperties", "ClearTraceWindow", "AutoScrollWindow" };
 
-		// Job 1: the module's export list gives the host its commands, document factory and wizard;
+		// The module's export list gives the host its commands, document factory and wizard;
 		// Profile Server Events is disabled for an open server without Extended Events.
 		[Fact]
 		public void ModuleGivesCommandsDocumentFactoryAndWizard()
@@ -76,7 +76,7 @@ namespace SytaTor.Tests.EventsProfiler
 			}
 		}
 
-		// Job 2: Profile Server Events opens the wizard; its pages fill from the server, and
+		// Profile Server Events opens the wizard; its pages fill from the server, and
 		// executing creates the session and opens a tracing .ssp window.
 		[Fact]
 		public void WizardPagesFillFromTheServerAndExecuteOpensTheTraceWindow()
@@ -138,7 +138,7 @@ namespace SytaTor.Tests.EventsProfiler
 			});
 		}
 
-		// Job 3: the Stop Trace command of the trace window stops the session; closing the window
+		// The Stop Trace command of the trace window stops the session; closing the window
 		// drops it. The statements reach the server in order.
 		[Fact]
 		public void TraceCommandsRunTheSessionLifecycle()
@@ -163,7 +163,7 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.True(log.IndexOf(create) < start && start < stop && stop < reset && reset < drop, string.Join(Environment.NewLine, log));
 		}
 
-		// Job 4: the reader of the running session puts the event read from its file into the
+		// The reader of the running session puts the event read from its file into the
 		// trace window's grid; its statement goes to the clipboard.
 		[Fact]
 		public void EventsReadShowInTheGridAndScriptToTheClipboard()
@@ -200,7 +200,7 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.Contains(StandInFiles.ReadLog(dataFile), c => c.Contains("fn_xe_file_target_read_file"));
 		}
 
-		// Job 5: a new trace's tab (the name Save As proposes) is its server's and template's name;
+		// A new trace's tab (the name Save As proposes) is its server's and template's name;
 		// File > Save As writes the trace document as .ssp and File > Open opens it again
 		// through its factory: the session's events, filters and columns come back and the
 		// session is created anew.
@@ -248,7 +248,7 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.All(creates, c => Assert.Contains("sqlserver.sql_batch_completed", c));
 		}
 
-		// Job 6: the template the General page preselects is applied once the wizard has read the
+		// The template the General page preselects is applied once the wizard has read the
 		// server: its events, actions, filters and columns are chosen, and Finish sends them.
 		[Fact]
 		public void TemplateChosenOnTheGeneralPageGivesTheSession()
@@ -278,7 +278,7 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.Contains(" AND (duration >= (1000) AND [CE79811F-1A80-40E1-8F5D-7445A3F375E7].sqlserver.database_name = N'db'))", create);
 		}
 
-		// Job 8: Change Trace Properties opens the wizard on the running session (its events,
+		// Change Trace Properties opens the wizard on the running session (its events,
 		// actions and filters, no template); Finish, pressed on the General page at once, creates
 		// the session anew once the wizard has read the server.
 		[Fact]

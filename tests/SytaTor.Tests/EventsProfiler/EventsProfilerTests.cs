@@ -42,7 +42,7 @@ namespace SytaTor.Tests.EventsProfiler
 			return builder.ToString();
 		}
 
-		// Job 7: a hand-made template gives its events, actions, filters and columns, and
+		// A hand-made template gives its events, actions, filters and columns, and
 		// saving it gives the same template back.
 		[Fact]
 		public void TemplateLoadsEventsActionsFiltersAndRoundTrips()
@@ -77,7 +77,7 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.Single(session.Events);
 		}
 
-		// Job 6: the Filters rows of the template become the event's WHERE clause.
+		// The Filters rows of the template become the event's WHERE clause.
 		[Fact]
 		public void FiltersRenderAsTransactSql()
 		{
@@ -100,7 +100,7 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.True(expression.IsEmpty);
 		}
 
-		// Job 3: Create, Start, Stop and Drop send their statements to the server in order; the
+		// Create, Start, Stop and Drop send their statements to the server in order; the
 		// session reads as stopped before START and running after it.
 		[Fact]
 		public void SessionLifecycleSendsItsStatements()
@@ -130,7 +130,7 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.True(log.IndexOf(create) < start && start < stop && stop < reset && reset < drop, string.Join(Environment.NewLine, log));
 		}
 
-		// Job 4: the collector of a running session reads the event file target and the file's
+		// The collector of a running session reads the event file target and the file's
 		// event_data rows; each event is then named and its text read.
 		[Fact]
 		public void CollectorReadsEventsOfTheRunningSession()
@@ -156,7 +156,7 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.Contains(StandInFiles.ReadLog(dataFile), c => c.Contains("FROM sys.fn_xe_file_target_read_file( '/var/opt/mssql/log/devart_0_1.xel'"));
 		}
 
-		// Job 4: an event_data row is parsed into the event, its data and its actions.
+		// An event_data row is parsed into the event, its data and its actions.
 		[Fact]
 		public void EventDataIsParsed()
 		{
@@ -178,7 +178,7 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.ThrowsAny<Exception>(() => XEventInstance.Parse("<data name=\"duration\"/>"));
 		}
 
-		// Job 8: names become captions.
+		// Names become captions.
 		[Theory]
 		[InlineData("tran_msg_id", "Transaction Message ID")]
 		[InlineData("XMLData", "XML Data")]

@@ -13,7 +13,7 @@ using Xunit;
 namespace SytaTor.Tests.ExecutionListener
 {
 	/// <summary>
-	/// 011's execution warnings grid (job 9; nothing in the program creates the view, so the test
+	/// 011's execution warnings grid (nothing in the program creates the view, so the test
 	/// does): a row per category with a column per [Rule] of the provider, a tick that adds the
 	/// rule to the category, and the size spin that writes the options.
 	/// </summary>

@@ -25,7 +25,7 @@ namespace SytaTor.Tests.Gui
 	[Collection("ServiceManager")]
 	public class DatabaseExplorerTests
 	{
-		// Job 1: the explorer shows at start; New Connection with a stand-in connection string
+		// The explorer shows at start; New Connection with a stand-in connection string
 		// lists the server's databases and makes the connection current and the default one; a
 		// connection that fails to open shows its error; Remove takes a connection off the list.
 		[Fact]
@@ -58,7 +58,7 @@ namespace SytaTor.Tests.Gui
 			});
 		}
 
-		// Job 2: the commands that require a database get the one selected in the explorer:
+		// The commands that require a database get the one selected in the explorer:
 		// Source Control is enabled for a linked database only; Uninstall Test Framework,
 		// confirmed, sends its script to the selected database.
 		[Fact]
@@ -98,7 +98,7 @@ namespace SytaTor.Tests.Gui
 			Assert.True(use >= 0 && log.FindIndex(c => c.Contains("DROP SCHEMA tSQLt;")) > use, string.Join(Environment.NewLine, log));
 		}
 
-		// Job 8: an error raised in async code reaches the user. Tools > Run All Tests for the
+		// An error raised in async code reaches the user. Tools > Run All Tests for the
 		// database selected in the explorer reads its tests, then the runner's licence check
 		// refuses inside an async void method: the refusal shows as a command's error does.
 		[Fact]

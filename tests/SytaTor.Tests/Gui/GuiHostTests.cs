@@ -8,7 +8,7 @@ using Xunit;
 namespace SytaTor.Tests.Gui
 {
 	/// <summary>
-	/// Job 1: the GUI host started as the launcher starts it: the main window carries the product's
+	/// The GUI host started as the launcher starts it: the main window carries the product's
 	/// name and the commands of the loaded modules; a command runs its module's handler; closing
 	/// the window raises Shell.Closing and detaches the modules.
 	/// </summary>

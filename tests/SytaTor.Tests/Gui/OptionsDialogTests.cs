@@ -11,7 +11,7 @@ using Xunit;
 namespace SytaTor.Tests.Gui
 {
 	/// <summary>
-	/// Job 2: Tools > Options in the GUI host lists Environment > Tabs and Windows (022's page);
+	/// Tools > Options in the GUI host lists Environment > Tabs and Windows (022's page);
 	/// OK (inside the dialog, as Cancel is) saves the page's values into the "Shell" option group
 	/// and the settings file the product info names; reopening the dialog shows the saved values.
 	/// </summary>

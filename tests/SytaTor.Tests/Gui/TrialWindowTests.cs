@@ -11,7 +11,7 @@ using Xunit;
 namespace SytaTor.Tests.Gui
 {
 	/// <summary>
-	/// Job 3: the trial window, opened behind the licence check in the running GUI host, shows the
+	/// The trial window, opened behind the licence check in the running GUI host, shows the
 	/// days left in the view model's colour and the days used; Close does what the view model says.
 	/// The product stays unlicensed throughout; the trial layer is given a stored start day.
 	/// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace SytaTor.Tests.Licensing
 {
 	/// <summary>
-	/// Jobs 1 and 2: both launchers' licence checks, run as the launchers run them, refuse a copy
+	/// Both launchers' licence checks, run as the launchers run them, refuse a copy
 	/// that has no licence; licence data from nowhere is refused by the protector's own checks.
 	/// </summary>
 	public class LauncherLicenceTests

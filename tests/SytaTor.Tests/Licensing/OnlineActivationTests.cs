@@ -12,7 +12,7 @@ using Xunit;
 namespace SytaTor.Tests.Licensing
 {
 	/// <summary>
-	/// Job 7: LicenseManager2 against the licensing service stand-in, started on a loopback port
+	/// LicenseManager2 against the licensing service stand-in, started on a loopback port
 	/// for each test and pointed at through the service address setting. The stand-in refuses
 	/// every call; each call maps the refusal as its code says.
 	/// </summary>

@@ -13,7 +13,7 @@ using Xunit;
 namespace SytaTor.Tests.Licensing
 {
 	/// <summary>
-	/// Job 6: the trial dialog's view model over the trial layer. Each test gives the layer a
+	/// The trial dialog's view model over the trial layer. Each test gives the layer a
 	/// stored evaluation start day (its store file), never a licence; the product stays
 	/// unlicensed throughout.
 	/// </summary>

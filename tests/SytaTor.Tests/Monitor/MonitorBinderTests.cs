@@ -11,7 +11,7 @@ using Xunit;
 namespace SytaTor.Tests.Monitor
 {
 	/// <summary>
-	/// Job 4: the overview's views and binders, composed as SqlMonitorDocument composes them, turn
+	/// The overview's views and binders, composed as SqlMonitorDocument composes them, turn
 	/// the rows the running monitor publishes into the values shown (deltas, ratios, formats, one
 	/// item per drive).
 	/// </summary>

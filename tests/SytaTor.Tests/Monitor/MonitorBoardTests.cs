@@ -17,7 +17,7 @@ using Xunit;
 namespace SytaTor.Tests.Monitor
 {
 	/// <summary>
-	/// Jobs 5 and 3 in the GUI host: the monitor document over the SQL Server stand-in shows its
+	/// In the GUI host, the monitor document over the SQL Server stand-in shows its
 	/// boards (tiles, charts, grids) with the collected values; activating a board or pressing F5
 	/// in its grid reads its metric.
 	/// </summary>

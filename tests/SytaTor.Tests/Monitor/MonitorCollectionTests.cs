@@ -10,7 +10,7 @@ using Xunit;
 namespace SytaTor.Tests.Monitor
 {
 	/// <summary>
-	/// Jobs 2 and 3: the monitor's controller collects the metrics of 014's definitions from the
+	/// The monitor's controller collects the metrics of 014's definitions from the
 	/// SQL Server stand-in and publishes them; grid metrics are read on request.
 	/// </summary>
 	[Collection("ServiceManager")]

@@ -8,7 +8,7 @@ using Xunit;
 namespace SytaTor.Tests.Monitor
 {
 	/// <summary>
-	/// Job 6: metric definitions read from a folder (IPerformanceDataCollectingService.LoadMetrics)
+	/// Metric definitions read from a folder (IPerformanceDataCollectingService.LoadMetrics)
 	/// are collected from the SQL Server stand-in into the storages they name.
 	/// </summary>
 	[Collection("ServiceManager")]

@@ -13,7 +13,7 @@ using Xunit;
 namespace SytaTor.Tests.Monitor
 {
 	/// <summary>
-	/// Job 1: the GUI host loads the monitor module (its Monitor feature is one of the shell's
+	/// The GUI host loads the monitor module (its Monitor feature is one of the shell's
 	/// common features); Database > Show Monitor opens the monitor document of the connection
 	/// made and selected in the Database Explorer (New Connection) with its seven boards, and
 	/// invoked again shows the same document; File > Close closes it and its queries stop.

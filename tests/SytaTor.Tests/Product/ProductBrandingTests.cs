@@ -7,7 +7,7 @@ using Xunit;
 namespace SytaTor.Tests.Product
 {
 	/// <summary>
-	/// Job 8: the product's images and colour by edition, the colours coming from the shell's
+	/// The product's images and colour by edition, the colours coming from the shell's
 	/// visual style (registered in the static ServiceManager, hence the collection).
 	/// </summary>
 	[Collection("ServiceManager")]

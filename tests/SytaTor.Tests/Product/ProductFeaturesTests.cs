@@ -8,7 +8,7 @@ using Xunit;
 namespace SytaTor.Tests.Product
 {
 	/// <summary>
-	/// Job 4: the product edition's site code picks the feature set (FeatureRegistry.Configure).
+	/// The product edition's site code picks the feature set (FeatureRegistry.Configure).
 	/// </summary>
 	public class ProductFeaturesTests
 	{

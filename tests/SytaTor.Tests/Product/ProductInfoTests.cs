@@ -7,7 +7,7 @@ using Xunit;
 namespace SytaTor.Tests.Product
 {
 	/// <summary>
-	/// Job 5: the product's identity as the hosts get it. The product library's ExportModule
+	/// The product's identity as the hosts get it. The product library's ExportModule
 	/// exports its IoC registration, which makes ProductInfoService the shell's IProductInfo.
 	/// </summary>
 	public class ProductInfoTests

@@ -10,7 +10,7 @@ using OptionTexts = Devart.SytaTor.Shell.Properties.Resources;
 namespace SytaTor.Tests.Product
 {
 	/// <summary>
-	/// Job 9: the Tabs and Windows page's view model loads from and saves to the shell's option
+	/// The Tabs and Windows page's view model loads from and saves to the shell's option
 	/// group, which the product library exports as [OptionGroup(Name = "Shell")].
 	/// </summary>
 	public class TabsAndWindowsOptionsTests

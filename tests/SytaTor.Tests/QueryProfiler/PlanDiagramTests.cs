@@ -18,7 +18,7 @@ using Xunit;
 namespace SytaTor.Tests.QueryProfiler
 {
 	/// <summary>
-	/// Jobs 6 and 7 in the GUI host (under xvfb-run): the results control the SQL Server container
+	/// In the GUI host (under xvfb-run), the results control the SQL Server container
 	/// gives (019's SqlProfilerControl) draws a profiled statement's plan as a diagram of its
 	/// operators with their hints, and compares two runs' plans one above the other.
 	/// </summary>

@@ -12,7 +12,7 @@ using Xunit;
 namespace SytaTor.Tests.QueryProfiler
 {
 	/// <summary>
-	/// Job 3: the profiler the SQL Server container gives profiles a batch on the stand-in: it
+	/// The profiler the SQL Server container gives profiles a batch on the stand-in: it
 	/// switches the server's statistics on, runs the batch, reads each statement's plan and the
 	/// statistics messages, the waits of its XEvent session, and switches the statistics off.
 	/// </summary>

@@ -12,7 +12,7 @@ using Xunit;
 namespace SytaTor.Tests.QueryProfiler
 {
 	/// <summary>
-	/// Job 4: the history serializer the SQL Server container gives saves a profiling result
+	/// The history serializer the SQL Server container gives saves a profiling result
 	/// (properties, waits, each statement's id, plan and statistics) and loads it back.
 	/// </summary>
 	[Collection("ServiceManager")]

@@ -11,7 +11,7 @@ using Xunit;
 namespace SytaTor.Tests.QueryProfiler
 {
 	/// <summary>
-	/// The profiler's options (job 8): the "SqlProfiler" group of 019 adds its two server options by
+	/// The profiler's options: the "SqlProfiler" group of 019 adds its two server options by
 	/// name (both off); the General page edits them.
 	/// </summary>
 	[Collection("ServiceManager")]
@@ -60,7 +60,7 @@ namespace SytaTor.Tests.QueryProfiler
 				Assert.True(Convert.ToBoolean(ServiceManager.Options.GetValue("SqlProfiler", "ProfilerFreeQueryPlanCache")));
 				Assert.False(Convert.ToBoolean(ServiceManager.Options.GetValue("SqlProfiler", "ProfilerRemoveCleanBuffers")));
 
-				// Profiling now frees the statement's cached plan before it runs (job 3 on the stand-in).
+				// Profiling now frees the statement's cached plan before it runs (on the stand-in).
 				string dataFile = SytaTor.Tests.Data.StandInFiles.Copy("profile.standin", "QueryProfiler");
 				IDataConnectionSupport connection = ProfileQueryTests.Connect(dataFile);
 				try

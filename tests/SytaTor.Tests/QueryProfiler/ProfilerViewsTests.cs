@@ -11,7 +11,7 @@ using Xunit;
 namespace SytaTor.Tests.QueryProfiler
 {
 	/// <summary>
-	/// Job 5 (the views that build without the plan diagram): after a profiling run on the
+	/// The views that build without the plan diagram: after a profiling run on the
 	/// stand-in, the plan XML view shows a statement's plan, the wait statistics view lists the
 	/// run's waits, the properties view the run's and a statement's properties, the table I/O
 	/// view a statement's tables. In the GUI host, under xvfb-run.

@@ -8,7 +8,7 @@ using Xunit;
 namespace SytaTor.Tests.QueryProfiler
 {
 	/// <summary>
-	/// Job 1: the profiler the SQL Server container gives reads a saved plan into a statement
+	/// The profiler the SQL Server container gives reads a saved plan into a statement
 	/// item per statement, each with its graph, tree, operations and plan XML items.
 	/// </summary>
 	[Collection("ServiceManager")]

@@ -8,7 +8,7 @@ using Xunit;
 namespace SytaTor.Tests.QueryProfiler
 {
 	/// <summary>
-	/// The showplan schema of 019 (job 1's input): a hand-made two-statement plan reads into the
+	/// The showplan schema of 019: a hand-made two-statement plan reads into the
 	/// statements, their operator tree (each operator keeps its RelOp children) and the missing
 	/// index texts.
 	/// </summary>

@@ -6,7 +6,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Job 1: the GUI host loads the compare plug-in through its ExportModule: the schema compare
+	/// The GUI host loads the compare plug-in through its ExportModule: the schema compare
 	/// module adds New Schema Comparison, the .scomp and .snap factories are found by their ids,
 	/// and the option group controllers resolve by name from the container of the SQL Server
 	/// comparison service.

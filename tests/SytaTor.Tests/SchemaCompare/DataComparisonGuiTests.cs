@@ -18,7 +18,7 @@ using static SytaTor.Tests.SchemaCompare.SchemaSynchronizationWizardGuiTests;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Jobs 4 and 5 in the GUI host, on two stand-in databases whose tables Customers (identity
+	/// Data comparison and synchronization in the GUI host, on two stand-in databases whose tables Customers (identity
 	/// key) and Orders (its child) differ in rows (equal, different, by case or time only,
 	/// source-only, target-only): New Data Comparison runs the SQL Server data comparison wizard
 	/// into a .dcomp document; Synchronize on it runs the data synchronization wizard; Synchronize

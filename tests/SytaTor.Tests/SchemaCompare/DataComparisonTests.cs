@@ -12,7 +12,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Jobs 4 and 5 (engine part): a data comparison of one table between two stand-in databases,
+	/// A data comparison of one table between two stand-in databases,
 	/// its rows read through the data layer and paired by key, and the DML script that makes the
 	/// target's rows like the source's, and the SQL Server controller (CustomDataComparisonController)
 	/// built as the host's IoC registration builds it. The wizards run in DataComparisonGuiTests.

@@ -14,7 +14,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Job 10 (020): the Execute Script command of the schema-tools module opens the wizard on the
+	/// The Execute Script command of the schema-tools module opens the wizard on the
 	/// current connection; its database box offers "as in script" first, and Finish runs each
 	/// batch of the file on the stand-in server.
 	/// </summary>

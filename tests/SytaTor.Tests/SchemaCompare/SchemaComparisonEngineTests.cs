@@ -9,7 +9,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Jobs 2 and 3 (engine part): a schema comparison between two stand-in databases read through
+	/// A schema comparison between two stand-in databases read through
 	/// the data layer (SqlDatabaseMetadataProvider), its pairs written to a .scomp document, and
 	/// the synchronization script that makes the target like the source. The wizards that run
 	/// them are not in the build yet.

@@ -9,7 +9,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Job 7 (005 part): the rules of SqlSchemaComparisonOptionGroupController over the schema
+	/// The rules of SqlSchemaComparisonOptionGroupController over the schema
 	/// comparison options of a comparison between two stand-in servers, and the
 	/// SynchronizationEditorType option of the compare document groups.
 	/// </summary>

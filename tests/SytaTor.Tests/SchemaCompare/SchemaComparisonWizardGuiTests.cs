@@ -16,7 +16,7 @@ using static SytaTor.Tests.SchemaCompare.SchemaSynchronizationWizardGuiTests;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Job 2: New Schema Comparison in the GUI host opens the SQL Server schema comparison wizard;
+	/// New Schema Comparison in the GUI host opens the SQL Server schema comparison wizard;
 	/// the source and the target are typed in as connections to two stand-in databases, the pages
 	/// are gone through and Finish opens a .scomp document whose result control shows each
 	/// object's state; the result writes an HTML report, File > Save As writes the .scomp and File >

@@ -8,7 +8,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Job 6 (020 part): the command-line editor builder of Generate Scripts, resolved from the
+	/// The command-line editor builder of Generate Scripts, resolved from the
 	/// container that the schema-tools module's [IocRegistration] fills.
 	/// </summary>
 	[Collection("ServiceManager")]

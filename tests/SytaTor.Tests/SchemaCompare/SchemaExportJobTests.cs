@@ -14,7 +14,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Job 9 (020): Generate Scripts through the ISchemaExport service that the schema-tools
+	/// Generate Scripts through the ISchemaExport service that the schema-tools
 	/// module registers, resolved from the SQL Server provider's container of the host, with the
 	/// options of the Generate Scripts wizard page, on a stand-in database.
 	/// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Job 7 (005 part): the rules of SqlSchemaSynchronizationOptionGroupController over the
+	/// The rules of SqlSchemaSynchronizationOptionGroupController over the
 	/// synchronization options, judged against the target of a synchronization between two
 	/// stand-in servers.
 	/// </summary>

@@ -13,7 +13,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Job 3: Synchronize on a schema comparison document in the GUI host runs the SQL Server
+	/// Synchronize on a schema comparison document in the GUI host runs the SQL Server
 	/// synchronization wizard (options, the before/after scripts page, the output page); saving
 	/// to a file writes USE, the before script, the changes and the after script, and the script
 	/// opens in a SQL document.

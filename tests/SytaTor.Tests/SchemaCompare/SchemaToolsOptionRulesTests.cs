@@ -7,7 +7,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Job 7 (020 part): the "SqlServerGenerateScriptAs" option group that the schema-tools module
+	/// The "SqlServerGenerateScriptAs" option group that the schema-tools module
 	/// exports, with the rules of its [OptionGroupController], as the options page applies them.
 	/// </summary>
 	[Collection("ServiceManager")]

@@ -7,7 +7,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Job 6 (005 part): the snapshot command-line builder of Schema Compare (A's
+	/// The snapshot command-line builder of Schema Compare (A's
 	/// SnapshotCmdEditorBuilderImpl with SnapshotCmdEditorModelImpl). 005's IoC registration is not
 	/// in the build yet, so the test registers the two classes in a comparison container as its
 	/// lines 41-42 do.

@@ -11,7 +11,7 @@ using Xunit;
 namespace SytaTor.Tests.SchemaCompare
 {
 	/// <summary>
-	/// Job 8: New Snapshot in the GUI host opens the export dialog with the SQL Server view model;
+	/// New Snapshot in the GUI host opens the export dialog with the SQL Server view model;
 	/// a database in single-user mode and a SQL Server 2000 one are refused, a database of SQL
 	/// Server 2019 is written as a .snap (XML) that reads back as a comparison side, and as a
 	/// scripts folder.

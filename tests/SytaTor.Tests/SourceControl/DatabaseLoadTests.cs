@@ -16,7 +16,7 @@ using Xunit;
 namespace SytaTor.Tests.SourceControl
 {
 	/// <summary>
-	/// Loading a database for source control (job 3): the reader provider the SQL Server plug-in
+	/// Loading a database for source control: the reader provider the SQL Server plug-in
 	/// registers builds its reader tree for the server of the stand-in (shop.standin, SQL Server
 	/// 2019), the readers run their catalogue queries, and the repository hangs the models up:
 	/// the database with its schemas, users, roles and permissions, tables with columns, views

@@ -14,7 +14,7 @@ using Xunit;
 namespace SytaTor.Tests.SourceControl
 {
 	/// <summary>
-	/// The static-data page of a source-control link (job 7, first half): the link form lists the
+	/// The static-data page of a source-control link: the link form lists the
 	/// tables of the database selected in the explorer through the page's view model as the
 	/// plug-in registers it (the SQL Server stand-in staticdata.standin answers), the ticked table
 	/// goes into the link and the link's document commits its data.

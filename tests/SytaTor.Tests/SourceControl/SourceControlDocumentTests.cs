@@ -21,7 +21,7 @@ using Xunit;
 namespace SytaTor.Tests.SourceControl
 {
 	/// <summary>
-	/// The source-control document (job 2) in the GUI host: the source-control command on a
+	/// The source-control document in the GUI host: the source-control command on a
 	/// linked database opens the document, whose controller picks the engine of the link's
 	/// workflow, fills the header and refreshes the change list; the progress shows a row per
 	/// task; the view's actions commit, get latest, undo and refresh the checked rows, and Cancel

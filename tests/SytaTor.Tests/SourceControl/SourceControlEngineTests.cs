@@ -18,8 +18,8 @@ namespace SytaTor.Tests.SourceControl
 {
 	/// <summary>
 	/// The source-control engine (023) with the SQL Server plug-in (024) as the hosts load them:
-	/// a database of the stand-in (shop.standin) linked to a working folder; refresh (job 4),
-	/// commit (job 5), get latest and undo (job 6), static data (job 7).
+	/// a database of the stand-in (shop.standin) linked to a working folder; refresh,
+	/// commit, get latest and undo, static data.
 	/// </summary>
 	[Collection("ServiceManager")]
 	public class SourceControlEngineTests : IDisposable

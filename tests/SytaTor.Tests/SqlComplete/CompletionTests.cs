@@ -14,7 +14,7 @@ using Xunit;
 namespace SytaTor.Tests.SqlComplete
 {
 	/// <summary>
-	/// 025 job 6: the member list of a SQL document on the SQL Server stand-in (Ctrl+Space), the
+	/// The member list of a SQL document on the SQL Server stand-in (Ctrl+Space), the
 	/// kinds the context factory gives each place, synonyms resolved to their targets and the
 	/// default schema inserted on request.
 	/// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace SytaTor.Tests.Vault
 {
 	/// <summary>
-	/// Administration through the admin service of the Vault server stand-in (job 13).
+	/// Administration through the admin service of the Vault server stand-in.
 	/// </summary>
 	public class VaultAdminTests : IDisposable
 	{

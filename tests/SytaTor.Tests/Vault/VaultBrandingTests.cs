@@ -9,7 +9,7 @@ using Xunit;
 namespace SytaTor.Tests.Vault
 {
 	/// <summary>
-	/// Branding and the update check (job 6); the Vault server stand-in serves the version file
+	/// Branding and the update check; the Vault server stand-in serves the version file
 	/// as the HTTP proxy.
 	/// </summary>
 	public class VaultBrandingTests

@@ -11,7 +11,7 @@ namespace SytaTor.Tests.Vault
 {
 	/// <summary>
 	/// The Vault client connection against the Vault server stand-in, started here on the port of
-	/// its setting (a free port when unset) and stopped after each test (jobs 7, 8 and 9).
+	/// its setting (a free port when unset) and stopped after each test.
 	/// </summary>
 	public class VaultConnectionTests : IDisposable
 	{

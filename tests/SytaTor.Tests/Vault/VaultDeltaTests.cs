@@ -5,7 +5,7 @@ using Xunit;
 namespace SytaTor.Tests.Vault
 {
 	/// <summary>
-	/// The VCDIFF decoder a compressed repository delta goes through (job 8), on a delta made by
+	/// The VCDIFF decoder a compressed repository delta goes through, on a delta made by
 	/// hand: ADD "abc", then COPY 3 bytes from target offset 0.
 	/// </summary>
 	public class VaultDeltaTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace SytaTor.Tests.Vault
 {
 	/// <summary>
-	/// CRC-32, disk paths and names, and the binary records of VaultLib (jobs 3, 4 and 5).
+	/// CRC-32, disk paths and names, and the binary records of VaultLib.
 	/// </summary>
 	public class VaultLibUtilityTests : IDisposable
 	{

@@ -6,7 +6,7 @@ using Xunit;
 namespace SytaTor.Tests.Vault
 {
 	/// <summary>
-	/// Three-way merge and two-way diff of VaultLib (jobs 1 and 2), on small files made here.
+	/// Three-way merge and two-way diff of VaultLib, on small files made here.
 	/// </summary>
 	public class VaultMergeDiffTests : IDisposable
 	{

@@ -9,7 +9,7 @@ using Xunit;
 namespace SytaTor.Tests.Vault
 {
 	/// <summary>
-	/// Work items through the Dragnet service of the Vault server stand-in (job 14).
+	/// Work items through the Dragnet service of the Vault server stand-in.
 	/// </summary>
 	public class VaultWorkItemTests : IDisposable
 	{
