@@ -19,7 +19,7 @@ namespace BdSc
     /// Reads all databases on the server and marks the one named by the query source as the root
     /// database.
     /// </summary>
-    internal class DatabaseReader : ddJS
+    internal class DatabaseReader : ServerReaderBase
     {
         private readonly IServerInformation serverInformation;
         private IDbObjectModel serverModel;

@@ -35,7 +35,7 @@ FROM sys.triggers t
 JOIN sys.objects o ON o.object_id = t.parent_id
 WHERE RTRIM(o.type) IN ({0}) AND parent_class = 1
 ORDER BY schema_name, trigger_name"
-                    , ddJS.fdJc(DbObjectType.Table | DbObjectType.View));
+                    , ServerReaderBase.fdJc(DbObjectType.Table | DbObjectType.View));
         }
 
         public override void Read(IDataReader reader)
@@ -51,7 +51,7 @@ ORDER BY schema_name, trigger_name"
             string parentObjectName = reader.GetString(reader.GetOrdinal("parent_object_name"));
             // Converts the parent's type code back into an object type so the trigger's target
             // reference points at the right kind of object.
-            DbObjectType dbObjectType = ddJS.CdJg(
+            DbObjectType dbObjectType = ServerReaderBase.CdJg(
                 reader.GetString(reader.GetOrdinal("parent_object_type")), true);
 
             trigger.Target = rdJJ(schemaName, parentObjectName, dbObjectType, DbObjectReferenceType.Object);
@@ -64,7 +64,7 @@ ORDER BY schema_name, trigger_name"
     /// Base for readers whose rows belong to a schema. It looks up the schema collection once per
     /// fetch.
     /// </summary>
-    internal abstract class SchemaChildReader : ddJS
+    internal abstract class SchemaChildReader : ServerReaderBase
     {
         private IDescribeModelCollection schemas;
         /// <summary>
@@ -93,7 +93,7 @@ ORDER BY schema_name, trigger_name"
         /// </summary>
         protected void TrySetSchema(IDbObjectModel model, string schema, DbObjectType objectType = null)
         {
-            var schemaModel = FdJr.DdJ8(schemas, schema, ref schemaSearchIndex);
+            var schemaModel = ModelCollectionLookup.FindByName(schemas, schema, ref schemaSearchIndex);
             if (schemaModel != null)
             {
                 model.NameParts.Add("Schema", schema);

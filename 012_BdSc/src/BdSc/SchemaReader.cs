@@ -11,7 +11,7 @@ namespace BdSc
     /// <summary>
     /// Reads every schema of the current database and makes the database root their parent.
     /// </summary>
-    internal class SchemaReader : ddJS
+    internal class SchemaReader : ServerReaderBase
     {
         private IDbObjectModel database;
 

@@ -9,7 +9,7 @@ namespace BdSc
     /// Fills the existing server root model with version and edition data; it does not create a new
     /// model.
     /// </summary>
-    internal class ServerReader : ddJS
+    internal class ServerReader : ServerReaderBase
     {
         public ServerReader()
             : base("Server")

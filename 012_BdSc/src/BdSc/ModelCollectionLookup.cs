@@ -11,14 +11,14 @@ namespace BdSc
     /// <summary>
     /// Lookups in the model collections of a reader context.
     /// </summary>
-    internal static class FdJr
+    internal static class ModelCollectionLookup
     {
         /// <summary>
         /// The model with the name (case-insensitive), or null. The search starts at index and
         /// wraps around; index is left at the model found, so rows read in the collection's order
         /// find each model at once.
         /// </summary>
-        internal static IDbObjectModel DdJ8(IDescribeModelCollection collection, string name, ref int index)
+        internal static IDbObjectModel FindByName(IDescribeModelCollection collection, string name, ref int index)
         {
             if (collection == null || collection.Count == 0)
             {

@@ -16,7 +16,7 @@ namespace BdSc
     /// Base of the metadata readers of Find Invalid Objects: one query (GetQuery) whose rows Read
     /// turns into models, run once by the server mapper after the readers it depends on (LdJM).
     /// </summary>
-    internal abstract class ddJS : IServerReader
+    internal abstract class ServerReaderBase : IServerReader
     {
         /// <summary>
         /// sys.objects type codes of the object kinds, as GetQuery lists them.
@@ -36,7 +36,7 @@ namespace BdSc
         private readonly string name;
         private readonly List<string> dependsOn = new List<string>();
 
-        protected ddJS(string name)
+        protected ServerReaderBase(string name)
         {
             this.name = name;
             ExecutionCount = 1;
