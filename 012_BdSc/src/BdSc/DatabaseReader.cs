@@ -70,7 +70,7 @@ ORDER BY db.name";
         {
             SqlDatabaseModel databaseModel = new SqlDatabaseModel(
                 new Devart.SytaTor.DbObjectModels.ObjectModelName(Context.NameConverter),
-                qdJ2());
+                GetLocation());
 
             // Restricts loading below a database to schemas.
             databaseModel.Members.LoadUpMask = DbObjectType.Schema;
@@ -82,7 +82,7 @@ ORDER BY db.name";
             // The comparison follows the server's case sensitivity for database names: ignoreCase
             // is true when names are case-insensitive.
             if (string.Compare(databaseModel.Name,
-                this.databaseName, !adJU().IsDatabaseNameCaseSensitive) == 0)
+                this.databaseName, !GetContext().IsDatabaseNameCaseSensitive) == 0)
             {
 
                 Context.SetRootModel(databaseModel);
@@ -95,7 +95,7 @@ ORDER BY db.name";
             {
                 ObjectType = DbObjectType.Server
             };
-            xdJH(databaseModel, null);
+            AddModel(databaseModel, null);
         }
     }
 }

@@ -35,7 +35,7 @@ FROM sys.triggers t
 JOIN sys.objects o ON o.object_id = t.parent_id
 WHERE RTRIM(o.type) IN ({0}) AND parent_class = 1
 ORDER BY schema_name, trigger_name"
-                    , ServerReaderBase.fdJc(DbObjectType.Table | DbObjectType.View));
+                    , ServerReaderBase.GetTypeCodeList(DbObjectType.Table | DbObjectType.View));
         }
 
         public override void Read(IDataReader reader)
@@ -44,17 +44,17 @@ ORDER BY schema_name, trigger_name"
 
             SqlTriggerModel trigger = new SqlTriggerModel(
                 new Devart.SytaTor.DbObjectModels.ObjectModelName(Context.NameConverter),
-                qdJ2(),
+                GetLocation(),
                 DbObjectType.Trigger);
             trigger.Name = reader.GetString(reader.GetOrdinal("trigger_name"));
 
             string parentObjectName = reader.GetString(reader.GetOrdinal("parent_object_name"));
             // Converts the parent's type code back into an object type so the trigger's target
             // reference points at the right kind of object.
-            DbObjectType dbObjectType = ServerReaderBase.CdJg(
+            DbObjectType dbObjectType = ServerReaderBase.GetObjectType(
                 reader.GetString(reader.GetOrdinal("parent_object_type")), true);
 
-            trigger.Target = rdJJ(schemaName, parentObjectName, dbObjectType, DbObjectReferenceType.Object);
+            trigger.Target = CreateSchemaObjectReference(schemaName, parentObjectName, dbObjectType, DbObjectReferenceType.Object);
             // A trigger whose schema is not among the loaded schemas is left without a parent.
             TrySetSchema(trigger, schemaName, Devart.SytaTor.DbObjectType.Trigger);
         }
@@ -99,8 +99,8 @@ ORDER BY schema_name, trigger_name"
                 model.NameParts.Add("Schema", schema);
                 model.NameParts.Add("Name", model.Name);
                 model.RootUID = model.ParentUID = schemaModel.UID;
-                model.Parent = tdJ9(schemaModel.Name, DbObjectType.Schema, DbObjectReferenceType.Default);
-                xdJH(model, objectType);
+                model.Parent = CreateOwnerReference(schemaModel.Name, DbObjectType.Schema, DbObjectReferenceType.Default);
+                AddModel(model, objectType);
             }
         }
     }

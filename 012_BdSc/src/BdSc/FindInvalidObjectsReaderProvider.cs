@@ -61,7 +61,7 @@ namespace BdSc
             readerContext.AddReader(readerConnection);
 
             DatabaseReader readerDatabase = new DatabaseReader();
-            readerDatabase.LdJM(readerConnection.Name);
+            readerDatabase.AddDependency(readerConnection.Name);
             readerContext.AddReader(readerDatabase);
         }
 
@@ -72,11 +72,11 @@ namespace BdSc
         private void AddDatabaseReaders(IServerReaderContext readerContext, DatabaseReader readerDatabase)
         {
             SchemaReader readerSchema = new SchemaReader();
-            readerSchema.LdJM(readerDatabase.Name);
+            readerSchema.AddDependency(readerDatabase.Name);
             readerContext.AddReader(readerSchema);
 
             DmlTriggerReader readerTrigger = new DmlTriggerReader();
-            readerTrigger.LdJM(readerSchema.Name);
+            readerTrigger.AddDependency(readerSchema.Name);
             readerContext.AddReader(readerTrigger);
         }
 

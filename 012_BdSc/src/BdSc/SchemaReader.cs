@@ -37,7 +37,7 @@ namespace BdSc
 
         public override void Read(System.Data.IDataReader reader)
         {
-            SqlSchemaModel schemaModel = new SqlSchemaModel(this.qdJ2());
+            SqlSchemaModel schemaModel = new SqlSchemaModel(this.GetLocation());
             schemaModel.Name = reader.GetString(reader.GetOrdinal("name"));
             schemaModel.NameParts.Add("Database", database.Name);
             schemaModel.NameParts.Add("Name", schemaModel.Name);
@@ -47,8 +47,8 @@ namespace BdSc
         private void AttachToDatabase(IDbObjectModel model)
         {
             model.RootUID = model.ParentUID = database.UID;
-            model.Parent = tdJ9(database.Name, DbObjectType.Database, DbObjectReferenceType.Default);
-            xdJH(model, null);
+            model.Parent = CreateOwnerReference(database.Name, DbObjectType.Database, DbObjectReferenceType.Default);
+            AddModel(model, null);
         }
     }
 }

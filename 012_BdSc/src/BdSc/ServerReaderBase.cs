@@ -14,7 +14,7 @@ namespace BdSc
 
     /// <summary>
     /// Base of the metadata readers of Find Invalid Objects: one query (GetQuery) whose rows Read
-    /// turns into models, run once by the server mapper after the readers it depends on (LdJM).
+    /// turns into models, run once by the server mapper after the readers it depends on (AddDependency).
     /// </summary>
     internal abstract class ServerReaderBase : IServerReader
     {
@@ -67,7 +67,7 @@ namespace BdSc
         /// <summary>
         /// Makes this reader run after the named one.
         /// </summary>
-        public void LdJM(string readerName)
+        public void AddDependency(string readerName)
         {
             if (!dependsOn.Contains(readerName))
             {
@@ -90,7 +90,7 @@ namespace BdSc
         /// <summary>
         /// The location of the models read: the server the context reads.
         /// </summary>
-        protected ILocation qdJ2()
+        protected ILocation GetLocation()
         {
             IDbObjectModel root = Context.GetRootModel(DbObjectType.Server) ?? Context.Parent;
             return root != null ? root.Location : null;
@@ -99,7 +99,7 @@ namespace BdSc
         /// <summary>
         /// The context, which also tells how the server compares database names.
         /// </summary>
-        protected IServerReaderContext adJU()
+        protected IServerReaderContext GetContext()
         {
             return Context;
         }
@@ -107,7 +107,7 @@ namespace BdSc
         /// <summary>
         /// A reference to an owner by name: a schema of the database read, or a database.
         /// </summary>
-        protected IDbObjectReference tdJ9(string objectName, DbObjectType objectType, DbObjectReferenceType referenceType)
+        protected IDbObjectReference CreateOwnerReference(string objectName, DbObjectType objectType, DbObjectReferenceType referenceType)
         {
             DbObjectReference reference = new DbObjectReference
             {
@@ -129,21 +129,21 @@ namespace BdSc
         /// <summary>
         /// A reference to an object of a schema of the database read.
         /// </summary>
-        protected IDbObjectReference rdJJ(string schemaName, string objectName, DbObjectType objectType, DbObjectReferenceType referenceType)
+        protected IDbObjectReference CreateSchemaObjectReference(string schemaName, string objectName, DbObjectType objectType, DbObjectReferenceType referenceType)
         {
             return new DbObjectReference
             {
                 Name = objectName,
                 ObjectType = objectType,
                 ReferenceType = referenceType,
-                Parent = tdJ9(schemaName, DbObjectType.Schema, DbObjectReferenceType.Default)
+                Parent = CreateOwnerReference(schemaName, DbObjectType.Schema, DbObjectReferenceType.Default)
             };
         }
 
         /// <summary>
         /// Hands a model read to the context, which hangs it below its owner.
         /// </summary>
-        protected void xdJH(IDbObjectModel model, DbObjectType objectType)
+        protected void AddModel(IDbObjectModel model, DbObjectType objectType)
         {
             Context.AddModel(model);
         }
@@ -151,7 +151,7 @@ namespace BdSc
         /// <summary>
         /// The type codes of the kinds, quoted and separated by commas, e.g. 'U','V'.
         /// </summary>
-        internal static string fdJc(DbObjectType objectTypes)
+        internal static string GetTypeCodeList(DbObjectType objectTypes)
         {
             return string.Join(",", typeCodes.Where(t => objectTypes.Contains(t.Item1)).Select(t => "'" + t.Item2 + "'"));
         }
@@ -159,7 +159,7 @@ namespace BdSc
         /// <summary>
         /// The kind of a type code; null for an unknown code unless throwOnUnknown.
         /// </summary>
-        internal static DbObjectType CdJg(string code, bool throwOnUnknown)
+        internal static DbObjectType GetObjectType(string code, bool throwOnUnknown)
         {
             Tuple<DbObjectType, string> found = typeCodes.FirstOrDefault(t => string.Equals(t.Item2, (code ?? string.Empty).Trim(), StringComparison.OrdinalIgnoreCase));
             if (found == null && throwOnUnknown)
