@@ -32,7 +32,7 @@ namespace XoMm
 			if (definition != null) {
 				// A column is reported when none of its parameters states NULL or NOT NULL.
 				if (!definition.tableTypeColumnParameters().Any(parameter => parameter.nullable() != null)) {
-					Eodk(context);
+					ReportContext(context);
 				}
 			}
 		}
@@ -44,7 +44,7 @@ namespace XoMm
 			var definition = context.ordinalColumnDefinition()?.typedColumnDefinition();
 			if (definition != null) {
 				if (!definition.columnDefinitionParameterEx().Any(parameter => parameter.columnDefinitionParameter()?.nullableWithConstraint() != null)) {
-					Eodk(context);
+					ReportContext(context);
 				}
 			}
 		}
@@ -54,7 +54,7 @@ namespace XoMm
 			// Only columns declared with a SQL type are checked.
 			if (context.sqlType() != null) {
 				if (!context.tableTypeColumnOption().Any(option => option.nullable() != null)) {
-					Eodk(context);
+					ReportContext(context);
 				}
 			}
 		}
@@ -65,14 +65,14 @@ namespace XoMm
 			// ALTER COLUMN is reported when no parameter states nullability, even though other
 			// parameters may be present.
 			if (!context.columnDefinitionParametersAlter().Any(parameter => parameter.columnDefinitionParameter()?.nullableWithConstraint() != null)) {
-				Eodk(context);
+				ReportContext(context);
 			}
 		}
 
 		public override void EnterAlterColumnAlterTableType([NotNull] SqlServerParser.AlterColumnAlterTableTypeContext context) {
 			base.EnterAlterColumnAlterTableType(context);
 			if (context.nullable() == null) {
-				Eodk(context);
+				ReportContext(context);
 			}
 		}
 
@@ -82,7 +82,7 @@ namespace XoMm
 		public override void EnterAliasTypeDefinition([NotNull] SqlServerParser.AliasTypeDefinitionContext context) {
 			base.EnterAliasTypeDefinition(context);
 			if (context.nullable() == null) {
-				Eodk(context);
+				ReportContext(context);
 			}
 		}
 
@@ -92,7 +92,7 @@ namespace XoMm
 		public override void EnterResultSetsColumn([NotNull] SqlServerParser.ResultSetsColumnContext context) {
 			base.EnterResultSetsColumn(context);
 			if (context.nullable() == null) {
-				Eodk(context);
+				ReportContext(context);
 			}
 		}
 

@@ -17,7 +17,7 @@ namespace XoMm
             base.EnterComparisonOperator(context);
 
             if (context.Start.Type == 21)
-                Eodk(context);
+                ReportContext(context);
         }
     }
 }

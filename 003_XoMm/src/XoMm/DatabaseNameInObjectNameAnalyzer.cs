@@ -22,8 +22,8 @@ namespace XoMm
         {
             base.EnterObjectNameOrFunctionCall(context);
 
-            if (HasDatabaseWithoutServer(new MultiPartName(TodG(), context)))
-                Eodk(context);
+            if (HasDatabaseWithoutServer(new MultiPartName(Container, context)))
+                ReportContext(context);
         }
 
         public override void EnterObjectNameBase([NotNull] SqlServerParser.ObjectNameBaseContext context)
@@ -35,8 +35,8 @@ namespace XoMm
             SqlServerParser.ObjectNameContext tr = context.Parent as SqlServerParser.ObjectNameContext; // try find parent
             var rc = tr ?? (Antlr4.Runtime.RuleContext)context;
 
-            if (!IsInFromClause(rc) && HasDatabaseWithoutServer(new MultiPartName(TodG(), context)))
-                Eodk(context);
+            if (!IsInFromClause(rc) && HasDatabaseWithoutServer(new MultiPartName(Container, context)))
+                ReportContext(context);
         }
 
         public override void EnterObjectName([NotNull] SqlServerParser.ObjectNameContext context)
@@ -48,24 +48,24 @@ namespace XoMm
             if (context.objectNameBase() is not null) // it will be in EnterObjectNameBase()
                 return;
 
-            if (!IsInFromClause(context) && HasDatabaseWithoutServer(new MultiPartName(TodG(), context)))
-                Eodk(context);
+            if (!IsInFromClause(context) && HasDatabaseWithoutServer(new MultiPartName(Container, context)))
+                ReportContext(context);
         }
 
         public override void EnterNameWithDatabase([NotNull] SqlServerParser.NameWithDatabaseContext context)
         {
             base.EnterNameWithDatabase(context);
 
-            if (HasDatabaseWithoutServer(new MultiPartName(TodG(), context)))
-                Eodk(context);
+            if (HasDatabaseWithoutServer(new MultiPartName(Container, context)))
+                ReportContext(context);
         }
 
         public override void EnterContainsFreeColumnName([NotNull] SqlServerParser.ContainsFreeColumnNameContext context)
         {
             base.EnterContainsFreeColumnName(context);
 
-            if (HasDatabaseWithoutServer(new MultiPartName(TodG(), context)))
-                Eodk(context);
+            if (HasDatabaseWithoutServer(new MultiPartName(Container, context)))
+                ReportContext(context);
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace XoMm
 		/// </summary>
 		public override void EnterDeprecatedStringTypes(SqlServerParser.DeprecatedStringTypesContext context) {
 			base.EnterDeprecatedStringTypes(context);
-			Eodk(context);
+			ReportContext(context);
 		}
 
 		#endregion

@@ -43,7 +43,7 @@ namespace XoMm
                 if (IsDynamicExecution(context))
                 {
                     // The parent statement is the node reported, not the EXECUTE part alone.
-                    AodT(context.Parent);
+                    ReportRuleContext(context.Parent);
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace XoMm
 
             if (c.executeStoredRoutine()?.storedRoutineName().objectName() is SqlServerParser.ObjectNameContext t)
             {
-                var m = new MultiPartName(TodG(), t);
+                var m = new MultiPartName(Container, t);
                 // sp_executesql counts only when resolved to the sys schema.
                 if (m.ObjectBelongsToSysSchema && m.CheckName("sp_executesql"))
                     return true;

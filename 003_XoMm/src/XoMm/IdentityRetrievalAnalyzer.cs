@@ -21,7 +21,7 @@ namespace XoMm
             if (context.ServerVariable() is TerminalNodeImpl t &&
                 "@@identity".Equals(t.Symbol.Text, StringComparison.OrdinalIgnoreCase))
             {
-                Eodk(context);
+                ReportContext(context);
                 // Returning here stops an atom from being checked a second time as a function
                 // call.
                 return;
@@ -29,11 +29,11 @@ namespace XoMm
 
             if (context.objectNameOrFunctionCall() is SqlServerParser.ObjectNameOrFunctionCallContext c)
             {
-                var m = new MultiPartName(TodG(), c);
+                var m = new MultiPartName(Container, c);
                 // Only function-call forms match; a plain object named scope_identity is not
                 // reported.
                 if (m.IsFunctionName && "scope_identity".Equals(m.ObjectName, StringComparison.OrdinalIgnoreCase))
-                    Eodk(context);
+                    ReportContext(context);
             }
         }
     }

@@ -21,7 +21,7 @@ namespace XoMm
             base.EnterInOperation(c);
 
             if (c.Start.Type == 1232 && c.inOperationArgs().enclosedQuery() is not null)
-                Eodk(c);
+                ReportContext(c);
         }
     }
 }

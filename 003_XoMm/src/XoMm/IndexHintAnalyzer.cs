@@ -23,7 +23,7 @@ namespace XoMm
         {
             base.EnterIndexHints(context);
 
-            Eodk(context.Parent as ParserRuleContext);
+            ReportContext(context.Parent as ParserRuleContext);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace XoMm
             base.EnterRelationalIndexDefinition(c);
 
             if (c.indexType() is null)
-                Eodk(c);
+                ReportContext(c);
         }
 
         public override void EnterColumnstoreIndexDefinition([NotNull] SqlServerParser.ColumnstoreIndexDefinitionContext context)
@@ -31,7 +31,7 @@ namespace XoMm
             base.EnterColumnstoreIndexDefinition(context);
 
             if (!IsIndexTypeToken(context.Start))
-                Eodk(context);
+                ReportContext(context);
         }
 
         public override void EnterTableTypeIndex([NotNull] SqlServerParser.TableTypeIndexContext context)
@@ -39,7 +39,7 @@ namespace XoMm
             base.EnterTableTypeIndex(context);
 
             if (!IsIndexTypeToken(context.Start))
-                Eodk(context);
+                ReportContext(context);
         }
 
         public override void EnterColumnKey([NotNull] SqlServerParser.ColumnKeyContext context)
@@ -50,7 +50,7 @@ namespace XoMm
             // having no index type.
             ParserRuleContext ctx = (ParserRuleContext)context.columnPrimaryKey() ?? context.columnUniqueKey();
             if (ctx is null || ctx.IsEmpty || !IsIndexTypeToken(ctx.Start))
-                Eodk(context);
+                ReportContext(context);
         }
 
         public override void EnterTableTypeColumnKeyOptions([NotNull] SqlServerParser.TableTypeColumnKeyOptionsContext context)
@@ -58,7 +58,7 @@ namespace XoMm
             base.EnterTableTypeColumnKeyOptions(context);
 
             if (context.indexType() is null)
-                Eodk(context);
+                ReportContext(context);
         }
 
         public override void EnterTableUniqueKeyDefinition([NotNull] SqlServerParser.TableUniqueKeyDefinitionContext context)
@@ -66,7 +66,7 @@ namespace XoMm
             base.EnterTableUniqueKeyDefinition(context);
 
             if (!IsIndexTypeToken(context.Start))
-                Eodk(context);
+                ReportContext(context);
         }
 
         public override void EnterTablePrimaryKeyDefinition([NotNull] SqlServerParser.TablePrimaryKeyDefinitionContext context)
@@ -74,7 +74,7 @@ namespace XoMm
             base.EnterTablePrimaryKeyDefinition(context);
 
             if (!IsIndexTypeToken(context.Start))
-                Eodk(context);
+                ReportContext(context);
         }
 
         public override void EnterNonclusteredTableIndex([NotNull] SqlServerParser.NonclusteredTableIndexContext context)
@@ -82,7 +82,7 @@ namespace XoMm
             base.EnterNonclusteredTableIndex(context);
 
             if (!IsIndexTypeToken(context.Start))
-                Eodk(context);
+                ReportContext(context);
         }
 
         public override void EnterUniqueTableIndex([NotNull] SqlServerParser.UniqueTableIndexContext context)
@@ -90,7 +90,7 @@ namespace XoMm
             base.EnterUniqueTableIndex(context);
 
             if (context.indexType() is null)
-                Eodk(context);
+                ReportContext(context);
         }
 
         public override void EnterColumnIndex([NotNull] SqlServerParser.ColumnIndexContext context)
@@ -98,7 +98,7 @@ namespace XoMm
             base.EnterColumnIndex(context);
 
             if (!IsIndexTypeToken(context.Start))
-                Eodk(context);
+                ReportContext(context);
         }
 
         public override void EnterTableIndex([NotNull] SqlServerParser.TableIndexContext context)
@@ -108,7 +108,7 @@ namespace XoMm
             // Unlike the other checks, this reports only when token 1222 and a hash index appear
             // together.
             if (context.GetToken(1222, 0) is not null && context.tableHashIndex() is not null)
-                Eodk(context);
+                ReportContext(context);
         }
 
         public override void EnterVariableTableIndex([NotNull] SqlServerParser.VariableTableIndexContext context)
@@ -118,7 +118,7 @@ namespace XoMm
             var t = context.indexTypeEx();
             // A missing indexTypeEx is treated the same as a missing index type.
             if (t?.indexType() is null)
-                Eodk(context);
+                ReportContext(context);
         }
 
         public override void EnterTableTypeKeyOptions([NotNull] SqlServerParser.TableTypeKeyOptionsContext context)
@@ -126,7 +126,7 @@ namespace XoMm
             base.EnterTableTypeKeyOptions(context);
 
             if (context.indexType() is null)
-                Eodk(context);
+                ReportContext(context);
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace XoMm
             // A target with no expression list is reported straight away.
             if (values is null)
             {
-                Eodk(c);
+                ReportContext(c);
                 return;
             }
 
@@ -40,7 +40,7 @@ namespace XoMm
             foreach (var item in values.expression())
                 if (FindObjectName(item) is null)
                 {
-                    Eodk(c);
+                    ReportContext(c);
                     return;
                 }
         }

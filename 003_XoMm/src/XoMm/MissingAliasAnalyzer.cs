@@ -17,7 +17,7 @@ namespace XoMm
 
             // A missing options block counts as no alias; the object name is marked.
             if (context.simpleTableSourceOptions()?.dmlAlias() is null)
-                Eodk(context.objectName());
+                ReportContext(context.objectName());
         }
 
         public override void EnterVariableTableSource([NotNull] SqlServerParser.VariableTableSourceContext context)
@@ -25,7 +25,7 @@ namespace XoMm
             base.EnterVariableTableSource(context);
 
             if (context.dmlAlias() is null)
-                YodB((context.UserVariable() ?? context.Parameter()).Symbol);
+                ReportToken((context.UserVariable() ?? context.Parameter()).Symbol);
         }
 
         public override void EnterFunctionTableSource([NotNull] SqlServerParser.FunctionTableSourceContext context)
@@ -34,12 +34,12 @@ namespace XoMm
 
             if (context.dmlAlias() is null)
                 if ((context.objectName() ?? (Antlr4.Runtime.ParserRuleContext)context.identifier()) is Antlr4.Runtime.ParserRuleContext t)
-                    Eodk(t);
+                    ReportContext(t);
                 else
                     if ((context.semanticSearchFunctions() ??
                         context.changeTableFunction() ??
                         (Antlr4.Runtime.ParserRuleContext)context.rowsetFunctionSource()) is Antlr4.Runtime.ParserRuleContext p)
-                    YodB(p.Start);
+                    ReportToken(p.Start);
         }
 
         public override void EnterMergeStatement([NotNull] SqlServerParser.MergeStatementContext context)
@@ -53,9 +53,9 @@ namespace XoMm
                 var obj = tgt.objectName();
 
                 if (obj is not null)
-                    Eodk(obj);
+                    ReportContext(obj);
                 else
-                    YodB(tgt.UserVariable().Symbol);
+                    ReportToken(tgt.UserVariable().Symbol);
             }
         }
     }

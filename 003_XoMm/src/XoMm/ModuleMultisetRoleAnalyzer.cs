@@ -39,7 +39,7 @@ namespace XoMm
 				// forms.
 				if (1398 == context.Start.Type ||
 					168 == context.Start.Type) {
-					Eodk(context);
+					ReportContext(context);
 				}
 			}
 		}		

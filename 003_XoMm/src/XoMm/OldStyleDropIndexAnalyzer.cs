@@ -23,7 +23,7 @@ namespace XoMm
 
             SqlServerParser.DropIndexCompatibilityFormContext ctx = c.dropIndexCompatibilityForm();
             if (ctx is not null)
-                oodV(ctx.Start, ctx.Stop);
+                ReportTokens(ctx.Start, ctx.Stop);
         }
     }
 }

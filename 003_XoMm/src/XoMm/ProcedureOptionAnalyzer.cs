@@ -17,7 +17,7 @@ namespace XoMm
             base.EnterProcedureOption(context);
 
             if (context.Start.Type == 1430)
-                Eodk(context);
+                ReportContext(context);
         }
     }
 }

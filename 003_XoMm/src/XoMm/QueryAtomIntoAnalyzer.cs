@@ -22,7 +22,7 @@ namespace XoMm
 			// pass through unflagged.
 			if (context.Parent is SqlServerParser.QueryAtomWithIntoContext)
 			{
-				Eodk(context);
+				ReportContext(context);
 			}
 		}
 	}

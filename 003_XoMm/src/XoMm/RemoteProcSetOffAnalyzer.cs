@@ -15,7 +15,7 @@ namespace XoMm
 			// switch state starts with the checked token.
 			if (InsideSqlModule && context.GetToken(1211, 0) != null) {
 				if (context.switchState()?.Start.Type == 1261) {
-					oodV(context.Start, context.Stop);
+					ReportTokens(context.Start, context.Stop);
 				}
 			}
 		}

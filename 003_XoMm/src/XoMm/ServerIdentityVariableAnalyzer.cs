@@ -17,7 +17,7 @@ namespace XoMm
             // false.
             string func = context.ServerVariable()?.GetText();
             if ("@@identity".Equals(func, StringComparison.OrdinalIgnoreCase))
-                Eodk(context);
+                ReportContext(context);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace XoMm
 		/// </summary>
 		protected virtual void CheckSettingsName(ParserRuleContext context) {
 			if (optionTokens.Contains(context.Start.Type)) {
-				Eodk(context);
+				ReportContext(context);
 			}
 		}
 	}

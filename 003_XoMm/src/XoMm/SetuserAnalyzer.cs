@@ -18,7 +18,7 @@ namespace XoMm
 		/// </summary>
 		public override void EnterSetuserStatement([NotNull] SqlServerParser.SetuserStatementContext context) {
 			base.EnterSetuserStatement(context);
-			Eodk(context);
+			ReportContext(context);
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace XoMm
             base.EnterSqlType(context);
 
             if (JodO(context) && Hod7(context))
-                Eodk(context);
+                ReportContext(context);
         }
     }
 }

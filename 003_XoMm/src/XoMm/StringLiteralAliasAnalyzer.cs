@@ -24,7 +24,7 @@ namespace XoMm
 			base.EnterAliasName(context);
 			// An alias written as a string literal, as in 'name', is reported.
 			if (context.stringLiteral() != null) {
-				Eodk(context);
+				ReportContext(context);
 			}
 		}
 
@@ -35,7 +35,7 @@ namespace XoMm
 				// Reports ordering by a bare string constant; each step of this chain may be null
 				// and then nothing is reported.
 				if (context.expressionBase().scalarShortOperand().operandsShort().operandBase()?.expressionAtom()?.constantValue()?.stringLiteral() != null) {
-					Eodk(context);
+					ReportContext(context);
 				}
 			}
 		}

@@ -29,7 +29,7 @@ namespace XoMm
             if (context.Start.Type == 1736)
             {
                 var name = context.nameWithDatabase();
-                MultiPartName m = new MultiPartName(TodG(), name);
+                MultiPartName m = new MultiPartName(Container, name);
 
                 // Temporary tables are neither tracked nor reported.
                 if (!m.IsTemporaryObjectName) // not #temp/##temp_g
@@ -65,7 +65,7 @@ namespace XoMm
 
                 // A CREATE INDEX on a table defined earlier in the script removes that table from
                 // the report list through CheckIndexDefinition.
-                currentTableName = new MultiPartName(TodG(), name);
+                currentTableName = new MultiPartName(Container, name);
             }
         }
 
@@ -82,7 +82,7 @@ namespace XoMm
 
             // ALTER TABLE can add keys or indexes, so its target becomes current for the same
             // check.
-            currentTableName = new MultiPartName(TodG(), context.nameWithDatabase());
+            currentTableName = new MultiPartName(Container, context.nameWithDatabase());
         }
 
         public override void ExitAlterTableStatement([NotNull] SqlServerParser.AlterTableStatementContext context)
@@ -157,7 +157,7 @@ namespace XoMm
             // Reports are raised only after the whole script is parsed, since an index can follow
             // its table anywhere later in the script.
             foreach (var t in createdTables.Values)
-                Eodk(t);
+                ReportContext(t);
         }
     }
 }

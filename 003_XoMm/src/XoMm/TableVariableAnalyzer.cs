@@ -18,7 +18,7 @@ namespace XoMm
             // The parent is taken to be a variable declaration; any other parent would make this
             // null.
             var t = context.Parent as SqlServerParser.VariableDeclarationContext;
-            YodB((t.UserVariable() ?? t.ServerVariable()).Symbol);
+            ReportToken((t.UserVariable() ?? t.ServerVariable()).Symbol);
         }
     }
 }

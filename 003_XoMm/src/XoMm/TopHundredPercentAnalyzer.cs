@@ -18,7 +18,7 @@ namespace XoMm
 
             if (context.GetToken(1332, 0) is not null)
                 if ((context.DecimalNumber() ?? context.IntegerDecimalNumber()).GetText() == "100") // TOP(100) PERCENT
-                    Eodk(context);
+                    ReportContext(context);
         }
 
         public override void EnterEnclosedTopClause([NotNull] SqlServerParser.EnclosedTopClauseContext context)
@@ -28,7 +28,7 @@ namespace XoMm
             if (context.GetToken(1332, 0) is not null)
                 if (context.expressionBase() is SqlServerParser.ExpressionBaseContext t &&
                     t.Start == t.Stop && t.Start.Type == 12 && t.Start.Text == "100") // TOP((100)) PERCENT
-                    Eodk(context);
+                    ReportContext(context);
         }
     }
 }

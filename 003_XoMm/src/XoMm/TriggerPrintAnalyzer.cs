@@ -29,7 +29,7 @@ namespace XoMm
 		public override void EnterPrintStatement(SqlServerParser.PrintStatementContext context) {
 			base.EnterPrintStatement(context);
 			if (ModuleScope == SqlModuleScopeType.Trigger) {
-				oodV(context.Start, context.Stop);
+				ReportTokens(context.Start, context.Stop);
 			}
 		}
 		#endregion				

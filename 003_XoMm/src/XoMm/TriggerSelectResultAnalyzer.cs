@@ -88,7 +88,7 @@ namespace XoMm
 			base.ExitSelectStatement(context);
 			// With no tracker (outside triggers) nothing is reported.
 			if (tracker?.Exit() ?? false) {
-				Eodk(context);
+				ReportContext(context);
 			}
 		}
 		

@@ -30,7 +30,7 @@ namespace XoMm
             // Reporting on exit lets all arguments be scanned first while marking only the first
             // offender.
             if (firstUnnamedArgument is not null)
-                Eodk(firstUnnamedArgument);
+                ReportContext(firstUnnamedArgument);
 
             base.ExitExecuteRoutineArguments(context);
         }

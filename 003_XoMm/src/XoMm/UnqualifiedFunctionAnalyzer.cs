@@ -28,7 +28,7 @@ namespace XoMm
 		/// </summary>
 		public override void EnterObjectNameOrFunctionCall([NotNull] SqlServerParser.ObjectNameOrFunctionCallContext context) {
 			base.EnterObjectNameOrFunctionCall(context);
-			MultiPartName m = new MultiPartName(TodG(), context);
+			MultiPartName m = new MultiPartName(Container, context);
 			if (m.IsFunctionName) {
 				if (string.IsNullOrEmpty(m.SchemaName) 
 					&& string.IsNullOrEmpty(m.DatabaseName) 
@@ -36,7 +36,7 @@ namespace XoMm
 					// Whether the name is a known function is decided by this lookup; unknown
 					// names are not reported.
 					if (Xodw.nodW(nameof(DatabaseEntityKind.Function), m.ObjectName)) {
-						Eodk(context);
+						ReportContext(context);
 					}
 				}
 			}
@@ -46,14 +46,14 @@ namespace XoMm
 			base.EnterFunctionTableSource(context);
 			var name = context.objectName();
 			if (name != null) {
-				MultiPartName m = new MultiPartName(TodG(), name);
+				MultiPartName m = new MultiPartName(Container, name);
 				// In FROM the sys schema counts as unqualified, so sys.name is reported like a
 				// bare name.
 				if (string.IsNullOrEmpty(m.DatabaseName) 
 					&& string.IsNullOrEmpty(m.ServerName)
 					&& (string.IsNullOrEmpty(m.SchemaName) || m.SchemaName.Equals("sys", StringComparison.OrdinalIgnoreCase))) {
 					if (Xodw.nodW(nameof(DatabaseEntityKind.Function), m.ObjectName)) {
-						Eodk(context);
+						ReportContext(context);
 					}
 				}
 			}

@@ -25,13 +25,13 @@ namespace XoMm
 			base.EnterExecuteStoredRoutine(context);
 			var o = context.storedRoutineName().objectName();
 			if (o != null) {
-				MultiPartName m = new MultiPartName(TodG(), o);
+				MultiPartName m = new MultiPartName(Container, o);
 				// A database or server part does not prevent the report; only the schema part is
 				// checked.
 				if (string.IsNullOrEmpty(m.SchemaName) || m.SchemaName.Equals("dbo", System.StringComparison.OrdinalIgnoreCase) 
 					|| m.SchemaName.Equals("sys", System.StringComparison.OrdinalIgnoreCase)) {
 					if (Xodw.nodW(nameof(DatabaseEntityKind.Procedure), m.ObjectName)) {
-						Eodk(context);
+						ReportContext(context);
 					}
 				}
 			}

@@ -25,12 +25,12 @@ namespace XoMm
 		/// </summary>
 		public override void EnterSimpleTableSource([NotNull] SqlServerParser.SimpleTableSourceContext context) {
 			base.EnterSimpleTableSource(context);
-			MultiPartName m = new MultiPartName(TodG(), context.objectName());
+			MultiPartName m = new MultiPartName(Container, context.objectName());
 			// A null schema counts as missing, so the Equals calls are reached only with a value.
 			if (string.IsNullOrEmpty(m.SchemaName) || m.SchemaName.Equals("dbo", System.StringComparison.OrdinalIgnoreCase) 
 					|| m.SchemaName.Equals("sys", System.StringComparison.OrdinalIgnoreCase)) {
 				if (Xodw.nodW(nameof(DatabaseEntityKind.Table), m.ObjectName)) {
-					Eodk(context);
+					ReportContext(context);
 				}
 			}
 		}

@@ -11,7 +11,7 @@ namespace XoMm
 
 	/// <summary>
 	/// Temporary tables and table variables are recorded with bohu and references with Lohw. When a
-	/// scope closes, the items returned by hohy are reported through Eodk.
+	/// scope closes, the items returned by hohy are reported through ReportContext.
 	/// </summary>
 	internal class UnusedTemporaryTableAnalyzer : SqlModuleCodeAnalyzerBase<BohI>
 	{
@@ -22,7 +22,7 @@ namespace XoMm
 		public override void EnterCreateTableStatement([NotNull] SqlServerParser.CreateTableStatementContext context)
 		{
 			base.EnterCreateTableStatement(context);
-			MultiPartName multiPartName = new MultiPartName(TodG(), context.nameWithDatabase());
+			MultiPartName multiPartName = new MultiPartName(Container, context.nameWithDatabase());
 			// Only a leading "#" is checked here, so global "##" names are tracked too. SELECT
 			// INTO relies on IsTemporaryObjectName instead.
 			if (multiPartName.ObjectName.StartsWith("#"))
@@ -40,7 +40,7 @@ namespace XoMm
 				SqlServerParser.ObjectNameContext objectNameContext = intoClauseContext.objectName();
 				if (objectNameContext != null)
 				{
-					MultiPartName multiPartName = new MultiPartName(TodG(), objectNameContext);
+					MultiPartName multiPartName = new MultiPartName(Container, objectNameContext);
 					if (multiPartName.IsTemporaryObjectName)
 					{
 						this.CurrentScope.bohu(multiPartName.ObjectName, context, false);
@@ -57,7 +57,7 @@ namespace XoMm
 			string text = null;
 			if (objectNameContext != null)
 			{
-				text = new MultiPartName(TodG(), objectNameContext).ObjectName;
+				text = new MultiPartName(Container, objectNameContext).ObjectName;
 			}
 			else
 			{
@@ -77,7 +77,7 @@ namespace XoMm
 			base.EnterSimpleTableSource(context);
 			// Every table source name goes to Lohw, permanent tables included, not only temporary
 			// ones.
-			string objectName = new MultiPartName(TodG(), context.objectName()).ObjectName;
+			string objectName = new MultiPartName(Container, context.objectName()).ObjectName;
 			this.CurrentScope.Lohw(objectName);
 		}
 		public override void EnterVariableTableSource([NotNull] SqlServerParser.VariableTableSourceContext context)
@@ -109,7 +109,7 @@ namespace XoMm
 			var objectNameContext = context.objectName();
 			if (objectNameContext != null)
 			{
-				MultiPartName multiPartName = new MultiPartName(TodG(), objectNameContext);
+				MultiPartName multiPartName = new MultiPartName(Container, objectNameContext);
 				this.CurrentScope.Lohw(multiPartName.ObjectName);
 			}
 		}
@@ -143,7 +143,7 @@ namespace XoMm
 		}
 		private string GetObjectName(SqlServerParser.NameWithDatabaseContext c)
 		{
-			return new MultiPartName(TodG(), c).ObjectName;
+			return new MultiPartName(Container, c).ObjectName;
 		}
 		private void ReportIfUnused(string c)
 		{
@@ -151,13 +151,13 @@ namespace XoMm
 			if (sqlModuleScopeItem != null)
 			{
 				// The item is reported first, then Lohw is called with the same name.
-				this.Eodk(sqlModuleScopeItem.Context);
+				this.ReportContext(sqlModuleScopeItem.Context);
 				this.CurrentScope.Lohw(c);
 			}
 		}
 		private void ReportScopeItem(SqlModuleScopeItem c)
 		{
-			this.Eodk(c.Context);
+			this.ReportContext(c.Context);
 		}
 	}
 }

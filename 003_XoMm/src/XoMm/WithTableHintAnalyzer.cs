@@ -26,7 +26,7 @@ namespace XoMm
 			// Hints that start with the one accepted token type are not reported; any other start
 			// token is reported at that token only.
 			if (context.Start.Type != 1880) {
-				YodB(context.Start);
+				ReportToken(context.Start);
 			}
 		}
 		

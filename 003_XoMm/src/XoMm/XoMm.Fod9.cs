@@ -16,7 +16,7 @@ namespace XoMm
     public override void EnterOldStyleTopClause(SqlServerParser.OldStyleTopClauseContext c)
     {
       base.EnterOldStyleTopClause(c);
-      oodV(c.Start, c.Stop);
+      ReportTokens(c.Start, c.Stop);
     }    
   }
 }

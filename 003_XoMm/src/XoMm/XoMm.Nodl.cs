@@ -24,7 +24,7 @@ namespace XoMm
       SqlServerParser.CursorDeclarationContext parent = context.Parent as SqlServerParser.CursorDeclarationContext;
       if (parent != null)
       {
-        Eodk(parent.identifier());
+        ReportContext(parent.identifier());
       }
     }
   }

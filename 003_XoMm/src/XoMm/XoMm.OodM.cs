@@ -16,7 +16,7 @@ namespace XoMm
     public override void EnterGotoStatement(SqlServerParser.GotoStatementContext c)
     {
       base.EnterGotoStatement(c);
-      Eodk(c);
+      ReportContext(c);
     }
   }
 }

@@ -37,7 +37,7 @@ namespace XoMm
           }
         }
         // The report covers the whole item, from its first token to its last.
-        oodV(c.Start, c.Stop);
+        ReportTokens(c.Start, c.Stop);
       }
     }
 

@@ -298,7 +298,7 @@ namespace XoMm
         SqlServerParser.IdentifierContext context2 = context.identifier();
         if (context2 != null)
         {
-          Eodk(context2);
+          ReportContext(context2);
           return;
         }
 
@@ -319,7 +319,7 @@ namespace XoMm
       var identifierContext = context.tablename.identifier();
       if (identifierContext != null)
       {
-        Eodk(identifierContext);
+        ReportContext(identifierContext);
         return;
       }
 
@@ -338,7 +338,7 @@ namespace XoMm
       var identifierContext = context.tablename.identifier();
       if (identifierContext != null)
       {
-        Eodk(identifierContext);
+        ReportContext(identifierContext);
       }
     }
 
@@ -349,7 +349,7 @@ namespace XoMm
       var identifierContext = context.tablename.identifier();
       if (identifierContext != null)
       {
-        Eodk(identifierContext);
+        ReportContext(identifierContext);
       }
     }
 
@@ -360,7 +360,7 @@ namespace XoMm
       var identifierContext = context.tablename.identifier();
       if (identifierContext != null)
       {
-        Eodk(identifierContext);
+        ReportContext(identifierContext);
       }
     }
 
@@ -371,7 +371,7 @@ namespace XoMm
       var identifierContext = context.tablename.identifier();
       if (identifierContext != null)
       {
-        Eodk(identifierContext);
+        ReportContext(identifierContext);
       }
     }
 
@@ -419,7 +419,7 @@ namespace XoMm
     {
       if (nameConverter.Split(literal.GetText(), true, false).Length < 2)
       {
-        Eodk(literal);
+        ReportContext(literal);
       }
     }
 
@@ -431,7 +431,7 @@ namespace XoMm
     {
       if (name.GetRuleContexts<SqlServerParser.IdentifierContext>().Length < minParts)
       {
-        Eodk(name);
+        ReportContext(name);
       }
     }
 
@@ -443,12 +443,12 @@ namespace XoMm
     {
       if (name != null)
       {
-        var multiPartName = new Devart.SytaTor.CodeAnalysis.SqlServer.MultiPartName(TodG(), name);
+        var multiPartName = new Devart.SytaTor.CodeAnalysis.SqlServer.MultiPartName(Container, name);
         // The non-short-circuit & evaluates every operand, so the CTE cache and the FROM-clause
         // walk run even when a schema is present.
         if ((string.IsNullOrEmpty(multiPartName.SchemaName) && !multiPartName.IsVariableName && !multiPartName.IsTemporaryObjectName) & (!checkCte || !IsCteName(name, multiPartName.ObjectName)) & (fromClause == null || !IsFromClauseAlias(fromClause, multiPartName.ObjectName)))
         {
-          Eodk(name);
+          ReportContext(name);
         }
       }
     }

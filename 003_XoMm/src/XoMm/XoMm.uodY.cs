@@ -16,7 +16,7 @@ namespace XoMm
     public override void EnterJoinHint(SqlServerParser.JoinHintContext c)
     {
       base.EnterJoinHint(c);
-      YodB(c.Start);
+      ReportToken(c.Start);
     }
   }
 }

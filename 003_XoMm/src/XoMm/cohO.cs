@@ -17,12 +17,12 @@ namespace XoMm
 		public override void EnterObjectNameOrFunctionCall([NotNull] SqlServerParser.ObjectNameOrFunctionCallContext context)
 		{
 			base.EnterObjectNameOrFunctionCall(context);
-			var multiPartName = new MultiPartName(this.TodG(), context);
+			var multiPartName = new MultiPartName(this.Container, context);
 			// A report needs both conditions: the name resolves to a column and it carries a
 			// schema part.
 			if (multiPartName.IsColumnName && multiPartName.SchemaName != null)
 			{
-				this.Eodk(context);
+				this.ReportContext(context);
 			}
 		}
 	}
@@ -55,7 +55,7 @@ namespace XoMm
 				var approximateStringTypeParameter = approximateStringTypeParameterNumberNode.children[0].GetText();
 				if ("1" == approximateStringTypeParameter || "2" == approximateStringTypeParameter)
 				{
-					this.Eodk(c);
+					this.ReportContext(c);
 				}
 			}
 		}
@@ -73,7 +73,7 @@ namespace XoMm
 			// check.
 			if (context.queryAtom().topClause() != null && context.queryAtomOptions().orderByClause() == null)
 			{
-				this.Eodk(context);
+				this.ReportContext(context);
 			}
 		}
 		public override void EnterQuerySpecification([NotNull] SqlServerParser.QuerySpecificationContext context)
@@ -84,7 +84,7 @@ namespace XoMm
 			if (parserRuleContext != null && (context.queryAtomOptions()?.orderByClause() == null || context.Parent is SqlServerParser.QueryItemContext queryItemContext && queryItemContext.Parent is SqlServerParser.UnionClauseContext))
 			{
 				// The TOP clause node is reported here, not the whole query.
-				this.Eodk(parserRuleContext);
+				this.ReportContext(parserRuleContext);
 			}
 		}
 	}
@@ -107,7 +107,7 @@ namespace XoMm
 				}
 				else if (userVariableWasFound)
 				{
-					this.Eodk(executeRoutineArgumentContext);
+					this.ReportContext(executeRoutineArgumentContext);
 					break;
 				}
 			}
@@ -122,10 +122,10 @@ namespace XoMm
 		{
 			base.EnterDmlUpdateStatement(context);
 			// A report needs both a missing WHERE and a FROM clause that Wodc accepts. The
-			// statement's start token is what gets passed to YodB.
+			// statement's start token is what gets passed to ReportToken.
 			if (context.whereCondition() == null && this.Wodc(context.fromClause()))
 			{
-				this.YodB(context.Start);
+				this.ReportToken(context.Start);
 			}
 		}
 	}
@@ -233,7 +233,7 @@ namespace XoMm
 				// Switching to Inactive means each body is reported at most once, at its first
 				// qualifying statement.
 				this.SetCurrentState(MissingSetNoCountOnAnalyzer.NoCountState.Inactive);
-				this.oodV(c.Start, c.Stop);
+				this.ReportTokens(c.Start, c.Stop);
 			}
 		}
 		public override void EnterSelectStatement(SqlServerParser.SelectStatementContext c)
@@ -243,7 +243,7 @@ namespace XoMm
 			if (this.GetCurrentState() == MissingSetNoCountOnAnalyzer.NoCountState.NoCountOff && c.Parent.RuleIndex == SqlServerParser.RULE_singleProgramStatement)
 			{
 				this.SetCurrentState(MissingSetNoCountOnAnalyzer.NoCountState.Inactive);
-				this.oodV(c.Start, c.Stop);
+				this.ReportTokens(c.Start, c.Stop);
 			}
 		}
 	}
@@ -258,11 +258,11 @@ namespace XoMm
 		public override void EnterCreateTableStatement([NotNull] SqlServerParser.CreateTableStatementContext context)
 		{
 			base.EnterCreateTableStatement(context);
-			MultiPartName multiPartName = new MultiPartName(TodG(), context.nameWithDatabase());
+			MultiPartName multiPartName = new MultiPartName(Container, context.nameWithDatabase());
 			// Every temporary table creation is reported, whether or not the table is used later.
 			if (multiPartName.IsTemporaryObjectName)
 			{
-				this.Eodk(context);
+				this.ReportContext(context);
 			}
 		}
 	}

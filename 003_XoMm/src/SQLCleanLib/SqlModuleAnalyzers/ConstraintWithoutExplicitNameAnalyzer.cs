@@ -112,7 +112,7 @@ namespace SQLCleanLib.SqlModuleAnalyzers
 
     private bool IsTemporaryTable(Antlr4.Runtime.ParserRuleContext c)
     {
-      var mnp = new MultiPartName(Tm(), c);
+      var mnp = new MultiPartName(Container, c);
 
       return mnp.IsTemporaryObjectName;
     }

@@ -18,7 +18,7 @@ namespace SQLCleanLib.SqlModuleAnalyzers
       base.EnterFunctionStatement(context);
 
       var name = context.nameWithSchema();
-      var mnp = new MultiPartName(Tm(), name);
+      var mnp = new MultiPartName(Container, name);
 
       if (mnp.ObjectName.StartsWith("fn_", StringComparison.OrdinalIgnoreCase))
       {

@@ -23,7 +23,7 @@ namespace SQLCleanLib.SqlModuleAnalyzers
     {
       base.EnterObjectNameOrFunctionCall(context);
 
-      var mnp = new MultiPartName(Tm(), context);
+      var mnp = new MultiPartName(Container, context);
 
       // Qualified names never match, so a user function dbo.x with the same name is not reported.
       if (mnp.IsFunctionName &&

@@ -19,7 +19,7 @@ namespace SQLCleanLib.SqlModuleAnalyzers
     {
       base.EnterObjectNameOrFunctionCall(context);
 
-      var mnp = new MultiPartName(Tm(), context);
+      var mnp = new MultiPartName(Container, context);
 
       // All four must hold; a schema-qualified call such as dbo.charindex is skipped by
       // HasOnlyObjectName.

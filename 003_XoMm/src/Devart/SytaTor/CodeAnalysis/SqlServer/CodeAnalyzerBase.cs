@@ -170,31 +170,19 @@ namespace Devart.SytaTor.CodeAnalysis.SqlServer {
 
 		// The analyzers of the other versions call the members above by these names.
 
-		protected void Eodk(ParserRuleContext context) { this.ReportContext(context); }
-
 		protected void OnSqlSpaceFound(ParserRuleContext context) { this.ReportContext(context); }
 
 		protected void AddReport(ParserRuleContext context) { this.ReportContext(context); }
-
-		protected void oodV(IToken start, IToken stop) { this.ReportTokens(start, stop); }
 
 		protected void OnNamedTokenFound(IToken start, IToken stop) { this.ReportTokens(start, stop); }
 
 		protected void AddReport(IToken start, IToken stop) { this.ReportTokens(start, stop); }
 
-		protected void YodB(IToken token) { this.ReportToken(token); }
-
 		protected void OnNamedTokenFound(IToken token) { this.ReportToken(token); }
 
 		protected void AddReport(IToken token) { this.ReportToken(token); }
 
-		protected void AodT(RuleContext context) { this.ReportRuleContext(context); }
-
-		protected IIocContainer TodG() { return this.Container; }
-
 		protected IIocContainer GetContainer() { return this.Container; }
-
-		protected IIocContainer Tm() { return this.Container; }
 
 		#endregion
 	}
