@@ -2,6 +2,7 @@ using System.Linq;
 using Antlr4.Runtime;
 using Antlr4.Runtime.Misc;
 using Antlr4.Runtime.Tree;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Common.SqlServer;
 using Devart.SytaTor.Common.SqlServer.Database;
 using Devart.SytaTor.Common.SqlServer.Database.Entities;
@@ -13,7 +14,7 @@ namespace XoMm
 	/// <summary>
 	/// Datatype null.
 	/// </summary>
-	internal class ColumnNullabilityAnalyzer : Qod3
+	internal class ColumnNullabilityAnalyzer : CodeAnalyzerBase
 	{
 		#region Constructors and Finalizers
 

@@ -1,11 +1,12 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 using System;
 
 namespace XoMm
 {
-    internal class ComparisonOperatorAnalyzer : Qod3
+    internal class ComparisonOperatorAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Reports comparison operators that start with token type 21.

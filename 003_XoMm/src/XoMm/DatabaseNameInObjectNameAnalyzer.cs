@@ -10,7 +10,7 @@ namespace XoMm
     /// <summary>
     /// Checks using of db name in full name of object.
     /// </summary>
-    internal class DatabaseNameInObjectNameAnalyzer : Qod3
+    internal class DatabaseNameInObjectNameAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Flags object names that carry a database part but no server part, except the system

@@ -9,7 +9,7 @@ namespace XoMm
 	/// <summary>
 	/// CHAR(4), DateTime(5), text, image, CHARACTER etc. https://learn.microsoft.com/ru-ru/sql/t-sql/data-types/data-types-transact-sql
 	/// </summary>
-	internal class DeprecatedStringTypeAnalyzer : Qod3
+	internal class DeprecatedStringTypeAnalyzer : CodeAnalyzerBase
 	{
 		#region Constructors and Finalizers
 

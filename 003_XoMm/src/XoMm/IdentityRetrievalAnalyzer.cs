@@ -10,7 +10,7 @@ namespace XoMm
     /// <summary>
     /// SELECT @@identity.
     /// </summary>
-    internal class IdentityRetrievalAnalyzer : Qod3
+    internal class IdentityRetrievalAnalyzer : CodeAnalyzerBase
     {
         public IdentityRetrievalAnalyzer(IIocContainer c) : base(c) { }
 

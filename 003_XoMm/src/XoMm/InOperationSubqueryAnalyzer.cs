@@ -1,4 +1,5 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 using System;
@@ -8,7 +9,7 @@ namespace XoMm
     /// <summary>
     /// IN operator with subquery.
     /// </summary>
-    internal class InOperationSubqueryAnalyzer : Qod3
+    internal class InOperationSubqueryAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Reports IN operations that start with token type 1232 and take a subquery rather than a

@@ -1,5 +1,6 @@
 using Antlr4.Runtime;
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
@@ -11,7 +12,7 @@ namespace XoMm
     /// Index query hint.
     /// https://msdn.microsoft.com/en-us/library/ms187373(v=sql.105).aspx
     /// </summary>
-    internal class IndexHintAnalyzer : Qod3
+    internal class IndexHintAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Reports the rule that owns the index hints, not the hint itself, so the marked range

@@ -1,5 +1,6 @@
 using Antlr4.Runtime;
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
@@ -10,7 +11,7 @@ namespace XoMm
     /// <summary>
     /// CREATE INDEX and other statements.
     /// </summary>
-    internal class IndexTypeNotSpecifiedAnalyzer : Qod3
+    internal class IndexTypeNotSpecifiedAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Reports index and key definitions where neither of the two index-type tokens (324, 1222)

@@ -1,5 +1,6 @@
 using Antlr4.Runtime.Misc;
 using Antlr4.Runtime.Tree;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 
@@ -8,7 +9,7 @@ namespace XoMm
     /// <summary>
     /// https://developercommunity.visualstudio.com/t/Incorrect-error-in-DataSpy/1256503
     /// </summary>
-    internal class InsertWithoutColumnListAnalyzer : Qod3
+    internal class InsertWithoutColumnListAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Reports INSERT statements that give no column list.

@@ -1,10 +1,11 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 
 namespace XoMm
 {
-    internal class MissingAliasAnalyzer : Qod3
+    internal class MissingAliasAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Reports table sources, MERGE targets and variables that have no alias.

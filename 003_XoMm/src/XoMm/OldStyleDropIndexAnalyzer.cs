@@ -1,5 +1,6 @@
 using Antlr4.Runtime;
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
@@ -9,7 +10,7 @@ namespace XoMm
     /// <summary>
     /// Using old-style DROP INDEX statement.
     /// </summary>
-    internal class OldStyleDropIndexAnalyzer : Qod3
+    internal class OldStyleDropIndexAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Only the compatibility form of DROP INDEX is reported, marked from its first to its last

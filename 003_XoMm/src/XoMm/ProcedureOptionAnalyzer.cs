@@ -1,11 +1,12 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 using System;
 
 namespace XoMm
 {
-    internal class ProcedureOptionAnalyzer : Qod3
+    internal class ProcedureOptionAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Reports procedure options whose first token is type 1430.

@@ -1,6 +1,7 @@
 using Antlr4.Runtime;
 using Antlr4.Runtime.Misc;
 using Antlr4.Runtime.Tree;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 
@@ -9,7 +10,7 @@ namespace XoMm
 	/// <summary>
 	/// INTO clause inside a query atom.
 	/// </summary>
-	internal class QueryAtomIntoAnalyzer : Qod3
+	internal class QueryAtomIntoAnalyzer : CodeAnalyzerBase
 	{
 		public QueryAtomIntoAnalyzer(IIocContainer container) : base(container)
 		{

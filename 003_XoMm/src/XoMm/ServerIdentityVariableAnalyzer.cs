@@ -1,11 +1,12 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 using System;
 
 namespace XoMm
 {
-    internal class ServerIdentityVariableAnalyzer : Qod3
+    internal class ServerIdentityVariableAnalyzer : CodeAnalyzerBase
     {
         public ServerIdentityVariableAnalyzer(IIocContainer c) : base(c) { }
 

@@ -1,4 +1,5 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Common.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
@@ -8,7 +9,7 @@ namespace XoMm
 	/// <summary>
 	/// SETUSER.
 	/// </summary>
-	internal class SetuserAnalyzer : Qod3
+	internal class SetuserAnalyzer : CodeAnalyzerBase
 	{
 		public SetuserAnalyzer(IIocContainer container) : base(container) {
 		}

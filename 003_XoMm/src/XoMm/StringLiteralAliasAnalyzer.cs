@@ -9,7 +9,7 @@ namespace XoMm
 	/// <summary>
 	/// Correct char in quote tags
 	/// </summary>
-	internal class StringLiteralAliasAnalyzer : Qod3
+	internal class StringLiteralAliasAnalyzer : CodeAnalyzerBase
 	{
 		#region Constructors and Finalizers
 

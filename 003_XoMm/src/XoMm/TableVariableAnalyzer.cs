@@ -1,10 +1,11 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 
 namespace XoMm
 {
-    internal class TableVariableAnalyzer : Qod3
+    internal class TableVariableAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Reports every table variable declaration, marking the variable's name token.

@@ -1,11 +1,12 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 using System;
 
 namespace XoMm
 {
-    internal class TopHundredPercentAnalyzer : Qod3
+    internal class TopHundredPercentAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Reports TOP 100 PERCENT in both the bare and the parenthesized form.

@@ -1,5 +1,6 @@
 using Antlr4.Runtime;
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 
@@ -8,7 +9,7 @@ namespace XoMm
     /// <summary>
     /// ALL arguments named.
     /// </summary>
-    internal class UnnamedRoutineArgumentAnalyzer : Qod3
+    internal class UnnamedRoutineArgumentAnalyzer : CodeAnalyzerBase
     {
         /// <summary>
         /// Reports at most one unnamed argument per call: the first argument that has no user

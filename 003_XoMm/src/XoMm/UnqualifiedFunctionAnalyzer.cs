@@ -12,7 +12,7 @@ namespace XoMm
 	/// Function names should be allowed without ONLY prefix after the FROM keyword
 	/// </summary>
 	/// <seealso cref="Xodw" />
-	internal class UnqualifiedFunctionAnalyzer : Qod3
+	internal class UnqualifiedFunctionAnalyzer : CodeAnalyzerBase
 	{
 		#region Constructors and Finalizers
 

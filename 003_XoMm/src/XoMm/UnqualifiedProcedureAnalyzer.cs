@@ -7,7 +7,7 @@ using Devart.Shell;
 
 namespace XoMm
 {
-	internal class UnqualifiedProcedureAnalyzer : Qod3
+	internal class UnqualifiedProcedureAnalyzer : CodeAnalyzerBase
 	{
 		#region Constructors and Finalizers
 

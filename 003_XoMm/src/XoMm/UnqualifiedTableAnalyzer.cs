@@ -9,7 +9,7 @@ using Devart.Shell;
 
 namespace XoMm
 {
-	internal class UnqualifiedTableAnalyzer : Qod3
+	internal class UnqualifiedTableAnalyzer : CodeAnalyzerBase
 	{
 		#region Constructors and Finalizers
 

@@ -10,8 +10,8 @@ namespace XoMm
 	/// <summary>
 	/// WITH hints inside from clause
 	/// </summary>
-	/// <seealso cref="XoMm.Qod3" />
-	internal class WithTableHintAnalyzer : Qod3
+	/// <seealso cref="Devart.SytaTor.CodeAnalysis.SqlServer.CodeAnalyzerBase" />
+	internal class WithTableHintAnalyzer : CodeAnalyzerBase
 	{
 		#region Constructors and Finalizers
 

@@ -1,10 +1,11 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 
 namespace XoMm
 {
-  internal class Fod9 : Qod3
+  internal class Fod9 : CodeAnalyzerBase
   {    
     public Fod9(IIocContainer c) : base(c)
     {

@@ -1,12 +1,13 @@
 using Antlr4.Runtime.Misc;
 using Devart.SytaTor;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.SytaTor.Utils;
 using Devart.Shell;
 
 namespace XoMm
 {
-  internal class Nodl : Qod3
+  internal class Nodl : CodeAnalyzerBase
   {    
     public Nodl(IIocContainer c) : base(c)
     {

@@ -1,10 +1,11 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 
 namespace XoMm
 {
-  internal class OodM : Qod3
+  internal class OodM : CodeAnalyzerBase
   {
     public OodM(IIocContainer c) : base(c)
     {

@@ -1,9 +1,10 @@
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 
 namespace XoMm
 {
-  internal class codH : Qod3
+  internal class codH : CodeAnalyzerBase
   {
     public codH(IIocContainer c) : base(c)
     {

@@ -1,6 +1,7 @@
 using Antlr4.Runtime;
 using Antlr4.Runtime.Misc;
 using Devart.SytaTor;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.SytaTor.Utils;
 using Devart.Shell;
@@ -10,7 +11,7 @@ using System.Linq;
 
 namespace XoMm
 {
-  internal class jodo : Qod3
+  internal class jodo : CodeAnalyzerBase
   {
     /// <summary>
     /// Case-insensitive CTE names, filled lazily by IsCteName and reused for later checks until the

@@ -9,7 +9,7 @@ namespace XoMm
 	using Devart.SytaTor.Parser.SqlServer;
 	using Devart.Shell;
 
-	internal class ColumnNameWithSchemaAnalyzer : Qod3
+	internal class ColumnNameWithSchemaAnalyzer : CodeAnalyzerBase
 	{
 		public ColumnNameWithSchemaAnalyzer(IIocContainer c) : base(c)
 		{
@@ -27,7 +27,7 @@ namespace XoMm
 		}
 	}
 
-	internal class ShortStringTypeLengthAnalyzer : Qod3
+	internal class ShortStringTypeLengthAnalyzer : CodeAnalyzerBase
 	{
 		public ShortStringTypeLengthAnalyzer(IIocContainer c) : base(c)
 		{
@@ -61,7 +61,7 @@ namespace XoMm
 		}
 	}
 	
-	internal class TopWithoutOrderByAnalyzer : Qod3
+	internal class TopWithoutOrderByAnalyzer : CodeAnalyzerBase
 	{
 		public TopWithoutOrderByAnalyzer(IIocContainer c) : base(c)
 		{
@@ -88,7 +88,7 @@ namespace XoMm
 			}
 		}
 	}
-	internal class PositionalArgumentAfterNamedAnalyzer : Qod3
+	internal class PositionalArgumentAfterNamedAnalyzer : CodeAnalyzerBase
 	{
 		public PositionalArgumentAfterNamedAnalyzer(IIocContainer c) : base(c)
 		{
@@ -129,7 +129,7 @@ namespace XoMm
 			}
 		}
 	}
-	internal class MissingSetNoCountOnAnalyzer : Qod3
+	internal class MissingSetNoCountOnAnalyzer : CodeAnalyzerBase
 	{
 		private enum NoCountState
 		{
@@ -248,7 +248,7 @@ namespace XoMm
 		}
 	}
 
-	internal class TemporaryTableCreationAnalyzer : Qod3
+	internal class TemporaryTableCreationAnalyzer : CodeAnalyzerBase
 
 	{
 		public TemporaryTableCreationAnalyzer(IIocContainer c) : base(c)

@@ -10,7 +10,7 @@ namespace Devart.SytaTor.CodeAnalysis.SqlServer
 	/// Keeps a stack of module scopes so rules can ask whether the current statement lies in a
 	/// procedure, function, trigger, view or batch.
 	/// </summary>
-	internal abstract class SqlModuleCodeAnalyzerBase<T> : Qod3 where T : ISqlModuleScope
+	internal abstract class SqlModuleCodeAnalyzerBase<T> : CodeAnalyzerBase where T : ISqlModuleScope
 	{		
 		#region Fields
 
