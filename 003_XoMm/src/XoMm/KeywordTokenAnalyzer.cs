@@ -1,9 +1,10 @@
 using Antlr4.Runtime;
 using System.Collections.Generic;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 
 namespace XoMm
 {
-    internal class KeywordTokenAnalyzer : dodK
+    internal class KeywordTokenAnalyzer : TableHintAnalyzerBase
     {
         /// <summary>
         /// Reports every token whose type is in this set; the base class does the matching.

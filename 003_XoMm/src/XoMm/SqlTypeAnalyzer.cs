@@ -1,10 +1,11 @@
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 
 namespace XoMm
 {
-    internal class SqlTypeAnalyzer : lodJ
+    internal class SqlTypeAnalyzer : SqlTypeAnalyzerBase
     {
         /// <summary>
         /// Reports SQL types only when both base-class checks pass.
@@ -15,7 +16,7 @@ namespace XoMm
         {
             base.EnterSqlType(context);
 
-            if (JodO(context) && Hod7(context))
+            if (IsDeclarationType(context) && HasImplicitLength(context))
                 ReportContext(context);
         }
     }

@@ -1,5 +1,6 @@
 using Antlr4.Runtime;
 using Antlr4.Runtime.Misc;
+using Devart.SytaTor.CodeAnalysis.SqlServer;
 using Devart.SytaTor.Parser.SqlServer;
 using Devart.Shell;
 
@@ -8,7 +9,7 @@ namespace XoMm
 	/// <summary>
 	/// Style table hint and FROM clause
 	/// </summary>
-	internal class TableHintStyleAnalyzer : dodK
+	internal class TableHintStyleAnalyzer : TableHintAnalyzerBase
 	{
 		#region Constructors and Finalizers
 

@@ -113,7 +113,7 @@ namespace XoMm
 			}
 		}
 	}
-	internal class UpdateWithoutWhereAnalyzer : Kodf
+	internal class UpdateWithoutWhereAnalyzer : JoinAnalyzerBase
 	{
 		public UpdateWithoutWhereAnalyzer(IIocContainer c) : base(c)
 		{
@@ -121,9 +121,9 @@ namespace XoMm
 		public override void EnterDmlUpdateStatement([NotNull] SqlServerParser.DmlUpdateStatementContext context)
 		{
 			base.EnterDmlUpdateStatement(context);
-			// A report needs both a missing WHERE and a FROM clause that Wodc accepts. The
+			// A report needs both a missing WHERE and a FROM clause that HasCrossJoin accepts. The
 			// statement's start token is what gets passed to ReportToken.
-			if (context.whereCondition() == null && this.Wodc(context.fromClause()))
+			if (context.whereCondition() == null && this.HasCrossJoin(context.fromClause()))
 			{
 				this.ReportToken(context.Start);
 			}
