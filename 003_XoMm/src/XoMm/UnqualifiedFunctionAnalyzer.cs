@@ -11,7 +11,7 @@ namespace XoMm
 	/// <summary>
 	/// Function names should be allowed without ONLY prefix after the FROM keyword
 	/// </summary>
-	/// <seealso cref="Xodw" />
+	/// <seealso cref="DeprecatedObjectRegistry" />
 	internal class UnqualifiedFunctionAnalyzer : CodeAnalyzerBase
 	{
 		#region Constructors and Finalizers
@@ -35,7 +35,7 @@ namespace XoMm
 					&& string.IsNullOrEmpty(m.ServerName)) {
 					// Whether the name is a known function is decided by this lookup; unknown
 					// names are not reported.
-					if (Xodw.nodW(nameof(DatabaseEntityKind.Function), m.ObjectName)) {
+					if (DeprecatedObjectRegistry.IsDeprecated(nameof(DatabaseEntityKind.Function), m.ObjectName)) {
 						ReportContext(context);
 					}
 				}
@@ -52,7 +52,7 @@ namespace XoMm
 				if (string.IsNullOrEmpty(m.DatabaseName) 
 					&& string.IsNullOrEmpty(m.ServerName)
 					&& (string.IsNullOrEmpty(m.SchemaName) || m.SchemaName.Equals("sys", StringComparison.OrdinalIgnoreCase))) {
-					if (Xodw.nodW(nameof(DatabaseEntityKind.Function), m.ObjectName)) {
+					if (DeprecatedObjectRegistry.IsDeprecated(nameof(DatabaseEntityKind.Function), m.ObjectName)) {
 						ReportContext(context);
 					}
 				}

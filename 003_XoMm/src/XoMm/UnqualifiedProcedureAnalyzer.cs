@@ -30,7 +30,7 @@ namespace XoMm
 				// checked.
 				if (string.IsNullOrEmpty(m.SchemaName) || m.SchemaName.Equals("dbo", System.StringComparison.OrdinalIgnoreCase) 
 					|| m.SchemaName.Equals("sys", System.StringComparison.OrdinalIgnoreCase)) {
-					if (Xodw.nodW(nameof(DatabaseEntityKind.Procedure), m.ObjectName)) {
+					if (DeprecatedObjectRegistry.IsDeprecated(nameof(DatabaseEntityKind.Procedure), m.ObjectName)) {
 						ReportContext(context);
 					}
 				}

@@ -29,7 +29,7 @@ namespace XoMm
 			// A null schema counts as missing, so the Equals calls are reached only with a value.
 			if (string.IsNullOrEmpty(m.SchemaName) || m.SchemaName.Equals("dbo", System.StringComparison.OrdinalIgnoreCase) 
 					|| m.SchemaName.Equals("sys", System.StringComparison.OrdinalIgnoreCase)) {
-				if (Xodw.nodW(nameof(DatabaseEntityKind.Table), m.ObjectName)) {
+				if (DeprecatedObjectRegistry.IsDeprecated(nameof(DatabaseEntityKind.Table), m.ObjectName)) {
 					ReportContext(context);
 				}
 			}
