@@ -10,10 +10,10 @@ namespace XoMm
 	using Devart.SytaTor.Parser.SqlServer;
 
 	/// <summary>
-	/// Temporary tables and table variables are recorded with bohu and references with Lohw. When a
-	/// scope closes, the items returned by hohy are reported through ReportContext.
+	/// Temporary tables and table variables are recorded with Add and references with Remove. When a
+	/// scope closes, the items returned by GetItems are reported through ReportContext.
 	/// </summary>
-	internal class UnusedTemporaryTableAnalyzer : SqlModuleCodeAnalyzerBase<BohI>
+	internal class UnusedTemporaryTableAnalyzer : SqlModuleCodeAnalyzerBase<VariableScope>
 	{
 		public UnusedTemporaryTableAnalyzer(global::Devart.Shell.IIocContainer c) : base(c)
 		{
@@ -28,7 +28,7 @@ namespace XoMm
 			if (multiPartName.ObjectName.StartsWith("#"))
 			{
 				// The false third argument marks a temporary table. Table variables pass true.
-				this.CurrentScope.bohu(multiPartName.ObjectName, context, false);
+				this.CurrentScope.Add(multiPartName.ObjectName, context, false);
 			}
 		}
 		public override void EnterQueryAtomWithInto([NotNull] SqlServerParser.QueryAtomWithIntoContext context)
@@ -43,7 +43,7 @@ namespace XoMm
 					MultiPartName multiPartName = new MultiPartName(Container, objectNameContext);
 					if (multiPartName.IsTemporaryObjectName)
 					{
-						this.CurrentScope.bohu(multiPartName.ObjectName, context, false);
+						this.CurrentScope.Add(multiPartName.ObjectName, context, false);
 					}
 				}
 			}
@@ -69,22 +69,22 @@ namespace XoMm
 			}
 			if (text != null)
 			{
-				this.CurrentScope.Lohw(text);
+				this.CurrentScope.Remove(text);
 			}
 		}
 		public override void EnterSimpleTableSource([NotNull] SqlServerParser.SimpleTableSourceContext context)
 		{
 			base.EnterSimpleTableSource(context);
-			// Every table source name goes to Lohw, permanent tables included, not only temporary
+			// Every table source name goes to Remove, permanent tables included, not only temporary
 			// ones.
 			string objectName = new MultiPartName(Container, context.objectName()).ObjectName;
-			this.CurrentScope.Lohw(objectName);
+			this.CurrentScope.Remove(objectName);
 		}
 		public override void EnterVariableTableSource([NotNull] SqlServerParser.VariableTableSourceContext context)
 		{
 			base.EnterVariableTableSource(context);
 			var tableVariableName = context.UserVariable().Symbol.Text;
-			this.CurrentScope.Lohw(tableVariableName);
+			this.CurrentScope.Remove(tableVariableName);
 		}
 		public override void EnterVariableDeclaration([NotNull] SqlServerParser.VariableDeclarationContext context)
 		{
@@ -92,7 +92,7 @@ namespace XoMm
 			if (context.tableVariableDefinition() != null)
 			{
 				string tableVariableName = context.UserVariable().Symbol.Text;
-				this.CurrentScope.bohu(tableVariableName, context, true);
+				this.CurrentScope.Add(tableVariableName, context, true);
 			}
 		}
 		public override void EnterMergeStatementInto([NotNull] SqlServerParser.MergeStatementIntoContext context)
@@ -103,14 +103,14 @@ namespace XoMm
 			ITerminalNode ctx2 = context.UserVariable();
 			if (ctx2 != null)
 			{
-				this.CurrentScope.Lohw(ctx2.Symbol.Text);
+				this.CurrentScope.Remove(ctx2.Symbol.Text);
 				return;
 			}
 			var objectNameContext = context.objectName();
 			if (objectNameContext != null)
 			{
 				MultiPartName multiPartName = new MultiPartName(Container, objectNameContext);
-				this.CurrentScope.Lohw(multiPartName.ObjectName);
+				this.CurrentScope.Remove(multiPartName.ObjectName);
 			}
 		}
 		public override void EnterDropTableStatement([NotNull] SqlServerParser.DropTableStatementContext context)
@@ -130,16 +130,16 @@ namespace XoMm
 			// enclosing scope is not found here.
 			array.Select(GetObjectName).ForEach(ReportIfUnused);
 		}
-		protected override BohI CreateScope(SqlModuleScopeType c)
+		protected override VariableScope CreateScope(SqlModuleScopeType c)
 		{
 			// The second argument is true only for the first scope, created while no scope is
 			// current yet.
-			return new BohI(c, this.CurrentScope == null);
+			return new VariableScope(c, this.CurrentScope == null);
 		}
-		protected override void OnScopeClosed(BohI c, bool p)
+		protected override void OnScopeClosed(VariableScope c, bool p)
 		{
-			// The closing flag is negated before it reaches hohy.
-			c.hohy(!p).ForEach(ReportScopeItem);
+			// The closing flag is negated before it reaches GetItems.
+			c.GetItems(!p).ForEach(ReportScopeItem);
 		}
 		private string GetObjectName(SqlServerParser.NameWithDatabaseContext c)
 		{
@@ -147,12 +147,12 @@ namespace XoMm
 		}
 		private void ReportIfUnused(string c)
 		{
-			SqlModuleScopeItem sqlModuleScopeItem = this.CurrentScope.OohU(c);
+			SqlModuleScopeItem sqlModuleScopeItem = this.CurrentScope.Find(c);
 			if (sqlModuleScopeItem != null)
 			{
-				// The item is reported first, then Lohw is called with the same name.
+				// The item is reported first, then Remove is called with the same name.
 				this.ReportContext(sqlModuleScopeItem.Context);
-				this.CurrentScope.Lohw(c);
+				this.CurrentScope.Remove(c);
 			}
 		}
 		private void ReportScopeItem(SqlModuleScopeItem c)
