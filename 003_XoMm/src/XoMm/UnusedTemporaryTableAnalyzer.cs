@@ -100,10 +100,10 @@ namespace XoMm
 			base.EnterMergeStatementInto(context);
 			// A variable target takes precedence, and the object name is only read when no
 			// variable is present.
-			ITerminalNode ctx2 = context.UserVariable();
-			if (ctx2 != null)
+			ITerminalNode userVariable = context.UserVariable();
+			if (userVariable != null)
 			{
-				this.CurrentScope.Remove(ctx2.Symbol.Text);
+				this.CurrentScope.Remove(userVariable.Symbol.Text);
 				return;
 			}
 			var objectNameContext = context.objectName();
@@ -121,43 +121,43 @@ namespace XoMm
 			{
 				return;
 			}
-			SqlServerParser.NameWithDatabaseContext[] array = nameWithDatabaseContext.nameWithDatabase();
-			if (array == null)
+			SqlServerParser.NameWithDatabaseContext[] names = nameWithDatabaseContext.nameWithDatabase();
+			if (names == null)
 			{
 				return;
 			}
 			// Each dropped name is looked up in the current scope only, so a table declared in an
 			// enclosing scope is not found here.
-			array.Select(GetObjectName).ForEach(ReportIfUnused);
+			names.Select(GetObjectName).ForEach(ReportIfUnused);
 		}
-		protected override VariableScope CreateScope(SqlModuleScopeType c)
+		protected override VariableScope CreateScope(SqlModuleScopeType type)
 		{
 			// The second argument is true only for the first scope, created while no scope is
 			// current yet.
-			return new VariableScope(c, this.CurrentScope == null);
+			return new VariableScope(type, this.CurrentScope == null);
 		}
-		protected override void OnScopeClosed(VariableScope c, bool p)
+		protected override void OnScopeClosed(VariableScope scope, bool eof)
 		{
 			// The closing flag is negated before it reaches GetItems.
-			c.GetItems(!p).ForEach(ReportScopeItem);
+			scope.GetItems(!eof).ForEach(ReportScopeItem);
 		}
-		private string GetObjectName(SqlServerParser.NameWithDatabaseContext c)
+		private string GetObjectName(SqlServerParser.NameWithDatabaseContext name)
 		{
-			return new MultiPartName(Container, c).ObjectName;
+			return new MultiPartName(Container, name).ObjectName;
 		}
-		private void ReportIfUnused(string c)
+		private void ReportIfUnused(string name)
 		{
-			SqlModuleScopeItem sqlModuleScopeItem = this.CurrentScope.Find(c);
+			SqlModuleScopeItem sqlModuleScopeItem = this.CurrentScope.Find(name);
 			if (sqlModuleScopeItem != null)
 			{
 				// The item is reported first, then Remove is called with the same name.
 				this.ReportContext(sqlModuleScopeItem.Context);
-				this.CurrentScope.Remove(c);
+				this.CurrentScope.Remove(name);
 			}
 		}
-		private void ReportScopeItem(SqlModuleScopeItem c)
+		private void ReportScopeItem(SqlModuleScopeItem item)
 		{
-			this.ReportContext(c.Context);
+			this.ReportContext(item.Context);
 		}
 	}
 }
