@@ -190,16 +190,16 @@ namespace Devart.SytaTor.CodeAnalysis.SqlServer {
 		internal class UnnamedParameterAfterNamedParameterCodeAnalyzer : global::XoMm.PositionalArgumentAfterNamedAnalyzer { public UnnamedParameterAfterNamedParameterCodeAnalyzer(IIocContainer c) : base(c) { } }
 
 		/// <summary>DF184</summary>
-		internal class CursorDeclarationStyleCodeAnalyzer : global::XoMm.Nodl { public CursorDeclarationStyleCodeAnalyzer(IIocContainer c) : base(c) { } }
+		internal class CursorDeclarationStyleCodeAnalyzer : global::XoMm.IsoCursorDeclarationAnalyzer { public CursorDeclarationStyleCodeAnalyzer(IIocContainer c) : base(c) { } }
 
 		/// <summary>DF185</summary>
 		internal class ElseInCaseWhenCodeAnalyzer : global::SQLCleanLib.SqlModuleAnalyzers.CaseDefaultBranchTokenAnalyzer { public ElseInCaseWhenCodeAnalyzer(IIocContainer c) : base(c) { } }
 
 		/// <summary>DF186</summary>
-		internal class GotoUsageCodeAnalyzer : global::XoMm.OodM { public GotoUsageCodeAnalyzer(IIocContainer c) : base(c) { } }
+		internal class GotoUsageCodeAnalyzer : global::XoMm.GotoStatementAnalyzer { public GotoUsageCodeAnalyzer(IIocContainer c) : base(c) { } }
 
 		/// <summary>DF187</summary>
-		internal class ColumnAliasesCodeAnalyzer : global::XoMm.codH { public ColumnAliasesCodeAnalyzer(IIocContainer c) : base(c) { } }
+		internal class ColumnAliasesCodeAnalyzer : global::XoMm.MissingColumnAliasAnalyzer { public ColumnAliasesCodeAnalyzer(IIocContainer c) : base(c) { } }
 
 		/// <summary>DF188</summary>
 		internal class VariableLengthCodeAnalyzer : global::XoMm.SqlTypeAnalyzer { public VariableLengthCodeAnalyzer(IIocContainer c) : base(c) { } }
@@ -232,7 +232,7 @@ namespace Devart.SytaTor.CodeAnalysis.SqlServer {
 		internal class ComputeClauseCodeAnalyzer : global::SQLCleanLib.SqlModuleAnalyzers.JunkInsideComputeClauseAnalyzer { public ComputeClauseCodeAnalyzer(IIocContainer c) : base(c) { } }
 
 		/// <summary>DF199</summary>
-		internal class OldStyleTopCodeAnalyzer : global::XoMm.Fod9 { public OldStyleTopCodeAnalyzer(IIocContainer c) : base(c) { } }
+		internal class OldStyleTopCodeAnalyzer : global::XoMm.OldStyleTopAnalyzer { public OldStyleTopCodeAnalyzer(IIocContainer c) : base(c) { } }
 
 		/// <summary>DF200</summary>
 		internal class TableHintNoWithCodeAnalyzer : global::XoMm.WithTableHintAnalyzer { public TableHintNoWithCodeAnalyzer(IIocContainer c) : base(c) { } }
@@ -250,7 +250,7 @@ namespace Devart.SytaTor.CodeAnalysis.SqlServer {
 		internal class SetOperationInCodeAnalyzer : global::SQLCleanLib.SqlModuleAnalyzers.InSubqueryAnalyzer { public SetOperationInCodeAnalyzer(IIocContainer c) : base(c) { } }
 
 		/// <summary>DF205</summary>
-		internal class JoinHintInSelectQueryCodeAnalyzer : global::XoMm.uodY { public JoinHintInSelectQueryCodeAnalyzer(IIocContainer c) : base(c) { } }
+		internal class JoinHintInSelectQueryCodeAnalyzer : global::XoMm.JoinHintAnalyzer { public JoinHintInSelectQueryCodeAnalyzer(IIocContainer c) : base(c) { } }
 
 		/// <summary>DF206</summary>
 		internal class PrintStatementInTriggerCodeAnalyzer : global::XoMm.TriggerPrintAnalyzer { public PrintStatementInTriggerCodeAnalyzer(IIocContainer c) : base(c) { } }
@@ -277,7 +277,7 @@ namespace Devart.SytaTor.CodeAnalysis.SqlServer {
 		internal class QueryHintIsUsedCodeAnalyzer : QueryHintCodeAnalyzer { public QueryHintIsUsedCodeAnalyzer(IIocContainer c) : base(c) { } }
 
 		/// <summary>DF214</summary>
-		internal class DatabaseViewTableSchemaCodeAnalyzer : global::XoMm.jodo { public DatabaseViewTableSchemaCodeAnalyzer(IIocContainer c) : base(c) { } }
+		internal class DatabaseViewTableSchemaCodeAnalyzer : global::XoMm.ObjectNameWithoutSchemaAnalyzer { public DatabaseViewTableSchemaCodeAnalyzer(IIocContainer c) : base(c) { } }
 
 		/// <summary>DF215</summary>
 		internal class LockingTableHintCodeAnalyzer : global::XoMm.KeywordTokenAnalyzer { public LockingTableHintCodeAnalyzer(IIocContainer c) : base(c) { } }

@@ -11,7 +11,7 @@ using System.Linq;
 
 namespace XoMm
 {
-  internal class jodo : CodeAnalyzerBase
+  internal class ObjectNameWithoutSchemaAnalyzer : CodeAnalyzerBase
   {
     /// <summary>
     /// Case-insensitive CTE names, filled lazily by IsCteName and reused for later checks until the
@@ -21,7 +21,7 @@ namespace XoMm
 
     private readonly ISchemaObjectNameConverter nameConverter;
 
-    public jodo(IIocContainer c) : base(c)
+    public ObjectNameWithoutSchemaAnalyzer(IIocContainer c) : base(c)
     {
       nameConverter = c.Resolve<ISchemaObjectNameConverter>();
     }

@@ -5,9 +5,9 @@ using Devart.Shell;
 
 namespace XoMm
 {
-  internal class uodY : CodeAnalyzerBase
+  internal class JoinHintAnalyzer : CodeAnalyzerBase
   {
-    public uodY(IIocContainer c) : base(c)
+    public JoinHintAnalyzer(IIocContainer c) : base(c)
     {
     }
 

@@ -5,9 +5,9 @@ using Devart.Shell;
 
 namespace XoMm
 {
-  internal class OodM : CodeAnalyzerBase
+  internal class GotoStatementAnalyzer : CodeAnalyzerBase
   {
-    public OodM(IIocContainer c) : base(c)
+    public GotoStatementAnalyzer(IIocContainer c) : base(c)
     {
     }
 

@@ -4,9 +4,9 @@ using Devart.Shell;
 
 namespace XoMm
 {
-  internal class codH : CodeAnalyzerBase
+  internal class MissingColumnAliasAnalyzer : CodeAnalyzerBase
   {
-    public codH(IIocContainer c) : base(c)
+    public MissingColumnAliasAnalyzer(IIocContainer c) : base(c)
     {
     }
 

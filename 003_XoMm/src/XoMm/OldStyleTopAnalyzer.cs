@@ -5,9 +5,9 @@ using Devart.Shell;
 
 namespace XoMm
 {
-  internal class Fod9 : CodeAnalyzerBase
+  internal class OldStyleTopAnalyzer : CodeAnalyzerBase
   {    
-    public Fod9(IIocContainer c) : base(c)
+    public OldStyleTopAnalyzer(IIocContainer c) : base(c)
     {
     }
 

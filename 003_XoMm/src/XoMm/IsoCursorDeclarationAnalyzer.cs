@@ -7,9 +7,9 @@ using Devart.Shell;
 
 namespace XoMm
 {
-  internal class Nodl : CodeAnalyzerBase
+  internal class IsoCursorDeclarationAnalyzer : CodeAnalyzerBase
   {    
-    public Nodl(IIocContainer c) : base(c)
+    public IsoCursorDeclarationAnalyzer(IIocContainer c) : base(c)
     {
     }
 
