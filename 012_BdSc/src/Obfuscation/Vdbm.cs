@@ -94,7 +94,7 @@ namespace Devart.SytaTor.FindInvalidObjects.Srategies.FastStrategy
 			// The counter is reset per database, because one searcher instance handles every
 			// database in turn.
 			completedSearches = 0;
-			List<BdSc.InvalidObjectSearcherBase> aModelSearches = CreateSearches(objectsTextCache);
+			List<BdSc.InvalidObjectSearcherBase> searches = CreateSearches(objectsTextCache);
 			IDbObjectModelCreator invalidDbObjectModelCreator = container.Resolve<IDbObjectModelCreator>(parameters.ConnectionSupport);
 			BdSc.InvalidObjectProgressReporter reporter = new BdSc.InvalidObjectProgressReporter();
 			reporter.ProgressChanged += delegate(object o, InvalidObjectProgressEventArgs e)
@@ -102,31 +102,31 @@ namespace Devart.SytaTor.FindInvalidObjects.Srategies.FastStrategy
 				((IProgress)progress).CancellationToken.ThrowIfCancellationRequested();
 				// Each search gets an equal integer share of 100. With 4 searches the share is 25,
 				// and 100 / Count throws if the list is ever empty.
-				int num = 100 / aModelSearches.Count;
+				int share = 100 / searches.Count;
 				// Overall percent is the finished searches' shares plus this search's share scaled
 				// by its own progress. Example: 2 done, 60% into the third gives 25*2 + 60*25/100
 				// = 65.
-				int num2 = num * completedSearches + (int)e.Progress * num / 100;
+				int percent = share * completedSearches + (int)e.Progress * share / 100;
 				// Caps the value so a search reporting over 100 cannot push the overall progress
 				// past the limit.
-				if (num2 > 100)
+				if (percent > 100)
 				{
-					num2 = 100;
+					percent = 100;
 				}
-				((IProgress)progress).CurrentValue = num2;
+				((IProgress)progress).CurrentValue = percent;
 				if (e.Data != null)
 				{
 					progress.SetMessage(e.ProgressStep, (InvalidObjectModel)e.Data);
 				}
 			};
-			IList<InvalidObjectModel> list = new List<InvalidObjectModel>();
-			foreach (BdSc.InvalidObjectSearcherBase item in aModelSearches)
+			IList<InvalidObjectModel> results = new List<InvalidObjectModel>();
+			foreach (BdSc.InvalidObjectSearcherBase search in searches)
 			{
 				((IProgress)progress).CancellationToken.ThrowIfCancellationRequested();
-				((IProgress)progress).SetMessage(string.Format(item.GetName()));
+				((IProgress)progress).SetMessage(string.Format(search.GetName()));
 				try
 				{
-					item.Search(((IProgress)progress).CancellationToken, databaseName, parameters, list, reporter);
+					search.Search(((IProgress)progress).CancellationToken, databaseName, parameters, results, reporter);
 					completedSearches++;
 				}
 				catch (Exception ex)
@@ -142,11 +142,11 @@ namespace Devart.SytaTor.FindInvalidObjects.Srategies.FastStrategy
 			}
 			// Models are resolved only after all searches finish, and only for entries that have
 			// errors, so clean entries never cost a lookup.
-			foreach (InvalidObjectModel item2 in list)
+			foreach (InvalidObjectModel result in results)
 			{
-				if (item2.Errors.Count > 0)
+				if (result.Errors.Count > 0)
 				{
-					item2.DbObjectModel = invalidDbObjectModelCreator.GetDbObjectModel(item2.FullNameParts, item2.Type);
+					result.DbObjectModel = invalidDbObjectModelCreator.GetDbObjectModel(result.FullNameParts, result.Type);
 				}
 			}
 		}
@@ -315,7 +315,7 @@ namespace BdSc
 			{
 				Name = nameParts["object"]
 			};
-			ObjectModelName objectModelName2 = new ObjectModelName(base.nameConverter, null)
+			ObjectModelName schemaModelName = new ObjectModelName(base.nameConverter, null)
 			{
 				Name = nameParts["schema"]
 			};
@@ -325,24 +325,24 @@ namespace BdSc
 			};
 			// The model chain built here is object, then schema, then database. Both the object's
 			// schema reference and the schema object point at the same database reference.
-			DbObjectReference dbObjectReference = new DbObjectReference
+			DbObjectReference databaseReference = new DbObjectReference
 			{
 				ObjectType = DbObjectType.Database,
 				Object = new DatabaseModel(name, location)
 			};
-			DbObjectModel dbObjectModel2 = CreateDbObjectModel(location, objectModelName, type);
-			dbObjectModel2.Parent = new DbObjectReference
+			DbObjectModel objectModel = CreateDbObjectModel(location, objectModelName, type);
+			objectModel.Parent = new DbObjectReference
 			{
 				ObjectType = DbObjectType.Schema,
-				Parent = dbObjectReference
+				Parent = databaseReference
 			};
-			dbObjectModel2.Parent.Object = new DbObjectModel(objectModelName2, DbObjectType.Schema, location);
-			dbObjectModel2.Parent.Object.Parent = dbObjectReference;
+			objectModel.Parent.Object = new DbObjectModel(schemaModelName, DbObjectType.Schema, location);
+			objectModel.Parent.Object.Parent = databaseReference;
 			IDbObjectUIDGenerator dbObjectUIDGenerator = ServiceManager.GetContainer(Constants.SqlProviderId).Resolve<IDbObjectUIDGenerator>(new object[0]);
 			// The UID is generated only after the parent chain is attached, so it can take the
 			// schema and database into account.
-			dbObjectModel2.UID = dbObjectUIDGenerator.Generate(dbObjectModel2, null);
-			return dbObjectModel2;
+			objectModel.UID = dbObjectUIDGenerator.Generate(objectModel, null);
+			return objectModel;
 		}
 
 		private DbObjectModel CreateDbObjectModel(ILocation location, ObjectModelName name, string type)
@@ -451,34 +451,34 @@ namespace Devart.SytaTor.FindInvalidObjects.SqlServer.ViewModel
 			base.SetupGridView(gridView);
 			gridView.Images = ServiceManager.Images.ImageList;
 			gridView.Columns["InvalidReason"].ImageIndex = ServiceManager.Images.GetImageIndex(21);
-			RepositoryItemImageComboBox repositoryItemImageComboBox = (RepositoryItemImageComboBox)gridView.Columns["Database"].ColumnEdit;
+			RepositoryItemImageComboBox databaseEditor = (RepositoryItemImageComboBox)gridView.Columns["Database"].ColumnEdit;
 			// Clearing first keeps a repeated setup from stacking duplicate entries.
-			repositoryItemImageComboBox.Items.Clear();
+			databaseEditor.Items.Clear();
 			// Builds one entry per distinct database name, keeping the order in which each name
 			// first appears in the items.
-			List<DevExpress.XtraEditors.Controls.ImageComboBoxItem> list = new List<DevExpress.XtraEditors.Controls.ImageComboBoxItem>(base.Items.Count);
+			List<DevExpress.XtraEditors.Controls.ImageComboBoxItem> databaseItems = new List<DevExpress.XtraEditors.Controls.ImageComboBoxItem>(base.Items.Count);
 			foreach (SqlServerResultViewModelItem item in base.Items)
 			{
 				// This linear search makes the loop quadratic in the number of result rows.
-				if (list.FindIndex((DevExpress.XtraEditors.Controls.ImageComboBoxItem i) => i.Description == item.Database) == -1)
+				if (databaseItems.FindIndex((DevExpress.XtraEditors.Controls.ImageComboBoxItem i) => i.Description == item.Database) == -1)
 				{
-					list.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(item.Database, item.Database, ServiceManager.Images.GetImageIndex(1006, SkinColors.All)));
+					databaseItems.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(item.Database, item.Database, ServiceManager.Images.GetImageIndex(1006, SkinColors.All)));
 				}
 			}
-			repositoryItemImageComboBox.Items.AddRange(list.ToArray());
+			databaseEditor.Items.AddRange(databaseItems.ToArray());
 			// Filtering on display text makes the filter list show database names instead of the
 			// underlying values.
 			gridView.Columns["Database"].FilterMode = ColumnFilterMode.DisplayText;
-			RepositoryItemImageComboBox repositoryItemImageComboBox2 = (RepositoryItemImageComboBox)gridView.Columns["Type"].ColumnEdit;
+			RepositoryItemImageComboBox typeEditor = (RepositoryItemImageComboBox)gridView.Columns["Type"].ColumnEdit;
 			IEnumerable<string> objectTypes = BdSc.ObjectTypeLiterals.GetFullTypeNames();
-			List<DevExpress.XtraEditors.Controls.ImageComboBoxItem> list2 = new List<DevExpress.XtraEditors.Controls.ImageComboBoxItem>(objectTypes.Count());
-			foreach (string item2 in objectTypes)
+			List<DevExpress.XtraEditors.Controls.ImageComboBoxItem> typeItems = new List<DevExpress.XtraEditors.Controls.ImageComboBoxItem>(objectTypes.Count());
+			foreach (string typeName in objectTypes)
 			{
-				list2.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(item2, item2, ServiceManager.Images.GetImageIndex(SytaTorUtils.GetImageByType(item2), SkinColors.All)));
+				typeItems.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(typeName, typeName, ServiceManager.Images.GetImageIndex(SytaTorUtils.GetImageByType(typeName), SkinColors.All)));
 			}
 			// Unlike the database editor, this one is not cleared first, so each setup call
 			// appends the type entries again.
-			repositoryItemImageComboBox2.Items.AddRange(list2.ToArray());
+			typeEditor.Items.AddRange(typeItems.ToArray());
 			gridView.Columns["Type"].FilterMode = ColumnFilterMode.DisplayText;
 			gridView.Columns["Type"].SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
 			// -1 makes best-fit measure every row instead of a sample.
