@@ -330,7 +330,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			{
 				// Rows whose declared type is excluded are dropped outright; array rows are
 				// dropped only when every element is empty or excluded.
-				if (a89m.M89r(descriptors[index].PropertyType))
+				if (ExcludedPlanTypes.IsExcluded(descriptors[index].PropertyType))
 				{
 					descriptors.RemoveAt(index--);
 				}
@@ -345,7 +345,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 							object value = arrayValue.GetValue(elementIndex);
 							if (!u8mR.E8mr(value))
 								excludedCount++;
-							if (a89m.M89r(value.GetType()))
+							if (ExcludedPlanTypes.IsExcluded(value.GetType()))
 								excludedCount++;
 						}
 

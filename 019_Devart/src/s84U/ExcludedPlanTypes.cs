@@ -7,9 +7,9 @@ namespace s84U
 	/// The plan types the property view leaves out: an operator's child operators, which the plan
 	/// shows as nodes of their own.
 	/// </summary>
-	internal static class a89m
+	internal static class ExcludedPlanTypes
 	{
-		public static bool M89r(Type type)
+		public static bool IsExcluded(Type type)
 		{
 			return type != null && typeof(RelOpType).IsAssignableFrom(type);
 		}
