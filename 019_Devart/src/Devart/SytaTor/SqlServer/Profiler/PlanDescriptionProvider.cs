@@ -204,9 +204,9 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			else if (type.IsEnum == false && CanDescribe(type))
 				return new DescribedClassConverter();
 			else if (type == typeof(double))
-				return new k8m3();
+				return new PlanDoubleConverter();
 			else if (type == typeof(long) || type == typeof(ulong) || type == typeof(int))
-				return new h8md();
+				return new PlanIntegerConverter();
 
 			return TypeDescriptor.GetConverter(type);
 		}

@@ -7,7 +7,7 @@ namespace s84U
 	/// <summary>
 	/// Shows a plan's double values (costs, estimates) in full, without an exponent.
 	/// </summary>
-	internal class k8m3 : DoubleConverter
+	internal class PlanDoubleConverter : DoubleConverter
 	{
 		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
 		{

@@ -7,7 +7,7 @@ namespace s84U
 	/// <summary>
 	/// Shows a plan's whole numbers (rows, sizes, reads) with digit grouping.
 	/// </summary>
-	internal class h8md : TypeConverter
+	internal class PlanIntegerConverter : TypeConverter
 	{
 		public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
 		{
