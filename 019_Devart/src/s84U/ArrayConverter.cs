@@ -92,7 +92,7 @@ namespace s84U
 		}
 	}
 
-	internal class ArrayElementDescriptor : u8mR
+	internal class ArrayElementDescriptor : PlanPropertyDescriptorBase
 	{
 		private object _value;
 
@@ -116,7 +116,7 @@ namespace s84U
 
 		public override object GetValue(object component)
 		{
-			return X8mY(_value);
+			return GetElementValue(_value);
 		}
 	}
 }

@@ -5,7 +5,7 @@ using Devart.SytaTor.SqlServer.Profiler;
 
 namespace s84U
 {
-	internal class PlanPropertyDescriptor : u8mR
+	internal class PlanPropertyDescriptor : PlanPropertyDescriptorBase
 	{
 		private object _parent;
 		private PropertyInfo _propertyInfo;
@@ -52,7 +52,7 @@ namespace s84U
 					object[] elementAttributes = _propertyInfo.GetCustomAttributes(typeof(XmlElementAttribute), false);
 					object value = _propertyInfo.GetValue(_parent, null);
 					
-					if (elementAttributes.Length != 0 && u8mR.E8mr(value))
+					if (elementAttributes.Length != 0 && PlanPropertyDescriptorBase.HasValue(value))
 					{
 						for (int index = 0; index < elementAttributes.Length; index++)
 						{

@@ -157,7 +157,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 		/// </summary>
 		public override string GetComponentName()
 		{
-			return u8mR.N8mH(GetPlanNodeName(), false);
+			return PlanPropertyDescriptorBase.GetProfilerName(GetPlanNodeName(), false);
 		}
 
 		/// <summary>
@@ -343,7 +343,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 						for (int elementIndex = 0; elementIndex < arrayValue.Length; elementIndex++)
 						{
 							object value = arrayValue.GetValue(elementIndex);
-							if (!u8mR.E8mr(value))
+							if (!PlanPropertyDescriptorBase.HasValue(value))
 								excludedCount++;
 							if (ExcludedPlanTypes.IsExcluded(value.GetType()))
 								excludedCount++;
@@ -370,7 +370,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 				object value = descriptor.GetValue(component);
 				// Values judged empty are removed; the following branches handle values that are
 				// present but show nothing.
-				if (!u8mR.E8mr(value))
+				if (!PlanPropertyDescriptorBase.HasValue(value))
 				{
 					descriptors.RemoveAt(index--);
 				}

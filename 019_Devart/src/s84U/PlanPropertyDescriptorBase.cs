@@ -8,9 +8,9 @@ namespace s84U
 	/// The base of the descriptors of the execution plan's properties: read-only, converted with
 	/// the plan's converters (PlanDescriptor.GetConverter).
 	/// </summary>
-	internal abstract class u8mR : PropertyDescriptor
+	internal abstract class PlanPropertyDescriptorBase : PropertyDescriptor
 	{
-		protected u8mR(string name, Attribute[] attributes)
+		protected PlanPropertyDescriptorBase(string name, Attribute[] attributes)
 			: base(name, attributes)
 		{
 		}
@@ -47,7 +47,7 @@ namespace s84U
 		/// <summary>
 		/// Returns a value indicating whether the value is given (not null, not an empty text).
 		/// </summary>
-		public static bool E8mr(object value)
+		public static bool HasValue(object value)
 		{
 			if (value == null)
 				return false;
@@ -59,7 +59,7 @@ namespace s84U
 		/// <summary>
 		/// The name the profiler shows for a plan node's name (a statement type, an operation).
 		/// </summary>
-		public static string N8mH(string name, bool shortName)
+		public static string GetProfilerName(string name, bool shortName)
 		{
 			return OperationNameUtils.GetProfilerOperationName(name, shortName);
 		}
@@ -67,7 +67,7 @@ namespace s84U
 		/// <summary>
 		/// The value an element descriptor gives for the value it holds.
 		/// </summary>
-		protected static object X8mY(object value)
+		protected static object GetElementValue(object value)
 		{
 			return value;
 		}
