@@ -521,9 +521,9 @@ namespace Devart.SytaTor.SqlServer.Profiler
 				return ((Models.CursorPlanType)_component).CursorActualType.ToString();
 			}
 
-			if (_component is x89q && !String.IsNullOrEmpty(((x89q)_component).S89J))
+			if (_component is INamedPlanNode && !String.IsNullOrEmpty(((INamedPlanNode)_component).NodeName))
 			{
-				return ((x89q)_component).S89J;
+				return ((INamedPlanNode)_component).NodeName;
 			}
 
 			// Falls back to the CLR type name when no statement, operator or cursor label applies.

@@ -3,8 +3,8 @@ namespace s84U
 	/// <summary>
 	/// A plan component that gives the name its node is shown with.
 	/// </summary>
-	internal interface x89q
+	internal interface INamedPlanNode
 	{
-		string S89J { get; }
+		string NodeName { get; }
 	}
 }
