@@ -295,7 +295,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
                 }
             }
 
-            // Nodes that pass U8Hf get a warning title and image; e.Info is always set on this
+            // Nodes that pass IsHeavyOperation get a warning title and image; e.Info is always set on this
             // path, because nodeData is assigned only inside branches where e.Info is not null.
             if (nodeData != null && ProfilerUtils.IsHeavyOperation(nodeData))
             {
@@ -322,8 +322,8 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
         private void treeList_CustomDrawNodeCell(object sender, CustomDrawNodeCellEventArgs e)
         {
-            // Text columns are never restyled, and the direct cast assumes every node record is a
-            // d8hM.
+            // Text columns are never restyled, and the direct cast assumes every node record is an
+            // AbstractCellTreeListData.
             if (e.Column != Statement && e.Column != Object)
             {
                 ProfilerUtils.SetCellAppearance(e.Appearance, e.Column.Name, (AbstractCellTreeListData) treeList.GetDataRecordByNode(e.Node));
