@@ -89,7 +89,7 @@ namespace Devart.SytaTor.Documenter.Generators
 					new MarkdownQuoteBuilder { Text = generationModel.Description }.Build(writer);
 					writer.WriteLine();
 				}
-				var resolver = new Ll(pages, mainPage, ImageFolder);
+				var resolver = new MarkdownLinkResolver(pages, mainPage, ImageFolder);
 				foreach (DocModel server in servers.OfType<DocModel>().Where(s => s.Included))
 					writer.WriteLine(string.Format("* [{0}]({1})", server.DisplayName, dX.yGR(resolver, server)));
 				writer.WriteLine();
@@ -110,7 +110,7 @@ namespace Devart.SytaTor.Documenter.Generators
 			string page = pages[model];
 			string file = Path.Combine(documentationPath, page.Replace('/', Path.DirectorySeparatorChar));
 			Directory.CreateDirectory(Path.GetDirectoryName(file));
-			var resolver = new Ll(pages, page, ImageFolder);
+			var resolver = new MarkdownLinkResolver(pages, page, ImageFolder);
 			using (StreamWriter writer = File.CreateText(file))
 			{
 				WriteBreadcrumbs(writer, model, resolver);
@@ -151,7 +151,7 @@ namespace Devart.SytaTor.Documenter.Generators
 			Utils.Utils.DocModelProcessing(model, progress);
 		}
 
-		private void WriteMember(TextWriter writer, IProperty member, Ll resolver)
+		private void WriteMember(TextWriter writer, IProperty member, MarkdownLinkResolver resolver)
 		{
 			switch (member.PresentationType)
 			{
@@ -217,7 +217,7 @@ namespace Devart.SytaTor.Documenter.Generators
 			}
 		}
 
-		private static void WriteList(TextWriter writer, string caption, IEnumerable<object> values, Ll resolver)
+		private static void WriteList(TextWriter writer, string caption, IEnumerable<object> values, MarkdownLinkResolver resolver)
 		{
 			var items = values.Where(v => v != null && !(v is IIncludable && !((IIncludable)v).Included)).ToList();
 			if (items.Count == 0)
@@ -242,7 +242,7 @@ namespace Devart.SytaTor.Documenter.Generators
 			writer.WriteLine();
 		}
 
-		private static void WriteBreadcrumbs(TextWriter writer, DocModel model, Ll resolver)
+		private static void WriteBreadcrumbs(TextWriter writer, DocModel model, MarkdownLinkResolver resolver)
 		{
 			var path = Html.FileSystemUtils.GetNavigationPath(model);
 			if (path.Count < 2)
@@ -250,7 +250,7 @@ namespace Devart.SytaTor.Documenter.Generators
 			var crumbs = new StringBuilder();
 			for (int i = 0; i < path.Count - 1; i++)
 			{
-				string link = resolver.YK8(path[i], false);
+				string link = resolver.GetModelLink(path[i], false);
 				crumbs.Append(link == null ? path[i].DisplayName : string.Format("[{0}]({1})", path[i].DisplayName, link));
 				crumbs.Append(" > ");
 			}

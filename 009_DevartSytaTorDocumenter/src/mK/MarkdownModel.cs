@@ -16,15 +16,15 @@ namespace mK {
 	/// properties.
 	/// </summary>
 	internal class MarkdownPropertyTableBuilder : IElementBuilder {
-		private Ll linkResolver;
+		private MarkdownLinkResolver linkResolver;
 		private IImageProvider imageProvider;
 		private IEnumerable<object> items;
 
-		public Ll GetLinkResolver() {
+		public MarkdownLinkResolver GetLinkResolver() {
 			return linkResolver;
 		}
 
-		public void SetLinkResolver(Ll value) {
+		public void SetLinkResolver(MarkdownLinkResolver value) {
 			linkResolver = value;
 		}
 
@@ -234,14 +234,14 @@ namespace mK {
             SetDescriptionHeader(DocumenterSR.DescriptionColumn);
         }
 
-        private Ll linkResolver;
+        private MarkdownLinkResolver linkResolver;
 
-        public Ll GetLinkResolver()
+        public MarkdownLinkResolver GetLinkResolver()
         {
             return linkResolver;
         }
 
-        public void SetLinkResolver(Ll value)
+        public void SetLinkResolver(MarkdownLinkResolver value)
         {
             linkResolver = value;
         }
@@ -404,7 +404,7 @@ namespace mK {
         private void WriteModelLink(TextWriter writer, DocModel v)
         {
             // A null link means the model has no target page, so only its name is written.
-            var link = GetLinkResolver().YK8(v, true);
+            var link = GetLinkResolver().GetModelLink(v, true);
             if(link == null)
             {
                 WriteCell(writer, v.DisplayName);
@@ -423,7 +423,7 @@ namespace mK {
                 // alt text because a line break would split the table row.
                 writer.Write(string.Format("[![{0}]({1})]({2})",
                     i.Description.Replace(Environment.NewLine, System.String.Empty),
-                    GetLinkResolver().PKK(GetImageProvider().GetImage(i.ObjectType)),
+                    GetLinkResolver().GetImageLink(GetImageProvider().GetImage(i.ObjectType)),
                     "#" + i.KeyMember));
             }
         }
@@ -464,15 +464,15 @@ namespace mK {
             SetDescriptionHeader(DocumenterSR.DescriptionColumn);
         }
 
-        private Ll linkResolver;
-        public Ll GetLinkResolver()
+        private MarkdownLinkResolver linkResolver;
+        public MarkdownLinkResolver GetLinkResolver()
         {
             return linkResolver;
         }
 
-        public void SetLinkResolver(Ll l)
+        public void SetLinkResolver(MarkdownLinkResolver value)
         {
-            linkResolver = l;
+            linkResolver = value;
         }
 
         private string caption;

@@ -10,9 +10,9 @@ namespace mK
 		/// <summary>
 		/// The link to the model's page; "#" when the model has no page.
 		/// </summary>
-		public static string yGR(Ll resolver, IDocModel model)
+		public static string yGR(MarkdownLinkResolver resolver, IDocModel model)
 		{
-			return (resolver == null ? null : resolver.YK8(model, false)) ?? "#";
+			return (resolver == null ? null : resolver.GetModelLink(model, false)) ?? "#";
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace mK
 	/// Resolves the links of a Markdown page: the page files of the documented models and the
 	/// icons, both relative to the page being written ('/' separated).
 	/// </summary>
-	internal class Ll
+	internal class MarkdownLinkResolver
 	{
 		private readonly IDictionary<IDocModel, string> pages;
 		private readonly string currentPage;
@@ -17,7 +17,7 @@ namespace mK
 		/// <param name="pages">The page file of each documented model, from the documentation root.</param>
 		/// <param name="currentPage">The page being written, from the documentation root.</param>
 		/// <param name="imageFolder">The icon folder, from the documentation root.</param>
-		public Ll(IDictionary<IDocModel, string> pages, string currentPage, string imageFolder)
+		public MarkdownLinkResolver(IDictionary<IDocModel, string> pages, string currentPage, string imageFolder)
 		{
 			this.pages = pages;
 			this.currentPage = currentPage ?? string.Empty;
@@ -28,7 +28,7 @@ namespace mK
 		/// The link to the model's page relative to the current page; null when the model has no
 		/// page (or, with onlyIncluded, when it is left out).
 		/// </summary>
-		public string YK8(IDocModel model, bool onlyIncluded)
+		public string GetModelLink(IDocModel model, bool onlyIncluded)
 		{
 			string page;
 			if (model == null || !pages.TryGetValue(model, out page))
@@ -46,7 +46,7 @@ namespace mK
 		/// <summary>
 		/// The path of an icon relative to the current page.
 		/// </summary>
-		public string PKK(string image)
+		public string GetImageLink(string image)
 		{
 			if (string.IsNullOrEmpty(image))
 				return string.Empty;
