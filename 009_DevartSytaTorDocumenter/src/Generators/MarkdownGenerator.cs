@@ -91,7 +91,7 @@ namespace Devart.SytaTor.Documenter.Generators
 				}
 				var resolver = new MarkdownLinkResolver(pages, mainPage, ImageFolder);
 				foreach (DocModel server in servers.OfType<DocModel>().Where(s => s.Included))
-					writer.WriteLine(string.Format("* [{0}]({1})", server.DisplayName, dX.yGR(resolver, server)));
+					writer.WriteLine(string.Format("* [{0}]({1})", server.DisplayName, MarkdownLinks.GetModelLink(resolver, server)));
 				writer.WriteLine();
 				WriteFooter(writer);
 			}
@@ -211,7 +211,7 @@ namespace Devart.SytaTor.Documenter.Generators
 					writer.WriteLine("## " + member.DisplayName);
 					writer.WriteLine();
 					var model = member.Value as IDocModel;
-					writer.WriteLine(model != null ? string.Format("[{0}]({1})", model.DisplayName, dX.yGR(resolver, model)) : member.Value.ToString());
+					writer.WriteLine(model != null ? string.Format("[{0}]({1})", model.DisplayName, MarkdownLinks.GetModelLink(resolver, model)) : member.Value.ToString());
 					writer.WriteLine();
 					break;
 			}
@@ -236,7 +236,7 @@ namespace Devart.SytaTor.Documenter.Generators
 				foreach (object item in items)
 				{
 					var model = item as IDocModel;
-					writer.WriteLine(model != null ? string.Format("* [{0}]({1})", model.DisplayName, dX.yGR(resolver, model)) : "* " + item);
+					writer.WriteLine(model != null ? string.Format("* [{0}]({1})", model.DisplayName, MarkdownLinks.GetModelLink(resolver, model)) : "* " + item);
 				}
 			}
 			writer.WriteLine();

@@ -122,7 +122,7 @@ namespace mK {
 						// An included model becomes a Markdown link; an excluded one has no page
 						// of its own and is written as plain text.
 						if (((IIncludable)model).Included) {
-							s = string.Format("[{0}]({1})", model.DisplayName, dX.yGR(GetLinkResolver(), model));
+							s = string.Format("[{0}]({1})", model.DisplayName, MarkdownLinks.GetModelLink(GetLinkResolver(), model));
 						}
 						else {
 							s = model.DisplayName;

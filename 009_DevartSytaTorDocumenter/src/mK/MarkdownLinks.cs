@@ -5,12 +5,12 @@ namespace mK
 	/// <summary>
 	/// Link helpers of the Markdown builders.
 	/// </summary>
-	internal static class dX
+	internal static class MarkdownLinks
 	{
 		/// <summary>
 		/// The link to the model's page; "#" when the model has no page.
 		/// </summary>
-		public static string yGR(MarkdownLinkResolver resolver, IDocModel model)
+		public static string GetModelLink(MarkdownLinkResolver resolver, IDocModel model)
 		{
 			return (resolver == null ? null : resolver.GetModelLink(model, false)) ?? "#";
 		}
