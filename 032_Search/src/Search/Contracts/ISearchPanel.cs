@@ -10,16 +10,16 @@ namespace Search.Contracts
   /// <summary>
   /// Binds the window to the results view model that was created for it.
   /// </summary>
-  void qdRIPYbS9S(SearchResultsViewModel viewModel);
+  void SetViewModel(SearchResultsViewModel viewModel);
 
   /// <summary>
   /// The results' filter was switched on or off.
   /// </summary>
-  void HDOIlQuKFG();
+  void OnFilterActiveChanged();
 
   /// <summary>
   /// Enables or disables repeating the search.
   /// </summary>
-  void RkgI6RmDZr(bool refreshEnable);
+  void SetRefreshEnabled(bool refreshEnable);
  }
 }

@@ -31,7 +31,7 @@ namespace Search.ViewModels
   {
    useObjectExplorer = false;
    searchPanel = panel;
-   searchPanel.qdRIPYbS9S(this);
+   searchPanel.SetViewModel(this);
    searchContext = context;
    isFilterActive = false;
    // Starts with an object-result list; Clear swaps in the list type the current search mode
@@ -68,7 +68,7 @@ namespace Search.ViewModels
   public void SetIsFilterActive(bool value)
   {
    isFilterActive = value;
-   searchPanel.HDOIlQuKFG();
+   searchPanel.OnFilterActiveChanged();
   }
 
   public Devart.SytaTor.ObjectSearchMode SearchMode { get { return searchContext.ObjectSearchMode; } }
@@ -123,7 +123,7 @@ namespace Search.ViewModels
     // Object explorer mode is used only when the explorer service for this provider has no window.
     useObjectExplorer = (Devart.Shell.ServiceManager.GetContainer(dataConnection.Provider).Resolve<Devart.SytaTor.IExplorerService>().Window == null);
    }
-   searchPanel.RkgI6RmDZr(refreshEnable);
+   searchPanel.SetRefreshEnabled(refreshEnable);
   }
 
   public void NotifyIfEmpty()
@@ -131,7 +131,7 @@ namespace Search.ViewModels
    if (Items.Count == 0)
    {
     SetStatus(Devart.SytaTor.CommonServicesSR.SqlSearchNoMatchesFound);
-    searchPanel.RkgI6RmDZr(false);
+    searchPanel.SetRefreshEnabled(false);
    }
   }
 

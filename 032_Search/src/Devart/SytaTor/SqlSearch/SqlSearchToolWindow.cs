@@ -246,16 +246,16 @@ namespace Devart.SytaTor.SqlSearch
 			return completion.Task;
 		}
 
-		void ISearchPanel.qdRIPYbS9S(SearchResultsViewModel viewModel)
+		void ISearchPanel.SetViewModel(SearchResultsViewModel viewModel)
 		{
 		}
 
-		void ISearchPanel.HDOIlQuKFG()
+		void ISearchPanel.OnFilterActiveChanged()
 		{
 			ShowResults();
 		}
 
-		void ISearchPanel.RkgI6RmDZr(bool refreshEnable)
+		void ISearchPanel.SetRefreshEnabled(bool refreshEnable)
 		{
 			searchButton.Enabled = refreshEnable || !context.SearchProcessing;
 		}
