@@ -32,10 +32,10 @@ namespace DatabaseServices
 		/// View and data source must be stored before Subscribe, because the handlers read them
 		/// through GetView and Tests.
 		/// </summary>
-		public void Initialize(TView DsyV, TDataSource zsyT)
+		public void Initialize(TView view, TDataSource dataSource)
 		{
-			SetView(DsyV);
-			SetDataSource(zsyT);
+			SetView(view);
+			SetDataSource(dataSource);
 			var c = GetView();
 			c.DataSource = GetDataSource();
 			Subscribe();
@@ -44,21 +44,21 @@ namespace DatabaseServices
 		{
 			return view;
 		}
-		private void SetView(TView ksyI)
+		private void SetView(TView value)
 		{
-			view = ksyI;
+			view = value;
 		}
 		public TDataSource GetDataSource()
 		{
 			return dataSource;
 		}
-		private void SetDataSource(TDataSource osyw)
+		private void SetDataSource(TDataSource value)
 		{
-			dataSource = osyw;
+			dataSource = value;
 		}
-		protected void RunTests(IEnumerable<TestViewModel> c)
+		protected void RunTests(IEnumerable<TestViewModel> tests)
 		{
-			TestRunner.ScheduleTests(c.Select(f => f.Model).ToArray());
+			TestRunner.ScheduleTests(tests.Select(f => f.Model).ToArray());
 		}
 		/// <summary>
 		/// Returns synchronously despite being async, so overrides can do real asynchronous work
