@@ -85,7 +85,7 @@ namespace DatabaseServices
 		}
 		private void OnRunSelected(object c, EventArgs e)
 		{
-			RunTests(Array.ConvertAll(Tests.Where(f => f.IsSelected).ToArray(), f => f));
+			RunTests(Tests.Where(f => f.IsSelected).ToArray());
 		}
 		private void OnSelectionChanged(object c, Devart.Shell.EventArgs<IEnumerable<TestViewModel>> e)
 		{
