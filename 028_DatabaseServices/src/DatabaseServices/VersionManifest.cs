@@ -36,31 +36,31 @@ namespace DatabaseServices
 		{
 			return (_range.Exists(delegate(VersionManifest.VersionRange range)
 			{
-				int num = range.GetStartVersion().CompareTo(version);
-				if (num == 0)
+				int startComparison = range.GetStartVersion().CompareTo(version);
+				if (startComparison == 0)
 				{
 					return range.IsStartInclusive();
 				}
-				int num1 = range.GetEndVersion().CompareTo(version);
-				if (num1 == 0)
+				int endComparison = range.GetEndVersion().CompareTo(version);
+				if (endComparison == 0)
 				{
 					return range.IsEndInclusive();
 				}
 				// Strictly between the bounds matches; an exact bound match depends on that bound
 				// being inclusive. For example "[1.0,2.0)" contains 1.0 and 1.5 but not 2.0.
-				return (num >= 0 ? false : num1 > 0);
+				return (startComparison >= 0 ? false : endComparison > 0);
 			}));
 		}
 
 		private void AddRange(string from, string to)
 		{
-			bool flag = false;
-			bool flag1 = false;
+			bool fromInclusive = false;
+			bool toInclusive = false;
 			if (from == to)
 			{
 				// A single version is always an inclusive range of itself, whatever brackets
 				// surround it.
-				flag = flag1 = true;
+				fromInclusive = toInclusive = true;
 				string str = from.Trim('[', '(', ')', ']');
 				from = to = str;
 			}
@@ -68,14 +68,14 @@ namespace DatabaseServices
 			{
 				// "[" and "]" mark inclusive bounds; any other character at the ends leaves that
 				// bound exclusive.
-				flag = from[0] == '[';
-				flag1 = to[to.Length - 1] == ']';
+				fromInclusive = from[0] == '[';
+				toInclusive = to[to.Length - 1] == ']';
 				from = from.TrimStart(new char[] { '[', '(' });
 				to = to.TrimEnd(new char[] { ')', ']' });
 			}
-			Version version = new Version(from);
-			Version version1 = new Version(to);
-			this._range.Add(new VersionManifest.VersionRange(flag, version, flag1, version1));
+			Version fromVersion = new Version(from);
+			Version toVersion = new Version(to);
+			this._range.Add(new VersionManifest.VersionRange(fromInclusive, fromVersion, toInclusive, toVersion));
 		}
 
 		private List<VersionRange> _range = new List<VersionRange>();
