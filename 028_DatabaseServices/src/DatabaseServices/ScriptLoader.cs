@@ -69,15 +69,15 @@ namespace DatabaseServices
 				}
 				if (versionNum >= 14000000)
 				{
-					using (Stream stream1 = LoadResource(ResAssembly, "AlterTrustworthy.sql"))
+					using (Stream stream = LoadResource(ResAssembly, "AlterTrustworthy.sql"))
 					{
-						stream1.CopyTo(memoryStream);
+						stream.CopyTo(memoryStream);
 					}
 				}
 			}
-			using (Stream stream2 = LoadResource(ResAssembly, "tSQLt.sql"))
+			using (Stream stream = LoadResource(ResAssembly, "tSQLt.sql"))
 			{
-				stream2.CopyTo(memoryStream);
+				stream.CopyTo(memoryStream);
 			}
 			// Rewound so callers read the combined script from the start.
 			memoryStream.Position = (long)0;
@@ -86,16 +86,16 @@ namespace DatabaseServices
 
 		public static Stream BuildExampleHeader(string database, bool azure)
 		{
-			string str = string.Empty;
-			string str1 = (azure ? "ExampleHeaderAzure.sql" : "ExampleHeader.sql");
-			using (Stream stream1 = LoadResource(ResAssembly, str1))
+			string header = string.Empty;
+			string resourceName = (azure ? "ExampleHeaderAzure.sql" : "ExampleHeader.sql");
+			using (Stream stream = LoadResource(ResAssembly, resourceName))
 			{
 				// The header resource is a format string with the database name as argument {0};
 				// literal braces in it would break the format.
-				str = string.Format(new StreamReader(stream1).ReadToEnd(), database);
+				header = string.Format(new StreamReader(stream).ReadToEnd(), database);
 			}
 			MemoryStream memoryStream = new MemoryStream();
-			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(str);
+			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(header);
 			memoryStream.Write(bytes, 0, (int)bytes.Length);
 			memoryStream.Position = (long)0;
 			return memoryStream;
