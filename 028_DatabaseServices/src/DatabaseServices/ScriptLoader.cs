@@ -80,7 +80,7 @@ namespace DatabaseServices
 				stream.CopyTo(memoryStream);
 			}
 			// Rewound so callers read the combined script from the start.
-			memoryStream.Position = (long)0;
+			memoryStream.Position = 0;
 			return memoryStream;
 		}
 
@@ -96,8 +96,8 @@ namespace DatabaseServices
 			}
 			MemoryStream memoryStream = new MemoryStream();
 			byte[] bytes = System.Text.Encoding.UTF8.GetBytes(header);
-			memoryStream.Write(bytes, 0, (int)bytes.Length);
-			memoryStream.Position = (long)0;
+			memoryStream.Write(bytes, 0, bytes.Length);
+			memoryStream.Position = 0;
 			return memoryStream;
 		}
 
