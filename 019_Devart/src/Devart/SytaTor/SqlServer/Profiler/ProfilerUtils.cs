@@ -106,30 +106,30 @@ namespace Devart.SytaTor.SqlServer.Profiler
 			{
 				// Ratio is the smaller count over the larger, so it lies in [0, 1] whichever side
 				// is bigger. For example, 1000 estimated and 500 actual give 0.5.
-				double num = ((relOperationViewModel.ActualRows >= relOperationViewModel.EstRows) ? ((double)relOperationViewModel.EstRows / (double)relOperationViewModel.ActualRows) : ((double)relOperationViewModel.ActualRows / (double)relOperationViewModel.EstRows));
+				double ratio = ((relOperationViewModel.ActualRows >= relOperationViewModel.EstRows) ? ((double)relOperationViewModel.EstRows / (double)relOperationViewModel.ActualRows) : ((double)relOperationViewModel.ActualRows / (double)relOperationViewModel.EstRows));
 				// A ratio above 0.9 means the estimate is within about 10% and gets no colour.
-				if (num > 0.9)
+				if (ratio > 0.9)
 				{
 					color = Color.Empty;
 					return false;
 				}
 				Color baseColor = ServiceManager.VisualStyle.GetColor(SkinColors.cOperationCostExtremelyHigh);
-				if (num < 0.1)
+				if (ratio < 0.1)
 				{
 					color = Color.FromArgb(125, baseColor);
 				}
 				else
 				{
-					int num2 = 243;
-					int num3 = 244;
-					int num4 = 37;
+					int red = 243;
+					int green = 244;
+					int blue = 37;
 					// Between 0.1 and 0.9 the colour shifts linearly from (243,244,37) toward
 					// (197,22,28). For example, ratio 0.5 gives (220,133,33), since
 					// Math.Round(4.5) rounds to even and yields 4.
-					num2 -= (int)System.Math.Round(46.0 * (0.9 - num) / 0.8);
-					num3 -= (int)System.Math.Round(222.0 * (0.9 - num) / 0.8);
-					num4 -= (int)System.Math.Round(9.0 * (0.9 - num) / 0.8);
-					color = Color.FromArgb(125, num2, num3, num4);
+					red -= (int)System.Math.Round(46.0 * (0.9 - ratio) / 0.8);
+					green -= (int)System.Math.Round(222.0 * (0.9 - ratio) / 0.8);
+					blue -= (int)System.Math.Round(9.0 * (0.9 - ratio) / 0.8);
+					color = Color.FromArgb(125, red, green, blue);
 				}
 				return true;
 			}
