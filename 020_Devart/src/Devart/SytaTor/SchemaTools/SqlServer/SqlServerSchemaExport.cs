@@ -268,10 +268,9 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 			}
 			IDbObjectManager manager = base.Container.Resolve<IDbObjectCache>().GetManager(base.ConnectionSupport);
 			SqlDatabase sqlDatabase = (SqlDatabase)manager.FindDatabase(base.SchemaExportTemplate.Database, null);
-			SqlDatabase sqlDatabase2 = sqlDatabase;
-			if (sqlDatabase2.Security == null)
+			if (sqlDatabase.Security == null)
 			{
-				sqlDatabase2.Security = new SqlSecurity(ServiceManager.GetContainer(Constants.SqlProviderId), base.ConnectionSupport, base.ConnectionSupport.ServerInformation);
+				sqlDatabase.Security = new SqlSecurity(ServiceManager.GetContainer(Constants.SqlProviderId), base.ConnectionSupport, base.ConnectionSupport.ServerInformation);
 			}
 			// Security is filled before the list may be cleared below, so privilege lookups still
 			// see every user and role even when they are not exported.
