@@ -632,25 +632,25 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 		{
 			IIocContainer container = ServiceManager.Container[Constants.SqlProviderId];
 			IEnableKeyRoutine keyRoutine = container.Resolve<IEnableKeyRoutine>();
-			bool flag = false;
-			bool flag2 = false;
+			bool foreignKeysDisabled = false;
+			bool keysDropped = false;
 			if (keyRoutine != null && SytaTorUtils.GetOptionValue<bool>(base.SchemaExportTemplate.Options, "DisableForeignKeys", false))
 			{
 				// Keys are disabled before the data load and turned back on afterwards in reverse
 				// order: indexes first, then foreign keys. Each is restored only if statements
 				// were written to disable it.
-				flag = ToggleForeignKeys(keyRoutine, tables, false);
+				foreignKeysDisabled = ToggleForeignKeys(keyRoutine, tables, false);
 			}
 			if (keyRoutine != null && SytaTorUtils.GetOptionValue<bool>(base.SchemaExportTemplate.Options, "DropKeys", false))
 			{
-				flag2 = ToggleKeys(keyRoutine, tables, false);
+				keysDropped = ToggleKeys(keyRoutine, tables, false);
 			}
 			base.SchemaExportTablesData(tables);
-			if (flag2)
+			if (keysDropped)
 			{
 				ToggleKeys(keyRoutine, tables, true);
 			}
-			if (flag)
+			if (foreignKeysDisabled)
 			{
 				ToggleForeignKeys(keyRoutine, tables, true);
 			}
