@@ -672,10 +672,10 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 						// argument.
 						base.WriteSchemaExportBuffer("-- " + string.Format(CultureInfo.CurrentCulture, errorMessage, item.Key.Name), required: false);
 					}
-					foreach (string item2 in item.Value)
+					foreach (string statement in item.Value)
 					{
 						base.WriteSchemaExportBuffer(Environment.NewLine, required: false);
-						base.WriteSchemaExportBuffer(item2, required: true);
+						base.WriteSchemaExportBuffer(statement, required: true);
 					}
 				}
 			}
@@ -691,33 +691,33 @@ namespace Devart.SytaTor.SchemaTools.SqlServer
 		private bool ToggleKeys(IEnableKeyRoutine keyRoutine, IList<IDbTable> tables, bool enable)
 		{
 			IDictionary<IDbTable, IList<IDbColumn>> dictionary = new Dictionary<IDbTable, IList<IDbColumn>>();
-			foreach (IDbTable item in tables)
+			foreach (IDbTable table in tables)
 			{
 				// Every table gets an empty column list, so the routine handles keys on every
 				// table given.
-				dictionary.Add(item, new List<IDbColumn>());
+				dictionary.Add(table, new List<IDbColumn>());
 			}
-			IDictionary<IDbTable, IList<string>> dictionary2 = keyRoutine.EnableKeys(dictionary, enable, base.ComparisonOptions);
-			if (dictionary2 != null)
+			IDictionary<IDbTable, IList<string>> statements = keyRoutine.EnableKeys(dictionary, enable, base.ComparisonOptions);
+			if (statements != null)
 			{
-				foreach (KeyValuePair<IDbTable, IList<string>> item2 in dictionary2)
+				foreach (KeyValuePair<IDbTable, IList<string>> item in statements)
 				{
 					base.WriteSchemaExportBuffer(Environment.NewLine, required: false);
 					base.WriteSchemaExportBuffer(Environment.NewLine, required: false);
 					if (base.SchemaExportTemplate.Options.GetValue<bool>("GenerateComments"))
 					{
-						base.WriteSchemaExportBuffer("-- " + string.Format(CultureInfo.CurrentCulture, enable ? CompareSR.ScriptCreatingIndexes : CompareSR.ScriptDroppingIndexes, item2.Key.Name), required: false);
+						base.WriteSchemaExportBuffer("-- " + string.Format(CultureInfo.CurrentCulture, enable ? CompareSR.ScriptCreatingIndexes : CompareSR.ScriptDroppingIndexes, item.Key.Name), required: false);
 					}
-					foreach (string item3 in item2.Value)
+					foreach (string statement in item.Value)
 					{
 						base.WriteSchemaExportBuffer(Environment.NewLine, required: false);
-						base.WriteSchemaExportBuffer(item3, required: true);
+						base.WriteSchemaExportBuffer(statement, required: true);
 					}
 				}
 			}
-			if (dictionary2 != null)
+			if (statements != null)
 			{
-				return dictionary2.Count > 0;
+				return statements.Count > 0;
 			}
 			return false;
 		}
