@@ -377,8 +377,8 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
 		private void LoadFormats(HintCategory category, HintProperty property)
 		{
-			Match match = null;
-			Match match2 = null;
+			Match valueMatch = null;
+			Match nameMatch = null;
 			if (category != null)
 			{
 				// In the category format, {0} is the name slot and {1} is the value slot. Each
@@ -390,26 +390,26 @@ namespace Devart.SytaTor.SqlServer.Profiler
 					{
 						string value = matchCollection[i].Groups["index"].Value;
 						if (value.Equals("0", System.StringComparison.Ordinal))
-							match2 = matchCollection[i];
+							nameMatch = matchCollection[i];
 						else if (value.Equals("1", System.StringComparison.Ordinal))
-							match = matchCollection[i];
+							valueMatch = matchCollection[i];
 					}
 				}
 			}
 
-			if (match is null)
+			if (valueMatch is null)
 			{
 				// Without a {1} slot, the value uses the {0} slot's alignment; for example, Format
 				// "N0" with "{0,-20}" gives "{0,-20:N0}".
-				this.ValueFormat = string.IsNullOrEmpty(property.Format) ? (match2 is null ? "{0}" : match2.Value) : (match2 is null ? string.Format("{{0:{0}}}", property.Format) : match2.Result(string.Format("{{0${{alignment}}:{0}}}${{tail}}", property.Format)));
+				this.ValueFormat = string.IsNullOrEmpty(property.Format) ? (nameMatch is null ? "{0}" : nameMatch.Value) : (nameMatch is null ? string.Format("{{0:{0}}}", property.Format) : nameMatch.Result(string.Format("{{0${{alignment}}:{0}}}${{tail}}", property.Format)));
 				return;
 			}
 
 			Name = string.IsNullOrEmpty(property.DisplayName) ? PlanTextFormatter.FormatName(property.Name, false) : PlanTextFormatter.FormatName(property.DisplayName, false);
-			NameFormat = match2 is null ? "{0}" : match2.Value;
+			NameFormat = nameMatch is null ? "{0}" : nameMatch.Value;
 			// A property's own Format overrides the format in the category slot, while the slot's
 			// alignment is kept.
-			ValueFormat = string.IsNullOrEmpty(property.Format) ? match.Result("{0${alignment}${format}}${tail}") : match.Result(string.Format("{{0${{alignment}}:{0}}}${{tail}}", property.Format));
+			ValueFormat = string.IsNullOrEmpty(property.Format) ? valueMatch.Result("{0${alignment}${format}}${tail}") : valueMatch.Result(string.Format("{{0${{alignment}}:{0}}}${{tail}}", property.Format));
 		}
 
 		private void LoadValue(HintProperty property, object entity)
@@ -446,8 +446,8 @@ namespace Devart.SytaTor.SqlServer.Profiler
 				PropertyInfo perpertySpec = perpertyInfo.DeclaringType.GetProperty(string.Format("{0}Specified", pathArr[pathArr.Length - 1]), flags, System.Type.DefaultBinder, typeof(bool), System.Type.EmptyTypes, null);
 				if (perpertySpec != null)
 				{
-					bool flag2 = (bool)perpertySpec.GetValue(obj, null);
-					if (!flag2 && !property.Required)
+					bool specified = (bool)perpertySpec.GetValue(obj, null);
+					if (!specified && !property.Required)
 						return;
 				}
 			}
