@@ -875,13 +875,13 @@ namespace Devart.SytaTor.SqlServer.Profiler
 
             PlanProfilerResultControl_ArrangeElements();
                 
-            var cond1 = _diagram.ControllerService.InteractionService.ViewPortService.ViewPort.Scale != 1.0f;
+            var zoomed = _diagram.ControllerService.InteractionService.ViewPortService.ViewPort.Scale != 1.0f;
 
             PointD p = _diagram.ControllerService.InteractionService.ViewPortService.ViewPort.Location;
-            var cond2 = ((int) p.XValue != (int) _initialViewPortLocation.XValue ||
+            var moved = ((int) p.XValue != (int) _initialViewPortLocation.XValue ||
                          (int) p.YValue != (int)_initialViewPortLocation.YValue);
 
-            _bestFitButton.Visible = cond1 | cond2;
+            _bestFitButton.Visible = zoomed | moved;
         }
 
         private void PlanProfilerResultControl_PrintService_PageMacroResolve(object sender, PageMacroResolveEventArgs e)
