@@ -51,7 +51,7 @@ namespace ib
         {
             return Task.Run(() =>
             {
-                this.ComparisonResult = this.gDA(this.SourceObjects, this.TargetObjects, cancellationToken);
+                this.ComparisonResult = this.CompareObjects(this.SourceObjects, this.TargetObjects, cancellationToken);
             });
         }
 

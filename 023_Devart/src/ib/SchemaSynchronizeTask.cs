@@ -52,7 +52,7 @@ namespace ib
         {
             return Task.Run(() =>
             {
-                this.cD0(cancellationToken);
+                this.Synchronize(cancellationToken);
             });
         }
 

@@ -12,7 +12,7 @@ namespace ib
         /// Groups both sides by kind (every kind must be one the comparison supports), then
         /// compares them.
         /// </summary>
-        private IComparisonResult gDA(IEnumerable<IDbObject> source, IEnumerable<IDbObject> target, CancellationToken cancellationToken)
+        private IComparisonResult CompareObjects(IEnumerable<IDbObject> source, IEnumerable<IDbObject> target, CancellationToken cancellationToken)
         {
             Dictionary<string, IList<IDbObject>> sourceObjectsMap = new Dictionary<string, IList<IDbObject>>();
             Dictionary<string, IList<IDbObject>> targetObjectsMap = new Dictionary<string, IList<IDbObject>>();

@@ -12,7 +12,7 @@ namespace ib
         /// into a folder become the revision items, the batches run on a database the session's
         /// executed batches.
         /// </summary>
-        private void cD0(CancellationToken cancellationToken)
+        private void Synchronize(CancellationToken cancellationToken)
         {
             this.InitializeSynchronization();
             cancellationToken.ThrowIfCancellationRequested();
