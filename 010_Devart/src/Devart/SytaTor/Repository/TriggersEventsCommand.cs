@@ -29,10 +29,10 @@ namespace Devart.SytaTor.Repository
 
     public override void Read(IDataReader reader)
     {
-      string str = reader.GetString(reader.GetOrdinal("trigger_name"));
+      string triggerName = reader.GetString(reader.GetOrdinal("trigger_name"));
       // Database triggers are looked up under the database name rather than a schema; events for
       // unknown triggers are ignored.
-      SqlTriggerModel objectModel = this.FindObject(str, this.Context.GetDatabaseName()) as SqlTriggerModel;
+      SqlTriggerModel objectModel = this.FindObject(triggerName, this.Context.GetDatabaseName()) as SqlTriggerModel;
       if (objectModel == null)
         return;
       SqlTriggerEvent sqlTriggerEvent = SqlTriggerEvent.FromString(reader.GetString(reader.GetOrdinal("type_desc")));

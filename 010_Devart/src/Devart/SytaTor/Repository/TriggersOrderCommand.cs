@@ -20,9 +20,9 @@ namespace Devart.SytaTor.Repository
 
     public override void Read(IDataReader reader)
     {
-      string name1 = reader.GetString(reader.GetOrdinal("schema_name"));
-      string name2 = reader.GetString(reader.GetOrdinal("trigger_name"));
-      SqlTriggerModel objectModel = this.FindObject(name2, name1) as SqlTriggerModel;
+      string schemaName = reader.GetString(reader.GetOrdinal("schema_name"));
+      string triggerName = reader.GetString(reader.GetOrdinal("trigger_name"));
+      SqlTriggerModel objectModel = this.FindObject(triggerName, schemaName) as SqlTriggerModel;
       if (objectModel == null)
         return;
       // The order map is created on first use and shared with the events command, so entries from
