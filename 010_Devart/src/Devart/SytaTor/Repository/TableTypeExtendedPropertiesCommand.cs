@@ -5,7 +5,7 @@ namespace Devart.SytaTor.Repository
 {
   internal class TableTypeExtendedPropertiesCommand : SqlCommandBase
   {
-    private IDescribeModelCollection _tableType;
+    private IDescribeModelCollection _tableTypeColumns;
     private int _currentColumnIndex;
     public TableTypeExtendedPropertiesCommand()
 : base("Table Type Column Extended Properties")    {
@@ -15,7 +15,7 @@ namespace Devart.SytaTor.Repository
       base.BeforeFetch();
       // The column collection is fetched once per run, before any row is read, and Read depends on
       // it.
-      this._tableType = this.Context.GetCollection((IServerReader) this, DbObjectType.UserTableType | DbObjectType.Column);
+      this._tableTypeColumns = this.Context.GetCollection((IServerReader) this, DbObjectType.UserTableType | DbObjectType.Column);
     }
     /// <summary>
     /// Rows are sorted by schema, type, column id and property name, so matching columns come in
@@ -26,17 +26,17 @@ namespace Devart.SytaTor.Repository
     public override void Read(IDataReader reader)
     {
       SqlExtendedPropertyModel eModel = this.FillExtendedProperty(reader);
-      string name1 = reader.GetString(reader.GetOrdinal("schema_name"));
-      string name2 = reader.GetString(reader.GetOrdinal("object_name"));
-      string name3 = reader.GetString(reader.GetOrdinal("column_name"));
+      string schemaName = reader.GetString(reader.GetOrdinal("schema_name"));
+      string objectName = reader.GetString(reader.GetOrdinal("object_name"));
+      string columnName = reader.GetString(reader.GetOrdinal("column_name"));
       // The running index is passed by ref so each lookup resumes where the last one stopped
       // instead of rescanning; a row whose column is not in the collection is skipped.
-      IDbObjectModel tableTypeColumn = SqlConverterV2.FindTableTypeColumn(this._tableType, name1, name2, name3, ref this._currentColumnIndex);
+      IDbObjectModel tableTypeColumn = SqlConverterV2.FindTableTypeColumn(this._tableTypeColumns, schemaName, objectName, columnName, ref this._currentColumnIndex);
       if (tableTypeColumn == null)
         return;
       eModel.RootUID = tableTypeColumn.RootUID;
       eModel.ParentUID = tableTypeColumn.UID;
-      eModel.Parent = this.FindParent(name1, name2, name3, DbObjectType.UserTableType, DbObjectType.Column);
+      eModel.Parent = this.FindParent(schemaName, objectName, columnName, DbObjectType.UserTableType, DbObjectType.Column);
       this.AddDescribeModel(eModel, null);
     }
   }
