@@ -91,15 +91,15 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// arg is always the InvokeCompletedEventArgs that InvokeAsync produces. If di is null, the
+        /// arg is always the InvokeCompletedEventArgs that InvokeAsync produces. If getTransactionDetailCompleted is null, the
         /// result is dropped, and any error it carries is never raised.
         /// </summary>
         private void OnGetTransactionDetailOperationCompleted(object arg) {
-            if ((this.di != null)) {
+            if ((this.getTransactionDetailCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The results array, error, cancel flag and user state are passed on unchanged. A
                 // faulted call has its error in invokeArgs.Error, not in a thrown exception.
-                this.di(this, new GetTransactionDetailCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTransactionDetailCompleted(this, new GetTransactionDetailCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -138,9 +138,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnChangePasswordOperationCompleted(object arg) {
-            if ((this.dj != null)) {
+            if ((this.changePasswordCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dj(this, new ChangePasswordCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.changePasswordCompleted(this, new ChangePasswordCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -187,9 +187,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnListCloakedObjectsOperationCompleted(object arg) {
-            if ((this.dk != null)) {
+            if ((this.listCloakedObjectsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dk(this, new ListCloakedObjectsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.listCloakedObjectsCompleted(this, new ListCloakedObjectsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -238,9 +238,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnListCloakedFoldersFilesOperationCompleted(object arg) {
-            if ((this.dl != null)) {
+            if ((this.listCloakedFoldersFilesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dl(this, new ListCloakedFoldersFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.listCloakedFoldersFilesCompleted(this, new ListCloakedFoldersFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -278,9 +278,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnCloakObjectOperationCompleted(object arg) {
-            if ((this.dm != null)) {
+            if ((this.cloakObjectCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dm(this, new CloakObjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.cloakObjectCompleted(this, new CloakObjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -318,13 +318,13 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// This handler raises dn with CloakObjectCompletedEventArgs. Any subscriber has to expect
+        /// This handler raises cloakObjectsCompleted with CloakObjectCompletedEventArgs. Any subscriber has to expect
         /// that type.
         /// </summary>
         private void OnCloakObjectsOperationCompleted(object arg) {
-            if ((this.dn != null)) {
+            if ((this.cloakObjectsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dn(this, new CloakObjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.cloakObjectsCompleted(this, new CloakObjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -362,9 +362,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnUnCloakObjectOperationCompleted(object arg) {
-            if ((this.dp != null)) {
+            if ((this.unCloakObjectCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dp(this, new UnCloakObjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.unCloakObjectCompleted(this, new UnCloakObjectCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -402,9 +402,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnUnCloakObjectsOperationCompleted(object arg) {
-            if ((this.dq != null)) {
+            if ((this.unCloakObjectsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dq(this, new UnCloakObjectsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.unCloakObjectsCompleted(this, new UnCloakObjectsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -447,9 +447,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetRepositoryOptionsOperationCompleted(object arg) {
-            if ((this.dr != null)) {
+            if ((this.getRepositoryOptionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dr(this, new GetRepositoryOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getRepositoryOptionsCompleted(this, new GetRepositoryOptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -499,9 +499,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetObjectPropertiesOperationCompleted(object arg) {
-            if ((this.ds != null)) {
+            if ((this.getObjectPropertiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ds(this, new GetObjectPropertiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getObjectPropertiesCompleted(this, new GetObjectPropertiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -548,9 +548,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetExtObjectPropertiesOperationCompleted(object arg) {
-            if ((this.dt != null)) {
+            if ((this.getExtObjectPropertiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dt(this, new GetExtObjectPropertiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getExtObjectPropertiesCompleted(this, new GetExtObjectPropertiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -44,9 +44,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnPromoteLabelItemsOperationCompleted(object arg) {
-            if ((this.ef != null)) {
+            if ((this.promoteLabelItemsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ef(this, new PromoteLabelItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.promoteLabelItemsCompleted(this, new PromoteLabelItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -103,9 +103,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnImportPromoteLabelItemsOperationCompleted(object arg) {
-            if ((this.eg != null)) {
+            if ((this.importPromoteLabelItemsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eg(this, new ImportPromoteLabelItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.importPromoteLabelItemsCompleted(this, new ImportPromoteLabelItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -156,9 +156,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnBeginDownloadLabelFilesOperationCompleted(object arg) {
-            if ((this.eh != null)) {
+            if ((this.beginDownloadLabelFilesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eh(this, new BeginDownloadLabelFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.beginDownloadLabelFilesCompleted(this, new BeginDownloadLabelFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -198,9 +198,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnFindVersionsByCRCsOperationCompleted(object arg) {
-            if ((this.ei != null)) {
+            if ((this.findVersionsByCRCsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ei(this, new FindVersionsByCRCsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.findVersionsByCRCsCompleted(this, new FindVersionsByCRCsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -249,9 +249,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnBlameOperationCompleted(object arg) {
-            if ((this.ej != null)) {
+            if ((this.blameCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ej(this, new BlameCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.blameCompleted(this, new BlameCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -292,9 +292,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnSubscribeWatcherOperationCompleted(object arg) {
-            if ((this.ek != null)) {
+            if ((this.subscribeWatcherCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ek(this, new SubscribeWatcherCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.subscribeWatcherCompleted(this, new SubscribeWatcherCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -332,9 +332,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnUnsubscribeWatcherOperationCompleted(object arg) {
-            if ((this.el != null)) {
+            if ((this.unsubscribeWatcherCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.el(this, new UnsubscribeWatcherCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.unsubscribeWatcherCompleted(this, new UnsubscribeWatcherCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -374,9 +374,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnListWatchersOperationCompleted(object arg) {
-            if ((this.em != null)) {
+            if ((this.listWatchersCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.em(this, new ListWatchersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.listWatchersCompleted(this, new ListWatchersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -418,9 +418,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetPublicKeyOperationCompleted(object arg) {
-            if ((this.en != null)) {
+            if ((this.getPublicKeyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.en(this, new GetPublicKeyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getPublicKeyCompleted(this, new GetPublicKeyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -460,9 +460,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnBeginSaveShelveSetOperationCompleted(object arg) {
-            if ((this.eo != null)) {
+            if ((this.beginSaveShelveSetCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eo(this, new BeginSaveShelveSetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.beginSaveShelveSetCompleted(this, new BeginSaveShelveSetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -499,9 +499,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnEndSaveShelveSetOperationCompleted(object arg) {
-            if ((this.ep != null)) {
+            if ((this.endSaveShelveSetCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ep(this, new EndSaveShelveSetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.endSaveShelveSetCompleted(this, new EndSaveShelveSetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

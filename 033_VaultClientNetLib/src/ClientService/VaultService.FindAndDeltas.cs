@@ -28,11 +28,11 @@ namespace VaultClientNetLib.ClientService {
         /// no handler is attached, the result is dropped and nothing is raised.
         /// </summary>
         private void OnFindInFilesByFolderOperationCompleted(object arg) {
-            if ((this.fa != null)) {
+            if ((this.findInFilesByFolderCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState are forwarded unchanged. When Error is
                 // set, the results should not be read.
-                this.fa(this, new FindInFilesByFolderCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.findInFilesByFolderCompleted(this, new FindInFilesByFolderCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -95,9 +95,9 @@ namespace VaultClientNetLib.ClientService {
         /// SendOrPostCallback.
         /// </summary>
         private void OnFindInFilesByFileListOperationCompleted(object arg) {
-            if ((this.fb != null)) {
+            if ((this.findInFilesByFileListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fb(this, new FindInFilesByFileListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.findInFilesByFileListCompleted(this, new FindInFilesByFileListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -153,12 +153,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Raises cz only when a handler is attached. Otherwise the completion is ignored.
+        /// Raises beginHistoryQueryCompleted only when a handler is attached. Otherwise the completion is ignored.
         /// </summary>
         private void OnBeginHistoryQueryOperationCompleted(object arg) {
-            if ((this.cz != null)) {
+            if ((this.beginHistoryQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cz(this, new BeginHistoryQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.beginHistoryQueryCompleted(this, new BeginHistoryQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -216,13 +216,13 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Raises da only when a handler is attached. The fetched items reach the handler inside
+        /// Raises getHistoryQueryItemsCompleted only when a handler is attached. The fetched items reach the handler inside
         /// the event arguments.
         /// </summary>
         private void OnGetHistoryQueryItemsOperationCompleted(object arg) {
-            if ((this.da != null)) {
+            if ((this.getHistoryQueryItemsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.da(this, new GetHistoryQueryItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getHistoryQueryItemsCompleted(this, new GetHistoryQueryItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -265,12 +265,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Raises db only when a handler is attached.
+        /// Raises endHistoryQueryCompleted only when a handler is attached.
         /// </summary>
         private void OnEndHistoryQueryOperationCompleted(object arg) {
-            if ((this.db != null)) {
+            if ((this.endHistoryQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.db(this, new EndHistoryQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.endHistoryQueryCompleted(this, new EndHistoryQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -338,12 +338,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Raises dc only when a handler is attached.
+        /// Raises beginVersionHistoryFavoriteQueryCompleted only when a handler is attached.
         /// </summary>
         private void OnBeginVersionHistoryFavoriteQueryOperationCompleted(object arg) {
-            if ((this.dc != null)) {
+            if ((this.beginVersionHistoryFavoriteQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dc(this, new BeginVersionHistoryFavoriteQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.beginVersionHistoryFavoriteQueryCompleted(this, new BeginVersionHistoryFavoriteQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -407,12 +407,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Raises dd only when a handler is attached.
+        /// Raises beginVersionHistoryQueryCompleted only when a handler is attached.
         /// </summary>
         private void OnBeginVersionHistoryQueryOperationCompleted(object arg) {
-            if ((this.dd != null)) {
+            if ((this.beginVersionHistoryQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dd(this, new BeginVersionHistoryQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.beginVersionHistoryQueryCompleted(this, new BeginVersionHistoryQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -465,12 +465,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Raises de only when a handler is attached.
+        /// Raises getVersionHistoryQueryItemsCompleted only when a handler is attached.
         /// </summary>
         private void OnGetVersionHistoryQueryItemsOperationCompleted(object arg) {
-            if ((this.de != null)) {
+            if ((this.getVersionHistoryQueryItemsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.de(this, new GetVersionHistoryQueryItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getVersionHistoryQueryItemsCompleted(this, new GetVersionHistoryQueryItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -510,12 +510,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Raises df only when a handler is attached.
+        /// Raises endVersionHistoryQueryCompleted only when a handler is attached.
         /// </summary>
         private void OnEndVersionHistoryQueryOperationCompleted(object arg) {
-            if ((this.df != null)) {
+            if ((this.endVersionHistoryQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.df(this, new EndVersionHistoryQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.endVersionHistoryQueryCompleted(this, new EndVersionHistoryQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -566,12 +566,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Raises dg only when a handler is attached.
+        /// Raises updateTxCommentCompleted only when a handler is attached.
         /// </summary>
         private void OnUpdateTxCommentOperationCompleted(object arg) {
-            if ((this.dg != null)) {
+            if ((this.updateTxCommentCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dg(this, new UpdateTxCommentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.updateTxCommentCompleted(this, new UpdateTxCommentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -629,13 +629,13 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Raises dh only when a handler is attached. The user, comment and detail rows reach the
+        /// Raises getTxItemDetailCompleted only when a handler is attached. The user, comment and detail rows reach the
         /// handler inside the event arguments.
         /// </summary>
         private void OnGetTxItemDetailOperationCompleted(object arg) {
-            if ((this.dh != null)) {
+            if ((this.getTxItemDetailCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dh(this, new GetTxItemDetailCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTxItemDetailCompleted(this, new GetTxItemDetailCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

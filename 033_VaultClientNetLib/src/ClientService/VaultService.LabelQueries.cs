@@ -31,15 +31,15 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// The reply is raised only when the du handler is set. If nothing is subscribed, the
+        /// The reply is raised only when the listSerialNumsCompleted handler is set. If nothing is subscribed, the
         /// result, including any error, is dropped without notice.
         /// </summary>
         private void OnListSerialNumsOperationCompleted(object arg) {
-            if ((this.du != null)) {
+            if ((this.listSerialNumsCompleted != null)) {
                 // InvokeAsync always completes with an InvokeCompletedEventArgs, so this cast
                 // holds for every callback queued by ListSerialNumsAsync.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.du(this, new ListSerialNumsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.listSerialNumsCompleted(this, new ListSerialNumsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -87,13 +87,13 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// The reply is raised through dv only when it is set. Results and errors from
+        /// The reply is raised through listOldSerialNumsCompleted only when it is set. Results and errors from
         /// ListOldSerialNumsAsync are otherwise discarded.
         /// </summary>
         private void OnListOldSerialNumsOperationCompleted(object arg) {
-            if ((this.dv != null)) {
+            if ((this.listOldSerialNumsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dv(this, new ListOldSerialNumsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.listOldSerialNumsCompleted(this, new ListOldSerialNumsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -146,13 +146,13 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// With no dw handler attached, the returned array from GetObjVerIDTreeRevOriginAsync is
+        /// With no getObjVerIDTreeRevOriginCompleted handler attached, the returned array from GetObjVerIDTreeRevOriginAsync is
         /// dropped.
         /// </summary>
         private void OnGetObjVerIDTreeRevOriginOperationCompleted(object arg) {
-            if ((this.dw != null)) {
+            if ((this.getObjVerIDTreeRevOriginCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dw(this, new GetObjVerIDTreeRevOriginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getObjVerIDTreeRevOriginCompleted(this, new GetObjVerIDTreeRevOriginCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -191,12 +191,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// dx must be set before PingAsync completes, or the reply is lost.
+        /// pingCompleted must be set before PingAsync completes, or the reply is lost.
         /// </summary>
         private void OnPingOperationCompleted(object arg) {
-            if ((this.dx != null)) {
+            if ((this.pingCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dx(this, new PingCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.pingCompleted(this, new PingCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -235,12 +235,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Without a dy handler, a failed ValidateSessionAsync call goes unreported.
+        /// Without a validateSessionCompleted handler, a failed ValidateSessionAsync call goes unreported.
         /// </summary>
         private void OnValidateSessionOperationCompleted(object arg) {
-            if ((this.dy != null)) {
+            if ((this.validateSessionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dy(this, new ValidateSessionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.validateSessionCompleted(this, new ValidateSessionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -314,13 +314,13 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// dz receives the token from BeginLabelQueryAsync. If it is not set, the token is lost and
+        /// beginLabelQueryCompleted receives the token from BeginLabelQueryAsync. If it is not set, the token is lost and
         /// that query cannot be paged or ended through this path.
         /// </summary>
         private void OnBeginLabelQueryOperationCompleted(object arg) {
-            if ((this.dz != null)) {
+            if ((this.beginLabelQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dz(this, new BeginLabelQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.beginLabelQueryCompleted(this, new BeginLabelQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -375,12 +375,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Without an ea handler, the page of items is discarded.
+        /// Without a getLabelQueryItemsCompleted handler, the page of items is discarded.
         /// </summary>
         private void OnGetLabelQueryItemsOperationCompleted(object arg) {
-            if ((this.ea != null)) {
+            if ((this.getLabelQueryItemsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ea(this, new GetLabelQueryItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getLabelQueryItemsCompleted(this, new GetLabelQueryItemsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -422,12 +422,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Without an eb handler, the status from ending the query is not seen.
+        /// Without an endLabelQueryCompleted handler, the status from ending the query is not seen.
         /// </summary>
         private void OnEndLabelQueryOperationCompleted(object arg) {
-            if ((this.eb != null)) {
+            if ((this.endLabelQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eb(this, new EndLabelQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.endLabelQueryCompleted(this, new EndLabelQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -488,12 +488,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Without an ec handler, both query tokens and the merge markers are dropped.
+        /// Without a beginMergeBranchesHistoryQueryCompleted handler, both query tokens and the merge markers are dropped.
         /// </summary>
         private void OnBeginMergeBranchesHistoryQueryOperationCompleted(object arg) {
-            if ((this.ec != null)) {
+            if ((this.beginMergeBranchesHistoryQueryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ec(this, new BeginMergeBranchesHistoryQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.beginMergeBranchesHistoryQueryCompleted(this, new BeginMergeBranchesHistoryQueryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -568,12 +568,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Without an ed handler, the label structure reply is discarded.
+        /// Without a getLabelStructureCompleted handler, the label structure reply is discarded.
         /// </summary>
         private void OnGetLabelStructureOperationCompleted(object arg) {
-            if ((this.ed != null)) {
+            if ((this.getLabelStructureCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ed(this, new GetLabelStructureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getLabelStructureCompleted(this, new GetLabelStructureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -621,12 +621,12 @@ namespace VaultClientNetLib.ClientService {
         }
         
         /// <summary>
-        /// Without an ee handler, the folder delta is discarded.
+        /// Without a getFolderEntriesCompleted handler, the folder delta is discarded.
         /// </summary>
         private void OnGetFolderEntriesOperationCompleted(object arg) {
-            if ((this.ee != null)) {
+            if ((this.getFolderEntriesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ee(this, new GetFolderEntriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getFolderEntriesCompleted(this, new GetFolderEntriesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -15,7 +15,7 @@ namespace VaultClientNetLib.ClientService {
 		public event EndLabelQueryCompletedEventHandler EndLabelQueryCompleted {
 			add {
 				EndLabelQueryCompletedEventHandler endLabelQueryCompletedEventHandler;
-				EndLabelQueryCompletedEventHandler prev = eb;
+				EndLabelQueryCompletedEventHandler prev = endLabelQueryCompleted;
 				do {
 					endLabelQueryCompletedEventHandler = prev;
 					// Delegates are immutable, so Combine builds a new invocation list and leaves
@@ -27,7 +27,7 @@ namespace VaultClientNetLib.ClientService {
 					// snapshot, and it always returns the value it found. A mismatch means a
 					// concurrent add or remove won, so the loop rebuilds from the returned value
 					// rather than overwriting that change.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eb, next, endLabelQueryCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.endLabelQueryCompleted, next, endLabelQueryCompletedEventHandler);
 				} while ((object)prev != (object)endLabelQueryCompletedEventHandler);
 			}
 			remove {
@@ -35,7 +35,7 @@ namespace VaultClientNetLib.ClientService {
 				// Reading the field once before the loop gives the first snapshot. Each later pass
 				// uses the value CompareExchange returned, so the field is never reread between
 				// the check and the swap.
-				EndLabelQueryCompletedEventHandler prev = eb;
+				EndLabelQueryCompletedEventHandler prev = endLabelQueryCompleted;
 				do {
 					endLabelQueryCompletedEventHandler = prev;
 					// Remove takes out only the last occurrence of value. A handler added twice
@@ -43,7 +43,7 @@ namespace VaultClientNetLib.ClientService {
 					// Remove returns the snapshot itself, the exchange succeeds at once, and
 					// nothing changes. Removing the only handler yields null.
 					EndLabelQueryCompletedEventHandler removed = (EndLabelQueryCompletedEventHandler)System.Delegate.Remove(endLabelQueryCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eb, removed, endLabelQueryCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.endLabelQueryCompleted, removed, endLabelQueryCompletedEventHandler);
 				} while ((object)prev != (object)endLabelQueryCompletedEventHandler);
 			}
 		}
@@ -56,26 +56,26 @@ namespace VaultClientNetLib.ClientService {
         public event BeginMergeBranchesHistoryQueryCompletedEventHandler BeginMergeBranchesHistoryQueryCompleted {
             add {
 				BeginMergeBranchesHistoryQueryCompletedEventHandler beginMergeBranchesHistoryQueryCompletedEventHandler;
-				BeginMergeBranchesHistoryQueryCompletedEventHandler prev = ec;
+				BeginMergeBranchesHistoryQueryCompletedEventHandler prev = beginMergeBranchesHistoryQueryCompleted;
 				do {
 					beginMergeBranchesHistoryQueryCompletedEventHandler = prev;
 					BeginMergeBranchesHistoryQueryCompletedEventHandler next = (BeginMergeBranchesHistoryQueryCompletedEventHandler)System.Delegate.Combine(beginMergeBranchesHistoryQueryCompletedEventHandler, value);
 					// The exchange succeeds only if no other thread replaced the field since the
 					// snapshot was taken. Otherwise the returned value becomes the next snapshot.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ec, next, beginMergeBranchesHistoryQueryCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.beginMergeBranchesHistoryQueryCompleted, next, beginMergeBranchesHistoryQueryCompletedEventHandler);
 				} while ((object)prev != (object)beginMergeBranchesHistoryQueryCompletedEventHandler);
             }
             // Unsubscribing uses the same retry loop, so a removal racing an add cannot drop the
             // added handler.
             remove {
 				BeginMergeBranchesHistoryQueryCompletedEventHandler beginMergeBranchesHistoryQueryCompletedEventHandler;
-				BeginMergeBranchesHistoryQueryCompletedEventHandler prev = ec;
+				BeginMergeBranchesHistoryQueryCompletedEventHandler prev = beginMergeBranchesHistoryQueryCompleted;
 				do {
 					beginMergeBranchesHistoryQueryCompletedEventHandler = prev;
 					BeginMergeBranchesHistoryQueryCompletedEventHandler removed = (BeginMergeBranchesHistoryQueryCompletedEventHandler)System.Delegate.Remove(beginMergeBranchesHistoryQueryCompletedEventHandler, value);
 					// If the handler was never subscribed, the removed list is the same instance
 					// as the snapshot, and the swap simply stores it back.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ec, removed, beginMergeBranchesHistoryQueryCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.beginMergeBranchesHistoryQueryCompleted, removed, beginMergeBranchesHistoryQueryCompletedEventHandler);
 				} while ((object)prev != (object)beginMergeBranchesHistoryQueryCompletedEventHandler);
             }
         }
@@ -87,24 +87,24 @@ namespace VaultClientNetLib.ClientService {
 		public event GetLabelStructureCompletedEventHandler GetLabelStructureCompleted {
 			add {
 				GetLabelStructureCompletedEventHandler getLabelStructureCompletedEventHandler;
-				GetLabelStructureCompletedEventHandler prev = ed;
+				GetLabelStructureCompletedEventHandler prev = getLabelStructureCompleted;
 				do {
 					getLabelStructureCompletedEventHandler = prev;
 					GetLabelStructureCompletedEventHandler next = (GetLabelStructureCompletedEventHandler)System.Delegate.Combine(getLabelStructureCompletedEventHandler, value);
 					// A failed exchange means the snapshot is stale; looping again merges value
 					// into the list another thread just published.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ed, next, getLabelStructureCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getLabelStructureCompleted, next, getLabelStructureCompletedEventHandler);
 				} while ((object)prev != (object)getLabelStructureCompletedEventHandler);
 			}
 			// Removal always works against the most recent list, so concurrent removals of
 			// different handlers each take effect.
 			remove {
 				GetLabelStructureCompletedEventHandler getLabelStructureCompletedEventHandler;
-				GetLabelStructureCompletedEventHandler prev = ed;
+				GetLabelStructureCompletedEventHandler prev = getLabelStructureCompleted;
 				do {
 					getLabelStructureCompletedEventHandler = prev;
 					GetLabelStructureCompletedEventHandler removed = (GetLabelStructureCompletedEventHandler)System.Delegate.Remove(getLabelStructureCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ed, removed, getLabelStructureCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getLabelStructureCompleted, removed, getLabelStructureCompletedEventHandler);
 				} while ((object)prev != (object)getLabelStructureCompletedEventHandler);
 			}
 		}
@@ -115,24 +115,24 @@ namespace VaultClientNetLib.ClientService {
 		public event GetFolderEntriesCompletedEventHandler GetFolderEntriesCompleted {
 			add {
 				GetFolderEntriesCompletedEventHandler getFolderEntriesCompletedEventHandler;
-				GetFolderEntriesCompletedEventHandler prev = ee;
+				GetFolderEntriesCompletedEventHandler prev = getFolderEntriesCompleted;
 				do {
 					getFolderEntriesCompletedEventHandler = prev;
 					GetFolderEntriesCompletedEventHandler next = (GetFolderEntriesCompletedEventHandler)System.Delegate.Combine(getFolderEntriesCompletedEventHandler, value);
 					// next is published only if the field still equals the snapshot; a concurrent
 					// change forces a rebuild from the new value.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ee, next, getFolderEntriesCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getFolderEntriesCompleted, next, getFolderEntriesCompletedEventHandler);
 				} while ((object)prev != (object)getFolderEntriesCompletedEventHandler);
 			}
 			// When the last handler is removed, the field becomes null, and a later add starts
 			// again from that null.
 			remove {
 				GetFolderEntriesCompletedEventHandler getFolderEntriesCompletedEventHandler;
-				GetFolderEntriesCompletedEventHandler prev = ee;
+				GetFolderEntriesCompletedEventHandler prev = getFolderEntriesCompleted;
 				do {
 					getFolderEntriesCompletedEventHandler = prev;
 					GetFolderEntriesCompletedEventHandler removed = (GetFolderEntriesCompletedEventHandler)System.Delegate.Remove(getFolderEntriesCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ee, removed, getFolderEntriesCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getFolderEntriesCompleted, removed, getFolderEntriesCompletedEventHandler);
 				} while ((object)prev != (object)getFolderEntriesCompletedEventHandler);
 			}
 		}
@@ -144,23 +144,23 @@ namespace VaultClientNetLib.ClientService {
 		public event PromoteLabelItemsCompletedEventHandler PromoteLabelItemsCompleted {
 			add {
 				PromoteLabelItemsCompletedEventHandler promoteLabelItemsCompletedEventHandler;
-				PromoteLabelItemsCompletedEventHandler prev = ef;
+				PromoteLabelItemsCompletedEventHandler prev = promoteLabelItemsCompleted;
 				do {
 					promoteLabelItemsCompletedEventHandler = prev;
 					PromoteLabelItemsCompletedEventHandler next = (PromoteLabelItemsCompletedEventHandler)System.Delegate.Combine(promoteLabelItemsCompletedEventHandler, value);
 					// Compare-and-swap publish; on contention the loop repeats with the value
 					// another thread stored.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ef, next, promoteLabelItemsCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.promoteLabelItemsCompleted, next, promoteLabelItemsCompletedEventHandler);
 				} while ((object)prev != (object)promoteLabelItemsCompletedEventHandler);
 			}
 			// Removing an absent handler is a no-op and throws nothing.
 			remove {
 				PromoteLabelItemsCompletedEventHandler promoteLabelItemsCompletedEventHandler;
-				PromoteLabelItemsCompletedEventHandler prev = ef;
+				PromoteLabelItemsCompletedEventHandler prev = promoteLabelItemsCompleted;
 				do {
 					promoteLabelItemsCompletedEventHandler = prev;
 					PromoteLabelItemsCompletedEventHandler removed = (PromoteLabelItemsCompletedEventHandler)System.Delegate.Remove(promoteLabelItemsCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ef, removed, promoteLabelItemsCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.promoteLabelItemsCompleted, removed, promoteLabelItemsCompletedEventHandler);
 				} while ((object)prev != (object)promoteLabelItemsCompletedEventHandler);
 			}
 		}
@@ -172,24 +172,24 @@ namespace VaultClientNetLib.ClientService {
 		public event ImportPromoteLabelItemsCompletedEventHandler ImportPromoteLabelItemsCompleted {
 			add {
 				ImportPromoteLabelItemsCompletedEventHandler importPromoteLabelItemsCompletedEventHandler;
-				ImportPromoteLabelItemsCompletedEventHandler prev = eg;
+				ImportPromoteLabelItemsCompletedEventHandler prev = importPromoteLabelItemsCompleted;
 				do {
 					importPromoteLabelItemsCompletedEventHandler = prev;
 					ImportPromoteLabelItemsCompletedEventHandler next = (ImportPromoteLabelItemsCompletedEventHandler)System.Delegate.Combine(importPromoteLabelItemsCompletedEventHandler, value);
 					// Only a successful exchange makes value visible to anyone reading the field
 					// afterwards.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eg, next, importPromoteLabelItemsCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.importPromoteLabelItemsCompleted, next, importPromoteLabelItemsCompletedEventHandler);
 				} while ((object)prev != (object)importPromoteLabelItemsCompletedEventHandler);
 			}
 			// The last matching occurrence is removed, so with duplicates the earlier copies keep
 			// their place in the order.
 			remove {
 				ImportPromoteLabelItemsCompletedEventHandler importPromoteLabelItemsCompletedEventHandler;
-				ImportPromoteLabelItemsCompletedEventHandler prev = eg;
+				ImportPromoteLabelItemsCompletedEventHandler prev = importPromoteLabelItemsCompleted;
 				do {
 					importPromoteLabelItemsCompletedEventHandler = prev;
 					ImportPromoteLabelItemsCompletedEventHandler removed = (ImportPromoteLabelItemsCompletedEventHandler)System.Delegate.Remove(importPromoteLabelItemsCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eg, removed, importPromoteLabelItemsCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.importPromoteLabelItemsCompleted, removed, importPromoteLabelItemsCompletedEventHandler);
 				} while ((object)prev != (object)importPromoteLabelItemsCompletedEventHandler);
 			}
 		}
@@ -201,23 +201,23 @@ namespace VaultClientNetLib.ClientService {
 		public event BeginDownloadLabelFilesCompletedEventHandler BeginDownloadLabelFilesCompleted {
 			add {
 				BeginDownloadLabelFilesCompletedEventHandler beginDownloadLabelFilesCompletedEventHandler;
-				BeginDownloadLabelFilesCompletedEventHandler prev = eh;
+				BeginDownloadLabelFilesCompletedEventHandler prev = beginDownloadLabelFilesCompleted;
 				do {
 					beginDownloadLabelFilesCompletedEventHandler = prev;
 					BeginDownloadLabelFilesCompletedEventHandler next = (BeginDownloadLabelFilesCompletedEventHandler)System.Delegate.Combine(beginDownloadLabelFilesCompletedEventHandler, value);
 					// A retry discards next and combines again from the fresh value, so no handler
 					// from another thread is lost.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eh, next, beginDownloadLabelFilesCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.beginDownloadLabelFilesCompleted, next, beginDownloadLabelFilesCompletedEventHandler);
 				} while ((object)prev != (object)beginDownloadLabelFilesCompletedEventHandler);
 			}
 			// A null value passes through Remove unchanged, so unsubscribing null alters nothing.
 			remove {
 				BeginDownloadLabelFilesCompletedEventHandler beginDownloadLabelFilesCompletedEventHandler;
-				BeginDownloadLabelFilesCompletedEventHandler prev = eh;
+				BeginDownloadLabelFilesCompletedEventHandler prev = beginDownloadLabelFilesCompleted;
 				do {
 					beginDownloadLabelFilesCompletedEventHandler = prev;
 					BeginDownloadLabelFilesCompletedEventHandler removed = (BeginDownloadLabelFilesCompletedEventHandler)System.Delegate.Remove(beginDownloadLabelFilesCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eh, removed, beginDownloadLabelFilesCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.beginDownloadLabelFilesCompleted, removed, beginDownloadLabelFilesCompletedEventHandler);
 				} while ((object)prev != (object)beginDownloadLabelFilesCompletedEventHandler);
 			}
 		}
@@ -228,23 +228,23 @@ namespace VaultClientNetLib.ClientService {
 		public event FindVersionsByCRCsCompletedEventHandler FindVersionsByCRCsCompleted {
 			add {
 				FindVersionsByCRCsCompletedEventHandler findVersionsByCRCsCompletedEventHandler;
-				FindVersionsByCRCsCompletedEventHandler prev = ei;
+				FindVersionsByCRCsCompletedEventHandler prev = findVersionsByCRCsCompleted;
 				do {
 					findVersionsByCRCsCompletedEventHandler = prev;
 					FindVersionsByCRCsCompletedEventHandler next = (FindVersionsByCRCsCompletedEventHandler)System.Delegate.Combine(findVersionsByCRCsCompletedEventHandler, value);
 					// Contention causes another pass; each pass allocates a new combined delegate.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ei, next, findVersionsByCRCsCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.findVersionsByCRCsCompleted, next, findVersionsByCRCsCompletedEventHandler);
 				} while ((object)prev != (object)findVersionsByCRCsCompletedEventHandler);
 			}
 			// Removal rebuilds the list without value and publishes it only if no one else changed
 			// the field first.
 			remove {
 				FindVersionsByCRCsCompletedEventHandler findVersionsByCRCsCompletedEventHandler;
-				FindVersionsByCRCsCompletedEventHandler prev = ei;
+				FindVersionsByCRCsCompletedEventHandler prev = findVersionsByCRCsCompleted;
 				do {
 					findVersionsByCRCsCompletedEventHandler = prev;
 					FindVersionsByCRCsCompletedEventHandler removed = (FindVersionsByCRCsCompletedEventHandler)System.Delegate.Remove(findVersionsByCRCsCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ei, removed, findVersionsByCRCsCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.findVersionsByCRCsCompleted, removed, findVersionsByCRCsCompletedEventHandler);
 				} while ((object)prev != (object)findVersionsByCRCsCompletedEventHandler);
 			}
 		}
@@ -256,23 +256,23 @@ namespace VaultClientNetLib.ClientService {
 		public event BlameCompletedEventHandler BlameCompleted {
 			add {
 				BlameCompletedEventHandler blameCompletedEventHandler;
-				BlameCompletedEventHandler prev = ej;
+				BlameCompletedEventHandler prev = blameCompleted;
 				do {
 					blameCompletedEventHandler = prev;
 					BlameCompletedEventHandler next = (BlameCompletedEventHandler)System.Delegate.Combine(blameCompletedEventHandler, value);
 					// The returned value is compared by reference below, and on a mismatch the
 					// loop retries from it.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ej, next, blameCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.blameCompleted, next, blameCompletedEventHandler);
 				} while ((object)prev != (object)blameCompletedEventHandler);
 			}
 			// Removal of a handler that is not subscribed leaves the field unchanged.
 			remove {
 				BlameCompletedEventHandler blameCompletedEventHandler;
-				BlameCompletedEventHandler prev = ej;
+				BlameCompletedEventHandler prev = blameCompleted;
 				do {
 					blameCompletedEventHandler = prev;
 					BlameCompletedEventHandler removed = (BlameCompletedEventHandler)System.Delegate.Remove(blameCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ej, removed, blameCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.blameCompleted, removed, blameCompletedEventHandler);
 				} while ((object)prev != (object)blameCompletedEventHandler);
 			}
 		}
@@ -283,22 +283,22 @@ namespace VaultClientNetLib.ClientService {
 		public event SubscribeWatcherCompletedEventHandler SubscribeWatcherCompleted {
 			add {
 				SubscribeWatcherCompletedEventHandler subscribeWatcherCompletedEventHandler;
-				SubscribeWatcherCompletedEventHandler prev = ek;
+				SubscribeWatcherCompletedEventHandler prev = subscribeWatcherCompleted;
 				do {
 					subscribeWatcherCompletedEventHandler = prev;
 					SubscribeWatcherCompletedEventHandler next = (SubscribeWatcherCompletedEventHandler)System.Delegate.Combine(subscribeWatcherCompletedEventHandler, value);
 					// Publishes next only against an unchanged field; otherwise it retries from
 					// the current list.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ek, next, subscribeWatcherCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.subscribeWatcherCompleted, next, subscribeWatcherCompletedEventHandler);
 				} while ((object)prev != (object)subscribeWatcherCompletedEventHandler);
 			}
 			remove {
 				SubscribeWatcherCompletedEventHandler subscribeWatcherCompletedEventHandler;
-				SubscribeWatcherCompletedEventHandler prev = ek;
+				SubscribeWatcherCompletedEventHandler prev = subscribeWatcherCompleted;
 				do {
 					subscribeWatcherCompletedEventHandler = prev;
 					SubscribeWatcherCompletedEventHandler removed = (SubscribeWatcherCompletedEventHandler)System.Delegate.Remove(subscribeWatcherCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ek, removed, subscribeWatcherCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.subscribeWatcherCompleted, removed, subscribeWatcherCompletedEventHandler);
 				} while ((object)prev != (object)subscribeWatcherCompletedEventHandler);
 			}
 		}
@@ -309,21 +309,21 @@ namespace VaultClientNetLib.ClientService {
 		public event UnsubscribeWatcherCompletedEventHandler UnsubscribeWatcherCompleted {
 			add {
 				UnsubscribeWatcherCompletedEventHandler unsubscribeWatcherCompletedEventHandler;
-				UnsubscribeWatcherCompletedEventHandler prev = el;
+				UnsubscribeWatcherCompletedEventHandler prev = unsubscribeWatcherCompleted;
 				do {
 					unsubscribeWatcherCompletedEventHandler = prev;
 					UnsubscribeWatcherCompletedEventHandler next = (UnsubscribeWatcherCompletedEventHandler)System.Delegate.Combine(unsubscribeWatcherCompletedEventHandler, value);
 					// Retry on a failed exchange keeps any handler another thread added meanwhile.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.el, next, unsubscribeWatcherCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.unsubscribeWatcherCompleted, next, unsubscribeWatcherCompletedEventHandler);
 				} while ((object)prev != (object)unsubscribeWatcherCompletedEventHandler);
 			}
 			remove {
 				UnsubscribeWatcherCompletedEventHandler unsubscribeWatcherCompletedEventHandler;
-				UnsubscribeWatcherCompletedEventHandler prev = el;
+				UnsubscribeWatcherCompletedEventHandler prev = unsubscribeWatcherCompleted;
 				do {
 					unsubscribeWatcherCompletedEventHandler = prev;
 					UnsubscribeWatcherCompletedEventHandler removed = (UnsubscribeWatcherCompletedEventHandler)System.Delegate.Remove(unsubscribeWatcherCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.el, removed, unsubscribeWatcherCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.unsubscribeWatcherCompleted, removed, unsubscribeWatcherCompletedEventHandler);
 				} while ((object)prev != (object)unsubscribeWatcherCompletedEventHandler);
 			}
 		}
@@ -334,21 +334,21 @@ namespace VaultClientNetLib.ClientService {
 		public event ListWatchersCompletedEventHandler ListWatchersCompleted {
 			add {
 				ListWatchersCompletedEventHandler listWatchersCompletedEventHandler;
-				ListWatchersCompletedEventHandler prev = em;
+				ListWatchersCompletedEventHandler prev = listWatchersCompleted;
 				do {
 					listWatchersCompletedEventHandler = prev;
 					ListWatchersCompletedEventHandler next = (ListWatchersCompletedEventHandler)System.Delegate.Combine(listWatchersCompletedEventHandler, value);
 					// A failed swap feeds the returned value into the next pass.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.em, next, listWatchersCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.listWatchersCompleted, next, listWatchersCompletedEventHandler);
 				} while ((object)prev != (object)listWatchersCompletedEventHandler);
 			}
 			remove {
 				ListWatchersCompletedEventHandler listWatchersCompletedEventHandler;
-				ListWatchersCompletedEventHandler prev = em;
+				ListWatchersCompletedEventHandler prev = listWatchersCompleted;
 				do {
 					listWatchersCompletedEventHandler = prev;
 					ListWatchersCompletedEventHandler removed = (ListWatchersCompletedEventHandler)System.Delegate.Remove(listWatchersCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.em, removed, listWatchersCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.listWatchersCompleted, removed, listWatchersCompletedEventHandler);
 				} while ((object)prev != (object)listWatchersCompletedEventHandler);
 			}
 		}
@@ -359,21 +359,21 @@ namespace VaultClientNetLib.ClientService {
 		public event GetPublicKeyCompletedEventHandler GetPublicKeyCompleted {
 			add {
 				GetPublicKeyCompletedEventHandler getPublicKeyCompletedEventHandler;
-				GetPublicKeyCompletedEventHandler prev = en;
+				GetPublicKeyCompletedEventHandler prev = getPublicKeyCompleted;
 				do {
 					getPublicKeyCompletedEventHandler = prev;
 					GetPublicKeyCompletedEventHandler next = (GetPublicKeyCompletedEventHandler)System.Delegate.Combine(getPublicKeyCompletedEventHandler, value);
 					// Only a swap against the unchanged snapshot commits the new list.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.en, next, getPublicKeyCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getPublicKeyCompleted, next, getPublicKeyCompletedEventHandler);
 				} while ((object)prev != (object)getPublicKeyCompletedEventHandler);
 			}
 			remove {
 				GetPublicKeyCompletedEventHandler getPublicKeyCompletedEventHandler;
-				GetPublicKeyCompletedEventHandler prev = en;
+				GetPublicKeyCompletedEventHandler prev = getPublicKeyCompleted;
 				do {
 					getPublicKeyCompletedEventHandler = prev;
 					GetPublicKeyCompletedEventHandler removed = (GetPublicKeyCompletedEventHandler)System.Delegate.Remove(getPublicKeyCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.en, removed, getPublicKeyCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getPublicKeyCompleted, removed, getPublicKeyCompletedEventHandler);
 				} while ((object)prev != (object)getPublicKeyCompletedEventHandler);
 			}
 		}
@@ -384,21 +384,21 @@ namespace VaultClientNetLib.ClientService {
 		public event BeginSaveShelveSetCompletedEventHandler BeginSaveShelveSetCompleted {
 			add {
 				BeginSaveShelveSetCompletedEventHandler beginSaveShelveSetCompletedEventHandler;
-				BeginSaveShelveSetCompletedEventHandler prev = eo;
+				BeginSaveShelveSetCompletedEventHandler prev = beginSaveShelveSetCompleted;
 				do {
 					beginSaveShelveSetCompletedEventHandler = prev;
 					BeginSaveShelveSetCompletedEventHandler next = (BeginSaveShelveSetCompletedEventHandler)System.Delegate.Combine(beginSaveShelveSetCompletedEventHandler, value);
 					// On contention the combine is redone from the value another thread stored.
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eo, next, beginSaveShelveSetCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.beginSaveShelveSetCompleted, next, beginSaveShelveSetCompletedEventHandler);
 				} while ((object)prev != (object)beginSaveShelveSetCompletedEventHandler);
 			}
 			remove {
 				BeginSaveShelveSetCompletedEventHandler beginSaveShelveSetCompletedEventHandler;
-				BeginSaveShelveSetCompletedEventHandler prev = eo;
+				BeginSaveShelveSetCompletedEventHandler prev = beginSaveShelveSetCompleted;
 				do {
 					beginSaveShelveSetCompletedEventHandler = prev;
 					BeginSaveShelveSetCompletedEventHandler removed = (BeginSaveShelveSetCompletedEventHandler)System.Delegate.Remove(beginSaveShelveSetCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eo, removed, beginSaveShelveSetCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.beginSaveShelveSetCompleted, removed, beginSaveShelveSetCompletedEventHandler);
 				} while ((object)prev != (object)beginSaveShelveSetCompletedEventHandler);
 			}
 		}
@@ -409,21 +409,21 @@ namespace VaultClientNetLib.ClientService {
 		public event EndSaveShelveSetCompletedEventHandler EndSaveShelveSetCompleted {
 			add {
 				EndSaveShelveSetCompletedEventHandler endSaveShelveSetCompletedEventHandler;
-				EndSaveShelveSetCompletedEventHandler prev = ep;
+				EndSaveShelveSetCompletedEventHandler prev = endSaveShelveSetCompleted;
 				do {
 					endSaveShelveSetCompletedEventHandler = prev;
 					EndSaveShelveSetCompletedEventHandler next = (EndSaveShelveSetCompletedEventHandler)System.Delegate.Combine(endSaveShelveSetCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ep, next, endSaveShelveSetCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.endSaveShelveSetCompleted, next, endSaveShelveSetCompletedEventHandler);
 				} while ((object)prev != (object)endSaveShelveSetCompletedEventHandler);
 			}
 			// Removing the last handler leaves the field null.
 			remove {
 				EndSaveShelveSetCompletedEventHandler endSaveShelveSetCompletedEventHandler;
-				EndSaveShelveSetCompletedEventHandler prev = ep;
+				EndSaveShelveSetCompletedEventHandler prev = endSaveShelveSetCompleted;
 				do {
 					endSaveShelveSetCompletedEventHandler = prev;
 					EndSaveShelveSetCompletedEventHandler removed = (EndSaveShelveSetCompletedEventHandler)System.Delegate.Remove(endSaveShelveSetCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ep, removed, endSaveShelveSetCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.endSaveShelveSetCompleted, removed, endSaveShelveSetCompletedEventHandler);
 				} while ((object)prev != (object)endSaveShelveSetCompletedEventHandler);
 			}
 		}
@@ -434,20 +434,20 @@ namespace VaultClientNetLib.ClientService {
 		public event DeleteShelveSetCompletedEventHandler DeleteShelveSetCompleted {
 			add {
 				DeleteShelveSetCompletedEventHandler deleteShelveSetCompletedEventHandler;
-				DeleteShelveSetCompletedEventHandler prev = eq;
+				DeleteShelveSetCompletedEventHandler prev = deleteShelveSetCompleted;
 				do {
 					deleteShelveSetCompletedEventHandler = prev;
 					DeleteShelveSetCompletedEventHandler next = (DeleteShelveSetCompletedEventHandler)System.Delegate.Combine(deleteShelveSetCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eq, next, deleteShelveSetCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.deleteShelveSetCompleted, next, deleteShelveSetCompletedEventHandler);
 				} while ((object)prev != (object)deleteShelveSetCompletedEventHandler);
 			}
 			remove {
 				DeleteShelveSetCompletedEventHandler deleteShelveSetCompletedEventHandler;
-				DeleteShelveSetCompletedEventHandler prev = eq;
+				DeleteShelveSetCompletedEventHandler prev = deleteShelveSetCompleted;
 				do {
 					deleteShelveSetCompletedEventHandler = prev;
 					DeleteShelveSetCompletedEventHandler removed = (DeleteShelveSetCompletedEventHandler)System.Delegate.Remove(deleteShelveSetCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eq, removed, deleteShelveSetCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.deleteShelveSetCompleted, removed, deleteShelveSetCompletedEventHandler);
 				} while ((object)prev != (object)deleteShelveSetCompletedEventHandler);
 			}
 		}
@@ -458,20 +458,20 @@ namespace VaultClientNetLib.ClientService {
 		public event GetShelveSetListCompletedEventHandler GetShelveSetListCompleted {
 			add {
 				GetShelveSetListCompletedEventHandler getShelveSetListCompletedEventHandler;
-				GetShelveSetListCompletedEventHandler prev = er;
+				GetShelveSetListCompletedEventHandler prev = getShelveSetListCompleted;
 				do {
 					getShelveSetListCompletedEventHandler = prev;
 					GetShelveSetListCompletedEventHandler next = (GetShelveSetListCompletedEventHandler)System.Delegate.Combine(getShelveSetListCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.er, next, getShelveSetListCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getShelveSetListCompleted, next, getShelveSetListCompletedEventHandler);
 				} while ((object)prev != (object)getShelveSetListCompletedEventHandler);
 			}
 			remove {
 				GetShelveSetListCompletedEventHandler getShelveSetListCompletedEventHandler;
-				GetShelveSetListCompletedEventHandler prev = er;
+				GetShelveSetListCompletedEventHandler prev = getShelveSetListCompleted;
 				do {
 					getShelveSetListCompletedEventHandler = prev;
 					GetShelveSetListCompletedEventHandler removed = (GetShelveSetListCompletedEventHandler)System.Delegate.Remove(getShelveSetListCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.er, removed, getShelveSetListCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getShelveSetListCompleted, removed, getShelveSetListCompletedEventHandler);
 				} while ((object)prev != (object)getShelveSetListCompletedEventHandler);
 			}
 		}
@@ -482,20 +482,20 @@ namespace VaultClientNetLib.ClientService {
 		public event RenameShelveSetCompletedEventHandler RenameShelveSetCompleted {
 			add {
 				RenameShelveSetCompletedEventHandler renameShelveSetCompletedEventHandler;
-				RenameShelveSetCompletedEventHandler prev = es;
+				RenameShelveSetCompletedEventHandler prev = renameShelveSetCompleted;
 				do {
 					renameShelveSetCompletedEventHandler = prev;
 					RenameShelveSetCompletedEventHandler next = (RenameShelveSetCompletedEventHandler)System.Delegate.Combine(renameShelveSetCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.es, next, renameShelveSetCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.renameShelveSetCompleted, next, renameShelveSetCompletedEventHandler);
 				} while ((object)prev != (object)renameShelveSetCompletedEventHandler);
 			}
 			remove {
 				RenameShelveSetCompletedEventHandler renameShelveSetCompletedEventHandler;
-				RenameShelveSetCompletedEventHandler prev = es;
+				RenameShelveSetCompletedEventHandler prev = renameShelveSetCompleted;
 				do {
 					renameShelveSetCompletedEventHandler = prev;
 					RenameShelveSetCompletedEventHandler removed = (RenameShelveSetCompletedEventHandler)System.Delegate.Remove(renameShelveSetCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.es, removed, renameShelveSetCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.renameShelveSetCompleted, removed, renameShelveSetCompletedEventHandler);
 				} while ((object)prev != (object)renameShelveSetCompletedEventHandler);
 			}
 		}
@@ -506,20 +506,20 @@ namespace VaultClientNetLib.ClientService {
 		public event GetShelveSetDetailsCompletedEventHandler GetShelveSetDetailsCompleted {
 			add {
 				GetShelveSetDetailsCompletedEventHandler getShelveSetDetailsCompletedEventHandler;
-				GetShelveSetDetailsCompletedEventHandler prev = et;
+				GetShelveSetDetailsCompletedEventHandler prev = getShelveSetDetailsCompleted;
 				do {
 					getShelveSetDetailsCompletedEventHandler = prev;
 					GetShelveSetDetailsCompletedEventHandler next = (GetShelveSetDetailsCompletedEventHandler)System.Delegate.Combine(getShelveSetDetailsCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.et, next, getShelveSetDetailsCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getShelveSetDetailsCompleted, next, getShelveSetDetailsCompletedEventHandler);
 				} while ((object)prev != (object)getShelveSetDetailsCompletedEventHandler);
 			}
 			remove {
 				GetShelveSetDetailsCompletedEventHandler getShelveSetDetailsCompletedEventHandler;
-				GetShelveSetDetailsCompletedEventHandler prev = et;
+				GetShelveSetDetailsCompletedEventHandler prev = getShelveSetDetailsCompleted;
 				do {
 					getShelveSetDetailsCompletedEventHandler = prev;
 					GetShelveSetDetailsCompletedEventHandler removed = (GetShelveSetDetailsCompletedEventHandler)System.Delegate.Remove(getShelveSetDetailsCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.et, removed, getShelveSetDetailsCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getShelveSetDetailsCompleted, removed, getShelveSetDetailsCompletedEventHandler);
 				} while ((object)prev != (object)getShelveSetDetailsCompletedEventHandler);
 			}
 		}
@@ -530,20 +530,20 @@ namespace VaultClientNetLib.ClientService {
 		public event BeginDownloadShelvedFilesCompletedEventHandler BeginDownloadShelvedFilesCompleted {
 			add {
 				BeginDownloadShelvedFilesCompletedEventHandler beginDownloadShelvedFilesCompletedEventHandler;
-				BeginDownloadShelvedFilesCompletedEventHandler prev = eu;
+				BeginDownloadShelvedFilesCompletedEventHandler prev = beginDownloadShelvedFilesCompleted;
 				do {
 					beginDownloadShelvedFilesCompletedEventHandler = prev;
 					BeginDownloadShelvedFilesCompletedEventHandler next = (BeginDownloadShelvedFilesCompletedEventHandler)System.Delegate.Combine(beginDownloadShelvedFilesCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eu, next, beginDownloadShelvedFilesCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.beginDownloadShelvedFilesCompleted, next, beginDownloadShelvedFilesCompletedEventHandler);
 				} while ((object)prev != (object)beginDownloadShelvedFilesCompletedEventHandler);
 			}
 			remove {
 				BeginDownloadShelvedFilesCompletedEventHandler beginDownloadShelvedFilesCompletedEventHandler;
-				BeginDownloadShelvedFilesCompletedEventHandler prev = eu;
+				BeginDownloadShelvedFilesCompletedEventHandler prev = beginDownloadShelvedFilesCompleted;
 				do {
 					beginDownloadShelvedFilesCompletedEventHandler = prev;
 					BeginDownloadShelvedFilesCompletedEventHandler removed = (BeginDownloadShelvedFilesCompletedEventHandler)System.Delegate.Remove(beginDownloadShelvedFilesCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.eu, removed, beginDownloadShelvedFilesCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.beginDownloadShelvedFilesCompleted, removed, beginDownloadShelvedFilesCompletedEventHandler);
 				} while ((object)prev != (object)beginDownloadShelvedFilesCompletedEventHandler);
 			}
 		}
@@ -554,20 +554,20 @@ namespace VaultClientNetLib.ClientService {
 		public event GetExternalPropertiesCompletedEventHandler GetExternalPropertiesCompleted {
 			add {
 				GetExternalPropertiesCompletedEventHandler getExternalPropertiesCompletedEventHandler;
-				GetExternalPropertiesCompletedEventHandler prev = ev;
+				GetExternalPropertiesCompletedEventHandler prev = getExternalPropertiesCompleted;
 				do {
 					getExternalPropertiesCompletedEventHandler = prev;
 					GetExternalPropertiesCompletedEventHandler next = (GetExternalPropertiesCompletedEventHandler)System.Delegate.Combine(getExternalPropertiesCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ev, next, getExternalPropertiesCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getExternalPropertiesCompleted, next, getExternalPropertiesCompletedEventHandler);
 				} while ((object)prev != (object)getExternalPropertiesCompletedEventHandler);
 			}
 			remove {
 				GetExternalPropertiesCompletedEventHandler getExternalPropertiesCompletedEventHandler;
-				GetExternalPropertiesCompletedEventHandler prev = ev;
+				GetExternalPropertiesCompletedEventHandler prev = getExternalPropertiesCompleted;
 				do {
 					getExternalPropertiesCompletedEventHandler = prev;
 					GetExternalPropertiesCompletedEventHandler removed = (GetExternalPropertiesCompletedEventHandler)System.Delegate.Remove(getExternalPropertiesCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ev, removed, getExternalPropertiesCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getExternalPropertiesCompleted, removed, getExternalPropertiesCompletedEventHandler);
 				} while ((object)prev != (object)getExternalPropertiesCompletedEventHandler);
 			}
 		}
@@ -578,20 +578,20 @@ namespace VaultClientNetLib.ClientService {
 		public event QueryExternalHistoryCompletedEventHandler QueryExternalHistoryCompleted {
 			add {
 				QueryExternalHistoryCompletedEventHandler queryExternalHistoryCompletedEventHandler;
-				QueryExternalHistoryCompletedEventHandler prev = ew;
+				QueryExternalHistoryCompletedEventHandler prev = queryExternalHistoryCompleted;
 				do {
 					queryExternalHistoryCompletedEventHandler = prev;
 					QueryExternalHistoryCompletedEventHandler next = (QueryExternalHistoryCompletedEventHandler)System.Delegate.Combine(queryExternalHistoryCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ew, next, queryExternalHistoryCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.queryExternalHistoryCompleted, next, queryExternalHistoryCompletedEventHandler);
 				} while ((object)prev != (object)queryExternalHistoryCompletedEventHandler);
 			}
 			remove {
 				QueryExternalHistoryCompletedEventHandler queryExternalHistoryCompletedEventHandler;
-				QueryExternalHistoryCompletedEventHandler prev = ew;
+				QueryExternalHistoryCompletedEventHandler prev = queryExternalHistoryCompleted;
 				do {
 					queryExternalHistoryCompletedEventHandler = prev;
 					QueryExternalHistoryCompletedEventHandler removed = (QueryExternalHistoryCompletedEventHandler)System.Delegate.Remove(queryExternalHistoryCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ew, removed, queryExternalHistoryCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.queryExternalHistoryCompleted, removed, queryExternalHistoryCompletedEventHandler);
 				} while ((object)prev != (object)queryExternalHistoryCompletedEventHandler);
 			}
 		}
@@ -602,20 +602,20 @@ namespace VaultClientNetLib.ClientService {
 		public event BeginDownloadExternalFilesCompletedEventHandler BeginDownloadExternalFilesCompleted {
 			add {
 				BeginDownloadExternalFilesCompletedEventHandler beginDownloadExternalFilesCompletedEventHandler;
-				BeginDownloadExternalFilesCompletedEventHandler prev = ex;
+				BeginDownloadExternalFilesCompletedEventHandler prev = beginDownloadExternalFilesCompleted;
 				do {
 					beginDownloadExternalFilesCompletedEventHandler = prev;
 					BeginDownloadExternalFilesCompletedEventHandler next = (BeginDownloadExternalFilesCompletedEventHandler)System.Delegate.Combine(beginDownloadExternalFilesCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ex, next, beginDownloadExternalFilesCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.beginDownloadExternalFilesCompleted, next, beginDownloadExternalFilesCompletedEventHandler);
 				} while ((object)prev != (object)beginDownloadExternalFilesCompletedEventHandler);
 			}
 			remove {
 				BeginDownloadExternalFilesCompletedEventHandler beginDownloadExternalFilesCompletedEventHandler;
-				BeginDownloadExternalFilesCompletedEventHandler prev = ex;
+				BeginDownloadExternalFilesCompletedEventHandler prev = beginDownloadExternalFilesCompleted;
 				do {
 					beginDownloadExternalFilesCompletedEventHandler = prev;
 					BeginDownloadExternalFilesCompletedEventHandler removed = (BeginDownloadExternalFilesCompletedEventHandler)System.Delegate.Remove(beginDownloadExternalFilesCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ex, removed, beginDownloadExternalFilesCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.beginDownloadExternalFilesCompleted, removed, beginDownloadExternalFilesCompletedEventHandler);
 				} while ((object)prev != (object)beginDownloadExternalFilesCompletedEventHandler);
 			}
 		}
@@ -626,20 +626,20 @@ namespace VaultClientNetLib.ClientService {
 		public event GetIntegrationsCompletedEventHandler GetIntegrationsCompleted {
 			add {
 				GetIntegrationsCompletedEventHandler getIntegrationsCompletedEventHandler;
-				GetIntegrationsCompletedEventHandler prev = ey;
+				GetIntegrationsCompletedEventHandler prev = getIntegrationsCompleted;
 				do {
 					getIntegrationsCompletedEventHandler = prev;
 					GetIntegrationsCompletedEventHandler next = (GetIntegrationsCompletedEventHandler)System.Delegate.Combine(getIntegrationsCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ey, next, getIntegrationsCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getIntegrationsCompleted, next, getIntegrationsCompletedEventHandler);
 				} while ((object)prev != (object)getIntegrationsCompletedEventHandler);
 			}
 			remove {
 				GetIntegrationsCompletedEventHandler getIntegrationsCompletedEventHandler;
-				GetIntegrationsCompletedEventHandler prev = ey;
+				GetIntegrationsCompletedEventHandler prev = getIntegrationsCompleted;
 				do {
 					getIntegrationsCompletedEventHandler = prev;
 					GetIntegrationsCompletedEventHandler removed = (GetIntegrationsCompletedEventHandler)System.Delegate.Remove(getIntegrationsCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ey, removed, getIntegrationsCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.getIntegrationsCompleted, removed, getIntegrationsCompletedEventHandler);
 				} while ((object)prev != (object)getIntegrationsCompletedEventHandler);
 			}
 		}
@@ -650,20 +650,20 @@ namespace VaultClientNetLib.ClientService {
 		public event SaveMergeMarkerCompletedEventHandler SaveMergeMarkerCompleted {
 			add {
 				SaveMergeMarkerCompletedEventHandler saveMergeMarkerCompletedEventHandler;
-				SaveMergeMarkerCompletedEventHandler prev = ez;
+				SaveMergeMarkerCompletedEventHandler prev = saveMergeMarkerCompleted;
 				do {
 					saveMergeMarkerCompletedEventHandler = prev;
 					SaveMergeMarkerCompletedEventHandler next = (SaveMergeMarkerCompletedEventHandler)System.Delegate.Combine(saveMergeMarkerCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ez, next, saveMergeMarkerCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.saveMergeMarkerCompleted, next, saveMergeMarkerCompletedEventHandler);
 				} while ((object)prev != (object)saveMergeMarkerCompletedEventHandler);
 			}
 			remove {
 				SaveMergeMarkerCompletedEventHandler saveMergeMarkerCompletedEventHandler;
-				SaveMergeMarkerCompletedEventHandler prev = ez;
+				SaveMergeMarkerCompletedEventHandler prev = saveMergeMarkerCompleted;
 				do {
 					saveMergeMarkerCompletedEventHandler = prev;
 					SaveMergeMarkerCompletedEventHandler removed = (SaveMergeMarkerCompletedEventHandler)System.Delegate.Remove(saveMergeMarkerCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.ez, removed, saveMergeMarkerCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.saveMergeMarkerCompleted, removed, saveMergeMarkerCompletedEventHandler);
 				} while ((object)prev != (object)saveMergeMarkerCompletedEventHandler);
 			}
 		}
@@ -674,20 +674,20 @@ namespace VaultClientNetLib.ClientService {
 		public event FindInFilesByFolderCompletedEventHandler FindInFilesByFolderCompleted {
 			add {
 				FindInFilesByFolderCompletedEventHandler findInFilesByFolderCompletedEventHandler;
-				FindInFilesByFolderCompletedEventHandler prev = fa;
+				FindInFilesByFolderCompletedEventHandler prev = findInFilesByFolderCompleted;
 				do {
 					findInFilesByFolderCompletedEventHandler = prev;
 					FindInFilesByFolderCompletedEventHandler next = (FindInFilesByFolderCompletedEventHandler)System.Delegate.Combine(findInFilesByFolderCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.fa, next, findInFilesByFolderCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.findInFilesByFolderCompleted, next, findInFilesByFolderCompletedEventHandler);
 				} while ((object)prev != (object)findInFilesByFolderCompletedEventHandler);
 			}
 			remove {
 				FindInFilesByFolderCompletedEventHandler findInFilesByFolderCompletedEventHandler;
-				FindInFilesByFolderCompletedEventHandler prev = fa;
+				FindInFilesByFolderCompletedEventHandler prev = findInFilesByFolderCompleted;
 				do {
 					findInFilesByFolderCompletedEventHandler = prev;
 					FindInFilesByFolderCompletedEventHandler removed = (FindInFilesByFolderCompletedEventHandler)System.Delegate.Remove(findInFilesByFolderCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.fa, removed, findInFilesByFolderCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.findInFilesByFolderCompleted, removed, findInFilesByFolderCompletedEventHandler);
 				} while ((object)prev != (object)findInFilesByFolderCompletedEventHandler);
 			}
 		}
@@ -699,20 +699,20 @@ namespace VaultClientNetLib.ClientService {
 		public event FindInFilesByFileListCompletedEventHandler FindInFilesByFileListCompleted {
 			add {
 				FindInFilesByFileListCompletedEventHandler findInFilesByFileListCompletedEventHandler;
-				FindInFilesByFileListCompletedEventHandler prev = fb;
+				FindInFilesByFileListCompletedEventHandler prev = findInFilesByFileListCompleted;
 				do {
 					findInFilesByFileListCompletedEventHandler = prev;
 					FindInFilesByFileListCompletedEventHandler next = (FindInFilesByFileListCompletedEventHandler)System.Delegate.Combine(findInFilesByFileListCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.fb, next, findInFilesByFileListCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.findInFilesByFileListCompleted, next, findInFilesByFileListCompletedEventHandler);
 				} while ((object)prev != (object)findInFilesByFileListCompletedEventHandler);
 			}
 			remove {
 				FindInFilesByFileListCompletedEventHandler findInFilesByFileListCompletedEventHandler;
-				FindInFilesByFileListCompletedEventHandler prev = fb;
+				FindInFilesByFileListCompletedEventHandler prev = findInFilesByFileListCompleted;
 				do {
 					findInFilesByFileListCompletedEventHandler = prev;
 					FindInFilesByFileListCompletedEventHandler removed = (FindInFilesByFileListCompletedEventHandler)System.Delegate.Remove(findInFilesByFileListCompletedEventHandler, value);
-					prev = System.Threading.Interlocked.CompareExchange(ref this.fb, removed, findInFilesByFileListCompletedEventHandler);
+					prev = System.Threading.Interlocked.CompareExchange(ref this.findInFilesByFileListCompleted, removed, findInFilesByFileListCompletedEventHandler);
 				} while ((object)prev != (object)findInFilesByFileListCompletedEventHandler);
 			}
 		}

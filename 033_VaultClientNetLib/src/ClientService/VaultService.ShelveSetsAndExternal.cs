@@ -72,11 +72,11 @@ namespace VaultClientNetLib.ClientService {
         private void OnDeleteShelveSetOperationCompleted(object arg) {
             // With no subscriber, the completed call is dropped silently, including any error it
             // carried.
-            if ((this.eq != null)) {
+            if ((this.deleteShelveSetCompleted != null)) {
                 // The cast holds because InvokeAsync always posts an InvokeCompletedEventArgs to
                 // this callback.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eq(this, new DeleteShelveSetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.deleteShelveSetCompleted(this, new DeleteShelveSetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -136,9 +136,9 @@ namespace VaultClientNetLib.ClientService {
         
         private void OnGetShelveSetListOperationCompleted(object arg) {
             // Without a subscriber, the returned list is discarded.
-            if ((this.er != null)) {
+            if ((this.getShelveSetListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.er(this, new GetShelveSetListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getShelveSetListCompleted(this, new GetShelveSetListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -198,9 +198,9 @@ namespace VaultClientNetLib.ClientService {
         
         private void OnRenameShelveSetOperationCompleted(object arg) {
             // Without a subscriber, the rename result is not reported.
-            if ((this.es != null)) {
+            if ((this.renameShelveSetCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.es(this, new RenameShelveSetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.renameShelveSetCompleted(this, new RenameShelveSetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -254,9 +254,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetShelveSetDetailsOperationCompleted(object arg) {
-            if ((this.et != null)) {
+            if ((this.getShelveSetDetailsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.et(this, new GetShelveSetDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getShelveSetDetailsCompleted(this, new GetShelveSetDetailsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -321,9 +321,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnBeginDownloadShelvedFilesOperationCompleted(object arg) {
-            if ((this.eu != null)) {
+            if ((this.beginDownloadShelvedFilesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eu(this, new BeginDownloadShelvedFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.beginDownloadShelvedFilesCompleted(this, new BeginDownloadShelvedFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -375,9 +375,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetExternalPropertiesOperationCompleted(object arg) {
-            if ((this.ev != null)) {
+            if ((this.getExternalPropertiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ev(this, new GetExternalPropertiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getExternalPropertiesCompleted(this, new GetExternalPropertiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -426,9 +426,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnQueryExternalHistoryOperationCompleted(object arg) {
-            if ((this.ew != null)) {
+            if ((this.queryExternalHistoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ew(this, new QueryExternalHistoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.queryExternalHistoryCompleted(this, new QueryExternalHistoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -486,9 +486,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnBeginDownloadExternalFilesOperationCompleted(object arg) {
-            if ((this.ex != null)) {
+            if ((this.beginDownloadExternalFilesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ex(this, new BeginDownloadExternalFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.beginDownloadExternalFilesCompleted(this, new BeginDownloadExternalFilesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -541,9 +541,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnGetIntegrationsOperationCompleted(object arg) {
-            if ((this.ey != null)) {
+            if ((this.getIntegrationsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ey(this, new GetIntegrationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getIntegrationsCompleted(this, new GetIntegrationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -610,9 +610,9 @@ namespace VaultClientNetLib.ClientService {
         }
         
         private void OnSaveMergeMarkerOperationCompleted(object arg) {
-            if ((this.ez != null)) {
+            if ((this.saveMergeMarkerCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ez(this, new SaveMergeMarkerCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.saveMergeMarkerCompleted(this, new SaveMergeMarkerCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
