@@ -65,15 +65,15 @@ namespace VaultClientNetLib.AdminService {
       }
       
       /// <summary>
-      /// This runs on the context captured when the call started. If no handler is attached to ax,
+      /// This runs on the context captured when the call started. If no handler is attached to getPublicKeyCompleted,
       /// the result and any error are dropped without a trace.
       /// </summary>
       private void OnGetPublicKeyOperationCompleted(object arg) {
-         if ((this.ax != null)) {
+         if ((this.getPublicKeyCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
             // Results, Error, Cancelled and UserState are copied from the framework's args. The
             // event args type then exposes them in the typed form that handlers read.
-            this.ax(this, new GetPublicKeyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getPublicKeyCompleted(this, new GetPublicKeyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
          }
       }
       
@@ -132,13 +132,13 @@ namespace VaultClientNetLib.AdminService {
       }
       
       /// <summary>
-      /// The handler for this operation is ay. Whatever the response, nothing is raised when ay is
+      /// The handler for this operation is getInfoForFolderExportCompleted. Whatever the response, nothing is raised when getInfoForFolderExportCompleted is
       /// null.
       /// </summary>
       private void OnGetInfoForFolderExportOperationCompleted(object arg) {
-         if ((this.ay != null)) {
+         if ((this.getInfoForFolderExportCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ay(this, new GetInfoForFolderExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getInfoForFolderExportCompleted(this, new GetInfoForFolderExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
          }
       }
       
@@ -183,11 +183,11 @@ namespace VaultClientNetLib.AdminService {
       }
       
       private void OnGetRepositoryDeltaForFolderExportOperationCompleted(object arg) {
-         // The handler for this operation is az. With no subscriber, the completed result is
+         // The handler for this operation is getRepositoryDeltaForFolderExportCompleted. With no subscriber, the completed result is
          // thrown away.
-         if ((this.az != null)) {
+         if ((this.getRepositoryDeltaForFolderExportCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.az(this, new GetRepositoryDeltaForFolderExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getRepositoryDeltaForFolderExportCompleted(this, new GetRepositoryDeltaForFolderExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
          }
       }
       
@@ -229,10 +229,10 @@ namespace VaultClientNetLib.AdminService {
       }
       
       private void OnGetLabelPromotionsForFolderExportOperationCompleted(object arg) {
-         // The handler for this operation is ba.
-         if ((this.ba != null)) {
+         // The handler for this operation is getLabelPromotionsForFolderExportCompleted.
+         if ((this.getLabelPromotionsForFolderExportCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.ba(this, new GetLabelPromotionsForFolderExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getLabelPromotionsForFolderExportCompleted(this, new GetLabelPromotionsForFolderExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
          }
       }
       
@@ -306,10 +306,10 @@ namespace VaultClientNetLib.AdminService {
       }
       
       private void OnBeginLabelQueryForFolderExportOperationCompleted(object arg) {
-         // The handler for this operation is bb.
-         if ((this.bb != null)) {
+         // The handler for this operation is beginLabelQueryForFolderExportCompleted.
+         if ((this.beginLabelQueryForFolderExportCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.bb(this, new BeginLabelQueryForFolderExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.beginLabelQueryForFolderExportCompleted(this, new BeginLabelQueryForFolderExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
          }
       }
       
@@ -373,10 +373,10 @@ namespace VaultClientNetLib.AdminService {
       }
       
       private void OnPromoteLabelItemsForFolderImportOperationCompleted(object arg) {
-         // The handler for this operation is bc.
-         if ((this.bc != null)) {
+         // The handler for this operation is promoteLabelItemsForFolderImportCompleted.
+         if ((this.promoteLabelItemsForFolderImportCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.bc(this, new PromoteLabelItemsForFolderImportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.promoteLabelItemsForFolderImportCompleted(this, new PromoteLabelItemsForFolderImportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
          }
       }
       
@@ -424,10 +424,10 @@ namespace VaultClientNetLib.AdminService {
       }
       
       private void OnGetInfoForIndirectFoldersExportOperationCompleted(object arg) {
-         // The handler for this operation is bd.
-         if ((this.bd != null)) {
+         // The handler for this operation is getInfoForIndirectFoldersExportCompleted.
+         if ((this.getInfoForIndirectFoldersExportCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.bd(this, new GetInfoForIndirectFoldersExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getInfoForIndirectFoldersExportCompleted(this, new GetInfoForIndirectFoldersExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
          }
       }
       
@@ -472,10 +472,10 @@ namespace VaultClientNetLib.AdminService {
       }
       
       private void OnGetParentPathsFromFolderEntriesByObjVerIDOperationCompleted(object arg) {
-         // The handler for this operation is be.
-         if ((this.be != null)) {
+         // The handler for this operation is getParentPathsFromFolderEntriesByObjVerIDCompleted.
+         if ((this.getParentPathsFromFolderEntriesByObjVerIDCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.be(this, new GetParentPathsFromFolderEntriesByObjVerIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getParentPathsFromFolderEntriesByObjVerIDCompleted(this, new GetParentPathsFromFolderEntriesByObjVerIDCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
          }
       }
       
@@ -527,11 +527,11 @@ namespace VaultClientNetLib.AdminService {
       }
       
       private void OnGetTxItemDetailForFolderExportOperationCompleted(object arg) {
-         // The handler for this operation is bf. Like every On...Completed method here, it checks
+         // The handler for this operation is getTxItemDetailForFolderExportCompleted. Like every On...Completed method here, it checks
          // for null before raising the event, so an unsubscribed call ends quietly.
-         if ((this.bf != null)) {
+         if ((this.getTxItemDetailForFolderExportCompleted != null)) {
             System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-            this.bf(this, new GetTxItemDetailForFolderExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+            this.getTxItemDetailForFolderExportCompleted(this, new GetTxItemDetailForFolderExportCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
          }
       }
    }

@@ -11,67 +11,67 @@ namespace VaultClientNetLib.AdminService
         
         /// <remarks/>
         public event GetRepositoryDeltaForFolderExportCompletedEventHandler GetRepositoryDeltaForFolderExportCompleted {
-            // Adding a handler combines it into az, and removing one takes it out again. The event
+            // Adding a handler combines it into getRepositoryDeltaForFolderExportCompleted, and removing one takes it out again. The event
             // has no other storage.
-            add { this.az += value; }
-            remove { this.az -= value; }
+            add { this.getRepositoryDeltaForFolderExportCompleted += value; }
+            remove { this.getRepositoryDeltaForFolderExportCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetLabelPromotionsForFolderExportCompletedEventHandler GetLabelPromotionsForFolderExportCompleted {
-            // Same pattern, using ba.
-            add { this.ba += value; }
-            remove { this.ba -= value; }
+            // Same pattern, using getLabelPromotionsForFolderExportCompleted.
+            add { this.getLabelPromotionsForFolderExportCompleted += value; }
+            remove { this.getLabelPromotionsForFolderExportCompleted -= value; }
         }
         
         /// <remarks/>
         public event BeginLabelQueryForFolderExportCompletedEventHandler BeginLabelQueryForFolderExportCompleted {
-            add { this.bb += value; }
-            remove { this.bb -= value; }
+            add { this.beginLabelQueryForFolderExportCompleted += value; }
+            remove { this.beginLabelQueryForFolderExportCompleted -= value; }
         }
         
         /// <remarks/>
         public event PromoteLabelItemsForFolderImportCompletedEventHandler PromoteLabelItemsForFolderImportCompleted {
-            add { this.bc += value; }
-            remove { this.bc -= value; }
+            add { this.promoteLabelItemsForFolderImportCompleted += value; }
+            remove { this.promoteLabelItemsForFolderImportCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetInfoForIndirectFoldersExportCompletedEventHandler GetInfoForIndirectFoldersExportCompleted {
-            add { this.bd += value; }
-            remove { this.bd -= value; }
+            add { this.getInfoForIndirectFoldersExportCompleted += value; }
+            remove { this.getInfoForIndirectFoldersExportCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetParentPathsFromFolderEntriesByObjVerIDCompletedEventHandler GetParentPathsFromFolderEntriesByObjVerIDCompleted {
-            add { this.be += value; }
-            remove { this.be -= value; }
+            add { this.getParentPathsFromFolderEntriesByObjVerIDCompleted += value; }
+            remove { this.getParentPathsFromFolderEntriesByObjVerIDCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetTxItemDetailForFolderExportCompletedEventHandler GetTxItemDetailForFolderExportCompleted {
-            add { this.bf += value; }
-            remove { this.bf -= value; }
+            add { this.getTxItemDetailForFolderExportCompleted += value; }
+            remove { this.getTxItemDetailForFolderExportCompleted -= value; }
         }
         
         /// <remarks/>
         public event AddIntegrationCompletedEventHandler AddIntegrationCompleted {
-            // The integration events use bg, bh and bi. The completion code shown never reads any
+            // The integration events use addIntegrationCompleted, editIntegrationCompleted and deleteIntegrationCompleted. The completion code shown never reads any
             // of these fields.
-            add { this.bg += value; }
-            remove { this.bg -= value; }
+            add { this.addIntegrationCompleted += value; }
+            remove { this.addIntegrationCompleted -= value; }
         }
         
         /// <remarks/>
         public event EditIntegrationCompletedEventHandler EditIntegrationCompleted {
-            add { this.bh += value; }
-            remove { this.bh -= value; }
+            add { this.editIntegrationCompleted += value; }
+            remove { this.editIntegrationCompleted -= value; }
         }
         
         /// <remarks/>
         public event DeleteIntegrationCompletedEventHandler DeleteIntegrationCompleted {
-            add { this.bi += value; }
-            remove { this.bi -= value; }
+            add { this.deleteIntegrationCompleted += value; }
+            remove { this.deleteIntegrationCompleted -= value; }
         }
         
         /// <remarks/>

@@ -68,13 +68,13 @@ namespace VaultClientNetLib.AdminService {
         
         private void OnUndoCheckOutOperationCompleted(object arg) {
             // When this field is null, the finished result is dropped and nothing is raised.
-            if ((this.ak != null)) {
+            if ((this.undoCheckOutCompleted != null)) {
                 // The argument is always the InvokeCompletedEventArgs built by the base class for
                 // the callback registered above, so this cast matches what InvokeAsync supplies.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Error and Cancelled pass straight through into the event arguments. Reading the
                 // results while Error is set raises that error instead of returning data.
-                this.ak(this, new UndoCheckOutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.undoCheckOutCompleted(this, new UndoCheckOutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -120,9 +120,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnGetConnectStringOperationCompleted(object arg) {
-            if ((this.al != null)) {
+            if ((this.getConnectStringCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.al(this, new GetConnectStringCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getConnectStringCompleted(this, new GetConnectStringCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -163,9 +163,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnAddSerialNumOperationCompleted(object arg) {
-            if ((this.am != null)) {
+            if ((this.addSerialNumCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.am(this, new AddSerialNumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.addSerialNumCompleted(this, new AddSerialNumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -204,9 +204,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnDeleteSerialNumOperationCompleted(object arg) {
-            if ((this.an != null)) {
+            if ((this.deleteSerialNumCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.an(this, new DeleteSerialNumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.deleteSerialNumCompleted(this, new DeleteSerialNumCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -254,9 +254,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnGetRepositoryUserAccessListOperationCompleted(object arg) {
-            if ((this.ao != null)) {
+            if ((this.getRepositoryUserAccessListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ao(this, new GetRepositoryUserAccessListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getRepositoryUserAccessListCompleted(this, new GetRepositoryUserAccessListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -295,9 +295,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnGetUserRepositoriesAccessListOperationCompleted(object arg) {
-            if ((this.ap != null)) {
+            if ((this.getUserRepositoriesAccessListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ap(this, new GetUserRepositoriesAccessListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getUserRepositoriesAccessListCompleted(this, new GetUserRepositoriesAccessListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -344,9 +344,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnAddRepositoryAccessOperationCompleted(object arg) {
-            if ((this.aq != null)) {
+            if ((this.addRepositoryAccessCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aq(this, new AddRepositoryAccessCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.addRepositoryAccessCompleted(this, new AddRepositoryAccessCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -387,9 +387,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnRemoveRepositoryAccessOperationCompleted(object arg) {
-            if ((this.ar != null)) {
+            if ((this.removeRepositoryAccessCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ar(this, new RemoveRepositoryAccessCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.removeRepositoryAccessCompleted(this, new RemoveRepositoryAccessCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -432,9 +432,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnRegisterPluginNotificationOperationCompleted(object arg) {
-            if ((this.at != null)) {
+            if ((this.registerPluginNotificationCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.at(this, new RegisterPluginNotificationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.registerPluginNotificationCompleted(this, new RegisterPluginNotificationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -475,9 +475,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnSetPluginNotificationTriggersOperationCompleted(object arg) {
-            if ((this.au != null)) {
+            if ((this.setPluginNotificationTriggersCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.au(this, new SetPluginNotificationTriggersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.setPluginNotificationTriggersCompleted(this, new SetPluginNotificationTriggersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -515,9 +515,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnUnregisterPluginNotificationOperationCompleted(object arg) {
-            if ((this.av != null)) {
+            if ((this.unregisterPluginNotificationCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.av(this, new UnregisterPluginNotificationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.unregisterPluginNotificationCompleted(this, new UnregisterPluginNotificationCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -567,9 +567,9 @@ namespace VaultClientNetLib.AdminService {
         }
         
         private void OnAddExternalSourceOperationCompleted(object arg) {
-            if ((this.aw != null)) {
+            if ((this.addExternalSourceCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aw(this, new AddExternalSourceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.addExternalSourceCompleted(this, new AddExternalSourceCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }
