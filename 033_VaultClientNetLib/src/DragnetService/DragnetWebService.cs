@@ -9,28 +9,28 @@ namespace VaultClientNetLib.DragnetService {
     public partial class DragnetWebService : System.Web.Services.Protocols.SoapHttpClientProtocol {
 
         /// <summary>
-        /// Subscribers are kept in the private delegate field io. Adding the same handler twice
+        /// Subscribers are kept in the private delegate field listTimeLogTypesCompleted. Adding the same handler twice
         /// means it is called twice, and removing an unknown handler does nothing.
         /// </summary>
         public event ListTimeLogTypesCompletedEventHandler ListTimeLogTypesCompleted {
             add {
-                this.io += value;
+                this.listTimeLogTypesCompleted += value;
             }
             remove {
-                this.io -= value;
+                this.listTimeLogTypesCompleted -= value;
             }
         }
 
         /// <summary>
-        /// Subscribers are kept in the private delegate field ip, with the same multicast rules as
+        /// Subscribers are kept in the private delegate field listTimeUnitsAndTimeLogTypesCompleted, with the same multicast rules as
         /// the event above.
         /// </summary>
         public event ListTimeUnitsAndTimeLogTypesCompletedEventHandler ListTimeUnitsAndTimeLogTypesCompleted {
             add {
-                this.ip += value;
+                this.listTimeUnitsAndTimeLogTypesCompleted += value;
             }
             remove {
-                this.ip -= value;
+                this.listTimeUnitsAndTimeLogTypesCompleted -= value;
             }
         }
 

@@ -81,8 +81,8 @@ namespace VaultClientNetLib.DragnetService {
 		private SendOrPostCallback SaveQueryOperationCompleted;
 		private SendOrPostCallback SaveQuery2OperationCompleted;
 		private SendOrPostCallback UpdateItemsFromSCCOperationCompleted;
-		private ListTimeLogTypesCompletedEventHandler io;
-		private ListTimeUnitsAndTimeLogTypesCompletedEventHandler ip;
+		private ListTimeLogTypesCompletedEventHandler listTimeLogTypesCompleted;
+		private ListTimeUnitsAndTimeLogTypesCompletedEventHandler listTimeUnitsAndTimeLogTypesCompleted;
 		private VaultAuth vaultAuthValueField;
 
 		public DragnetWebService() {
