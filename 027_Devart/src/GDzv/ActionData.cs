@@ -13,7 +13,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		private object source;
 		private string description;
 		private string name;
-		private zs0i columnType;
+		private DataType columnType;
 		private string eventName;
 		private string column;
 
@@ -125,7 +125,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		/// <summary>
 		/// Gets type of the column contained in <see cref="ActionData"/>.
 		/// </summary>
-		public zs0i GetColumnType()
+		public DataType GetColumnType()
 		{
 			return columnType;
 		}

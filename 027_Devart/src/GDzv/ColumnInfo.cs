@@ -6,7 +6,7 @@ using Devart.SytaTor.SqlServer.Trace;
 	/// </summary>
 	internal class ColumnInfo
 	{
-		public ColumnInfo(string name, string caption, zs0i type)
+		public ColumnInfo(string name, string caption, DataType type)
 		{
 			Name = name;
 			Caption = caption;
@@ -35,7 +35,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		/// <summary>
 		/// Gets the XE data type of the field.
 		/// </summary>
-		public zs0i Type { get; private set; }
+		public DataType Type { get; private set; }
 
 		/// <summary>
 		/// Gets the type of the column's values: integers as long, floating point as double,

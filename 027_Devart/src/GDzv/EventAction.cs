@@ -17,7 +17,7 @@ internal class EventAction : IEquatable<EventAction>
 	private string packageName;
 	private string name;
 	private string description;
-	private zs0i type;
+	private DataType type;
 	private bool hasModuleId;
 
 	/// <summary>
@@ -46,7 +46,7 @@ internal class EventAction : IEquatable<EventAction>
 		this.Name = reader.GetString("name");
 		this.Description = reader.GetString("description");
 
-		this.Type = new zs0i(reader);
+		this.Type = new DataType(reader);
 	}
 
 	public string ModuleId
@@ -73,7 +73,7 @@ internal class EventAction : IEquatable<EventAction>
 		private set { this.description = value; }
 	}
 
-	public zs0i Type
+	public DataType Type
 	{
 		get { return this.type; }
 		private set { this.type = value; }

@@ -19,7 +19,7 @@ internal class EventColumn : IPredicateDeclaration
 	private string eventName;
 	private string name;
 	private string columnType;
-	private zs0i type;
+	private DataType type;
 	private string description;
 
 	/// <summary>
@@ -35,7 +35,7 @@ internal class EventColumn : IPredicateDeclaration
 		this.EventName = data.EventName;
 		this.PackageId = data.PackageId;
 		this.SetColumnType(data.UsageMethod);
-		this.Type = new zs0i(data.Type);
+		this.Type = new DataType(data.Type);
 	}
 
 	internal EventColumn(SqlDataReader reader)
@@ -47,7 +47,7 @@ internal class EventColumn : IPredicateDeclaration
 		this.SetColumnType(reader.GetString("column_type"));
 		this.Description = reader.GetString("description");
 
-		this.Type = new zs0i(reader);
+		this.Type = new DataType(reader);
 	}
 
 	public Guid PackageId
@@ -74,7 +74,7 @@ internal class EventColumn : IPredicateDeclaration
 		private set { this.columnType = value; }
 	}
 
-	public zs0i Type
+	public DataType Type
 	{
 		get { return this.type; }
 		private set { this.type = value; }

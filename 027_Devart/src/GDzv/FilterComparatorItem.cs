@@ -29,8 +29,8 @@ using Devart.SytaTor.SqlServer.Trace;
     /// <summary>
     /// When this returns false the comparator has no value type of its own.
     /// </summary>
-    public bool HasValueType() => this.comparator.Type != (zs0i) null;
+    public bool HasValueType() => this.comparator.Type != (DataType) null;
 
-    public zs0i GetValueType() => this.comparator.Type;
+    public DataType GetValueType() => this.comparator.Type;
   }
 }

@@ -40,10 +40,10 @@ using Devart.SytaTor.SqlServer.Trace;
     /// <summary>
     /// Returns null when the wrapped object is neither a column nor a predicate source.
     /// </summary>
-    public zs0i GetValueType()
+    public DataType GetValueType()
     {
       EventColumn column = this.item as EventColumn;
-      return column != null ? column.Type : this.item is PredicateSource source ? source.Type : (zs0i) null;
+      return column != null ? column.Type : this.item is PredicateSource source ? source.Type : (DataType) null;
     }
   }
 }

@@ -16,7 +16,7 @@ internal class PredicateComparator
 	private string moduleId;
 	private string packageName;
 	private string name;
-	private zs0i type;
+	private DataType type;
 	private string description;
 	private bool qualifiedByModule;
 	public string ModuleId
@@ -52,7 +52,7 @@ internal class PredicateComparator
 			name = value;
 		}
 	}
-	public zs0i Type
+	public DataType Type
 	{
 		get
 		{
@@ -101,7 +101,7 @@ internal class PredicateComparator
 		// With no type the comparator is not type-checked against its column.
 		if (data.Type != null)
 		{
-			Type = new zs0i(data.Type);
+			Type = new DataType(data.Type);
 		}
 	}
 	internal PredicateComparator(SqlDataReader sdr)
@@ -110,7 +110,7 @@ internal class PredicateComparator
 		PackageName = sdr.GetString("package");
 		Name = sdr.GetString("name");
 		Description = sdr.GetString("description");
-		Type = new zs0i(sdr);
+		Type = new DataType(sdr);
 	}
 	internal PredicateComparator(string name, string description)
 	{

@@ -165,7 +165,7 @@ internal class PredicateExpression : IPredicateDeclaration, IEnumerable<IPredica
 		}
 		// A comparator without a type accepts any column; a typed one needs a matching or
 		// convertible column type.
-		if (comparator.Type != null && !zs0i.gs0q(column.Type, comparator.Type))
+		if (comparator.Type != null && !DataType.CanCompare(column.Type, comparator.Type))
 		{
 			throw new ArgumentException("The comparator and source column must have the same data type, and the data type of the source cannot be converted.");
 		}
@@ -183,7 +183,7 @@ internal class PredicateExpression : IPredicateDeclaration, IEnumerable<IPredica
 		{
 			throw new ArgumentException("The predicate must follow the operator.");
 		}
-		if (comparator.Type != null && !zs0i.gs0q(source.Type, comparator.Type))
+		if (comparator.Type != null && !DataType.CanCompare(source.Type, comparator.Type))
 		{
 			throw new ArgumentException("The comparator and source column must have the same data type, and the data type of the source cannot be converted.");
 		}

@@ -16,7 +16,7 @@ internal class PredicateSource : IPredicateDeclaration
 	private string moduleId;
 	private string packageName;
 	private string name;
-	private zs0i type;
+	private DataType type;
 	private string description;
 	private bool qualifiedByModule;
 	public string ModuleId
@@ -52,7 +52,7 @@ internal class PredicateSource : IPredicateDeclaration
 			name = value;
 		}
 	}
-	public zs0i Type
+	public DataType Type
 	{
 		get
 		{
@@ -95,7 +95,7 @@ internal class PredicateSource : IPredicateDeclaration
 		Name = data.Name;
 		ModuleId = data.ModuleId;
 		PackageName = data.PackageName;
-		Type = new zs0i(data.Type);
+		Type = new DataType(data.Type);
 		// Sources read from XML are always rendered with their module prefix; ones read from the
 		// server are not.
 		QualifiedByModule = true;
@@ -106,7 +106,7 @@ internal class PredicateSource : IPredicateDeclaration
 		PackageName = sdr.GetString("package");
 		Name = sdr.GetString("name");
 		Description = sdr.GetString("description");
-		Type = new zs0i(sdr);
+		Type = new DataType(sdr);
 	}
 	void IPredicateDeclaration.ToString(StringBuilder sb)
 	{

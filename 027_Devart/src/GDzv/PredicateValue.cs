@@ -14,7 +14,7 @@ namespace GDzv;
 internal class PredicateValue : IPredicateDeclaration
 {
 	private string value;
-	private zs0i type;
+	private DataType type;
 	public string Value
 	{
 		get
@@ -26,7 +26,7 @@ internal class PredicateValue : IPredicateDeclaration
 			this.value = value;
 		}
 	}
-	public zs0i Type
+	public DataType Type
 	{
 		get
 		{
@@ -37,7 +37,7 @@ internal class PredicateValue : IPredicateDeclaration
 			type = value;
 		}
 	}
-	internal PredicateValue(string value, zs0i type)
+	internal PredicateValue(string value, DataType type)
 	{
 		Argument.VerifyNotNull(type, "type");
 		// The type name must be present because it selects the literal format.
@@ -48,11 +48,11 @@ internal class PredicateValue : IPredicateDeclaration
 	/// <summary>
 	/// A null object becomes an empty string, not null.
 	/// </summary>
-	internal PredicateValue(object value, zs0i type)
+	internal PredicateValue(object value, DataType type)
 		: this((value == null) ? string.Empty : Convert.ToString(value, CultureInfo.InvariantCulture), type)
 	{
 	}
-	internal PredicateValue(int value, zs0i type)
+	internal PredicateValue(int value, DataType type)
 		: this(value.ToString(), type)
 	{
 	}

@@ -111,7 +111,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				{
 					throw new InvalidOperationException("The checked column must be specified.");
 				}
-				selected.Add(new ColumnInfo(column.Name, this.presenter.GetColumnNames().GetCaption(column.Name), new zs0i(column.Type)));
+				selected.Add(new ColumnInfo(column.Name, this.presenter.GetColumnNames().GetCaption(column.Name), new DataType(column.Type)));
 			}
 		}
 

@@ -209,7 +209,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                                     pred = new ComparisonPredicateDeclaration(
                                         new EventColumn(eventColumn),
                                         new PredicateComparator(curPredicate.Comparator),
-                                        new PredicateValue(curPredicate.Pattern, new zs0i(eventColumn.Type))
+                                        new PredicateValue(curPredicate.Pattern, new DataType(eventColumn.Type))
                                     );
                                 }
                                 else
@@ -217,7 +217,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                                     pred = new ComparisonPredicateDeclaration(
                                         new PredicateSource(sourceObj),
                                         new PredicateComparator(curPredicate.Comparator),
-                                        new PredicateValue(curPredicate.Pattern, new zs0i(sourceObj.Type))
+                                        new PredicateValue(curPredicate.Pattern, new DataType(sourceObj.Type))
                                     );
                                 }
                                 curEvent.Filter.AddDeclaration(pred);

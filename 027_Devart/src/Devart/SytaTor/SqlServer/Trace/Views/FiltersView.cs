@@ -161,8 +161,8 @@ namespace Devart.SytaTor.SqlServer.Trace.Views
 		/// </summary>
 		private IEnumerable<FilterComparatorItem> GetComparators(FilterSourceItem source)
 		{
-			zs0i type = source == null ? null : source.GetValueType();
-			return wizardModel.Filters.GetComparators().Where(c => type == null || !c.HasValueType() || zs0i.gs0q(type, c.GetValueType()));
+			DataType type = source == null ? null : source.GetValueType();
+			return wizardModel.Filters.GetComparators().Where(c => type == null || !c.HasValueType() || DataType.CanCompare(type, c.GetValueType()));
 		}
 
 		private static string SourceName(FilterSourceItem source)

@@ -9,13 +9,13 @@ using Devart.SytaTor.SqlServer.Trace.Template;
 /// Represents the data type of an Extended Events object (event column, action, predicate source or comparator).
 /// </summary>
 [DebuggerDisplay("{Package}.{Name}")]
-internal class zs0i
+internal class DataType
 {
 	private static readonly string[] integerTypes = { "int8", "int16", "int32", "int64", "uint8", "uint16", "uint32", "uint64" };
 	private static readonly string[] floatTypes = { "float32", "float64" };
 	private static readonly string[] stringTypes = { "unicode_string", "ansi_string", "unicode_string_ptr", "ansi_string_ptr" };
 
-	internal zs0i(XmlType data)
+	internal DataType(XmlType data)
 	{
 		Devart.Shell.Guard.ArgumentNotNull(data, "data");
 
@@ -23,7 +23,7 @@ internal class zs0i
 		this.Package = data.PackageName;
 	}
 
-	internal zs0i(IDataRecord reader)
+	internal DataType(IDataRecord reader)
 	{
 		this.Name = reader["type_name"] as string;
 		this.Package = reader["type_package"] as string;
@@ -42,7 +42,7 @@ internal class zs0i
 	/// <summary>
 	/// Determines whether a value of the <paramref name="source"/> type can be compared by a comparator of the <paramref name="target"/> type.
 	/// </summary>
-	public static bool gs0q(zs0i source, zs0i target)
+	public static bool CanCompare(DataType source, DataType target)
 	{
 		if (source == null || target == null)
 		{
