@@ -94,9 +94,9 @@ using Devart.SytaTor.SqlServer.Trace;
       }
       catch (Exception e)
       {
-        // Any failure, including a write after a failed Initialize, surfaces as Fske with the
+        // Any failure, including a write after a failed Initialize, surfaces as EventFileCacheException with the
         // cause attached.
-        throw new Fske("An error occurred while adding a record to the cache file.", e);
+        throw new EventFileCacheException("An error occurred while adding a record to the cache file.", e);
       }
     }
 
@@ -107,7 +107,7 @@ using Devart.SytaTor.SqlServer.Trace;
         lock (myLockObject)
         {
           // The index is relative to the skip mark; with 10 offsets and a skip of 4, index 0 reads
-          // offset 4. Out-of-range indexes fail here and are wrapped as Fske.
+          // offset 4. Out-of-range indexes fail here and are wrapped as EventFileCacheException.
           long offset = _offsets[_skip + index];
           _dataStream.Seek(offset, SeekOrigin.Begin);
           // Read the event node.
@@ -128,7 +128,7 @@ using Devart.SytaTor.SqlServer.Trace;
       }
       catch (Exception e)
       {
-        throw new Fske("An error occurred while reading record from the file cache.", e);
+        throw new EventFileCacheException("An error occurred while reading record from the file cache.", e);
       }
     }
 
@@ -165,7 +165,7 @@ using Devart.SytaTor.SqlServer.Trace;
       }
       catch (Exception e)
       {
-        throw new Fske("An error occurred while writing cache file header.", e);
+        throw new EventFileCacheException("An error occurred while writing cache file header.", e);
       }
     }
 
@@ -183,7 +183,7 @@ using Devart.SytaTor.SqlServer.Trace;
       }
       catch (Exception e)
       {
-        throw new Fske("An error occurred while reading cache file header.", e);
+        throw new EventFileCacheException("An error occurred while reading cache file header.", e);
       }
     }
 
@@ -200,7 +200,7 @@ using Devart.SytaTor.SqlServer.Trace;
       }
       catch (Exception e)
       {
-        throw new Fske("An error occurred while writing the offsets data.", e);
+        throw new EventFileCacheException("An error occurred while writing the offsets data.", e);
       }
     }
 
@@ -218,7 +218,7 @@ using Devart.SytaTor.SqlServer.Trace;
       }
       catch (Exception e)
       {
-        throw new Fske("An error occurred while reading the offsets data.", e);
+        throw new EventFileCacheException("An error occurred while reading the offsets data.", e);
       }
     }
 
@@ -274,7 +274,7 @@ using Devart.SytaTor.SqlServer.Trace;
         // deleting anything.
         Release();
         _cacheFileName = null;
-        throw new Fske("An error occurred while creating the cache file.", e);
+        throw new EventFileCacheException("An error occurred while creating the cache file.", e);
       }
     }
 

@@ -663,7 +663,7 @@ namespace GDzv
                     traceDataChanged = true;
                 }
             }
-            catch (Fske ex)
+            catch (EventFileCacheException ex)
             {
                 ServiceManager.Messages.ShowError(null, SqlTraceSR.TraceDataFileErrorReading);
                 ServiceManager.TraceException(this, ex);

@@ -5,9 +5,9 @@ namespace GDzv
   /// <summary>
   /// An error of the file cache of trace records.
   /// </summary>
-  internal class Fske : Exception
+  internal class EventFileCacheException : Exception
   {
-    public Fske(string message, Exception innerException)
+    public EventFileCacheException(string message, Exception innerException)
       : base(message, innerException)
     {
     }
