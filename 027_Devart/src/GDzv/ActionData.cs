@@ -24,7 +24,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		/// <param name="event">The <see cref="DsQG"/> that is mapped to this instance.</param>
 		/// <param name="column">The <see cref="gsQl"/> that is mapped to this instance.</param>
 		/// <param name="formatter">The formatter of the displayed names.</param>
-		public ActionData(SessionEvent @event, EventColumn column, Yso9 formatter)
+		public ActionData(SessionEvent @event, EventColumn column, ProfilerEnvironment formatter)
 		{
 			Argument.VerifyNotNull(@event, "e");
 			Argument.VerifyNotNull(column, "column");
@@ -38,8 +38,8 @@ using Devart.SytaTor.SqlServer.Trace;
 			columnType = column.Type;
 			name = column.Name;
 
-			Event = formatter.jsoY(@event.Name);
-			Column = formatter.jsoY(column.Name);
+			Event = formatter.GetObjectCaption(@event.Name);
+			Column = formatter.GetObjectCaption(column.Name);
 			description = column.Description;
 		}
 
@@ -49,7 +49,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		/// </summary>
 		/// <param name="action">The <see cref="UsCi"/> that is mapped to this instance.</param>
 		/// <param name="formatter">The formatter of the displayed names.</param>
-		public ActionData(EventAction action, Yso9 formatter)
+		public ActionData(EventAction action, ProfilerEnvironment formatter)
 		{
 			Argument.VerifyNotNull(action, "act");
 			Argument.VerifyNotNull(formatter, "formatter");
@@ -61,7 +61,7 @@ using Devart.SytaTor.SqlServer.Trace;
 			// Every entry built from an action shares this fixed event label, which groups them
 			// together.
 			Event = "Global Fields";
-			Column = formatter.jsoY(action.Name);
+			Column = formatter.GetObjectCaption(action.Name);
 			description = action.Description;
 		}
 

@@ -17,8 +17,8 @@ using Devart.SytaTor.SqlServer.Trace;
 		/// A column restored by name (a saved session's trace columns): the caption is made from the
 		/// name; the type is not known.
 		/// </summary>
-		public ColumnInfo(string name, Yso9 environment)
-			: this(name, environment.jsoY(name), null)
+		public ColumnInfo(string name, ProfilerEnvironment environment)
+			: this(name, environment.GetObjectCaption(name), null)
 		{
 		}
 

@@ -19,18 +19,18 @@ using Devart.SytaTor.SqlServer.Trace;
         /// event test for it first.
         /// </summary>
         public static EventsListItem All = new EventsListItem();
-        public EventsListItem(SessionEvent e, Yso9 formatter)
+        public EventsListItem(SessionEvent e, ProfilerEnvironment formatter)
         {
             Argument.VerifyNotNull(e, "e");
             Argument.VerifyNotNull(formatter, "formatter");
             this.e = e;
-            this.name = formatter.jsoY(this.e.Name);
+            this.name = formatter.GetObjectCaption(this.e.Name);
             this.systemName = this.e.Name;
             // Events without a keyword are grouped under "General".
             if (String.IsNullOrEmpty(this.e.Keyword))
                 this.keyword = "General";
             else
-                this.keyword = formatter.jsoY(this.e.Keyword);
+                this.keyword = formatter.GetObjectCaption(this.e.Keyword);
             this.channel = this.e.Channel;
 	}
         /// <summary>

@@ -12,11 +12,11 @@ using Devart.SytaTor.SqlServer.Trace;
 
     public string Name { get; private set; }
 
-    public FilterComparatorItem(PredicateComparator comparator, Yso9 formatter)
+    public FilterComparatorItem(PredicateComparator comparator, ProfilerEnvironment formatter)
     {
       Argument.VerifyNotNull(comparator, nameof (comparator));
       this.comparator = comparator;
-      this.Name = formatter.jsoY(this.comparator.Name);
+      this.Name = formatter.GetObjectCaption(this.comparator.Name);
     }
 
     public override string ToString() => this.Name;

@@ -17,22 +17,22 @@ using Devart.SytaTor.SqlServer.Trace;
 
     public static explicit operator PredicateSource(FilterSourceItem sourceItem) => sourceItem == null ? (PredicateSource) null : sourceItem.item as PredicateSource;
 
-    public FilterSourceItem(PredicateSource source, Yso9 formatter)
+    public FilterSourceItem(PredicateSource source, ProfilerEnvironment formatter)
     {
       Argument.VerifyNotNull(source, nameof (source));
       Argument.VerifyNotNull(formatter, nameof (formatter));
       this.item = (object) source;
       // Name is the formatted display text; RebindFilters matches on the raw names of the wrapped
       // objects instead.
-      this.Name = formatter.jsoY(source.Name);
+      this.Name = formatter.GetObjectCaption(source.Name);
     }
 
-    public FilterSourceItem(EventColumn column, Yso9 formatter)
+    public FilterSourceItem(EventColumn column, ProfilerEnvironment formatter)
     {
       Argument.VerifyNotNull(column, nameof (column));
       Argument.VerifyNotNull(formatter, nameof (formatter));
       this.item = (object) column;
-      this.Name = formatter.jsoY(column.Name);
+      this.Name = formatter.GetObjectCaption(column.Name);
     }
 
     public override string ToString() => this.Name;

@@ -29,7 +29,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		/// </summary>
 		/// <param name="action">The <see cref="UsCi"/> that is mapped to this instance.</param>
 		/// <param name="formatter">The formatter of the displayed name.</param>
-		public MyAction(EventAction action, Yso9 formatter)
+		public MyAction(EventAction action, ProfilerEnvironment formatter)
 		{
 			// The formatter is not checked here; a null formatter fails on the next line.
 			Argument.VerifyNotNull(action, "action");
@@ -37,7 +37,7 @@ using Devart.SytaTor.SqlServer.Trace;
 			this.action = action;
 			// Only the displayed name is formatted; matching always uses the wrapped action, so
 			// renaming Name does not affect lookups.
-			Name = formatter.jsoY(this.action.Name);			
+			Name = formatter.GetObjectCaption(this.action.Name);			
 			Description=this.action.Description;
 		}
 

@@ -24,7 +24,7 @@ namespace GDzv
         private bool traceIsRun;
         private TraceProfilerWizard engine;
         private bool isLoaded;
-        private Yso9 env;
+        private ProfilerEnvironment env;
         private MobileProfilerProfile sessionTemplate;
         private GeneralPageModel properties;
         private EventsPresenter events;
@@ -43,7 +43,7 @@ namespace GDzv
         {
             this.Engine = engine;
             this.SessionTemplate = sessionTemplate;
-            this.Environment = new Yso9();
+            this.Environment = new ProfilerEnvironment();
             this.Properties = new GeneralPageModel(this);
             this.Events = new EventsPresenter(this);
             this.Actions = new ActionsPageHandler(this);
@@ -123,9 +123,9 @@ namespace GDzv
         }
 
         /// <summary>
-        /// Gets an <see cref="IDataEnvironment"/> object of this model.
+        /// Gets an <see cref="ProfilerEnvironment"/> object of this model.
         /// </summary>
-        public Yso9 Environment
+        public ProfilerEnvironment Environment
         {
             get { return this.env; }
             private set { this.env = value; }
@@ -255,7 +255,7 @@ namespace GDzv
         /// <summary>
         /// Gets the captions of the names of events, actions and columns.
         /// </summary>
-        public Yso9 GetColumnNames() => this.Environment;
+        public ProfilerEnvironment GetColumnNames() => this.Environment;
 
         public Devart.SytaTor.IDataConnectionSupport GetConnectionSupport() => this.Connection;
 
