@@ -1132,10 +1132,10 @@ using Devart.SytaTor.SqlServer.Trace;
 
     private void GridView_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
     {
-      if (e.Cell is GridCellInfo && e.CellValue is msTf)
+      if (e.Cell is GridCellInfo && e.CellValue is CellError)
       {
-        msTf cellError = e.CellValue as msTf;
-        ((GridCellInfo)e.Cell).ViewInfo.ErrorIconText = cellError.BsT5();
+        CellError cellError = e.CellValue as CellError;
+        ((GridCellInfo)e.Cell).ViewInfo.ErrorIconText = cellError.GetMessage();
         ((GridCellInfo)e.Cell).ViewInfo.ShowErrorIcon = true;
       }
     }

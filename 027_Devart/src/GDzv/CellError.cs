@@ -5,11 +5,11 @@ using Devart.SytaTor.SqlServer.Trace;
     /// The value of a trace cell that could not be read: the grid shows an error icon with the
     /// message instead of a value.
     /// </summary>
-    internal class msTf
+    internal class CellError
     {
         private readonly string message;
 
-        public msTf(string message)
+        public CellError(string message)
         {
             this.message = message;
         }
@@ -17,7 +17,7 @@ using Devart.SytaTor.SqlServer.Trace;
         /// <summary>
         /// Gets the message shown with the error icon.
         /// </summary>
-        public string BsT5()
+        public string GetMessage()
         {
             return this.message;
         }
