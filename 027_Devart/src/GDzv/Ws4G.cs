@@ -99,7 +99,7 @@ namespace GDzv
     internal class SqlServerProfilerDocument : Document, IPersistFileFormat, IRestorableDocument
     {
         private IIocContainer container;
-        private usLx tracerControl;
+        private ProfilerControl tracerControl;
         private IDataConnectionSupport connectionSupport;
         private bool sessionDefined;
         private System.Windows.Forms.Timer stopTimer;
@@ -128,9 +128,9 @@ namespace GDzv
             }
 
             DocumentView view = new DocumentView(this, "Design", GlossaryRes.Design, "Profiler", "SqlServerProfilerTracer", -1);
-            usLx control = new usLx(container, view);
+            ProfilerControl control = new ProfilerControl(container, view);
             {
-                control.UsR6(this.connectionSupport);
+                control.SetDataConnectionSupport(this.connectionSupport);
                 this.tracerControl = control;
             }
 
@@ -251,7 +251,7 @@ namespace GDzv
         {
             XmlProfilerDocument doc = new XmlProfilerDocument(this.connectionSupport.DataConnectionModel, this.session, false);
             {
-                doc.DocumentLayout = this.tracerControl.fsLv();
+                doc.DocumentLayout = this.tracerControl.GetLayout();
 
                 // The trace file reference is saved only when the session writes to a file; its
                 // identifier is checked again on load.
@@ -437,7 +437,7 @@ namespace GDzv
         private void OnTraceStarted()
         {
             this.traceData.Add(new TraceRecord(SqlTraceSR.TraceStartMessage, true));
-            this.tracerControl.HsLe();
+            this.tracerControl.BeginTracing();
             ServiceManager.StatusBar.SetText(SqlTraceSR.TraceStartStatusBarMessage);
             ServiceManager.Output.OutputString("General", string.Format(SqlTraceSR.TraceStartOutput, DateTime.Now), false);
         }
@@ -445,7 +445,7 @@ namespace GDzv
         private void OnTraceStopped()
         {
             this.traceData.Add(new TraceRecord(SqlTraceSR.TraceStopMessage, true));
-            this.tracerControl.RsLF();
+            this.tracerControl.EndTracing();
             ServiceManager.StatusBar.SetText(SqlTraceSR.TraceStopStatusBarMessage);
             ServiceManager.Output.OutputString("General", string.Format(SqlTraceSR.TraceStopOutput, DateTime.Now), false);
         }
@@ -575,8 +575,8 @@ namespace GDzv
             CategoryHelper.Instances[Constants.SqlProviderId].Changed += CategoryHelper_Changed;
             this.CategoryId = CategoryHelper.GetConnectionCategory(this.GetDataConnection());
 
-            this.tracerControl.UsR6(connection);
-            this.tracerControl.ysRo(this.traceData);
+            this.tracerControl.SetDataConnectionSupport(connection);
+            this.tracerControl.BindEvents(this.traceData);
 
             // The stop timer and reader worker are set up each time a connection is attached.
             this.StartStopTimer();
@@ -678,7 +678,7 @@ namespace GDzv
                 this.traceData.SetConnection(connection.ConnectionSupport, this.session.GetFileName());
 
             this.AttachConnection(connection.ConnectionSupport);
-            this.tracerControl.nsL6(document.DocumentLayout);
+            this.tracerControl.RestoreLayout(document.DocumentLayout);
 
             // Opening a document also creates its server session.
             this.EnsureSessionCreated();

@@ -174,7 +174,7 @@ namespace SytaTor.Tests.EventsProfiler
 				SqlServerProfilerDocument document = OpenTraceWindow(mainWindow);
 				try
 				{
-					usLx view = Assert.IsType<usLx>(((ToolWindowHost)document.Window).Control);
+					ProfilerControl view = Assert.IsType<ProfilerControl>(((ToolWindowHost)document.Window).Control);
 					ActionsGridView grid = Field<ActionsGridView>(view, "gridView");
 					WaitFor(() => Enumerable.Range(0, grid.RowCount).Any(r => Equals(grid.GetRowCellValue(r, "Name"), "SQL Batch Completed")),
 						() => "rows: " + string.Join(", ", Enumerable.Range(0, grid.RowCount).Select(r => grid.GetRowCellValue(r, "Name"))) + "; log: " + string.Join(" / ", StandInFiles.ReadLog(dataFile).Select(c => c.Length > 60 ? c.Substring(0, 60) : c)));

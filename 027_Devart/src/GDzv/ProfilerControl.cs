@@ -40,7 +40,7 @@ namespace GDzv
 {
 
 using Devart.SytaTor.SqlServer.Trace;
-  internal class usLx : ToolWindowControl, IDocumentViewControl, IDisposable, ITextSearchProvider, IClipboardUser
+  internal class ProfilerControl : ToolWindowControl, IDocumentViewControl, IDisposable, ITextSearchProvider, IClipboardUser
   {
 
     private readonly IIocContainer iocContainer;
@@ -127,7 +127,7 @@ using Devart.SytaTor.SqlServer.Trace;
 
     private int mouseMoveRowHandle = -1;
 
-    public usLx(IIocContainer iocContainer, IDocumentView documentView)
+    public ProfilerControl(IIocContainer iocContainer, IDocumentView documentView)
     {
       this.iocContainer = iocContainer;
       this.documentView = documentView;
@@ -144,9 +144,9 @@ using Devart.SytaTor.SqlServer.Trace;
 
 
 
-    public IDataConnectionSupport wsRv() => dataConnectionSupport;
+    public IDataConnectionSupport GetDataConnectionSupport() => dataConnectionSupport;
 
-    public void UsR6(IDataConnectionSupport value) => dataConnectionSupport = value;
+    public void SetDataConnectionSupport(IDataConnectionSupport value) => dataConnectionSupport = value;
 
 
 
@@ -224,7 +224,7 @@ using Devart.SytaTor.SqlServer.Trace;
     /// Starts a trace view: grouping and sorting are cleared and customization is locked so new
     /// rows keep arriving in order, then the refresh timer starts once.
     /// </summary>
-    public void HsLe()
+    public void BeginTracing()
     {
       this.isTracing = true;
       this.gridView.ClearGrouping();
@@ -240,7 +240,7 @@ using Devart.SytaTor.SqlServer.Trace;
     /// Ends a trace view: customization and the saved filter come back, the timer stops, and a
     /// final refresh picks up rows added since the last tick.
     /// </summary>
-    public void RsLF()
+    public void EndTracing()
     {
       this.isTracing = false;
       this.SetCustomizationEnabled(true);
@@ -273,7 +273,7 @@ using Devart.SytaTor.SqlServer.Trace;
     /// Saves splitter positions as fractions of the container size, so they can be restored at any
     /// window size. Example: a splitter at 328 in a height of 533 is saved as about 0.615.
     /// </summary>
-    public XmlProfilerControlLayout fsLv()
+    public XmlProfilerControlLayout GetLayout()
     {
       var layout = new XmlProfilerControlLayout()
       {
@@ -298,7 +298,7 @@ using Devart.SytaTor.SqlServer.Trace;
     /// Restores a saved layout; a null layout leaves everything as is. The layout mode is set first
     /// because it changes the bottom splitter, which the saved fraction then overrides.
     /// </summary>
-    public void nsL6(XmlProfilerControlLayout layout)
+    public void RestoreLayout(XmlProfilerControlLayout layout)
     {
       if (layout == null)
       {
@@ -373,7 +373,7 @@ using Devart.SytaTor.SqlServer.Trace;
     /// widths and formats; assumes the columns "ProfilerEventsFields", "#", "Name", "Timestamp" and
     /// "TextData" always exist, while "cpu_time" and "duration" are optional.
     /// </summary>
-    public void ysRo(TraceDataSource events)
+    public void BindEvents(TraceDataSource events)
     {
       this.eventCollection = events;
       this.gridView.BeginInit();
@@ -1031,7 +1031,7 @@ using Devart.SytaTor.SqlServer.Trace;
         this.ShowWaitOverlay();
       }
 
-      DocumentUtils.OpenNewSqlDocument(this.GetScript(), this.wsRv());
+      DocumentUtils.OpenNewSqlDocument(this.GetScript(), this.GetDataConnectionSupport());
       this.CloseWaitOverlay();
     }
 
