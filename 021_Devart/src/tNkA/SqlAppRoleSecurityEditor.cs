@@ -24,14 +24,14 @@ namespace tNkA
 			item = this.EditorPages["General"];
 			item.EditorPageType = typeof(SqlAppRoleEditorGeneralPage);
 			item.ImageId = 1416;
-			item.HelpKeyword = VNkc.RN8R;
+			item.HelpKeyword = EditorPageHelpKeywords.AppRoleGeneralPage;
 			// The page keys "OwnedSchemas" and "ObjectPrivileges" are looked up again by Reload
 			// and AddAditionalObjects, so they must stay in step.
 			item = new EditorPageInfo("OwnedSchemas", SqlSecurityManagerRes.SqlRoleSecurityEditorControl_tpOwnedSchemas_Text, 1040, typeof(SqlEditorOwnedSchemasPage));
-			item.HelpKeyword = VNkc.EN8r;
+			item.HelpKeyword = EditorPageHelpKeywords.OwnedSchemasPage;
 			EditorPages.Add("OwnedSchemas", item);
 			item = new EditorPageInfo("ObjectPrivileges", SqlSecurityManagerRes.SqlRoleSecurityEditorControl_tpObject_Text, 1406, typeof(SqlObjectPrivilegeEditorPage));
-			item.HelpKeyword = VNkc.cN8M;
+			item.HelpKeyword = EditorPageHelpKeywords.ObjectPrivilegesPage;
 			EditorPages.Add("ObjectPrivileges", item);
 		}
 

@@ -24,7 +24,7 @@ namespace tNkA
             page = EditorPages["General"];
             page.EditorPageType = typeof(Devart.SytaTor.SecurityManager.SqlServer.SqlDatabaseSecurityEditorGeneralPage);
             page.ImageId = 1400;
-            page.HelpKeyword = VNkc.hNkP;
+            page.HelpKeyword = EditorPageHelpKeywords.DatabaseGeneralPage;
 		}
 
         public void SelectCollection(string collectionName)

@@ -24,10 +24,10 @@ namespace tNkA
 			item = new EditorPageInfo("PageRoles", SqlSecurityManagerRes.SqlUserSecurityEditorControl_tpRole_Text, 1403, typeof(SqlUserRoleMembershipPage));
 			EditorPages.Add("PageRoles", item);
 			item = new EditorPageInfo("OwnedSchemas", SqlSecurityManagerRes.SqlUserSecurityEditorControl_tpOwnedSchemas_Text, 1040, typeof(SqlEditorOwnedSchemasPage));
-			item.HelpKeyword = VNkc.EN8r;
+			item.HelpKeyword = EditorPageHelpKeywords.OwnedSchemasPage;
 			EditorPages.Add("OwnedSchemas", item);
 			item = new EditorPageInfo("ObjectPrivileges", SqlSecurityManagerRes.SqlUserSecurityEditorControl_tpObject_Text, 1406, typeof(SqlObjectPrivilegeEditorPage));
-			item.HelpKeyword = VNkc.cN8M;
+			item.HelpKeyword = EditorPageHelpKeywords.ObjectPrivilegesPage;
 			EditorPages.Add("ObjectPrivileges", item);
 		}
 

@@ -22,12 +22,12 @@ namespace Devart.SytaTor.Security.SqlServer
 			item.EditorPageType = typeof(SqlRoleEditorGeneralPage);
 			item.ImageId = 1403;
 			item = new EditorPageInfo("OwnedSchemas", SqlSecurityManagerRes.SqlRoleSecurityEditorControl_tpOwnedSchemas_Text, 1040, typeof(SqlEditorOwnedSchemasPage));
-			item.HelpKeyword = VNkc.EN8r;
+			item.HelpKeyword = EditorPageHelpKeywords.OwnedSchemasPage;
 			EditorPages.Add("OwnedSchemas", item);
 			item = new EditorPageInfo("RoleMembers", SqlSecurityManagerRes.SqlRoleSecurityEditorControl_tpRoleMembers_Text, 1400, typeof(SqlRoleMembersPage));
 			EditorPages.Add("RoleMembers", item);
 			item = new EditorPageInfo("ObjectPrivileges", SqlSecurityManagerRes.SqlRoleSecurityEditorControl_tpObject_Text, 1406, typeof(SqlObjectPrivilegeEditorPage));
-			item.HelpKeyword = VNkc.cN8M;
+			item.HelpKeyword = EditorPageHelpKeywords.ObjectPrivilegesPage;
 			EditorPages.Add("ObjectPrivileges", item);
 		}
 
