@@ -83,8 +83,8 @@ namespace Devart.SytaTor.Security.SqlServer
 		
 		protected override DbSecurityEditor CreateObjectEditor()
 		{
-			wNGu editor;
-			editor = new wNGu(IocContainer);
+			SqlUserSecurityEditor editor;
+			editor = new SqlUserSecurityEditor(IocContainer);
 			editor.SecurityManager = securityManager;
 			editor.EditorControl = this;
 			return editor;

@@ -12,9 +12,9 @@ namespace tNkA
 	/// User editor: General page plus role membership, owned schemas and object permissions
 	/// pages, keyed by the names the user editor control registers.
 	/// </summary>
-	internal class wNGu : SqlDbPrincipalSecurityEditor
+	internal class SqlUserSecurityEditor : SqlDbPrincipalSecurityEditor
 	{
-		public wNGu(IIocContainer container) : base(container)
+		public SqlUserSecurityEditor(IIocContainer container) : base(container)
 		{
 			EditorPageInfo item;
 
