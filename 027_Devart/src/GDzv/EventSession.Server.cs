@@ -17,89 +17,89 @@ internal partial class EventSession
 {
 	/// <summary>
 	/// Opens a connection that this instance keeps until Drop, then builds and runs one CREATE
-	/// EVENT SESSION batch. A null description falls back to its default settings.
+	/// EVENT SESSION batch. Null options fall back to their default settings.
 	/// </summary>
-	public void Create(string connectionString, FileRolloverOptions description = null)
+	public void Create(string connectionString, FileRolloverOptions options = null)
 	{
 		this.connection = new SqlConnection(connectionString);
 		this.connection.Open();
-		if (description == null)
+		if (options == null)
 		{
-			description = new FileRolloverOptions();
+			options = new FileRolloverOptions();
 		}
-		var qc = new StringBuilder()
+		var sql = new StringBuilder()
 			.Append("CREATE EVENT SESSION ")
 			.Append('[')
 			.Append(this.Name)
 			.Append(']')
 			.Append(" ON SERVER ");
-		foreach (var dg in this.Events)
+		foreach (var sessionEvent in this.Events)
 		{
-			qc.Append("ADD EVENT ");
-			if (dg.HasModuleId)
+			sql.Append("ADD EVENT ");
+			if (sessionEvent.HasModuleId)
 			{
-				qc
+				sql
 					.Append('[')
-					.Append(dg.Package.ModuleId)
+					.Append(sessionEvent.Package.ModuleId)
 					.Append(']')
 					.Append('.');
 			}
 
-			qc.Append(dg.Package.Name)
+			sql.Append(sessionEvent.Package.Name)
 				.Append('.')
-				.Append(dg.Name)
+				.Append(sessionEvent.Name)
 				.Append('(');
 
 			// When no actions are given, the ACTION clause is left out, so the event body holds
 			// only the WHERE clause.
 			if (this.actions.Count() > 0)
 			{
-				qc.Append("ACTION(");
-				foreach (var us in this.actions)
+				sql.Append("ACTION(");
+				foreach (var action in this.actions)
 				{
-					if (us.HasModuleId)
+					if (action.HasModuleId)
 					{
-						qc
+						sql
 							.Append('[')
-							.Append(us.ModuleId)
+							.Append(action.ModuleId)
 							.Append(']')
 							.Append('.');
 					}
 
-					qc.Append(us.PackageName)
+					sql.Append(action.PackageName)
 						.Append('.')
-						.Append(us.Name)
+						.Append(action.Name)
 						.Append(',');
 				}
 
 				// Removes the trailing comma left after the last action.
-				qc.Remove(qc.Length - 1, 1);
-				qc.Append(')');
+				sql.Remove(sql.Length - 1, 1);
+				sql.Append(')');
 			}
 
 			// Every event filters out the profiler's own client application name, so its reads of
 			// the event file are not captured back into the session.
-			qc
+			sql
 				.Append(" WHERE ")
 				.Append("[CE79811F-1A80-40E1-8F5D-7445A3F375E7].sqlserver.client_app_name")
 				.Append("<>N'")
 				.Append("Devart sytaTor SQL Server Profiler")
 				.Append('\'');
 
-			if (dg.HasFilter)
+			if (sessionEvent.HasFilter)
 			{
-				qc.Append(" AND ");
-				((IPredicateDeclaration)dg.Filter).ToString(qc);
+				sql.Append(" AND ");
+				((IPredicateDeclaration)sessionEvent.Filter).ToString(sql);
 			}
 
-			qc.Append(')').Append(',');
+			sql.Append(')').Append(',');
 		}
 
 		// Removes the trailing comma after the last event. With no events, this removes the space
 		// after ON SERVER instead.
-		qc.Remove(qc.Length - 1, 1);
+		sql.Remove(sql.Length - 1, 1);
 
-		qc.Append(" ADD TARGET ");
+		sql.Append(" ADD TARGET ");
 		var targets = ExtendedEventsHelper.GetFileTargets(this.connection);
 		HeaderTarget eventFile;
 		// With more than one event file target, the first one is qualified with its bracketed
@@ -108,7 +108,7 @@ internal partial class EventSession
 		if (targets.Count() > 1)
 		{
 			eventFile = targets.First();
-			qc
+			sql
 				.Append('[')
 				.Append(eventFile.ModuleId)
 				.Append(']')
@@ -125,7 +125,7 @@ internal partial class EventSession
 				throw new InvalidOperationException("Can not create event session. The event file target was not found on the server.");
 			}
 
-			qc
+			sql
 				.Append(eventFile.PackageName)
 				.Append('.')
 				.Append(eventFile.Name);
@@ -135,30 +135,30 @@ internal partial class EventSession
 		// The file name is the server-side directory joined with the session name. Readers later
 		// use it as a wildcard stem, so the path has no extension here.
 		eventFile.FileName = Path.Combine(ExtendedEventsHelper.GetErrorLogDirectory(this.connection), this.Name);
-		qc
+		sql
 			.Append("(SET filename=N'")
 			.Append(eventFile.FileName.Replace("'", "''"))
 			.Append(".xel'")
 			.Append(",max_file_size=(")
-			.Append(description.MaxFileSize)
+			.Append(options.MaxFileSize)
 			.Append(')');
 
-		if (description.RolloverFileEnabled)
+		if (options.RolloverFileEnabled)
 		{
-			qc
+			sql
 				.Append(",max_rollover_files=(")
-				.Append(description.MaxRolloverFiles)
+				.Append(options.MaxRolloverFiles)
 				.Append(')');
 		}
 
 		// STARTUP_STATE=OFF means the session does not start with the server. Start must be called
 		// explicitly.
-		qc.Append(')')
+		sql.Append(')')
 			.Append(" WITH (MAX_MEMORY=4096 KB,EVENT_RETENTION_MODE=ALLOW_SINGLE_EVENT_LOSS,MAX_DISPATCH_LATENCY=3 SECONDS,MAX_EVENT_SIZE=0 KB,MEMORY_PARTITION_MODE=NONE,TRACK_CAUSALITY=ON,STARTUP_STATE=OFF);");
 
-		qc.Append("SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED;");
+		sql.Append("SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED;");
 
-		SqlQueryHelper.ExecuteNonQuery(this.connection, qc.ToString());
+		SqlQueryHelper.ExecuteNonQuery(this.connection, sql.ToString());
 	}
 
 	/// <summary>
