@@ -42,10 +42,10 @@ internal class EventCollector
 			throw new InvalidOperationException("The event session is not running.");
 		}
 
-		var growler = new EventCollector(session);
-		growler.Initialize();
+		var collector = new EventCollector(session);
+		collector.Initialize();
 
-		return growler;
+		return collector;
 	}
 
 	/// <summary>

@@ -85,8 +85,8 @@ using Devart.SytaTor.SqlServer.Trace;
       {
         if (encapsulatedObject.Predicates != null && encapsulatedObject.Predicates.Count > 0)
         {
-          EventsListItem csHp = this.presenter.Events.FindEvent(encapsulatedObject);
-          this.AddPredicates(encapsulatedObject.Predicates, csHp);
+          EventsListItem eventItem = this.presenter.Events.FindEvent(encapsulatedObject);
+          this.AddPredicates(encapsulatedObject.Predicates, eventItem);
         }
       }
     }
@@ -310,12 +310,12 @@ using Devart.SytaTor.SqlServer.Trace;
       // Both lists are cleared and refilled in name order, so the old items go away and rows need
       // RebindFilters afterwards.
       sourceList.Clear();
-      foreach (PredicateSource isVe in (IEnumerable<PredicateSource>) ((IEnumerable<PredicateSource>) loader.GetPredicateSources()).OrderBy<PredicateSource, string>((Func<PredicateSource, string>) (p => p.Name)))
-        sourceList.Add(new FilterSourceItem(isVe, this.presenter.Environment));
+      foreach (PredicateSource source in (IEnumerable<PredicateSource>) ((IEnumerable<PredicateSource>) loader.GetPredicateSources()).OrderBy<PredicateSource, string>((Func<PredicateSource, string>) (p => p.Name)))
+        sourceList.Add(new FilterSourceItem(source, this.presenter.Environment));
       IList<FilterComparatorItem> comparatorList = this.GetComparators();
       comparatorList.Clear();
-      foreach (PredicateComparator ssVm in (IEnumerable<PredicateComparator>) ((IEnumerable<PredicateComparator>) loader.GetPredicateCompares()).OrderBy<PredicateComparator, string>((Func<PredicateComparator, string>) (c => c.Name)))
-        comparatorList.Add(new FilterComparatorItem(ssVm, this.presenter.Environment));
+      foreach (PredicateComparator comparator in (IEnumerable<PredicateComparator>) ((IEnumerable<PredicateComparator>) loader.GetPredicateCompares()).OrderBy<PredicateComparator, string>((Func<PredicateComparator, string>) (c => c.Name)))
+        comparatorList.Add(new FilterComparatorItem(comparator, this.presenter.Environment));
       this.LoadColumns(loader);
     }
 

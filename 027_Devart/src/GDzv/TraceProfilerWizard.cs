@@ -186,20 +186,20 @@ using Devart.SytaTor.SqlServer.Trace.Presentation.WizardModel;
 
         protected override bool PreExecute()
         {
-            TraceModel asd = Presenter;
-            if (asd.IsConnectionBusy || asd.IsBusy)
+            TraceModel presenter = Presenter;
+            if (presenter.IsConnectionBusy || presenter.IsBusy)
             {
                 return false;
             }
-            if (!asd.Events.AreChecked())
+            if (!presenter.Events.AreChecked())
             {
                 ServiceManager.Messages.ShowError(Window, SqlTraceSR.SelectXEvent);
                 return false;
             }
             // These two calls run before the filter check, so AreFiltersValid is evaluated against the state
             // they leave behind.
-            asd.Filters.Cancel();
-            asd.Columns.CancelLoading();
+            presenter.Filters.Cancel();
+            presenter.Columns.CancelLoading();
             if (Presenter.Filters.AreFiltersValid())
             {
                 return true;
