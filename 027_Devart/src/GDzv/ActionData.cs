@@ -21,8 +21,8 @@ using Devart.SytaTor.SqlServer.Trace;
 		/// Initializes a new instance of the <see cref="ActionData"/> class.
 		/// It is called from GetWizardPages if current selected template is profiler.
 		/// </summary>
-		/// <param name="event">The <see cref="DsQG"/> that is mapped to this instance.</param>
-		/// <param name="column">The <see cref="gsQl"/> that is mapped to this instance.</param>
+		/// <param name="event">The <see cref="SessionEvent"/> that is mapped to this instance.</param>
+		/// <param name="column">The <see cref="EventColumn"/> that is mapped to this instance.</param>
 		/// <param name="formatter">The formatter of the displayed names.</param>
 		public ActionData(SessionEvent @event, EventColumn column, ProfilerEnvironment formatter)
 		{
@@ -47,7 +47,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		/// Initializes a new instance of the <see cref="ActionData"/> class.
 		/// It is called from GetWizardPages if current selected template is trace.
 		/// </summary>
-		/// <param name="action">The <see cref="UsCi"/> that is mapped to this instance.</param>
+		/// <param name="action">The <see cref="EventAction"/> that is mapped to this instance.</param>
 		/// <param name="formatter">The formatter of the displayed names.</param>
 		public ActionData(EventAction action, ProfilerEnvironment formatter)
 		{
@@ -95,10 +95,10 @@ using Devart.SytaTor.SqlServer.Trace;
 		}
 
 		/// <summary>
-		/// Verifies if current data is connected with a <see cref="UsCi"/> action.
+		/// Verifies if current data is connected with a <see cref="EventAction"/> action.
 		/// </summary>
 		/// <returns>
-		/// <see langword="true"/> if this instance was created from a <see cref="UsCi"/>; otherwise, <see langword="false"/>.
+		/// <see langword="true"/> if this instance was created from a <see cref="EventAction"/>; otherwise, <see langword="false"/>.
 		/// </returns>
 		public bool IsGlobalField()
 		{
@@ -135,10 +135,10 @@ using Devart.SytaTor.SqlServer.Trace;
 		/// </summary>
 		public string GetEventDescription()
 		{
-			SessionEvent dsQG = source as SessionEvent;
+			SessionEvent sessionEvent = source as SessionEvent;
 			// Entries built from actions have no event, so they return an empty string instead of
 			// null.
-			return dsQG == null ? string.Empty : dsQG.Description;
+			return sessionEvent == null ? string.Empty : sessionEvent.Description;
 		}
 
 		/// <summary>
@@ -146,7 +146,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		/// </summary>
 		/// <param name="data">An <see cref="ActionData"/> to verify.</param>
 		/// <returns>
-		/// <see langword="true"/> if this <see cref="ActionData"/> corresponds to the passed one (i.e. represent the same <see cref="DsQG"/>); 
+		/// <see langword="true"/> if this <see cref="ActionData"/> corresponds to the passed one (i.e. represent the same <see cref="SessionEvent"/>); 
 		/// otherwise, <see langword="false"/>.
 		/// </returns>
 		public bool MatchesData(ActionData data)
@@ -160,11 +160,11 @@ using Devart.SytaTor.SqlServer.Trace;
 		}
 
 		/// <summary>
-		/// Verifies if this <see cref="ActionData"/> corresponds to the specified <see cref="DsQG"/>.
+		/// Verifies if this <see cref="ActionData"/> corresponds to the specified <see cref="SessionEvent"/>.
 		/// </summary>
-		/// <param name="event">A <see cref="DsQG"/> to verify.</param>
+		/// <param name="event">A <see cref="SessionEvent"/> to verify.</param>
 		/// <returns>
-		/// <see langword="true"/> if this <see cref="ActionData"/> corresponds to the passed <see cref="DsQG"/> (i.e. represent the same action); 
+		/// <see langword="true"/> if this <see cref="ActionData"/> corresponds to the passed <see cref="SessionEvent"/> (i.e. represent the same action); 
 		/// otherwise, <see langword="false"/>.
 		/// </returns>
 		public bool MatchesEvent(SessionEvent @event)
@@ -176,19 +176,19 @@ using Devart.SytaTor.SqlServer.Trace;
 			if (source == @event)
 				return true;
 
-			SessionEvent dsQG = source as SessionEvent;
-			if (dsQG == null)
+			SessionEvent sessionEvent = source as SessionEvent;
+			if (sessionEvent == null)
 				return false;
 
-			return dsQG.Equals(@event);
+			return sessionEvent.Equals(@event);
 		}
 
 		/// <summary>
-		/// Verifies if this <see cref="ActionData"/> corresponds to the specified <see cref="UsCi"/>.
+		/// Verifies if this <see cref="ActionData"/> corresponds to the specified <see cref="EventAction"/>.
 		/// </summary>
-		/// <param name="action">A <see cref="UsCi"/> to verify.</param>
+		/// <param name="action">A <see cref="EventAction"/> to verify.</param>
 		/// <returns>
-		/// <see langword="true"/> if this <see cref="ActionData"/> corresponds to the passed <see cref="UsCi"/> (i.e. represent the same action); 
+		/// <see langword="true"/> if this <see cref="ActionData"/> corresponds to the passed <see cref="EventAction"/> (i.e. represent the same action); 
 		/// otherwise, <see langword="false"/>.
 		/// </returns>
 		public bool MatchesAction(EventAction action)
@@ -201,11 +201,11 @@ using Devart.SytaTor.SqlServer.Trace;
 			if (source == action)
 				return true;
 
-			EventAction dsQG = source as EventAction;
-			if (dsQG == null)
+			EventAction sessionEvent = source as EventAction;
+			if (sessionEvent == null)
 				return false;
 
-			return dsQG.Equals(action);
+			return sessionEvent.Equals(action);
 		}
 
 		/// <summary>

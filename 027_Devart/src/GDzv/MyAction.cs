@@ -15,7 +15,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		private string description;
 
 		/// <summary>
-		/// Returns corresponding <see cref="UsCi"/> for this action.
+		/// Returns corresponding <see cref="EventAction"/> for this action.
 		/// </summary>
 		public static explicit operator EventAction(MyAction myAction)
 		{
@@ -27,7 +27,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MyAction"/> class.
 		/// </summary>
-		/// <param name="action">The <see cref="UsCi"/> that is mapped to this instance.</param>
+		/// <param name="action">The <see cref="EventAction"/> that is mapped to this instance.</param>
 		/// <param name="formatter">The formatter of the displayed name.</param>
 		public MyAction(EventAction action, ProfilerEnvironment formatter)
 		{
@@ -51,7 +51,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		}
 
 		/// <summary>
-		/// Gets the name of this <see cref="UsCi"/>.
+		/// Gets the name of this <see cref="EventAction"/>.
 		/// </summary>
 		public string Name
 		{
@@ -60,7 +60,7 @@ using Devart.SytaTor.SqlServer.Trace;
 		}
 
 		/// <summary>
-		/// Gets the description of this <see cref="UsCi"/>.
+		/// Gets the description of this <see cref="EventAction"/>.
 		/// </summary>
 		public string Description
 		{
@@ -90,11 +90,11 @@ using Devart.SytaTor.SqlServer.Trace;
 		}
 
 		/// <summary>
-		/// Verifies that <see cref="MyAction"/> corresponds to the specified <see cref="UsCi"/>.
+		/// Verifies that <see cref="MyAction"/> corresponds to the specified <see cref="EventAction"/>.
 		/// </summary>
-		/// <param name="other">A <see cref="UsCi"/> to verify.</param>
+		/// <param name="other">A <see cref="EventAction"/> to verify.</param>
 		/// <returns>
-		/// <see langword="true"/> if <see cref="MyAction"/> corresponds to the passed <see cref="UsCi"/> (i.e. represent the same event); 
+		/// <see langword="true"/> if <see cref="MyAction"/> corresponds to the passed <see cref="EventAction"/> (i.e. represent the same event); 
 		/// otherwise, <see langword="false"/>.
 		/// </returns>
 		public bool MatchesAction(EventAction other)

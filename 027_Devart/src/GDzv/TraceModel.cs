@@ -105,7 +105,7 @@ namespace GDzv
         }
 
         /// <summary>
-        /// Gets the <see cref="AsLZ"/> object of this model.
+        /// Gets the <see cref="TraceProfilerWizard"/> object of this model.
         /// </summary>
         public TraceProfilerWizard Engine
         {
