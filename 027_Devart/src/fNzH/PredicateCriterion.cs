@@ -50,7 +50,7 @@ namespace fNzH
         {
             // The comparator decides the written form, so source and value go to it instead of
             // being written here.
-            comparator.nroM(builder, source, value);
+            comparator.AppendTo(builder, source, value);
         }
     }
 }
