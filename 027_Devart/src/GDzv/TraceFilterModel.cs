@@ -95,7 +95,7 @@ using Devart.SytaTor.SqlServer.Trace;
     /// An empty filter list counts as valid. Otherwise this reads the flag set by each row's last
     /// Validate call and does not validate again.
     /// </summary>
-    public bool AreFiltersValid() => this.GetFilters().Count == 0 || this.GetFilters().All<FilterItem>((Func<FilterItem, bool>) (f => f.IsValid()));
+    public bool AreFiltersValid() => this.GetFilters().Count == 0 || this.GetFilters().All<FilterItem>(f => f.IsValid());
 
     /// <summary>
     /// Walks a flat predicate list in which an operator entry sets the Operator of the next
@@ -190,7 +190,7 @@ using Devart.SytaTor.SqlServer.Trace;
     /// The columns map only grows, so this turns true only when it is empty or a checked event has
     /// no entry yet.
     /// </summary>
-    public bool IsColumnsLoadRequired() => this.GetEventColumns().Count == 0 || this.Events.Where<EventsListItem>((Func<EventsListItem, bool>) (evnt => evnt.Checked)).Any<EventsListItem>(new Func<EventsListItem, bool>(this.IsColumnsMissing));
+    public bool IsColumnsLoadRequired() => this.GetEventColumns().Count == 0 || this.Events.Where<EventsListItem>(evnt => evnt.Checked).Any<EventsListItem>(this.IsColumnsMissing);
 
     public void LoadEventColumns(IDataConnectionSupport connectionSupport)
     {
@@ -206,7 +206,7 @@ using Devart.SytaTor.SqlServer.Trace;
         return;
       // Only checked events are kept. The shared all-events item is always kept even though it is
       // not in this list.
-      List<EventsListItem> list = this.Events.Where<EventsListItem>((Func<EventsListItem, bool>) (evnt => evnt.Checked)).ToList<EventsListItem>();
+      List<EventsListItem> list = this.Events.Where<EventsListItem>(evnt => evnt.Checked).ToList<EventsListItem>();
       // Going backwards keeps the indexes still to be visited valid while rows are removed.
       for (int index = this.GetFilters().Count - 1; index >= 0; --index)
       {
@@ -220,7 +220,7 @@ using Devart.SytaTor.SqlServer.Trace;
 
     public List<EventsListItem> GetFilterEvents()
     {
-      List<EventsListItem> list = this.Events.Where<EventsListItem>((Func<EventsListItem, bool>) (evnt => evnt.Checked)).ToList<EventsListItem>();
+      List<EventsListItem> list = this.Events.Where<EventsListItem>(evnt => evnt.Checked).ToList<EventsListItem>();
       // The all-events item goes first, and only when at least one event is checked, so with
       // nothing checked there is no choice at all.
       if (list.Count > 0)
@@ -276,7 +276,7 @@ using Devart.SytaTor.SqlServer.Trace;
       TraceFilterModel model = this.presenter.Filters;
       // Finds the first row of this event by list order; the rows are read from the presenter's
       // model.
-      FilterItem firstEventFilter = ((IEnumerable<FilterItem>) model.GetFilters().Where<FilterItem>((Func<FilterItem, bool>) (f => object.ReferenceEquals((object) f.Event, (object) filter.Event))).ToArray<FilterItem>()).First<FilterItem>();
+      FilterItem firstEventFilter = model.GetFilters().Where<FilterItem>(f => object.ReferenceEquals((object) f.Event, (object) filter.Event)).ToArray<FilterItem>().First<FilterItem>();
       if (!object.ReferenceEquals((object) firstEventFilter, (object) filter))
         return filter.Validate(false, out column, out error);
       // For the all-events item, only the very first row of the whole list counts as first.
@@ -310,11 +310,11 @@ using Devart.SytaTor.SqlServer.Trace;
       // Both lists are cleared and refilled in name order, so the old items go away and rows need
       // RebindFilters afterwards.
       sourceList.Clear();
-      foreach (PredicateSource source in (IEnumerable<PredicateSource>) ((IEnumerable<PredicateSource>) loader.GetPredicateSources()).OrderBy<PredicateSource, string>((Func<PredicateSource, string>) (p => p.Name)))
+      foreach (PredicateSource source in loader.GetPredicateSources().OrderBy<PredicateSource, string>(p => p.Name))
         sourceList.Add(new FilterSourceItem(source, this.presenter.Environment));
       IList<FilterComparatorItem> comparatorList = this.GetComparators();
       comparatorList.Clear();
-      foreach (PredicateComparator comparator in (IEnumerable<PredicateComparator>) ((IEnumerable<PredicateComparator>) loader.GetPredicateCompares()).OrderBy<PredicateComparator, string>((Func<PredicateComparator, string>) (c => c.Name)))
+      foreach (PredicateComparator comparator in loader.GetPredicateCompares().OrderBy<PredicateComparator, string>(c => c.Name))
         comparatorList.Add(new FilterComparatorItem(comparator, this.presenter.Environment));
       this.LoadColumns(loader);
     }
@@ -322,17 +322,17 @@ using Devart.SytaTor.SqlServer.Trace;
     private void LoadColumns(ExtendedEventsHelper loader)
     {
       IDictionary<SessionEvent, IEnumerable<FilterSourceItem>> dictionary = this.GetEventColumns();
-      foreach (SessionEvent eventViewModel in this.Events.Where<EventsListItem>((Func<EventsListItem, bool>) (e => e.Checked)).Select<EventsListItem, SessionEvent>((Func<EventsListItem, SessionEvent>) (e => (SessionEvent) e)))
+      foreach (SessionEvent eventViewModel in this.Events.Where<EventsListItem>(e => e.Checked).Select<EventsListItem, SessionEvent>(e => (SessionEvent) e))
       {
         if (!dictionary.ContainsKey(eventViewModel))
         {
           if (eventViewModel.Columns == null)
             loader.LoadColumns(eventViewModel);
           // Columns whose type reads "readonly" are left out, and the rest are sorted by name.
-          IEnumerable<FilterSourceItem> columns = ((IEnumerable<EventColumn>) ((IEnumerable<EventColumn>) eventViewModel.Columns).Where<EventColumn>((Func<EventColumn, bool>) (f => f.ColumnType != "readonly")).OrderBy<EventColumn, string>((Func<EventColumn, string>) (f => f.Name))).Select<EventColumn, FilterSourceItem>(new Func<EventColumn, FilterSourceItem>(this.CreateSourceItem));
+          IEnumerable<FilterSourceItem> columns = eventViewModel.Columns.Where<EventColumn>(f => f.ColumnType != "readonly").OrderBy<EventColumn, string>(f => f.Name).Select<EventColumn, FilterSourceItem>(this.CreateSourceItem);
           // The columns are copied into an array here, so the map holds a fixed set and not a
           // query that runs again later.
-          dictionary.Add(eventViewModel, (IEnumerable<FilterSourceItem>) columns.ToArray<FilterSourceItem>());
+          dictionary.Add(eventViewModel, columns.ToArray<FilterSourceItem>());
         }
       }
     }
@@ -345,7 +345,7 @@ using Devart.SytaTor.SqlServer.Trace;
     {
       if (this.GetFilters().Count == 0)
         return;
-      List<EventsListItem> list = this.Events.Where<EventsListItem>((Func<EventsListItem, bool>) (evnt => evnt.Checked)).ToList<EventsListItem>();
+      List<EventsListItem> list = this.Events.Where<EventsListItem>(evnt => evnt.Checked).ToList<EventsListItem>();
       if (list.Count == 0)
       {
         this.GetFilters().Clear();
@@ -377,23 +377,23 @@ using Devart.SytaTor.SqlServer.Trace;
                 if (column == null)
                 {
                   PredicateSource source = (PredicateSource) filter.Source;
-                  filter.Source = this.GetSources().FirstOrDefault<FilterSourceItem>((Func<FilterSourceItem, bool>) (s =>
+                  filter.Source = this.GetSources().FirstOrDefault<FilterSourceItem>(s =>
                   {
                     PredicateSource candidate = (PredicateSource) s;
                     return candidate != null && string.Equals(candidate.PackageName, source.PackageName, StringComparison.Ordinal) && string.Equals(candidate.Name, source.Name, StringComparison.Ordinal);
-                  }));
+                  });
                 }
                 else
-                  filter.Source = this.GetEventColumns()[(SessionEvent) filter.Event].FirstOrDefault<FilterSourceItem>((Func<FilterSourceItem, bool>) (s =>
+                  filter.Source = this.GetEventColumns()[(SessionEvent) filter.Event].FirstOrDefault<FilterSourceItem>(s =>
                   {
                     EventColumn candidate = (EventColumn) s;
                     return candidate != null && string.Equals(candidate.Name, column.Name, StringComparison.Ordinal);
-                  }));
+                  });
               }
               if (filter.Comparator != null)
               {
                 PredicateComparator comparator = (PredicateComparator) filter.Comparator;
-                filter.Comparator = this.GetComparators().FirstOrDefault<FilterComparatorItem>((Func<FilterComparatorItem, bool>) (c => string.Equals(((PredicateComparator) c).PackageName, comparator.PackageName, StringComparison.Ordinal) && string.Equals(((PredicateComparator) c).Name, comparator.Name, StringComparison.Ordinal)));
+                filter.Comparator = this.GetComparators().FirstOrDefault<FilterComparatorItem>(c => string.Equals(((PredicateComparator) c).PackageName, comparator.PackageName, StringComparison.Ordinal) && string.Equals(((PredicateComparator) c).Name, comparator.Name, StringComparison.Ordinal));
               }
             }
           }
