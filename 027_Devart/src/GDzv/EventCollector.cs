@@ -6,8 +6,6 @@ using System.Diagnostics;
 using Devart.SytaTor.SqlServer.Trace;
 using Devart.Data.SqlServer;
 using Devart.SytaTor.Utils;
-using Snapshot = GDzv.TraceExtension;
-using Reader = GDzv.EventFileTargetReader;
 
 
 
@@ -23,8 +21,8 @@ internal class EventCollector
 	private SqlConnection connection;
 	[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 	private List<XEventInstance> events;
-	private Snapshot snapshot;
-	private Reader fileReader;
+	private TraceExtension snapshot;
+	private EventFileTargetReader fileReader;
 
 	/// <summary>
 	/// Requires an existing, running session, because the reader is opened on the current session
@@ -99,7 +97,7 @@ internal class EventCollector
 			}
 			this.lastAddress = file;
 
-			this.fileReader = new Reader(this.connection, this.session.Target, file);
+			this.fileReader = new EventFileTargetReader(this.connection, this.session.Target, file);
 
 			return this.Read();
 		}
@@ -150,8 +148,8 @@ internal class EventCollector
 
 	private void Initialize()
 	{
-		this.fileReader = new Reader(this.connection, this.session.Target, this.session.Address);
-		this.snapshot = new Snapshot();
+		this.fileReader = new EventFileTargetReader(this.connection, this.session.Target, this.session.Address);
+		this.snapshot = new TraceExtension();
 	}
 
 	private static string EscapeLiteral(string value)
