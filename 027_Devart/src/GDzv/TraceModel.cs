@@ -255,7 +255,7 @@ namespace GDzv
         /// <summary>
         /// Gets the captions of the names of events, actions and columns.
         /// </summary>
-        public ProfilerEnvironment GetColumnNames() => this.Environment;
+        public ProfilerEnvironment GetEnvironment() => this.Environment;
 
         public Devart.SytaTor.IDataConnectionSupport GetConnectionSupport() => this.Connection;
 

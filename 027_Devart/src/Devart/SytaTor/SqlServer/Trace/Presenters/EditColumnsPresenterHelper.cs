@@ -111,7 +111,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				{
 					throw new InvalidOperationException("The checked column must be specified.");
 				}
-				selected.Add(new ColumnInfo(column.Name, this.presenter.GetColumnNames().GetCaption(column.Name), new DataType(column.Type)));
+				selected.Add(new ColumnInfo(column.Name, this.presenter.GetEnvironment().GetCaption(column.Name), new DataType(column.Type)));
 			}
 		}
 
@@ -196,7 +196,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 					bool flag = eventColumn != null;
 					if (flag)
 					{
-						this.AvailableColumns.Add(new ActionData(key, eventColumn, this.presenter.GetColumnNames()));
+						this.AvailableColumns.Add(new ActionData(key, eventColumn, this.presenter.GetEnvironment()));
 					}
 				}
 			}
@@ -209,7 +209,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 				bool flag2 = action != null;
 				if (flag2)
 				{
-					this.AvailableColumns.Add(new ActionData(action, this.presenter.GetColumnNames()));
+					this.AvailableColumns.Add(new ActionData(action, this.presenter.GetEnvironment()));
 				}
 			}
 			bool flag3 = this.SelectedColumns.Count > 0;
@@ -386,7 +386,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 							bool flag6 = eventColumn != null;
 							if (flag6)
 							{
-								ActionData columnItem = new ActionData(entry.Key, eventColumn, this.presenter.GetColumnNames());
+								ActionData columnItem = new ActionData(entry.Key, eventColumn, this.presenter.GetEnvironment());
 								// A field whose name matches a selected column goes straight to
 								// usedColumns. The match is by ordinal name, so the same name
 								// under another event also counts as selected.
@@ -432,7 +432,7 @@ namespace Devart.SytaTor.SqlServer.Trace.Presenters
 					bool flag10 = action != null && this.AvailableColumns.Count(c => c.BelongsTo(action)) == 0 && this.usedColumns.Count(c => c.BelongsTo(action)) == 0;
 					if (flag10)
 					{
-						this.AvailableColumns.Add(new ActionData(action, this.presenter.GetColumnNames()));
+						this.AvailableColumns.Add(new ActionData(action, this.presenter.GetEnvironment()));
 					}
 				}
 				// Same rule as in RemoveUncheckedColumns: a selected column without a matching
