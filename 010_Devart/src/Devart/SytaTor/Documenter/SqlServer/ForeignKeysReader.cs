@@ -12,7 +12,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 
 		protected override string SelectQuery()
 		{
-			return IsSql2005() ? Queries.ForeignKeys : Queries.ForeingKeys2000;
+			return IsSql2005() ? Queries.ForeignKeys : Queries.ForeignKeys2000;
 		}
 	}
 }

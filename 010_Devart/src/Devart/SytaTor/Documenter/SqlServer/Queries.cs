@@ -1666,7 +1666,7 @@ FROM dbo.sysfiles df
   JOIN dbo.sysfilegroups fg
     ON df.groupid = fg.groupid
 ORDER BY df.name";
-		public const string ForeingKeys2000 = @"SELECT
+		public const string ForeignKeys2000 = @"SELECT
   USER_NAME(t.uid) AS schema_name
  ,t.name AS parent_name
  ,fko.name AS name
