@@ -21,14 +21,14 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
 
     public override string BuildQuery(string schema)
     {
-      string str1;
+      string query;
 
       // Pre-2005 fallback reads the compatibility views (syscolumns, sysobjects, sysindexes). Bit
       // masks: colstat 2 is ROWGUIDCOL, colstat 8 is NOT FOR REPLICATION, status 128 is identity.
       // Character and binary types report prec rather than length, so nchar(10) shows 10, not 20
       // bytes. Identity seed and increment come back as 0 for non-identity columns. The {0}
       // placeholder is filled with the owner type codes at the end of the method.
-      str1 = "SELECT\r\n  stbl.name AS schema_name,\r\n  o.name AS object_name,\r\n  result_objects.name AS column_name,\r\n  result_objects.xprec AS type_precision,\r\n  result_objects.scale AS type_scale,\r\n  " +
+      query = "SELECT\r\n  stbl.name AS schema_name,\r\n  o.name AS object_name,\r\n  result_objects.name AS column_name,\r\n  result_objects.xprec AS type_precision,\r\n  result_objects.scale AS type_scale,\r\n  " +
        "CAST(CASE WHEN baset.name IN ('char', 'varchar', 'binary', 'varbinary', 'nchar', 'nvarchar') THEN result_objects.prec ELSE result_objects.length END AS int) AS type_length,\r\n  result_objects.isnullab" +
        "le AS is_nullable,\r\n  result_objects.collation,\r\n  CAST(result_objects.colstat & 2 AS bit) AS is_rowguidcol,\r\n  CAST(result_objects.colstat & 8 AS bit) AS is_not_for_replication,\r" +
        "\n  CAST(result_objects.status & 128 AS bit) AS is_identity,\r\n  COALESCE(baset.name, utypes.name) AS type_name,\r\n  utypes.name AS user_type,\r\n  s.name AS type_sche" +
@@ -53,7 +53,7 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
         // The temporal flag is passed as a preprocessor condition, so generated_always_type is
         // selected only when the server supports it; Read checks the same property before reading
         // that column, and the two checks must stay in step.
-        KeyValuePair<string, object> temporalCondition = new KeyValuePair<string, object>("is_TemporalTableSupported", ((IPropertyProvider)GetServerProperties()).IsPropertySupported("SupportsTemporalTables"));
+        KeyValuePair<string, object> temporalCondition = new KeyValuePair<string, object>("is_TemporalTableSupported", GetServerProperties().IsPropertySupported("SupportsTemporalTables"));
 
         // For master, tempdb, model and msdb the is_ms_shipped filter is left out, so
         // system-shipped objects in those databases are documented too. The comparison lowercases
@@ -65,7 +65,7 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
           // (nvarchar(50) stores 100, reports 50); -1 marks MAX and is kept as is. A column with
           // no default constraint but a bound default object (parent_object_id = 0) gets
           // is_bound_default = 1. A classification with no rank reports sensitivity_rank 255.
-          str1 = PreprocessQuery("SELECT\r\n    schemas.name AS schema_name\r\n  , o.name AS object_name\r\n  , c.name AS column_name\r\n  , c.collation_name AS collation\r\n  , c.precisi" +
+          query = PreprocessQuery("SELECT\r\n    schemas.name AS schema_name\r\n  , o.name AS object_name\r\n  , c.name AS column_name\r\n  , c.collation_name AS collation\r\n  , c.precisi" +
            "on AS type_precision\r\n  , c.scale AS type_scale\r\n  , CAST(CASE WHEN TYPE_NAME(c.system_type_id) IN ('nchar', 'nvarchar') AND c.max_length != -1 THEN c.max_length / 2 ELSE c.max_l" +
            "ength END AS int) AS type_length\r\n#if(!is_azure_synapse)#\r\n  , x.name AS xml_schema_collection\r\n  , SCHEMA_NAME(x.schema_id) AS xml_schema_collection_schema" +
            "\r\n#endif#\r\n  , c.is_xml_document\r\n  , c.is_filestream\r\n  , c.is_nullable\r\n  , c.is_rowguidcol\r\n  , ISNULL(i.is_not_for_replication, 0) AS is_not_for_replication\r\n  , c.is" +
@@ -94,7 +94,7 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
         {
           // Same as the system-database query, but it also hides CEK and sensitivity columns on
           // Azure Synapse and excludes objects marked is_ms_shipped.
-          str1 = PreprocessQuery("SELECT\r\n    schemas.name AS schema_name\r\n  , o.name AS object_name\r\n  , c.name AS column_name\r\n  , c.collation_name AS collation\r\n " +
+          query = PreprocessQuery("SELECT\r\n    schemas.name AS schema_name\r\n  , o.name AS object_name\r\n  , c.name AS column_name\r\n  , c.collation_name AS collation\r\n " +
            " , c.precision AS type_precision\r\n  , c.scale AS type_scale\r\n  , CAST(CASE WHEN TYPE_NAME(c.system_type_id) IN ('nchar', 'nvarchar') AND c.max_length != -1 THEN c.max_len" +
            "gth / 2 ELSE c.max_length END AS int) AS type_length\r\n#if(!is_azure_synapse)#\r\n  , x.name AS xml_schema_collection\r\n  , SCHEMA_NAME(x.schema_id) AS xml_schema_co" +
            "llection_schema\r\n#endif#\r\n  , c.is_xml_document\r\n  , c.is_filestream\r\n  , c.is_nullable\r\n  , c.is_rowguidcol\r\n  , ISNULL(i.is_not_for_replication, 0) AS is_not_f" +
@@ -124,25 +124,25 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
 
       // Only the {0} placeholder is substituted, so any literal braces added to the SQL text would
       // have to be doubled.
-      return string.Format(str1, (object)BaseObjectType.GetTypeCodes(OwnerType));
+      return string.Format(query, BaseObjectType.GetTypeCodes(OwnerType));
     }
 
     public override void Read(IDataReader reader)
     {
       // Rows arrive ordered by schema, object and column order, so columns are added to each owner
       // in their declared order.
-      SqlColumnModel sqlColumnModel = new SqlColumnModel(new ObjectModelName(Context.NameConverter, (IServerInformation) null), CreateModelContext());
+      SqlColumnModel sqlColumnModel = new SqlColumnModel(new ObjectModelName(Context.NameConverter, null), CreateModelContext());
       string schemaName = reader.GetString(reader.GetOrdinal("schema_name"));
       string objectName = reader.GetString(reader.GetOrdinal("object_name"));
-      ((DbObjectModel)sqlColumnModel).Name = reader.GetString(reader.GetOrdinal("column_name"));
-      ((ColumnModel) sqlColumnModel).DataType = ReadDataType(reader, "user_type", !IsAzureSynapse);
-      ((ColumnModel) sqlColumnModel).Nullable = reader.GetBoolean(reader.GetOrdinal("is_nullable"));
-      ((SqlColumnModel) sqlColumnModel).IsRowguidcol = reader.GetBoolean(reader.GetOrdinal("is_rowguidcol"));
+      sqlColumnModel.Name = reader.GetString(reader.GetOrdinal("column_name"));
+      sqlColumnModel.DataType = ReadDataType(reader, "user_type", !IsAzureSynapse);
+      sqlColumnModel.Nullable = reader.GetBoolean(reader.GetOrdinal("is_nullable"));
+      sqlColumnModel.IsRowguidcol = reader.GetBoolean(reader.GetOrdinal("is_rowguidcol"));
       // Identity seed and increment are read only for identity columns; the pre-2005 query returns
       // 0 for the others, which must not be mistaken for a real seed.
       sqlColumnModel.IsIdentity = reader.GetBoolean(reader.GetOrdinal("is_identity"));
       // is_primary_key is a count (an int), so it is converted rather than read as a bit.
-      ((ColumnModel) sqlColumnModel).IsPrimary = ReaderHelper.GetValue<bool>(reader, "is_primary_key", false);
+      sqlColumnModel.IsPrimary = ReaderHelper.GetValue<bool>(reader, "is_primary_key", false);
       if (sqlColumnModel.IsIdentity)
       {
         sqlColumnModel.IdentityIncrement = (Decimal?) ReaderHelper.GetValue<long?>(reader, "identity_increment", new long?());
@@ -150,43 +150,43 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
       }
       // GetString is called on rule_name without a DBNull check, so this relies on the reader's
       // behaviour for columns that have no rule.
-      string str1 = reader.GetString(reader.GetOrdinal("rule_name"));
-      if (!string.IsNullOrEmpty(str1))
+      string ruleName = reader.GetString(reader.GetOrdinal("rule_name"));
+      if (!string.IsNullOrEmpty(ruleName))
       {
-        string str2 = reader.GetString(reader.GetOrdinal("rule_schema_name"));
-        sqlColumnModel.Rule = CreateReference(str2, str1, DbObjectType.Rule, (DbObjectReferenceType) 510);
+        string ruleSchemaName = reader.GetString(reader.GetOrdinal("rule_schema_name"));
+        sqlColumnModel.Rule = CreateReference(ruleSchemaName, ruleName, DbObjectType.Rule, (DbObjectReferenceType) 510);
       }
       // Collation and default columns exist only in the 2005+ queries; reading them on the legacy
       // query would fail on a missing ordinal.
       if (IsSql2005OrHigher())
       {
-        ((ColumnModel) sqlColumnModel).Collation = reader.GetString(reader.GetOrdinal("collation"));
+        sqlColumnModel.Collation = reader.GetString(reader.GetOrdinal("collation"));
         // A named default is either a bound default object, referenced by schema and name, or a
         // default constraint, referenced locally to its table.
-        string str2 = reader.GetString(reader.GetOrdinal("default_name"));
-        if (!string.IsNullOrEmpty(str2))
+        string defaultName = reader.GetString(reader.GetOrdinal("default_name"));
+        if (!string.IsNullOrEmpty(defaultName))
         {
           // is_bound_default is a CASE result (an int), so it is converted rather than read as a bit.
           if (ReaderHelper.GetValue<bool>(reader, "is_bound_default", false))
           {
-            string str3 = reader.GetString(reader.GetOrdinal("default_schema_name"));
-            sqlColumnModel.Default = CreateReference(str3, str2, DbObjectType.Default, (DbObjectReferenceType) 0);
+            string defaultSchemaName = reader.GetString(reader.GetOrdinal("default_schema_name"));
+            sqlColumnModel.Default = CreateReference(defaultSchemaName, defaultName, DbObjectType.Default, DbObjectReferenceType.Default);
           }
           else
-            sqlColumnModel.DefaultConstraint = CreateLocalReference(str2, DbObjectType.DefaultConstraint, (DbObjectReferenceType) 0);
+            sqlColumnModel.DefaultConstraint = CreateLocalReference(defaultName, DbObjectType.DefaultConstraint, DbObjectReferenceType.Default);
         }
       }
-      ((ColumnModel) sqlColumnModel).IsComputed = reader.GetBoolean(reader.GetOrdinal("is_computed"));
-      if (((ColumnModel) sqlColumnModel).IsComputed)
-        ((ColumnModel) sqlColumnModel).ComputeExpression = ReaderHelper.GetValue<string>(reader, "computed_text", string.Empty);
-      ((SqlColumnModel) sqlColumnModel).NotForReplication = reader.GetBoolean(reader.GetOrdinal("is_not_for_replication"));
+      sqlColumnModel.IsComputed = reader.GetBoolean(reader.GetOrdinal("is_computed"));
+      if (sqlColumnModel.IsComputed)
+        sqlColumnModel.ComputeExpression = ReaderHelper.GetValue<string>(reader, "computed_text", string.Empty);
+      sqlColumnModel.NotForReplication = reader.GetBoolean(reader.GetOrdinal("is_not_for_replication"));
       if (IsSql2005OrHigher())
       {
-        ((SqlColumnModel) sqlColumnModel).IsFilestream = reader.GetBoolean(reader.GetOrdinal("is_filestream"));
-        ((SqlColumnModel) sqlColumnModel).IsPersisted = ReaderHelper.GetValue<bool>(reader, "is_persisted", false);
+        sqlColumnModel.IsFilestream = reader.GetBoolean(reader.GetOrdinal("is_filestream"));
+        sqlColumnModel.IsPersisted = ReaderHelper.GetValue<bool>(reader, "is_persisted", false);
         // is_xml_document is stored on the data type model, so it is only set when that type
         // resolved to a SqlDataTypeModel.
-        SqlDataTypeModel dataType = ((ColumnModel) sqlColumnModel).DataType.Object as SqlDataTypeModel;
+        SqlDataTypeModel dataType = sqlColumnModel.DataType.Object as SqlDataTypeModel;
         if (dataType != null)
           dataType.IsXmlDocument = reader.GetBoolean(reader.GetOrdinal("is_xml_document"));
       }
@@ -194,22 +194,22 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
       // query, or the ordinal lookup fails.
       if (IsSql2008OrHigher())
       {
-        ((SqlColumnModel) sqlColumnModel).IsSparse = reader.GetBoolean(reader.GetOrdinal("is_sparse"));
-        ((SqlColumnModel) sqlColumnModel).IsColumnSet = reader.GetBoolean(reader.GetOrdinal("is_xml_column_set"));
+        sqlColumnModel.IsSparse = reader.GetBoolean(reader.GetOrdinal("is_sparse"));
+        sqlColumnModel.IsColumnSet = reader.GetBoolean(reader.GetOrdinal("is_xml_column_set"));
       }
-      if (((IPropertyProvider)GetServerProperties()).IsPropertySupported("SupportsTemporalTables"))
-        ((SqlColumnModel) sqlColumnModel).GeneratedAsRow = (TemporalColumnType) reader.GetInt32(reader.GetOrdinal("generated_always_type"));
+      if (GetServerProperties().IsPropertySupported("SupportsTemporalTables"))
+        sqlColumnModel.GeneratedAsRow = (TemporalColumnType) reader.GetInt32(reader.GetOrdinal("generated_always_type"));
       if (IsSql2016OrHigher())
       {
-        ((SqlColumnModel) sqlColumnModel).EncryptionType = (ColumnEncryptionType) reader.GetInt32(reader.GetOrdinal("encryption_type"));
+        sqlColumnModel.EncryptionType = (ColumnEncryptionType) reader.GetInt32(reader.GetOrdinal("encryption_type"));
         // The CEK column is not selected on Synapse, so it is tested before touching its ordinal.
         // The key reference uses the column's own schema name.
         if (!IsAzureSynapse && !reader.IsDBNull(reader.GetOrdinal("CEK")))
-          ((SqlColumnModel) sqlColumnModel).ColumnEncryptionKey = CreateReference(schemaName, reader.GetString(reader.GetOrdinal("CEK")), DbObjectType.ColumnEncryptionKey, (DbObjectReferenceType) 534);
+          sqlColumnModel.ColumnEncryptionKey = CreateReference(schemaName, reader.GetString(reader.GetOrdinal("CEK")), DbObjectType.ColumnEncryptionKey, (DbObjectReferenceType) 534);
         if (!reader.IsDBNull(reader.GetOrdinal("encryption_algorithm_name")))
-          ((SqlColumnModel) sqlColumnModel).Algorithm = reader.GetString(reader.GetOrdinal("encryption_algorithm_name"));
+          sqlColumnModel.Algorithm = reader.GetString(reader.GetOrdinal("encryption_algorithm_name"));
         if (!reader.IsDBNull(reader.GetOrdinal("masking_function")))
-          ((SqlColumnModel) sqlColumnModel).MaskedFunction = reader.GetString(reader.GetOrdinal("masking_function"));
+          sqlColumnModel.MaskedFunction = reader.GetString(reader.GetOrdinal("masking_function"));
       }
       // Hook for subclasses, run after all standard fields are set and before the column is
       // attached to its owner.
