@@ -44,7 +44,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			// call.
 			IDbCommandExtension dbCommandExtension = connectionHost.CreateCommand(string.Empty);
 			dbCommandExtension.Connection = dbConnectionExtension;
-			bool flag = false;
+			bool switchedDatabase = false;
 			// The connection is reopened on the target database only when its current database
 			// differs and the server root model has no name. Otherwise the class queries run
 			// against whatever database the locked connection already uses.
@@ -65,7 +65,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 				dbConnectionExtension.Open();
 				// This marks that the connection now points at another database. The finally block
 				// then closes it and removes it from the host instead of returning it for reuse.
-				flag = true;
+				switchedDatabase = true;
 			}
 			try
 			{
@@ -130,7 +130,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 					// switched to the target database is also closed and removed, so the host
 					// never keeps a connection bound to a different database.
 					connectionHost.UnlockConnection(dbConnectionExtension);
-					if (flag)
+					if (switchedDatabase)
 					{
 						// The switched connection is closed after unlocking; the host opens and
 						// switches a connection again when it next lends it.
@@ -182,8 +182,8 @@ namespace Devart.SytaTor.Documenter.SqlServer
 		{
 			// The Azure result is evaluated once and reused for both the databases-and-roles block
 			// and the details reader.
-			bool flag = !IsSqlAzure(context);
-			if (flag)
+			bool notAzure = !IsSqlAzure(context);
+			if (notAzure)
 			{
 				context.AddReader(new DatabaseReader());
 				if (IsSqlServer2005OrHigher(context))
@@ -212,7 +212,7 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			FillFileReaders(context, databaseReader, true);
 			// The version check here is always true, because FillReaders already returned the
 			// older-server branch. Only the Azure flag can skip the details reader.
-			if (flag && !IsBeforeSqlServer2005(context))
+			if (notAzure && !IsBeforeSqlServer2005(context))
 			{
 				DatabaseSizeReader databaseDetailsReader = new DatabaseSizeReader();
 				// The details reader is parented to the database reader added just above.
