@@ -83,11 +83,11 @@ namespace Devart.SytaTor.Documenter.SqlServer
                 // The list is rebuilt on every call, so classes from a database read earlier are
                 // never carried over into this one.
                 extendedPropertyClasses = new List<int>(10);
-                using (IDataReader dataReader2 = QueryHelper.ExecuteReader(dbCommandExtension, "SELECT DISTINCT class FROM sys.extended_properties"))
+                using (IDataReader dataReader = QueryHelper.ExecuteReader(dbCommandExtension, "SELECT DISTINCT class FROM sys.extended_properties"))
                 {
-                    while (dataReader2.Read())
+                    while (dataReader.Read())
                     {
-                        extendedPropertyClasses.Add(Convert.ToInt32(dataReader2.GetValue(0)));
+                        extendedPropertyClasses.Add(Convert.ToInt32(dataReader.GetValue(0)));
                     }
                 }
             }
