@@ -42,12 +42,12 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
     public override void Read(IDataReader reader)
     {
       SqlContractModel describedModel = (SqlContractModel) ReaderHelper.FindByName(contracts, reader.GetString(reader.GetOrdinal("name")), ref contractIndex);
-      string str = reader.GetString(reader.GetOrdinal("message_type_name"));
+      string messageTypeName = reader.GetString(reader.GetOrdinal("message_type_name"));
       SendByType sendByType = GetSendByType(reader.GetBoolean(reader.GetOrdinal("is_sent_by_initiator")), reader.GetBoolean(reader.GetOrdinal("is_sent_by_target")));
       // Each message type is recorded with its sender, and a local reference is added so the
       // contract links to the message type.
-      describedModel.MessageUsages.Add(str, sendByType);
-      ((DbObjectModel) describedModel).AddReference(this.CreateLocalReference(str, DbObjectType.MessageType, (DbObjectReferenceType) 0));
+      describedModel.MessageUsages.Add(messageTypeName, sendByType);
+      describedModel.AddReference(this.CreateLocalReference(messageTypeName, DbObjectType.MessageType, DbObjectReferenceType.Default));
     }
 
     /// <summary>
