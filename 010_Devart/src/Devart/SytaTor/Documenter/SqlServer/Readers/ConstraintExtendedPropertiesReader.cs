@@ -58,7 +58,7 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
       string objectName = reader.GetString(reader.GetOrdinal("object_name"));
       string type = reader.GetString(reader.GetOrdinal("type"));
       string parentType = reader.GetString(reader.GetOrdinal("parent_type"));
-      ((DbObjectModel) model).Parent = CreateParentReference(schemaName, parentName, objectName, BaseObjectType.ParseTypeCode(parentType, true), BaseObjectType.ParseTypeCode(type, true));
+      model.Parent = CreateParentReference(schemaName, parentName, objectName, BaseObjectType.ParseTypeCode(parentType, true), BaseObjectType.ParseTypeCode(type, true));
       AddExtendedProperty(model, null);
     }
   }

@@ -21,7 +21,7 @@ namespace Devart.SytaTor.Documenter.SqlServer.Readers
 
     public override void Read(IDataReader reader)
     {
-      SqlContractModel model = new SqlContractModel(new ObjectModelName(this.Context.NameConverter, (IServerInformation) null), this.CreateModelContext());
+      SqlContractModel model = new SqlContractModel(new ObjectModelName(this.Context.NameConverter, null), this.CreateModelContext());
       Read(model, reader);
     }
   }
