@@ -197,9 +197,9 @@ namespace vA
             public int Index;
             public Devart.SytaTor.Repository.IDescribeModelCollection Collection;
 
-            public CollectionPosition(Devart.SytaTor.Repository.IDescribeModelCollection mc, int index = 0)
+            public CollectionPosition(Devart.SytaTor.Repository.IDescribeModelCollection collection, int index = 0)
             {
-                Collection = mc;
+                Collection = collection;
                 Index = index;
             }
         }
