@@ -10,8 +10,8 @@ namespace vA
     {
         private QAV.nqG lookupState;
 
-        protected SqlServerObjectReaderBase(DbObjectType DbObjectType, string serviceClassName) :
-            base(DbObjectType, serviceClassName)
+        protected SqlServerObjectReaderBase(DbObjectType objectType, string typeName) :
+            base(objectType, typeName)
         {
         }
 
