@@ -384,8 +384,8 @@ ORDER BY
         {
             SqlServiceModel m = new SqlServiceModel(new ObjectModelName(Context.NameConverter), GetExistingOrCreate());
             ((DbObjectModel)m).AddReference(CreateReference(
-                (string)reader.GetString(reader.GetOrdinal("queue_schema")),
-                (string)reader.GetString(reader.GetOrdinal("queue_name")),
+                reader.GetString(reader.GetOrdinal("queue_schema")),
+                reader.GetString(reader.GetOrdinal("queue_name")),
                 DbObjectType.Queue,
                 DbObjectReferenceType.Strong
             ));
@@ -441,13 +441,13 @@ ORDER BY schema_name, object_name";
             SqlSignatureModel signatureModel = new SqlSignatureModel(new ObjectModelName(Context.NameConverter), GetExistingOrCreate());
 
             // The object being signed, either a module or an assembly.
-            DbObjectType type = DetermineObjectType((string)reader.GetString(reader.GetOrdinal("type")));
+            DbObjectType type = DetermineObjectType(reader.GetString(reader.GetOrdinal("type")));
             // The type of the securable. One of:
             // 1. SPVA (An asymmetric key)
             // 2. SPVC (A certificate)
             // 3. CPVA (An asymmetric key with counter signature)
             // 4. CPVC (A certificate with counter signature)
-            string crypt_type = (string)reader.GetString(reader.GetOrdinal("crypt_type"));
+            string crypt_type = reader.GetString(reader.GetOrdinal("crypt_type"));
             DbObjectType cryptoType = GetTargetType(crypt_type);
 
             bool password_specified = reader.GetBoolean(reader.GetOrdinal("password_specified"));
@@ -461,13 +461,13 @@ ORDER BY schema_name, object_name";
             }
             else
             {
-                string schemaName = (string)reader.GetString(reader.GetOrdinal("schema_name"));
+                string schemaName = reader.GetString(reader.GetOrdinal("schema_name"));
                 objectReference = CreateReference(schemaName, object_name, type, DbObjectReferenceType.Dependency);
             }
 
             ((DbObjectModel)signatureModel).AddReference(objectReference);
 
-            cryptoReference = CreateReference((string)reader.GetString(reader.GetOrdinal("crypto_name")), cryptoType);
+            cryptoReference = CreateReference(reader.GetString(reader.GetOrdinal("crypto_name")), cryptoType);
 
             ((DbObjectModel)signatureModel).AddReference(cryptoReference);
 
@@ -635,7 +635,7 @@ ORDER BY
         {
             base.Read(model, reader);
             if (SupportsCatalogViews())
-                ((ISqlAuthorizableModel)model).Owner = CreateReference((string)reader.GetString(reader.GetOrdinal("owner")), DbObjectType.User | DbObjectType.DatabaseRole | DbObjectType.ApplicationRole);
+                ((ISqlAuthorizableModel)model).Owner = CreateReference(reader.GetString(reader.GetOrdinal("owner")), DbObjectType.User | DbObjectType.DatabaseRole | DbObjectType.ApplicationRole);
         }
     }
 
@@ -677,7 +677,7 @@ ORDER BY
         /// <param name="reader">data reader</param>
         protected virtual void Read(IDbObjectModel model, IDataReader reader)
         {
-            model.Name = (string)reader.GetString(reader.GetOrdinal("name"));
+            model.Name = reader.GetString(reader.GetOrdinal("name"));
             AddDatabaseChild(model, null);
         }
     }
