@@ -148,7 +148,7 @@ namespace Ks
         /// </summary>
         private void SetupSecurity(IDbObject database, IDictionary <string, IList <IDbObject> > objectsByType, IIocContainer container, IDbObjectModel databaseModel)
         {
-            Ksz security = new Ksz(container, connectionSupport, connectionSupport.ServerInformation);
+            SqlSourceControlSecurity security = new SqlSourceControlSecurity(container, connectionSupport, connectionSupport.ServerInformation);
             FillSecurity(security, objectsByType, databaseModel);
             security.EnableFastObjectPrivilegesAccess();
             ((SqlDatabase)database).Security = security;
@@ -178,7 +178,7 @@ namespace Ks
         /// Each list is cast element by element, so a User entry that is not a SqlUser, or a role
         /// entry that is not a SqlRole, throws InvalidCastException.
         /// </summary>
-        private static void FillSecurity(Ksz security, IDictionary <string, IList <IDbObject> > objectsByType, IDbObjectModel databaseModel)
+        private static void FillSecurity(SqlSourceControlSecurity security, IDictionary <string, IList <IDbObject> > objectsByType, IDbObjectModel databaseModel)
         {
             if (objectsByType.TryGetValue("User", out var principals))
             {
@@ -204,7 +204,7 @@ namespace Ks
             // Keeps only permissions whose grantee has no model object but whose target does, then
             // groups them by grantee name into one principal each.
             IEnumerable <Devart.SytaTor.DbObjectModels.SqlServer.SqlPermissionModel> permissions = databaseModel.Members.GetMembersOfType(DbObjectType.Permission).OfType <Devart.SytaTor.DbObjectModels.SqlServer.SqlPermissionModel>().Where(p => p.Grantee.Object == null && p.Target.Object != null);
-            security.rfk().AddRange(permissions.GroupBy(p => p.Grantee.Name).Select(grantee => (IDbPrincipal)new AsR(grantee.Key, grantee)));
+            security.GetPermissionPrincipals().AddRange(permissions.GroupBy(p => p.Grantee.Name).Select(grantee => (IDbPrincipal)new AsR(grantee.Key, grantee)));
         }
 
         private void AddDatabaseLevelObjects(IDbObjectModel databaseModel, IDbObject database, List <IDbObject> objects, IIocContainer container, IServerInformation serverInformation, IDbObjectTransformer transformer, Predicate <IDbObject> isSystemObject)

@@ -9,14 +9,14 @@ namespace Ks
 {
     /// <summary>
     /// The older security of a database in memory: its users and roles, and the principals
-    /// made of permissions alone (rfk).
+    /// made of permissions alone (GetPermissionPrincipals).
     /// </summary>
-    internal class Ksz : SqlSecurityRepository
+    internal class SqlSourceControlSecurity : SqlSecurityRepository
     {
         private readonly List<SqlUser> users = new List<SqlUser>();
         private readonly List<SqlRole> roles = new List<SqlRole>();
 
-        public Ksz(IIocContainer container, IDataConnectionSupport connection, IServerInformation server) : base(container, connection, server)
+        public SqlSourceControlSecurity(IIocContainer container, IDataConnectionSupport connection, IServerInformation server) : base(container, connection, server)
         {
         }
 
@@ -33,7 +33,7 @@ namespace Ks
         /// <summary>
         /// The principals made of permissions alone.
         /// </summary>
-        public List<IDbPrincipal> rfk()
+        public List<IDbPrincipal> GetPermissionPrincipals()
         {
             return GetPrincipals();
         }
