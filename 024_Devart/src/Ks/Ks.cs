@@ -204,7 +204,7 @@ namespace Ks
             // Keeps only permissions whose grantee has no model object but whose target does, then
             // groups them by grantee name into one principal each.
             IEnumerable <Devart.SytaTor.DbObjectModels.SqlServer.SqlPermissionModel> permissions = databaseModel.Members.GetMembersOfType(DbObjectType.Permission).OfType <Devart.SytaTor.DbObjectModels.SqlServer.SqlPermissionModel>().Where(p => p.Grantee.Object == null && p.Target.Object != null);
-            security.GetPermissionPrincipals().AddRange(permissions.GroupBy(p => p.Grantee.Name).Select(grantee => (IDbPrincipal)new AsR(grantee.Key, grantee)));
+            security.GetPermissionPrincipals().AddRange(permissions.GroupBy(p => p.Grantee.Name).Select(grantee => (IDbPrincipal)new PermissionPrincipal(grantee.Key, grantee)));
         }
 
         private void AddDatabaseLevelObjects(IDbObjectModel databaseModel, IDbObject database, List <IDbObject> objects, IIocContainer container, IServerInformation serverInformation, IDbObjectTransformer transformer, Predicate <IDbObject> isSystemObject)

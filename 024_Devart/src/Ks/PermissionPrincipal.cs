@@ -6,9 +6,9 @@ namespace Ks
     /// <summary>
     /// The older name of a principal made of its permissions (SqlDatabasePrincipal).
     /// </summary>
-    internal class AsR : SqlDatabasePrincipal
+    internal class PermissionPrincipal : SqlDatabasePrincipal
     {
-        public AsR(string name, IEnumerable<SqlPermissionModel> permissions) : base(name, permissions)
+        public PermissionPrincipal(string name, IEnumerable<SqlPermissionModel> permissions) : base(name, permissions)
         {
         }
     }
