@@ -10,7 +10,7 @@ namespace Ks
 	/// Base for objects that sit directly under the database; BeforeFetch must run before any row
 	/// is read so the database model is available.
 	/// </summary>
-	internal abstract class DatabaseObjectReader : Kfl
+	internal abstract class DatabaseObjectReader : ObjectReaderBase
 	{
 		protected IDbObjectModel databaseModel;
 

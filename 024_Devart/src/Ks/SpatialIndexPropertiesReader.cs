@@ -12,7 +12,7 @@ namespace Ks
 	/// Fills spatial tessellation settings into index models that an earlier reader already loaded
 	/// for the given parent type.
 	/// </summary>
-	internal class SpatialIndexPropertiesReader : Kfl
+	internal class SpatialIndexPropertiesReader : ObjectReaderBase
 	{
 		private readonly DbObjectType parentType;
 

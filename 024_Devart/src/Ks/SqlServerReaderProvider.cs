@@ -525,11 +525,11 @@ namespace Ks
         }
 
         /// <summary>
-        /// The parameter is typed Kfl, unlike the d3 or QsP parameters of its siblings. The reader
+        /// The parameter is typed ObjectReaderBase, unlike the d3 or QsP parameters of its siblings. The reader
         /// is added only when the version number is at least 9,000,000 and the server is not
         /// cloud-hosted.
         /// </summary>
-        protected void FillColumnMasterKeyReaders(Devart.SytaTor.Repository.IServerReaderContext repository, Ks.Kfl databaseContent)
+        protected void FillColumnMasterKeyReaders(Devart.SytaTor.Repository.IServerReaderContext repository, Ks.ObjectReaderBase databaseContent)
         {
 
             if (repository.ServerInfo.ServerVersionNumber < 9000000 || IsSqlAzure(repository))

@@ -34,7 +34,7 @@ namespace Ks
 				});
 			}
 			// {0} receives the object type code produced by eOy from Ct.
-			return string.Format(str, Kfl.eOy(this.Ct));
+			return string.Format(str, ObjectReaderBase.eOy(this.Ct));
 		}
 
 		public override void Read(IDataReader d)

@@ -12,7 +12,7 @@ namespace Ks
 	/// Adds the encryption mechanisms of each symmetric key to key models that the SymmetricKey
 	/// reader already loaded. A key can yield several rows, one per encryption.
 	/// </summary>
-	internal class SymmetricKeyMechanismReader : Kfl
+	internal class SymmetricKeyMechanismReader : ObjectReaderBase
 	{
 		private IDescribeModelCollection symmetricKeys;
 

@@ -65,7 +65,7 @@ namespace Ks
 		/// </summary>
 		private DbObjectType GetBaseObjectType(IDataReader d)
 		{
-			DbObjectType dbObjectType = (d.IsDBNull(d.GetOrdinal("base_object_type")) ? DbObjectType.Unknown : Kfl.OOQ(d.GetString(d.GetOrdinal("base_object_type")), false));
+			DbObjectType dbObjectType = (d.IsDBNull(d.GetOrdinal("base_object_type")) ? DbObjectType.Unknown : ObjectReaderBase.OOQ(d.GetString(d.GetOrdinal("base_object_type")), false));
 			if (!(dbObjectType == DbObjectType.Unknown))
 			{
 				return dbObjectType;

@@ -10,7 +10,7 @@ namespace Ks
 	/// Attaches extended properties to columns of user table types that an earlier reader already
 	/// loaded.
 	/// </summary>
-	internal class TableTypeColumnExtendedPropertiesReader : Kfl
+	internal class TableTypeColumnExtendedPropertiesReader : ObjectReaderBase
 	{
 		private IDescribeModelCollection columns;
 

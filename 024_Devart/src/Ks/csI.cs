@@ -5,7 +5,7 @@ namespace Ks
     /// <summary>
     /// The older name of the base of the readers of schema objects (SqlSchemaModelReader).
     /// </summary>
-    internal abstract class csI : Kfl
+    internal abstract class csI : ObjectReaderBase
     {
         protected csI(string name) : base(name)
         {

@@ -9,9 +9,9 @@ namespace Ks
     /// The older name of the clean reader base (ServerObjectReader) with the older names of its
     /// members.
     /// </summary>
-    internal abstract class Kfl : ServerObjectReader
+    internal abstract class ObjectReaderBase : ServerObjectReader
     {
-        protected Kfl(string name) : base(name)
+        protected ObjectReaderBase(string name) : base(name)
         {
         }
 
