@@ -11,7 +11,7 @@ namespace Ks
 	/// Reads synonyms and builds the target reference as a chain of parents from the multipart base
 	/// object name.
 	/// </summary>
-	internal class SynonymReader : csI
+	internal class SynonymReader : SchemaModelReader
 	{
 		/// <summary>
 		/// Indexed from the last name part: object, schema, database, server. A name with more than

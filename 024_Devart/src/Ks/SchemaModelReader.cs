@@ -5,9 +5,9 @@ namespace Ks
     /// <summary>
     /// The older name of the base of the readers of schema objects (SqlSchemaModelReader).
     /// </summary>
-    internal abstract class csI : ObjectReaderBase
+    internal abstract class SchemaModelReader : ObjectReaderBase
     {
-        protected csI(string name) : base(name)
+        protected SchemaModelReader(string name) : base(name)
         {
         }
     }
