@@ -11,7 +11,7 @@ namespace Ks
 	/// Reads object-level extended properties of event notifications, which are stored under class
 	/// 1 like other schema objects.
 	/// </summary>
-	internal class EventNotificationExtendedPropertiesReader : oY
+	internal class EventNotificationExtendedPropertiesReader : DatabaseObjectExtendedPropertiesReader
 	{
 		/// <summary>
 		/// The object_id &gt; 0 filter turns the LEFT JOIN into a match on event notifications

@@ -9,7 +9,7 @@ namespace Ks
 	/// Reads extended properties attached to Service Broker routes; class 19 in
 	/// sys.extended_properties selects route properties.
 	/// </summary>
-	internal class RouteExtendedPropertiesReader : oY
+	internal class RouteExtendedPropertiesReader : DatabaseObjectExtendedPropertiesReader
 	{
 		/// <summary>
 		/// Only object-level properties are kept (minor_id = 0). Numeric and decimal values are

@@ -10,12 +10,12 @@ namespace Ks
     /// The older base of the readers of the extended properties of database objects of one
     /// kind: each row's property (name, property_value) belongs to the object named by parent.
     /// </summary>
-    internal abstract class oY : ServerObjectReader
+    internal abstract class DatabaseObjectExtendedPropertiesReader : ServerObjectReader
     {
         private readonly DbObjectType objectType;
         private readonly string query;
 
-        protected oY(DbObjectType objectType, string query) : base(objectType.Name + "ExtendedProperties")
+        protected DatabaseObjectExtendedPropertiesReader(DbObjectType objectType, string query) : base(objectType.Name + "ExtendedProperties")
         {
             this.objectType = objectType;
             this.query = query;
