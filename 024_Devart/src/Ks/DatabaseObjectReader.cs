@@ -29,9 +29,9 @@ namespace Ks
 		/// </summary>
 		protected void AttachToDatabase(IDbObjectModel reference, DbObjectType type = null)
 		{
-			reference.Parent = this.PfL(this.databaseModel.Name, DbObjectType.Database, null);
+			reference.Parent = this.CreateReferenceAt(this.databaseModel.Name, DbObjectType.Database, null);
 			reference.RootUID = reference.ParentUID = this.databaseModel.UID;
-			this.Yfb(reference, type);
+			this.AddParentedModel(reference, type);
 		}
 
 		protected virtual void Read(IDbObjectModel model, IDataReader d)

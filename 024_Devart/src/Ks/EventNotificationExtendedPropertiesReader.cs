@@ -34,7 +34,7 @@ namespace Ks
 			if (!string.IsNullOrEmpty(str))
 			{
 				string str1 = d.GetString(d.GetOrdinal("schema_name"));
-				((DbObjectModel)f).Parent.Parent = this.Ffz(str1, str, DbObjectType.Queue, null);
+				((DbObjectModel)f).Parent.Parent = this.CreateSchemaObjectReference(str1, str, DbObjectType.Queue, null);
 			}
 		}
 	}

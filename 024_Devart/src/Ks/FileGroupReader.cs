@@ -22,7 +22,7 @@ namespace Ks
 				// This reader does not run when COJ() is true.
 				throw new NotSupportedException();
 			}
-			if (!this.BOI())
+			if (!this.Is2005OrGreater())
 			{
 				// On the legacy path every group is reported as a row filegroup, and bit 0x10 of
 				// status gives the default flag.
@@ -33,7 +33,7 @@ namespace Ks
 
 		public override void Read(IDataReader d)
 		{
-			SqlDbFileGroupModel sqlDbFileGroupModel = new SqlDbFileGroupModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.wfX())
+			SqlDbFileGroupModel sqlDbFileGroupModel = new SqlDbFileGroupModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.CreateModelPath())
 			{
 				IsDefault = d.GetBoolean(d.GetOrdinal("is_default")),
 				FileGroupType = this.ParseFileGroupType(d.GetString(d.GetOrdinal("type")))

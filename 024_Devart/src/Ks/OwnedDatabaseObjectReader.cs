@@ -17,11 +17,11 @@ namespace Ks
 		protected override void Read(IDbObjectModel model, IDataReader d)
 		{
 			base.Read(model, d);
-			// The owner column is read only when BOI() is true; queries built for the other case
+			// The owner column is read only when Is2005OrGreater() is true; queries built for the other case
 			// may leave it out.
-			if (this.BOI())
+			if (this.Is2005OrGreater())
 			{
-				((ISqlAuthorizableModel)model).Owner = this.PfL(d.GetString(d.GetOrdinal("owner")), DbObjectType.User | DbObjectType.DatabaseRole | DbObjectType.ApplicationRole, null);
+				((ISqlAuthorizableModel)model).Owner = this.CreateReferenceAt(d.GetString(d.GetOrdinal("owner")), DbObjectType.User | DbObjectType.DatabaseRole | DbObjectType.ApplicationRole, null);
 			}
 		}
 	}

@@ -25,10 +25,10 @@ namespace Ks
 		{
 			// The queue is added as a reference by schema and name before the shared read sets the
 			// name, attaches the service to the database and assigns the owner.
-			SqlServiceModel sqlServiceModel = new SqlServiceModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.wfX());
+			SqlServiceModel sqlServiceModel = new SqlServiceModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.CreateModelPath());
 			if (!d.IsDBNull(d.GetOrdinal("queue_schema")) && !d.IsDBNull(d.GetOrdinal("queue_name")))
 			{
-				((DbObjectModel)sqlServiceModel).AddReference(this.Ffz(d.GetString(d.GetOrdinal("queue_schema")), d.GetString(d.GetOrdinal("queue_name")), DbObjectType.Queue, "Queue"));
+				((DbObjectModel)sqlServiceModel).AddReference(this.CreateSchemaObjectReference(d.GetString(d.GetOrdinal("queue_schema")), d.GetString(d.GetOrdinal("queue_name")), DbObjectType.Queue, "Queue"));
 			}
 			this.Read(sqlServiceModel, d);
 		}

@@ -23,7 +23,7 @@ namespace Ks
 			// Legacy query on sysobjects/sysindexes. Bit 16777216 of status marks NORECOMPUTE, and
 			// index ids 1 to 254 limit the rows to real indexes and statistics.
 			string str = "SELECT\r\n  USER_NAME(o.uid) AS schema_name,\r\n  o.name AS parent_name,\r\n  s.name AS statistic_name,\r\n  CAST(s.status & 16777216 AS bit) AS no_recompute,\r\n  INDEXPROPERTY(s.id, s.name, 'IsStatistics') AS is_user_created,\r\n  INDEXPROPERTY(s.id, s.name, 'IsAutoStatistics') AS is_auto\r\nFROM\r\n  dbo.sysobjects AS o WITH(NOLOCK)\r\nINNER JOIN\r\n  dbo.sysindexes AS s WITH(NOLOCK)\r\n  ON (s.indid > 0 AND indid < 255) AND (s.id = o.id)\r\nWHERE RTRIM(o.type) = {0}\r\nORDER BY USER_NAME(o.uid), o.name, s.name";
-			if (this.BOI())
+			if (this.Is2005OrGreater())
 			{
 				// The #if blocks add filter_definition and is_incremental only where KO6() and
 				// UOv() enable them; the reads further down check the same version flags.
@@ -39,13 +39,13 @@ namespace Ks
 
 		public override void Read(IDataReader d)
 		{
-			SqlStatisticsModel sqlStatisticsModel = new SqlStatisticsModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.wfX());
+			SqlStatisticsModel sqlStatisticsModel = new SqlStatisticsModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.CreateModelPath());
 			string str = d.GetString(d.GetOrdinal("schema_name"));
 			string str1 = d.GetString(d.GetOrdinal("parent_name"));
 			((DbObjectModel)sqlStatisticsModel).Name = d.GetString(d.GetOrdinal("statistic_name"));
 			sqlStatisticsModel.IsNorecompute = d.GetBoolean(d.GetOrdinal("no_recompute"));
 			((DbObjectModel)sqlStatisticsModel).IsSystem = !Convert.ToBoolean(d.GetValue(d.GetOrdinal("is_user_created")));
-			if (!this.BOI())
+			if (!this.Is2005OrGreater())
 			{
 				((DbObjectModel)sqlStatisticsModel).IsSystem = ((DbObjectModel)sqlStatisticsModel).IsSystem || Convert.ToBoolean(d.GetValue(d.GetOrdinal("is_auto")));
 			}

@@ -24,7 +24,7 @@ namespace Ks
 
 		public override string GetQuery(string schemaName)
 		{
-			if (!this.BOI())
+			if (!this.Is2005OrGreater())
 			{
 				throw new NotSupportedException();
 			}
@@ -69,7 +69,7 @@ namespace Ks
 			// Without a matching encrypting object no reference is added.
 			if (str != null)
 			{
-				((DbObjectModel)modelByName).AddReference(this.PfL(str, dbObjectType, null));
+				((DbObjectModel)modelByName).AddReference(this.CreateReferenceAt(str, dbObjectType, null));
 			}
 		}
 	}

@@ -7,7 +7,7 @@ using Devart.SytaTor.DbObjectModels.SqlServer;
 namespace Ks
 {
 	/// <summary>
-	/// Reads symmetric keys with their owner and algorithm. Not supported when BOI() is false.
+	/// Reads symmetric keys with their owner and algorithm. Not supported when Is2005OrGreater() is false.
 	/// </summary>
 	internal class SymmetricKeyReader : OwnedDatabaseObjectReader
 	{
@@ -17,7 +17,7 @@ namespace Ks
 
 		public override string GetQuery(string schemaName)
 		{
-			if (!this.BOI())
+			if (!this.Is2005OrGreater())
 			{
 				throw new NotSupportedException();
 			}
@@ -26,7 +26,7 @@ namespace Ks
 
 		public override void Read(IDataReader d)
 		{
-			SqlSymmetricKeyModel sqlSymmetricKeyModel = new SqlSymmetricKeyModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.wfX());
+			SqlSymmetricKeyModel sqlSymmetricKeyModel = new SqlSymmetricKeyModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.CreateModelPath());
 			sqlSymmetricKeyModel.Algorithm = this.ParseAlgorithm(d.GetString(d.GetOrdinal("key_algorithm")));
 			this.Read(sqlSymmetricKeyModel, d);
 		}

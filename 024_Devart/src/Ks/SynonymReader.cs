@@ -30,7 +30,7 @@ namespace Ks
 
 		public override void Read(IDataReader d)
 		{
-			SqlSynonymModel sqlSynonymModel = new SqlSynonymModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.wfX());
+			SqlSynonymModel sqlSynonymModel = new SqlSynonymModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.CreateModelPath());
 			((DbObjectModel)sqlSynonymModel).Name = d.GetString(d.GetOrdinal("name"));
 			SqlSynonymModel sqlSynonymModel1 = sqlSynonymModel;
 			string str = d.GetString(d.GetOrdinal("base_object_name"));
@@ -44,7 +44,7 @@ namespace Ks
 			for (int index = length; index >= 0; index--)
 			{
 				DbObjectType dbObjectType1 = SynonymReader.PartTypes[length - index];
-				IDbObjectReference dbObjectReference1 = this.PfL(strArrays[index], dbObjectType1, null);
+				IDbObjectReference dbObjectReference1 = this.CreateReferenceAt(strArrays[index], dbObjectType1, null);
 				if (dbObjectReference != null)
 				{
 					dbObjectReference.Parent = dbObjectReference1;
@@ -56,7 +56,7 @@ namespace Ks
 				}
 				dbObjectReference = dbObjectReference1;
 			}
-			this.Ws3(sqlSynonymModel1, d.GetString(d.GetOrdinal("schema_name")), null);
+			this.AddModel(sqlSynonymModel1, d.GetString(d.GetOrdinal("schema_name")), null);
 		}
 
 		/// <summary>
@@ -65,7 +65,7 @@ namespace Ks
 		/// </summary>
 		private DbObjectType GetBaseObjectType(IDataReader d)
 		{
-			DbObjectType dbObjectType = (d.IsDBNull(d.GetOrdinal("base_object_type")) ? DbObjectType.Unknown : ObjectReaderBase.OOQ(d.GetString(d.GetOrdinal("base_object_type")), false));
+			DbObjectType dbObjectType = (d.IsDBNull(d.GetOrdinal("base_object_type")) ? DbObjectType.Unknown : ObjectReaderBase.ParseObjectType(d.GetString(d.GetOrdinal("base_object_type")), false));
 			if (!(dbObjectType == DbObjectType.Unknown))
 			{
 				return dbObjectType;

@@ -47,7 +47,7 @@ namespace Ks
 				((DbObjectModel)sqlExtendedPropertyModel).RootUID = dbObjectModel.RootUID;
 				((DbObjectModel)sqlExtendedPropertyModel).ParentUID = dbObjectModel.UID;
 				((DbObjectModel)sqlExtendedPropertyModel).Parent = this.uOx(str, str1, str2, DbObjectType.UserTableType, DbObjectType.Column);
-				this.Yfb(sqlExtendedPropertyModel, null);
+				this.AddParentedModel(sqlExtendedPropertyModel, null);
 			}
 		}
 	}
