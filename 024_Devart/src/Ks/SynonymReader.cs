@@ -30,33 +30,32 @@ namespace Ks
 
 		public override void Read(IDataReader d)
 		{
-			SqlSynonymModel sqlSynonymModel = new SqlSynonymModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.CreateModelPath());
-			((DbObjectModel)sqlSynonymModel).Name = d.GetString(d.GetOrdinal("name"));
-			SqlSynonymModel sqlSynonymModel1 = sqlSynonymModel;
-			string str = d.GetString(d.GetOrdinal("base_object_name"));
-			DbObjectType dbObjectType = this.GetBaseObjectType(d);
-			string[] strArrays = base.Context.NameConverter.Split(str, true, false);
-			int length = strArrays.Length - 1;
-			IDbObjectReference dbObjectReference = null;
+			SqlSynonymModel synonym = new SqlSynonymModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.CreateModelPath());
+			synonym.Name = d.GetString(d.GetOrdinal("name"));
+			string baseObjectName = d.GetString(d.GetOrdinal("base_object_name"));
+			DbObjectType baseObjectType = this.GetBaseObjectType(d);
+			string[] nameParts = base.Context.NameConverter.Split(baseObjectName, true, false);
+			int lastPart = nameParts.Length - 1;
+			IDbObjectReference childReference = null;
 			// Walks the parts from right to left; the rightmost part becomes Target with the
 			// resolved base type, and each further part becomes the parent of the one before it.
 			// Example: db.dbo.t gives t, whose parent is dbo, whose parent is db.
-			for (int index = length; index >= 0; index--)
+			for (int index = lastPart; index >= 0; index--)
 			{
-				DbObjectType dbObjectType1 = SynonymReader.PartTypes[length - index];
-				IDbObjectReference dbObjectReference1 = this.CreateReferenceAt(strArrays[index], dbObjectType1, null);
-				if (dbObjectReference != null)
+				DbObjectType partType = SynonymReader.PartTypes[lastPart - index];
+				IDbObjectReference partReference = this.CreateReferenceAt(nameParts[index], partType, null);
+				if (childReference != null)
 				{
-					dbObjectReference.Parent = dbObjectReference1;
+					childReference.Parent = partReference;
 				}
 				else
 				{
-					dbObjectReference1.Type = dbObjectType;
-					sqlSynonymModel1.Target = dbObjectReference1;
+					partReference.Type = baseObjectType;
+					synonym.Target = partReference;
 				}
-				dbObjectReference = dbObjectReference1;
+				childReference = partReference;
 			}
-			this.AddModel(sqlSynonymModel1, d.GetString(d.GetOrdinal("schema_name")), null);
+			this.AddModel(synonym, d.GetString(d.GetOrdinal("schema_name")), null);
 		}
 
 		/// <summary>
