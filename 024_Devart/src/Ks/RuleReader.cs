@@ -26,10 +26,10 @@ namespace Ks
 		public override void Read(IDataReader reader)
 		{
 			SqlRuleModel sqlRuleModel = new SqlRuleModel(new ObjectModelName(base.Context.NameConverter), GetCommonObjectInfo());
-			string @string = reader.GetString(reader.GetOrdinal("schema_name"));
+			string schemaName = reader.GetString(reader.GetOrdinal("schema_name"));
 			sqlRuleModel.Name = reader.GetString(reader.GetOrdinal("rule_name"));
 			SqlDefinedNamedModel(sqlRuleModel, reader.GetString(reader.GetOrdinal("bound_object_expression")));
-			InitRootInfo(sqlRuleModel, @string, null);
+			InitRootInfo(sqlRuleModel, schemaName, null);
 		}
 	}
 }

@@ -27,12 +27,12 @@ namespace Ks
 
 		protected void InitRootInfo(IDbObjectModel model, string schemaName, DbObjectType ownerType = null)
 		{
-			IDbObjectModel orCreateModel = IDescribeModelCollectionExtensions.GetOrCreateModel(schemas, schemaName, ref schemaIndex);
+			IDbObjectModel schemaModel = IDescribeModelCollectionExtensions.GetOrCreateModel(schemas, schemaName, ref schemaIndex);
 			// If no schema model is found, the object gets no parent, root or owner.
-			if (orCreateModel != null)
+			if (schemaModel != null)
 			{
-				model.RootUID = (model.ParentUID = orCreateModel.UID);
-				model.Parent = CreateReference(orCreateModel.Name, DbObjectType.Schema);
+				model.RootUID = (model.ParentUID = schemaModel.UID);
+				model.Parent = CreateReference(schemaModel.Name, DbObjectType.Schema);
 				SetRootOwner(model, ownerType);
 			}
 		}
