@@ -25,7 +25,7 @@ namespace Ks
 				IsAnonymous = reader.GetBoolean(reader.GetOrdinal("is_anonymous_on")),
 				Service = reader.GetString(reader.GetOrdinal("remote_service_name"))
 			};
-			((DbObjectModel)sqlRemoteServiceBindingModel).AddReference(CreateReference(reader.GetString(reader.GetOrdinal("remote_principal_name")), DbObjectType.User, "User", GetCommonObjectInfo()));
+			sqlRemoteServiceBindingModel.AddReference(CreateReference(reader.GetString(reader.GetOrdinal("remote_principal_name")), DbObjectType.User, "User", GetCommonObjectInfo()));
 			// The shared Read of the base class finishes the model, using the owner column.
 			Read(sqlRemoteServiceBindingModel, reader);
 		}

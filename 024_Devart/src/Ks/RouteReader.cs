@@ -33,7 +33,7 @@ namespace Ks
 			Read(sqlRouteModel, reader);
 			// Set after the base Read, which fills Name; only the route named AutoCreatedLocal is
 			// marked system.
-			sqlRouteModel.IsSystem = (((DbObjectModel)sqlRouteModel).Name == "AutoCreatedLocal");
+			sqlRouteModel.IsSystem = (sqlRouteModel.Name == "AutoCreatedLocal");
 		}
 	}
 }

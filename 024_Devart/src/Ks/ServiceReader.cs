@@ -28,7 +28,7 @@ namespace Ks
 			SqlServiceModel sqlServiceModel = new SqlServiceModel(new ObjectModelName(base.Context.NameConverter, (IServerInformation)null), this.CreateModelPath());
 			if (!d.IsDBNull(d.GetOrdinal("queue_schema")) && !d.IsDBNull(d.GetOrdinal("queue_name")))
 			{
-				((DbObjectModel)sqlServiceModel).AddReference(this.CreateSchemaObjectReference(d.GetString(d.GetOrdinal("queue_schema")), d.GetString(d.GetOrdinal("queue_name")), DbObjectType.Queue, "Queue"));
+				sqlServiceModel.AddReference(this.CreateSchemaObjectReference(d.GetString(d.GetOrdinal("queue_schema")), d.GetString(d.GetOrdinal("queue_name")), DbObjectType.Queue, "Queue"));
 			}
 			this.Read(sqlServiceModel, d);
 		}
