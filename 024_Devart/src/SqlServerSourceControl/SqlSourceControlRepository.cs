@@ -40,7 +40,7 @@ namespace SqlServerSourceControl
 			{
 				// Only the repository root whose name matches the target database under the given
 				// validation options is rebuilt; other roots are skipped.
-				if (this.nameConverter.Compare(dbObjectModel.Name, base.DatabaseName, (ValidateOptions)40) == 0)
+				if (this.nameConverter.Compare(dbObjectModel.Name, base.DatabaseName, ValidateOptions.BindDropNames) == 0)
 				{
 					SqlDatabase sqlDatabase = (SqlDatabase)this.dbObjectTransformer.ToDbObjectFromModel(dbObjectModel, base.ServerInformation);
 					// Edition comes from the live database, since the stored model is not used to
