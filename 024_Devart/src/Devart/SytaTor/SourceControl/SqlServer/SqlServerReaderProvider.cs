@@ -134,14 +134,14 @@ namespace Devart.SytaTor.SourceControl.SqlServer
 
     protected void FillStorageReaders(IServerReaderContext context, DatabasesReader databasesReader)
     {
-      PartitionFunctionReader childReader1 = new PartitionFunctionReader();
-      childReader1.SetParent(databasesReader.Name);
-      context.AddReader((IServerReader) childReader1);
-      PartitionSchemeReader childReader2 = new PartitionSchemeReader();
+      PartitionFunctionReader partitionFunctionReader = new PartitionFunctionReader();
+      partitionFunctionReader.SetParent(databasesReader.Name);
+      context.AddReader((IServerReader) partitionFunctionReader);
+      PartitionSchemeReader partitionSchemeReader = new PartitionSchemeReader();
       // Partition schemes are parented to the partition function reader because each scheme is
       // read per function.
-      childReader2.SetParent(childReader1.Name);
-      context.AddReader((IServerReader) childReader2);
+      partitionSchemeReader.SetParent(partitionFunctionReader.Name);
+      context.AddReader((IServerReader) partitionSchemeReader);
     }
 
     protected void DiagramsReaderFill(
@@ -212,9 +212,9 @@ namespace Devart.SytaTor.SourceControl.SqlServer
         return;
       // The filegroup reader and the file reader are siblings, both directly under the databases
       // reader, not nested under each other.
-      DatabaseFilegroupReader childReader = new DatabaseFilegroupReader();
-      childReader.SetParent(databasesReader.Name);
-      context.AddReader((IServerReader) childReader);
+      DatabaseFilegroupReader filegroupReader = new DatabaseFilegroupReader();
+      filegroupReader.SetParent(databasesReader.Name);
+      context.AddReader((IServerReader) filegroupReader);
       DatabaseFileReader databaseFileReader = new DatabaseFileReader();
       databaseFileReader.SetParent(databasesReader.Name);
       context.AddReader((IServerReader) databaseFileReader);
