@@ -40,15 +40,15 @@ namespace Devart.SytaTor.Monitor
 				{
 					throw new MessageException("Unable to detect current connection!");
 				}
-				string text = DocumentFactory.GetMoniker(connectionSupport.ConnectionString);
+				string moniker = DocumentFactory.GetMoniker(connectionSupport.ConnectionString);
 				// An open document with the same moniker is reused instead of opening a second one
 				// for the same data source.
-				IDocument val = ServiceManager.Documents.FindDocument(text);
-				if (val == null)
+				IDocument document = ServiceManager.Documents.FindDocument(moniker);
+				if (document == null)
 				{
-					val = CreateDocument(text, connectionSupport);
+					document = CreateDocument(moniker, connectionSupport);
 				}
-				((IWindow)val.Window).Show();
+				((IWindow)document.Window).Show();
 				if (ServiceManager.Analytics != null)
 				{
 					ServiceManager.Analytics.TrackFeature("Monitor");
@@ -69,28 +69,28 @@ namespace Devart.SytaTor.Monitor
 
 		private SqlMonitorDocument CreateDocument(string moniker, IDataConnectionSupport connectionSupport)
 		{
-			DocumentData val = new DocumentData
+			DocumentData documentData = new DocumentData
 			{
 				View = "Design",
 				Encoding = Encoding.Default
 			};
 			// The factory GUID routes creation to DocumentFactory, which always builds an SqlMonitorDocument, so
 			// the cast holds.
-			SqlMonitorDocument val2 = (SqlMonitorDocument)ServiceManager.Documents.CreateDocument(moniker, (IDocumentData)val, typeof(DocumentFactory).GUID);
-			val2.Name = moniker;
+			SqlMonitorDocument document = (SqlMonitorDocument)ServiceManager.Documents.CreateDocument(moniker, (IDocumentData)documentData, typeof(DocumentFactory).GUID);
+			document.Name = moniker;
 			try
 			{
 				// If the window or frontend setup fails, the half-built document is closed and
 				// disposed before rethrowing, so no orphan stays registered.
-				ServiceManager.Windows.CreateDocumentWindow((IDocument)val2);
+				ServiceManager.Windows.CreateDocumentWindow((IDocument)document);
 				PerformanceMonitorController frontend = new PerformanceMonitorController(ServiceManager.GetContainer(Constants.SqlProviderId), connectionSupport);
-				val2.Initialize(frontend);
-				return val2;
+				document.Initialize(frontend);
+				return document;
 			}
 			catch
 			{
-				ServiceManager.Documents.CloseDocument((IDocument)val2, (SaveOptions)1);
-				((object)val2).TryDispose();
+				ServiceManager.Documents.CloseDocument((IDocument)document, (SaveOptions)1);
+				((object)document).TryDispose();
 				throw;
 			}
 		}
