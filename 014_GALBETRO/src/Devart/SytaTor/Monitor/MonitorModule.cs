@@ -25,8 +25,8 @@ namespace Devart.SytaTor.Monitor
 		{
 			base.RegisterCommands(commands);
 			commands.AddGroup("Monitor");
-			commands.Add("MonitorMenu", "Monitor", "Database", MonitorSR.MonitorMenuCmdText, MonitorSR.MonitorMenuCmdText, 10609, (CommandBehaviour)0);
-			commands.Add("ShowMonitor", "Monitor", "Database", MonitorSR.ShowMonitorMenuCmdText, MonitorSR.ShowMonitorMenuCmdText, 10002, (CommandBehaviour)0);
+			commands.Add("MonitorMenu", "Monitor", "Database", MonitorSR.MonitorMenuCmdText, MonitorSR.MonitorMenuCmdText, 10609, CommandBehaviour.None);
+			commands.Add("ShowMonitor", "Monitor", "Database", MonitorSR.ShowMonitorMenuCmdText, MonitorSR.ShowMonitorMenuCmdText, 10002, CommandBehaviour.None);
 		}
 
 		private void ShowMonitor_Invoke(ICommand command, ref CommandStatus status, object instance)
@@ -48,7 +48,7 @@ namespace Devart.SytaTor.Monitor
 				{
 					document = CreateDocument(moniker, connectionSupport);
 				}
-				((IWindow)document.Window).Show();
+				document.Window.Show();
 				if (ServiceManager.Analytics != null)
 				{
 					ServiceManager.Analytics.TrackFeature("Monitor");
@@ -56,7 +56,7 @@ namespace Devart.SytaTor.Monitor
 			}
 			catch (Exception ex)
 			{
-				ServiceManager.HandleException((object)this, ex);
+				ServiceManager.HandleException(this, ex);
 			}
 		}
 
@@ -76,21 +76,21 @@ namespace Devart.SytaTor.Monitor
 			};
 			// The factory GUID routes creation to DocumentFactory, which always builds an SqlMonitorDocument, so
 			// the cast holds.
-			SqlMonitorDocument document = (SqlMonitorDocument)ServiceManager.Documents.CreateDocument(moniker, (IDocumentData)documentData, typeof(DocumentFactory).GUID);
+			SqlMonitorDocument document = (SqlMonitorDocument)ServiceManager.Documents.CreateDocument(moniker, documentData, typeof(DocumentFactory).GUID);
 			document.Name = moniker;
 			try
 			{
 				// If the window or frontend setup fails, the half-built document is closed and
 				// disposed before rethrowing, so no orphan stays registered.
-				ServiceManager.Windows.CreateDocumentWindow((IDocument)document);
+				ServiceManager.Windows.CreateDocumentWindow(document);
 				PerformanceMonitorController frontend = new PerformanceMonitorController(ServiceManager.GetContainer(Constants.SqlProviderId), connectionSupport);
 				document.Initialize(frontend);
 				return document;
 			}
 			catch
 			{
-				ServiceManager.Documents.CloseDocument((IDocument)document, (SaveOptions)1);
-				((object)document).TryDispose();
+				ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
+				document.TryDispose();
 				throw;
 			}
 		}
