@@ -35,10 +35,10 @@ namespace GALBETRO
 				builder.ConnectionString = connectionString;
 				// A connection string without "Data Source" yields "(local)", so the title becomes
 				// "<prefix> - (local)".
-				string valueOrDefault = DictionaryExtensions.GetValueOrDefault<string>((IDictionary)builder, (object)"Data Source", "(local)");
+				string dataSource = DictionaryExtensions.GetValueOrDefault<string>((IDictionary)builder, (object)"Data Source", "(local)");
 				// The moniker doubles as the lookup key for an existing document, so one
 				// connection's data source maps to one reusable window.
-				return TitlePrefix + " - " + valueOrDefault;
+				return TitlePrefix + " - " + dataSource;
 			}
 			catch (Exception ex)
 			{
@@ -50,21 +50,21 @@ namespace GALBETRO
 
 		public IDocument CreateDocument(string moniker, IDocumentData documentData)
 		{
-			IDocument val = null;
+			IDocument document = null;
 			try
 			{
-				val = new SqlMonitorDocument(moniker);
+				document = new SqlMonitorDocument(moniker);
 			}
 			catch
 			{
-				IDisposable val2 = val as IDisposable;
-				if (val2 != null)
+				IDisposable disposable = document as IDisposable;
+				if (disposable != null)
 				{
-					val2.Dispose();
+					disposable.Dispose();
 				}
 				throw;
 			}
-			return val;
+			return document;
 		}
 
 		static DocumentFactory()
