@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Runtime.InteropServices;
 using Devart.SytaTor;
 using Devart.SytaTor.Monitor.UI.Server;
@@ -35,7 +34,7 @@ namespace GALBETRO
 				builder.ConnectionString = connectionString;
 				// A connection string without "Data Source" yields "(local)", so the title becomes
 				// "<prefix> - (local)".
-				string dataSource = DictionaryExtensions.GetValueOrDefault<string>((IDictionary)builder, (object)"Data Source", "(local)");
+				string dataSource = DictionaryExtensions.GetValueOrDefault<string>(builder, "Data Source", "(local)");
 				// The moniker doubles as the lookup key for an existing document, so one
 				// connection's data source maps to one reusable window.
 				return TitlePrefix + " - " + dataSource;
@@ -69,8 +68,9 @@ namespace GALBETRO
 
 		static DocumentFactory()
 		{
-			// Only IDE types 1 and 2 get the longer title prefix; it is fixed once per process.
-			if (ServiceManager.Shell.IdeType == (IdeType)2 || ServiceManager.Shell.IdeType == (IdeType)1)
+			// Only the Visual Studio and standalone shells get the longer title prefix; it is fixed once
+			// per process.
+			if (ServiceManager.Shell.IdeType == IdeType.VisualStudio || ServiceManager.Shell.IdeType == IdeType.Standalone)
 			{
 				TitlePrefix = "sytaTor Monitor";
 			}
