@@ -23,7 +23,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		private readonly MonitorControl monitorControl;
 
 		public SqlMonitorDocument(string moniker)
-			: base((IDocumentData)new DocumentData
+			: base(new DocumentData
 			{
 				View = "Design"
 			})
@@ -299,9 +299,8 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			{
 				Name = "overviewBoard"
 			};
-			LayoutMetricView layoutMetricView2 = layoutMetricView;
-			BuildOverview(layoutMetricView2);
-			monitorControl.AddDashboard(SqlMonitorSR.DashboardName_Overview, null, layoutMetricView2);
+			BuildOverview(layoutMetricView);
+			monitorControl.AddDashboard(SqlMonitorSR.DashboardName_Overview, null, layoutMetricView);
 		}
 
 		/// <summary>
@@ -472,7 +471,6 @@ namespace Devart.SytaTor.Monitor.UI.Server
 					Operation = CalculateMetricOperation.Minus
 				}
 			};
-			LayoutMetricView layoutMetricView = layout;
 			SingleValueMetricView singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
@@ -481,8 +479,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewTotalCpu",
 				Title = SqlMonitorSR.Overview_MetricTitle_TotalCPU
 			};
-			layoutMetricView.AddView(singleValueMetricView, 1, 0);
-			LayoutMetricView layoutMetricView2 = layout;
+			layout.AddView(singleValueMetricView, 1, 0);
 			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
@@ -491,8 +488,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewBatchRequests",
 				Title = SqlMonitorSR.Overview_MetricTitle_BatchRequests
 			};
-			layoutMetricView2.AddView(singleValueMetricView, 2, 0);
-			LayoutMetricView layoutMetricView3 = layout;
+			layout.AddView(singleValueMetricView, 2, 0);
 			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
@@ -502,8 +498,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				NumberOfPoints = 0,
 				Title = SqlMonitorSR.Overview_MetricTitle_Compilations
 			};
-			layoutMetricView3.AddView(singleValueMetricView, 3, 0);
-			LayoutMetricView layoutMetricView4 = layout;
+			layout.AddView(singleValueMetricView, 3, 0);
 			SingleValueMetricView singleValueMetricView2 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
@@ -512,8 +507,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewWaitingTasks",
 				Title = SqlMonitorSR.Overview_MetricTitle_WaitingTasks
 			};
-			layoutMetricView4.AddView(singleValueMetricView2, 1, 1);
-			LayoutMetricView layoutMetricView5 = layout;
+			layout.AddView(singleValueMetricView2, 1, 1);
 			singleValueMetricView2 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
@@ -523,8 +517,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				NumberOfPoints = 0,
 				Title = SqlMonitorSR.Overview_MetricTitle_Connections
 			};
-			layoutMetricView5.AddView(singleValueMetricView2, 2, 1);
-			LayoutMetricView layoutMetricView6 = layout;
+			layout.AddView(singleValueMetricView2, 2, 1);
 			singleValueMetricView2 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
@@ -533,8 +526,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewDeadLocks",
 				Title = SqlMonitorSR.Overview_MetricTitle_Deadlocks
 			};
-			layoutMetricView6.AddView(singleValueMetricView2, 3, 1);
-			LayoutMetricView layoutMetricView7 = layout;
+			layout.AddView(singleValueMetricView2, 3, 1);
 			SingleValueMetricView singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
@@ -546,8 +538,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewTransactions",
 				Title = SqlMonitorSR.Overview_MetricTitle_Transactions
 			};
-			layoutMetricView7.AddView(singleValueMetricView3, 1, 2);
-			LayoutMetricView layoutMetricView8 = layout;
+			layout.AddView(singleValueMetricView3, 1, 2);
 			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
@@ -556,8 +547,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewFullScans",
 				Title = SqlMonitorSR.Overview_MetricTitle_FullScans
 			};
-			layoutMetricView8.AddView(singleValueMetricView3, 2, 2);
-			LayoutMetricView layoutMetricView9 = layout;
+			layout.AddView(singleValueMetricView3, 2, 2);
 			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
@@ -566,8 +556,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewRangeScans",
 				Title = SqlMonitorSR.Overview_MetricTitle_RangeScans
 			};
-			layoutMetricView9.AddView(singleValueMetricView3, 3, 2);
-			LayoutMetricView layoutMetricView10 = layout;
+			layout.AddView(singleValueMetricView3, 3, 2);
 			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
@@ -576,8 +565,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewPageReads",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageReads
 			};
-			layoutMetricView10.AddView(singleValueMetricView3, 1, 3);
-			LayoutMetricView layoutMetricView11 = layout;
+			layout.AddView(singleValueMetricView3, 1, 3);
 			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
@@ -586,8 +574,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewPageWrites",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageWrites
 			};
-			layoutMetricView11.AddView(singleValueMetricView3, 2, 3);
-			LayoutMetricView layoutMetricView12 = layout;
+			layout.AddView(singleValueMetricView3, 2, 3);
 			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
@@ -596,8 +583,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewPageFaults",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageFaults
 			};
-			layoutMetricView12.AddView(singleValueMetricView3, 3, 3);
-			LayoutMetricView layoutMetricView13 = layout;
+			layout.AddView(singleValueMetricView3, 3, 3);
 			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
@@ -606,8 +592,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewPageLookups",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageLookups
 			};
-			layoutMetricView13.AddView(singleValueMetricView3, 1, 4);
-			LayoutMetricView layoutMetricView14 = layout;
+			layout.AddView(singleValueMetricView3, 1, 4);
 			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
@@ -616,8 +601,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewPageSplits",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageSplits
 			};
-			layoutMetricView14.AddView(singleValueMetricView3, 2, 4);
-			LayoutMetricView layoutMetricView15 = layout;
+			layout.AddView(singleValueMetricView3, 2, 4);
 			singleValueMetricView3 = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
@@ -626,7 +610,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewPageLife",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageLifeExpectancy
 			};
-			layoutMetricView15.AddView(singleValueMetricView3, 3, 4);
+			layout.AddView(singleValueMetricView3, 3, 4);
 			// The three latency tiles read items 3, 4 and 5 of the drive binder, so they follow
 			// the drive chosen in the selector.
 			SingleValueMetricView singleValueMetricView4 = new SingleValueMetricView(session.Events)
@@ -672,8 +656,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "ramUtilGroup",
 				Title = SqlMonitorSR.Overview_MetricTitle_MemoryUtilization
 			};
-			ChartMetricGroupView chartMetricGroupView2 = chartMetricGroupView;
-			chartMetricGroupView2.AddView(new LineChartMetricView(session.Events)
+			chartMetricGroupView.AddView(new LineChartMetricView(session.Events)
 			{
 				ChartType = ChartType.Line,
 				Data = ramBinder.Items[0],
@@ -682,9 +665,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "ramUtilTotalChart",
 				Title = SqlMonitorSR.Overview_MetricTitle_MemoryTotal
 			});
-			ChartMetricGroupView metricView = chartMetricGroupView2;
-			ChartMetricGroupView chartMetricGroupView3 = chartMetricGroupView2;
-			chartMetricGroupView3.AddView(new LineChartMetricView(session.Events)
+			chartMetricGroupView.AddView(new LineChartMetricView(session.Events)
 			{
 				ChartType = ChartType.Line,
 				Data = ramBinder.Items[1],
@@ -692,7 +673,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "ramUtilServerChart",
 				Title = SqlMonitorSR.Overview_MetricTitle_MemoryServer
 			});
-			layout.AddView(metricView, 0, 2, 1, 2);
+			layout.AddView(chartMetricGroupView, 0, 2, 1, 2);
 		}
 
 		/// <summary>
@@ -725,20 +706,18 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Column = 0
 			};
 			metricDataBinderGroup.Add(item);
-			MetricDataBinderGroup metricDataBinderGroup2 = metricDataBinderGroup;
 			TransposableCalculatedDataBinder item2 = new TransposableCalculatedDataBinder
 			{
 				Column = 1,
 				Operation = CalculateMetricOperation.Minus
 			};
-			metricDataBinderGroup2.Add(item2);
-			MetricDataBinderGroup metricDataBinderGroup3 = metricDataBinderGroup;
+			metricDataBinderGroup.Add(item2);
 			TransposableCalculatedDataBinder item3 = new TransposableCalculatedDataBinder
 			{
 				Column = 2,
 				Operation = CalculateMetricOperation.Minus
 			};
-			metricDataBinderGroup3.Add(item3);
+			metricDataBinderGroup.Add(item3);
 			TransposableCalculatedDataBinder transposableCalculatedDataBinder = new TransposableCalculatedDataBinder
 			{
 				Column = 3,
@@ -831,7 +810,6 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			{
 				Column = 3
 			});
-			MetricDataBinderGroup metricDataBinderGroup2 = metricDataBinderGroup;
 			// One drive selector is shared by the disk chart and the latency tiles, and option
 			// labels come from item 0 of each drive.
 			OptionsListSelectorView optionsListSelectorView = new OptionsListSelectorView(session.Events)
@@ -844,11 +822,10 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewDriveSelector",
 				Options = new DataBinderGroupItemLink(0, null)
 			};
-			OptionsListSelectorView secondaryMetric = optionsListSelectorView;
 			AddCpuChart(layout);
-			AddMemoryChart(layout, metricDataBinderGroup2);
-			AddDiskChart(layout, secondaryMetric);
-			AddSingleValues(layout, metricDataBinderGroup2, secondaryMetric);
+			AddMemoryChart(layout, metricDataBinderGroup);
+			AddDiskChart(layout, optionsListSelectorView);
+			AddSingleValues(layout, metricDataBinderGroup, optionsListSelectorView);
 			AddServerProperties(layout);
 			// Columns 1 to 3 are each 144 pixels scaled for DPI, column 4 is twice that, and
 			// column 0 takes half the width. The row percentages sum to 100 (16 + 17 + 16 + 17 +
