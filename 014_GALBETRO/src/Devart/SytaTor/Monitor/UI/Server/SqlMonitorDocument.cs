@@ -700,69 +700,65 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		/// </summary>
 		private IMetricDataBinder CreateDriveDataBinder()
 		{
-			MetricDataBinderGroup metricDataBinderGroup = new MetricDataBinderGroup();
-			ColumnDataBinder item = new ColumnDataBinder
+			MetricDataBinderGroup driveBinder = new MetricDataBinderGroup();
+			ColumnDataBinder drive = new ColumnDataBinder
 			{
 				Column = 0
 			};
-			metricDataBinderGroup.Add(item);
-			TransposableCalculatedDataBinder item2 = new TransposableCalculatedDataBinder
+			driveBinder.Add(drive);
+			TransposableCalculatedDataBinder bytesRead = new TransposableCalculatedDataBinder
 			{
 				Column = 1,
 				Operation = CalculateMetricOperation.Minus
 			};
-			metricDataBinderGroup.Add(item2);
-			TransposableCalculatedDataBinder item3 = new TransposableCalculatedDataBinder
+			driveBinder.Add(bytesRead);
+			TransposableCalculatedDataBinder bytesWritten = new TransposableCalculatedDataBinder
 			{
 				Column = 2,
 				Operation = CalculateMetricOperation.Minus
 			};
-			metricDataBinderGroup.Add(item3);
-			TransposableCalculatedDataBinder transposableCalculatedDataBinder = new TransposableCalculatedDataBinder
+			driveBinder.Add(bytesWritten);
+			TransposableCalculatedDataBinder reads = new TransposableCalculatedDataBinder
 			{
 				Column = 3,
 				Operation = CalculateMetricOperation.Minus
 			};
-			TransposableCalculatedDataBinder left = transposableCalculatedDataBinder;
-			transposableCalculatedDataBinder = new TransposableCalculatedDataBinder
+			TransposableCalculatedDataBinder readStall = new TransposableCalculatedDataBinder
 			{
 				Column = 4,
 				Operation = CalculateMetricOperation.Minus
 			};
-			TransposableCalculatedDataBinder right = transposableCalculatedDataBinder;
 			// LeftHandOperand is the dividend, so this computes column 4 divided by column 3.
-			metricDataBinderGroup.Add(new CalculatedDataBinder
+			driveBinder.Add(new CalculatedDataBinder
 			{
-				LeftHandOperand = right,
+				LeftHandOperand = readStall,
 				Operation = CalculateMetricOperation.Div,
 				Precision = 1,
-				RightHandOperand = left
+				RightHandOperand = reads
 			});
-			transposableCalculatedDataBinder = new TransposableCalculatedDataBinder
+			TransposableCalculatedDataBinder writes = new TransposableCalculatedDataBinder
 			{
 				Column = 5,
 				Operation = CalculateMetricOperation.Minus
 			};
-			TransposableCalculatedDataBinder right2 = transposableCalculatedDataBinder;
-			transposableCalculatedDataBinder = new TransposableCalculatedDataBinder
+			TransposableCalculatedDataBinder writeStall = new TransposableCalculatedDataBinder
 			{
 				Column = 6,
 				Operation = CalculateMetricOperation.Minus
 			};
-			TransposableCalculatedDataBinder right3 = transposableCalculatedDataBinder;
-			metricDataBinderGroup.Add(new CalculatedDataBinder
+			driveBinder.Add(new CalculatedDataBinder
 			{
-				LeftHandOperand = right3,
+				LeftHandOperand = writeStall,
 				Operation = CalculateMetricOperation.Div,
 				Precision = 1,
-				RightHandOperand = right2
+				RightHandOperand = writes
 			});
-			TransposableCalculatedDataBinder item4 = new TransposableCalculatedDataBinder
+			TransposableCalculatedDataBinder stall = new TransposableCalculatedDataBinder
 			{
 				Column = 7,
 				Operation = CalculateMetricOperation.Minus
 			};
-			CalculatedDataBinder rightHandOperand = new CalculatedDataBinder
+			CalculatedDataBinder readsAndWrites = new CalculatedDataBinder
 			{
 				LeftHandOperand = new TransposableCalculatedDataBinder
 				{
@@ -776,14 +772,14 @@ namespace Devart.SytaTor.Monitor.UI.Server
 					Operation = CalculateMetricOperation.Minus
 				}
 			};
-			metricDataBinderGroup.Add(new CalculatedDataBinder
+			driveBinder.Add(new CalculatedDataBinder
 			{
-				LeftHandOperand = item4,
+				LeftHandOperand = stall,
 				Operation = CalculateMetricOperation.Div,
 				Precision = 1,
-				RightHandOperand = rightHandOperand
+				RightHandOperand = readsAndWrites
 			});
-			return metricDataBinderGroup;
+			return driveBinder;
 		}
 
 		/// <summary>
