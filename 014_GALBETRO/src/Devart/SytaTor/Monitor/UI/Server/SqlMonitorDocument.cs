@@ -396,8 +396,8 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		/// </summary>
 		private void AddSingleValues(LayoutMetricView layout, MetricDataBinderGroup ramBinder, MetricView driveSelector)
 		{
-			MetricDataBinderGroup item = new MetricDataBinderGroup();
-			item.Add(new TransposableCalculatedDataBinder
+			MetricDataBinderGroup statsCountersBinder = new MetricDataBinderGroup();
+			statsCountersBinder.Add(new TransposableCalculatedDataBinder
 			{
 				Column = 0,
 				Operation = CalculateMetricOperation.Minus
@@ -418,23 +418,23 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Column = 2,
 				Operation = CalculateMetricOperation.Minus
 			});
-			item.Add(formattableDataBinder);
-			FormattableDataBinder item2 = new FormattableDataBinder
+			statsCountersBinder.Add(formattableDataBinder);
+			FormattableDataBinder connectionsBinder = new FormattableDataBinder
 			{
 				Format = "{0}/{1}"
 			};
 			// The connections tile shows column 1 before column 0, e.g. 12/40.
-			item2.Add(new ColumnDataBinder
+			connectionsBinder.Add(new ColumnDataBinder
 			{
 				Column = 1
 			});
-			item2.Add(new ColumnDataBinder
+			connectionsBinder.Add(new ColumnDataBinder
 			{
 				Column = 0
 			});
 			// Items in this group follow the source columns one to one, so Items[n] reads column n
 			// of the data-access metric. Only item 1 is a plain column value.
-			MetricDataBinderGroup metricDataBinderGroup = new MetricDataBinderGroup
+			MetricDataBinderGroup dataAccessBinder = new MetricDataBinderGroup
 			{
 				new TransposableCalculatedDataBinder
 				{
@@ -483,7 +483,7 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
-				Data = item.Items[0],
+				Data = statsCountersBinder.Items[0],
 				MetricId = "PMID_STATS_COUNTERS",
 				Name = "overviewBatchRequests",
 				Title = SqlMonitorSR.Overview_MetricTitle_BatchRequests
@@ -492,14 +492,14 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
-				Data = item.Items[1],
+				Data = statsCountersBinder.Items[1],
 				MetricId = "PMID_STATS_COUNTERS",
 				Name = "overviewCompilations",
 				NumberOfPoints = 0,
 				Title = SqlMonitorSR.Overview_MetricTitle_Compilations
 			};
 			layout.AddView(singleValueMetricView, 3, 0);
-			SingleValueMetricView singleValueMetricView2 = new SingleValueMetricView(session.Events)
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
 				Data = new ColumnDataBinder(),
@@ -507,18 +507,18 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewWaitingTasks",
 				Title = SqlMonitorSR.Overview_MetricTitle_WaitingTasks
 			};
-			layout.AddView(singleValueMetricView2, 1, 1);
-			singleValueMetricView2 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 1, 1);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
-				Data = item2,
+				Data = connectionsBinder,
 				MetricId = "PMID_CONNECTIONS",
 				Name = "overviewConnections",
 				NumberOfPoints = 0,
 				Title = SqlMonitorSR.Overview_MetricTitle_Connections
 			};
-			layout.AddView(singleValueMetricView2, 2, 1);
-			singleValueMetricView2 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 2, 1);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
 				Data = new ColumnDataBinder(),
@@ -526,8 +526,8 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewDeadLocks",
 				Title = SqlMonitorSR.Overview_MetricTitle_Deadlocks
 			};
-			layout.AddView(singleValueMetricView2, 3, 1);
-			SingleValueMetricView singleValueMetricView3 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 3, 1);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
 				Data = new TransposableCalculatedDataBinder
@@ -538,44 +538,44 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewTransactions",
 				Title = SqlMonitorSR.Overview_MetricTitle_Transactions
 			};
-			layout.AddView(singleValueMetricView3, 1, 2);
-			singleValueMetricView3 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 1, 2);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
-				Data = metricDataBinderGroup.Items[0],
+				Data = dataAccessBinder.Items[0],
 				MetricId = "PMID_DATA_ACCESS",
 				Name = "overviewFullScans",
 				Title = SqlMonitorSR.Overview_MetricTitle_FullScans
 			};
-			layout.AddView(singleValueMetricView3, 2, 2);
-			singleValueMetricView3 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 2, 2);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
-				Data = metricDataBinderGroup.Items[6],
+				Data = dataAccessBinder.Items[6],
 				MetricId = "PMID_DATA_ACCESS",
 				Name = "overviewRangeScans",
 				Title = SqlMonitorSR.Overview_MetricTitle_RangeScans
 			};
-			layout.AddView(singleValueMetricView3, 3, 2);
-			singleValueMetricView3 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 3, 2);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
-				Data = metricDataBinderGroup.Items[3],
+				Data = dataAccessBinder.Items[3],
 				MetricId = "PMID_DATA_ACCESS",
 				Name = "overviewPageReads",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageReads
 			};
-			layout.AddView(singleValueMetricView3, 1, 3);
-			singleValueMetricView3 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 1, 3);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
-				Data = metricDataBinderGroup.Items[5],
+				Data = dataAccessBinder.Items[5],
 				MetricId = "PMID_DATA_ACCESS",
 				Name = "overviewPageWrites",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageWrites
 			};
-			layout.AddView(singleValueMetricView3, 2, 3);
-			singleValueMetricView3 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 2, 3);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
 				Data = ramBinder.Items[2],
@@ -583,37 +583,37 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewPageFaults",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageFaults
 			};
-			layout.AddView(singleValueMetricView3, 3, 3);
-			singleValueMetricView3 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 3, 3);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
-				Data = metricDataBinderGroup.Items[2],
+				Data = dataAccessBinder.Items[2],
 				MetricId = "PMID_DATA_ACCESS",
 				Name = "overviewPageLookups",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageLookups
 			};
-			layout.AddView(singleValueMetricView3, 1, 4);
-			singleValueMetricView3 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 1, 4);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
-				Data = metricDataBinderGroup.Items[4],
+				Data = dataAccessBinder.Items[4],
 				MetricId = "PMID_DATA_ACCESS",
 				Name = "overviewPageSplits",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageSplits
 			};
-			layout.AddView(singleValueMetricView3, 2, 4);
-			singleValueMetricView3 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 2, 4);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
-				Data = metricDataBinderGroup.Items[1],
+				Data = dataAccessBinder.Items[1],
 				MetricId = "PMID_DATA_ACCESS",
 				Name = "overviewPageLife",
 				Title = SqlMonitorSR.Overview_MetricTitle_PageLifeExpectancy
 			};
-			layout.AddView(singleValueMetricView3, 3, 4);
+			layout.AddView(singleValueMetricView, 3, 4);
 			// The three latency tiles read items 3, 4 and 5 of the drive binder, so they follow
 			// the drive chosen in the selector.
-			SingleValueMetricView singleValueMetricView4 = new SingleValueMetricView(session.Events)
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 1,
 				Data = new DataBinderGroupItemLink(3, null),
@@ -621,9 +621,9 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewReadLatency",
 				Title = SqlMonitorSR.Overview_MetricTitle_ReadLatency
 			};
-			layout.AddView(singleValueMetricView4, 1, 5);
-			driveSelector.AddView(singleValueMetricView4);
-			singleValueMetricView4 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 1, 5);
+			driveSelector.AddView(singleValueMetricView);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 2,
 				Data = new DataBinderGroupItemLink(4, null),
@@ -631,9 +631,9 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewWriteLatency",
 				Title = SqlMonitorSR.Overview_MetricTitle_WriteLatency
 			};
-			layout.AddView(singleValueMetricView4, 2, 5);
-			driveSelector.AddView(singleValueMetricView4);
-			singleValueMetricView4 = new SingleValueMetricView(session.Events)
+			layout.AddView(singleValueMetricView, 2, 5);
+			driveSelector.AddView(singleValueMetricView);
+			singleValueMetricView = new SingleValueMetricView(session.Events)
 			{
 				ColorIndex = 0,
 				Data = new DataBinderGroupItemLink(5, null),
@@ -641,8 +641,8 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Name = "overviewLatency",
 				Title = SqlMonitorSR.Overview_MetricTitle_IoLatency
 			};
-			layout.AddView(singleValueMetricView4, 3, 5);
-			driveSelector.AddView(singleValueMetricView4);
+			layout.AddView(singleValueMetricView, 3, 5);
+			driveSelector.AddView(singleValueMetricView);
 		}
 
 		/// <summary>
