@@ -310,20 +310,20 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		/// </summary>
 		private void AddCpuChart(LayoutMetricView layout)
 		{
-			IMetricDataBinder metricDataBinder = new TransposableDataBinderGroup
+			IMetricDataBinder poolsBinder = new TransposableDataBinderGroup
 			{
 				CreateItemMethod = delegate
 				{
-					MetricDataBinderGroup metricDataBinderGroup2 = new MetricDataBinderGroup();
-					metricDataBinderGroup2.Add(new ColumnDataBinder
+					MetricDataBinderGroup poolBinder = new MetricDataBinderGroup();
+					poolBinder.Add(new ColumnDataBinder
 					{
 						Column = 0
 					});
-					metricDataBinderGroup2.Add(new ColumnDataBinder
+					poolBinder.Add(new ColumnDataBinder
 					{
 						Column = 1
 					});
-					return metricDataBinderGroup2;
+					return poolBinder;
 				}
 			};
 			LineChartMetricView lineChartMetricView = new LineChartMetricView(session.Events)
@@ -340,19 +340,19 @@ namespace Devart.SytaTor.Monitor.UI.Server
 			};
 			ChartMetricGroupView chartMetricGroupView = new ChartMetricGroupView(session.Events)
 			{
-				Data = metricDataBinder,
+				Data = poolsBinder,
 				MetricId = "PMID_CPU_UTIL_SERVER",
 				Name = "cpuUtilServerChart"
 			};
 			chartMetricGroupView.AddView(lineChartMetricView);
-			ChartMetricGroupView chartMetricGroupView2 = new ChartMetricGroupView(session.Events)
+			ChartMetricGroupView cpuChartGroup = new ChartMetricGroupView(session.Events)
 			{
 				MaxY = 100,
 				Name = "cpuUtilChartGroup",
 				Title = SqlMonitorSR.Overview_MetricTitle_CpuUtilization
 			};
-			chartMetricGroupView2.AddView(chartMetricGroupView);
-			layout.AddView(chartMetricGroupView2, 0, 0, 1, 2);
+			cpuChartGroup.AddView(chartMetricGroupView);
+			layout.AddView(cpuChartGroup, 0, 0, 1, 2);
 		}
 
 		/// <summary>
@@ -788,27 +788,27 @@ namespace Devart.SytaTor.Monitor.UI.Server
 		/// </summary>
 		private void BuildOverview(LayoutMetricView layout)
 		{
-			MetricDataBinderGroup metricDataBinderGroup = new MetricDataBinderGroup();
-			metricDataBinderGroup.Add(new ColumnDataBinder
+			MetricDataBinderGroup ramBinder = new MetricDataBinderGroup();
+			ramBinder.Add(new ColumnDataBinder
 			{
 				Column = 0
 			});
-			metricDataBinderGroup.Add(new ColumnDataBinder
+			ramBinder.Add(new ColumnDataBinder
 			{
 				Column = 1
 			});
-			metricDataBinderGroup.Add(new TransposableCalculatedDataBinder
+			ramBinder.Add(new TransposableCalculatedDataBinder
 			{
 				Column = 2,
 				Operation = CalculateMetricOperation.Minus
 			});
-			metricDataBinderGroup.Add(new ColumnDataBinder
+			ramBinder.Add(new ColumnDataBinder
 			{
 				Column = 3
 			});
 			// One drive selector is shared by the disk chart and the latency tiles, and option
 			// labels come from item 0 of each drive.
-			OptionsListSelectorView optionsListSelectorView = new OptionsListSelectorView(session.Events)
+			OptionsListSelectorView driveSelector = new OptionsListSelectorView(session.Events)
 			{
 				Data = new AllDisksDataBinder
 				{
@@ -819,19 +819,19 @@ namespace Devart.SytaTor.Monitor.UI.Server
 				Options = new DataBinderGroupItemLink(0, null)
 			};
 			AddCpuChart(layout);
-			AddMemoryChart(layout, metricDataBinderGroup);
-			AddDiskChart(layout, optionsListSelectorView);
-			AddSingleValues(layout, metricDataBinderGroup, optionsListSelectorView);
+			AddMemoryChart(layout, ramBinder);
+			AddDiskChart(layout, driveSelector);
+			AddSingleValues(layout, ramBinder, driveSelector);
 			AddServerProperties(layout);
 			// Columns 1 to 3 are each 144 pixels scaled for DPI, column 4 is twice that, and
 			// column 0 takes half the width. The row percentages sum to 100 (16 + 17 + 16 + 17 +
 			// 17 + 17).
-			int num = WinUtils.Scale(144);
+			int columnWidth = WinUtils.Scale(144);
 			layout.SetColumnConstraint(0, LayoutConstraintType.Percentage, 50);
-			layout.SetColumnConstraint(1, LayoutConstraintType.Pixel, num);
-			layout.SetColumnConstraint(2, LayoutConstraintType.Pixel, num);
-			layout.SetColumnConstraint(3, LayoutConstraintType.Pixel, num);
-			layout.SetColumnConstraint(4, LayoutConstraintType.Pixel, num * 2);
+			layout.SetColumnConstraint(1, LayoutConstraintType.Pixel, columnWidth);
+			layout.SetColumnConstraint(2, LayoutConstraintType.Pixel, columnWidth);
+			layout.SetColumnConstraint(3, LayoutConstraintType.Pixel, columnWidth);
+			layout.SetColumnConstraint(4, LayoutConstraintType.Pixel, columnWidth * 2);
 			layout.SetRowConstraint(0, LayoutConstraintType.Percentage, 16);
 			layout.SetRowConstraint(1, LayoutConstraintType.Percentage, 17);
 			layout.SetRowConstraint(2, LayoutConstraintType.Percentage, 16);
