@@ -14,14 +14,14 @@ namespace Commands
 		public ExportRowCountWizard(IIocContainer container)
 			: base(container)
 		{
-			base.Export.GetTotalRowsCountFunction = delegate(object obj)
+			base.Export.GetTotalRowsCountFunction = delegate(object source)
 			{
-				DataTable table = obj as DataTable;
+				DataTable table = source as DataTable;
 				if (table != null)
 				{
 					return table.Rows.Count;
 				}
-				Devart.SytaTor.IDbTable dbTable = obj as Devart.SytaTor.IDbTable;
+				Devart.SytaTor.IDbTable dbTable = source as Devart.SytaTor.IDbTable;
 				if (dbTable != null)
 				{
 					IDataConnectionSupport support = dbTable.ConnectionSupport;
