@@ -122,7 +122,7 @@ namespace Devart.SytaTor
 		protected override int DoWorkInternal(ICommandLine cmdLine)
 		{
 			CheckConnection();
-			string text = !string.IsNullOrEmpty(query) ? query : "SELECT * FROM " + QualifiedName.Quote(table);
+			string sql = !string.IsNullOrEmpty(query) ? query : "SELECT * FROM " + QualifiedName.Quote(table);
 			string file = Path.GetFullPath(outputFile);
 			DataExportFormat fileFormat = format ?? DataExporter.GetFormatByFileName(file);
 			DataExporter exporter = new DataExporter();
@@ -130,7 +130,7 @@ namespace Devart.SytaTor
 			try
 			{
 				Directory.CreateDirectory(Path.GetDirectoryName(file));
-				QueryHelper.ExecuteReader(ConnectionSupport, text, null, delegate(IDataReader reader)
+				QueryHelper.ExecuteReader(ConnectionSupport, sql, null, delegate(IDataReader reader)
 				{
 					using (StreamWriter writer = new StreamWriter(file, false, new UTF8Encoding(false)))
 					{
