@@ -8,7 +8,7 @@ namespace Devart.SytaTor.Agent
     /// </summary>
     internal class AlwaysShowCondition : ShowCondition
     {
-        public AlwaysShowCondition(Devart.SytaTor.Ad.Model.Campaign c, Devart.SytaTor.Ad.Model.ShowInfo s) : base(c,s)
+        public AlwaysShowCondition(Devart.SytaTor.Ad.Model.Campaign campaign, Devart.SytaTor.Ad.Model.ShowInfo showInfo) : base(campaign,showInfo)
         { 
 
         }
