@@ -55,7 +55,7 @@ namespace SytaTor.Tests.Data
 		{
 			var commands = new List<string>();
 			var text = new List<string>();
-			foreach (string line in File.ReadAllLines(dataFile + ".log"))
+			foreach (string line in ReadLogLines(dataFile))
 			{
 				if (line.StartsWith("-- command ", StringComparison.Ordinal))
 				{
@@ -71,6 +71,22 @@ namespace SytaTor.Tests.Data
 				}
 			}
 			return commands;
+		}
+
+		/// <summary>
+		/// The lines of the log, read while the program may still append to it (a plain read
+		/// would refuse its writes).
+		/// </summary>
+		private static IEnumerable<string> ReadLogLines(string dataFile)
+		{
+			using (var reader = new StreamReader(new FileStream(dataFile + ".log", FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+			{
+				string line;
+				while ((line = reader.ReadLine()) != null)
+				{
+					yield return line;
+				}
+			}
 		}
 	}
 }

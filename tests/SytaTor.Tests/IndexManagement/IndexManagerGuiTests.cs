@@ -168,7 +168,7 @@ namespace SytaTor.Tests.IndexManagement
 				// A table selected in the explorer opens a document that analyses that table only.
 				GuiSteps.SelectObject("Shop", "dbo", "Orders");
 				showIndexManager.PerformClick();
-				GuiSteps.WaitFor(() => File.ReadAllText(dataFile + ".log").Contains("@table_name = dbo.Orders"), 20);
+				GuiSteps.WaitFor(() => Data.StandInFiles.ReadLog(dataFile).Any(c => c.Contains("@table_name = dbo.Orders")), 20);
 				Assert.Equal(2, mainWindow.Controls.Find("gcAction", true).Length);
 
 				// The same-named table of another database opens its own document.
