@@ -39,11 +39,7 @@ namespace Devart.SytaTor.TestSupport.SqlServer.UI.Presenters {
         };
         // Runner events may arrive off the UI thread, so the status change is marshalled to the
         // view's thread.
-        if (GetView().InvokeRequired) {
-          GetView().Invoke(action);
-        } else {
-          action();
-        }
+        InvokeOnView(action);
       }
     }
 
@@ -53,11 +49,7 @@ namespace Devart.SytaTor.TestSupport.SqlServer.UI.Presenters {
       Action progress = () => {
         GetDataSource().Progress++;
       };
-      if (GetView().InvokeRequired) {
-        GetView().Invoke(progress);
-      } else {
-        progress();
-      }
+      InvokeOnView(progress);
 
       var test = GetDataSource().FirstOrDefault(item => item.Model == e.Test);
       if (test != null) {
@@ -78,11 +70,7 @@ namespace Devart.SytaTor.TestSupport.SqlServer.UI.Presenters {
             GetDataSource().Passed++;
           }
         };
-        if (GetView().InvokeRequired) {
-          GetView().Invoke(action);
-        } else {
-          action();
-        }
+        InvokeOnView(action);
       }
     }
 
@@ -101,17 +89,20 @@ namespace Devart.SytaTor.TestSupport.SqlServer.UI.Presenters {
 
         GetDataSource().IsRunning = true;
       };
-      if (GetView().InvokeRequired) {
-        GetView().Invoke(action);
-      } else {
-        action();
-      }
+      InvokeOnView(action);
     }
 
     void testExecutorService_Finished(object sender, TestModelsEventArgs e) {
       Action action = () => {
         GetDataSource().IsRunning = false;
       };
+      InvokeOnView(action);
+    }
+
+    /// <summary>
+    /// Runs the action on the view's thread: runner events may arrive off the UI thread.
+    /// </summary>
+    void InvokeOnView(Action action) {
       if (GetView().InvokeRequired) {
         GetView().Invoke(action);
       } else {
