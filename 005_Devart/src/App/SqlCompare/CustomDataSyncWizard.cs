@@ -226,12 +226,7 @@ namespace App.SqlCompare
 				File.Create(tempFileName).Close();
 				File.Delete(tempFileName);
 				}
-				catch (IOException ex)
-				{
-					ServiceManager.Messages.ShowError(ServiceManager.MainWindow, ex.Message);
-					return false;
-				}
-				catch (UnauthorizedAccessException ex)
+				catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
 				{
 					ServiceManager.Messages.ShowError(ServiceManager.MainWindow, ex.Message);
 					return false;
