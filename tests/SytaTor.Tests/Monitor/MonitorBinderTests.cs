@@ -74,7 +74,8 @@ namespace SytaTor.Tests.Monitor
 						Assert.Equal(30L, Convert.ToInt64(transactions.Data));
 						Assert.Equal("12/40", connections.Data);
 
-						Assert.True(MonitorFiles.WaitFor(() => driveSelector.Options is List<object>));
+						// The options are filled before the first drive is selected, on the thread that publishes.
+						Assert.True(MonitorFiles.WaitFor(() => driveSelector.Options is List<object> && driveSelector.SelectedIndex == 0));
 						// The storage gives the newest rows first, so the drives come in reverse order.
 						Assert.Equal(new object[] { "All disks", "D:", "C:" }, ((List<object>)driveSelector.Options).ToArray());
 

@@ -137,10 +137,12 @@ namespace SytaTor.Tests.SourceControl
 				ListView list = (ListView)view.Controls.Find("changesList", true).Single();
 				GuiSteps.Tick(list, "Sales.Orders");
 				actions.Controls["commentBox"].Text = "Orders table";
+				// OK shows when the commit ends; the refresh that follows may hide it before a poll sees it.
+				Control okButton = view.zBz().Controls.Find("okButton", true).Single();
+				okButton.VisibleChanged += delegate { okShown |= okButton.Visible; };
 				((Button)actions.Controls["commitButton"]).PerformClick();
 				busyWhileCommitting = !actions.Controls["commitButton"].Enabled && !actions.Controls["refreshButton"].Enabled;
-				WaitFor(() => view.zBz().OkVisible);
-				okShown = true;
+				WaitFor(() => okShown);
 				WaitFor(() => !view.ChangeRows.Any(r => r.Contains("Sales.Orders")) && view.ChangeRows.Length > 0 && !document.Controller.IsBusy());
 				rowsAfterCommit = view.ChangeRows;
 				history = ((rbt)view.Controls.Find("historyView", true).Single()).Revisions;
