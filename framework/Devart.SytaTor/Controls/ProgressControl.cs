@@ -69,11 +69,6 @@ namespace Devart.SytaTor.Controls
 			set { cancelButton.Enabled = value; }
 		}
 
-		public bool OkVisible
-		{
-			get { return okButton.Visible; }
-		}
-
 		/// <summary>
 		/// The rows as they are shown: description and state, one a row.
 		/// </summary>
