@@ -6,7 +6,6 @@ namespace Features
 	{
 		private static void SetEnterpriseEdition(IFeaturesContainer featuresContainer)
 		{
-			featuresContainer.AddFeature("Analytics");
 			featuresContainer.AddFeature("TextEditorAdvancedFontsColors");
 			featuresContainer.AddFeature("CommonServicesModule");
 			featuresContainer.AddFeature("Provider");

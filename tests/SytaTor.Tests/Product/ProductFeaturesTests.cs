@@ -54,9 +54,11 @@ namespace SytaTor.Tests.Product
 		}
 
 		[Fact]
-		public void RuGetsTheEnterpriseSet()
+		public void RuGetsTheEnterpriseSetButAnalytics()
 		{
-			Assert.Equal(Configure(new EditionInfo("Ent")), Configure(new EditionInfo("Ru")));
+			HashSet<string> enterprise = Configure(new EditionInfo("Ent"));
+			enterprise.Remove("Analytics");
+			Assert.Equal(enterprise, Configure(new EditionInfo("Ru")));
 		}
 
 		[Fact]
