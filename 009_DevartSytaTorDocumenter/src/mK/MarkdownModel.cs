@@ -381,7 +381,7 @@ namespace mK {
 
                     if (descriptionProperty != null)
                     {
-						WriteCell(b, descriptionProperty.Value.ToString());
+						WriteCell(b, Convert.ToString(descriptionProperty.Value));
                     }
                     b.Write("|");
                 }

@@ -83,6 +83,25 @@ namespace SytaTor.Tests.Documenter
 		}
 
 		[Fact]
+		public void MarkdownTablesKeepEachCellUnderItsHeader()
+		{
+			DocumenterHost.Run((container, folder) =>
+			{
+				DocModel root = DocumenterTestTree.Create();
+				var database = (DocModel)((DocModelCollection)root.GetMemberValue<DocModelCollection>("Servers")[0].GetMember("Databases").Value)[0];
+				// A table that has no description yet.
+				var customers = new DocModel("Table") { Name = "dbo.Customers" };
+				customers.AddMember(new IncludableProperty("Description", null, PresentationType.Rtf, "Description"));
+				database.GetMemberValue<DocModelCollection>("Tables").Add(customers);
+
+				Generate(container, root, FileFormat.Markdown, folder, "Md");
+
+				string tables = File.ReadAllText(Path.Combine(folder, "Md", "Servers", "standin", "Databases", "Shop", "Tables", "Tables.md"));
+				Assert.Contains("|[dbo.Customers](dbo.Customers.md)||", tables);
+			});
+		}
+
+		[Fact]
 		public void PdfWritesOneFileNamingTheObjects()
 		{
 			DocumenterHost.Run((container, folder) =>
