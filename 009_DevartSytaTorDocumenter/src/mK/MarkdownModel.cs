@@ -306,7 +306,7 @@ namespace mK {
             int i = 0;
             foreach (IProperty property in first.Properties)
             {
-                if (!property.Visible)
+                if (!property.Visible || property.PresentationType != PresentationType.Property || property == descriptionProperty)
                     continue;
 
                 WriteCell(b, property.DisplayName);

@@ -92,12 +92,20 @@ namespace SytaTor.Tests.Documenter
 				// A table that has no description yet.
 				var customers = new DocModel("Table") { Name = "dbo.Customers" };
 				customers.AddMember(new IncludableProperty("Description", null, PresentationType.Rtf, "Description"));
+				// A column whose first value is a block of text, which a table leaves out.
+				var column = new DocModel("Column") { Name = "name" };
+				column.GetProperty("Name").Visible = true;
+				column.AddProperty(new IncludableProperty("Note", "the full name", PresentationType.Text, "Note"));
+				column.AddProperty(new IncludableProperty("DataType", "nvarchar(100)", PresentationType.String, "Data Type"));
+				customers.AddMember(new IncludableProperty("Columns", new IncludableList<IDocModel> { column }, PresentationType.Grid, true, DocumenterSR.PropertyNameColumns));
 				database.GetMemberValue<DocModelCollection>("Tables").Add(customers);
 
 				Generate(container, root, FileFormat.Markdown, folder, "Md");
 
 				string tables = File.ReadAllText(Path.Combine(folder, "Md", "Servers", "standin", "Databases", "Shop", "Tables", "Tables.md"));
 				Assert.Contains("|[dbo.Customers](dbo.Customers.md)||", tables);
+				string page = File.ReadAllText(Path.Combine(folder, "Md", "Servers", "standin", "Databases", "Shop", "Tables", "dbo.Customers.md"));
+				Assert.Contains(string.Join(System.Environment.NewLine, "|Name|Data Type|", "|---|---|", "|name|nvarchar(100)|"), page);
 			});
 		}
 
