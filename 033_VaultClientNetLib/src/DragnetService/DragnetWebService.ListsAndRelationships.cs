@@ -57,11 +57,13 @@ namespace VaultClientNetLib.DragnetService {
         }
         
         /// <remarks/>
-        public int EndAddCategory(System.IAsyncResult asyncResult) {
+        public int EndAddCategory(System.IAsyncResult asyncResult, out MantisLib.MantisCategory mCategory) {
             // EndInvoke rethrows any transport error or SOAP fault from the call, so that
             // exception reaches the caller here, not in BeginAddCategory.
             object[] results = this.EndInvoke(asyncResult);
-            // As in the blocking call, index 0 carries the nResult element.
+            // As in the blocking call, index 0 carries the nResult element and index 1 the
+            // category the service returns.
+            mCategory = ((MantisLib.MantisCategory)(results[1]));
             return ((int)(results[0]));
         }
         
