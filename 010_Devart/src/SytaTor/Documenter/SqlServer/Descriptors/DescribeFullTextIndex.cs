@@ -160,10 +160,10 @@ ORDER BY USER_NAME(tbl.uid), tbl.name", PreTransform(_type));
         if (stoplistValue != 0)
           model.StoplistState = StoplistLocation.Custom;
         else
-          model.StoplistState = StoplistLocation.Off;
+          model.StoplistState = StoplistLocation.System;
       }
       else
-        model.StoplistState = StoplistLocation.System;
+        model.StoplistState = StoplistLocation.Off;
       var stoplistName = reader.GetField<string>("stoplist_name", null);
       if (!string.IsNullOrEmpty(stoplistName))
       {
