@@ -39,7 +39,7 @@ namespace f36l
         ((DbObjectModel) upd).Properties.SetProperty<DateTime>((byte) 133, reader.GetDateTime(reader.GetOrdinal("lifetime")));
         SqlRouteModel sqlRouteModel = upd;
         int ordinal = reader.GetOrdinal("lifetime");
-        sqlRouteModel.Lifetime = ordinal;
+        sqlRouteModel.Lifetime = (int) (reader.GetDateTime(ordinal) - DateTime.UtcNow).TotalSeconds;
       }
     }
   }
