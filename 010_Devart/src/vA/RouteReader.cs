@@ -47,7 +47,7 @@ ORDER BY
       if (reader.IsDBNull(reader.GetOrdinal("lifetime")))
         return;
       routeModel.Properties.SetProperty(133, reader.GetDateTime(reader.GetOrdinal("lifetime")));
-      routeModel.Lifetime = reader.GetOrdinal("lifetime");
+      routeModel.Lifetime = (int)(reader.GetDateTime(reader.GetOrdinal("lifetime")) - System.DateTime.UtcNow).TotalSeconds;
     }
   }
 }
