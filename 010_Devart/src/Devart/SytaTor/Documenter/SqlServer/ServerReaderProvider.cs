@@ -45,30 +45,30 @@ namespace Devart.SytaTor.Documenter.SqlServer
 			IDbCommandExtension dbCommandExtension = connectionHost.CreateCommand(string.Empty);
 			dbCommandExtension.Connection = dbConnectionExtension;
 			bool switchedDatabase = false;
-			// The connection is reopened on the target database only when its current database
-			// differs and the server root model has no name. Otherwise the class queries run
-			// against whatever database the locked connection already uses.
-			if (databaseName != dbConnectionExtension.Database && string.IsNullOrEmpty(context.GetRootModel(DbObjectType.Server).Name))
-			{
-				SqlConnectionStringBuilder sqlConnectionStringBuilder = new SqlConnectionStringBuilder(dbConnectionExtension.ConnectionString);
-				sqlConnectionStringBuilder.InitialCatalog = databaseName;
-				// The password is copied from the connection object onto the builder. Without it,
-				// reopening with the rebuilt string could fail to authenticate.
-				sqlConnectionStringBuilder.Password = ((SqlConnection)dbConnectionExtension).Password;
-				// The connection string can be replaced only while the connection is closed, so an
-				// open connection is closed first.
-				if (dbConnectionExtension.State != ConnectionState.Closed)
-				{
-					dbConnectionExtension.Close();
-				}
-				dbConnectionExtension.ConnectionString = sqlConnectionStringBuilder.ToString();
-				dbConnectionExtension.Open();
-				// This marks that the connection now points at another database. The finally block
-				// then closes it and removes it from the host instead of returning it for reuse.
-				switchedDatabase = true;
-			}
 			try
 			{
+				// The connection is reopened on the target database only when its current database
+				// differs and the server root model has no name. Otherwise the class queries run
+				// against whatever database the locked connection already uses.
+				if (databaseName != dbConnectionExtension.Database && string.IsNullOrEmpty(context.GetRootModel(DbObjectType.Server).Name))
+				{
+					SqlConnectionStringBuilder sqlConnectionStringBuilder = new SqlConnectionStringBuilder(dbConnectionExtension.ConnectionString);
+					sqlConnectionStringBuilder.InitialCatalog = databaseName;
+					// The password is copied from the connection object onto the builder. Without it,
+					// reopening with the rebuilt string could fail to authenticate.
+					sqlConnectionStringBuilder.Password = ((SqlConnection)dbConnectionExtension).Password;
+					// The connection string can be replaced only while the connection is closed, so an
+					// open connection is closed first.
+					if (dbConnectionExtension.State != ConnectionState.Closed)
+					{
+						dbConnectionExtension.Close();
+					}
+					dbConnectionExtension.ConnectionString = sqlConnectionStringBuilder.ToString();
+					dbConnectionExtension.Open();
+					// This marks that the connection now points at another database. The finally block
+					// then closes it and removes it from the host instead of returning it for reuse.
+					switchedDatabase = true;
+				}
 				// Both lists are rebuilt on every call. A second call for another database
 				// replaces the classes of the first.
 				permissionClasses = new List<int>(10);
