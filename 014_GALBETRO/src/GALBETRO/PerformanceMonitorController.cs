@@ -102,14 +102,13 @@ namespace GALBETRO
 
 		void StartCollecting(IDataConnectionSupport dataConnection)
 		{
-			// On a restart the existing service is disposed and then reused for loading and Start;
-			// the listener cast is done only on first creation.
+			// On a restart the existing service is disposed and a new one takes its place, since a
+			// disposed service already holds its metrics.
 			if (_performanceDataCollectingService is not null) {
 				_performanceDataCollectingService.Dispose();
-			} else {
-				_performanceDataCollectingService = this._container.Resolve<IPerformanceDataCollectingService>(dataConnection);
-				_providerListener = (IMetricDataRequestListener)_performanceDataCollectingService;
 			}
+			_performanceDataCollectingService = this._container.Resolve<IPerformanceDataCollectingService>(dataConnection);
+			_providerListener = (IMetricDataRequestListener)_performanceDataCollectingService;
 
 			// Metrics must be loaded before Start so the service knows what to collect.
 			LoadMetrics();

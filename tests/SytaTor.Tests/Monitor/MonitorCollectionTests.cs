@@ -62,6 +62,18 @@ namespace SytaTor.Tests.Monitor
 					controller.Stop();
 				}
 				Assert.True(stopped);
+
+				// Started again after the stop, it collects and publishes anew.
+				received.Clear();
+				controller.Start();
+				try
+				{
+					Assert.True(MonitorFiles.WaitFor(() => received.ContainsKey("PMID_WAIT_TASKS")));
+				}
+				finally
+				{
+					controller.Stop();
+				}
 			});
 		}
 
