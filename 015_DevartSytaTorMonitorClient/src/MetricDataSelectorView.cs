@@ -55,8 +55,9 @@ namespace Devart.SytaTor.Monitor.Client
          // Overwrite tells views to replace their current data rather than append to it.
          MetricDataUpdatedEventArgs e = new MetricDataUpdatedEventArgs() { Overwrite = true };
 
-         foreach (IMetricView view in Views)
-            (view as MetricView).OnDataUpdated(e);
+         if (HasChildren)
+            foreach (IMetricView view in Views)
+               (view as MetricView).OnDataUpdated(e);
       }
    }
 }

@@ -110,6 +110,17 @@ namespace SytaTor.Tests.Monitor
 		}
 
 		[Fact]
+		public void SelectorWithoutViewsTakesTheSelection()
+		{
+			var drives = new MetricDataBinderGroup();
+			drives.Add(new ColumnDataBinder { Column = 0 });
+			var selector = new OptionsListSelectorView(new EventAggregator()) { Data = drives };
+
+			selector.SelectedIndex = 0;
+			Assert.Equal(0, selector.SelectedIndex);
+		}
+
+		[Fact]
 		public void TransposableGroupMakesOneItemPerKey()
 		{
 			var group = new TransposableDataBinderGroup
