@@ -208,9 +208,13 @@ namespace Devart.SytaTor.Monitor.UI.WinForms
                 // Walks backwards so RemoveAt does not shift the indices still to be visited.
                 for (var i = this.chartControl.Series.Count - 1; i >= 0; i--)
                 {
-                    // Only direct children of the given view are removed; every series must be a
-                    // RealtimeMetricSeries or the cast throws.
-                    if (((RealtimeMetricSeries)this.chartControl.Series[i]).MetricView.Parent == metricView)
+                    // The series of the given view and of every view below it are removed, as
+                    // AddView adds them all again; every series must be a RealtimeMetricSeries or
+                    // the cast throws.
+                    IMetricView owner = ((RealtimeMetricSeries)this.chartControl.Series[i]).MetricView;
+                    while (owner != null && owner != metricView)
+                        owner = owner.Parent;
+                    if (owner != null)
                         this.chartControl.Series.RemoveAt(i);
                 }
 

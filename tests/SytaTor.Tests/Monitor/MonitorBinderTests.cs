@@ -150,6 +150,49 @@ namespace SytaTor.Tests.Monitor
 			Assert.Equal(new object[] { "internal", 3 }, ((IMetricDataBinderGroup)group.Items[1]).Items.Select(i => i.Data).ToArray());
 		}
 
+		[Fact]
+		public void ChartOfNestedGroupsHasOneSeriesPerKey()
+		{
+			SynchronizationContext saved = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(new InlineSynchronizationContext());
+			try
+			{
+				var events = new EventAggregator();
+				var pools = new ChartMetricGroupView(events)
+				{
+					Data = new TransposableDataBinderGroup
+					{
+						CreateItemMethod = () =>
+						{
+							var item = new MetricDataBinderGroup();
+							item.Add(new ColumnDataBinder { Column = 0 });
+							item.Add(new ColumnDataBinder { Column = 1 });
+							return item;
+						}
+					},
+					MetricId = "PMID_CPU_UTIL_SERVER"
+				};
+				var pool = new ChartMetricGroupView(events);
+				pool.AddView(new LineChartMetricView(events) { Data = new DataBinderGroupItemLink(1, null), Title = new DataBinderGroupItemLink(0, null) });
+				pools.AddView(pool);
+				using (var control = new Devart.SytaTor.Monitor.UI.WinForms.ChartMetricViewControl("pools") { View = pools })
+				{
+					var rows = new[] { new Devart.SytaTor.Monitor.MetricDataRecord(null, 2), new Devart.SytaTor.Monitor.MetricDataRecord(null, 2) };
+					rows[0].Add("default"); rows[0].Add(12);
+					rows[1].Add("internal"); rows[1].Add(3);
+					events.GetEvent<MetricDataMonitorEvent>().Publish(new EventArgs<Devart.SytaTor.Monitor.IMetricData>(new RecordsMetricData("PMID_CPU_UTIL_SERVER", rows)));
+
+					// The pools' group is rebuilt with one line per pool, and the chart with one series each.
+					var chart = (DevExpress.XtraCharts.ChartControl)control.Controls.Find("chartControl_pools", true).Single();
+					Assert.Equal(new[] { "default", "internal" }, chart.Series.Select(s => s.Name).ToArray());
+				}
+			}
+			finally
+			{
+				SynchronizationContext.SetSynchronizationContext(saved);
+			}
+		}
+
 		/// <summary>
 		/// Metric data over given records (the storages' data, newest first).
 		/// </summary>
