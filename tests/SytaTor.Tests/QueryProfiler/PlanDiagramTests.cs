@@ -94,6 +94,10 @@ namespace SytaTor.Tests.QueryProfiler
 					Control lower = diagrams[1].Parent;
 					Assert.NotEqual(upper.Top, lower.Top);
 					Assert.True(Math.Abs(upper.Top - lower.Top) >= Math.Min(upper.Height, lower.Height));
+					// With the lower diagram focused, it is the active one.
+					diagrams[1].Focus();
+					Application.DoEvents();
+					Assert.Same(lower, compareView.GetType().GetMethod("GetActiveDiagram", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(compareView, null));
 
 					// Two whole runs are compared by their properties instead (no diagrams for them);
 					// a plan and a run cannot be compared at all.

@@ -305,7 +305,7 @@ namespace Devart.SytaTor.SqlServer.Profiler
 				return null;
 			}
 
-			foreach (LayoutControlItem item in this._diagramLayout.Items)
+			foreach (LayoutControlItem item in this._diagramLayout.Items.OfType<LayoutControlItem>())
 			{
 				if (item.Control is PlanProfilerResultControl profilerDiagram
 					&& profilerDiagram.ActiveControl != null)
