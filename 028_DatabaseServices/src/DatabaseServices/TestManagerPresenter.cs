@@ -432,15 +432,12 @@ namespace DatabaseServices
             if (DeleteDbObjects(new IDbObjectModel[] { e.Value.Model }))
             {
                 TreeNodeModel database = null;
-                database = GetDataSource().Databases.FirstOrDefault(d => d.Model == e.Value.Model.Parent.Object);
+                database = GetDataSource().Databases.FirstOrDefault(d => d.Model.UID == e.Value.Model.ParentUID);
                 if (database != null)
                 {
                     database.Classes.Remove(e.Value);
+                    UpdateDbChecked(database);
                 }
-
-                // Counts are recomputed even when no matching database node was found, in which
-                // case database is null.
-                UpdateDbChecked(database);
             }
         }
 

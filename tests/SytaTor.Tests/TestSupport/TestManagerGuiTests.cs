@@ -178,9 +178,10 @@ namespace SytaTor.Tests.TestSupport
 
 		/// <summary>
 		/// Opens the Test Manager from the Tools menu, picks the connection in its list, expands the
-		/// database and selects the test class, as a user does; returns when its two tests show.
+		/// database (after the given step, if any) and selects the test class, as a user does;
+		/// returns when its two tests show.
 		/// </summary>
-		private static (TestManagerView, DTreeList, TestTreeNode, TestTreeNode) ShowClassTests(Form mainWindow, DataConnection connection)
+		private static (TestManagerView, DTreeList, TestTreeNode, TestTreeNode) ShowClassTests(Form mainWindow, DataConnection connection, Action beforeExpand = null)
 		{
 			ToolStripMenuItem command = ((MainForm)mainWindow).FindMenuItem("Tools", TestSupportSR.ManageTests);
 			Assert.NotNull(command);
@@ -199,6 +200,7 @@ namespace SytaTor.Tests.TestSupport
 			WaitFor(() => tree.Nodes.Count == 1 && view.Enabled);
 			var database = (TestTreeNode)tree.Nodes[0];
 			Assert.Equal("SampleDb", database.GetModel().Name);
+			beforeExpand?.Invoke();
 
 			// Expanding the database loads its classes; selecting the class lists its tests.
 			// The tree may raise BeforeExpand more than once; the loads it starts settle first.
@@ -269,6 +271,27 @@ namespace SytaTor.Tests.TestSupport
 			Assert.Contains(log, line => line.Contains("DROP PROCEDURE [RenamedTests].[" + deleted + "];"));
 			Assert.Contains(log, line => line.Contains("RunWithXmlResults N'[RenamedTests].[" + kept + "]'"));
 			Assert.Contains(log, line => line.Contains("EXEC tSQLt.DropClass N'RenamedTests';"));
+		}
+
+		/// <summary>
+		/// The connection's objects are read again (as after a test is made) while the database is
+		/// listed but not expanded; deleting its class then still takes the class off the tree.
+		/// </summary>
+		[Fact]
+		public void DeleteClassAfterTheObjectsAreReadAgainTakesItOffTheTree()
+		{
+			string dataFile = TestSupportFiles.Copy("testsupport.standin");
+			RunWithConnection(dataFile, (mainWindow, connection) =>
+			{
+				var (view, tree, database, testClass) = ShowClassTests(mainWindow, connection, () => ServiceManager.GetService<ITestSupportService>().GetObjects(connection.ConnectionSupport, true));
+				using (Answer(mainWindow, new List<string>()))
+				{
+					Field<DevExpress.XtraBars.BarItem>(view, "btDeleteTestClass").PerformClick();
+					WaitFor(() => database.Nodes.Count == 0);
+				}
+			});
+
+			Assert.Contains(TestSupportFiles.ReadLog(dataFile), line => line.Contains("EXEC tSQLt.DropClass N'SampleTests';"));
 		}
 
 		/// <summary>
