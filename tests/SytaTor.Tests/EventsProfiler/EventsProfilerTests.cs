@@ -74,7 +74,26 @@ namespace SytaTor.Tests.EventsProfiler
 			EventSession session = template.Session.ConvertToXSession(out errors);
 
 			Assert.Single(errors);
-			Assert.Single(session.Events);
+			Assert.True(Assert.Single(session.Events).Filter.IsEmpty);
+		}
+
+		// A predicate that fails to load (a field that is no data field, a predicate with no
+		// source) leaves its event with no filter, whatever comes before or after it.
+		[Fact]
+		public void TemplateWithAFailingPredicateLoadsTheEventWithoutFilter()
+		{
+			ProfilerTemplate template = LoadTemplate();
+			((XmlEventColumn)((XmlPredicate)template.Session.Events[0].Predicates[0]).Source).UsageMethod = "readonly";
+			List<ProfilerTemplateException> errors;
+			SessionEvent batch = template.Session.ConvertToXSession(out errors).Events.Single();
+			Assert.Single(errors);
+			Assert.True(batch.Filter.IsEmpty);
+
+			template = LoadTemplate();
+			((XmlPredicate)template.Session.Events[0].Predicates[2]).Source = null;
+			batch = template.Session.ConvertToXSession(out errors).Events.Single();
+			Assert.Single(errors);
+			Assert.True(batch.Filter.IsEmpty);
 		}
 
 		// The Filters rows of the template become the event's WHERE clause.

@@ -192,9 +192,9 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                                     XmlEventColumn eventColumn = curPredicate.Source as XmlEventColumn;
                                     if (eventColumn == null)
                                     {
-                                        // A predicate whose source is neither kind is reported and
-                                        // skipped, while the other predicates of the event are
-                                        // kept.
+                                        // A predicate whose source is neither kind is reported and,
+                                        // as any predicate that fails, leaves the event with no
+                                        // filter.
                                         if (exceptions == null)
                                         {
                                             exceptions = new List<ProfilerTemplateException>();
@@ -204,7 +204,8 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                                             null,
                                             regularEvent,
                                             predicate));
-                                        continue;
+                                        curEvent.Filter.Clear();
+                                        break;
                                     }
                                     pred = new ComparisonPredicateDeclaration(
                                         new EventColumn(eventColumn),
@@ -237,9 +238,10 @@ namespace Devart.SytaTor.SqlServer.Trace.Template
                             }
                             exceptions.Add(new ProfilerTemplateException(string.Format(SqlTraceSR.CannotCreatePredicate, predicate, regularEvent), e, regularEvent, predicate));
                             // One bad predicate clears every predicate already added for the
-                            // event, so the event loads with no filter at all. Later items are
-                            // still added, so the sequence can restart partway through.
+                            // event, and the later items are not added, so the event loads with
+                            // no filter at all.
                             curEvent.Filter.Clear();
+                            break;
                         }
                     }
                 }
