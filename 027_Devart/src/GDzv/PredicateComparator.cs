@@ -91,11 +91,11 @@ internal class PredicateComparator
 		Argument.VerifyNotNull(data, "data");
 		ArgumentNotNullOrEmpty(data.Name, "data.Name");
 		Name = data.Name;
+		PackageName = data.PackageName;
 		// Module-qualified rendering is only switched on when the XML supplies a module id.
 		if (!string.IsNullOrEmpty(data.ModuleId))
 		{
 			ModuleId = data.ModuleId;
-			PackageName = data.PackageName;
 			QualifiedByModule = true;
 		}
 		// With no type the comparator is not type-checked against its column.

@@ -104,6 +104,11 @@ namespace SytaTor.Tests.EventsProfiler
 
 			// A source saved in a template keeps its module, so it is written module-qualified.
 			Assert.Equal("(duration >= (1000) AND [CE79811F-1A80-40E1-8F5D-7445A3F375E7].sqlserver.database_name = N'db')", Render(batch.Filter));
+
+			// A comparator of a package, saved with no module, is called as that package's function.
+			ProfilerTemplate template = LoadTemplate();
+			((XmlPredicate)template.Session.Events[0].Predicates[0]).Comparator = new XmlPredicateComparator { PackageName = "package0", Name = "greater_than_equal_uint64" };
+			Assert.StartsWith("(package0.greater_than_equal_uint64(duration,(1000)) AND ", Render(LoadSession(template).Events.Single().Filter));
 		}
 
 		[Fact]
