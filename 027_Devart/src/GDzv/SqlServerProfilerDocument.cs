@@ -227,7 +227,7 @@ namespace GDzv
         {
             base.OnClosing();
             // The session is dropped on close so that a server-side session is not left behind.
-            if (this.session.GetSqlProfilerDocument() != null)
+            if (this.session != null && this.session.GetSqlProfilerDocument() != null)
                 this.DropSession();
             if (this.stopTimer != null)
                 this.stopTimer.Stop();

@@ -53,6 +53,12 @@ namespace SytaTor.Tests.EventsProfiler
 
 				Assert.True(IsEnabledFor(profile, server));
 				Assert.False(IsEnabledFor(profile, sql2005));
+
+				// A new trace window that no session was applied to closes by File > Close.
+				IDocument empty = ServiceManager.Documents.CreateDocument("Events1.ssp", new Devart.Shell.Common.Document.DocumentData { View = "Design" }, new Guid("BC8D980D-7B02-493A-B551-F9D4EBD5FFC0"));
+				ServiceManager.Windows.CreateDocumentWindow(empty);
+				((MainForm)mainWindow).FindMenuItem("File", "Close").PerformClick();
+				Assert.Empty(ServiceManager.Documents.OfType<SqlServerProfilerDocument>());
 			});
 		}
 
