@@ -362,14 +362,17 @@ using Devart.SytaTor.SqlServer.Trace;
           }
           else
           {
-            int eventIndex = list.FindIndex((Predicate<EventsListItem>) (e => e.IsSameEvent(filter.Event)));
+            // A row of the shared all-events item, which is in no list of events, stays with it.
+            bool allEvents = object.ReferenceEquals((object) filter.Event, (object) EventsListItem.All);
+            int eventIndex = list.FindIndex((Predicate<EventsListItem>) (e => allEvents || e.IsSameEvent(filter.Event)));
             if (eventIndex < 0)
             {
               this.GetFilters().RemoveAt(index);
             }
             else
             {
-              filter.Event = list[eventIndex];
+              if (!allEvents)
+                filter.Event = list[eventIndex];
               if (filter.Source != null)
               {
                 // A null result means the source is a predicate source and not an event column.
@@ -384,7 +387,7 @@ using Devart.SytaTor.SqlServer.Trace;
                   });
                 }
                 else
-                  filter.Source = this.GetEventColumns()[(SessionEvent) filter.Event].FirstOrDefault<FilterSourceItem>(s =>
+                  filter.Source = (allEvents ? list.SelectMany<EventsListItem, FilterSourceItem>(e => this.GetEventColumns()[(SessionEvent) e]) : this.GetEventColumns()[(SessionEvent) filter.Event]).FirstOrDefault<FilterSourceItem>(s =>
                   {
                     EventColumn candidate = (EventColumn) s;
                     return candidate != null && string.Equals(candidate.Name, column.Name, StringComparison.Ordinal);

@@ -144,6 +144,44 @@ namespace SytaTor.Tests.EventsProfiler
 			});
 		}
 
+		// On a server with no predicate sources the Filters page reads the server at each visit;
+		// a filter for all events outlives that reload.
+		[Fact]
+		public void FilterForAllEventsOutlivesAReloadOfTheFiltersPage()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			File.WriteAllLines(dataFile, File.ReadAllLines(dataFile).Where(l => !l.Contains("| database_name |")));
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				RunWizard(mainWindow, (form, wizard) =>
+				{
+					TraceModel model = wizard.Presenter;
+					NextToEvents(form, model, false);
+					CheckEvent(wizard, "sql_batch_completed");
+					Click(form, "btNext");
+					ActionsView actionsView = Assert.IsType<ActionsView>(wizard.GetPageView("Actions"));
+					WaitFor(() => !model.Actions.IsBusy() && !actionsView.IsWaiting);
+					Click(form, "btNext");
+					FiltersView filtersView = Assert.IsType<FiltersView>(wizard.GetPageView("Filters"));
+					WaitFor(() => model.Filters.GetComparators().Count > 0 && !model.Filters.IsBusy() && !filtersView.IsWaiting);
+					filtersView.AddFilter(0, null, "duration", ">=", "1000");
+
+					Field<Button>(form, "previousButton").PerformClick();
+					Click(form, "btNext");
+					WaitFor(() => !model.Filters.IsBusy() && !filtersView.IsWaiting);
+					FilterItem filter = Assert.Single(model.Filters.GetFilters());
+					Assert.Same(EventsListItem.All, filter.Event);
+					Assert.Equal("duration", ((EventColumn)filter.Source).Name);
+					Assert.True(model.Filters.AreFiltersValid());
+					Click(form, "btNext");
+					Execute(form, wizard);
+				});
+			});
+
+			string create = StandInFiles.ReadLog(dataFile).Single(c => c.StartsWith("CREATE EVENT SESSION", StringComparison.Ordinal));
+			Assert.Contains("AND (duration >= (1000))", create);
+		}
+
 		// The Stop Trace command of the trace window stops the session; closing the window
 		// drops it. The statements reach the server in order.
 		[Fact]
