@@ -579,12 +579,13 @@ namespace GDzv
                         }
                     }
 
+                    var globalOperator = globalGroup.First().Operator;
                     if (hasOperator)
                     {
                         // The leading operator of the global group is cleared only after every
                         // event-specific predicate has used it, because the checked events without
                         // filters append the global group afterwards and must not start with an
-                        // operator.
+                        // operator. It is put back once they have, so the rows stay as made.
                         globalGroup.First().Operator = null;
                     }
 
@@ -599,6 +600,8 @@ namespace GDzv
                             ((SessionEvent)ev).Filter = lastItem;
                         }
                     }
+
+                    globalGroup.First().Operator = globalOperator;
                 }
             }
 

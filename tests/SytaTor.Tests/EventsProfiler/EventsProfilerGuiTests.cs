@@ -182,6 +182,49 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.Contains("AND (duration >= (1000))", create);
 		}
 
+		// A filter of the event, then one for all events joined to it by AND: when the server
+		// refuses the session at the first Finish, the second Finish sends the same filters.
+		[Fact]
+		public void FinishAgainAfterTheServerRefusedTheSessionSendsTheSameFilters()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			File.WriteAllText(dataFile, "match: CREATE EVENT SESSION\ntimes: 1\nerror: 25631 | The event session could not be created.\n\n" + File.ReadAllText(dataFile));
+			List<string> messages = null;
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				RunWizard(mainWindow, (form, wizard) =>
+				{
+					TraceModel model = wizard.Presenter;
+					NextToEvents(form, model, false);
+					CheckEvent(wizard, "sql_batch_completed");
+					Click(form, "btNext");
+					ActionsView actionsView = Assert.IsType<ActionsView>(wizard.GetPageView("Actions"));
+					WaitFor(() => !model.Actions.IsBusy() && !actionsView.IsWaiting);
+					Click(form, "btNext");
+					FiltersView filtersView = Assert.IsType<FiltersView>(wizard.GetPageView("Filters"));
+					WaitFor(() => model.Filters.GetSources().Count > 0 && !model.Filters.IsBusy() && !filtersView.IsWaiting);
+					filtersView.AddFilter(0, "sql_batch_completed", "duration", ">=", "1000");
+					filtersView.AddFilter(2, null, "database_name", "=", "db");
+					DevExpress.XtraEditors.ComboBoxEdit cbOperator = Field<DevExpress.XtraEditors.ComboBoxEdit>(filtersView, "cbOperator");
+					cbOperator.SelectedItem = cbOperator.Properties.Items.Cast<object>().Single(o => o.ToString() == "AND");
+					Click(form, "btNext");
+					Devart.SytaTor.SqlServer.Trace.Views.ColumnsView columnsView = Assert.IsType<Devart.SytaTor.SqlServer.Trace.Views.ColumnsView>(wizard.GetPageView("Columns"));
+					WaitFor(() => model.Columns.AvailableColumns.Count > 0 && !model.Columns.IsLoading() && !columnsView.IsWaiting);
+					Button finish = Field<Button>(form, "finishButton");
+					messages = GuiSteps.AnswerMessages(texts =>
+					{
+						Click(form, "Finish");
+						WaitFor(() => texts.Count == 1 && !wizard.IsExecuting && finish.Enabled);
+					});
+					Execute(form, wizard);
+				});
+			});
+
+			Assert.Contains("could not be created", Assert.Single(messages));
+			string create = StandInFiles.ReadLog(dataFile).Last(c => c.StartsWith("CREATE EVENT SESSION", StringComparison.Ordinal));
+			Assert.Contains(" AND (duration >= (1000) AND sqlserver.database_name = N'db'))", create);
+		}
+
 		// The Stop Trace command of the trace window stops the session; closing the window
 		// drops it. The statements reach the server in order.
 		[Fact]
