@@ -555,10 +555,11 @@ namespace GDzv
                 }
                 else
                 {
-                    // Whether the global group leads with a boolean operator decides the order. If
-                    // it does, the event's own filters come first and the global operator then
-                    // joins the two parts. If it does not, the global filters come first.
-                    var hasOperator = globalGroup != null && globalGroup.Count() > 0 && globalGroup.First().Operator != null;
+                    // Whether the global group leads with a binary boolean operator (neither none
+                    // nor NOT) decides the order. If it does, the event's own filters come first
+                    // and the global operator then joins the two parts. If it does not, the global
+                    // filters come first.
+                    var hasOperator = globalGroup != null && globalGroup.Count() > 0 && FilterOperatorItem.IsSpecified(globalGroup.First().Operator) && (PredicateOperatorName)globalGroup.First().Operator != PredicateOperatorName.Not;
                     foreach (var eventFilterGroup in filterGroups)
                     {
                         if (EventsListItem.All != eventFilterGroup.Key)

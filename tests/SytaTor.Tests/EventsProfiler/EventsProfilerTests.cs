@@ -111,6 +111,25 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.StartsWith("(package0.greater_than_equal_uint64(duration,(1000)) AND ", Render(LoadSession(template).Events.Single().Filter));
 		}
 
+		// A filter for all events that opens the list (no operator, or NOT) comes first in the
+		// session's filter, and the event's own filter joins it by its AND.
+		[Theory]
+		[InlineData(null, "(duration >= (1000) AND batch_text = N'SELECT 1')")]
+		[InlineData("NOT", "(NOT duration >= (1000) AND batch_text = N'SELECT 1')")]
+		public void FilterForAllEventsThatOpensTheListLeadsTheEventsFilter(string firstOperator, string filter)
+		{
+			SessionEvent batch = LoadSession(LoadTemplate()).Events.Single();
+			EventColumn duration = (EventColumn)((ComparisonPredicateDeclaration)batch.Filter.First()).Source;
+			EventColumn text = new EventColumn(new XmlEventColumn { Name = "batch_text", UsageMethod = "data", Type = new XmlType { PackageName = "package0", Name = "unicode_string" } });
+			TraceModel model = new TraceModel(null, null);
+			EventsListItem item = new EventsListItem(batch, model.Environment) { Checked = true };
+			model.Events.Events.Add(item);
+			model.Filters.GetFilters().Add(new FilterItem { Event = EventsListItem.All, Operator = firstOperator == null ? FilterOperatorItem.Empty : new FilterOperatorItem(PredicateOperatorName.Not), Source = new FilterSourceItem(duration, model.Environment), Comparator = new FilterComparatorItem(new PredicateComparator(">=", null), model.Environment), Pattern = "1000" });
+			model.Filters.GetFilters().Add(new FilterItem { Event = item, Operator = new FilterOperatorItem(PredicateOperatorName.And), Source = new FilterSourceItem(text, model.Environment), Comparator = new FilterComparatorItem(new PredicateComparator("=", null), model.Environment), Pattern = "SELECT 1" });
+
+			Assert.Equal(filter, Render(model.BuildSession().Events.Single().Filter));
+		}
+
 		[Fact]
 		public void StringValuesAreQuotedAndALeadingAndIsRefused()
 		{
