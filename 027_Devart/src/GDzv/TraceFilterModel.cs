@@ -79,14 +79,16 @@ using Devart.SytaTor.SqlServer.Trace;
       if (!this.presenter.UseTemplate)
         return;
       this.GetFilters().Clear();
-      // Events without predicates add no rows; every other event turns its predicate list into one
-      // row per predicate.
+      // Events without predicates add no rows; every other event the server has turns its
+      // predicate list into one row per predicate.
       foreach (XmlEvent encapsulatedObject in ((ProfilerTemplate) this.presenter.Properties.GetTemplate()).Session.Events)
       {
         if (encapsulatedObject.Predicates != null && encapsulatedObject.Predicates.Count > 0)
         {
           EventsListItem eventItem = this.presenter.Events.FindEvent(encapsulatedObject);
-          this.AddPredicates(encapsulatedObject.Predicates, eventItem);
+          // An event that the server lacks is left out with its predicates.
+          if (eventItem != null)
+            this.AddPredicates(encapsulatedObject.Predicates, eventItem);
         }
       }
     }

@@ -387,9 +387,8 @@ namespace GDzv
                         eventDeclaration.Checked = true;
                     }
 
-                    // Predicates are still passed on when the event is not found, and in that case
-                    // KshN gets a null event declaration.
-                    if (ev.Predicates != null && ev.Predicates.Count > 0)
+                    // The predicates of an event that is not found are left out with it.
+                    if (eventDeclaration != null && ev.Predicates != null && ev.Predicates.Count > 0)
                     {
                         this.Filters.AddPredicates(ev.Predicates, eventDeclaration);
                     }

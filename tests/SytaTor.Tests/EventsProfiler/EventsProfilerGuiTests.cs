@@ -365,6 +365,37 @@ namespace SytaTor.Tests.EventsProfiler
 			Assert.Contains(" AND (duration >= (1000) AND [CE79811F-1A80-40E1-8F5D-7445A3F375E7].sqlserver.database_name = N'db'))", create);
 		}
 
+		// A template event that the server lacks is named in a warning and left out with its
+		// filters; the rest of the template is applied.
+		[Fact]
+		public void TemplateEventTheServerLacksIsLeftOutWithItsFilters()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			File.WriteAllLines(dataFile, File.ReadAllLines(dataFile).Where(l => !l.Contains("| sql_batch_completed | execution |")));
+			List<string> messages = null;
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				RunWizard(mainWindow, (form, wizard) =>
+				{
+					TraceModel model = wizard.Presenter;
+					Button next = Field<Button>(form, "nextButton");
+					GeneralView general = Assert.IsType<GeneralView>(model.Engine.GetPageView("General"));
+					WaitFor(() => model.Connection != null && model.Connection.IsOpen && !general.IsWaiting && next.Enabled);
+					messages = GuiSteps.AnswerMessages(texts =>
+					{
+						next.PerformClick();
+						WaitFor(() => texts.Count > 0 && !model.IsBusy && model.Actions.Actions.Any(a => a.Checked));
+					});
+					Assert.Empty(model.Filters.GetFilters());
+					model.Filters.LoadFromTemplate();
+					Assert.Empty(model.Filters.GetFilters());
+					Assert.Equal(new[] { "sql_text", "username" }, model.Actions.Actions.Where(a => a.Checked).Select(a => ((EventAction)a).Name).ToArray());
+				});
+			});
+
+			Assert.Contains("sql_batch_completed event not found", Assert.Single(messages));
+		}
+
 		// Change Trace Properties opens the wizard on the running session (its events,
 		// actions and filters, no template); Finish, pressed on the General page at once, creates
 		// the session anew once the wizard has read the server.
