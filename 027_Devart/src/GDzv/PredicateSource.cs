@@ -96,9 +96,9 @@ internal class PredicateSource : IPredicateDeclaration
 		ModuleId = data.ModuleId;
 		PackageName = data.PackageName;
 		Type = new DataType(data.Type);
-		// Sources read from XML are always rendered with their module prefix; ones read from the
-		// server are not.
-		QualifiedByModule = true;
+		// Sources read from XML are rendered with their module prefix when they have a module id;
+		// ones read from the server are not.
+		QualifiedByModule = !string.IsNullOrEmpty(data.ModuleId);
 	}
 	internal PredicateSource(SqlDataReader sdr)
 	{

@@ -109,6 +109,10 @@ namespace SytaTor.Tests.EventsProfiler
 			ProfilerTemplate template = LoadTemplate();
 			((XmlPredicate)template.Session.Events[0].Predicates[0]).Comparator = new XmlPredicateComparator { PackageName = "package0", Name = "greater_than_equal_uint64" };
 			Assert.StartsWith("(package0.greater_than_equal_uint64(duration,(1000)) AND ", Render(LoadSession(template).Events.Single().Filter));
+
+			// So is a source saved with no module written by its package alone.
+			((XmlPredicateSource)((XmlPredicate)template.Session.Events[0].Predicates[2]).Source).ModuleId = null;
+			Assert.EndsWith(" AND sqlserver.database_name = N'db')", Render(LoadSession(template).Events.Single().Filter));
 		}
 
 		// A filter for all events that opens the list (no operator, or NOT) comes first in the
