@@ -79,14 +79,16 @@ using Devart.SytaTor.SqlServer.Trace;
       if (!this.presenter.UseTemplate)
         return;
       this.GetFilters().Clear();
-      // Events without predicates add no rows; every other event turns its predicate list into one
-      // row per predicate.
+      // Events without predicates add no rows; every other event the server has turns its
+      // predicate list into one row per predicate.
       foreach (XmlEvent encapsulatedObject in ((ProfilerTemplate) this.presenter.Properties.GetTemplate()).Session.Events)
       {
         if (encapsulatedObject.Predicates != null && encapsulatedObject.Predicates.Count > 0)
         {
           EventsListItem eventItem = this.presenter.Events.FindEvent(encapsulatedObject);
-          this.AddPredicates(encapsulatedObject.Predicates, eventItem);
+          // An event that the server lacks is left out with its predicates.
+          if (eventItem != null)
+            this.AddPredicates(encapsulatedObject.Predicates, eventItem);
         }
       }
     }
@@ -362,14 +364,17 @@ using Devart.SytaTor.SqlServer.Trace;
           }
           else
           {
-            int eventIndex = list.FindIndex((Predicate<EventsListItem>) (e => e.IsSameEvent(filter.Event)));
+            // A row of the shared all-events item, which is in no list of events, stays with it.
+            bool allEvents = object.ReferenceEquals((object) filter.Event, (object) EventsListItem.All);
+            int eventIndex = list.FindIndex((Predicate<EventsListItem>) (e => allEvents || e.IsSameEvent(filter.Event)));
             if (eventIndex < 0)
             {
               this.GetFilters().RemoveAt(index);
             }
             else
             {
-              filter.Event = list[eventIndex];
+              if (!allEvents)
+                filter.Event = list[eventIndex];
               if (filter.Source != null)
               {
                 // A null result means the source is a predicate source and not an event column.
@@ -384,7 +389,7 @@ using Devart.SytaTor.SqlServer.Trace;
                   });
                 }
                 else
-                  filter.Source = this.GetEventColumns()[(SessionEvent) filter.Event].FirstOrDefault<FilterSourceItem>(s =>
+                  filter.Source = (allEvents ? list.SelectMany<EventsListItem, FilterSourceItem>(e => this.GetEventColumns()[(SessionEvent) e]) : this.GetEventColumns()[(SessionEvent) filter.Event]).FirstOrDefault<FilterSourceItem>(s =>
                   {
                     EventColumn candidate = (EventColumn) s;
                     return candidate != null && string.Equals(candidate.Name, column.Name, StringComparison.Ordinal);

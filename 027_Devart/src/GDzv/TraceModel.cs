@@ -387,9 +387,8 @@ namespace GDzv
                         eventDeclaration.Checked = true;
                     }
 
-                    // Predicates are still passed on when the event is not found, and in that case
-                    // KshN gets a null event declaration.
-                    if (ev.Predicates != null && ev.Predicates.Count > 0)
+                    // The predicates of an event that is not found are left out with it.
+                    if (eventDeclaration != null && ev.Predicates != null && ev.Predicates.Count > 0)
                     {
                         this.Filters.AddPredicates(ev.Predicates, eventDeclaration);
                     }
@@ -555,10 +554,11 @@ namespace GDzv
                 }
                 else
                 {
-                    // Whether the global group leads with a boolean operator decides the order. If
-                    // it does, the event's own filters come first and the global operator then
-                    // joins the two parts. If it does not, the global filters come first.
-                    var hasOperator = globalGroup != null && globalGroup.Count() > 0 && globalGroup.First().Operator != null;
+                    // Whether the global group leads with a binary boolean operator (neither none
+                    // nor NOT) decides the order. If it does, the event's own filters come first
+                    // and the global operator then joins the two parts. If it does not, the global
+                    // filters come first.
+                    var hasOperator = globalGroup != null && globalGroup.Count() > 0 && FilterOperatorItem.IsSpecified(globalGroup.First().Operator) && (PredicateOperatorName)globalGroup.First().Operator != PredicateOperatorName.Not;
                     foreach (var eventFilterGroup in filterGroups)
                     {
                         if (EventsListItem.All != eventFilterGroup.Key)
@@ -579,12 +579,13 @@ namespace GDzv
                         }
                     }
 
+                    var globalOperator = globalGroup.First().Operator;
                     if (hasOperator)
                     {
                         // The leading operator of the global group is cleared only after every
                         // event-specific predicate has used it, because the checked events without
                         // filters append the global group afterwards and must not start with an
-                        // operator.
+                        // operator. It is put back once they have, so the rows stay as made.
                         globalGroup.First().Operator = null;
                     }
 
@@ -599,6 +600,8 @@ namespace GDzv
                             ((SessionEvent)ev).Filter = lastItem;
                         }
                     }
+
+                    globalGroup.First().Operator = globalOperator;
                 }
             }
 

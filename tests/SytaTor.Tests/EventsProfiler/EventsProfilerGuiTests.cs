@@ -53,6 +53,12 @@ namespace SytaTor.Tests.EventsProfiler
 
 				Assert.True(IsEnabledFor(profile, server));
 				Assert.False(IsEnabledFor(profile, sql2005));
+
+				// A new trace window that no session was applied to closes by File > Close.
+				IDocument empty = ServiceManager.Documents.CreateDocument("Events1.ssp", new Devart.Shell.Common.Document.DocumentData { View = "Design" }, new Guid("BC8D980D-7B02-493A-B551-F9D4EBD5FFC0"));
+				ServiceManager.Windows.CreateDocumentWindow(empty);
+				((MainForm)mainWindow).FindMenuItem("File", "Close").PerformClick();
+				Assert.Empty(ServiceManager.Documents.OfType<SqlServerProfilerDocument>());
 			});
 		}
 
@@ -136,6 +142,87 @@ namespace SytaTor.Tests.EventsProfiler
 					ServiceManager.Documents.CloseDocument(document, SaveOptions.NoSave);
 				}
 			});
+		}
+
+		// On a server with no predicate sources the Filters page reads the server at each visit;
+		// a filter for all events outlives that reload.
+		[Fact]
+		public void FilterForAllEventsOutlivesAReloadOfTheFiltersPage()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			File.WriteAllLines(dataFile, File.ReadAllLines(dataFile).Where(l => !l.Contains("| database_name |")));
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				RunWizard(mainWindow, (form, wizard) =>
+				{
+					TraceModel model = wizard.Presenter;
+					NextToEvents(form, model, false);
+					CheckEvent(wizard, "sql_batch_completed");
+					Click(form, "btNext");
+					ActionsView actionsView = Assert.IsType<ActionsView>(wizard.GetPageView("Actions"));
+					WaitFor(() => !model.Actions.IsBusy() && !actionsView.IsWaiting);
+					Click(form, "btNext");
+					FiltersView filtersView = Assert.IsType<FiltersView>(wizard.GetPageView("Filters"));
+					WaitFor(() => model.Filters.GetComparators().Count > 0 && !model.Filters.IsBusy() && !filtersView.IsWaiting);
+					filtersView.AddFilter(0, null, "duration", ">=", "1000");
+
+					Field<Button>(form, "previousButton").PerformClick();
+					Click(form, "btNext");
+					WaitFor(() => !model.Filters.IsBusy() && !filtersView.IsWaiting);
+					FilterItem filter = Assert.Single(model.Filters.GetFilters());
+					Assert.Same(EventsListItem.All, filter.Event);
+					Assert.Equal("duration", ((EventColumn)filter.Source).Name);
+					Assert.True(model.Filters.AreFiltersValid());
+					Click(form, "btNext");
+					Execute(form, wizard);
+				});
+			});
+
+			string create = StandInFiles.ReadLog(dataFile).Single(c => c.StartsWith("CREATE EVENT SESSION", StringComparison.Ordinal));
+			Assert.Contains("AND (duration >= (1000))", create);
+		}
+
+		// A filter of the event, then one for all events joined to it by AND: when the server
+		// refuses the session at the first Finish, the second Finish sends the same filters.
+		[Fact]
+		public void FinishAgainAfterTheServerRefusedTheSessionSendsTheSameFilters()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			File.WriteAllText(dataFile, "match: CREATE EVENT SESSION\ntimes: 1\nerror: 25631 | The event session could not be created.\n\n" + File.ReadAllText(dataFile));
+			List<string> messages = null;
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				RunWizard(mainWindow, (form, wizard) =>
+				{
+					TraceModel model = wizard.Presenter;
+					NextToEvents(form, model, false);
+					CheckEvent(wizard, "sql_batch_completed");
+					Click(form, "btNext");
+					ActionsView actionsView = Assert.IsType<ActionsView>(wizard.GetPageView("Actions"));
+					WaitFor(() => !model.Actions.IsBusy() && !actionsView.IsWaiting);
+					Click(form, "btNext");
+					FiltersView filtersView = Assert.IsType<FiltersView>(wizard.GetPageView("Filters"));
+					WaitFor(() => model.Filters.GetSources().Count > 0 && !model.Filters.IsBusy() && !filtersView.IsWaiting);
+					filtersView.AddFilter(0, "sql_batch_completed", "duration", ">=", "1000");
+					filtersView.AddFilter(2, null, "database_name", "=", "db");
+					DevExpress.XtraEditors.ComboBoxEdit cbOperator = Field<DevExpress.XtraEditors.ComboBoxEdit>(filtersView, "cbOperator");
+					cbOperator.SelectedItem = cbOperator.Properties.Items.Cast<object>().Single(o => o.ToString() == "AND");
+					Click(form, "btNext");
+					Devart.SytaTor.SqlServer.Trace.Views.ColumnsView columnsView = Assert.IsType<Devart.SytaTor.SqlServer.Trace.Views.ColumnsView>(wizard.GetPageView("Columns"));
+					WaitFor(() => model.Columns.AvailableColumns.Count > 0 && !model.Columns.IsLoading() && !columnsView.IsWaiting);
+					Button finish = Field<Button>(form, "finishButton");
+					messages = GuiSteps.AnswerMessages(texts =>
+					{
+						Click(form, "Finish");
+						WaitFor(() => texts.Count == 1 && !wizard.IsExecuting && finish.Enabled);
+					});
+					Execute(form, wizard);
+				});
+			});
+
+			Assert.Contains("could not be created", Assert.Single(messages));
+			string create = StandInFiles.ReadLog(dataFile).Last(c => c.StartsWith("CREATE EVENT SESSION", StringComparison.Ordinal));
+			Assert.Contains(" AND (duration >= (1000) AND sqlserver.database_name = N'db'))", create);
 		}
 
 		// The Stop Trace command of the trace window stops the session; closing the window
@@ -276,6 +363,37 @@ namespace SytaTor.Tests.EventsProfiler
 			string create = StandInFiles.ReadLog(dataFile).Single(c => c.StartsWith("CREATE EVENT SESSION", StringComparison.Ordinal));
 			Assert.Contains("ADD EVENT sqlserver.sql_batch_completed(ACTION(sqlserver.sql_text,sqlserver.username) WHERE ", create);
 			Assert.Contains(" AND (duration >= (1000) AND [CE79811F-1A80-40E1-8F5D-7445A3F375E7].sqlserver.database_name = N'db'))", create);
+		}
+
+		// A template event that the server lacks is named in a warning and left out with its
+		// filters; the rest of the template is applied.
+		[Fact]
+		public void TemplateEventTheServerLacksIsLeftOutWithItsFilters()
+		{
+			string dataFile = StandInFiles.Copy("eventsprofiler-server.standin");
+			File.WriteAllLines(dataFile, File.ReadAllLines(dataFile).Where(l => !l.Contains("| sql_batch_completed | execution |")));
+			List<string> messages = null;
+			RunWithConnection(dataFile, mainWindow =>
+			{
+				RunWizard(mainWindow, (form, wizard) =>
+				{
+					TraceModel model = wizard.Presenter;
+					Button next = Field<Button>(form, "nextButton");
+					GeneralView general = Assert.IsType<GeneralView>(model.Engine.GetPageView("General"));
+					WaitFor(() => model.Connection != null && model.Connection.IsOpen && !general.IsWaiting && next.Enabled);
+					messages = GuiSteps.AnswerMessages(texts =>
+					{
+						next.PerformClick();
+						WaitFor(() => texts.Count > 0 && !model.IsBusy && model.Actions.Actions.Any(a => a.Checked));
+					});
+					Assert.Empty(model.Filters.GetFilters());
+					model.Filters.LoadFromTemplate();
+					Assert.Empty(model.Filters.GetFilters());
+					Assert.Equal(new[] { "sql_text", "username" }, model.Actions.Actions.Where(a => a.Checked).Select(a => ((EventAction)a).Name).ToArray());
+				});
+			});
+
+			Assert.Contains("sql_batch_completed event not found", Assert.Single(messages));
 		}
 
 		// Change Trace Properties opens the wizard on the running session (its events,

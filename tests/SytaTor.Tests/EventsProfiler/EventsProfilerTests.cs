@@ -74,7 +74,26 @@ namespace SytaTor.Tests.EventsProfiler
 			EventSession session = template.Session.ConvertToXSession(out errors);
 
 			Assert.Single(errors);
-			Assert.Single(session.Events);
+			Assert.True(Assert.Single(session.Events).Filter.IsEmpty);
+		}
+
+		// A predicate that fails to load (a field that is no data field, a predicate with no
+		// source) leaves its event with no filter, whatever comes before or after it.
+		[Fact]
+		public void TemplateWithAFailingPredicateLoadsTheEventWithoutFilter()
+		{
+			ProfilerTemplate template = LoadTemplate();
+			((XmlEventColumn)((XmlPredicate)template.Session.Events[0].Predicates[0]).Source).UsageMethod = "readonly";
+			List<ProfilerTemplateException> errors;
+			SessionEvent batch = template.Session.ConvertToXSession(out errors).Events.Single();
+			Assert.Single(errors);
+			Assert.True(batch.Filter.IsEmpty);
+
+			template = LoadTemplate();
+			((XmlPredicate)template.Session.Events[0].Predicates[2]).Source = null;
+			batch = template.Session.ConvertToXSession(out errors).Events.Single();
+			Assert.Single(errors);
+			Assert.True(batch.Filter.IsEmpty);
 		}
 
 		// The Filters rows of the template become the event's WHERE clause.
@@ -85,6 +104,34 @@ namespace SytaTor.Tests.EventsProfiler
 
 			// A source saved in a template keeps its module, so it is written module-qualified.
 			Assert.Equal("(duration >= (1000) AND [CE79811F-1A80-40E1-8F5D-7445A3F375E7].sqlserver.database_name = N'db')", Render(batch.Filter));
+
+			// A comparator of a package, saved with no module, is called as that package's function.
+			ProfilerTemplate template = LoadTemplate();
+			((XmlPredicate)template.Session.Events[0].Predicates[0]).Comparator = new XmlPredicateComparator { PackageName = "package0", Name = "greater_than_equal_uint64" };
+			Assert.StartsWith("(package0.greater_than_equal_uint64(duration,(1000)) AND ", Render(LoadSession(template).Events.Single().Filter));
+
+			// So is a source saved with no module written by its package alone.
+			((XmlPredicateSource)((XmlPredicate)template.Session.Events[0].Predicates[2]).Source).ModuleId = null;
+			Assert.EndsWith(" AND sqlserver.database_name = N'db')", Render(LoadSession(template).Events.Single().Filter));
+		}
+
+		// A filter for all events that opens the list (no operator, or NOT) comes first in the
+		// session's filter, and the event's own filter joins it by its AND.
+		[Theory]
+		[InlineData(null, "(duration >= (1000) AND batch_text = N'SELECT 1')")]
+		[InlineData("NOT", "(NOT duration >= (1000) AND batch_text = N'SELECT 1')")]
+		public void FilterForAllEventsThatOpensTheListLeadsTheEventsFilter(string firstOperator, string filter)
+		{
+			SessionEvent batch = LoadSession(LoadTemplate()).Events.Single();
+			EventColumn duration = (EventColumn)((ComparisonPredicateDeclaration)batch.Filter.First()).Source;
+			EventColumn text = new EventColumn(new XmlEventColumn { Name = "batch_text", UsageMethod = "data", Type = new XmlType { PackageName = "package0", Name = "unicode_string" } });
+			TraceModel model = new TraceModel(null, null);
+			EventsListItem item = new EventsListItem(batch, model.Environment) { Checked = true };
+			model.Events.Events.Add(item);
+			model.Filters.GetFilters().Add(new FilterItem { Event = EventsListItem.All, Operator = firstOperator == null ? FilterOperatorItem.Empty : new FilterOperatorItem(PredicateOperatorName.Not), Source = new FilterSourceItem(duration, model.Environment), Comparator = new FilterComparatorItem(new PredicateComparator(">=", null), model.Environment), Pattern = "1000" });
+			model.Filters.GetFilters().Add(new FilterItem { Event = item, Operator = new FilterOperatorItem(PredicateOperatorName.And), Source = new FilterSourceItem(text, model.Environment), Comparator = new FilterComparatorItem(new PredicateComparator("=", null), model.Environment), Pattern = "SELECT 1" });
+
+			Assert.Equal(filter, Render(model.BuildSession().Events.Single().Filter));
 		}
 
 		[Fact]
