@@ -169,7 +169,6 @@ namespace DevExpress.XtraEditors
 			}
 			MaxDropDownItems = System.Math.Max(1, System.Math.Min(100, properties.DropDownRows));
 			DropDownStyle = properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-			Enabled = Enabled;
 			if (selected != null && Items.Contains(selected))
 				base.SelectedItem = selected;
 		}

@@ -109,6 +109,8 @@ namespace SytaTor.Tests.EventsProfiler
 					FiltersView filtersView = Assert.IsType<FiltersView>(wizard.GetPageView("Filters"));
 					WaitFor(() => model.Filters.GetSources().Count > 0 && !model.Filters.IsBusy() && !filtersView.IsWaiting);
 					filtersView.AddFilter(0, "sql_batch_completed", "duration", ">=", "1000");
+					// The field box of the row takes a choice, as the others do.
+					Assert.True(Field<DevExpress.XtraEditors.ComboBoxEdit>(filtersView, "cbSource").Enabled);
 					fields = model.Filters.GetEventColumns().Values.SelectMany(c => c).Select(c => c.Name).ToArray();
 					Assert.True(model.Filters.AreFiltersValid());
 
