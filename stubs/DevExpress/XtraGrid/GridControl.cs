@@ -116,9 +116,25 @@ namespace DevExpress.XtraGrid
 		{
 			CurrencyManager manager = DataSource == null ? null : BindingContext[DataSource, DataMember] as CurrencyManager;
 			if (manager != null)
-				manager.Refresh();
+			{
+				// The rows are rebuilt under the current row: the view hears of its row once, after.
+				refreshing = true;
+				try
+				{
+					manager.Refresh();
+				}
+				finally
+				{
+					refreshing = false;
+				}
+				GridView view = mainView as GridView;
+				if (view != null)
+					view.OnGridCurrentCellChanged();
+			}
 			Invalidate();
 		}
+
+		private bool refreshing;
 
 		private Timer listTimer;
 
@@ -168,7 +184,7 @@ namespace DevExpress.XtraGrid
 		{
 			base.OnCurrentCellChanged(e);
 			GridView view = mainView as GridView;
-			if (view != null)
+			if (view != null && !refreshing)
 				view.OnGridCurrentCellChanged();
 		}
 

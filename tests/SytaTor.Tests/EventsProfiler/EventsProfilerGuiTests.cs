@@ -108,9 +108,10 @@ namespace SytaTor.Tests.EventsProfiler
 					Click(form, "btNext");
 					FiltersView filtersView = Assert.IsType<FiltersView>(wizard.GetPageView("Filters"));
 					WaitFor(() => model.Filters.GetSources().Count > 0 && !model.Filters.IsBusy() && !filtersView.IsWaiting);
-					filtersView.AddFilter(0, "sql_batch_completed", "duration", ">=", "1000");
-					// The field box of the row takes a choice, as the others do.
+					filtersView.AddFilter(0, "sql_batch_completed", "duration", ">=", string.Empty);
+					// The field box of the row takes a choice, as the others do, and the value box the keys typed.
 					Assert.True(Field<DevExpress.XtraEditors.ComboBoxEdit>(filtersView, "cbSource").Enabled);
+					SytaTor.Tests.Gui.GuiSteps.Type(Field<Control>(filtersView, "tePattern"), "1000");
 					fields = model.Filters.GetEventColumns().Values.SelectMany(c => c).Select(c => c.Name).ToArray();
 					Assert.True(model.Filters.AreFiltersValid());
 
