@@ -159,14 +159,7 @@ namespace SytaTor.Tests.EventsProfiler
 				RunWizard(mainWindow, (form, wizard) =>
 				{
 					TraceModel model = wizard.Presenter;
-					NextToEvents(form, model, false);
-					CheckEvent(wizard, "sql_batch_completed");
-					Click(form, "btNext");
-					ActionsView actionsView = Assert.IsType<ActionsView>(wizard.GetPageView("Actions"));
-					WaitFor(() => !model.Actions.IsBusy() && !actionsView.IsWaiting);
-					Click(form, "btNext");
-					FiltersView filtersView = Assert.IsType<FiltersView>(wizard.GetPageView("Filters"));
-					WaitFor(() => model.Filters.GetComparators().Count > 0 && !model.Filters.IsBusy() && !filtersView.IsWaiting);
+					FiltersView filtersView = NextToFilters(form, wizard);
 					filtersView.AddFilter(0, null, "duration", ">=", "1000");
 
 					Field<Button>(form, "previousButton").PerformClick();
@@ -198,14 +191,7 @@ namespace SytaTor.Tests.EventsProfiler
 				RunWizard(mainWindow, (form, wizard) =>
 				{
 					TraceModel model = wizard.Presenter;
-					NextToEvents(form, model, false);
-					CheckEvent(wizard, "sql_batch_completed");
-					Click(form, "btNext");
-					ActionsView actionsView = Assert.IsType<ActionsView>(wizard.GetPageView("Actions"));
-					WaitFor(() => !model.Actions.IsBusy() && !actionsView.IsWaiting);
-					Click(form, "btNext");
-					FiltersView filtersView = Assert.IsType<FiltersView>(wizard.GetPageView("Filters"));
-					WaitFor(() => model.Filters.GetSources().Count > 0 && !model.Filters.IsBusy() && !filtersView.IsWaiting);
+					FiltersView filtersView = NextToFilters(form, wizard);
 					filtersView.AddFilter(0, "sql_batch_completed", "duration", ">=", "1000");
 					filtersView.AddFilter(2, null, "database_name", "=", "db");
 					DevExpress.XtraEditors.ComboBoxEdit cbOperator = Field<DevExpress.XtraEditors.ComboBoxEdit>(filtersView, "cbOperator");
@@ -484,6 +470,24 @@ namespace SytaTor.Tests.EventsProfiler
 		/// moves to the Events page, which reads the server's events; without a template the user
 		/// unticks Use template first.
 		/// </summary>
+		/// <summary>
+		/// Ticks sql_batch_completed on the Events page and goes on to the Filters page; returns its
+		/// view once the page has read the server.
+		/// </summary>
+		private static FiltersView NextToFilters(WizardForm form, TraceProfilerWizard wizard)
+		{
+			TraceModel model = wizard.Presenter;
+			NextToEvents(form, model, false);
+			CheckEvent(wizard, "sql_batch_completed");
+			Click(form, "btNext");
+			ActionsView actionsView = Assert.IsType<ActionsView>(wizard.GetPageView("Actions"));
+			WaitFor(() => !model.Actions.IsBusy() && !actionsView.IsWaiting);
+			Click(form, "btNext");
+			FiltersView filtersView = Assert.IsType<FiltersView>(wizard.GetPageView("Filters"));
+			WaitFor(() => model.Filters.GetComparators().Count > 0 && !model.Filters.IsBusy() && !filtersView.IsWaiting);
+			return filtersView;
+		}
+
 		private static void NextToEvents(WizardForm form, TraceModel model, bool useTemplate = true)
 		{
 			Button next = Field<Button>(form, "nextButton");
