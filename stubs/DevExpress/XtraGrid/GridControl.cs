@@ -117,24 +117,14 @@ namespace DevExpress.XtraGrid
 			CurrencyManager manager = DataSource == null ? null : BindingContext[DataSource, DataMember] as CurrencyManager;
 			if (manager != null)
 			{
-				// The rows are rebuilt under the current row: the view hears of its row once, after.
-				refreshing = true;
-				try
-				{
-					manager.Refresh();
-				}
-				finally
-				{
-					refreshing = false;
-				}
 				GridView view = mainView as GridView;
 				if (view != null)
-					view.OnGridCurrentCellChanged();
+					view.SyncRows(manager.Refresh);
+				else
+					manager.Refresh();
 			}
 			Invalidate();
 		}
-
-		private bool refreshing;
 
 		private Timer listTimer;
 
@@ -184,7 +174,7 @@ namespace DevExpress.XtraGrid
 		{
 			base.OnCurrentCellChanged(e);
 			GridView view = mainView as GridView;
-			if (view != null && !refreshing)
+			if (view != null)
 				view.OnGridCurrentCellChanged();
 		}
 

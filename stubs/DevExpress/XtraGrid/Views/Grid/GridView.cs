@@ -543,6 +543,24 @@ namespace DevExpress.XtraGrid.Views.Grid
 				RaiseFocusedRowChanged();
 		}
 
+		/// <summary>
+		/// Rebuilds the grid's rows under the current row: the row lost and found on the way is not
+		/// told, the focused row is told once, after.
+		/// </summary>
+		internal void SyncRows(Action rebuild)
+		{
+			syncing = true;
+			try
+			{
+				rebuild();
+			}
+			finally
+			{
+				syncing = false;
+			}
+			RaiseFocusedRowChanged();
+		}
+
 		internal void OnGridDoubleClick(EventArgs e)
 		{
 			EventHandler handler = DoubleClick;
