@@ -558,7 +558,8 @@ namespace GDzv
                     // nor NOT) decides the order. If it does, the event's own filters come first
                     // and the global operator then joins the two parts. If it does not, the global
                     // filters come first.
-                    var hasOperator = globalGroup != null && globalGroup.Count() > 0 && FilterOperatorItem.IsSpecified(globalGroup.First().Operator) && (PredicateOperatorName)globalGroup.First().Operator != PredicateOperatorName.Not;
+                    var globalOperator = globalGroup.First().Operator;
+                    var hasOperator = FilterOperatorItem.IsSpecified(globalOperator) && (PredicateOperatorName)globalOperator != PredicateOperatorName.Not;
                     foreach (var eventFilterGroup in filterGroups)
                     {
                         if (EventsListItem.All != eventFilterGroup.Key)
@@ -579,7 +580,6 @@ namespace GDzv
                         }
                     }
 
-                    var globalOperator = globalGroup.First().Operator;
                     if (hasOperator)
                     {
                         // The leading operator of the global group is cleared only after every
