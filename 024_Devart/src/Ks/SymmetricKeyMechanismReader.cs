@@ -55,9 +55,9 @@ namespace Ks
 				case "ESKS":
 					dbObjectType = DbObjectType.SymmetricKey;
 					break;
-				// Password encryption keeps the crypt_property text in the key's Passwords list.
+				// Password encryption keeps the crypt_property bytes, as hex text, in the key's Passwords list.
 				case "ESKP":
-					modelByName.Passwords.Add(d.GetString(d.GetOrdinal("crypt_property")));
+					modelByName.Passwords.Add(BitConverter.ToString((byte[])d.GetValue(d.GetOrdinal("crypt_property"))));
 					return;
 				case "ESKM":
 					modelByName.IsEncryptedByMasterKey = true;

@@ -67,9 +67,9 @@ ORDER BY sk.name";
                     cryptObjectType = DbObjectType.SymmetricKey;
                     break;
                 case "ESKP":
-                    // For password rows, crypt_property holds the value that goes into Passwords.
+                    // For password rows, crypt_property holds the bytes that go, as hex text, into Passwords.
                     // No reference is created.
-                    model.Passwords.Add(reader.GetString(reader.GetOrdinal("crypt_property")));
+                    model.Passwords.Add(System.BitConverter.ToString((byte[])reader.GetValue(reader.GetOrdinal("crypt_property"))));
                     return;
                 case "ESKM":
                     // Master key encryption only sets a flag.

@@ -57,7 +57,7 @@ namespace Devart.SytaTor.SourceControl.SqlServer.Loaders
 			// For a password encryption the row carries crypt_property rather than a named object,
 			// so it returns before the name lookup.
 			case "ESKP":
-				sqlSymmetricKeyModel.Passwords.Add(dr.GetString(dr.GetOrdinal("crypt_property")));
+				sqlSymmetricKeyModel.Passwords.Add(BitConverter.ToString((byte[])dr.GetValue(dr.GetOrdinal("crypt_property"))));
 				return;
 			case "ESKM":
 				sqlSymmetricKeyModel.IsEncryptedByMasterKey = true;
