@@ -254,20 +254,26 @@ ORDER BY USER_NAME(tbl.uid), tbl.name", GetTypeStringForSysTables(ParentType));
 
         private void SetPopulationType(IDataReader reader, SqlFullTextIndexModel idx)
         {
-            var type = reader.GetString(reader.GetOrdinal("population_type"));
+            // crawl_type gives a letter; the older servers' TableFullTextPopulateStatus an integer.
+            var type = Convert.ToString(reader.GetValue(reader.GetOrdinal("population_type")));
 
             switch (type)
             {
                 case "F":
+                case "1":
                     idx.CrawlType = PopulationType.Full;
                     break;
                 case "I":
+                case "2":
                     idx.CrawlType = PopulationType.Incremental;
                     break;
                 case "U":
+                case "3":
+                case "4":
                     idx.CrawlType = PopulationType.Update;
                     break;
                 case "P":
+                case "5":
                     idx.CrawlType = PopulationType.Paused;
                     break;
             }
@@ -275,17 +281,21 @@ ORDER BY USER_NAME(tbl.uid), tbl.name", GetTypeStringForSysTables(ParentType));
 
         private static void SetChangeTrackingState(IDataReader reader, SqlFullTextIndexModel idx)
         {
-            var state = reader.GetString(reader.GetOrdinal("change_tracking_state")).Trim();
+            // A letter, or on the older servers the sum of the change tracking and background update flags.
+            var state = Convert.ToString(reader.GetValue(reader.GetOrdinal("change_tracking_state"))).Trim();
 
             switch (state)
             {
                 case "M":
+                case "1":
                     idx.ChangeTrackingState = ChangeTracking.Manual;
                     break;
                 case "A":
+                case "2":
                     idx.ChangeTrackingState = ChangeTracking.Auto;
                     break;
                 case "O":
+                case "0":
                     idx.ChangeTrackingState = ChangeTracking.Off;
                     break;
             }

@@ -117,19 +117,25 @@ ORDER BY USER_NAME(tbl.uid), tbl.name", PreTransform(_type));
 
     private void ReadPopulationType(IDataReader reader, SqlFullTextIndexModel model)
     {
-      string populationType = reader.GetString(reader.GetOrdinal("population_type"));
+      // crawl_type gives a letter; the older servers' TableFullTextPopulateStatus an integer.
+      string populationType = Convert.ToString(reader.GetValue(reader.GetOrdinal("population_type")));
       switch (populationType)
       {
         case "F":
+        case "1":
           model.CrawlType = PopulationType.Full;
           break;
         case "I":
+        case "2":
           model.CrawlType = PopulationType.Incremental;
           break;
         case "U":
+        case "3":
+        case "4":
           model.CrawlType = PopulationType.Update;
           break;
         case "P":
+        case "5":
           model.CrawlType = PopulationType.Paused;
           break;
       }
@@ -137,16 +143,20 @@ ORDER BY USER_NAME(tbl.uid), tbl.name", PreTransform(_type));
 
     private void ReadChangeTracking(IDataReader reader, SqlFullTextIndexModel model)
     {
-      var val = reader.GetString(reader.GetOrdinal("change_tracking_state")).Trim();
+      // A letter, or on the older servers the sum of the change tracking and background update flags.
+      var val = Convert.ToString(reader.GetValue(reader.GetOrdinal("change_tracking_state"))).Trim();
       switch (val)
       {
         case "M":
+        case "1":
           model.ChangeTrackingState = ChangeTracking.Manual;
           break;
         case "A":
+        case "2":
           model.ChangeTrackingState = ChangeTracking.Auto;
           break;
         case "O":
+        case "0":
           model.ChangeTrackingState = ChangeTracking.Off;
           break;
       }
