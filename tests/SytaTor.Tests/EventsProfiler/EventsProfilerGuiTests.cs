@@ -466,11 +466,6 @@ namespace SytaTor.Tests.EventsProfiler
 		}
 
 		/// <summary>
-		/// Waits for the General page to take the connection (opened, with Extended Events) and
-		/// moves to the Events page, which reads the server's events; without a template the user
-		/// unticks Use template first.
-		/// </summary>
-		/// <summary>
 		/// Ticks sql_batch_completed on the Events page and goes on to the Filters page; returns its
 		/// view once the page has read the server.
 		/// </summary>
@@ -488,6 +483,11 @@ namespace SytaTor.Tests.EventsProfiler
 			return filtersView;
 		}
 
+		/// <summary>
+		/// Waits for the General page to take the connection (opened, with Extended Events) and
+		/// moves to the Events page, which reads the server's events; without a template the user
+		/// unticks Use template first.
+		/// </summary>
 		private static void NextToEvents(WizardForm form, TraceModel model, bool useTemplate = true)
 		{
 			Button next = Field<Button>(form, "nextButton");
